@@ -1,0 +1,13 @@
+namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
+
+using System.Data;
+
+/// <summary>
+/// Nothing to change at this version; kept so the sequence has no gap.
+/// </summary>
+public class Upgrade_505_0_0 : IUpgrade
+{
+    public void ApplyTo(string messageType, DataSet data) 
+    { 
+    }
+}

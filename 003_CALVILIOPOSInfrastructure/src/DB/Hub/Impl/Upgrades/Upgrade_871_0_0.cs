@@ -1,0 +1,17 @@
+using System.Data;
+using CALVILIO.POS.Infrastructure.DB.Hub;
+using CALVILIO.POS.Infrastructure.Extensions;
+using CALVILIO.POS.Schema;
+
+namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
+{
+    /// <summary>
+    /// Has no data changes for this version; it keeps the upgrade chain continuous.
+    /// </summary>
+    public class Upgrade_871_0_0 : IUpgrade
+    {
+        public void ApplyTo(string messageType, DataSet data)
+        {
+        }
+    }
+}

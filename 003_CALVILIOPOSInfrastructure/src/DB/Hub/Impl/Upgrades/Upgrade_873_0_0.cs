@@ -1,0 +1,16 @@
+using System.Data;
+using CALVILIO.POS.Infrastructure.DB;
+using CALVILIO.POS.Infrastructure.DB.Hub;
+
+namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
+{
+    /// <summary>
+    /// Has no data changes for this version; it keeps the upgrade chain continuous.
+    /// </summary>
+    public class Upgrade_873_0_0 : IUpgrade
+    {
+        public void ApplyTo(string messageType, DataSet data)
+        {
+        }
+    }
+}

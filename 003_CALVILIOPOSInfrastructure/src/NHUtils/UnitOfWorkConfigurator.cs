@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Xml;
+using CALVILIO.POS.Infrastructure.Configuration.Impl;
+using CALVILIO.Stack.Persistence;
+using Microsoft.Data.SqlClient;
+using NHibernate.Cfg;
+using NHibernate.Event;
+
+namespace CALVILIO.POS.Infrastructure.NHUtils;
+
+public partial class UnitOfWorkConfigurator
+{
+    public void Configure(string nhibernateConfigurationFile, IPostLoadEventListener[] postLoadListeners)
+    {
+        NHibernate.Cfg.Configuration cfg = new NHibernate.Cfg.Configuration();
+
+        // Configuración previa: 1ero el archivo de configuración Nhibernate
+        string path = nhibernateConfigurationFile;
+        // Relative paths resolve against the application base directory, not the working
+        // directory.
+        if (!Path.IsPathRooted(path))
+        {
+            path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
+        }
+
+        // A missing file is not an error, and configuration goes on without it.
+        if (File.Exists(path))
+        {
+            // A null XmlResolver stops the reader from fetching external DTDs or entities.
+            cfg.Configure(new XmlTextReader(path) { XmlResolver = null });
+        }
+
+        cfg.AddAssembly("CALVILIO.POS.Persistence");
+
+        Configure(cfg, postLoadListeners);
+    }
+
+    /// <summary>
+    /// Keeps the password in the connection string after the connection opens, so it can still be
+    /// read back from there.
+    /// </summary>
+    private static void EnsureConnectionStringPersistsSecurityInfo(NHibernate.Cfg.Configuration cfg)
+    {
+        SqlConnectionStringBuilder scsb = new SqlConnectionStringBuilder(cfg.GetProperty("connection.connection_string"))
+        {
+            PersistSecurityInfo = true
+        };
+        cfg.SetProperty("connection.connection_string", scsb.ToString());
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Globalization;
+
+namespace CALVILIO.POS.Infrastructure.Printing
+{
+    /// <summary>
+    /// Renders a date using the format name as a .NET date format string.
+    /// </summary>
+    public class DateRenderer : TextRenderer
+    {
+        #region Overrides of Renderer
+
+        public override string ToString(object o, string formatName, CultureInfo culture)
+        {
+            var date = (DateTime)o;
+            // The date is formatted with the current culture, not the given one; throws if o is
+            // not a DateTime.
+            return base.ToString(date.ToString(formatName), "", culture);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace CALVILIO.POS.Infrastructure.Update
+{
+    public interface IUpgradeLauncher
+    {
+        void LaunchUpgrade(byte[] updaterContent);
+    }
+}

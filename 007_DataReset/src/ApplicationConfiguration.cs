@@ -1,0 +1,14 @@
+namespace DataReset;
+
+static class ApplicationConfiguration
+{
+    /// <summary>
+    /// Standard Windows Forms startup settings, applied before anything else runs.
+    /// </summary>
+    public static void Initialize()
+    {
+        System.Windows.Forms.Application.EnableVisualStyles();
+        System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+        System.Windows.Forms.Application.SetHighDpiMode(System.Windows.Forms.HighDpiMode.SystemAware);
+    }
+}

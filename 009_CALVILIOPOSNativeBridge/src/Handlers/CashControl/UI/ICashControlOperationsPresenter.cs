@@ -1,0 +1,26 @@
+using CALVILIO.POS.ApplicationCore.Infrastructure.Extensions;
+using CALVILIO.POS.ApplicationCore.Presenters;
+using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CBC2000.WS.API;
+
+namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
+{
+    /// <summary>
+    /// Presenter for the cash-control operations screen, bound to a CashControlOperationsContext
+    /// and finishing with a Result.
+    /// </summary>
+    public interface ICashControlOperationsPresenter : IPresenterWithContext<CashControlOperationsContext, Result>
+    {
+        /// <summary>
+        /// Leaves the operations screen.
+        /// </summary>
+        void Back();
+
+        void ShowStatus();
+
+        void AddChange();
+
+        void ShowAdvancedOptions();
+
+        void Reset();
+    }
+}

@@ -1,0 +1,22 @@
+using CALVILIO.POS.ApplicationCore.Infrastructure.Extensions;
+using CALVILIO.POS.ApplicationCore.Presenters;
+using CALVILIO.POS.Bus.Sales.Cashdrawer.Queries;
+using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
+using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CBC2000.WS.API;
+
+namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
+{
+    /// <summary>
+    /// Presenter for the day-close screen that runs from the cash machine.
+    /// </summary>
+    public interface ICloseDayFromCashControlPresenter
+        : IPresenterWithContext<CloseDayFromCashControlContext, Result>
+    {
+        void Close();
+
+        /// <summary>
+        /// Takes the day-close status result so it can be printed before the screen closes.
+        /// </summary>
+        void PrintAndClose(CashControlStatusResult result);
+    }
+}

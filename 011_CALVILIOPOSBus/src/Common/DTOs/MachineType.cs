@@ -1,0 +1,11 @@
+namespace CALVILIO.POS.Bus.Common.DTOs
+{
+    /// <summary>
+    /// Values are implicit: POS is 0, Server 1; reordering changes them.
+    /// </summary>
+    public enum MachineType
+    {
+        POS,
+        Server,
+    }
+}

@@ -1,0 +1,5 @@
+namespace CALVILIO.POS.Bus.Common.Messages {
+	public class GetBackupStateRequest : AbstractMessage {
+		public GetBackupStateRequest() {}
+	}
+}

@@ -1,0 +1,11 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+namespace CALVILIO.POS.Bus.GStock.Messages {
+	/// <summary>
+	/// Empty acknowledgement.
+	/// </summary>
+	[TypeScriptMessage]
+	public class AddGStockUploadsResponse : AbstractMessage {
+		public AddGStockUploadsResponse() { }
+	}
+}

@@ -1,0 +1,17 @@
+using CALVILIO.POS.Common.Ordering;
+
+namespace CALVILIO.POS.Bus.KDS.DTOs;
+
+public class PreparedSaleOrderDTO
+{
+	public PreparedSaleOrderDTO()
+	{
+		Serie = string.Empty;
+		Number = 0;
+		// A new order is typed Counter unless set otherwise.
+		Type = SalesOrderType.Counter;
+	}
+	public string Serie { get; set; }
+	public int Number { get; set; }
+	public SalesOrderType Type { get; set; }
+}

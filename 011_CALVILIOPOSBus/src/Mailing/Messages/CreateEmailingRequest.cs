@@ -1,0 +1,17 @@
+using CALVILIO.POS.Bus.Mailing.DTOs;
+using CALVILIO.POS.Bus.SystemManagement.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Mailing.Messages
+{
+    /// <summary>
+    /// Request to start a new e-mail campaign for editing.
+    /// </summary>
+    [TypeScriptMessage]
+    public class CreateEmailingRequest : CreateRequest<EmailingForEditionDTO>
+    {
+        public CreateEmailingRequest()
+        {
+        }
+    }
+}

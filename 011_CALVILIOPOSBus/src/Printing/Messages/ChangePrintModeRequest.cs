@@ -1,0 +1,17 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Printing.Messages
+{
+    /// <summary>
+    /// Carries no fields; sending the message is the whole request.
+    /// </summary>
+    [TypeScriptMessageAttribute]
+    public class ChangePrintModeRequest : AbstractMessage
+    {
+        public ChangePrintModeRequest()
+        {
+
+        }
+    }
+}

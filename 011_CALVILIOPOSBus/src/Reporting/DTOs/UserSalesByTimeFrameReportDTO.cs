@@ -1,0 +1,30 @@
+using System;
+
+namespace CALVILIO.POS.Bus.Reporting.DTOs
+{
+    /// <summary>
+    /// Report payload for sales per user and time frame between From and To.
+    /// </summary>
+    public class UserSalesByTimeFrameReportDTO
+    {
+        public UserSalesByTimeFrameReportDTO()
+        {
+            To = DateTime.MinValue;
+            From = DateTime.MinValue;
+            // Starts empty, not null, so a period with no sales still renders.
+            Sales = new UserSalesByTimeFrameDTO[0];
+            CompanyDescription = string.Empty;
+            CompanyDetails = string.Empty;
+        }
+
+        public DateTime To { get; set; }
+
+        public DateTime From { get; set; }
+
+        public UserSalesByTimeFrameDTO[] Sales { get; set; }
+
+        public string CompanyDescription { get; set; }
+
+        public string CompanyDetails { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+namespace CALVILIO.POS.Bus.Reporting.Messages
+{
+    using CALVILIO.POS.Common;
+    using CALVILIO.POS.Bus.Common.Messages;
+    using CALVILIO.POS.Bus.Reporting.DTOs;
+
+    /// <summary>
+    /// Get response for invoices per month between years report
+    /// </summary>
+    [TypeScriptMessage]
+    public class GetInvoicesPerMonthThroughYearsFileReportResponse : AbstractMessage
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public GetInvoicesPerMonthThroughYearsFileReportResponse()
+        {
+            // The class name includes "File" and does not match this file's name. Look up the
+            // response by its class name, not by the file name.
+            Report = new InvoicesPerMonthThroughYearsReportDTO();
+        }
+
+        /// <summary>
+        /// Gets and sets the report
+        /// </summary>
+        public InvoicesPerMonthThroughYearsReportDTO Report { get; set; }
+    }
+}

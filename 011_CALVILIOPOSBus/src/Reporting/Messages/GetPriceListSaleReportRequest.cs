@@ -1,0 +1,40 @@
+namespace CALVILIO.POS.Bus.Reporting.Messages
+{
+    using CALVILIO.POS.Bus.Common.Messages;
+    using CALVILIO.POS.Common;
+    using System;
+
+    /// <summary>
+    /// Get request for price list sales report
+    /// </summary>
+    [TypeScriptMessage(IsBlocking = true)]
+    public class GetPriceListSaleReportRequest : AbstractMessage
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public GetPriceListSaleReportRequest()
+        {
+            // Both dates default to DateTime.MinValue and must be supplied by the caller.
+            From = DateTime.MinValue;
+            To = DateTime.MinValue;
+            // PosGroupsIds starts as an empty array, never null.
+            PosGroupsIds = new int[0];
+        }
+
+        /// <summary>
+        /// Gets and sets from date
+        /// </summary>
+        public DateTime From { get; set; }
+
+        /// <summary>
+        /// Gets and sets to date
+        /// </summary>
+        public DateTime To { get; set; }
+
+        /// <summary>
+        /// Gets and sets posGroups Ids
+        /// </summary>
+        public int[] PosGroupsIds { get; set; }
+    }
+}

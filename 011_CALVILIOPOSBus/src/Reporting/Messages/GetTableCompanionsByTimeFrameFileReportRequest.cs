@@ -1,0 +1,29 @@
+using System;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
+
+namespace CALVILIO.POS.Bus.Reporting.Messages
+{
+    [TypeScriptMessage(IsBlocking = true)]
+    public class GetTableCompanionsByTimeFrameFileReportRequest : AbstractMessage
+    {
+        public GetTableCompanionsByTimeFrameFileReportRequest()
+        {
+            // From and To start at DateTime.MinValue, a zero-length range until set.
+            From = DateTime.MinValue;
+            To = DateTime.MinValue;
+            PosGroupsIds = new int[0];
+            // Callers that leave FileType alone ask for PDF.
+            FileType = ReportFileType.PDF;
+            IncludeDeliveryNotes = false;
+        }
+
+        public DateTime From { get; set; }
+        public DateTime To { get; set; }
+        public int[] PosGroupsIds { get; set; }
+        public ReportFileType FileType { get; set; }
+        public int TimeFrameGroupId { get; set; }
+        public bool IncludeDeliveryNotes { get; set; }
+    }
+}

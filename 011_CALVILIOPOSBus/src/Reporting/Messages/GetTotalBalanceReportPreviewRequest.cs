@@ -1,0 +1,16 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Reporting.Messages
+{
+    /// <summary>
+    /// Asks for a preview of the total balance report without printing it.
+    /// </summary>
+    [TypeScriptMessage]
+    public class GetTotalBalanceReportPreviewRequest : AbstractMessage
+    {
+        public GetTotalBalanceReportPreviewRequest()
+        {
+        }
+    }
+}

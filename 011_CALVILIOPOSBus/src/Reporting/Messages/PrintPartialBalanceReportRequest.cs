@@ -1,0 +1,16 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Reporting.Messages
+{
+    /// <summary>
+    /// Asks the desktop to print the partial balance report; no fields are needed.
+    /// </summary>
+    [TypeScriptMessage]
+    public class PrintPartialBalanceReportRequest : AbstractMessage
+    {
+        public PrintPartialBalanceReportRequest()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace CALVILIO.POS.Bus.Sales.Catalogue.Messages;
+
+using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.Common.Messages;
+
+#pragma warning disable
+
+[TypeScriptMessage]
+public class GetSaleableAsMainByProductIdResponse: AbstractMessage
+{
+    public ProductForSaleDTO Product { get; set; }
+
+    public GetSaleableAsMainByProductIdResponse()
+    {
+        // A fresh ProductForSaleDTO, not null, so a default response still holds a product object.
+        Product = new ProductForSaleDTO();
+    }
+}

@@ -1,0 +1,16 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Sales.Restaurant.Messages
+{
+    [TypeScriptMessage]
+    public class PrintCouponsForInvoiceResponse : AbstractMessage
+    {
+        /// <summary>
+        /// An empty reply with no result fields.
+        /// </summary>
+        public PrintCouponsForInvoiceResponse()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
+
+namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
+{
+    [CALVILIO.POS.Common.TypeScriptMessage]
+    public class AddTicketLoyaltyInfoResponse : AbstractMessage
+    {
+        /// <summary>
+        /// An empty reply; receiving it signals only that the loyalty info was stored.
+        /// </summary>
+        public AddTicketLoyaltyInfoResponse()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
+{
+    [CALVILIO.POS.Common.TypeScriptMessage]
+    public class ChangeSalesOrderCustomerResponse : AbstractMessage
+    {
+        /// <summary>
+        /// An empty reply; receiving it signals only that the customer was changed.
+        /// </summary>
+        public ChangeSalesOrderCustomerResponse()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
+{
+    [TypeScriptMessage]
+    public class PrepareTicketAgainRequest : AbstractMessage
+    {
+        public PrepareTicketAgainRequest()
+        {
+            // TicketIds starts as an empty array rather than null.
+            TicketIds = new int[0];
+        }
+
+        public int[] TicketIds { get; set; }
+    }
+}

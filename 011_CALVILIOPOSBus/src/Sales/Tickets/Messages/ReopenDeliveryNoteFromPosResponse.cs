@@ -1,0 +1,18 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
+{
+    [TypeScriptMessage]
+    public class ReopenDeliveryNoteFromPosResponse : AbstractMessage
+    {
+        public ReopenDeliveryNoteFromPosResponse()
+        {
+            // The reply holds a TicketDTO, not a delivery note; it starts empty, never null.
+            Ticket = new TicketDTO();
+        }
+
+        public TicketDTO Ticket { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+using CALVILIO.Common.Security;
+using CALVILIO.POS.Bus.Common.DTOs;
+
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
+{
+}

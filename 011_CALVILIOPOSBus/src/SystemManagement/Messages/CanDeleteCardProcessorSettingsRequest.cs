@@ -1,0 +1,20 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Asks whether the card processor settings with this Id can be deleted; Id defaults to 0.
+    /// </summary>
+    [TypeScriptMessage]
+    public class CanDeleteCardProcessorSettingsRequest : AbstractMessage
+    {
+        public CanDeleteCardProcessorSettingsRequest()
+        {
+            Id = 0;
+        }
+
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [TypeScriptMessage]
+    public class CanDeletePointOfSalesResponse : AbstractMessage
+    {
+        /// <summary>
+        /// One flag and one Reason cover the whole Ids set, not each id; they start false and
+        /// empty.
+        /// </summary>
+        public CanDeletePointOfSalesResponse()
+        {
+            CanBeDeleted = false;
+            Reason = string.Empty;
+        }
+
+        public bool CanBeDeleted { get; set; }
+        public string Reason { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [TypeScriptMessage]
+    public class CanDeleteProductResponse : AbstractMessage
+    {
+        /// <summary>
+        /// Starts refused with an empty Reason; a handler sets both when it makes its decision.
+        /// </summary>
+        public CanDeleteProductResponse()
+        {
+            CanBeDeleted = false;
+            Reason = string.Empty;
+        }
+
+        public bool CanBeDeleted { get; set; }
+        public string Reason { get; set; }
+    }
+}

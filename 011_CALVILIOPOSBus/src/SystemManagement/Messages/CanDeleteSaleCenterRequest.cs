@@ -1,0 +1,19 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Asks whether the sale center with this Id can be deleted; Id defaults to 0.
+    /// </summary>
+    [TypeScriptMessage]
+    public class CanDeleteSaleCenterRequest : AbstractMessage
+    {
+        public CanDeleteSaleCenterRequest()
+        {
+            Id = 0;
+        }
+
+        public int Id { get; set; }
+    }
+}

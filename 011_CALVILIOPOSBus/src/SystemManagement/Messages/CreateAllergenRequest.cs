@@ -1,0 +1,14 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Asks for a new, blank allergen; it carries no fields of its own.
+/// </summary>
+[TypeScriptMessage]
+public class CreateAllergenRequest : CreateRequest<AllergenForEditionDTO>
+{
+    public CreateAllergenRequest() { }
+}

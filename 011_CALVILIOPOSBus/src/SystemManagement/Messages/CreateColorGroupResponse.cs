@@ -1,0 +1,21 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+using ProtoBuf;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [ProtoContract]
+    public class CreateColorGroupResponse : CreateResponse<ColorGroupForEditionDTO>
+    {
+        public CreateColorGroupResponse()
+        {
+            Data = new ColorGroupForEditionDTO();
+        }
+
+        /// <summary>
+        /// The wire tag sits on this override. Keep it at 1 for peer compatibility.
+        /// </summary>
+        [ProtoMember(1)]
+        public override ColorGroupForEditionDTO Data { get; set; }
+    }
+}

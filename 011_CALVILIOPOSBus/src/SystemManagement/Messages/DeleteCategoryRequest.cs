@@ -1,0 +1,20 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Deletes the category with the given Id; it is marked blocking.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class DeleteCategoryRequest : DeleteRequest<CategoryInListDTO>
+{
+    public DeleteCategoryRequest()
+    {
+        // Id starts at 0 until the caller names the category to delete.
+        Id = 0;
+    }
+
+    public override int Id { get; set; }
+}

@@ -1,0 +1,12 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Adds nothing to the generic delete response for price lists.
+/// </summary>
+[TypeScriptMessage]
+public class DeletePriceListResponse : DeleteResponse<PriceListInListDTO>
+{
+}

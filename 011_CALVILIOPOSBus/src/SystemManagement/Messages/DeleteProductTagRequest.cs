@@ -1,0 +1,19 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Blocking message; Id names the tag to remove and defaults to zero.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class DeleteProductTagRequest : DeleteRequest<ProductTagInListDTO>
+{
+  public DeleteProductTagRequest()
+  {
+    Id = 0;
+  }
+
+  public override int Id { get; set; }
+}

@@ -1,0 +1,45 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+#region Request
+/// <summary>
+/// 요청을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class DeleteTimeFrameGroupRequest : DeleteRequest<TimeFrameGroupInListDTO>
+{
+/// <summary>
+/// 생성자.
+/// </summary>
+public DeleteTimeFrameGroupRequest() : base()
+{
+// Id 0 is the unset default, since int cannot be null; the caller must set the id of the
+// time-frame group to delete.
+Id = 0;
+}
+/// <summary>
+/// 삭제하려는 데이터의 식별자 정보를 설정하거나 가져옵니다.
+/// </summary>
+public override int Id { get; set; }
+}
+#endregion
+
+#region Response
+/// <summary>
+/// 응답을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class DeleteTimeFrameGroupResponse
+: DeleteResponse<TimeFrameGroupInListDTO>
+{
+/// <summary>
+/// 생성자.
+/// </summary>
+public DeleteTimeFrameGroupResponse()
+{
+}
+}
+#endregion

@@ -1,0 +1,19 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+using ProtoBuf;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [ProtoContract]
+    public class DuplicateColorGroupResponse : DuplicateResponse<ColorGroupForEditionDTO>
+    {
+        public DuplicateColorGroupResponse()
+        {
+            // An absent group arrives as this empty ColorGroupForEditionDTO rather than null.
+            Data = new ColorGroupForEditionDTO();
+        }
+
+        [ProtoMember(1)]
+        public override ColorGroupForEditionDTO Data { get; set; }
+    }
+}

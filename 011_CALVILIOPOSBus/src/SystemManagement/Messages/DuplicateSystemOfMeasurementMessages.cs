@@ -1,0 +1,56 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+#region Request
+
+/// <summary>
+/// 요청을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class DuplicateSystemOfMeasurementRequest : DuplicateRequest<SystemOfMeasurementForEditionDTO>
+{
+    /// <summary>
+    /// 생성자.
+    /// </summary>
+    public DuplicateSystemOfMeasurementRequest() : base()
+    {
+        // Id 0 is the unset default, since int cannot be null; the caller must set the id of the
+        // measurement system to copy.
+        Id = 0;
+    }
+
+    /// <summary>
+    /// 참조하려는 데이터의 식별자 정보를 설정하거나 가져옵니다.
+    /// </summary>
+    public override int Id { get; set; }
+}
+
+#endregion
+
+#region Response
+/// <summary>
+/// 응답을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class DuplicateSystemOfMeasurementResponse : DuplicateResponse<SystemOfMeasurementForEditionDTO>
+{
+    /// <summary>
+    /// 생성자.
+    /// </summary>
+    public DuplicateSystemOfMeasurementResponse() : base()
+    {
+        // Data starts as an empty DTO so the response never carries null; it is replaced with the
+        // copied measurement system.
+        Data = new SystemOfMeasurementForEditionDTO();
+    }
+
+    /// <summary>
+    /// 참조하려는 데이터의 정보를 설정하거나 가져옵니다.
+    /// </summary>
+    public override SystemOfMeasurementForEditionDTO Data { get; set; }
+}
+
+#endregion

@@ -1,0 +1,19 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Asks for one price list in edit form; Id defaults to zero.
+/// </summary>
+[TypeScriptMessage]
+public class EditPriceListRequest : EditRequest<PriceListForEditionDTO>
+{
+  public EditPriceListRequest()
+  {
+    Id = 0;
+  }
+
+  public override int Id { get; set; }
+}

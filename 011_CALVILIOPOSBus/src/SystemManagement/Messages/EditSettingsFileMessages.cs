@@ -1,0 +1,54 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+#region Request
+
+/// <summary>
+/// 요청을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class EditTablePaymentSettingsRequest : EditRequest<SettingsFileForEditionDTO>
+{
+    /// <summary>
+    /// 생성자.
+    /// </summary>
+    public EditTablePaymentSettingsRequest() : base()
+    {
+        // Id 0 is the unset default; the caller must set the id of the table-payment settings to
+        // load for editing.
+        Id = 0;
+    }
+
+    /// <summary>
+    /// 조회하고자 하는 원하는 대상의 Id를 설정하거나 가져옵니다.
+    /// </summary>
+    public override int Id { get; set; }
+}
+#endregion
+
+#region Response
+/// <summary>
+/// 응답을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class EditTablePaymentSettingsResponse :
+EditResponse<SettingsFileForEditionDTO>
+{
+/// <summary>
+/// 생성자.
+/// </summary>
+public EditTablePaymentSettingsResponse() : base()
+{
+// Data starts as an empty SettingsFile DTO so the response never carries null; it is replaced with
+// the settings loaded for editing.
+Data = new SettingsFileForEditionDTO();
+}
+/// <summary>
+/// 편집할 데이터의 정보를 설정하거나 가져옵니다.
+/// </summary>
+public override SettingsFileForEditionDTO Data { get; set; }
+}
+#endregion

@@ -1,0 +1,14 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Asks for every allergen as list rows; it carries no filter and is marked blocking.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class GetAllAllergensRequest : GetAllRequest<AllergenInListDTO>
+{
+    public GetAllAllergensRequest() { }
+}

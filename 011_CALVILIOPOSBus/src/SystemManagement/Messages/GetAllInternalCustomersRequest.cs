@@ -1,0 +1,12 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Gets all internal customers operations
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class GetAllInternalCustomersRequest : GetAllRequest<InternalCustomerInListDTO>
+{
+}

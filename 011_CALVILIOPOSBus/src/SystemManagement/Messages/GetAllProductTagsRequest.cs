@@ -1,0 +1,13 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Blocking request with no fields of its own for all product tags.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class GetAllProductTagsRequest : GetAllRequest<ProductTagInListDTO>
+{
+}

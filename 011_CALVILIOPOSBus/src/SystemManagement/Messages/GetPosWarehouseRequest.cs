@@ -1,0 +1,10 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Carries no fields; the type alone asks for the POS warehouse.
+/// </summary>
+[TypeScriptMessage]
+public class GetPosWarehouseRequest : AbstractMessage;

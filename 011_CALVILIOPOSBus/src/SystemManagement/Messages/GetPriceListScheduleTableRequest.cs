@@ -1,0 +1,15 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Request for the price list schedule table; it takes no parameters.
+    /// </summary>
+    [TypeScriptMessage]
+    public class GetPriceListScheduleTableRequest : PosMessages.AbstractMessage
+    {
+        public GetPriceListScheduleTableRequest()
+        {
+        }
+    }
+}

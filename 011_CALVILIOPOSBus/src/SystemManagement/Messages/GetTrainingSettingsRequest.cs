@@ -1,0 +1,15 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Request for the training settings; it carries no parameters.
+    /// </summary>
+    [TypeScriptMessage]
+    public class GetTrainingSettingsRequest : PosMessages.AbstractMessage
+    {
+        public GetTrainingSettingsRequest()
+        {
+        }   
+    }
+}

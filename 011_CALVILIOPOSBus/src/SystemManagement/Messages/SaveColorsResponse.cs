@@ -1,0 +1,15 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Carries no fields; receiving it is the only sign the save was answered.
+/// </summary>
+[TypeScriptMessage]
+public class SaveColorsResponse : AbstractMessage
+{
+    public SaveColorsResponse()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+/// <summary>
+/// Adds nothing to the generic save response for ESC/POS templates.
+/// </summary>
+[TypeScriptMessage]
+public class SaveEscPosTemplateResponse : SaveResponse<EscPosTemplateForEditionDTO>
+{
+}

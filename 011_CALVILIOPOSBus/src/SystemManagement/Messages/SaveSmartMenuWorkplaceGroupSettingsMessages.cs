@@ -1,0 +1,47 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages;
+
+#region Request
+/// <summary>
+/// 요청을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage(IsBlocking = true)]
+public class SaveSmartMenuWorkplaceGroupSettingsRequest : SaveRequest<SmartMenuWorkplaceGroupSettingsForEditionDTO>
+{
+/// <summary>
+/// 생성자.
+/// </summary>
+public SaveSmartMenuWorkplaceGroupSettingsRequest() : base()
+{
+// Data starts as an empty DTO so the request never carries null; the caller replaces it with the
+// edited settings before sending.
+Data = new SmartMenuWorkplaceGroupSettingsForEditionDTO();
+}
+/// <summary>
+/// 저장하려는 데이터의 정보를 설정하거나 가져옵니다.
+/// </summary>
+public override SmartMenuWorkplaceGroupSettingsForEditionDTO Data { get; set; }
+}
+
+#endregion
+
+#region Response
+/// <summary>
+/// 응답을 처리하기 위한 클래스.
+/// </summary>
+[TypeScriptMessage]
+public class SaveSmartMenuWorkplaceGroupSettingsResponse :
+SaveResponse<SmartMenuWorkplaceGroupSettingsForEditionDTO>
+{
+/// <summary>
+/// 생성자.
+/// </summary>
+public SaveSmartMenuWorkplaceGroupSettingsResponse() : base()
+{
+}
+}
+
+#endregion

@@ -1,0 +1,19 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Response with the outcome of sending scale configuration as text; empty string by default.
+    /// </summary>
+    [TypeScriptMessage]
+    public class SendScaleSystemConfigurationResponse : PosMessages.AbstractMessage
+    {
+        public SendScaleSystemConfigurationResponse()
+        {
+            // default values
+            Result = "";
+        }
+
+        public string Result { get; set; }
+    }
+}

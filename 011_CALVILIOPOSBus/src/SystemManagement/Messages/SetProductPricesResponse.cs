@@ -1,0 +1,15 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Response to setting prices; it carries no data.
+    /// </summary>
+    [TypeScriptMessage]
+    public class SetProductPricesResponse : PosMessages.AbstractMessage
+    {
+        public SetProductPricesResponse()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Response to storing training settings; it carries no data.
+    /// </summary>
+    [TypeScriptMessage]
+    public class SetTrainingSettingsResponse : PosMessages.AbstractMessage
+    {
+        public SetTrainingSettingsResponse()
+        {
+        }   
+    }
+}

@@ -1,0 +1,21 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [TypeScriptMessageAttribute()]
+    public class ValidateSetPosGroupsToMultipleWarehousesResponse: AbstractMessage
+    {
+        /// <summary>
+        /// Notification starts empty rather than null, so callers can read the outcome without a
+        /// null check.
+        /// </summary>
+        public ValidateSetPosGroupsToMultipleWarehousesResponse()
+        {
+            Notification = new NotificationDTO();
+        }
+
+        public NotificationDTO Notification { get; set; }
+    }
+}

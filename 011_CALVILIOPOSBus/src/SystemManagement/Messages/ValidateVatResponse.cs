@@ -1,0 +1,16 @@
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    [TypeScriptMessageAttribute()]
+    public class ValidateVatResponse : ValidateResponse<VatCollectionDTO>
+    {
+        /// <summary>
+        /// Notification starts empty rather than null, so results can be read directly.
+        /// </summary>
+        public ValidateVatResponse() { Notification = new NotificationDTO(); }
+
+        public override NotificationDTO Notification { get; set; }
+    }
+}

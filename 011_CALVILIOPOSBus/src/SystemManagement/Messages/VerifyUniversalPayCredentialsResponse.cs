@@ -1,0 +1,22 @@
+using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+
+namespace CALVILIO.POS.Bus.SystemManagement.Messages
+{
+    /// <summary>
+    /// Response to the UniversalPay check; AreValid starts false and ErrorMessage empty until a
+    /// result is set.
+    /// </summary>
+    [TypeScriptMessage]
+    public class VerifyUniversalPayCredentialsResponse : PosMessages.AbstractMessage
+    {
+        public VerifyUniversalPayCredentialsResponse()
+        {
+			// default values
+			AreValid = false;
+			ErrorMessage = string.Empty;
+		}
+
+        public bool AreValid { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using ProtoBuf;
+
+namespace CALVILIO.POS.Bus.SystemManagement
+{
+    /// <summary>
+    /// Equals and GetHashCode both cover the same four members, so change them together.
+    /// </summary>
+    [ProtoContract]
+    public class RefundSettingsDTO
+    {
+        public RefundSettingsDTO()
+        {
+            ExistingPaymentMethods = new DTOs.PaymentMethodDTO[0];
+            AllowedPaymentMethods = new DTOs.PaymentMethodDTO[0];
+            PrintVoucher = false;
+            // VoucherPaymentMethod starts as an instance because Equals and GetHashCode call
+            // methods on it without a null check.
+            VoucherPaymentMethod = new DTOs.PaymentMethodDTO();
+        }
+
+        [ProtoMember(1)]
+        public DTOs.PaymentMethodDTO[] ExistingPaymentMethods { get; set; }
+
+        [ProtoMember(2)]
+        public DTOs.PaymentMethodDTO[] AllowedPaymentMethods { get; set; }
+
+        [ProtoMember(3)]
+        public Boolean PrintVoucher { get; set; }
+
+        [ProtoMember(4)]
+        public DTOs.PaymentMethodDTO VoucherPaymentMethod { get; set; }
+
+        public bool Equals(RefundSettingsDTO other)
+        {
+            if (ReferenceEquals(null, other)) return false;
+            if (ReferenceEquals(this, other)) return true;
+            // The arrays go through object.Equals, which compares them by reference, not by
+            // contents.
+            return Equals(other.ExistingPaymentMethods, this.ExistingPaymentMethods)
+                    && Equals(other.AllowedPaymentMethods, this.AllowedPaymentMethods)
+                    && other.PrintVoucher.Equals(this.PrintVoucher)
+                    && other.VoucherPaymentMethod.Equals(this.VoucherPaymentMethod);
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (ReferenceEquals(null, obj)) return false;
+            if (ReferenceEquals(this, obj)) return true;
+            // The type must match exactly, so a subclass instance never equals this type.
+            if (obj.GetType() != typeof(RefundSettingsDTO)) return false;
+            return Equals((RefundSettingsDTO)obj);
+        }
+
+        public override int GetHashCode()
+        {
+            // unchecked lets the multiply by 397 wrap instead of throwing. Example: with null
+            // arrays and PrintVoucher true, the steps give 0, 0, 1, then (1 * 397) ^ the voucher
+            // hash.
+            unchecked
+            {
+                var result = (ExistingPaymentMethods != null ? ExistingPaymentMethods.GetHashCode() : 0);
+                result = (result * 397) ^ (AllowedPaymentMethods != null ? AllowedPaymentMethods.GetHashCode() : 0);
+                result = (result * 397) ^ PrintVoucher.GetHashCode();
+                result = (result * 397) ^ VoucherPaymentMethod.GetHashCode();
+                return result;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using CALVILIO.POS.Bus.SystemManagement.Messages;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
+using CALVILIO.POS.Common;
+using System.Diagnostics;
+
+namespace CALVILIO.POS.Bus.Warehouse.Messages {
+/// <summary>
+/// Response to a request to duplicate an "incoming delivery note".
+/// </summary>
+[DebuggerDisplay("Data = {Data}")]
+[TypeScriptMessage]
+public class DuplicateIncomingDeliveryNoteResponse : DuplicateResponse<IncomingDeliveryNoteForEditionDTO> {
+    /// <inheritdoc />
+    public override IncomingDeliveryNoteForEditionDTO Data { get; set; }
+
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public DuplicateIncomingDeliveryNoteResponse()
+        : base() {
+        // Starts as an empty note rather than null, so the response always serializes with a Data
+        // object before the handler fills it.
+        Data = new IncomingDeliveryNoteForEditionDTO();
+    }
+}
+}

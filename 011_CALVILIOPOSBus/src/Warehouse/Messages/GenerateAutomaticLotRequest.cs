@@ -1,0 +1,18 @@
+namespace CALVILIO.POS.Bus.Warehouse.Messages;
+
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+/// <summary>
+/// ProductId defaults to 0 when the sender does not set it.
+/// </summary>
+[TypeScriptMessage]
+public class GenerateAutomaticLotRequest : AbstractMessage
+{
+    public GenerateAutomaticLotRequest()
+    {
+        this.ProductId = 0;
+    }
+
+    public int ProductId { get; set; }
+}

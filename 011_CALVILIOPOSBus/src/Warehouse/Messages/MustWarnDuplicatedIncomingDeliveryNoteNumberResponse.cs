@@ -1,0 +1,28 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Warehouse.Messages
+{
+    /// <summary>
+    /// True when the supplier already has a delivery note with that number.
+    /// </summary>
+    [TypeScriptMessage]
+    public class MustWarnDuplicatedIncomingDeliveryNoteNumberResponse : AbstractMessage
+    {
+        #region Properties
+
+        public bool DocumentNumberExists { get; set; }
+
+        #endregion
+
+        #region Constructors
+
+        public MustWarnDuplicatedIncomingDeliveryNoteNumberResponse()
+        {
+            // Defaults to false, so an unfilled reply triggers no warning.
+            DocumentNumberExists = false;
+        }
+
+        #endregion
+    }
+}

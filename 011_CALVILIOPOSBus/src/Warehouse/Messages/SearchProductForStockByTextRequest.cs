@@ -1,0 +1,29 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+
+namespace CALVILIO.POS.Bus.Warehouse.Messages
+{
+    /// <summary>
+    /// Text search for products for stock control.
+    /// </summary>
+    [TypeScriptMessage]
+    public class SearchProductForStockByTextRequest : AbstractMessage
+    {
+        #region Properties
+
+        public string Text { get; set; }
+        public bool IgnoreRecipeAuto { get; set; }
+        #endregion
+
+        #region Constructors
+
+        public SearchProductForStockByTextRequest()
+        {
+            Text = string.Empty;
+            // False by default, so recipe-auto products are included unless asked otherwise.
+            IgnoreRecipeAuto = false;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
+
+namespace CALVILIO.POS.Bus.Warehouse.Messages
+{
+    /// <summary>
+    /// Reply with the inventory after its reason was changed.
+    /// </summary>
+    [TypeScriptMessage]
+    public class SetInventoryReasonResponse : AbstractMessage
+    {
+        #region Properties
+
+        public InventoryForEditionDTO Inventory { get; set; }
+
+        #endregion
+
+        #region Constructors
+
+        public SetInventoryReasonResponse()
+        {
+            // Non-null empty inventory by default.
+            Inventory = new InventoryForEditionDTO();
+        }
+        #endregion
+    }
+}

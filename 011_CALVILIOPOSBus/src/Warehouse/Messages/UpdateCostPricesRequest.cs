@@ -1,0 +1,26 @@
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Bus.Common.HandlerAttributes;
+using CALVILIO.POS.Bus.Common.Validation;
+using CALVILIO.POS.Common.Restrictions;
+using CALVILIO.POS.Resources;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
+using CALVILIO.POS.Bus.SystemManagement.Constraints;
+
+namespace CALVILIO.POS.Bus.Warehouse.Messages
+{
+    [TypeScriptMessage(IsBlocking = true)]
+    public class UpdateCostPricesRequest: AbstractMessage
+    {
+        public UpdateCostPricesRequest()
+        {
+            WarehouseId = 0;
+            // Starts as an empty array, not null, so code looping over an unfilled request sees
+            // zero prices rather than a null.
+            CostPrices = new CalculatedCostPriceDTO[0]; ;
+        }
+        
+        public CalculatedCostPriceDTO[] CostPrices { get; set; }
+        public int WarehouseId { get; set; }
+    }
+}

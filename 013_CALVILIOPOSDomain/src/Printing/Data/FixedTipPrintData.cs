@@ -1,0 +1,91 @@
+using CALVILIO.POS.Domain.Accounting;
+using CALVILIO.POS.Domain.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
+
+namespace CALVILIO.POS.Domain.Printing.Data;
+
+/// <summary>
+/// Tip figures for a receipt, built either from an open ticket or from what a paid invoice
+/// recorded. "Gross" here means the tip before its own tax and "Net" means after it.
+/// </summary>
+public class FixedTipPrintData
+{
+    public decimal TipPercentage { get; private set; }
+    public bool HasTax { get; private set; }
+    public decimal TaxPercentage { get; private set; }
+    public decimal TipGrossAmount { get; private set; }
+    public decimal TipTaxAmount { get; private set; }
+    public decimal TipNetAmount { get; private set; }
+    public decimal TotalWithTipIncluded { get; private set; }
+
+    public static FixedTipPrintData Suggested(Ticket ticket, FixedTipSettings settings)
+    {
+        var sut = new FixedTipPrintData { TipPercentage = settings.TipRate * 100, HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
+
+        var baseToCalculateSuggestedTip = GetBaseAmountToCalculateSuggestedTip(ticket, settings);
+
+        // Rounded to 2 decimals. Example: base 40.00 at rate 0.10 gives 4.00, and tax at 0.21
+        // gives 0.84, so the net tip is 4.84.
+        sut.TipGrossAmount = Math.Mult(new[] { baseToCalculateSuggestedTip, settings.TipRate }, 2);
+        sut.TipTaxAmount = Math.Mult(new[] { sut.TipGrossAmount, settings.TipVat.VatRate }, 2);
+        sut.TipNetAmount = sut.TipGrossAmount + sut.TipTaxAmount;
+        // Adds the tip to what is still owed, not to the ticket total, so earlier payments are
+        // left out.
+        sut.TotalWithTipIncluded = ticket.PendingAmount + sut.TipNetAmount;
+
+        return sut;
+    }
+
+    /// <summary>
+    /// Local tickets take the amount without tax and take-away tickets take it with tax. Any other
+    /// ApplyTo value throws.
+    /// </summary>
+    private static decimal GetBaseAmountToCalculateSuggestedTip(Ticket ticket, FixedTipSettings settings)
+    {
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.Local && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.Local && !settings.IgnoreTicketDiscounts) return ticket.Amount.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.TakeAway && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.TakeAway && !settings.IgnoreTicketDiscounts) return ticket.Amount.Gross;
+        throw new ArgumentOutOfRangeException();
+    }
+
+    /// <summary>
+    /// Works backwards from the tips stored on the payments, so the percentage is derived rather
+    /// than taken from settings.
+    /// </summary>
+    public static FixedTipPrintData Registered(Documents.Invoice invoice, FixedTipSettings settings)
+    {
+        var sut = new FixedTipPrintData { HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
+
+        sut.TipNetAmount = invoice.Payments.Sum(x => x.TipAmount);
+        // Removes the tip tax from the stored amount. Example: 4.84 at 0.21 gives 4.84 / 1.21 =
+        // 4.00.
+        sut.TipGrossAmount = Math.Div(sut.TipNetAmount, decimal.One + settings.TipVat.VatRate, 2);
+        // Taken as the remainder so that the net tip equals the stored sum exactly, whatever the
+        // rounding.
+        sut.TipTaxAmount = sut.TipNetAmount - sut.TipGrossAmount;
+        sut.TotalWithTipIncluded = invoice.Amount.Net + sut.TipNetAmount;
+
+        var totalToCalculateTip = GetTotalAmountToCalculateRegisteredTip(invoice, settings);
+
+        // Guards against dividing by zero. When the base is 0, the configured rate is shown
+        // instead.
+        if (totalToCalculateTip != decimal.Zero) sut.TipPercentage = 100 * sut.TipGrossAmount / totalToCalculateTip;
+        else sut.TipPercentage = settings.TipRate * 100;
+
+        return sut;
+    }
+
+    /// <summary>
+    /// Same choice of base as the suggested tip, so a suggested tip that is paid as printed shows
+    /// the same percentage again.
+    /// </summary>
+    private static decimal GetTotalAmountToCalculateRegisteredTip(Documents.Invoice invoice, FixedTipSettings settings)
+    {
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.Local && !settings.IgnoreTicketDiscounts) return invoice.Amount.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.Local && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.TakeAway && !settings.IgnoreTicketDiscounts) return invoice.Amount.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.TakeAway && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Gross;
+        throw new ArgumentOutOfRangeException();
+    }
+}

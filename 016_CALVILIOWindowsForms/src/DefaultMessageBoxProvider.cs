@@ -1,0 +1,42 @@
+using System.Windows.Forms;
+
+namespace CALVILIO.Windows.Forms
+{
+    public class DefaultMessageBoxProvider : IMessageBoxProvider
+    {
+        public DialogResult Show(IView owner, string text, string caption, MessageBoxIcon icon)
+        {
+			// The owner is cast to IWin32Window, so every IView passed here must also be a window
+			// handle holder such as a Form, or the cast throws.
+			return MessageBox.Show((IWin32Window) owner, text, caption, MessageBoxButtons.OK, icon);
+        }
+
+        public DialogResult ShowYesNo(IView owner, string text, string caption, MessageBoxIcon icon)
+        {
+			return MessageBox.Show( (IWin32Window) owner, text, caption, MessageBoxButtons.YesNo, icon);
+        }
+
+        public DialogResult ShowOKCancel(IView owner, string text, string caption, MessageBoxIcon icon)
+        {
+			return MessageBox.Show( (IWin32Window) owner, text, caption, MessageBoxButtons.OKCancel, icon);
+        }
+
+        /// <summary>
+        /// These overloads show the box with no owner window.
+        /// </summary>
+        public DialogResult Show(string text, string caption, MessageBoxIcon icon)
+        {
+			return MessageBox.Show(text, caption, MessageBoxButtons.OK, icon);
+        }
+
+        public DialogResult ShowYesNo(string text, string caption, MessageBoxIcon icon)
+        {
+			return MessageBox.Show(text, caption, MessageBoxButtons.YesNo, icon);
+        }
+
+        public DialogResult ShowOKCancel(string text, string caption, MessageBoxIcon icon)
+        {
+			return MessageBox.Show(text, caption, MessageBoxButtons.OKCancel, icon);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace CALVILIO.Windows.Forms;
+
+public interface IClipboardProvider {
+    void SetText(string text);
+}

@@ -1,0 +1,4 @@
+namespace CALVILIO.Windows.Forms
+{
+    public enum SortOrder { Ascending, Descending }
+}

@@ -1,0 +1,12 @@
+namespace CALVILIO.POS.ApplicationCore.Backup
+{
+    using Infrastructure.Configuration.Impl;
+
+    /// <summary>
+    /// Carries the restore mode chosen in the confirmation dialog to the presenter.
+    /// </summary>
+    public class RestoreOptions
+    {        
+        public RestoreMode RestoreMode { get; set; }
+    }
+}

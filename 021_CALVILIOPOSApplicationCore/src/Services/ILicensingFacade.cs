@@ -1,0 +1,34 @@
+using CALVILIO.POS.Bus.Licensing.Contracts;
+using CALVILIO.POS.Bus.Licensing.DTOs;
+using CALVILIO.POS.ApplicationCore.Factories;
+using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.Services;
+using CALVILIO.POS.Infrastructure.System;
+using System.Collections.Generic;
+using CALVILIO.POS.Infrastructure.Licensing.Facetrix;
+using CALVILIO.POS.Infrastructure.Licensing.Contracts;
+using CALVILIO.POS.Infrastructure.Modules;
+using CALVILIO.POS.Infrastructure.Licensing;
+using CALVILIO.POS.Infrastructure.Licensing.PalSign;
+
+namespace CALVILIO.POS.ApplicationCore.Services
+{
+    /// <summary>
+    /// A single entry point for license data: the container, granted client licenses, local
+    /// licenses and registered modules.
+    /// </summary>
+    public interface ILicensingFacade {
+        LicenseContainerDTO GetLicenseContainer();
+        void ActivateLicense(string serial);
+        /// <summary>
+        /// Returns the licenses granted to clients as an array.
+        /// </summary>
+        GrantedLicenseDTO[] GrantClientLicenses();
+        bool IsLicenseAlreadyActivated(string serial);
+        IEnumerable<LicenseContent> GetLocalLicenses();
+        /// <summary>
+        /// Returns module names, which are plain strings here.
+        /// </summary>
+        IEnumerable<string> GetRegisteredModules();
+    }
+}

@@ -1,0 +1,13 @@
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Infrastructure.Services;
+using CALVILIO.POS.Infrastructure.System;
+using CALVILIO.POS.Infrastructure.System.FileDownloader;
+
+namespace CALVILIO.POS.ApplicationCore.Services {
+    public interface IUpgradeDownloader {
+        /// <summary>
+        /// Returns the whole upgrade as a byte array held in memory.
+        /// </summary>
+        byte[] GetRemoteUpgrade();
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.Licensing;
+using CALVILIO.POS.Infrastructure.Proxies;
+using CALVILIO.POS.Infrastructure.System;
+
+namespace CALVILIO.POS.ApplicationCore.Services.Impl
+{
+    /// <summary>
+    /// Provides operations for authenticate and store licenses on the local machine
+    /// </summary>
+    public class LicenseActivationService : ILicenseActivationService
+    {
+        readonly ISystemEnvironment systemEnvironment;
+        readonly IMachineIdGenerator machineIdGenerator;
+        readonly IObjectPersister<PosSettings> settingsStore;
+        /// <summary>
+        /// Built lazily on first activation and then reused, so changes to the activation URL in
+        /// the settings after that are not picked up.
+        /// </summary>
+        ActivationWebServiceProxy activationProxy;
+        readonly ILocalLicenseStore licenseStore;
+
+        public LicenseActivationService(ISystemEnvironment systemEnvironment, IMachineIdGenerator machineIdGenerator, IObjectPersister<PosSettings> settingsStore, ILocalLicenseStore licenseStore)
+        {
+            this.licenseStore = licenseStore;
+            this.settingsStore = settingsStore;
+            this.machineIdGenerator = machineIdGenerator;
+            this.systemEnvironment = systemEnvironment;
+        }
+
+        /// <summary>
+        /// Get an activation proxy with the configure endpoints
+        /// </summary>
+        /// <returns></returns>
+        ActivationWebServiceProxy GetOrCreateActivationProxy()
+        {
+            // Not synchronized; concurrent first calls may each create a proxy.
+            if (activationProxy == null)
+            {
+                string activationEndpoint = settingsStore.Load().AgoraActivationUrl;
+                activationProxy = new ActivationWebServiceProxy(activationEndpoint);
+            }
+
+            return activationProxy;
+        }
+
+        /// <summary>
+        /// Activates a serial against the remote service for this machine and stores the returned
+        /// licence locally.
+        /// </summary>
+        public void ActivateLicense(string serial)
+        {
+            string machineId = machineIdGenerator.Generate(); 
+            string applicationVersion = systemEnvironment.ApplicationVersion;
+            ActivationWebServiceProxy proxy = GetOrCreateActivationProxy();
+
+            ActivationResult result = proxy.ActivateLicense(new ActivationParameters { Serial = serial, MachineId = machineId, CustomerName = "", Application = systemEnvironment.ProductName, Version = applicationVersion });
+            // A rejected activation throws with the service's message and stores nothing.
+            if (!result.IsActivated)
+            {
+                throw new InvalidOperationException(result.ErrorMessage);
+            }
+
+            string xml = result.LicenseDetails;
+            // The licence details come back as XML and are parsed before being stored.
+            licenseStore.Add(LicenseContent.CreateFromXml(xml));
+        }
+     
+        public bool IsLicenseAlreadyActivated(string serial)
+        {
+            // Serials are compared exactly, so case or whitespace differences count as different
+            // serials.
+            return licenseStore.GetAll().Any(s => s.Serial == serial);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using CALVILIO.POS.Infrastructure.Security;
+using CALVILIO.POS.Infrastructure.System;
+using CALVILIO.POS.Licensing;
+
+namespace CALVILIO.POS.ApplicationCore.Services.Impl
+{
+    /// <summary>
+    /// Sender factory for the server process. It reports MachineType.Server and never takes a
+    /// terminal id from local settings. Without a session, PosId is therefore null.
+    /// </summary>
+    public class ServerMessageFactory : MessageFactory
+    {
+        public ServerMessageFactory(ISessionStore sessionStore, IMachineIdGenerator machineIdGenerator,
+                              ISystemEnvironment environment, IPosIdProvider posIdProvider)
+            : base(sessionStore, machineIdGenerator, environment, posIdProvider)
+        {
+        }
+
+        protected override Common.MachineType GetMachineType()
+        {
+            return Common.MachineType.Server;
+        }
+
+        protected override int? GetPosIdFromProvider()
+        {
+            // Returning null here skips posIdProvider entirely when there is no session.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using CALVILIO.POS.Bus.Common.Exceptions;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Printing.DTOs;
+using CALVILIO.POS.Bus.Printing.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common.Documents;
+using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Domain.Documents;
+using CALVILIO.POS.Domain.Printing;
+using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.POS.Domain.Services;
+using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Handlers.Users;
+using CALVILIO.POS.Server.Mappers;
+using CALVILIO.POS.Server.Services.Printing;
+using CALVILIO.POS.Infrastructure.Printing;
+
+namespace CALVILIO.POS.Server.Handlers.Printing
+{
+    /// <summary>
+    /// Gathers what the print dialog needs: installed printers, all templates, and the printer and
+    /// template configured for the document type.
+    /// </summary>
+    public class GetPrintDocumentOptionsHandler : AutoCommitMessageHandler<GetPrintDocumentOptionsRequest>
+    {
+        private readonly IPrintTemplateRepository templateRepository;
+        private readonly IPrinterManager manager;
+        private readonly IMapper<PrintTemplate, PrintTemplateInListDTO> mapper;
+        private readonly IPosRepository posRepository;
+
+        public GetPrintDocumentOptionsHandler(IPrinterManager manager, IPrintTemplateRepository templateRepository, IMapper<PrintTemplate, PrintTemplateInListDTO> mapper, IPosRepository posRepository)
+        {
+            this.manager = manager;
+            this.templateRepository = templateRepository;
+            this.mapper = mapper;
+            this.posRepository = posRepository;
+        }
+
+        protected override AbstractMessage Process(GetPrintDocumentOptionsRequest request)
+        {
+            // Value throws if the sender has no PosId.
+            var pos = posRepository.FindById(request.Sender.PosId.Value);
+            var installedPrinters = manager.GetInstalledPrinters();
+            var templates = templateRepository.FindAll()
+                .Select(mapper.Map)
+                .ToArray();
+            var options = GetPrintTemplateFromDocumentType(pos, request.DocumentType);
+            var response = new GetPrintInvoiceOptionsResponse
+            {
+                Options = new PrintDocumentOptionsDTO
+                {
+                    InstalledPrinters = installedPrinters,
+                    ExistingTemplates = templates,
+                    Printer = options.PrinterName,
+                    Template = templates.SingleOrDefault(x => x.Id == options.PrintTemplate.Id)
+                },
+            };
+
+            return response;
+        }
+
+        /// <summary>
+        /// Maps a document type to the point of sale options that configure its printing; several
+        /// types share one set of options.
+        /// </summary>
+        private DocumentOptions GetPrintTemplateFromDocumentType (PosBase pos, DocumentType documentType)
+        {
+            switch (documentType)
+            {
+                case DocumentType.Omission:
+                    return pos.DeliveryNoteOptions;
+                case DocumentType.PreviewOmission:
+                    return pos.DeliveryNoteOptions;
+                case DocumentType.StandardInvoice:
+                    return pos.StandardInvoiceOptions;
+                case DocumentType.NonFiscalInvoice:
+                    return pos.BasicInvoiceOptions;
+                case DocumentType.NormalInvoice:
+                    return pos.BasicInvoiceOptions;
+                case DocumentType.DuplicatedStandardInvoice:
+                    return pos.StandardInvoiceOptions;
+                // Any document type without options here is rejected instead of falling back to a
+                // default.
+                default: throw new ArgumentOutOfRangeException();
+            }
+        }
+    }
+}

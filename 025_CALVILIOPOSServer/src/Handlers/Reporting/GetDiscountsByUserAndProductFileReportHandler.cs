@@ -1,0 +1,26 @@
+using CALVILIO.POS.Bus.Reporting.DTOs;
+using CALVILIO.POS.Bus.Reporting.Messages;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Infrastructure.Localization;
+using CALVILIO.POS.Common.Localization;
+
+namespace CALVILIO.POS.Server.Handlers.Reporting
+{
+    /// <summary>
+    /// Handles the discounts by user and product file report request. The report service and report
+    /// localizer are supplied through the constructor.
+    /// </summary>
+    public class GetDiscountsByUserAndProductFileReportHandler : AutoCommitMessageHandler<GetDiscountsByUserAndProductFileReportRequest>
+    {
+        private readonly IReportService service;
+        private readonly IReportLocalizer localizer;
+
+        public GetDiscountsByUserAndProductFileReportHandler(IReportService service, IReportLocalizer localizer)
+        {
+            this.service = service;
+            this.localizer = localizer;
+        }
+    }
+}

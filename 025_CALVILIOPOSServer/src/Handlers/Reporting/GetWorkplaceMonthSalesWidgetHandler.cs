@@ -1,0 +1,47 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.Messages;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Services;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CALVILIO.POS.Server.Handlers.Reporting
+{
+    /// <summary>
+    /// Month sales for one workplace or, with no WorkplaceId, for all workplaces of the sender.
+    /// </summary>
+    public class GetWorkplaceMonthSalesWidgetHandler : AutoCommitMessageHandler<GetWorkplaceMonthSalesWidgetRequest>
+    {
+        private readonly IWidgetDAO dao;
+        private readonly IWorkplaceRepository repository;
+        private readonly IDataByUserService dataByUser;
+
+        public GetWorkplaceMonthSalesWidgetHandler(
+            IWidgetDAO dao,
+            IWorkplaceRepository repository,
+            IDataByUserService dataByUser)
+        {
+            this.dao = dao;
+            this.repository = repository;
+            this.dataByUser = dataByUser;
+        }
+
+        protected override AbstractMessage Process(GetWorkplaceMonthSalesWidgetRequest request)
+        {
+            IEnumerable<Workplace> workplaces;
+            // The fallback branch reads Sender.UserId.Value, so an empty user id throws here.
+            if (!request.WorkplaceId.HasValue)
+                workplaces = dataByUser.GetWorkplacesBy(request.Sender.UserId.Value);
+            else
+                workplaces = repository.FindById(request.WorkplaceId.Value).AsArray();
+
+            return new GetWorkplaceMonthSalesWidgetResponse()
+            {
+                Sales = dao.GetMonthSales(workplaces.ToArray()),
+            };
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
+using CALVILIO.POS.Bus.Warehouse.Messages;
+using CALVILIO.POS.Common.Localization.Res;
+using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Services;
+
+namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
+{
+    /// <summary>
+    /// Handler para eliminar un documento adjunto de un albarán de entrada
+    /// </summary>
+    public class DeleteIncomingDeliveryNoteAttachmentHandler : AutoCommitMessageHandler<DeleteIncomingDeliveryNoteAttachmentRequest>
+    {
+        private readonly IAttachmentService attachmentRepository;
+        private readonly IIncomingDeliveryNoteRepository noteRepository;
+        private readonly IAuditEventDAO auditory;
+
+        public DeleteIncomingDeliveryNoteAttachmentHandler(IAttachmentService attachmentRepository, IIncomingDeliveryNoteRepository noteRepository, IAuditEventDAO auditory)
+        {
+            this.attachmentRepository = attachmentRepository;
+            this.noteRepository = noteRepository;
+            this.auditory = auditory;
+        }
+
+        protected override AbstractMessage Process(DeleteIncomingDeliveryNoteAttachmentRequest request)
+        {
+            // Loading for modification fails for an unknown note id before any attachment is
+            // removed.
+            var note = noteRepository.GetForModification(request.IncomingDeliveryNoteId);
+            attachmentRepository.Remove(note, request.Attachment);
+
+            // The audit entry names the note but not the removed attachment.
+            auditory.Register(Audit.Event(AuditEventType.DELETE_ATTACHED_DOCUMENT, request)
+                .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_DELETE_ATTACHED_DOCUMENT, Audit.String(note)));
+
+            return new DeleteIncomingDeliveryNoteAttachmentResponse();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace CALVILIO.POS.Server.IntegrationServices.Impl
+{
+    using CALVILIO.POS.Bus.IntegrationServices;
+    using CALVILIO.POS.Bus.IntegrationServices.DTOs;
+    using CALVILIO.POS.Domain.Repositories;
+    using CALVILIO.POS.Domain.Warehouse;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public class IncomingDeliveryNoteExporter<TDocument> : DocumentExporter<TDocument, IncomingDeliveryNoteModel>
+    {
+        private readonly IIncomingDeliveryNoteRepository repository;
+        private readonly IPurchaseOrderRepository orderRepository;
+
+        public IncomingDeliveryNoteExporter(IModelWriter<TDocument> writer,
+                                            IIncomingDeliveryNoteRepository repository,
+                                            IPurchaseOrderRepository orderRepository)
+            : base(writer)
+        {
+            this.repository = repository;
+            this.orderRepository = orderRepository;
+        }
+
+        protected override string ElementName
+        {
+            get { return "IncomingDeliveryNotes"; }
+        }
+
+        /// <summary>
+        /// Sorted by series, number and id, so the export order is stable for notes that share a
+        /// series and number.
+        /// </summary>
+        protected override IEnumerable<IncomingDeliveryNoteModel> GetItemsToExport(ExportDataParamsDTO @params)
+        {
+            // The order repository is not used in this query.
+            return repository.FindByDate(@params.BusinessDay, @params.WorkplaceIds, @params.IncludeProcessed)
+                .OrderBy(x => x.SerialNumber.SerieName)
+                .ThenBy(x => x.SerialNumber.Number)
+                .ThenBy(x => x.Id)
+                .Select(x => x.ToModel());
+        }
+    }
+} // namespace CALVILIO.POS.Server.IntegrationServices.Impl

@@ -1,0 +1,19 @@
+using CALVILIO.POS.Bus.Sales.Workplace.DTOs;
+using CALVILIO.POS.Server.Configuration;
+
+namespace CALVILIO.POS.Server.TBAI.Impl
+{
+  /// <summary>
+  /// Start and Stop do nothing, for setups where no TicketBAI background work should run.
+  /// </summary>
+  public class NullTicketBAISystemManager : ITicketBAISystemManager
+  {
+    public void Start()
+    {
+    }
+
+    public void Stop()
+    {
+    }
+  }
+}
