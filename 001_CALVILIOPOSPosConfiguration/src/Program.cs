@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using log4net;
 using log4net.Config;
 using CALVILIO.POS.ApplicationCore.UI;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Logging;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.System.Impl;

@@ -1,7 +1,7 @@
 namespace CALVILIO.POS.Wizard
 {
     using Common.Localization;
-    using Common.Localization.Res;
+    using static Common.Localization.Res;
     using Infrastructure.Configuration.Impl;
     using Infrastructure.System;
     using Infrastructure.System.Impl;

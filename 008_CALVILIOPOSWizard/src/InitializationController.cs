@@ -5,7 +5,7 @@ namespace CALVILIO.POS.Wizard
     using ApplicationCore.UI.Controls;
     using Common.Localization;
     using Common.Localization.Impl;
-    using Common.Localization.Res;
+    using static Common.Localization.Res;
     using Server.Services;
     using log4net;
     using NHibernate.Event;

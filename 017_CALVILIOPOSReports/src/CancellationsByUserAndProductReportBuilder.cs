@@ -1,6 +1,6 @@
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ namespace CALVILIO.POS.Reports
 
     using CALVILIO.POS.Bus.Reporting.DTOs;
     using CALVILIO.POS.Common.Localization;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
 
     using Microsoft.Reporting.WinForms;
 

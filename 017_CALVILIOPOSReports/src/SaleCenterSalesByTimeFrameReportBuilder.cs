@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Reports

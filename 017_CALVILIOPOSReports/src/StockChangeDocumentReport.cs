@@ -6,7 +6,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Warehouse;
 using Microsoft.Reporting.NETCore;
 

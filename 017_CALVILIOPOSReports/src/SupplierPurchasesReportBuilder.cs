@@ -5,7 +5,7 @@ using System.Linq;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Reports

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Reports

@@ -5,7 +5,7 @@ using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.Configuration;

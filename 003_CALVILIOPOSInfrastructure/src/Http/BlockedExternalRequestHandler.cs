@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using System.Text;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 
 namespace CALVILIO.POS.Infrastructure.Http

@@ -4,7 +4,7 @@ using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using Math = CALVILIO.POS.Common.Ordering.Math;
 

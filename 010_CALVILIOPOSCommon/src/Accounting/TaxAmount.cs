@@ -1,7 +1,7 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using System;
 
 namespace CALVILIO.POS.Common.Accounting

@@ -1,6 +1,3 @@
-using Calvilio.Ingenieria.TecleoPlatform.Localization.LocalizableStrings.Core;
-using Calvilio.Ingenieria.TecleoPlatform.Localization.LocalizableStrings.LocalStringSources;
-
 namespace CALVILIO.POS.Common.Localization
 {
     public static partial class Res

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.Extensions;
+using CALVILIO.POS.Common.Accounting;
 
 namespace CALVILIO.POS.Common.Ordering
 {
@@ -13,11 +14,13 @@ namespace CALVILIO.POS.Common.Ordering
     {
         private readonly IList<TaxRow> taxes;
         private readonly bool unitPricesIncludeVat;
+        private readonly int precision;
         private decimal currentDiscountRate;
 		private decimal currentCashDiscountRate;
 
-        public TaxTable(bool unitPricesIncludeVat, bool applySurcharge)
+        public TaxTable(bool unitPricesIncludeVat, bool applySurcharge, int precision = 2)
         {
+            this.precision = precision;
             taxes = new List<TaxRow>();
             this.unitPricesIncludeVat = unitPricesIncludeVat;
             ApplySurcharge = applySurcharge;
@@ -94,7 +97,7 @@ namespace CALVILIO.POS.Common.Ordering
         public void Accumulate(int vatId, decimal vatRate, decimal surchargeRate, decimal unitPrice, decimal quantity,
                         decimal discountRate, decimal cashDiscountRate)
         {
-            var taxRow = new TaxRow(vatId) { VatRate = vatRate, SurchargeRate = surchargeRate };
+            var taxRow = new TaxRow(vatId, precision) { VatRate = vatRate, SurchargeRate = surchargeRate };
 
             // Math here is the class brought in by the usings, not System.Math, which has no Mult.
             decimal originalTotalAmount = Math.Mult(unitPrice, quantity);
@@ -126,7 +129,7 @@ namespace CALVILIO.POS.Common.Ordering
             {
                 return existingTaxWithVatId;
             }
-            var newTax = new TaxRow(vatId);
+            var newTax = new TaxRow(vatId, precision);
             taxes.Add(newTax);
 
             return newTax;

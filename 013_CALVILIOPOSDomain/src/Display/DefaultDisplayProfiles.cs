@@ -1,6 +1,6 @@
 using System;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Domain.Display
 {

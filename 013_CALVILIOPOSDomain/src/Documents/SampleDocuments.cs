@@ -6,7 +6,7 @@ using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Invoicing;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Payments;
 using CALVILIO.POS.Common.Printing;

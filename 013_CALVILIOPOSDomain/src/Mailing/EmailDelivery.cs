@@ -2,7 +2,7 @@ using System;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Mailing;
 using System.Linq;
 using System.Collections.Generic;

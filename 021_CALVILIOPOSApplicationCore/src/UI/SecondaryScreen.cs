@@ -2,7 +2,7 @@ using CALVILIO.POS.ApplicationCore.UI.Contracts;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Constants;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.Windows.Forms;
 using System;
 using System.Linq;

@@ -3,7 +3,7 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.KitchenDisplays;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Security;

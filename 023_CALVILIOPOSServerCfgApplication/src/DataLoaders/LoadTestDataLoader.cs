@@ -7,7 +7,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.EntityProcessor;
 using CALVILIO.POS.Common.Fiscal;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Payment;
 using CALVILIO.POS.Common.Restaurant;

@@ -1,5 +1,5 @@
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Catalogue.Generic;
 using CALVILIO.POS.Infrastructure;

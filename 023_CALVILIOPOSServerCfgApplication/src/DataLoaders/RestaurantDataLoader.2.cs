@@ -4,7 +4,7 @@ using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Display;
 using CALVILIO.POS.Domain.Kitchen.Printers;

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {

@@ -1,6 +1,6 @@
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.EventListeners;
 using CALVILIO.POS.Domain.Events;

@@ -8,7 +8,7 @@ using CALVILIO.POS.Infrastructure.Proxies;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.ErrorHandling;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using System.Text;
 
 namespace CALVILIO.POS.Server.EventListeners

@@ -1,7 +1,7 @@
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.EventListeners;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.OnlineReservations;

@@ -1,7 +1,7 @@
 using CALVILIO.POS.Domain.EventListeners;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 using System.Linq;
 using CALVILIO.POS.Infrastructure.Messaging;

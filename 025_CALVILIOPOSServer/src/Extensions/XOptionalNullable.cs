@@ -3,7 +3,7 @@ using Castle.Core.Internal;
 using CALVILIO.POS.Common.Localization;
 using Newtonsoft.Json.Linq;
 using System.Xml.Linq;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Extensions
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using System.Linq;
 
 namespace CALVILIO.POS.Server.Extensions

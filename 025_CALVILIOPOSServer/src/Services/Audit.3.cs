@@ -1,7 +1,7 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Restaurant;

@@ -3,7 +3,7 @@ using System.Text;
 using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Printing.EscPos;

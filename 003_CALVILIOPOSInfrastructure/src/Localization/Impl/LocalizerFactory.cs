@@ -2,7 +2,7 @@ using System;
 using Castle.MicroKernel;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Localization.Impl;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Infrastructure.Localization.Impl
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Mailing;
 
 namespace CALVILIO.POS.Infrastructure.Mailing.Impl;

@@ -16,7 +16,7 @@ using CALVILIO.POS.ServerCfgApplication.DataLoaders;
 using CALVILIO.POS.Wizard.ViewModel;
 using CALVILIO.UI.Skins;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Domain.Kitchen.Printers;
 using CALVILIO.POS.Domain.Printing;

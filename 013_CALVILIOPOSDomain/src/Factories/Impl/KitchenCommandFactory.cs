@@ -5,7 +5,7 @@ using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Kitchen.Printers;
 using CALVILIO.POS.Domain.Ordering;

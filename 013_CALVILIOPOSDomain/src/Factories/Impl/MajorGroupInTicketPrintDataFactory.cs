@@ -4,7 +4,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Printing.Data;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 
 namespace CALVILIO.POS.Domain.Factories.Impl {

@@ -6,7 +6,7 @@ using CALVILIO.Common.System;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Documents;

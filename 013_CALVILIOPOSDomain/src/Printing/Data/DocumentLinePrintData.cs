@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Domain.Printing.Data

@@ -2,7 +2,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Ordering;

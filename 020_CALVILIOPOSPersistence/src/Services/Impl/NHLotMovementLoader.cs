@@ -2,7 +2,7 @@ using System.Linq;
 using AgoraAdmin.POS.Server.Services;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Services;
 using NHibernate.Transform;
 

@@ -7,7 +7,7 @@ using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.UI.SkinnableControls;
 using CALVILIO.Common.System;

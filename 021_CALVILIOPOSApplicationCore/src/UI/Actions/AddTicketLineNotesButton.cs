@@ -4,7 +4,7 @@ using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.UI.SkinnableControls;

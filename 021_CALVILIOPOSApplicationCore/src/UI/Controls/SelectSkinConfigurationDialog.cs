@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.UI.SkinnableControls;
 using CALVILIO.Windows.Forms.Configuration;
 

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.Common.Validation;
 using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.POS.Infrastructure.Configuration;

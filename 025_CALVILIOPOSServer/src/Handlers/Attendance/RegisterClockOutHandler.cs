@@ -5,7 +5,7 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Attendance;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;

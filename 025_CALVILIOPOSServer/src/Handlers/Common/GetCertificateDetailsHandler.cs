@@ -5,7 +5,7 @@ using System.Text;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Common
 {

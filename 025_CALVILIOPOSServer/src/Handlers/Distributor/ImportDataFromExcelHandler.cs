@@ -2,7 +2,7 @@ using System;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Distributor;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

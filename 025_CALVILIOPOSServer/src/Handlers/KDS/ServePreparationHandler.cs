@@ -6,7 +6,7 @@ using CALVILIO.POS.Bus.KDS.DTOs;
 using CALVILIO.POS.Bus.KDS.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common.KitchenDisplays;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;

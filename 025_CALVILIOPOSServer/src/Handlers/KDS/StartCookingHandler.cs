@@ -4,7 +4,7 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.KDS.DTOs;
 using CALVILIO.POS.Bus.KDS.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;

@@ -3,7 +3,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.KDS.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;

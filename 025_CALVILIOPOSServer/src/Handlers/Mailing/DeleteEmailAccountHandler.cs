@@ -1,7 +1,7 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Mailing.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;

@@ -2,7 +2,7 @@ using CALVILIO.POS.Bus.OnlineReservations.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Extensions;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.OnlineReservations;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;

@@ -1,7 +1,7 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.OnlineReservations.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.OnlineReservations;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Services;

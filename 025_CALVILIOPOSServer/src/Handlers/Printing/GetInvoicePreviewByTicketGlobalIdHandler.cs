@@ -4,7 +4,7 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Mailing;
 using CALVILIO.POS.Domain.Ordering;

@@ -8,7 +8,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using System.Linq;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 namespace CALVILIO.POS.Server.Handlers.Printing
 {
     /// <summary>

@@ -1,7 +1,7 @@
 namespace CALVILIO.POS.Server.Handlers.Printing {
     using CALVILIO.POS.Bus.Common.Messages;
     using CALVILIO.POS.Bus.Printing.Messages;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Domain.Factories;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Server.Handlers.Common;

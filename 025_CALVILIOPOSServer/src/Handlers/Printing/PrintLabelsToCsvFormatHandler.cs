@@ -5,7 +5,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
     using CALVILIO.POS.Bus.Common.Messages;
     using CALVILIO.POS.Bus.Printing.DTOs;
     using CALVILIO.POS.Bus.Printing.Messages;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
 

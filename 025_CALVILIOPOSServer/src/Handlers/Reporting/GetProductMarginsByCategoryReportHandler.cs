@@ -7,7 +7,7 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Bus.Reporting.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting
 {

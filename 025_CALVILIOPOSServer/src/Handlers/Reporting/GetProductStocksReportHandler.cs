@@ -8,7 +8,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.Common.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting

@@ -3,7 +3,7 @@ using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Reporting.Messages.Reports;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

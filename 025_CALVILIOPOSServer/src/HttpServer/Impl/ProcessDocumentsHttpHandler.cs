@@ -2,7 +2,7 @@ using CALVILIO.POS.Bus;
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
 using CALVILIO.POS.Bus.IntegrationServices.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;

@@ -7,7 +7,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     using CALVILIO.POS.Common;
     using CALVILIO.POS.Common.Documents;
     using CALVILIO.POS.Common.Localization;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Common.Restaurant;
     using CALVILIO.POS.Domain.Offers;
     using CALVILIO.POS.Domain.Restaurant;

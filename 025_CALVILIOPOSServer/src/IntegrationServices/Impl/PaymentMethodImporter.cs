@@ -8,7 +8,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     using Common;
     using Extensions;
     using Common.Localization;
-    using Common.Localization.Res;
+    using static Common.Localization.Res;
     using Domain.Restaurant;
     using Infrastructure.Configuration;
     using Stack.Persistence;

@@ -7,7 +7,7 @@ using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Repositories;

@@ -1,7 +1,7 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Factories;

@@ -17,7 +17,7 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using Castle.Windsor;
 using log4net;
 using System.Reflection;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using System.Windows.Forms;
 using System.Net.Http;
 using CALVILIO.POS.Infrastructure.System;

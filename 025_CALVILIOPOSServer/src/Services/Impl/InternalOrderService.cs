@@ -8,7 +8,7 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Statuses;
 using CALVILIO.POS.Domain.Accounting;

@@ -3,7 +3,7 @@ namespace CALVILIO.POS.Server.Services.Impl;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Ordering;

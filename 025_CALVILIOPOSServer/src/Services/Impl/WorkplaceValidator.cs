@@ -5,7 +5,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Printing.Rdl;
 using CALVILIO.POS.Domain.Repositories;

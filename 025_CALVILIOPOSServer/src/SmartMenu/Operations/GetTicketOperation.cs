@@ -5,7 +5,7 @@ using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Server.Extensions;
 using CALVILIO.POS.Server.SmartMenu.DTOs;

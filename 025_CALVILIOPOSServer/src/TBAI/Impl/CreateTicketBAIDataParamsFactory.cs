@@ -15,7 +15,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.TicketBAI.ApplicationCore;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.TBAI.Impl;
 

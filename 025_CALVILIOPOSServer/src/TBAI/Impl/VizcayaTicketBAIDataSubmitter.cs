@@ -13,7 +13,7 @@ using System.Xml.Linq;
 using log4net;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Infrastructure.Configuration;

@@ -3,7 +3,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Display;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using CALVILIO.POS.Infrastructure.DB;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Data.SqlClient;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

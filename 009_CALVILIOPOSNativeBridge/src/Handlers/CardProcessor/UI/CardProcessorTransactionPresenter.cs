@@ -1,7 +1,7 @@
 using CALVILIO.POS.ApplicationCore.Presenters;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using log4net;
 using CALVILIO.POS.Infrastructure.CardProcessor;
 using System;

@@ -1,5 +1,5 @@
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.Services
 {

@@ -6,7 +6,7 @@ using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common.Consts;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.FridayMonitoring;

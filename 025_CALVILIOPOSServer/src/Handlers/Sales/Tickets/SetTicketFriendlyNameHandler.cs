@@ -2,7 +2,7 @@ using System;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.Sales.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;

@@ -5,7 +5,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets

@@ -4,7 +4,7 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Allergens
 {

@@ -8,7 +8,7 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Allergens
 {

@@ -6,7 +6,7 @@ using CALVILIO.POS.Domain.Repositories;
 using System.Collections.Generic;
 using CALVILIO.POS.Common.Localization;
 using System.Linq;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Allergens
 {

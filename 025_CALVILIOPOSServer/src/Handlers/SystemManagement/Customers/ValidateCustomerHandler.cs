@@ -10,7 +10,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;

@@ -5,7 +5,7 @@ using BusSecurity = CALVILIO.POS.Bus.Security;
 
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Display;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Security;

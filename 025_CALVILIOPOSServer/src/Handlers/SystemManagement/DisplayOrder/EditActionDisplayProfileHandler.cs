@@ -1,7 +1,7 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 using CALVILIO.POS.Domain.Visit;
 using CALVILIO.POS.Server.Handlers.Common;

@@ -5,7 +5,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
 {

@@ -2,7 +2,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
 {
     using CALVILIO.POS.Bus.Common.Messages;
     using CALVILIO.POS.Bus.SystemManagement.Messages;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Domain.Security;
     using CALVILIO.POS.Server.Handlers.Authentication;

@@ -8,7 +8,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using CALVILIO.POS.Bus.SystemManagement.DTOs;
     using CALVILIO.POS.Bus.SystemManagement.Messages;
     using CALVILIO.POS.Common.Localization;
-    using CALVILIO.POS.Common.Localization.Res;
+    using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Domain.Restaurant;
     using CALVILIO.POS.Server.Handlers.Authentication;

@@ -6,7 +6,7 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Repositories;

@@ -2,7 +2,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;

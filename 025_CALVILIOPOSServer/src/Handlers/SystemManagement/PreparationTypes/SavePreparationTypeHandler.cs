@@ -5,7 +5,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 using System;
 

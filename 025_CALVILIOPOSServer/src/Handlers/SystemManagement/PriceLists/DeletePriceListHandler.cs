@@ -12,7 +12,7 @@ using CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Domain.Display;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceLists
 {

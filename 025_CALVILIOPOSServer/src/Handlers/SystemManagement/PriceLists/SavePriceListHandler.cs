@@ -10,7 +10,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Infrastructure.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceLists

@@ -5,7 +5,7 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;

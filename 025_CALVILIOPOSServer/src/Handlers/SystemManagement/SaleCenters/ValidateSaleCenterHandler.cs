@@ -8,7 +8,7 @@ using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;

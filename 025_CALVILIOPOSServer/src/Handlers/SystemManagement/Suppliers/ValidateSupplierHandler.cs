@@ -7,7 +7,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Exceptions;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.Stack.Persistence;
 

@@ -11,7 +11,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Security;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 using DBC = CALVILIO.Common.DBC;
 

@@ -2,7 +2,7 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;

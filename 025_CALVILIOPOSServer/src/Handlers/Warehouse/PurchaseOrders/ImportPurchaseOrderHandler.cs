@@ -1,7 +1,7 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Configuration.Wrappers;

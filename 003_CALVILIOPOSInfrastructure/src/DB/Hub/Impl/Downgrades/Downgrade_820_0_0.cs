@@ -2,7 +2,7 @@ using System.Data;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Extensions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades

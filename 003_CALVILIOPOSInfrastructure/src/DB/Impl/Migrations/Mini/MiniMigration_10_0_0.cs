@@ -1,7 +1,7 @@
 using CALVILIO.Common.Database;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Infrastructure.NHUtils;
 

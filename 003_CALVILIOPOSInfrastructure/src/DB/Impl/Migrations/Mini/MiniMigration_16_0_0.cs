@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Display;
 using CALVILIO.POS.Infrastructure.Extensions;

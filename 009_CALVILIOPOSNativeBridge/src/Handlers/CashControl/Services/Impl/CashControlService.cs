@@ -1,6 +1,6 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI;
 using CALVILIO.Windows.Forms;
 using log4net;

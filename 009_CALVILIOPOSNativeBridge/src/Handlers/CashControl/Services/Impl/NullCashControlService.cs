@@ -1,6 +1,6 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.Windows.Forms;
 using System;
 

@@ -4,7 +4,7 @@ using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
 using CALVILIO.Windows.Forms;

@@ -12,7 +12,7 @@ using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
 using CALVILIO.Windows.Forms;

@@ -9,7 +9,7 @@ using CALVILIO.Common.System;
 using log4net;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Localization.Res;
+using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
