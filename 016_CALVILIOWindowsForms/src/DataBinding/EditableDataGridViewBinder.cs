@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CALVILIO.Common.Extensions;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 using CALVILIO.Common.Validation;
 
 namespace CALVILIO.Windows.Forms.DataBinding

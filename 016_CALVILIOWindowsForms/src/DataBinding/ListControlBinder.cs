@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CALVILIO.Common.Extensions;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 using CALVILIO.Common.Validation;
 
 namespace CALVILIO.Windows.Forms.DataBinding
@@ -176,7 +176,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
 
                 // The message lists the current item values to make the missing option easy to
                 // spot.
-                throw new ArgumentException("El control {0} enlazado a la propiedad {1} no permite valores nulos y no contiene el valor '{2}' entre sus elementos, que actualmente son:\r\n{3}".Formatted(Control.Name, PropertyNavigator.PropertyPath, originalValue, String.Join("\r\n", control.Items.Cast<ListControlItem>().Select(x => x.Value.ToString()).ToArray())));
+                throw new ArgumentException("El control {0} enlazado a la propiedad {1} no permite valores nulos y no contiene el valor '{2}' entre sus elementos, que actualmente son:\r\n{3}".FormatWith(Control.Name, PropertyNavigator.PropertyPath, originalValue, String.Join("\r\n", control.Items.Cast<ListControlItem>().Select(x => x.Value.ToString()).ToArray())));
             }
 
             control.SelectedIndex = index;

@@ -89,7 +89,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
                 // type named.
                 if (classType == null)
                 {
-                    throw new ArgumentException("No se puede encontrar la propiedad {0} en el tipo {1}".Formatted(properties[i], className));
+                    throw new ArgumentException("No se puede encontrar la propiedad {0} en el tipo {1}".FormatWith(properties[i], className));
                 }
                 
                 obj = pseudoProperty.GetValue(obj);
@@ -113,7 +113,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
 
                 if (classType == null)
                 {
-                    throw new ArgumentException("No se puede encontrar la propiedad {0} en el tipo {1}".Formatted(properties[i], targetPropertyType));
+                    throw new ArgumentException("No se puede encontrar la propiedad {0} en el tipo {1}".FormatWith(properties[i], targetPropertyType));
                 }
 
                 // Only the last segment decides; an indexed segment counts as writable because the

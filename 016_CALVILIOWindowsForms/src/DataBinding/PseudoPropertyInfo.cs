@@ -58,7 +58,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
             // Both forms need an existing property; for "Items[3]" that is "Items".
             if (propertyOwnerType.GetProperty(PropertyName) == null)
             {
-               throw new ArgumentException("Property {0} does not exist in type {1}".Formatted(propertyExpression, propertyOwnerType.FullName));
+               throw new ArgumentException("Property {0} does not exist in type {1}".FormatWith(propertyExpression, propertyOwnerType.FullName));
             }
 
             propertyType = GetPseudoPropertyType();
@@ -88,7 +88,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
                 if (!isIndexedProperty)
                 {
                     // Only indexed segments carry an index.
-                    throw new InvalidOperationException("Cannot get IndexValue because the property {0} is not an indexed property".Formatted(propertyExpression));
+                    throw new InvalidOperationException("Cannot get IndexValue because the property {0} is not an indexed property".FormatWith(propertyExpression));
                 }
                 return indexValue;
             }
@@ -135,7 +135,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
 
             if (anIList == null)
             {
-                throw new ArgumentException("Cannot get indexed value of property {0} from type {1}".Formatted(PropertyName, target.GetType().FullName));
+                throw new ArgumentException("Cannot get indexed value of property {0} from type {1}".FormatWith(PropertyName, target.GetType().FullName));
             }
             return anIList;
         }
@@ -162,7 +162,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
         {
             if(!type.IsGenericType)
             {
-                throw new InvalidOperationException("Cannot get type of collection of pseudoproperty {0}".Formatted(propertyExpression));
+                throw new InvalidOperationException("Cannot get type of collection of pseudoproperty {0}".FormatWith(propertyExpression));
             }
 
             if (type.GetGenericTypeDefinition() == typeof(IList<>))
@@ -177,7 +177,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
                     return @interface.GetGenericArguments()[0];
                 }
             }
-            throw new InvalidOperationException("Cannot get type of collection of pseudoproperty {0}".Formatted(propertyExpression));
+            throw new InvalidOperationException("Cannot get type of collection of pseudoproperty {0}".FormatWith(propertyExpression));
         }
     }
  }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 using CALVILIO.Common.Specification;
 using CALVILIO.Windows.Forms.Extensions;
 

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 using CALVILIO.Windows.Forms.DataBinding;
 
 namespace CALVILIO.Windows.Forms.DataGridViewFilter

@@ -1,5 +1,5 @@
 using System;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 
 namespace CALVILIO.Windows.Forms.DataGridViewFilter
 {

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using CALVILIO.Common.Extensions;
-using CALVILIO.Common.Loc;
+using static CALVILIO.Common.Loc;
 using CALVILIO.Windows.Forms.DataBinding;
 
 namespace CALVILIO.Windows.Forms.DataGridViewFilter
