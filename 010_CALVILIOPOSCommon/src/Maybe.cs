@@ -46,6 +46,11 @@ namespace CALVILIO.POS.Common
             return HasValue ? value : defaultValue;
         }
 
+        public T GetValueOrCreateWith(Func<T> factory)
+        {
+            return HasValue ? value : factory();
+        }
+
         public void Match(Action none, Action<T> some)
         {
             if (HasValue) some(value);

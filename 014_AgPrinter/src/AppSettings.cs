@@ -7,7 +7,7 @@ namespace AgPrinter
 {
     public class AppSettings
     {
-        public static string AppName => Path.GetFileNameWithoutExtension(Environment.ProcessPath);
+        public static string AppName => Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location);
         public static string AppVersion => Application.ProductVersion;
 
         private static string GetSettingsFilePath()

@@ -8,7 +8,7 @@ namespace AgPrinter
         public static void RegisterProtocolHandler(string protocol, string exeFilePath)
         {
             using RegistryKey classes = Registry.CurrentUser
-                                                .OpenSubKey("Software\\Classes", RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.CreateSubKey);
+                                                .CreateSubKey("Software\\Classes", RegistryKeyPermissionCheck.ReadWriteSubTree);
 
             using RegistryKey protocolKey = classes.CreateSubKey(protocol);
             protocolKey.SetValue(string.Empty, $"URL:{protocol} Protocol");

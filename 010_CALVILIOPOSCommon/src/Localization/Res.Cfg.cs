@@ -759,25 +759,25 @@ namespace CALVILIO.POS.Common.Localization
             public static readonly LocalizableString RESTORE_HUBCLIENT_BACKUP_INFO_LBL = L("RESTORE_HUBCLIENT_BACKUP_INFO_LBL", "Recuperar una copia de seguridad en un cliente de centralización puede provocar pérdida y/o duplicidad de facturas.\r\n\r\nEs recomendable volver a conectar el local con la central para descargar datos maestros en lugar de recuperar una copia de seguridad.\r\n\r\nSi aun así desea recuperar la copia de seguridad, introduzca el código de recuperación y pulse [Recuperar Copia de Seguridad].");
             public static readonly LocalizableString RESTORE_HUBCLIENT_BACKUP_NUMBER_LBL = L("RESTORE_HUBCLIENT_BACKUP_NUMBER_LBL", "Código de Recuperación:");
             public static readonly LocalizableString RESTORE_HUBCLIENT_BACKUP_RESTORE_BTN = L("RESTORE_HUBCLIENT_BACKUP_RESTORE_BTN", "Recuperar Copia de Seguridad");
-            public static readonly LocalizableString ACTIVATE_MODULES_APPOINTMENT_CHK = L(nameof(ACTIVATE_MODULES_APPOINTMENT_CHK), "Activate modules appointment");
-            public static readonly LocalizableString ACTIVATE_MODULES_EMAILING_INFO_LBL = L(nameof(ACTIVATE_MODULES_EMAILING_INFO_LBL), "Activate modules emailing info");
-            public static readonly LocalizableString ACTIVATE_MODULES_EMAIL_LBL = L(nameof(ACTIVATE_MODULES_EMAIL_LBL), "Activate modules email");
-            public static readonly LocalizableString ACTIVATE_MODULES_ENABLE_SSL_CHK = L(nameof(ACTIVATE_MODULES_ENABLE_SSL_CHK), "Activate modules enable ssl");
-            public static readonly LocalizableString ACTIVATE_MODULES_ENABLE_ZAPPER_MODULE_CHK = L(nameof(ACTIVATE_MODULES_ENABLE_ZAPPER_MODULE_CHK), "Activate modules enable zapper module");
-            public static readonly LocalizableString ACTIVATE_MODULES_MERCHANT_ID_LBL = L(nameof(ACTIVATE_MODULES_MERCHANT_ID_LBL), "Activate modules merchant id");
-            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_CHK = L(nameof(ACTIVATE_MODULES_MY_AGORA_CHK), "Activate modules my agora");
-            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_INFO_LBL = L(nameof(ACTIVATE_MODULES_MY_AGORA_INFO_LBL), "Activate modules my agora info");
-            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LBL = L(nameof(ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LBL), "Activate modules my agora service conditions");
-            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LNK = L(nameof(ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LNK), "Activate modules my agora service conditions");
-            public static readonly LocalizableString ACTIVATE_MODULES_PASSWORD_LBL = L(nameof(ACTIVATE_MODULES_PASSWORD_LBL), "Activate modules password");
-            public static readonly LocalizableString ACTIVATE_MODULES_PORT_LBL = L(nameof(ACTIVATE_MODULES_PORT_LBL), "Activate modules port");
-            public static readonly LocalizableString ACTIVATE_MODULES_SITE_ID_LBL = L(nameof(ACTIVATE_MODULES_SITE_ID_LBL), "Activate modules site id");
-            public static readonly LocalizableString ACTIVATE_MODULES_SIZE_AND_COLOR_CHK = L(nameof(ACTIVATE_MODULES_SIZE_AND_COLOR_CHK), "Activate modules size and color");
-            public static readonly LocalizableString ACTIVATE_MODULES_SMTP_SERVER_LBL = L(nameof(ACTIVATE_MODULES_SMTP_SERVER_LBL), "Activate modules smtp server");
-            public static readonly LocalizableString ACTIVATE_MODULES_TEST_EMALING_BTN = L(nameof(ACTIVATE_MODULES_TEST_EMALING_BTN), "Activate modules test emaling");
-            public static readonly LocalizableString ACTIVATE_MODULES_USER_LBL = L(nameof(ACTIVATE_MODULES_USER_LBL), "Activate modules user");
-            public static readonly LocalizableString ACTIVATE_MODULES_ZAPPER_CONDITIONS_LNK = L(nameof(ACTIVATE_MODULES_ZAPPER_CONDITIONS_LNK), "Activate modules zapper conditions");
-            public static readonly LocalizableString ACTIVATE_MODULES_ZAPPER_SERVICE_CONDITIONS_LBL = L(nameof(ACTIVATE_MODULES_ZAPPER_SERVICE_CONDITIONS_LBL), "Activate modules zapper service conditions");
+            public static readonly LocalizableString ACTIVATE_MODULES_APPOINTMENT_CHK = L(nameof(ACTIVATE_MODULES_APPOINTMENT_CHK), "Activar Módulo de Citas");
+            public static readonly LocalizableString ACTIVATE_MODULES_EMAILING_INFO_LBL = L(nameof(ACTIVATE_MODULES_EMAILING_INFO_LBL), "Configure la cuenta de correo electrónico desde la que se enviarán los mensajes.");
+            public static readonly LocalizableString ACTIVATE_MODULES_EMAIL_LBL = L(nameof(ACTIVATE_MODULES_EMAIL_LBL), "Correo electrónico:");
+            public static readonly LocalizableString ACTIVATE_MODULES_ENABLE_SSL_CHK = L(nameof(ACTIVATE_MODULES_ENABLE_SSL_CHK), "Usar SSL");
+            public static readonly LocalizableString ACTIVATE_MODULES_ENABLE_ZAPPER_MODULE_CHK = L(nameof(ACTIVATE_MODULES_ENABLE_ZAPPER_MODULE_CHK), "Activar Módulo de Zapper");
+            public static readonly LocalizableString ACTIVATE_MODULES_MERCHANT_ID_LBL = L(nameof(ACTIVATE_MODULES_MERCHANT_ID_LBL), "Id. de comercio:");
+            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_CHK = L(nameof(ACTIVATE_MODULES_MY_AGORA_CHK), "Activar Mi Cuenta");
+            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_INFO_LBL = L(nameof(ACTIVATE_MODULES_MY_AGORA_INFO_LBL), "Introduzca los datos de su cuenta.");
+            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LBL = L(nameof(ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LBL), "Acepto las condiciones del servicio");
+            public static readonly LocalizableString ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LNK = L(nameof(ACTIVATE_MODULES_MY_AGORA_SERVICE_CONDITIONS_LNK), "Condiciones del servicio");
+            public static readonly LocalizableString ACTIVATE_MODULES_PASSWORD_LBL = L(nameof(ACTIVATE_MODULES_PASSWORD_LBL), "Contraseña:");
+            public static readonly LocalizableString ACTIVATE_MODULES_PORT_LBL = L(nameof(ACTIVATE_MODULES_PORT_LBL), "Puerto:");
+            public static readonly LocalizableString ACTIVATE_MODULES_SITE_ID_LBL = L(nameof(ACTIVATE_MODULES_SITE_ID_LBL), "Id. de sitio:");
+            public static readonly LocalizableString ACTIVATE_MODULES_SIZE_AND_COLOR_CHK = L(nameof(ACTIVATE_MODULES_SIZE_AND_COLOR_CHK), "Activar Módulo de Tallas y Colores");
+            public static readonly LocalizableString ACTIVATE_MODULES_SMTP_SERVER_LBL = L(nameof(ACTIVATE_MODULES_SMTP_SERVER_LBL), "Servidor SMTP:");
+            public static readonly LocalizableString ACTIVATE_MODULES_TEST_EMALING_BTN = L(nameof(ACTIVATE_MODULES_TEST_EMALING_BTN), "Probar correo electrónico");
+            public static readonly LocalizableString ACTIVATE_MODULES_USER_LBL = L(nameof(ACTIVATE_MODULES_USER_LBL), "Usuario:");
+            public static readonly LocalizableString ACTIVATE_MODULES_ZAPPER_CONDITIONS_LNK = L(nameof(ACTIVATE_MODULES_ZAPPER_CONDITIONS_LNK), "Condiciones de Zapper");
+            public static readonly LocalizableString ACTIVATE_MODULES_ZAPPER_SERVICE_CONDITIONS_LBL = L(nameof(ACTIVATE_MODULES_ZAPPER_SERVICE_CONDITIONS_LBL), "Acepto las condiciones del servicio de Zapper");
         }
     }
 }

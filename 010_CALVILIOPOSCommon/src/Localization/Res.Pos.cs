@@ -7,8 +7,8 @@ public static partial class Res
     /// </summary>
     public static class Pos
     {
-        public static readonly LocalizableString ADDED_LINE_DISPLAY_LBL = L(nameof(ADDED_LINE_DISPLAY_LBL), "Added line display: {0} {1} {2}");
-        public static readonly LocalizableString CHANGE_DISPLAY_LBL = L(nameof(CHANGE_DISPLAY_LBL), "Change display: {0} {1}");
-        public static readonly LocalizableString TOTAL_DISPLAY_LBL = L(nameof(TOTAL_DISPLAY_LBL), "Total display: {0}");
+        public static readonly LocalizableString ADDED_LINE_DISPLAY_LBL = L(nameof(ADDED_LINE_DISPLAY_LBL), "{0} x {1} {2}");
+        public static readonly LocalizableString CHANGE_DISPLAY_LBL = L(nameof(CHANGE_DISPLAY_LBL), "Entregado: {0} Cambio: {1}");
+        public static readonly LocalizableString TOTAL_DISPLAY_LBL = L(nameof(TOTAL_DISPLAY_LBL), "Total: {0}");
     }
 }

@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Licensing
             // date with Perpetual. Any other pairing fails.
             Check.Require(
                 expirationDate != null
-                && licensingMode.IsIn(LicensingMode.Temporal, LicensingMode.Subscription) || expirationDate == null 
+                && licensingMode.IsIn(LicensingMode.Temporary, LicensingMode.Subscription) || expirationDate == null 
                 && licensingMode == LicensingMode.Perpetual, 
                 "La fecha de caducidad debe ser != null si es temporal o de subscripción");
 

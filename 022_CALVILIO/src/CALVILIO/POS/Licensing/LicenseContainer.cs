@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Licensing
 
             // In POS mode unexpired lite licences are left out of the valid set. In every other
             // mode all unexpired licences count.
-            return LicenseType != LicenseType.POS 
+            return LicenseType != LicenseType.Regular 
                 ? unexpiredLicenses
                 : unexpiredLicenses.Where(x => !x.IsLite);
         }
@@ -63,7 +63,7 @@ namespace CALVILIO.POS.Licensing
             // licences. The filter removes every lite licence, expired or not.
             var expiredLicenses = GetAllLicenses().Except(this.GetValidLicenses());
 
-            return LicenseType != LicenseType.POS 
+            return LicenseType != LicenseType.Regular 
                 ? expiredLicenses
                 : expiredLicenses.Where(x => !x.IsLite);
         }
@@ -116,7 +116,7 @@ namespace CALVILIO.POS.Licensing
         {
             if (!license.Owner.IsTheSameAs(Owner))
             {
-                throw new LicenseException(Localize.Text(Res.Msg.MSG_INVALID_LICENSE_BECAUSE_OWNER_IS_DIFFERENT, license.Serial), LicenseErrorType.GenericError);
+                throw new LicenseException(Localize.Text(Res.Msg.MSG_INVALID_LICENSE_BECAUSE_OWNER_IS_DIFFERENT, license.Serial), LicenseErrorType.AbortOperation);
             }
         }
 
@@ -147,7 +147,7 @@ namespace CALVILIO.POS.Licensing
                 // reads LicenseType and would recurse endlessly.
                 License[] validLicenses = GetUnexpiredLicenses().ToArray();
 
-                if (!validLicenses.Any()) return LicenseType.NoLicense;
+                if (!validLicenses.Any()) return LicenseType.Invalid;
 
                 // True only if every unexpired licence is demo. Because of the demo purge in Add,
                 // this normally means the demo is the only licence.
@@ -161,22 +161,22 @@ namespace CALVILIO.POS.Licensing
                     var isLiteCompatible = validLicenses.All(x => x.IsLiteCompatible);
                     if (isLiteCompatible)
                     {
-                        return LicenseType.POSLite;
+                        return LicenseType.Lite;
                     }
                 }
 
-                return LicenseType.POS;
+                return LicenseType.Regular;
             }
         }
 
 
         public WorkplaceLicenseType GetWorkplaceLicenseType()
         {
-            if (LicenseType == LicenseType.NoLicense) return WorkplaceLicenseType.NoLicense;
+            if (LicenseType == LicenseType.Invalid) return WorkplaceLicenseType.Unknown;
             if (LicenseType == LicenseType.Demo) return WorkplaceLicenseType.Demo;
             // Evolution only when every valid licence is a bundle. In POS mode lite licences are
             // already filtered out of that set.
-            if (GetValidLicenses().All(x => x.IsBundle)) return WorkplaceLicenseType.Evolution;
+            if (GetValidLicenses().All(x => x.IsBundle)) return WorkplaceLicenseType.Bundle;
 
             return WorkplaceLicenseType.Classic;
         }

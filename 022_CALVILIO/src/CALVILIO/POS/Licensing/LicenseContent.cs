@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Licensing
                 new[] { new LicenseModule("DEMO", int.MaxValue) }, 
                 License.DEMO_SERIAL, 
                 License.DEMO_CONTENT, 
-                LicensingMode.Temporal, 
+                LicensingMode.Temporary, 
                 new LicenseOwner(), 
                 ContentType.Regular);
 
