@@ -39,12 +39,12 @@ public class TaxTable
     /// Rows are created lazily by GetByVatId, so a new table has no rows and every total starts at
     /// zero.
     /// </summary>
-    public TaxTable(bool unitPricesIncludeVat, bool applySurcharge, int decimalPlaces)
+    public TaxTable(bool unitPricesIncludeVat, bool applySurcharge, int precision = 2)
     {
         taxes = new List<TaxRow>();
         UnitPricesIncludeVat = unitPricesIncludeVat;
         ApplySurcharge = applySurcharge;
-        this.decimalPlaces = decimalPlaces;
+        this.decimalPlaces = precision;
     }
 
     #endregion

@@ -14,5 +14,20 @@ public enum PosType
     SMARTPHONE,
 
     [LocalizableDescription("ENUM_POS_TYPE_TABLET")]
-    TABLET
+    TABLET,
+
+    // Terminal kinds that action buttons and display profiles are offered for.
+    Cashier,
+    Manager,
+    Table,
+    Autoservicio,
+    BarRestaurant,
+    FastFood,
+    Administracion,
+    Tactil,
+    JunketPhone,
+    Restaurant,
+    Retail,
+    Computer,
+    TouchScreen
 }

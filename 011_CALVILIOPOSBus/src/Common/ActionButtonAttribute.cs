@@ -19,8 +19,8 @@ namespace CALVILIO.POS.Bus.Common {
 		/// </summary>
 		public ActionButtonVisibility[] Visibility {
 			get {
-				var x = new List<ActionButtonVisibility>() { ActionButtonVisibility.EnabledButton };
-				if (ShowInSelectSaleLocation) x.Add(ActionButtonVisibility.SelectSaleCenterScreen);
+				var x = new List<ActionButtonVisibility>() { ActionButtonVisibility.MainView };
+				if (ShowInSelectSaleLocation) x.Add(ActionButtonVisibility.SelectLocationView);
 				return x.ToArray();
 			}
 		}

@@ -11,25 +11,25 @@ namespace CALVILIO.POS.Bus.SystemManagement
     {
         public RefundSettingsDTO()
         {
-            ExistingPaymentMethods = new DTOs.PaymentMethodDTO[0];
-            AllowedPaymentMethods = new DTOs.PaymentMethodDTO[0];
+            ExistingPaymentMethods = new Sales.Cashdrawer.DTOs.PaymentMethodDTO[0];
+            AllowedPaymentMethods = new Sales.Cashdrawer.DTOs.PaymentMethodDTO[0];
             PrintVoucher = false;
             // VoucherPaymentMethod starts as an instance because Equals and GetHashCode call
             // methods on it without a null check.
-            VoucherPaymentMethod = new DTOs.PaymentMethodDTO();
+            VoucherPaymentMethod = new Sales.Cashdrawer.DTOs.PaymentMethodDTO();
         }
 
         [ProtoMember(1)]
-        public DTOs.PaymentMethodDTO[] ExistingPaymentMethods { get; set; }
+        public Sales.Cashdrawer.DTOs.PaymentMethodDTO[] ExistingPaymentMethods { get; set; }
 
         [ProtoMember(2)]
-        public DTOs.PaymentMethodDTO[] AllowedPaymentMethods { get; set; }
+        public Sales.Cashdrawer.DTOs.PaymentMethodDTO[] AllowedPaymentMethods { get; set; }
 
         [ProtoMember(3)]
         public Boolean PrintVoucher { get; set; }
 
         [ProtoMember(4)]
-        public DTOs.PaymentMethodDTO VoucherPaymentMethod { get; set; }
+        public Sales.Cashdrawer.DTOs.PaymentMethodDTO VoucherPaymentMethod { get; set; }
 
         public bool Equals(RefundSettingsDTO other)
         {

@@ -7,5 +7,6 @@ namespace CALVILIO.POS.Bus.Common.DTOs
     {
         POS,
         Server,
+        Unknown,
     }
 }

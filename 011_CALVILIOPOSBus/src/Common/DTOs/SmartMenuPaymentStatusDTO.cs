@@ -18,7 +18,7 @@ namespace CALVILIO.POS.Bus.Common.DTOs
         {
             Enabled = false;
             Connected = false;
-            Environment = SmartMenuPaymentEnvironment.Sandbox;
+            Environment = SmartMenuPaymentEnvironment.Test;
             LastActivity = new DateTime();
             RejectReason = 0;
             ScanAndPayStatus = SmartMenuOrderCommStatus.Disabled;

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 

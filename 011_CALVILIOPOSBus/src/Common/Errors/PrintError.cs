@@ -1,4 +1,5 @@
 using System;
+using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.Common.Errors

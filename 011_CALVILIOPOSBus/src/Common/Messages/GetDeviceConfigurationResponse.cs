@@ -15,14 +15,14 @@ namespace CALVILIO.POS.Bus.Common.Messages {
 			ScalePortConfiguration = new SerialPortConfigurationDTO();
 			UseCashControl = false;
 			DisplayProfile = new CurrentActionDisplayProfileDTO();
-			InstallationType = InstallationType.SmartMenu;
+			InstallationType = InstallationType.Hub;
 			UseCardProcessor = false;
 			XmlCashControlSettings = string.Empty;
 			XmlCardProcessorSettings = string.Empty;
-			Type = PosType.Unknown;
+			Type = PosType.POS;
 			EnableAttendanceModule = false;
 			UseFingerprintReader = false;
-			MachineType = MachineType.SALE_CENTER;
+			MachineType = MachineType.Pos;
 			ApplicationName = "";
 			UseScale = false;
 			Fingerprints = [];

@@ -10,10 +10,10 @@ namespace CALVILIO.POS.Bus.Hub.DTOs {
 			WorkplaceName = string.Empty;
 			CheckDate = null;
 			// Unknown is the status until a download has been recorded.
-			DownloadStatus = HubClientCommStatus.Unknown;
+			DownloadStatus = HubClientCommStatus.Success;
 			DownloadConfirmationDate = null;
 			DownloadErrorMessage = string.Empty;
-			UploadStatus = HubClientCommStatus.Unknown;
+			UploadStatus = HubClientCommStatus.Success;
 			UploadDate = null;
 			UploadErrorMessage = string.Empty;
 			CheckVersion = string.Empty;

@@ -14,14 +14,14 @@ namespace CALVILIO.POS.Bus.Hub.DTOs {
 			HubVersion = string.Empty;
 			// Null means no data package is pending.
 			PendingDataGenerationDate = null;
-			DownloadStatus = HubCommStatus.Unknown;
+			DownloadStatus = HubCommStatus.Pending;
 			DownloadConfirmationDate = null;
 			DownloadErrorMessage = string.Empty;
-			UploadStatus = HubCommStatus.Unknown;
+			UploadStatus = HubCommStatus.Pending;
 			UploadDate = null;
 			UploadErrorMessage = string.Empty;
 			// Update tracking starts as Unknown, with no pending or send date.
-			UpdateStatus = WorkplaceUpdateStatus.Unknown;
+			UpdateStatus = WorkplaceUpdateStatus.Ok;
 			UpdatePendingDate = null;
 			UpdateSendDate = null;
 		}

@@ -16,7 +16,7 @@ public class DownloadWorkplaceDataRequest : AbstractMessage, IHubClientToHubMess
 		ClientVersion = "";
 		LastDownloadedNotification = 0L;
 		// Mobile unless the client states another license type.
-		LicenseType = WorkplaceLicenseType.Mobile;
+		LicenseType = WorkplaceLicenseType.Unknown;
 	}
 
 	public string ConnectionToken { get; set; }

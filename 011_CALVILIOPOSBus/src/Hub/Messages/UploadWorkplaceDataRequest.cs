@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Hub.Messages {
 			ConnectionToken = "";
 			// SmartMenu is the default license type, so callers for other licenses must set it
 			// explicitly.
-			LicenseType = WorkplaceLicenseType.SmartMenu;
+			LicenseType = WorkplaceLicenseType.Unknown;
 			// Starts with an empty message object rather than null, so it is never null after
 			// construction.
 			Message = new UploadMessageDTO();

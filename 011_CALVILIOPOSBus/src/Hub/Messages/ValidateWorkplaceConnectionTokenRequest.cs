@@ -8,7 +8,7 @@ namespace CALVILIO.POS.Bus.Hub.Messages {
 		public ValidateWorkplaceConnectionTokenRequest() {
 			ConnectionToken = "";
 			// Defaults to SmartMenu, like the upload request.
-			LicenseType = WorkplaceLicenseType.SmartMenu;
+			LicenseType = WorkplaceLicenseType.Unknown;
 		}
 		public string ConnectionToken { get; set; }
 		public WorkplaceLicenseType LicenseType { get; set; }

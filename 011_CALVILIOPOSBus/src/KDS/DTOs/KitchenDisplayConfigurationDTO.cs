@@ -12,7 +12,7 @@ public class KitchenDisplayConfigurationDTO
 	/// </summary>
 	public KitchenDisplayConfigurationDTO()
 	{
-		PreparationEntryDirection = PreparationEntryDirection.TopToBottom;
+		PreparationEntryDirection = PreparationEntryDirection.Right;
 		ConsolidateLinesOnScreen = false;
 		MainStatuses = [];
 		SecondaryStatuses = [];
@@ -25,7 +25,7 @@ public class KitchenDisplayConfigurationDTO
 		PreparationTypes = [];
 		JsonStyleRules = string.Empty;
 		HubUrl = string.Empty;
-		VisualizationMode = KitchenDisplayVisualizationMode.Grouped;
+		VisualizationMode = KitchenDisplayVisualizationMode.Classic;
 	}
 
 	public PreparationEntryDirection PreparationEntryDirection { get; set; }

@@ -19,7 +19,7 @@ public class PreparationItemDTO
 		PreparationOrder = new PreparationOrderDTO();
 		SeatNumber = null;
 		Guests = null;
-		Status = TicketLineStatus.InFactory;
+		Status = TicketLineStatus.New;
 		SaleOrder = new PreparedSaleOrderDTO();
 		Quantity = 0;
 		Product = new PreparedProductDTO();

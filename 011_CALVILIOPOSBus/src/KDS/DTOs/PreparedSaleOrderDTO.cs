@@ -9,7 +9,7 @@ public class PreparedSaleOrderDTO
 		Serie = string.Empty;
 		Number = 0;
 		// A new order is typed Counter unless set otherwise.
-		Type = SalesOrderType.Counter;
+		Type = SalesOrderType.Standard;
 	}
 	public string Serie { get; set; }
 	public int Number { get; set; }

@@ -10,7 +10,7 @@ public class LicenseContainerDTO
 {
 	public LicenseContainerDTO()
 	{
-		Type = LicenseType.None;
+		Type = LicenseType.Invalid;
 		Licenses = [];
 		ExpiredLicenses = [];
         MachineId = string.Empty;

@@ -10,9 +10,9 @@ public class LicenseDTO
 		Serial = "";
 		Product = "";
 		ExpirationDate = null;
-		LicensingMode = LicensingMode.Undefined;
+		LicensingMode = LicensingMode.Perpetual;
 		StatusInfo = "";
-        Status = LicenseStatus.Invalid;
+        Status = LicenseStatus.Error;
         IsBundle = false;
         Modules = [];
     }

@@ -49,7 +49,7 @@ public class EmailingInListDTO : IWithIdentity
         // Both dates are nullable and start null.
         StartDate = null;
         EndDate = null;
-        State = EmailingState.Pending;
+        State = EmailingState.Unscheduled;
     }
     /// <summary>
     /// Gets or sets the value of Id.

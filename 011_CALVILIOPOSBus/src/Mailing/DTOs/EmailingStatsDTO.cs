@@ -11,7 +11,7 @@ public class EmailingStatsDTO
 	{
 		Subject = "";
 		// A new stats object reads as Pending, with zero counts and no deliveries.
-		State = EmailingState.Pending;
+		State = EmailingState.Unscheduled;
 		StartDate = null;
 		EndDate = null;
 		PendingCount = 0;

@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Printing.DTOs
         public PrintPreviewDTO()
         {
             // Defaults to the ticket template type with an empty preview and no images.
-            TemplateType = PrintTemplateType.Ticket;
+            TemplateType = PrintTemplateType.EscPos;
             // Zero columns goes with an empty preview. The width is only meaningful once a preview
             // has been produced.
             EscPosNumberOfColumns = 0;

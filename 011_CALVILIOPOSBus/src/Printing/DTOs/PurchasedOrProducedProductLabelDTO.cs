@@ -1,4 +1,5 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
 
 namespace CALVILIO.POS.Bus.Printing.DTOs
 {

@@ -10,7 +10,7 @@ namespace CALVILIO.POS.Bus.Printing.DTOs
         public WebPrintResultDTO()
         {
             // Defaults to HTML with empty content and no file name.
-            DocumentType = WebPrintResultType.Html;
+            DocumentType = WebPrintResultType.EscPos;
             Data = string.Empty;
             Filename = string.Empty;
         }

@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.Printing.Messages
         public ChangePrintModeResponse() 
         {
             // Starts as WhenPrint.ToS until the handler sets the value.
-            WhenPrint = WhenPrint.ToS;
+            WhenPrint = WhenPrint.Always;
         }
         public WhenPrint WhenPrint { get; set; }
 

@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.Reporting.DTOs
             CustomerCif = string.Empty;
             CustomerFiscalName = string.Empty;
             // Unknown marks a row whose document type has not been set.
-            DocumentType = DocumentType.Unknown;    
+            DocumentType = DocumentType.BasicInvoice;    
 
             // A customer can yield several rows, one per tax and surcharge rate pair.
             TaxRate = 0m;

@@ -1,13 +1,8 @@
 using System;
-using CALVILIO.POS.Bus.Common.Data;
-using CALVILIO.POS.Bus.Common.Environments.Timer;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Notifications;
-using CALVILIO.POS.Bus.Sales.DTOs;
 using ProtoBuf;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Bus.Reporting.Managers;
 
 namespace CALVILIO.POS.Bus.Reporting.Messages
 {
@@ -27,7 +22,7 @@ namespace CALVILIO.POS.Bus.Reporting.Messages
             this.From = DateTime.MinValue;
             this.To = DateTime.MinValue;
             // InvoiceProfile defaults to NORMAL on both ends.
-            this.InvoiceProfile = InvoiceProfile.NORMAL;
+            this.InvoiceProfile = InvoiceProfile.NonMigrated;
             // protobuf-net writes nothing for an empty array. A null or empty PosGroupsIds
             // therefore arrives as an empty array.
             this.PosGroupsIds = new int[] { };
@@ -82,7 +77,7 @@ namespace CALVILIO.POS.Bus.Reporting.Messages
         {
             this.From = DateTime.MinValue;
             this.To = DateTime.MinValue;
-            this.InvoiceProfile = InvoiceProfile.NORMAL;
+            this.InvoiceProfile = InvoiceProfile.NonMigrated;
             this.PosGroupsIds = new int[] { };
         }
 

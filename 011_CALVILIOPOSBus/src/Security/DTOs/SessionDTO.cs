@@ -26,14 +26,14 @@ namespace CALVILIO.POS.Bus.Security.DTOs
             // Empty array, so a new session holds no permissions and is never null.
             Permissions = new Permission[0];
             // Ticket, invoice and delivery note printing all start at WhenPrint.Blind.
-            TicketWhenPrint = WhenPrint.Blind;
+            TicketWhenPrint = WhenPrint.Always;
             // The only boolean the constructor sets to true. Every other switch starts off.
             AllowCashTransactions = true;
             // All after-action flows start at ShowTicketsList, including AfterOpenCashdrawerAction
             // below.
-            AfterCloseTicketAction = FlowAction.ShowTicketsList;
-            AfterPrintTicketAction = FlowAction.ShowTicketsList;
-            AfterPrepareTicketAction = FlowAction.ShowTicketsList;
+            AfterCloseTicketAction = FlowAction.DoNothing;
+            AfterPrintTicketAction = FlowAction.DoNothing;
+            AfterPrepareTicketAction = FlowAction.DoNothing;
             EnableStockModule = false;
             EnableEmailingModule = false;
             EnablePriceListSchedulerModule = false;
@@ -45,17 +45,17 @@ namespace CALVILIO.POS.Bus.Security.DTOs
             ShowLastSaleInLoginView = false;
             ShowLastSaleInSelectLocationView = false;
             EnableSaleFormatsModule = false;
-            InvoiceWhenPrint = WhenPrint.Blind;
-            DeliveryNoteWhenPrint = WhenPrint.Blind;
+            InvoiceWhenPrint = WhenPrint.Always;
+            DeliveryNoteWhenPrint = WhenPrint.Always;
             EnableKitchenDisplayModule = false;
             WarnOnTicketCreatedByOtherUser = false;
             WarnOnTicketInUseByOtherUser = false;
             HasCashdrawer = false;
             IsTrainingMode = false;
             UserImageId = Guid.Empty;
-            AfterOpenCashdrawerAction = FlowAction.ShowTicketsList;
+            AfterOpenCashdrawerAction = FlowAction.DoNothing;
             IncludeLineCancellationReason = false;
-            InstallationType = InstallationType.Tpv;
+            InstallationType = InstallationType.Hub;
             EnableAutoCloseSession = false;
             // Starts at 0 with auto close off.
             SecondsToAutoCloseSession = 0;
@@ -81,15 +81,15 @@ namespace CALVILIO.POS.Bus.Security.DTOs
             // null means no amount is set, which differs from a limit of 0.
             MaxAllowedBasicInvoicePaymentAmount = null;
             UseScale = false;
-            ScaleSystemType = ScaleType.RS232;
+            ScaleSystemType = ScaleType.Dibal;
             EnableScaleSystemModule = false;
             ShowTicketPreviewBeforePrint = false;
             AllowPrintTicketGift = false;
-            TipSettingsMode = TipSettingsMode.Disabled;
+            TipSettingsMode = TipSettingsMode.None;
             // Starts empty. Example: a rate of 0.15 on a 20.00 line suggests a 3.00 tip.
             SuggestedTipRates = Array.Empty<decimal>();
             MasterHasCashControl = false;
-            SearchMode = SearchMode.Local;
+            SearchMode = SearchMode.Text;
             MasterPosId = 0;
             // Port 0 and an empty HubUrl leave those settings unset until the server fills them.
             AdminHttpPort = 0;

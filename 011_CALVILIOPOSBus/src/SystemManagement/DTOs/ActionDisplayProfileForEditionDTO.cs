@@ -26,9 +26,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             // The Existing arrays list the choices offered for ValueButtonSize and PagerMode; they
             // start empty.
             ExistingValueButtonSizes = new ValueButtonSize[0];
-            ValueButtonSize = ValueButtonSize.Normal;
+            ValueButtonSize = ValueButtonSize.Medium;
             NumberOfProductGroupRows = 0;
-            PagerMode = PagerMode.NoPager;
+            PagerMode = PagerMode.ExternalBar;
             ExistingPagerModes = new PagerMode[0];
             // Button grids for the sale location view and main view start with zero rows and
             // columns.

@@ -20,9 +20,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Style = new StyleForEditionDTO();
             Min = 0;
             Max = 1;
-            UsePreparationType = UsePreparationType.None;
+            UsePreparationType = UsePreparationType.FromMain;
             Addins = new SaleFormatInListDTO[0];
-            AdditionMode = AddinRoleAdditionMode.Any;
+            AdditionMode = AddinRoleAdditionMode.UseSameAddinForAll;
         }
 
         public int Id { get; set; }

@@ -10,8 +10,8 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
     {
         public ChangePricesByMarginsParamsDTO()
         {
-            Role = SaleFormatRole.Internal;
-            Type = ProductMarginModificationType.IncreaseCostPercentage;
+            Role = SaleFormatRole.Main;
+            Type = ProductMarginModificationType.FixedMargin;
             // Nullable, so "no factor given" is distinct from a factor of 0.
             RoundFactor = null;
             // With Percentage 0, the parameters are complete but request no change.

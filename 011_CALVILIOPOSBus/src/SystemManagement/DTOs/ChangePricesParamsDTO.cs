@@ -14,8 +14,8 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             // PriceList starts as "", which the note above covers.
             PriceList = "";
-            Type = PriceModificationType.FixedAmount;
-            Mode = ProductRoleToModify.Both;
+            Type = PriceModificationType.Coin;
+            Mode = ProductRoleToModify.All;
             // Nullable, so "no factor given" is distinct from a factor of 0.
             RoundFactor = null;
             // Amount is decimal, so monetary values keep exact decimal digits.

@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             // Both lists start as "", so From and To are equal until a caller sets them.
             FromPriceList = "";
             ToPriceList = "";
-            Mode = ProductRoleToModify.Margins;
+            Mode = ProductRoleToModify.All;
         }
 
         /// <summary>

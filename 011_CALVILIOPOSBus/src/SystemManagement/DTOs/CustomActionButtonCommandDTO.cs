@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             CommandValue = string.Empty;
             HasPermission = false;
-            ActionType = CustomActionType.Undefined;
+            ActionType = CustomActionType.External;
             // Nullable, so a command without an argument is distinct from an argument with Id 0.
             ArgumentId = null;
             IsAdvancedDirectPayment = false;

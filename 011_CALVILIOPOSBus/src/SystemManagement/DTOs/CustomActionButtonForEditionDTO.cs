@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Id = 0;
             Text = new TranslatableStringDTO();
             Command = string.Empty;
-            ActionType = CustomActionType.Undefined;
+            ActionType = CustomActionType.External;
             // LightImage and DarkImage start null, unlike the zero-length image arrays in other
             // DTOs, so readers must check for null.
             LightImage = null;

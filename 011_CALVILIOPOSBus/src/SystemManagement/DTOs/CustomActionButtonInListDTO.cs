@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Text = string.Empty;
             Command = string.Empty;
             // Text and Command start as empty strings, not null.
-            ActionType = CustomActionType.Undefined;
+            ActionType = CustomActionType.External;
         }
 
         public int Id { get; set; }

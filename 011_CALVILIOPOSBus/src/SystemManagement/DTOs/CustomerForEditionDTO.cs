@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ExistingCountryCodes = new string[] { };
             // Defaults to Nif, not to an unset value, so a new customer carries that document type
             // until changed.
-            DocumentIdType = CustomerDocumentIdType.Nif;
+            DocumentIdType = CustomerDocumentIdType.DNI;
             ExistingDocumentIdTypes = new CustomerDocumentIdType[] { };
             // Empty, not null, when the customer has no special prices.
             SpecialPrices = new CustomerSpecialPriceForCustomerEditionDTO[] { };

@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Notes = string.Empty;
             CustomerDocumentNumber = string.Empty;
             User = string.Empty;
-            TicketType = TicketType.Sale;
+            TicketType = TicketType.VatIncluded;
             Location = string.Empty;
             TicketId = 0;
             PosId = 0;

@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             PrepaidAmount = 0;
             PendingAmount = 0;
             CustomerId = 0;
-            TicketType = TicketType.Sale;
+            TicketType = TicketType.VatIncluded;
             PosId = 0;
             IsForTraining = false;
             Workplace = string.Empty;

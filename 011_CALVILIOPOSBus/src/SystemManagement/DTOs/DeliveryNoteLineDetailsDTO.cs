@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             UserName= String.Empty;
             // With LineType Main and IsLine true, a default-built row reads as a main product
             // line.
-            LineType= SoldProductType.Main;
+            LineType= SoldProductType.Standard;
             IsLine = true;
             SaleFormat = String.Empty;
             // Quantities, prices, rates and amounts all start at 0.

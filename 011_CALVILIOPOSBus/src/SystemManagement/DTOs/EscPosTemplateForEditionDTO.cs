@@ -1,6 +1,5 @@
 using CALVILIO.Common;
 using CALVILIO.POS.Common.Printing;
-using CALVILIO.POS.Common.Restaurant.DigitalMenu;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
@@ -45,7 +44,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ShowDeliveryNoteDetailsInInvoice = false;
             ExistingLinesOrderTypes = new LinesOrderType[0];
             // Starts at LinesOrderType.Default while ExistingLinesOrderTypes is still empty.
-            LinesOrder = LinesOrderType.Default;
+            LinesOrder = LinesOrderType.ByDefault;
             ShowVatCode = false;
             ShowAllPrepayments = false;
             ShowUserName = false;

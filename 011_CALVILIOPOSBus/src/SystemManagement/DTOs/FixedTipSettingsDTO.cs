@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             TipPercentage = decimal.Zero;
             // A new instance defaults to an untaxed tip at zero percent.
-            TipType = TicketType.UntaxedTip;
+            TipType = TicketType.VatNotIncluded;
             TipIgnoreTicketDiscounts = false;
             TipTax = null;
         }

@@ -1,5 +1,4 @@
 using CALVILIO.Common;
-using CALVILIO.POS.Bus.Behavior;
 using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Security.DTOs;

@@ -76,7 +76,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             CreationDate = DateTime.MinValue;
             // A new row defaults to an Invoice with VAT content, zero amounts and no related
             // document.
-            Type = DocumentType.Invoice;
+            Type = DocumentType.StandardInvoice;
             RefundSource = null;
             // RelatedSerie starts null here, unlike the other strings, which start empty.
             RelatedSerie = null;
@@ -107,7 +107,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ServiceChargeNetAmount = decimal.Zero;
             ServiceChargeTaxAmount = decimal.Zero;
             ServiceChargeSurchargeAmount = decimal.Zero;
-            ContentType = InvoiceContentType.Vat;
+            ContentType = InvoiceContentType.SingleTicket;
             HasTicketBAIData = false;
             HasVerifactuData = false;
             TicketId = null;

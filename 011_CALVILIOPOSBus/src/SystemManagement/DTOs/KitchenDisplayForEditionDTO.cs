@@ -58,18 +58,18 @@ public class KitchenDisplayForEditionDTO : IWithIdentity
         this.ExistingSaleCenters = [];
         this.ExistingPreparationTypes = [];
         this.ExistingTypes = [];
-        this.Type = KitchenDisplayType.Standard;
+        this.Type = KitchenDisplayType.FastFood;
         this.PreparationTypes = [];
         this.SaleCenters = [];
         this.ExistingPrinters = [];
         this.PrinterName = "";
         this.ExistingPreparationEntryDirections = [];
-        this.PreparationEntryDirection = PreparationEntryDirection.LeftCorner;
+        this.PreparationEntryDirection = PreparationEntryDirection.Left;
         this.ConsolidateLinesOnScreen = false;
         this.ConsolidateLinesOnPrint = false;
         this.ExistingPreparationOrders = [];
         this.PreparationOrders = [];
-        this.PrintMode = DisplayPreparationPrintMode.Automatic;
+        this.PrintMode = DisplayPreparationPrintMode.Manual;
         this.ExistingPrintModes = [];
         this.MainLineStatuses = [];
         this.SecondaryLineStatuses = [];
@@ -82,7 +82,7 @@ public class KitchenDisplayForEditionDTO : IWithIdentity
         this.EnableServePreparationButton = false;
         this.EnablePrintOrderButton = false;
         this.AcceptServedPreparationTimeInMinutes = 0;
-        this.VisualizationMode = KitchenDisplayVisualizationMode.Manual;
+        this.VisualizationMode = KitchenDisplayVisualizationMode.Classic;
         this.ExistingVisualizationModes = [];
     }
 }

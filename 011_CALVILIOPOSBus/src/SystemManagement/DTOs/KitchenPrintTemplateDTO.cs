@@ -34,14 +34,14 @@ public class KitchenPrintTemplateDTO : IWithIdentity
         // LineMode, Width, FontSize and SplitMode start at named members while every Available
         // list starts empty. On a fresh object the chosen value is therefore not among the listed
         // options.
-        this.LineMode = KitchenTemplateLineMode.Detailed;
+        this.LineMode = KitchenTemplateLineMode.AsTicket;
         this.Language = "";
         this.AvailableLanguages = [];
-        this.Width = KitchenTemplateWidth.W57MM;
+        this.Width = KitchenTemplateWidth.Columns33;
         this.AvailableWidths = [];
-        this.FontSize = KitchenTemplateFontSize.Normal;
+        this.FontSize = KitchenTemplateFontSize.Regular;
         this.AvailableFontSizes = [];
         this.AvailableLineModes = [];
-        this.SplitMode = KitchenTemplateSplitPreparationMode.NoSplitPrepTypes;
+        this.SplitMode = KitchenTemplateSplitPreparationMode.ByDefault;
     }
 }

@@ -40,15 +40,15 @@ public class KitchenPrintTemplateForEditionDTO : IWithIdentity
         this.ShowPLUCodes = false;
         // Defaults match KitchenPrintTemplateDTO. The chosen values start outside their
         // still-empty Available lists.
-        this.LineMode = KitchenTemplateLineMode.Detailed;
+        this.LineMode = KitchenTemplateLineMode.AsTicket;
         this.Language = "";
         this.AvailableLanguages = [];
-        this.Width = KitchenTemplateWidth.W57MM;
+        this.Width = KitchenTemplateWidth.Columns33;
         this.AvailableWidths = [];
-        this.FontSize = KitchenTemplateFontSize.Normal;
+        this.FontSize = KitchenTemplateFontSize.Regular;
         this.AvailableFontSizes = [];
         this.AvailableLineModes = [];
-        this.SplitMode = KitchenTemplateSplitPreparationMode.NoSplitPrepTypes;
+        this.SplitMode = KitchenTemplateSplitPreparationMode.ByDefault;
         this.AvailableSplitModes = [];
         this.TopMargin = 0;
         this.BottomMargin = 0;

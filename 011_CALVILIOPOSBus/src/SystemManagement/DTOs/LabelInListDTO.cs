@@ -11,7 +11,7 @@ public class LabelInListDTO : IWithIdentity
         Name = "";
         // Format starts at the named LabelFormat.FreeForm rather than being left to the type's
         // default.
-        Format = LabelFormat.FreeForm;
+        Format = LabelFormat.Epl;
     }
 
     public int Id { get; set; }

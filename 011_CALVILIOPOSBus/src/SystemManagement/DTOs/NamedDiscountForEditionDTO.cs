@@ -17,11 +17,11 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Id = 0;
             Name = new TranslatableStringDTO();
             PercentageOrCash = 0.00m;
-            Type = NamedDiscountType.PercentageDiscount;
+            Type = NamedDiscountType.Ticket;
             ExistingTypes = [];
             Code = "";
             Style = new StyleForEditionDTO();
-            Mode = DiscountMode.Immediate;
+            Mode = DiscountMode.Rate;
             ExistingModes = [];
             // A new discount starts valid for all POS groups, with an empty explicit group list.
             ValidForAllPosGroups = true;

@@ -14,8 +14,8 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Id = 0;
             Name = "";
             PercentageOrCash = 0.00m;
-            Type = NamedDiscountType.PercentageDiscount;
-            Mode = DiscountMode.Immediate;
+            Type = NamedDiscountType.Ticket;
+            Mode = DiscountMode.Rate;
             GroupsSummary = string.Empty;
             WorkplacesSummary = string.Empty;
         }

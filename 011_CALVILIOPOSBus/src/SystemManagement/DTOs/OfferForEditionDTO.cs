@@ -1,10 +1,8 @@
 using CALVILIO.Common;
 using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.DTO.Translation;
 using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Sales;
 using System;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs
@@ -24,22 +22,22 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             DiscountPercentageOrCash = 0.00m;
             RequiredSourceQuantity = 0.00m;
             MaxTargetQuantity = 0.00m;
-            Type = OfferType.FixedPricePerItem;
+            Type = OfferType.DirectDiscount;
             ExistingTypes = [];
             Schedule = new OfferScheduleDTO();
             FixedPrices = [];
             ExistingApplicationModes = [];
-            ApplicationMode = OfferApplicationMode.WholeTransaction;
-            ApplyBy = DiscountStrategyApplyBy.ItemsPerOrder;
+            ApplicationMode = OfferApplicationMode.AllTickets;
+            ApplyBy = DiscountStrategyApplyBy.Groups;
             ExistingApplyBy = [];
             // Unlike named discounts and payment methods, a new offer starts with
             // ValidForAllPosGroups false and an empty group list.
             ValidForAllPosGroups = false;
             ValidPosGroups = [];
             ExistingPosGroups = [];
-            DiscountMode = DiscountMode.Immediate;
+            DiscountMode = DiscountMode.Rate;
             // A new offer targets the cheapest items.
-            TargetSelection = OfferCandidates.CheapestItems;
+            TargetSelection = OfferCandidates.Cheapest;
             ExistingOfferCandidates = [];
             // Null leaves the per-ticket application limit unset.
             MaxApplicationsPerTicket = null;

@@ -18,9 +18,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             // The default range spans every representable date, from DateTime.MinValue to
             // DateTime.MaxValue.
             To = DateTime.MaxValue;
-            Type = OfferType.FixedPricePerItem;
+            Type = OfferType.DirectDiscount;
             ScheduleDescription = string.Empty;
-            ApplicationMode = OfferApplicationMode.WholeTransaction;
+            ApplicationMode = OfferApplicationMode.AllTickets;
             GroupsSummary = "";
             WorkplacesSummary = "";
         }

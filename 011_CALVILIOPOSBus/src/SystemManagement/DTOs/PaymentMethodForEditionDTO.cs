@@ -1,7 +1,6 @@
 using CALVILIO.Common;
 using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.DTOs.Restaurant;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {

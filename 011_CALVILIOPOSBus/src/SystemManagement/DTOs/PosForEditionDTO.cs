@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
-using CALVILIO.POS.Bus.Sales.Restaurant.DTOs.SettingsCategories;
 using CALVILIO.Common;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Display;
@@ -47,16 +46,16 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ExistingPrinters = new string[] { };
             // This is the only switch that starts on; every other boolean setting here starts off.
             AllowCashTransactions = true;
-            Type = PosType.Normal;
+            Type = PosType.POS;
             ExistingPosTypes = new PosType[] { };
             ExistingFlowActions = new FlowAction[] { };
-            AfterCloseTicketAction = FlowAction.None;
-            AfterPrepareTicketAction = FlowAction.None;
-            AfterPrintTicketAction = FlowAction.None;
-            AfterOpenCashdrawerAction = FlowAction.None;
-            OnSelectLocationAction = OnSelectLocationAction.ReuseOpenTickets;
+            AfterCloseTicketAction = FlowAction.DoNothing;
+            AfterPrepareTicketAction = FlowAction.DoNothing;
+            AfterPrintTicketAction = FlowAction.DoNothing;
+            AfterOpenCashdrawerAction = FlowAction.DoNothing;
+            OnSelectLocationAction = OnSelectLocationAction.LoadOpenedOrCreateNewTicket;
             ExistingOnSelectLocationActions = new OnSelectLocationAction[] { };
-            SoldProductTranslationPolicy = SoldProductTranslationPolicy.PreferProductTranslation;
+            SoldProductTranslationPolicy = SoldProductTranslationPolicy.UpdatePrice;
             ExistingSoldProductTranslationPolicies = new SoldProductTranslationPolicy[] { };
             UseCashControl = false;
             UseCashControlBlindOpening = false;

@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             Id = 0;
             Name = string.Empty;
-            Type = PosType.Normal;
+            Type = PosType.POS;
             Group = string.Empty;
             Workplace = string.Empty;
             GroupId = 0;

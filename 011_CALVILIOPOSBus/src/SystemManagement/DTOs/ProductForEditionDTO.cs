@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ExistingPreparationTypes = new PreparationTypeDTO[]{};
             PreparationOrder = new PreparationOrderDTO();
             ExistingPreparationOrders = new PreparationOrderDTO[]{};
-            StockControlMode = StockControlMode.None;
+            StockControlMode = StockControlMode.No;
             PurchaseUnit = new UnitOfMeasurementDTO();
             // Last input date and price stay null until assigned, unlike GlobalStock and
             // GlobalCostPrice, which start at zero.
@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             GlobalStock = 0;
             // Origin defaults to Unassigned here, whereas ProductInListDTO defaults its Origin to
             // ReadyForSale.
-            Origin = ProductOrigin.Unassigned;
+            Origin = ProductOrigin.Inventory;
             ExistingOrigins = new ProductOrigin[]{};
             Recipe = new RecipeForEditionDTO();
             IsSoldByWeight = false;
@@ -95,7 +95,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             LabelLine5 = "";
             AskBeforeNotifyQuantityChanged = false;
             CostPrices = new CostPriceByWarehouseDTO[]{};
-            CostPriceMode = CostPriceMode.None;
+            CostPriceMode = CostPriceMode.ByWarehouse;
             ExistingCostPriceModes = new CostPriceMode[]{};
             GlobalCostPrice = 0;
             // StockProduct starts as a blank ProductInListDTO. That type compares by Id alone, so

@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             Id = 0;
             Name = "";
-            Type = ProductGroupType.MainComplement;
+            Type = ProductGroupType.Family;
             // Tags starts as an empty array, never null.
             Tags = System.Array.Empty<string>();
         }

@@ -29,11 +29,11 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Barcodes = new string[0];
             BarcodeSummary = "";
             PLU = "";
-            Origin = ProductOrigin.ReadyForSale;
+            Origin = ProductOrigin.Inventory;
             PurchaseVat = string.Empty;
             ImageId = Guid.Empty;
             LabelLines = new string[0];
-            CostPriceMode = CostPriceMode.None;
+            CostPriceMode = CostPriceMode.ByWarehouse;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             MenuItemPrice = null;
             PriceListId = 0;
             PriceListName = string.Empty;
-            PriceListTicketType = TicketType.Take;
+            PriceListTicketType = TicketType.VatIncluded;
             SpecificVat = null;
         }
         #endregion

@@ -1,3 +1,5 @@
+using CALVILIO.POS.Bus.Warehouse.DTOs;
+
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>

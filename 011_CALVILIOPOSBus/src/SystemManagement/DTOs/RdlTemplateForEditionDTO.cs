@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             ShowReference = false;
             ExistingLinesOrderTypes = new LinesOrderType[0];
             // LinesOrder defaults to TicketDate while ExistingLinesOrderTypes starts empty.
-            LinesOrder = LinesOrderType.TicketDate;
+            LinesOrder = LinesOrderType.ByDefault;
             // ValidForAllPosGroups starts true with ValidPosGroups empty; this class does not
             // derive either from the other.
             ValidForAllPosGroups = true;

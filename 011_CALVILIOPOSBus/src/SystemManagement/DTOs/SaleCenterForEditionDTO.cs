@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             MinTableCompanionAmount = 0;
             // Enum members not set here take the first declared value of their enum:
             // AskForTableCompanions, AskForFriendlyName and ValidForAllPosGroups.
-            LocationButtonAmountMode = LocationButtonAmountMode.Hidden;
+            LocationButtonAmountMode = LocationButtonAmountMode.Consumption;
             EnableInactivityConfiguration = false;
             MinutesInactivityConfiguration = 0;
         }

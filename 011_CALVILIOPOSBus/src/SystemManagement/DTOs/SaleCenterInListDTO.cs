@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             Id = 0;
             Name = string.Empty;
             PriceList = string.Empty;
-            PriceListType = TicketType.Sales;
+            PriceListType = TicketType.VatIncluded;
             // FullName is the one string the constructor leaves null. Equals and GetHashCode treat
             // null as an ordinary value.
             GroupsSummary = "";

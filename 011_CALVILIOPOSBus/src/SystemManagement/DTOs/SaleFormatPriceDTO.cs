@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             MenuItemPrice        = null;
             PriceListId          = 0;
             PriceListName        = string.Empty;
-            PriceListTicketType  = TicketType.Sales;
+            PriceListTicketType  = TicketType.VatIncluded;
             SaleFormatId         = 0;
             SaleFormatName       = "";
         }

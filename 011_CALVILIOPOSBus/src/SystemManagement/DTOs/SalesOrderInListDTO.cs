@@ -21,7 +21,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             CreationUser = string.Empty;
             CreationDate = DateTime.MinValue;
             // Status starts Closed here, while SalesOrderLineDetailsDTO starts at Pending.
-            Status = SalesOrderStatus.Closed;
+            Status = SalesOrderStatus.Completed;
             CompletionPos = string.Empty;
             CompletionUser = string.Empty;
             CompletionDate = null;
@@ -54,9 +54,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             CustomerAccountCode = "";
             CustomerBusinessName = string.Empty;
 
-            Type = SalesOrderType.Counter;
+            Type = SalesOrderType.Standard;
 
-            DeliveryStatus = DeliveryStatus.NotSet;
+            DeliveryStatus = DeliveryStatus.New;
             DeliveryPerson = "";
             CustomerCountryCode = "";
 
@@ -163,7 +163,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             get
             {
-                if(Status != SalesOrderStatus.Closed)
+                if(Status != SalesOrderStatus.Completed)
                     return 0;
 
                 return TotalAmount-PaidAmount;

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             CustomerFiscalName = string.Empty;
             CustomerCif = string.Empty;
             User = string.Empty;
-            LineType = SoldProductType.Product;
+            LineType = SoldProductType.Standard;
             // IsLine starts true and LineType starts at Product. Status starts Pending, unlike
             // SalesOrderInListDTO.
             IsLine = true;
@@ -63,9 +63,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             CustomerZipCode = "";       
             CustomerAccountCode = "";   
 
-            Type = SalesOrderType.Counter;
+            Type = SalesOrderType.Standard;
 
-            DeliveryStatus = DeliveryStatus.NotSet;
+            DeliveryStatus = DeliveryStatus.New;
             DeliveryPerson = "";
             CustomerCountryCode = "";
         }

@@ -13,7 +13,7 @@ public class SettingsFileForEditionDTO
         Id = 0;
         Name = string.Empty;
         Content = string.Empty;
-        Type = SettingsFileType.Xml;
+        Type = SettingsFileType.CashControl;
     }
     public int Id { get; set; } 
     public string Name { get; set; }

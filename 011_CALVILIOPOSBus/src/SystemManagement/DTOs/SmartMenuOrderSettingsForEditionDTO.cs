@@ -1,10 +1,6 @@
 using System.Drawing;
 using CALVILIO.Common;
-using CALVILIO.POS.Bus.Customers.DTOs;
 using CALVILIO.POS.Bus.Mailing.DTOs;
-using CALVILIO.POS.Bus.Products.DTOs;
-using CALVILIO.POS.Bus.Purchases.DTOs;
-using CALVILIO.POS.Bus.Sales.Payments.DTOs;
 using CALVILIO.POS.Common.Delivery;
 using CALVILIO.POS.Common.Restaurant;
 
@@ -26,9 +22,9 @@ public class SmartMenuOrderSettingsForEditionDTO : IWithIdentity
         EmailAccount = new EmailAccountInListDTO();
         NewCustomerType = new CustomerTypeInListDTO();
         // New paid and unpaid orders both start in Received.
-        NewPaidOrderStatus = DeliveryStatus.Received;
+        NewPaidOrderStatus = DeliveryStatus.New;
         EmitInvoiceOnNewPaidOrder = false;
-        NewUnpaidOrderStatus = DeliveryStatus.Received;
+        NewUnpaidOrderStatus = DeliveryStatus.New;
         // Null here means no status is set for invoiced orders. This differs from the two statuses
         // above, which always hold a value.
         InvoicedOrderStatus = null;

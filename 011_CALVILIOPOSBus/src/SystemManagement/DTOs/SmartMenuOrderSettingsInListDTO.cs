@@ -1,5 +1,4 @@
 using CALVILIO.Common;
-using CALVILIO.POS.Bus.Customers.DTOs;
 using CALVILIO.POS.Common.Delivery;
 using CALVILIO.POS.Common.Restaurant;
 
@@ -14,7 +13,7 @@ public class SmartMenuOrderSettingsInListDTO : IWithIdentity
     {
         Id = 0;
         Name = string.Empty;
-        Type = SmartMenuOrderSettingsType.Default;
+        Type = SmartMenuOrderSettingsType.ScanAndPay;
     }
 
     public int Id { get; set; }

@@ -1,4 +1,3 @@
-using CALVILIO.POS.Bus.Products.DTOs;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 

@@ -391,7 +391,7 @@ public class VatDTO
         VatPercentage = decimal.Zero;
         SurchargePercentage = decimal.Zero;
         Enabled = false;
-        VatType = VatType.StandardTax;
+        VatType = VatType.IVA;
     }
 
     public int Id { get; set; }
@@ -645,12 +645,12 @@ public class TicketBAISettingsDTO
         FiscalName = "";
         CertPassword = "";
         CertFile = new FileContentDTO();
-        FiscalRegion = TicketBAIFiscalRegion.Gipuzkoa;
+        FiscalRegion = TicketBAIFiscalRegion.Guipuzcoa;
         CertInfo = new CertificateInfoDTO();
-        CertType = TicketBAICertType.NIF;
+        CertType = TicketBAICertType.PhysicalPerson;
         Epigraph = string.Empty;
         SkipCertValidation = false;
-        TaxRegime = TicketBAITaxRegime.Standard;
+        TaxRegime = TicketBAITaxRegime.General;
         SurchargeCategory = new CategoryInListDTO();
         AcceptPaymentCriteria = false;
         AdditionalEpigraphs = new AdditionalEpigraphDTO[0];
@@ -906,14 +906,14 @@ public class WarehouseForEditionDTO : IWithIdentity, IAssignableDTOToPosGroups
         IncomingDeliveryNoteSerie = new SerieInListDTO();
         PurchaseInvoiceSerie = new SerieInListDTO();
         ExistingSeries = Array.Empty<SerieInListDTO>();
-        PurchaseCostPricePolicy = PurchaseCostPricePolicy.UseWarehouseCostPrice;
+        PurchaseCostPricePolicy = PurchaseCostPricePolicy.PurchasePrice;
         ExistingEmailAccounts = Array.Empty<Mailing.DTOs.EmailAccountInListDTO>();
         // Target-typed new creates an empty EmailAccountInListDTO, so EmailAccount is never null
         // after construction.
         EmailAccount = new();
-        TransferCostPricePolicy = TransferCostPricePolicy.UseDestinationWarehouseCostPrice;
-        ProductionCostPricePolicy = ProductionCostPricePolicy.SumOfComponentCosts;
-        RestockSupplierSearchMode = SupplierSearchMode.Inactive;
+        TransferCostPricePolicy = TransferCostPricePolicy.OriginCostPrice;
+        ProductionCostPricePolicy = ProductionCostPricePolicy.ProductionCost;
+        RestockSupplierSearchMode = SupplierSearchMode.Default;
         Notes = string.Empty;
         SupplierNotes = Array.Empty<SupplierNotesDTO>();
         ExistingSuppliers = Array.Empty<SupplierInListDTO>();

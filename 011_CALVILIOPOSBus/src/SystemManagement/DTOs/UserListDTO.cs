@@ -1,4 +1,3 @@
-using CALVILIO.Common.Security;
 using CALVILIO.POS.Bus.Common.DTOs;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs

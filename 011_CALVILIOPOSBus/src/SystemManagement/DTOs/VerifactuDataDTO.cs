@@ -7,7 +7,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         public VerifactuDataDTO()
         {
             // An entry that is never filled in reads as NO_ERRORS with an empty invoice.
-            Status = VerifactuDataInvoiceStatus.NO_ERRORS;
+            Status = VerifactuDataInvoiceStatus.Pending;
             Invoice = new InvoiceInListDTO();
         }
 

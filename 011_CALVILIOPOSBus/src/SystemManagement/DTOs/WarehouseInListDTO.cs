@@ -26,10 +26,10 @@ public class WarehouseInListDTO : IWithIdentity
         UseFiscalInfoInDocuments = false;
         Cif = string.Empty;
         FiscalName = string.Empty;
-        PurchaseCostPricePolicy = PurchaseCostPricePolicy.NoCostPrice;
+        PurchaseCostPricePolicy = PurchaseCostPricePolicy.PurchasePrice;
         TransferCostPricePolicy = TransferCostPricePolicy.OriginCostPrice;
-        ProductionCostPricePolicy = ProductionCostPricePolicy.NoCostPrice;
-        RestockSupplierSearchMode = SupplierSearchMode.NotSpecified;
+        ProductionCostPricePolicy = ProductionCostPricePolicy.ProductionCost;
+        RestockSupplierSearchMode = SupplierSearchMode.Default;
     }
 
     public int Id { get; set; }

@@ -81,7 +81,7 @@ public class WorkplaceForEditionDTO : IWithIdentity
         ServiceChargePercentage = 0;
         // The service charge starts at 0 percent on Takeout tickets, with an empty VatDTO in place
         // of a chosen VAT.
-        ServiceChargeType = TicketType.Takeout;
+        ServiceChargeType = TicketType.VatIncluded;
         ExistingServiceChargeTypes = [];
         ServiceChargeIngoreTicketDiscounts = false;
         ServiceChargeVat = new VatDTO();
@@ -132,7 +132,7 @@ public class WorkplaceForEditionDTO : IWithIdentity
         SuggestedTipSettings = new SuggestedTipSettingsDTO();
         // Both the fixed and the suggested tip settings objects exist from construction, whatever
         // TipSettingsMode holds.
-        TipSettingsMode = TipSettingsMode.Default;
+        TipSettingsMode = TipSettingsMode.None;
         ExistingSifSettings = [];
         MyAgoraEnabled = false;
         MyAgoraSendPosCloseOut = false;

@@ -1,6 +1,7 @@
 using PosAsyncDTO = CALVILIO.POS.Bus.SystemManagement.DTOs;
 using PosCommonRestaurant = CALVILIO.POS.Common.Restaurant;
 using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

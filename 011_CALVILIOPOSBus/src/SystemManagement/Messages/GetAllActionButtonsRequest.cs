@@ -13,7 +13,7 @@ public class GetAllActionButtonsRequest : AbstractMessage
     public GetAllActionButtonsRequest()
     {
         // PosType defaults to FalconX, so a caller that never sets it asks for FalconX buttons.
-        PosType = PosType.FalconX;
+        PosType = PosType.POS;
     }
     
     public PosType PosType { get; set; }

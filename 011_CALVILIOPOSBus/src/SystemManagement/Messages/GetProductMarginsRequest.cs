@@ -1,5 +1,6 @@
 using System;
 using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

@@ -1,5 +1,6 @@
 using PosDTO = CALVILIO.POS.Bus.SystemManagement.DTOs;
 using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

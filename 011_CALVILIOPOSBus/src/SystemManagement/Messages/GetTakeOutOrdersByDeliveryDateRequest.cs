@@ -2,6 +2,7 @@ using System;
 using PosCommonOrdering = CALVILIO.POS.Common.Ordering;
 using PosCommonRestaurant = CALVILIO.POS.Common.Restaurant;
 using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

@@ -1,5 +1,6 @@
 using PosSalesDTO = CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using PosMessages = CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

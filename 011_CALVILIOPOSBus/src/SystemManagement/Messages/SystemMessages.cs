@@ -1,15 +1,7 @@
 using ProtoBuf;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Sales.Message;
-using CALVILIO.POS.Common.System;
 using System.Xml.Serialization;
-using CALVILIO.POS.Bus.Sales.DTOs;
-using CALVILIO.POS.Bus.Sales.Notifications;
-using CALVILIO.POS.Bus.Sales.Payment.Messages;
-using CALVILIO.POS.Common.Payments;
-using CALVILIO.POS.Bus.MsgInterfaces.System;
-using CALVILIO.POS.Bus.SystemManagement.NotificationsAndNavigations;
 using CALVILIO.POS.Common;
 
 

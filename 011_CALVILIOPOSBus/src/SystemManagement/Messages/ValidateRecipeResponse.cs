@@ -1,4 +1,5 @@
 using PosDTO = CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Bus.SystemManagement.Messages
 {

@@ -15,7 +15,7 @@ namespace CALVILIO.POS.Bus.TicketBAI.DTOs
             // An empty array rather than null, so callers can enumerate certificates without a
             // null check.
             Certificates = new CertificateInfoDTO[0];
-            Environment = TicketBAIEnvironment.Homologation;
+            Environment = TicketBAIEnvironment.Test;
         }
 
         public ManufacturerDTO Manufacturer { get; set; }

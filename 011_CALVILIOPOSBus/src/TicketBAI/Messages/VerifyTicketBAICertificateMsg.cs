@@ -1,4 +1,3 @@
-using CALVILIO.POS.Bus.CashClosures.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.TicketBAI.DTOs;

@@ -13,7 +13,7 @@ public class VerifactuInvoiceInListDTO
     {
         VerifactuDataId = 0;
         InvoiceId = 0;
-        Type = DocumentType.Simplified;
+        Type = DocumentType.BasicInvoice;
         Serie = string.Empty;
         Number = 0;
         BusinessDay = DateTime.MinValue;
@@ -33,7 +33,7 @@ public class VerifactuInvoiceInListDTO
         PreviousHash = string.Empty;
         // Stays Unsent until a submission result is stored. SubmitStatusDetails, SubmitCsv and
         // ChainError start empty.
-        SubmitStatus = VerifactuDataInvoiceStatus.Unsent;
+        SubmitStatus = VerifactuDataInvoiceStatus.Pending;
         SubmitStatusDetails = string.Empty;
         SubmitCsv = string.Empty;
         ChainError = string.Empty;

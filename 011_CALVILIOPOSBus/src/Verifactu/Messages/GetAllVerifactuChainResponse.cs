@@ -13,7 +13,7 @@ public class GetAllVerifactuChainResponse : AbstractMessage
     public GetAllVerifactuChainResponse()
     {
         All = [];
-        Environment = VerifactuEnvironment.Undefined;
+        Environment = VerifactuEnvironment.Production;
     }
 
     public VerifactuChainDTO[] All { get; set; }

@@ -1,13 +1,10 @@
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Common;
-using CALVILIO.POS.Bus.LoadCenter.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Printing;
-using CALVILIO.POS.Common.Providers;
-using CALVILIO.POS.Common.Volatile;
 using CALVILIO.POS.Common.Warehouse;
 
 namespace CALVILIO.POS.Bus.Warehouse.DTOs

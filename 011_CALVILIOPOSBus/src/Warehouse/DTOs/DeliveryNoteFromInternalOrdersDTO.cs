@@ -2,14 +2,10 @@ using System;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Common.Measurement;
 using CALVILIO.POS.Common.Printing;
-using CALVILIO.POS.Common.Providers;
-using CALVILIO.POS.Common.Restrictions;
 
 namespace CALVILIO.POS.Bus.Warehouse.DTOs
 {
@@ -20,7 +16,7 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
             SalesOrders = new RelatedOrderDTO[0];
             // Total is the default serve mode; ExistingServeModes starts empty, so no other modes
             // are listed until it is filled.
-            InternalOrderServeMode = CALVILIO.POS.Common.Documents.InternalOrderServeMode.Total;
+            InternalOrderServeMode = CALVILIO.POS.Common.Documents.InternalOrderServeMode.CancelPending;
             ExistingServeModes = new CALVILIO.POS.Common.Documents.InternalOrderServeMode[0];
             QuantityByProductLine = new QuantityByProductLineDTO[0];
             PosId = 0;

@@ -1,7 +1,5 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Measurement;
-using CALVILIO.POS.Common.Providers;
 using CALVILIO.POS.Common.Warehouse;
 
 namespace CALVILIO.POS.Bus.Warehouse.DTOs

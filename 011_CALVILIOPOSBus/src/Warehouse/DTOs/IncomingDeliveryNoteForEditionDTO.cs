@@ -1,7 +1,5 @@
 using System;
 using CALVILIO.Common;
-using CALVILIO.POS.Bus.Common.Exceptions;
-using CALVILIO.POS.Bus.Sales.Catalogue.Constraints;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;

@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Measurement;
 
 namespace CALVILIO.POS.Bus.Warehouse.DTOs
 {

@@ -2,7 +2,6 @@ using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
-using CALVILIO.POS.Common.Measurement;
 using CALVILIO.POS.Common.Warehouse;
 
 namespace CALVILIO.POS.Bus.Warehouse.DTOs

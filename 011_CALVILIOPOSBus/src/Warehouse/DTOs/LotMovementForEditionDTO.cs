@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
 		{
 			Id = 0;
 			Date = SystemTime.Now();
-			MovementType = MovementType.Reception;
+			MovementType = MovementType.Purchase;
 			QuantityInSaleUnit = 0;
 			WarehouseId = 0;
 			WarehouseName = string.Empty;

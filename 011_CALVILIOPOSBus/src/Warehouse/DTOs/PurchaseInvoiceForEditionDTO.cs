@@ -26,7 +26,7 @@ public class PurchaseInvoiceForEditionDTO:IWithIdentity
         this.ExistingSuppliers = new SupplierDetailsDTO[] { };
         this.ExistingPaymentMethods = new PaymentMethodInListDTO[] { };
         // A fresh invoice starts in New status.
-        this.Status = PurchaseInvoiceStatus.New;
+        this.Status = PurchaseInvoiceStatus.Unpaid;
         this.SerialNumber = new SerialNumberDTO();
         this.TaxDeltas = new TaxDeltaDTO[] { };
     }

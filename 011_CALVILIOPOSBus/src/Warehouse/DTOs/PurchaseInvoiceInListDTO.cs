@@ -21,7 +21,7 @@ public class PurchaseInvoiceInListDTO:IWithIdentity
         this.NetAmount = decimal.Zero;
         // Stored as given, not derived here from NetAmount and payments.
         this.PendingAmount = decimal.Zero;
-        this.Status = PurchaseInvoiceStatus.New;
+        this.Status = PurchaseInvoiceStatus.Unpaid;
         this.Serie = "";
         this.Number = 0;
     }

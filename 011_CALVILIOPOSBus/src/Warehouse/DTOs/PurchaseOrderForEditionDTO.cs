@@ -29,7 +29,7 @@ public class PurchaseOrderForEditionDTO:IWithIdentity
         this.DiscountPercentage = decimal.Zero;
         this.CashDiscount = decimal.Zero;
         // A fresh order starts in New status.
-        this.Status = PurchaseOrderStatus.New;
+        this.Status = PurchaseOrderStatus.Draft;
         this.SerialNumber = new SerialNumberDTO();
         this.TaxDeltas = new TaxDeltaDTO[0];
         // False by default, so auditing stays on unless a caller sets this.

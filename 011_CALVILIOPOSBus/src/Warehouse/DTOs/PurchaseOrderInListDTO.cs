@@ -21,7 +21,7 @@ public class PurchaseOrderInListDTO:IWithIdentity
         this.WarehouseId = 0;
         this.Warehouse = "";
         this.SupplierDocumentNumber = "";
-        this.Status = PurchaseOrderStatus.New;
+        this.Status = PurchaseOrderStatus.Draft;
         this.GrossAmount = decimal.Zero;
         this.NetAmount = decimal.Zero;
         this.Serie = "";

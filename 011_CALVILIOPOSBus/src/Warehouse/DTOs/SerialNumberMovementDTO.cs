@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
         {
             this.SerialNumber = "";
             // Type defaults to ENTRY, so a movement whose type is never set is read as an entry.
-            this.Type = CALVILIO.POS.Common.Warehouse.MovementType.ENTRY;
+            this.Type = CALVILIO.POS.Common.Warehouse.MovementType.Purchase;
             // Date starts at DateTime.MinValue until the caller sets it.
             this.Date = DateTime.MinValue;
             this.ProductId = 0;

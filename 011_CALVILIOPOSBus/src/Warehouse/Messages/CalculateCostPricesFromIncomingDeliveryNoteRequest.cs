@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             // DeliveryNoteLine is the policy used when the caller does not choose one; set Policy
             // explicitly to calculate cost prices any other way.
-            Policy = PurchaseCostPricePolicy.DeliveryNoteLine;
+            Policy = PurchaseCostPricePolicy.PurchasePrice;
             // The note starts as an empty object rather than null, so the request always
             // serializes with a Note value.
             Note = new();

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
             Production = new();
             // None is the policy used when the caller does not choose one; set Policy explicitly
             // for any other calculation.
-            Policy = ProductionCostPricePolicy.None;
+            Policy = ProductionCostPricePolicy.ProductionCost;
         }
     }
 }

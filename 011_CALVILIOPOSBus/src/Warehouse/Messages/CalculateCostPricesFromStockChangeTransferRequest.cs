@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             // SourceWarehouse is the policy used when the caller does not set one; set Policy
             // explicitly for any other calculation.
-            Policy = TransferCostPricePolicy.SourceWarehouse;
+            Policy = TransferCostPricePolicy.OriginCostPrice;
             // The stock change starts as an empty object rather than null, so the request always
             // serializes with a StockChange value.
             StockChange = new();

@@ -15,7 +15,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
             WarehouseId = 0;
             // Format defaults to CSV. The receiver's constructor sets the same value, so an unset
             // format is read as CSV.
-            Format = CALVILIO.POS.Common.Warehouse.ProductExportFormat.CSV;
+            Format = CALVILIO.POS.Common.Warehouse.ProductExportFormat.Csv;
         }
 
         #region WarehouseId

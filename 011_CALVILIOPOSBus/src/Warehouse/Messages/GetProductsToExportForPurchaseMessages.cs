@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
             // WarehouseId starts at 0 until the caller sets it.
             WarehouseId = 0;
             // Format defaults to CSV on both ends, so leaving it unset still yields CSV.
-            Format = CALVILIO.POS.Common.Warehouse.ProductExportFormat.CSV;
+            Format = CALVILIO.POS.Common.Warehouse.ProductExportFormat.Csv;
         }
 
         #region WarehouseId

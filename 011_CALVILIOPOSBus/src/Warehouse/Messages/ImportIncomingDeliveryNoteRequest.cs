@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             // None is the unset format, so the sender must choose a real one; the file starts
             // empty and the supplier id at zero.
-            Format = ProductExportFormat.None;
+            Format = ProductExportFormat.Excel;
             FileContent = new byte[0];
             SupplierId = 0;
         }

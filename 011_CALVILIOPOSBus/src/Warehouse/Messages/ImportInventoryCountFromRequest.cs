@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
             // Zero warehouse, None format and an empty file mark every field as unset until the
             // sender fills them.
             WarehouseId = 0;
-            Format = ProductExportFormat.None;
+            Format = ProductExportFormat.Excel;
             FileContent = new byte[0];
         }
 

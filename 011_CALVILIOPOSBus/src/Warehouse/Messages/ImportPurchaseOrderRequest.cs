@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         public ImportPurchaseOrderRequest()
         {
             // None format, empty file and zero supplier mean nothing has been chosen yet.
-            Format = ProductExportFormat.None;
+            Format = ProductExportFormat.Excel;
             FileContent = new byte[0];
             SupplierId = 0;
         }

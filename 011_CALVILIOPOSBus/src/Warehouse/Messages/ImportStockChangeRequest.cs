@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         public ImportStockChangeRequest()
         {
             // Every field starts unset: None format, no bytes, warehouse zero.
-            Format = ProductExportFormat.None;
+            Format = ProductExportFormat.Excel;
             FileContent = new byte[0];
             WarehouseId = 0;
         }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Common;
 namespace CALVILIO.POS.Bus.Warehouse.Messages
 {
     using CALVILIO.POS.Bus.Common.Messages;
@@ -552,7 +553,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             WarehouseId = 0;
             // Xls is the export format unless the sender picks another.
-            Format = ProductExportFormat.Xls;
+            Format = ProductExportFormat.Excel;
             // Empty family and category lists are the defaults. What an empty filter selects is
             // decided by the server.
             FamilyIds = [];
@@ -587,7 +588,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             WarehouseId = 0;
             // Xls is the export format unless the sender picks another.
-            Format = ProductExportFormat.Xls;
+            Format = ProductExportFormat.Excel;
             FamilyIds = [];
             CategoryIds = [];
         }
@@ -620,7 +621,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
         {
             WarehouseId = 0;
             // Xls is the export format unless the sender picks another.
-            Format = ProductExportFormat.Xls;
+            Format = ProductExportFormat.Excel;
             FamilyIds = [];
             CategoryIds = [];
         }

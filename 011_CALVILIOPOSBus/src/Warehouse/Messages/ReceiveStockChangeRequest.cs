@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Bus.Warehouse.Messages
             ReceptionDate = DateTime.Now;
             Reason = "";
             // None means no fix mode chosen; the id is zero and the reason and lines start empty.
-            FixMode = StockChangeFixMode.None;
+            FixMode = StockChangeFixMode.UpdateQuantities;
             Lines = new StockChangeLineForEditionDTO[0];
         }
 

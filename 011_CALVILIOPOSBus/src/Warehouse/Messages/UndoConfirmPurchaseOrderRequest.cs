@@ -1,6 +1,4 @@
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Bus.Common.Attributes;
-using CALVILIO.POS.Common.Restrictions;
 using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Bus.Warehouse.Messages

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
-using Utils = CALVILIO.POS.Bus.Common.Messages.Utils;
 
 namespace CALVILIO.POS.Bus.Warehouse.Messages
 {

@@ -1,11 +1,6 @@
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Bus.Common.HandlerAttributes;
-using CALVILIO.POS.Bus.Common.Validation;
-using CALVILIO.POS.Common.Restrictions;
-using CALVILIO.POS.Resources;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.Constraints;
 
 namespace CALVILIO.POS.Bus.Warehouse.Messages
 {

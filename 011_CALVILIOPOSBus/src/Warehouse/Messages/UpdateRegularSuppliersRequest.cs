@@ -1,6 +1,4 @@
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Bus.Common.HandlerAttributes;
-using CALVILIO.POS.Common.Restrictions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;

@@ -10,7 +10,7 @@ public class GetMaxBusinessDayInSerieRequest : AbstractMessage
 	public GetMaxBusinessDayInSerieRequest()
 	{
 		// Defaults to Ticket on POS 0 when the caller sets neither field.
-		DocumentType = DocumentType.Ticket;
+		DocumentType = DocumentType.BasicInvoice;
 		PosId = 0;
 	}
 	public DocumentType DocumentType { get; set; }

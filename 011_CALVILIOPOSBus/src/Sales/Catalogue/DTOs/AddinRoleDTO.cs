@@ -30,8 +30,8 @@ public class AddinRoleDTO : IStylableDTO
         Style = new StyleDTO();
         MinAddins = 0;
         MaxAddins = 0;
-        UsePreparationType = UsePreparationType.NoKitchenPrinting;
-        AdditionMode = AddinRoleAdditionMode.AllowDuplicates;
+        UsePreparationType = UsePreparationType.FromMain;
+        AdditionMode = AddinRoleAdditionMode.UseSameAddinForAll;
     }
 
     /// <summary>

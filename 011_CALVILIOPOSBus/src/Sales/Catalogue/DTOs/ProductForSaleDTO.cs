@@ -104,7 +104,7 @@ public class ProductForSaleDTO : IStylableDTO
         PreparationOrderId = 0;
         PreparationTypeId = 0;
         IsSoldByWeight = false;
-        PrintMode = ProductPrintMode.AllUnits;
+        PrintMode = ProductPrintMode.IfHasPrice;
         PriceListId = 0;
         SaleFormatId = 0;
         SaleFormatName = "";
@@ -126,7 +126,7 @@ public class ProductForSaleDTO : IStylableDTO
         HasLotControlOnSale = false;
         AdjustIngredientsOnSale = false;
         // Defaults to ProductOrigin.Local.
-        Origin = ProductOrigin.Local;
+        Origin = ProductOrigin.Inventory;
         IsSoldBySizeAndColor = false;
         PriceLookUpCode = string.Empty;
         Priority = 0;

@@ -17,7 +17,7 @@ public class ProductGroupForSaleDTO : IStylableDTO
         Id = 0;
         Style = new StyleDTO();
         // Starts as ProductGroupType.Unknwon until the sender sets a real type.
-        Type = ProductGroupType.Unknwon;
+        Type = ProductGroupType.Family;
     }
 
     public bool Equals(ProductGroupForSaleDTO? other)

@@ -45,13 +45,13 @@ public class SoldProductDTO
         PreparationTypeId = 0;
         PreparationOrderId = 0;
         PriceListId = 0;
-        PrintMode = ProductPrintMode.AllUnits;
+        PrintMode = ProductPrintMode.IfHasPrice;
         SurchargeRate = 0;
         SaleFormatId = 0;
         SaleFormatName = "";
         SaleFormatRatio = 0;
         // Defaults to NotAMenuSubProduct, so a line counts as standalone unless set otherwise.
-        Type = SoldProductType.NotAMenuSubProduct;
+        Type = SoldProductType.Standard;
         GroupName = "";
         // Lot, Size and Color start as fresh objects rather than null, even for products with no
         // lot, size or colour.

@@ -1,14 +1,8 @@
 #region Imports
 
-using CALVILIO.POS.Bus.Catalogue.Managers;
 using ProtoBuf;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Dialogs;
-using CALVILIO.POS.Common.Cataloguing;
-using CALVILIO.POS.Bus.Catalogue.Common.Managers;
 
-using CALVILIO.POS.Bus.Catalogue.DTOs;
-using CALVILIO.POS.Bus.Common.Navigation;
 #endregion
 
 namespace CALVILIO.POS.Bus.Sales.Catalogue.Messages

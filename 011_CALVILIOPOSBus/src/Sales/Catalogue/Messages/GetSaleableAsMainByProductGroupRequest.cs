@@ -20,7 +20,7 @@ public class GetSaleableAsMainByProductGroupRequest: AbstractMessage
     {
         // Starts as ProductGroupType.Unknwon, so the sender must set the type as well as
         // ProductGroupId to name a group.
-        ProductGroupType = ProductGroupType.Unknwon;
+        ProductGroupType = ProductGroupType.Family;
         TicketId = 0;
         ProductGroupId = 0;
     }

@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Sales.Catalogue.Messages
         {
             // Sales is the default group type. Zero ids are left off the wire, so 0 is
             // indistinguishable from unset.
-            ProductGroupType = ProductGroupType.Sales;
+            ProductGroupType = ProductGroupType.Family;
             PriceListId = 0;
             ProductGroupId = 0;
         }

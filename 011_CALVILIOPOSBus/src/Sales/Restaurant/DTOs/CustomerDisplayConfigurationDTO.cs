@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             ScreenSaverImageId = Guid.Empty;
             ScreenSaverImageContent = Array.Empty<byte>();
             // Image is the default screen saver type even while ShowScreenSaver is false.
-            ScreenSaverType = ScreenSaverType.Image;
+            ScreenSaverType = ScreenSaverType.DBImage;
             // Empty by default; it is paired with a screen saver type that uses a URL.
             ScreenSaverUrl = string.Empty;
         }

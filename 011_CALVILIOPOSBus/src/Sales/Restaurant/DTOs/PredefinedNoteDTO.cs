@@ -3,7 +3,7 @@ using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Printing.DTOs;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Predefined note as plain text with its style; both start non-null.

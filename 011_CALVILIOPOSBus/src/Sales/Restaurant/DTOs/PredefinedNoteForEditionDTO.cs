@@ -2,7 +2,7 @@ using CALVILIO.Common;
 using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.Common.DTOs;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Editing payload for a predefined note with translatable text and a Priority that starts at 0.

@@ -1,6 +1,6 @@
 using CALVILIO.Common;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>
     /// Editing payload for a preparation order with a translatable name and a Priority that starts

@@ -1,4 +1,4 @@
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 public class PriceListFixedPriceDTO
 {

@@ -3,7 +3,7 @@ using CALVILIO.POS.Bus.Common;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Restaurant;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>
     /// Editing payload for a price list that can be assigned to till groups.
@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
         {
             Id = 0;
             Name = new TranslatableStringDTO();
-            TicketType = TicketType.Standard;
+            TicketType = TicketType.VatIncluded;
             ExistingTicketTypes = new TicketType[] { };
             ValidPosGroups = [];
             // Starts valid for every till group with no explicit ValidPosGroups. ExistingPosGroups

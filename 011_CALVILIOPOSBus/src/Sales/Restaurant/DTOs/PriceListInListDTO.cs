@@ -3,7 +3,7 @@ using CALVILIO.POS.Common.Restaurant;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>
     /// List row for a price list, with its groups and workplaces flattened to summary text.

@@ -1,6 +1,6 @@
 using CALVILIO.POS.Common.Restaurant;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// One schedule entry: a price list at a sale center between StartTime and EndTime on the flagged
@@ -22,7 +22,7 @@ public class PriceListScheduleForEditionDTO
         Friday = false;
         Saturday = false;
         Sunday = false;
-        DateKind = PriceListScheduleDateKind.All;
+        DateKind = PriceListScheduleDateKind.Always;
         // The default range spans the year 2000, from 1 January to 31 December, and DateKind
         // starts at All.
         FromDate = new DateTime(2000, 1, 1);

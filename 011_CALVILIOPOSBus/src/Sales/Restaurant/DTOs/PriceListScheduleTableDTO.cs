@@ -1,6 +1,6 @@
 using CALVILIO.POS.Common.Restaurant;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Every schedule for editing as one table, with the sale centers, price lists and date kinds that

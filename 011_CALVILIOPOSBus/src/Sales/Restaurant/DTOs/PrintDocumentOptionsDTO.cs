@@ -1,6 +1,6 @@
 using CALVILIO.POS.Bus.Printing.DTOs;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Printer and template choice for a document, with installed printers and existing templates to

@@ -3,7 +3,7 @@ using CALVILIO.POS.Common.Printing;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>
     /// List row for a print template; it carries the full BodyTemplate text.
@@ -15,7 +15,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             Id = 0;
             Name = "";
             BodyTemplate = "";
-            Type = PrintTemplateType.SaleTicket;
+            Type = PrintTemplateType.EscPos;
         }
 
         public int Id { get; set; }

@@ -1,4 +1,4 @@
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Barcode value together with a colour and a size; all three start non-null.

@@ -1,7 +1,7 @@
 using CALVILIO.Common;
 using System;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
     /// <summary>
     /// Data sheet for one product: text plus an image given by ImageId and its bytes. Text and

@@ -1,4 +1,4 @@
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// The same fields as ProductDataSheetDTO without ProductId. Text and image bytes start empty.

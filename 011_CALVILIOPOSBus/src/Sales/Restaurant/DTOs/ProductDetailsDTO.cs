@@ -2,7 +2,7 @@ using CALVILIO.Common;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Restaurant;
 
-namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+namespace CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 /// <summary>
 /// Product detail view: data sheet, current stock, stock in other warehouses, sale format prices,
@@ -18,7 +18,7 @@ public class ProductDetailsDTO
         DataSheet = new ProductDataSheetDTO();
         // Stock control starts at None and every array starts empty, so a product without stock or
         // prices still yields empty lists rather than nulls.
-        StockControlMode = StockControlMode.None;
+        StockControlMode = StockControlMode.No;
         Prices = [];
         StockInOtherWarehouses = [];
         Allergens = [];

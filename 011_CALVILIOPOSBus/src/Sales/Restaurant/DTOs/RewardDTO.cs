@@ -11,7 +11,7 @@ public class RewardDTO
         Description = string.Empty;
         // Type defaults to Composed and Value to null, so a new reward carries no amount. RewardId
         // is an empty string.
-        Type = CALVILIO.POS.Common.Loyalty.RewardType.Composed;
+        Type = CALVILIO.POS.Common.Loyalty.RewardType.CashDiscount;
         Value = null;
         Code = string.Empty;
     }

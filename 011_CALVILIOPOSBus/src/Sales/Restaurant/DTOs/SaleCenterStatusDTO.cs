@@ -13,8 +13,8 @@ public class SaleCenterStatusDTO
         Style = new StyleDTO();
         SaleLocations = new SaleLocationStatusDTO[0];
         PriceList = new PriceListDTO();
-        AskForTableCompanions = WhenAskForTableCompanions.AfterFriendlyName;
-        AskForFriendlyName = WhenAskForFriendlyName.FirstOpenerUser;
+        AskForTableCompanions = WhenAskForTableCompanions.Never;
+        AskForFriendlyName = WhenAskForFriendlyName.Never;
     }
 
     public int Id { get; set; }

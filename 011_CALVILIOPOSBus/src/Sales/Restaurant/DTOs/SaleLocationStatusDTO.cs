@@ -25,7 +25,7 @@ public class SaleLocationStatusDTO
         TicketHasBeenPresented = false;
         TicketHasBeenPrepared = false;
         DisplayName = String.Empty;
-        AmountMode = LocationButtonAmountMode.None;
+        AmountMode = LocationButtonAmountMode.Consumption;
         IsInactive = false;
     }
 

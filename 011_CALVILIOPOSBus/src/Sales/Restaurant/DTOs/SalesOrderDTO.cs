@@ -30,9 +30,9 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             Location = string.Empty;
             SerialNumber = string.Empty;
             // A new order defaults to type Door2Door and delivery status OnWaitingList.
-            Type = SalesOrderType.Door2Door;
+            Type = SalesOrderType.Delivery;
             HasOrderedOrRequestedLines = false;
-            DeliveryStatus = DeliveryStatus.OnWaitingList;
+            DeliveryStatus = DeliveryStatus.New;
             CustomerPhone = string.Empty;
             IsInvoiced = false;
             CustomerEmail = String.Empty;

@@ -10,7 +10,7 @@ public class SerieDTO
         // A new series starts with LastNumber 0 and type Ticket.
         LastNumber = 0;
         Name = "";
-        Type = DocumentType.Ticket;
+        Type = DocumentType.BasicInvoice;
     }
 
     public int LastNumber { get; set; }

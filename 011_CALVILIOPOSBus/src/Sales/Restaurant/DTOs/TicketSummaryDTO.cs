@@ -27,8 +27,8 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             IsInUse = false;
             FriendlyName = "";
             TablePaymentReference = "";
-            AskForTableCompanions = WhenAskForTableCompanions.AfterFriendlyName;
-            AskForFriendlyName = WhenAskForFriendlyName.FirstOpenerUser;
+            AskForTableCompanions = WhenAskForTableCompanions.Never;
+            AskForFriendlyName = WhenAskForFriendlyName.Never;
             GlobalId = Guid.Empty;
             IsInactive = false;
         }

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Sales.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common;
 

@@ -13,7 +13,7 @@ public class GetNamedDiscountsByUserRequest : AbstractMessage
 {
     public GetNamedDiscountsByUserRequest()
     {
-        Type = NamedDiscountType.Discount;
+        Type = NamedDiscountType.Ticket;
         TicketId = 0;
     }
 

@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.Messages
             // profile.
             SerieName = string.Empty;
             TicketNumber = 0;
-            InvoiceProfile = InvoiceProfile.Ticket;
+            InvoiceProfile = InvoiceProfile.NonMigrated;
         }
 
         [ProtoMember(1)]

@@ -13,7 +13,7 @@ public class SmartMenuTableOrderSettingsDTO
     {
         PayOnOrder = false;
         PayOnDelivery = false;
-        Type = SmartMenuOrderSettingsType.OnTable;
+        Type = SmartMenuOrderSettingsType.TableOrder;
         ShowOffersInfo = false;
         AskForTableCompanions = false;
     }
@@ -41,7 +41,7 @@ public class SmartMenuTakeAwaySettingsDTO
         // Starts as an empty array rather than null, so callers can iterate the service windows
         // without a null check.
         Services = new SmartMenuTakeOutServiceDTO[] {  };
-        Type = SmartMenuOrderSettingsType.Takeaway;
+        Type = SmartMenuOrderSettingsType.TakeAway;
         AllowSelectDeliveryTime = false;
         AskForTableCompanions = false;
         // Null leaves the price list unset for takeaway orders.

@@ -15,7 +15,7 @@ public class SmartMenuDeliverySettingsDTO
         AllowOrdersForAnotherDay = false;
         Areas = [];
         Services = [];
-        Type = SmartMenuOrderSettingsType.Disabled;
+        Type = SmartMenuOrderSettingsType.ScanAndPay;
         AllowSelectDeliveryTime = false;
         AskForPaymentMethodOnDelivery = false;
         AskForTableCompanions = false;

@@ -22,7 +22,7 @@ public class SmartMenuOrderDTO
         Notes = "";
         DeliveryAddress = new AddressDTO();
         DeliveryDate = null;
-        Type = SmartMenuOrderType.Disabled;
+        Type = SmartMenuOrderType.Table;
         DeliveryAreaId = null;
         DeliveryAddressLocation = null;
     }

@@ -10,7 +10,7 @@ public class SmartMenuScanAndPaySettingsDTO
     public SmartMenuScanAndPaySettingsDTO()
     {
         ShowOffersInfo = false;
-        Type = SmartMenuOrderSettingsType.Disabled;
+        Type = SmartMenuOrderSettingsType.ScanAndPay;
     }
 
     public bool ShowOffersInfo { get; set; }

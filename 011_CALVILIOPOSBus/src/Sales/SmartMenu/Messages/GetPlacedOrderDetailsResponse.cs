@@ -10,7 +10,7 @@ public class GetPlacedOrderDetailsResponse : AbstractMessage
     {
         // Disabled and DateTime.MinValue are the unset values here. DeliveryDate is not nullable,
         // unlike SmartMenuOrderDTO.DeliveryDate, so MinValue is its only way to show no date.
-        Type = SalesOrderType.Disabled;
+        Type = SalesOrderType.Standard;
         Serie = string.Empty;
         Number = 0;
         CreationDate = DateTime.MinValue;

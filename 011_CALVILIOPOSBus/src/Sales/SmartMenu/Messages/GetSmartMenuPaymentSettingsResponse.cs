@@ -19,7 +19,7 @@ public class GetSmartMenuPaymentSettingsResponse : AbstractMessage
         UPayKey = string.Empty;
         UPayMerchant = string.Empty;
         LocationCodes = [];
-        Environment = SmartMenuPaymentEnvironment.Demo;
+        Environment = SmartMenuPaymentEnvironment.Test;
         AgoraVersion = "";
         IsLite = false;
         IsDemo = false;

@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public AppliedServiceChargeDTO()
         {
             ChargePercentage = 0;
-            ApplyTo = TicketType.ForHere;
+            ApplyTo = TicketType.VatIncluded;
             ChargeTax = new VatDTO();
             IgnoreTicketDiscounts = false;
         }

@@ -8,7 +8,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         {
             TransactionId = "";
             XmlDetails = "";
-            TransactionType = CardTransactionType.Payment; 
+            TransactionType = CardTransactionType.ClearOne; 
         }
 
         public string TransactionId { get; set; }

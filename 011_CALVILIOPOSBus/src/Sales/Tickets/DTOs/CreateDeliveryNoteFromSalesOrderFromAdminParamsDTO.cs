@@ -9,7 +9,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public CreateDeliveryNoteFromSalesOrderFromAdminParamsDTO()
         {
             SalesOrderIds = new int[0];
-            InternalOrderServeMode = InternalOrderServeMode.None;
+            InternalOrderServeMode = InternalOrderServeMode.CancelPending;
             QuantityByProductLine = new QuantityLineDTO[0];
             PosId = 0;
             // Defaults to the local date at construction, so the value depends on the server clock

@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public CreateDeliveryNoteFromSalesOrderParamsFromPosDTO()
         {
             SalesOrderIds = new int[0];
-            InternalOrderServeMode = InternalOrderServeMode.None;
+            InternalOrderServeMode = InternalOrderServeMode.CancelPending;
             QuantityByProductLine =  new QuantityLineDTO[0];
         }
 

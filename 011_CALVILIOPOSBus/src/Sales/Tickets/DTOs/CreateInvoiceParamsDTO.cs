@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             UserId = 0;
             Payments = new PaymentDTO[0];
             PrintTicket = false;
-            InvoiceType = DocumentType.Ticket;
+            InvoiceType = DocumentType.BasicInvoice;
             RelatedInvoiceId =null;
             PrintGiftTicket = false;
             OpenCashDrawer = true;

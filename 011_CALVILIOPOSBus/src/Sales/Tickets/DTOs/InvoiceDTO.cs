@@ -12,13 +12,13 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public InvoiceDTO()
         {
             Id = 0;
-            Type = DocumentType.Invoice;
+            Type = DocumentType.StandardInvoice;
             SerialNumber = new SerialNumberDTO();
             Customer = new BuyerCustomerDTO();
             NetAmount = 0;
             ClosingAmountToPay = 0;
             BusinessDay = DateTime.MinValue;
-            ContentType = InvoiceContentType.Normal;
+            ContentType = InvoiceContentType.SingleTicket;
             IsRefund = false;
             PosId = 0;
             PosName = String.Empty;

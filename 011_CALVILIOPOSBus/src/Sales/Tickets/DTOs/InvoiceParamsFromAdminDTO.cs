@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public InvoiceParamsFromAdminDTO()
         {
             Payments = new PaymentDTO[0];
-            InvoiceType = DocumentType.Invoice;
+            InvoiceType = DocumentType.StandardInvoice;
             RelatedInvoiceId = null;
             PosId = 0;
             BusinessDay = DateTime.MinValue;

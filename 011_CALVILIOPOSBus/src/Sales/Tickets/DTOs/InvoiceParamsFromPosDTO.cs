@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             // An empty array lets callers loop over payments without a null check.
             Payments = new PaymentDTO[0];
             PrintTicket = false;
-            InvoiceType = DocumentType.Invoice;
+            InvoiceType = DocumentType.StandardInvoice;
             // Null means no related invoice is given.
             RelatedInvoiceId = null;
             PrintGiftTicket = false;

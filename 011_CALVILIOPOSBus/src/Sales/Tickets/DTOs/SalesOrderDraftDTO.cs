@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             SerialNumber = new SerialNumberDTO();
             DeliveryAddress = new AddressDTO();
             SchedulePreparation = false;
-            Type = SalesOrderType.Restaurant;
+            Type = SalesOrderType.Table;
             PreferredPaymentMethod = new PaymentMethodDTO();
         }
 

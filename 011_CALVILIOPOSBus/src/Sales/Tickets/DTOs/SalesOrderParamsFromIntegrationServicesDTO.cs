@@ -21,7 +21,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             ShouldPrint = false;
             DeliveryAddress = new AddressDTO();
             SchedulePreparation = false;
-            Type = SalesOrderType.Restaurant;
+            Type = SalesOrderType.Table;
             CreationDate = DateTime.MinValue;
             BusinessDay = DateTime.MinValue;
             CustomerDocumentNumber = string.Empty;

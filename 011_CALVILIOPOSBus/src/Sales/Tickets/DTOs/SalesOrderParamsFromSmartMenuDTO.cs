@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             Notes = String.Empty;
             DeliveryDate = null;
             DeliveryAddress = new AddressDTO();
-            Type = SalesOrderType.Restaurant;
+            Type = SalesOrderType.Table;
         }
 
         public string Notes { get; set; }

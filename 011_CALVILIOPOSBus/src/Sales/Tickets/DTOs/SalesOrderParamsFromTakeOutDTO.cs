@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             DeliveryDate = DateTime.MinValue;
             DraftSerialNumber = new SerialNumberDTO();
             DeliveryAddress = new AddressDTO();
-            Type = SalesOrderType.Restaurant;
+            Type = SalesOrderType.Table;
             PreferredPaymentMethod = new PaymentMethodDTO();
         }
 

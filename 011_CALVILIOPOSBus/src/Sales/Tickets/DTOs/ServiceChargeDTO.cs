@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         public ServiceChargeDTO()
         {
             Percentage = 0;
-            ApplyTo = TicketType.Invoice;
+            ApplyTo = TicketType.VatIncluded;
             Vat = new VatDTO();
             IgnoreTicketDiscounts = false;
             // Both lists start as empty arrays, never null.

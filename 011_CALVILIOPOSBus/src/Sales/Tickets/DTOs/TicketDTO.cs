@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
             Customer = new BuyerCustomerDTO();
             SurchargeAmount = 0;
             PriceList = new PriceListDTO();
-            UsePriceList = UsePriceList.No;
+            UsePriceList = UsePriceList.FromSaleCenter;
             PreparationsReady = false;
             DocumentPayments = new DocumentPaymentDTO[0];
             Offers = new OfferInListDTO[0];

@@ -30,13 +30,13 @@ public class TicketLineDTO
         DiscountPercentageInCash = decimal.Zero;
         CashDiscountRate = decimal.Zero;
         // A new line always starts as Draft.
-        Status = TicketLineStatus.Draft;
+        Status = TicketLineStatus.New;
         PreparationOrderId = 0;
         PreparationOrderName = string.Empty;
         HasBeenPrinted = false;
         // OwnerId stays null until set, while the other ids below use zero as their unset value.
         OwnerId = null;
-        Type = SoldProductType.Normal;
+        Type = SoldProductType.Standard;
         AppliedOfferCode = "";
         AppliedDiscountCode = "";
         // Null means no discount mode, even though the code strings above default to empty.

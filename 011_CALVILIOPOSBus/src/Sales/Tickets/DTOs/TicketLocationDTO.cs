@@ -9,8 +9,8 @@ public class TicketLocationDTO
         SaleCenterId = 0;
         SaleLocationName = string.Empty;
         SaleCenterName = string.Empty;
-        AskForTableCompanions = WhenAskForTableCompanions.Manual;
-        AskForFriendlyName = WhenAskForFriendlyName.OnOpen;
+        AskForTableCompanions = WhenAskForTableCompanions.Never;
+        AskForFriendlyName = WhenAskForFriendlyName.OnOpenTicket;
         StartTakeOutOrderOnOpenTicket = false;
     }
 

@@ -12,7 +12,7 @@ public class TipDTO
     public TipDTO()
     {
         TipPercentage = decimal.Zero;
-        ApplyTo = TicketType.Regular;
+        ApplyTo = TicketType.VatIncluded;
         TipTax = new VatDTO();
         IgnoreTicketDiscounts = false;
         ExistingTicketType = [];

@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
         /// </summary>
         public CanCancelDocumentFromWebAdminRequest()
         {
-            this.DocumentType = DocumentType.Invoice;
+            this.DocumentType = DocumentType.StandardInvoice;
             this.PosIds = new int[0];
         }
         public DocumentType DocumentType { get; set; }

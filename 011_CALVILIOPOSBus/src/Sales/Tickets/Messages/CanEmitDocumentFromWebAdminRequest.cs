@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
         /// </summary>
         public CanEmitDocumentFromWebAdminRequest()
         {
-            this.DocumentType = DocumentType.Ticket;
+            this.DocumentType = DocumentType.BasicInvoice;
             this.PosIds = new int[0];
         }
         public DocumentType DocumentType { get; set; }

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Common.Utils;
 using System;
 
 namespace CALVILIO.POS.Bus.Sales.Tickets.Messages

@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
         {
             this.TicketId = 0;
             this.Reason = string.Empty;
-            this.Type = CancellationType.None;
+            this.Type = CancellationType.UnPaid;
         }
 
         public int TicketId { get; set; }

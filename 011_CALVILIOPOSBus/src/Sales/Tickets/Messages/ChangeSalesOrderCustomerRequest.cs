@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
-using CALVILIO.POS.Common.Utils;
 
 namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
 {

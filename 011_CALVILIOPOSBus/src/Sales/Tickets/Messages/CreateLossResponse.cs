@@ -1,7 +1,6 @@
 namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
 {
     using CALVILIO.POS.Bus.Common.Messages;
-    using CALVILIO.POS.Bus.Sales.DTOs;
     using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
     using CALVILIO.POS.Common;
 

@@ -1,7 +1,7 @@
 namespace CALVILIO.POS.Bus.Sales.Tickets.Messages {
     using CALVILIO.POS.Bus.Common.Messages;
     using CALVILIO.POS.Common;
-    using CALVILIO.POS.Common.BarcodeEncoder;
+    using static CALVILIO.POS.Common.BarcodeEncoder;
 
     /// <summary>
     /// Unlike GetDocumentByGlobalIdRequest, this request takes the global id as a string and adds

@@ -17,7 +17,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
             TicketId = 0;
             TicketLineId = 0;
             Quantity = 0;
-            TicketLineStatus = TicketLineStatus.NotPrepared;
+            TicketLineStatus = TicketLineStatus.New;
             NotifyKitchenPrinters = false;
         }
 

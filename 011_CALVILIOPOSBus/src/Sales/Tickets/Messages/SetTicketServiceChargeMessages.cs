@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
         {
             TicketId = 0;
             ChargePercentage = 0;
-            ApplyTo = TicketType.ForHere;
+            ApplyTo = TicketType.VatIncluded;
             ChargeTax = new VatDTO();
             IgnoreTicketDiscounts = false;
         }

@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.Messages
         {
             TicketId = 0;
             TipPercentage = 0;
-            ApplyTo = TicketType.ForHere;
+            ApplyTo = TicketType.VatIncluded;
             TipTax = new VatDTO();
             IgnoreTicketDiscounts = false;
         }
