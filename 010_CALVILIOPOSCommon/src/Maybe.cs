@@ -57,6 +57,25 @@ namespace CALVILIO.POS.Common
             else none();
         }
 
+        public void Apply(Action<T> action)
+        {
+            if (HasValue) action(value);
+        }
+
+        public void IfEmpty(Action action)
+        {
+            if (!HasValue) action();
+        }
+
+        /// <summary>
+        /// The value, or an InvalidOperationException with the given message when empty.
+        /// </summary>
+        public T GetValueOrThrow(string message)
+        {
+            if (!HasValue) throw new InvalidOperationException(message);
+            return value;
+        }
+
         public override string ToString()
         {
             return HasValue ? Convert(x => x.ToString()).GetValueOr(string.Empty) : string.Empty;

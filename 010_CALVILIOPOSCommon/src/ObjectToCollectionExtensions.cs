@@ -9,5 +9,10 @@ namespace CALVILIO.POS.Common
         {
             return new[] { item };
         }
+
+        public static List<T> AsList<T>(this T item)
+        {
+            return new List<T> { item };
+        }
     }
 }

@@ -1245,5 +1245,20 @@ public static partial class Res
         public static readonly LocalizableString TOY_STORE_DATA_LOADER_WINNIE_SUAVE_TERCIOPELO = L(nameof(TOY_STORE_DATA_LOADER_WINNIE_SUAVE_TERCIOPELO), "Winnie suave terciopelo");
         public static readonly LocalizableString TOY_STORE_DATA_LOADER_WINNIE_THE_POOH = L(nameof(TOY_STORE_DATA_LOADER_WINNIE_THE_POOH), "Winnie the Pooh");
         public static readonly LocalizableString TOY_STORE_DATA_LOADER_ZORRO_JOE = L(nameof(TOY_STORE_DATA_LOADER_ZORRO_JOE), "Zorro Joe");
+        public static readonly LocalizableString DRUGSTORE_DATA_LOADER_BAYECO_BAÑOS_Y_CRISTALES_1_UD = L(nameof(DRUGSTORE_DATA_LOADER_BAYECO_BAÑOS_Y_CRISTALES_1_UD), "Bayeco baños y cristales 1 ud.");
+        public static readonly LocalizableString DRUGSTORE_DATA_LOADER_CODYFER_PLANTILLA_NIÑOS = L(nameof(DRUGSTORE_DATA_LOADER_CODYFER_PLANTILLA_NIÑOS), "Codyfer plantilla niños");
+        public static readonly LocalizableString DRUGSTORE_DATA_LOADER_SKIP_PEQUEÑO_Y_PODEROSO_21_DOSIS = L(nameof(DRUGSTORE_DATA_LOADER_SKIP_PEQUEÑO_Y_PODEROSO_21_DOSIS), "Skip pequeño y poderoso 21 dosis");
+        public static readonly LocalizableString DRUGSTORE_DATA_LOADER_SPONTEX_ECOLOGICA_BAÑOS_Y_CRISTALES_1_UD = L(nameof(DRUGSTORE_DATA_LOADER_SPONTEX_ECOLOGICA_BAÑOS_Y_CRISTALES_1_UD), "Spontex ecológica baños y cristales 1 ud.");
+        public static readonly LocalizableString FRUIT_SHOP_DATA_LOADER_CHAMPIÑONES = L(nameof(FRUIT_SHOP_DATA_LOADER_CHAMPIÑONES), "Champiñones");
+        public static readonly LocalizableString FRUIT_SHOP_DATA_LOADER_PEPINO_ESPAÑOL = L(nameof(FRUIT_SHOP_DATA_LOADER_PEPINO_ESPAÑOL), "Pepino español");
+        public static readonly LocalizableString FRUIT_SHOP_DATA_LOADER_PIÑA_COSTA_MARFIL = L(nameof(FRUIT_SHOP_DATA_LOADER_PIÑA_COSTA_MARFIL), "Piña Costa de Marfil");
+        public static readonly LocalizableString FRUIT_SHOP_DATA_LOADER_PIÑA_DEL_MONTE = L(nameof(FRUIT_SHOP_DATA_LOADER_PIÑA_DEL_MONTE), "Piña Del Monte");
+        public static readonly LocalizableString FRUIT_SHOP_DATA_LOADER_WATER_MELON_BRUÑO = L(nameof(FRUIT_SHOP_DATA_LOADER_WATER_MELON_BRUÑO), "Melón bruño");
+        public static readonly LocalizableString RESTAURANT_DATA_LOADER_CHAMPIÑONES_PRODUCT = L(nameof(RESTAURANT_DATA_LOADER_CHAMPIÑONES_PRODUCT), "Champiñones");
+        public static readonly LocalizableString RESTAURANT_DATA_LOADER_PIÑA_PRODUCT = L(nameof(RESTAURANT_DATA_LOADER_PIÑA_PRODUCT), "Piña");
+        public static readonly LocalizableString TOY_STORE_DATA_LOADER_GRUÑON = L(nameof(TOY_STORE_DATA_LOADER_GRUÑON), "Gruñón");
+        public static readonly LocalizableString TOY_STORE_DATA_LOADER_IGOR_DULCES_SUEÑOS = L(nameof(TOY_STORE_DATA_LOADER_IGOR_DULCES_SUEÑOS), "Igor dulces sueños");
+        public static readonly LocalizableString TOY_STORE_DATA_LOADER_LA_CAVAÑA = L(nameof(TOY_STORE_DATA_LOADER_LA_CAVAÑA), "La cabaña");
+        public static readonly LocalizableString TOY_STORE_DATA_LOADER_MOTO_DE_MONTAÑA = L(nameof(TOY_STORE_DATA_LOADER_MOTO_DE_MONTAÑA), "Moto de montaña");
     }
 }
