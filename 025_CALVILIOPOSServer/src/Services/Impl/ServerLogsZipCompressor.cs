@@ -104,12 +104,12 @@ namespace CALVILIO.POS.Server.Services.Impl
         private static IEnumerable<string> GetApplicationLogDirectories(string product)
         {
             var appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            var folders = appData.Split('\\');
+            var folders = appData.Split(Path.DirectorySeparatorChar);
 
             // Splits the current AppData path around the user name segment so the same layout can
             // be rebuilt for another account.
-            var before = string.Join("\\", folders.TakeWhile(x => x != Environment.UserName).ToArray());
-            var after = string.Join("\\", folders.SkipWhile(x => x != Environment.UserName).Skip(1).ToArray());
+            var before = string.Join(Path.DirectorySeparatorChar.ToString(), folders.TakeWhile(x => x != Environment.UserName).ToArray());
+            var after = string.Join(Path.DirectorySeparatorChar.ToString(), folders.SkipWhile(x => x != Environment.UserName).Skip(1).ToArray());
             Func<string, string> buildAppDataPath = (user) => string.Format(@"{0}\{1}\{2}", before, user, after);
 
             const string user = "AGORA_SERVICE";
