@@ -57,9 +57,13 @@ namespace CALVILIO.POS.Common
             else none();
         }
 
-        public void Apply(Action<T> action)
+        /// <summary>
+        /// Runs the action on the value, if any, and returns this same Maybe so calls can chain.
+        /// </summary>
+        public Maybe<T> Apply(Action<T> action)
         {
             if (HasValue) action(value);
+            return this;
         }
 
         public void IfEmpty(Action action)

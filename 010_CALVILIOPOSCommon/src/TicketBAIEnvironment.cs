@@ -9,6 +9,7 @@ namespace CALVILIO.POS.Common
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_TICKET_BAI_ENVIRONMENT_PRODUCTION")]
         Production,
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_TICKET_BAI_ENVIRONMENT_TEST")]
-        Test
+        Test,
+        None
     }
 }

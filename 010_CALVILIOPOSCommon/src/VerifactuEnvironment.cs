@@ -8,6 +8,7 @@ namespace CALVILIO.POS.Common
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_VERIFACTU_ENVIRONMENT_PRODUCTION")]
         Production,
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_VERIFACTU_ENVIRONMENT_TEST")]
-        Test
+        Test,
+        None
     }
 }

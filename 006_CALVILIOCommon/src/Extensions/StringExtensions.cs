@@ -7,6 +7,11 @@ namespace CALVILIO.Common.Extensions
     public static class StringExtensions
     {
         [StringFormatMethod("string")]
+        public static bool IsNullOrEmpty(this string @string)
+        {
+            return string.IsNullOrEmpty(@string);
+        }
+
         public static string F(this string @string, params object[] args)
         {
             return @string.FormatWith(args);

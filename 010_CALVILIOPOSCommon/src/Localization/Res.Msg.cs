@@ -257,6 +257,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_CANNOT_GET_UNIQUE_WORKPLACE = L(nameof(MSG_CANNOT_GET_UNIQUE_WORKPLACE), "No se puede obtener el único local");
         public static readonly LocalizableString MSG_CANNOT_GET_VALUE_OF_ATTRIBUTE_BECAUSE_IT_IS_EMPTY = L(nameof(MSG_CANNOT_GET_VALUE_OF_ATTRIBUTE_BECAUSE_IT_IS_EMPTY), "No se puede obtener el valor de {0} porque está vacío");
         public static readonly LocalizableString MSG_CANNOT_GET_VALUE_OF_ATTRIBUTE_BECAUSE_IT_IS_NOT_PRESENT = L(nameof(MSG_CANNOT_GET_VALUE_OF_ATTRIBUTE_BECAUSE_IT_IS_NOT_PRESENT), "No se puede obtener el valor de {0} porque no existe");
+        public static readonly LocalizableString MSG_CANNOT_GIVE_CHANGE_ON_SLAVE_WITH_MASTER_WITH_CASH_CONTROL = L(nameof(MSG_CANNOT_GIVE_CHANGE_ON_SLAVE_WITH_MASTER_WITH_CASH_CONTROL), "No se puede dar cambio en un TPV esclavo cuyo maestro tiene control de efectivo");
         public static readonly LocalizableString MSG_CANNOT_HAVE_ADDINS_WHEN_IS_SOLD_BY_SIZE_AND_COLOR = L(nameof(MSG_CANNOT_HAVE_ADDINS_WHEN_IS_SOLD_BY_SIZE_AND_COLOR), "{0}: no puede tener complementos si se vende por tallas y colores");
         public static readonly LocalizableString MSG_CANNOT_HAVE_ADDITIONAL_FORMATS_WHEN_IS_SOLD_BY_SIZE_AND_COLOR = L(nameof(MSG_CANNOT_HAVE_ADDITIONAL_FORMATS_WHEN_IS_SOLD_BY_SIZE_AND_COLOR), "{0}: no puede tener formatos adicionales si se vende por tallas y colores");
         public static readonly LocalizableString MSG_CANNOT_IMPORT_DATA_BECAUSE_THERE_ARE_NOT_ANY_SYSTEM_OF_MEASUREMENT = L(nameof(MSG_CANNOT_IMPORT_DATA_BECAUSE_THERE_ARE_NOT_ANY_SYSTEM_OF_MEASUREMENT), "No se pueden importar los datos porque no hay ningún sistema de medida");
@@ -738,6 +739,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_DEFAULT_INITIAL_AMOUNT_MUST_HAVE_AT_MOST_9_DIGITS = L(nameof(MSG_DEFAULT_INITIAL_AMOUNT_MUST_HAVE_AT_MOST_9_DIGITS), "El importe inicial predeterminado debe tener como máximo 9 dígitos");
         public static readonly LocalizableString MSG_DEFAULT_KITCHEN_PRINT_TEMPLATE = L(nameof(MSG_DEFAULT_KITCHEN_PRINT_TEMPLATE), "Plantilla de cocina predeterminada");
         public static readonly LocalizableString MSG_DEFAULT_PRODUCT_GROUP = L(nameof(MSG_DEFAULT_PRODUCT_GROUP), "Grupo de productos predeterminado");
+        public static readonly LocalizableString MSG_DEFAULT_SUSPEND_TABLE_ORDER_MESSAGE = L(nameof(MSG_DEFAULT_SUSPEND_TABLE_ORDER_MESSAGE), "Los pedidos desde la mesa en {0} están suspendidos temporalmente");
         public static readonly LocalizableString MSG_DEFAULT_TIME_FRAME_GROUP = L(nameof(MSG_DEFAULT_TIME_FRAME_GROUP), "Grupo de franjas horarias predeterminado");
         public static readonly LocalizableString MSG_DELETED_TRAINING_SESSIONS = L(nameof(MSG_DELETED_TRAINING_SESSIONS), "Sesiones de formación eliminadas");
         public static readonly LocalizableString MSG_DELETE_EMAILING = L(nameof(MSG_DELETE_EMAILING), "Eliminar envío de correo");
@@ -1296,6 +1298,8 @@ public static partial class Res
         public static readonly LocalizableString MSG_INVALID_DATABASE_PARAMETERS = L(nameof(MSG_INVALID_DATABASE_PARAMETERS), "Parámetros de la base de datos no válidos");
         public static readonly LocalizableString MSG_INVALID_DATE_RANGE = L(nameof(MSG_INVALID_DATE_RANGE), "Rango de fechas no válido");
         public static readonly LocalizableString MSG_INVALID_DELIVERED_QUANTITY_SIGN = L(nameof(MSG_INVALID_DELIVERED_QUANTITY_SIGN), "El signo de la cantidad entregada del producto {0} no es válido");
+        public static readonly LocalizableString MSG_INVALID_DOCUMENT_FOR_CURRENT_USER = L(nameof(MSG_INVALID_DOCUMENT_FOR_CURRENT_USER), "El usuario {0} no puede gestionar: {1}");
+        public static readonly LocalizableString MSG_INVALID_DOCUMENT_FOR_CURRENT_USER_BECAUSE_THERE_ARE_NO_COMMON_GROUPS = L(nameof(MSG_INVALID_DOCUMENT_FOR_CURRENT_USER_BECAUSE_THERE_ARE_NO_COMMON_GROUPS), "El usuario {0} no puede gestionar el documento porque no tienen grupos en común");
         public static readonly LocalizableString MSG_INVALID_FAMILY_ID = L(nameof(MSG_INVALID_FAMILY_ID), "La familia {1} del producto {0} no es válida");
         public static readonly LocalizableString MSG_INVALID_FAMILY_ID_WHILE_IMPORTING_PREDEFINED_NOTE = L(nameof(MSG_INVALID_FAMILY_ID_WHILE_IMPORTING_PREDEFINED_NOTE), "La familia {1} de la nota predefinida {0} no es válida");
         public static readonly LocalizableString MSG_INVALID_FORMAT = L(nameof(MSG_INVALID_FORMAT), "Formato no válido");
@@ -1346,6 +1350,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_INVALID_SCALE_SYSTEM_EXPORTER_PATH = L(nameof(MSG_INVALID_SCALE_SYSTEM_EXPORTER_PATH), "La ruta de exportación a la balanza no es válida");
         public static readonly LocalizableString MSG_INVALID_SERVER_CONNECTION_PARAMETERS = L(nameof(MSG_INVALID_SERVER_CONNECTION_PARAMETERS), "Parámetros de conexión con el servidor no válidos");
         public static readonly LocalizableString MSG_INVALID_SETTINGS_NUMBER = L(nameof(MSG_INVALID_SETTINGS_NUMBER), "Número de configuraciones no válido: {0}");
+        public static readonly LocalizableString MSG_INVALID_SLAVE_CASH_OPERATION = L(nameof(MSG_INVALID_SLAVE_CASH_OPERATION), "No se pueden hacer operaciones de efectivo en un TPV esclavo cuyo maestro tiene control de efectivo");
         public static readonly LocalizableString MSG_INVALID_SPANISH_ID = L(nameof(MSG_INVALID_SPANISH_ID), "Documento de identidad español no válido");
         public static readonly LocalizableString MSG_INVALID_SQL_VERSION_BACKUP = L(nameof(MSG_INVALID_SQL_VERSION_BACKUP), "La copia de seguridad necesita {0}");
         public static readonly LocalizableString MSG_INVALID_TABLE_PAYMENT_POS = L(nameof(MSG_INVALID_TABLE_PAYMENT_POS), "TPV de pago en mesa no válido");
@@ -1371,6 +1376,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_INVOICE_CONVERTED_TO_STANDARD = L(nameof(MSG_INVOICE_CONVERTED_TO_STANDARD), "Factura convertida en ordinaria");
         public static readonly LocalizableString MSG_INVOICE_EMAIL_BODY = L(nameof(MSG_INVOICE_EMAIL_BODY), "Le enviamos adjunta la factura {0}.");
         public static readonly LocalizableString MSG_INVOICE_EMAIL_SUBJECT = L(nameof(MSG_INVOICE_EMAIL_SUBJECT), "Factura {0}");
+        public static readonly LocalizableString MSG_INVOICE_HAS_BEEN_REFUNDED_OR_EMITED = L(nameof(MSG_INVOICE_HAS_BEEN_REFUNDED_OR_EMITED), "La factura ya ha sido devuelta o emitida");
         public static readonly LocalizableString MSG_INVOICE_PRINT_ORDER_MUST_BE_GREATER_THAN_ZERO = L(nameof(MSG_INVOICE_PRINT_ORDER_MUST_BE_GREATER_THAN_ZERO), "El orden de impresión de la factura debe ser mayor que cero");
         public static readonly LocalizableString MSG_INVOICE_SEND_EMAIL = L(nameof(MSG_INVOICE_SEND_EMAIL), "Enviar factura por correo");
         public static readonly LocalizableString MSG_INVOICE_TABLE_COMPANIONS_ASSIGNED = L(nameof(MSG_INVOICE_TABLE_COMPANIONS_ASSIGNED), "Comensales asignados a la factura");
@@ -2247,6 +2253,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_TICKET_END_BEGIN_PARTIAL_TICKET_CLOSING_ORIGINAL_TICKET = L(nameof(MSG_TICKET_END_BEGIN_PARTIAL_TICKET_CLOSING_ORIGINAL_TICKET), "Ticket original: {0}");
         public static readonly LocalizableString MSG_TICKET_END_PARTIAL_TICKET_CLOSING = L(nameof(MSG_TICKET_END_PARTIAL_TICKET_CLOSING), "Fin del cierre parcial del ticket");
         public static readonly LocalizableString MSG_TICKET_END_PARTIAL_TICKET_CLOSING_DETAILS = L(nameof(MSG_TICKET_END_PARTIAL_TICKET_CLOSING_DETAILS), "Cierre parcial del ticket terminado: {0}");
+        public static readonly LocalizableString MSG_TICKET_FOOTER_DISCOUNT = L(nameof(MSG_TICKET_FOOTER_DISCOUNT), "Descuento");
         public static readonly LocalizableString MSG_TICKET_FRIENDLY_NAME_ESTABLISHED = L(nameof(MSG_TICKET_FRIENDLY_NAME_ESTABLISHED), "Nombre del ticket establecido");
         public static readonly LocalizableString MSG_TICKET_HAS_BEEN_CLOSED = L(nameof(MSG_TICKET_HAS_BEEN_CLOSED), "El ticket se ha cerrado");
         public static readonly LocalizableString MSG_TICKET_HAS_BEEN_DELETED_OR_CLOSED_BY_ANOTHER_USER = L(nameof(MSG_TICKET_HAS_BEEN_DELETED_OR_CLOSED_BY_ANOTHER_USER), "Otro usuario ha eliminado o cerrado el ticket");

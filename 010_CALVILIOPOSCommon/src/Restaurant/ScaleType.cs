@@ -12,4 +12,8 @@ public enum ScaleType
 
     [LocalizableDescription("ENUM_SCALE_SYSTEM_TYPE_EPELSA")]
     Epelsa,
+
+    Undefined,
+
+    Ethernet,
 }

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Domain.Accounting
             rate = 0;
             vatId = 0;
             vatRate = 0;
-            applyTo = TicketType.Raw;
+            applyTo = TicketType.VatIncluded;
             surchargeRate = 0;
             ignoreTicketDiscounts = false;
         }

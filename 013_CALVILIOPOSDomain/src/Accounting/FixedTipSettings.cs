@@ -15,7 +15,7 @@ namespace CALVILIO.POS.Domain.Accounting
         /// <summary>
         /// Shared default with zero rate, no VAT, restaurant tickets and discounts not ignored.
         /// </summary>
-        public static readonly FixedTipSettings Null = new FixedTipSettings(0, Vat.Null, TicketType.RestaurantTicket, false);
+        public static readonly FixedTipSettings Null = new FixedTipSettings(0, Vat.Null, TicketType.VatIncluded, false);
 
         private FixedTipSettings()
         { }

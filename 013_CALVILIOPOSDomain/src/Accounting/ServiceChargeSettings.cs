@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Domain.Accounting
         /// Zero rate with Vat.Null. The constructor's null check passes, because Vat.Null is
         /// supplied explicitly.
         /// </summary>
-        public static readonly ServiceChargeSettings Null = new ServiceChargeSettings(0.0m, Vat.Null, TicketType.Takeout, false);
+        public static readonly ServiceChargeSettings Null = new ServiceChargeSettings(0.0m, Vat.Null, TicketType.VatNotIncluded, false);
 
         private readonly decimal rate;
         private readonly Vat vat;

@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Domain.Accounting
         /// </summary>
         public static TaxTable CreateTaxTable(this Ticket ticket)
         {
-            var taxTable = new TaxTable(ticket.TicketType== Common.Restaurant.TicketType.Ticket, ticket.ApplySurcharge, precision: 2);
+            var taxTable = new TaxTable(ticket.TicketType== Common.Restaurant.TicketType.VatIncluded, ticket.ApplySurcharge, precision: 2);
 
             foreach (var line in ticket.Lines)
             {

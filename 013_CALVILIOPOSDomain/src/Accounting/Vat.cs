@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Domain.Accounting
         public Vat(int id, string name, decimal vatRate, decimal surchargeRate):this(id, name, vatRate, surchargeRate, true)
         {}
 
-        public Vat(int id, string name, decimal vatRate, decimal surchargeRate, bool enabled, VatType vatType = VatType.VAT)
+        public Vat(int id, string name, decimal vatRate, decimal surchargeRate, bool enabled, VatType vatType = VatType.IVA)
         {
             Check.Require(name != null, "name debe ser != null");
             Check.Require(vatRate >= 0, "vatRate debe ser >= 0");

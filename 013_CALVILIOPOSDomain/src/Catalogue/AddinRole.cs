@@ -6,7 +6,6 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Extensions;
 
 namespace CALVILIO.POS.Domain.Catalogue
 {
@@ -25,7 +24,7 @@ namespace CALVILIO.POS.Domain.Catalogue
 
         private AddinRole()
         {
-            additionMode = AddinRoleAdditionMode.Normal;
+            additionMode = AddinRoleAdditionMode.ChooseDifferentAddinPerUnit;
             addins = new List<SaleFormat>();
         }
 

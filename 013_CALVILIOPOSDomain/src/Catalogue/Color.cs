@@ -6,7 +6,7 @@ namespace CALVILIO.POS.Domain.Catalogue {
   using System.Drawing;
   
   ///<summary>Entidad color de alerta de candidad de disparo de productos servidos</summary>
-  public class Color : Entity<Color> {
+  public class Color : LogicalDeletionEntity<Color> {
     private String name;
     private Int32 priority;
     private System.Drawing.Color value;

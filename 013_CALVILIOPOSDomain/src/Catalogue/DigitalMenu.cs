@@ -1,6 +1,5 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Node;
 using CALVILIO.POS.Domain.Restaurant;
 using System.Linq;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ namespace CALVILIO.POS.Domain.Catalogue {
   using System.Drawing;
   using CALVILIO.Common;
   using CALVILIO.Common.Extensions;
-  using CALVILIO.POS.Domain.Marketing;
 
   public class DigitalMenu : Entity<DigitalMenu> {
     private readonly IList<Category> categories;

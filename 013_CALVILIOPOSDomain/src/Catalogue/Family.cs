@@ -5,7 +5,6 @@ using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Extensions;
-using CALVILIO.POS.Common.Node;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 

@@ -69,19 +69,19 @@ public class Menu : ProductBase
 
     public override ProductOrigin Origin
     {
-        get => ProductOrigin.Elaborate;
+        get => ProductOrigin.RecipeManual;
         set { }
     }
 
     public override StockControlMode StockControlMode
     {
-        get => StockControlMode.StockAndSales;
+        get => StockControlMode.Yes;
         set { }
     }
 
     public override ProductPrintMode PrintMode
     {
-        get => ProductPrintMode.UnitaryOrder;
+        get => ProductPrintMode.Always;
         set { }
     }
 

@@ -13,6 +13,7 @@ using CALVILIO.POS.Common.Ordering;
 using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Catalogue
 {
@@ -44,26 +45,26 @@ namespace CALVILIO.POS.Domain.Catalogue
             Check.Require(name != null, "El nombre no puede ser nulo");
 
             this.name = name;
-            StockControlMode = StockControlMode.DoNotControl;
+            StockControlMode = StockControlMode.No;
             Barcodes = new List<ProductBarcode>();
             Categories = new HashSet<Category>();
             recipe = new Recipe();
             PurchaseUnit = null;
             ProductionUnit = null;
-            Origin = ProductOrigin.None;
+            Origin = ProductOrigin.Inventory;
             IsSoldByWeight = false;
-            PrintMode = ProductPrintMode.PrintInOrderByCategory;
+            PrintMode = ProductPrintMode.IfHasPrice;
             UseAsDirectSale = false;
             preparationOptions = null;
             StorageOptions = new HashSet<StorageOptions>();
             AskForPreparationNotes = false;
-            OnQuantityChanged = OnProductQuantityChanged.AskNothing;
+            OnQuantityChanged = OnProductQuantityChanged.AlwaysNotifyKitchenPrinters;
             tags = new HashSet<ProductTag>();
             allergens = new HashSet<Allergen>();
             costPriceByWarehouseId = new Dictionary<int, decimal>();
             HasRestrictedAvailability = false;
             ResetAvailabilityQuantity = false;
-            costPriceMode = CostPriceMode.StandardCostPrice;
+            costPriceMode = CostPriceMode.Global;
             PriceLookUpCode = "";
             sizes = new HashSet<Size>();
             colors = new HashSet<Color>();
@@ -202,13 +203,13 @@ namespace CALVILIO.POS.Domain.Catalogue
         public virtual decimal GetWeightedAvgCostPrice(IMovementDAO movementDAO)
         {
             if (IsMenu) return decimal.Zero;
-            if (Origin == ProductOrigin.Recipe)
+            if (Origin == ProductOrigin.RecipeAuto)
                 return Math.Round(Recipe.Sum(x => x.TotalQuantityInSaleUnits * x.Product.GetWeightedAvgCostPrice(movementDAO)), 5);
 
-            if (StockControlMode == StockControlMode.DoNotControl)
+            if (StockControlMode == StockControlMode.No)
                 return AvgCostPrice;
 
-            if (StockControlMode == StockControlMode.ByStockAndSizeAndColor)
+            if (StockControlMode == StockControlMode.Alternative)
                 return this.As<Product>().StockProduct.GetWeightedAvgCostPrice(movementDAO);
 
             // Stock-weighted mean. A warehouse with stock but no cost price adds 0 to the cost but
@@ -236,7 +237,7 @@ namespace CALVILIO.POS.Domain.Catalogue
         decimal IWithCostPrices.GetCostPrice(int warehouseId, RemovedIngredient[] removedIngredients, bool useCachedPriceForProductsWithRecipe)
         {
             if (IsMenu) return decimal.Zero;
-            if (Origin == ProductOrigin.Recipe && !useCachedPriceForProductsWithRecipe)
+            if (Origin == ProductOrigin.RecipeAuto && !useCachedPriceForProductsWithRecipe)
             {
                 // Ingredients are removed by product id only. The sale format of a
                 // RemovedIngredient is not considered.
@@ -283,7 +284,7 @@ namespace CALVILIO.POS.Domain.Catalogue
         /// </summary>
         public virtual bool CanBePurchased
         {
-            get { return Origin == ProductOrigin.Stock || (Origin == ProductOrigin.Manufactured && IsEnabledForInternalOrders); }
+            get { return Origin == ProductOrigin.Inventory || (Origin == ProductOrigin.RecipeManual && IsEnabledForInternalOrders); }
             set { }
         }
 
@@ -498,7 +499,7 @@ namespace CALVILIO.POS.Domain.Catalogue
 
         public virtual CostPriceMode CostPriceMode { get { return costPriceMode; } }
 
-        public virtual void UpdateCostPrice(ICostPriceCalculator costPriceCalculator)
+        public virtual void UpdateCostPrice(Warehouse.ICostPriceCalculator costPriceCalculator)
         {
             costPriceCalculator.ApplyTo(this);
         }

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using JetBrains.Annotations;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
@@ -136,13 +137,13 @@ namespace CALVILIO.POS.Domain.Catalogue
 
             // An OnlyOneAddin role must be the sole role and allow at most one add-in. Two roles,
             // or a Max of 2, reject the whole call.
-            if (roles.Any(x => (x.AdditionMode == AddinRoleAdditionMode.OnlyOneAddin && (roles.Length > 1 || x.Max > 1))))
+            if (roles.Any(x => (x.AdditionMode == AddinRoleAdditionMode.UseSameAddinForAll && (roles.Length > 1 || x.Max > 1))))
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_ERROR_INVALID_ADDIN_ROLES_CONFIGURATION));
             }
 
             // Also rejected: an OnlyOneAddin role with exactly one add-in and Min = Max = 1.
-            if (roles.Any(x => x.AdditionMode == AddinRoleAdditionMode.OnlyOneAddin && x.GetAddins().Count() == 1 && x.Max == 1 && x.Min == 1))
+            if (roles.Any(x => x.AdditionMode == AddinRoleAdditionMode.UseSameAddinForAll && x.GetAddins().Count() == 1 && x.Max == 1 && x.Min == 1))
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_PRODUCT_ADDIN_ROLE_ADDITIONAL_ADDIN_MODE_ONE_ADDIN_FOR_MAX_AND_MIN_IS_NOT_VALID));
             }

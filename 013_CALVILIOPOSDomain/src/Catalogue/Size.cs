@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using JetBrains.Annotations;
 using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
@@ -9,7 +10,7 @@ namespace CALVILIO.POS.Domain.Catalogue
     /// <summary>
     /// Product size ordered by priority. Null is a shared null object with id 0 and an empty name.
     /// </summary>
-    public class Size : Entity<Size>
+    public class Size : LogicalDeletionEntity<Size>
     {
         /// <summary>
         /// StorageOptions compares sizes against this instance, so "no size" must always use it.

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using JetBrains.Annotations;
 using System.Text;
 using CALVILIO.Common;
 using CALVILIO.Common.DBC;

@@ -7,7 +7,6 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 
-using CALVILIO.POS.Domain.Extensions;
 
 namespace CALVILIO.POS.Domain.Coupons
 {

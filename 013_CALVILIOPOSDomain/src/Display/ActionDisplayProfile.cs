@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Domain.Display
             this.numberOfProductGroupRows = 3;
             this.valueButtonSize = ValueButtonSize.Small;
             this.quickActions = new List<Guid>();
-            this.pagerMode = PagerMode.Arrows;
+            this.pagerMode = PagerMode.ExternalBar;
             this.commonActions = new List<Guid>();
             this.otherActions = new List<Guid>();
             this.selectLocationActions = new List<Guid>();

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Domain.Display
 
         public override PosType Type
         {
-            get { return PosType.Smartphone; }
+            get { return PosType.SMARTPHONE; }
         }
 
         public virtual int NumberOfTicketLines

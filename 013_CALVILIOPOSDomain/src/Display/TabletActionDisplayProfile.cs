@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Domain.Display
 
         public override PosType Type
         {
-            get { return PosType.Tablet; }
+            get { return PosType.TABLET; }
         }
 
         #endregion

@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Domain.Display
 
         public override PosType Type
         {
-            get { return PosType.WebPos; }
+            get { return PosType.Computer; }
         }
 
         private int GetCommonActionsRequiredLength()

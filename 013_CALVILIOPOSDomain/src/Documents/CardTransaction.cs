@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             transactionId = string.Empty;
             xmlDetails = string.Empty;
-            transactionType = CardTransactionType.PendingSettlement;
+            transactionType = CardTransactionType.ClearOne;
         }
 
         public CardTransaction(string transactionId, string xmlDetails, CardTransactionType transactionType)

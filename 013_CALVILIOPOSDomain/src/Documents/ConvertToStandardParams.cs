@@ -173,7 +173,7 @@ namespace CALVILIO.POS.Domain.Documents
                 .CalculateCostPricesWith(costPriceProvider)
                 .ForceCreationDate(SystemTime.NowTruncToSeconds())
                 .RequestPrint(requestPrint)
-                .SetRefundSource(Common.Documents.RefundSource.UserRequest)
+                .SetRefundSource(Common.Documents.RefundSource.ConvertToStandard)
                 .RequestOpenCashDrawer(false)
                 .SetBuyerCustomer(invoice.Customer);
         }

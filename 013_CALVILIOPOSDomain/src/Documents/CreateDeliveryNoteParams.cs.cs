@@ -6,11 +6,9 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Domain.Services.Impl;
 using Action = System.Action;
-using CALVILIO.POS.Domain.Services.Impl.Invoicing;
 using CALVILIO.Common.System;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
-using CALVILIO.Common.Utils;
 
 namespace CALVILIO.POS.Domain.Documents;
 

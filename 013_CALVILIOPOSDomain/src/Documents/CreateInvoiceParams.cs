@@ -6,7 +6,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Domain.Services.Impl;
 using Action = System.Action;
-using CALVILIO.POS.Domain.Services.Impl.Invoicing;
 using CALVILIO.Common.System;
 using CALVILIO.Common.DBC;
 

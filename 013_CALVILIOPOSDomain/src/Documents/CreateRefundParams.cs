@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
+using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Domain.Services.Impl;
 using Action = System.Action;
 using CALVILIO.Common.DBC;
-using CALVILIO.POS.Domain.Services.Impl.Invoicing;
 using CALVILIO.Common.System;
 
 namespace CALVILIO.POS.Domain.Documents

@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Domain.Documents
             Check.Require(notes.Select(x => x.ApplySurcharge).Distinct().Count() == 1, "Todos los albaranes deben aplicar recargo o no");
 
             var applySurcharge = notes.First().Customer.ApplySurcharge;
-            var isVatIncluded = notes.First().TicketType == TicketType.Tax;
+            var isVatIncluded = notes.First().TicketType == TicketType.VatIncluded;
             return new CompositeAmount(notes.Select(x => x.Amount), applySurcharge, isVatIncluded).Net
                 - notes.Sum(x => x.Payments.Amount);
         }
@@ -216,7 +216,7 @@ namespace CALVILIO.POS.Domain.Documents
                 "Se deben servir todas las líneas de los pedidos aunque estén a cero.");
             // Partial serving needs at least one non-zero quantity; other serve modes may deliver
             // nothing at all.
-            Check.Require(@params.ServeMode != InternalOrderServeMode.Partial || @params.DeliveredQuantities.Any(x => x.Quantity != 0),
+            Check.Require(@params.ServeMode != InternalOrderServeMode.CreateNewOrder || @params.DeliveredQuantities.Any(x => x.Quantity != 0),
                 "Al menos una cantidad a entregar debe ser distinta de 0");
 
             var createDeliveryNoteParams = @params.BuildCreateDeliveryNoteParams();
@@ -310,17 +310,17 @@ namespace CALVILIO.POS.Domain.Documents
                         @params.Pos.GetSerieProvider(@params.SeriesOrigin).GetSalesOrderSerie(@params.User.IsTrainee)
                             .GenerateSerialNumber,
                         originOrder.BusinessDay, originOrder.Pos, originOrder.User,
-                        Enumerable.Empty<CollectAmount>(), 0, originOrder.DeliveryAddress, SalesOrderType.Other).SaveUsing(@params.SavePendingSalesOrder).SetCustomerDocumentNumber(
+                        Enumerable.Empty<CollectAmount>(), 0, originOrder.DeliveryAddress, SalesOrderType.Standard).SaveUsing(@params.SavePendingSalesOrder).SetCustomerDocumentNumber(
                             originOrder.CustomerDocumentNumber),
                     pendingTicket);
 
             // If quantities are served exactly we should create a cancellation for that new sales order
-            if (@params.ServeMode == InternalOrderServeMode.Exact)
+            if (@params.ServeMode == InternalOrderServeMode.CancelPending)
             {
                 // In exact mode the leftover quantity is discarded at once by cancelling the
                 // freshly created pending order.
                 Cancellation.Create(new CreateCancellationParams(newOrder.Pos, newOrder.User, newOrder.BusinessDay, SystemTime.NowTruncToSeconds(),
-                    CancellationType.Droped, Localize.Text(Res.Msg.MSG_SALE_ORDER_PENDING_QUANTITY_DISCARDED, newOrder.SerialNumber, originOrder.SerialNumber)).SaveUsing(@params.SaveCancelledPendingSalesOrder)
+                    CancellationType.Other, Localize.Text(Res.Msg.MSG_SALE_ORDER_PENDING_QUANTITY_DISCARDED, newOrder.SerialNumber, originOrder.SerialNumber)).SaveUsing(@params.SaveCancelledPendingSalesOrder)
                     , newOrder);
             }
 

@@ -2,6 +2,7 @@ using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Documents;
 

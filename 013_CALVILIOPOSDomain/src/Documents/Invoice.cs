@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             Check.Require(basicInvoice != null, "La factura básica no puede ser nula");
             Check.Require(@params != null, "Los parámetros no pueden ser nulos");
-            Check.Require(basicInvoice.Type == DocumentType.Basic, "Sólo las facuras simplificadas se pueden convertir a estándar. " +
+            Check.Require(basicInvoice.Type == DocumentType.BasicInvoice, "Sólo las facuras simplificadas se pueden convertir a estándar. " +
                                                                    "Las devoluciones y facturas estándar no se pueden.");
             // The surcharge flag feeds CompositeAmount. A customer with a different flag would
             // give the standard invoice a different total from the refunded simplified one.
@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Domain.Documents
             // under the refunded invoice.
             Refund(@params.BuildRefundParams(basicInvoice), basicInvoice);
 
-            if (basicInvoice.ContentType != InvoiceContentType.DELIVERYNOTE)
+            if (basicInvoice.ContentType != InvoiceContentType.DeliveryNotes)
             {
                 return CreateCloningDocuments(@params, basicInvoice.Items.Cast<Ticket>().Single(), basicInvoice);
             }
@@ -501,7 +501,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             Check.Require(data != null, "No se puede asignar un TicketBAIData a una factura si está null");
             Check.Require(ticketBAIData == null, "No se puede asignar la información fiscal de ticketBAI más de una vez");
-            Check.Require(data.Status == TicketBAIDataSubmissionStatus.Unsent, "No se puede poner un data que ya ha sido enviado");
+            Check.Require(data.Status == TicketBAIDataSubmissionStatus.Pending, "No se puede poner un data que ya ha sido enviado");
             // The Null marker is stored as null, so HasTicketBAIData stays false when no TicketBAI
             // submission applies. Storing the marker itself would make it look present and would
             // block customer changes.
@@ -512,7 +512,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             Check.Require(data != null, "No se puede asignar un VerifactuData a una factura si está null");
             Check.Require(verifactuData == null, "No se puede asignar la información fiscal de verifactu más de una vez");
-            Check.Require(data.Status == VerifactuDataInvoiceStatus.Unsent, "No se puede poner un data que ya ha sido enviado");
+            Check.Require(data.Status == VerifactuDataInvoiceStatus.Pending, "No se puede poner un data que ya ha sido enviado");
             // As with TicketBAI, the Null marker is stored as null so HasVerifactuData reports
             // false.
             this.verifactuData = Equals(data, VerifactuData.Null) ? null : data;
@@ -677,7 +677,7 @@ namespace CALVILIO.POS.Domain.Documents
         public InvoiceContentType ContentType
         {
             // Taken from the first item only. This relies on items never mixing tickets and notes.
-            get { return (this.items.First().Item is Ticket) ? InvoiceContentType.TICKET : InvoiceContentType.DELIVERYNOTE; }
+            get { return (this.items.First().Item is Ticket) ? InvoiceContentType.SingleTicket : InvoiceContentType.DeliveryNotes; }
         }
 
         public DateTime BusinessDay
@@ -720,7 +720,7 @@ namespace CALVILIO.POS.Domain.Documents
             get
             {
                 var unsortedItems = this.items.Select(x => x.Item).ToArray();
-                if (this.ContentType == InvoiceContentType.TICKET)
+                if (this.ContentType == InvoiceContentType.SingleTicket)
                 {
                     return unsortedItems;
                 }
@@ -742,7 +742,7 @@ namespace CALVILIO.POS.Domain.Documents
             {
                 // Adds up the items' amounts, applying surcharge when the customer has it, with
                 // retail handling when the first item is retail.
-                return new CompositeAmount(items.Select(x => x.Amount), ApplySurcharge, this.items.First().TicketType == TicketType.RETAIL);
+                return new CompositeAmount(items.Select(x => x.Amount), ApplySurcharge, this.items.First().TicketType == TicketType.VatIncluded);
             }
         }
 
@@ -750,7 +750,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             get
             {
-                return new CompositeAmount(items.Select(x=>x.AmountWithoutDiscounts), ApplySurcharge, items.First().TicketType == TicketType.RETAIL); 
+                return new CompositeAmount(items.Select(x=>x.AmountWithoutDiscounts), ApplySurcharge, items.First().TicketType == TicketType.VatIncluded); 
             }
         }
 
@@ -904,7 +904,7 @@ namespace CALVILIO.POS.Domain.Documents
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_ASSIGN_CUSTOMER_THAT_APPLY_SURCHARGE));
             }
 
-            if (ContentType == InvoiceContentType.DELIVERYNOTE)
+            if (ContentType == InvoiceContentType.DeliveryNotes)
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_ASSIGN_CUSTOMER_TO_INVOICE_OF_DELIVERY_NOTES));
             }
@@ -992,8 +992,8 @@ namespace CALVILIO.POS.Domain.Documents
         {
             switch (type)
             {
-                case DocumentType.Basic:
-                case DocumentType.RefundBasic:
+                case DocumentType.BasicInvoice:
+                case DocumentType.BasicRefund:
                     break;
 
                 default:
@@ -1020,13 +1020,13 @@ namespace CALVILIO.POS.Domain.Documents
             Check.Require(@params != null, "Los parámetros no pueden ser nulos");
             Check.Require(original != null, "La factura original no puede ser nula");
             // Only simplified and standard invoices can be refunded, which stops refund chains.
-            Check.Require(original.Type.IsIn(DocumentType.Basic, DocumentType.Standard), "No se puede realizar una devolución sobre una devolución");
+            Check.Require(original.Type.IsIn(DocumentType.BasicInvoice, DocumentType.StandardInvoice), "No se puede realizar una devolución sobre una devolución");
 
             // The refund is linked to the original before any documents are created from the
             // parameters.
             @params.RelatesTo(original);
 
-            if (original.ContentType == InvoiceContentType.TICKET)
+            if (original.ContentType == InvoiceContentType.SingleTicket)
             {
                 // The original ticket stays frozen. A reopened, repriced clone is inverted to
                 // negative amounts.
@@ -1124,7 +1124,7 @@ namespace CALVILIO.POS.Domain.Documents
         public static Ticket Reopen(ReopenInvoiceParams reopenParams, Invoice originalInvoice)
         {
             // Only ticket invoices can be reopened.
-            if (originalInvoice.ContentType == InvoiceContentType.DELIVERYNOTE)
+            if (originalInvoice.ContentType == InvoiceContentType.DeliveryNotes)
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_REOPEN_INVOICE_WITH_DELIVERY_NOTES));
 
             // The invoice is refunded before anything is reopened, so the sale isn't counted

@@ -120,7 +120,7 @@ namespace CALVILIO.POS.Domain.Documents
 			Check.Require(originalInvoice.ClosingPayments.All(x => object.Equals(x.CardTransaction, CardTransaction.Null)), "No se pueden reabrir facturas cuyos pagos finales incluyen pagos con tarjeta y pasarela.");
 			// The refund is only wired for single-delivery-note invoices; multi-note invoices
 			// would also need a delivery-note submission step.
-			Check.Require(originalInvoice.ContentType == InvoiceContentType.SingleDeliveryNote, "No se pueden reabrir facturas de varios albaranes. Además, si se hiciera, habría que pasar al CreateRefundParams la función para enviar albaranes a un sistema externo");
+			Check.Require(originalInvoice.ContentType == InvoiceContentType.DeliveryNotes, "No se pueden reabrir facturas de varios albaranes. Además, si se hiciera, habría que pasar al CreateRefundParams la función para enviar albaranes a un sistema externo");
 
 			// Each closing payment is negated net of change, with its tip negated separately: 50
 			// paid with 7.50 change and a 3 tip becomes -42.50 with a -3 tip.
@@ -138,7 +138,7 @@ namespace CALVILIO.POS.Domain.Documents
 				.CalculateCostPricesWith(costPriceProvider)
 				.CreateTicketBAIDataUsing(this.createTicketBAIData)
 				.CreateVerifactuDataUsing(this.createVerifactuData)
-				.SetRefundSource(RefundSource.RefundWithMachine)
+				.SetRefundSource(RefundSource.Reopen)
 				.SetKeepPrepayments(true)
 				.RequestPrint(false)
 				.SetBuyerCustomer(originalInvoice.Customer);

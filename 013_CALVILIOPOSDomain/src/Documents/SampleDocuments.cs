@@ -4,11 +4,9 @@ using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Common.Invoicing;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
-using CALVILIO.POS.Common.Payments;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
@@ -16,7 +14,6 @@ using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Payments;
 using CALVILIO.POS.Domain.Restaurant;
 using System;
 using System.Reflection;
@@ -39,7 +36,7 @@ public static class SampleDocuments
     /// POS stub used by the samples: its day is always open, its business day is today, and OpenDay
     /// does nothing.
     /// </summary>
-    private sealed class FakePos : Pos
+    private sealed class FakePos : Restaurant.Pos
     {
         public FakePos(string name) : base(name) 
         {
@@ -47,11 +44,11 @@ public static class SampleDocuments
             // POS can read them.
             var workplace = new Workplace
             {
-                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Gipuzkoa, TicketBAICertType.Physical, string.Empty, TicketBAITaxRegime.Common),
+                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Guipuzcoa, TicketBAICertType.PhysicalPerson, string.Empty, TicketBAITaxRegime.General),
                 SmartMenuPaymentSettings = new SmartMenuPaymentSettings(platformSettings: null, new ScanAndPaySettings(), tableOrderSettings: null, deliverySettings: null, takeAwaySettings: null, cashRegistryId: 1)
             };
             // Fixed tip of 0.1 under an exempt VAT, for fast-food tickets.
-            workplace.SetFixedTipSettings(new FixedTipSettings(0.1m, new Vat(1, "Exento", 0, 0, true, VatType.Null), TicketType.FastFood, true));
+            workplace.SetFixedTipSettings(new FixedTipSettings(0.1m, new Vat(1, "Exento", 0, 0, true, VatType.IVA), TicketType.VatIncluded, true));
             // The group owns the workplace; the POS reaches its settings through it.
             Group = new PosGroup("Todos los TPVs", workplace);
         }
@@ -77,8 +74,8 @@ public static class SampleDocuments
     {
         return CreateDocumentWithoutDomainEvents(() =>
         {
-            var priceList = new PriceList { Name = Localize.Text(Const.SAMPLE_TICKET_SALE_CENTER), TicketType = TicketType.FastFood };
-            var ticketLocation = new TicketLocation(1, Localize.Text(Const.SAMPLE_TICKET_SALE_CENTER), Localize.Text(Const.SAMPLE_TICKET_LOCATION), WhenAskForTableCompanions.None, WhenAskForFriendlyName.No, false);
+            var priceList = new PriceList { Name = Localize.Text(Const.SAMPLE_TICKET_SALE_CENTER), TicketType = TicketType.VatIncluded };
+            var ticketLocation = new TicketLocation(1, Localize.Text(Const.SAMPLE_TICKET_SALE_CENTER), Localize.Text(Const.SAMPLE_TICKET_LOCATION), WhenAskForTableCompanions.Never, WhenAskForFriendlyName.Never, false);
             var openerUser = CreateUser();
             ChangeId(openerUser, 1);
             var pos = CreatePos();
@@ -89,19 +86,19 @@ public static class SampleDocuments
             // Every line below is added with fixed ids so the printed sample stays the same from
             // run to run.
             var ticket = new Ticket(priceList, ticketLocation, openerUser, pos, pos.GetBusinessDay());
-            var line1 = ticket.AddLine(1, 1, SoldProduct.Standard(1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null), 2);
+            var line1 = ticket.AddLine(1, 1, SoldProduct.Standard(1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), 2);
             ChangeId(line1, 1);
-            var soldProduct2 = SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1.75m, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null);
-            var soldProduct3 = SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 18.5m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, new SoldLot(1, "480222112"), Size.Null, Color.Null);
+            var soldProduct2 = SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1.75m, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null);
+            var soldProduct3 = SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 18.5m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, new SoldLot(1, "480222112"), Size.Null, Color.Null);
             var complements = new[] { soldProduct2 };
             // Second line carries one complement product, soldProduct2, and gets a cash discount
             // of 1 on the next call.
-            var line2 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null), complements, 1);
+            var line2 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), complements, 1);
             ChangeId(line2, 2);
             ticket.SetCashDiscount(line2, 1, line2.UserId);
             // Third line pairs a main product with a second product and asks for command lines to
             // be printed; it also gets a 10% discount rate and an applied offer.
-            var line3 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null), SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null), 2, printCommandLines: true);
+            var line3 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), 2, printCommandLines: true);
             ChangeId(line3, 3);
             line3.DiscountRateValue = new DiscountValue(0.1m, line3.UserId);
             line3.AppliedOffer = new AppliedOffer(1, "DSC");
@@ -111,18 +108,18 @@ public static class SampleDocuments
             ChangeId(line4, 4);
             line4.Notes = Localize.Text(Const.SAMPLE_TICKET_LINE_NOTE);
             line4.DiscountRateValue = new DiscountValue(0.01m, line4.UserId);
-            var soldProduct = SoldProduct.MenuHeader(5, Localize.Text(Const.SAMPLE_TICKET_MENU_HEADER), 1, Localize.Text(Const.SAMPLE_TICKET_MENU_HEADER), 10m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp);
+            var soldProduct = SoldProduct.MenuHeader(5, Localize.Text(Const.SAMPLE_TICKET_MENU_HEADER), 1, Localize.Text(Const.SAMPLE_TICKET_MENU_HEADER), 10m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice);
             // Menu header priced at 10; the two menu items added after it are linked to it and
             // priced at 0.
             var menuHeader = ticket.AddLine(1, 1, soldProduct, 1);
             ChangeId(menuHeader, 5);
-            var soldProduct4 = SoldProduct.MenuItem(6, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, "Bebidas");
-            var soldProduct5 = SoldProduct.MenuItem(7, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 0, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, "Plato Principal");
+            var soldProduct4 = SoldProduct.MenuItem(6, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Bebidas");
+            var soldProduct5 = SoldProduct.MenuItem(7, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 0, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Plato Principal");
             var menuItem1 = ticket.AddLine(1, 1, soldProduct4, [], 1, menuHeader);
             var menuItem2 = ticket.AddLine(1, 1, soldProduct5, [], 1, menuHeader);
             ChangeId(menuItem1, 6);
             ChangeId(menuItem2, 7);
-            var soldProduct6 = SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.AbsoluteLamp, SoldLot.Null, Size.Null, Color.Null);
+            var soldProduct6 = SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null);
             // Last line is added with a zero price and an extra code argument, and no undo line.
             ChangeId(ticket.AddLine(1, 1, soldProduct6, [], 1, undoLine: null, "HS4392BD"), 8);
             // Whole-ticket discounts are applied after all lines exist: a 20% rate and a cash
@@ -151,7 +148,7 @@ public static class SampleDocuments
 
         return CreateDocumentWithoutDomainEvents(() =>
         {
-            var serie = new Serie(DocumentType.Tique, "T");
+            var serie = new Serie(DocumentType.BasicInvoice, "T");
             var cash = new PaymentMethod("Efectivo") { AllowOverPaid = true, GiveChange = true, RegisterTip = true };
             ChangeId(cash, 1);
             var check = new PaymentMethod("Cheque Restaurante") { AllowOverPaid = true };
@@ -178,7 +175,7 @@ public static class SampleDocuments
 
         return CreateDocumentWithoutDomainEvents(() =>
         {
-            var serie = new Serie(DocumentType.AlbaranDeVenta, "P");
+            var serie = new Serie(DocumentType.DeliveryNote, "P");
             var cash = new PaymentMethod("Efectivo") { AllowOverPaid = true, GiveChange = true };
             ChangeId(cash, 1);
             var check = new PaymentMethod("Cheque Restaurante") { AllowOverPaid = true };

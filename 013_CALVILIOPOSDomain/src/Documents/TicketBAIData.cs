@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Domain.Documents
 
         public void SubmissionTransientlyFailed(string details)
         {
-            status = TicketBAIDataSubmissionStatus.TransientlyFailed;
+            status = TicketBAIDataSubmissionStatus.TransientError;
             lastStatusChange = SystemTime.NowTruncToSeconds();
             statusDetails = details;
         }
@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             // Non-empty details turn an acceptance into AcceptedWithErrors; null or empty details
             // mean a plain Accepted.
-            status = string.IsNullOrEmpty(details) ? TicketBAIDataSubmissionStatus.Accepted : TicketBAIDataSubmissionStatus.AcceptedWithErrors;
+            status = string.IsNullOrEmpty(details) ? TicketBAIDataSubmissionStatus.Accepted : TicketBAIDataSubmissionStatus.AcceptedWithWarnings;
             lastStatusChange = SystemTime.NowTruncToSeconds();
             statusDetails = details;
         }

@@ -68,7 +68,7 @@ namespace CALVILIO.POS.Domain.Documents
             // empty.
             this.status = string.IsNullOrEmpty(details)
                               ? VerifactuDataInvoiceStatus.Accepted
-                              : VerifactuDataInvoiceStatus.AcceptedWithErrors;
+                              : VerifactuDataInvoiceStatus.AcceptedWithWarnings;
             this.lastStatusChange = SystemTime.Now();
             this.statusDetails = details ?? string.Empty;
             this.csv = csv ?? string.Empty;
@@ -76,7 +76,7 @@ namespace CALVILIO.POS.Domain.Documents
 
         public void SubmissionFailed(string details)
         {
-            this.status = VerifactuDataInvoiceStatus.Failed;
+            this.status = VerifactuDataInvoiceStatus.PendingRetry;
             this.lastStatusChange = SystemTime.Now();
             this.statusDetails = details ?? string.Empty;
             // A failed submission clears any CSV kept from an earlier acceptance.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 
 namespace CALVILIO.POS.Domain.Events

@@ -1,4 +1,3 @@
-using CALVILIO.POS.Domain.Helpers;
 using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Domain.Events

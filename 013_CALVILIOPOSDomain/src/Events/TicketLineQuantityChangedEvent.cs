@@ -1,4 +1,3 @@
-using CALVILIO.POS.Domain.Helpers;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 

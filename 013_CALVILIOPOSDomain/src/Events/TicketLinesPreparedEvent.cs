@@ -3,6 +3,7 @@ using System.Linq;
 using CALVILIO.Common;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Events
 {
@@ -24,7 +25,7 @@ namespace CALVILIO.POS.Domain.Events
 
             // Each line must have been sent to the kitchen, meaning its status is not None. An
             // empty set of tickets passes both checks.
-            DBC.Check.Require(preparedLines.All(x => x.Status != PreparationStatus.None), "Sólo se pueden preparar líneas que han sido enviadas a cocina");
+            DBC.Check.Require(preparedLines.All(x => x.Status != CALVILIO.POS.Common.Ordering.TicketLineStatus.New), "Sólo se pueden preparar líneas que han sido enviadas a cocina");
 
             // Each line also needs at least one preparation type.
             DBC.Check.Require(preparedLines.All(x => x.PreparationTypes.Any()), "No se pueden preparar líneas que no tienen preparación");

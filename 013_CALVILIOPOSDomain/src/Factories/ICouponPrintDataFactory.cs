@@ -2,6 +2,7 @@ namespace CALVILIO.POS.Domain.Factories
 {
     using System.Collections.Generic;
 
+    using CALVILIO.POS.Domain.Coupons;
     using CALVILIO.POS.Domain.Ordering;
     using CALVILIO.POS.Domain.Printing.Data;
     using CALVILIO.POS.Domain.Restaurant;

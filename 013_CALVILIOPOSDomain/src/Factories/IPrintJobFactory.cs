@@ -3,7 +3,7 @@ namespace CALVILIO.POS.Domain.Factories
     using Documents;
     using Ordering;
     using Restaurant;
-    using Printing.Tickets;
+    using Printing;
 
     /// <summary>
     /// Abstract factory for <see cref="PrintJob"/>'s.

@@ -5,6 +5,7 @@ using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Hub;
 using CALVILIO.POS.Domain.Restaurant;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Hub
 {
@@ -85,7 +86,7 @@ namespace CALVILIO.POS.Domain.Hub
 		public virtual void DownloadFailure(string errorMessage)
 		{
 			DownloadConfirmationDate = SystemTime.NowTruncToSeconds();
-			DownloadStatus = HubClientCommStatus.Failure;
+			DownloadStatus = HubClientCommStatus.Error;
 			DownloadErrorMessage = errorMessage;
 		}
 
@@ -99,7 +100,7 @@ namespace CALVILIO.POS.Domain.Hub
 		public virtual void UploadFailure(string errorMessage)
 		{
 			UploadDate = SystemTime.NowTruncToSeconds();
-			UploadStatus = HubClientCommStatus.Failure;
+			UploadStatus = HubClientCommStatus.Error;
 			UploadErrorMessage = errorMessage;
 		}
 

@@ -57,12 +57,12 @@ namespace CALVILIO.POS.Domain.Hub
 			pendingData = null;
 			CheckDate = null;
 			LinkedMachineId = string.Empty;
-			DownloadStatus = HubCommStatus.OK;
+			DownloadStatus = HubCommStatus.Success;
 			CheckVersion = string.Empty;
 			DownloadErrorMessage = string.Empty;
 			DownloadConfirmationDate = null;
 			UploadDate = null;
-			UploadStatus = HubCommStatus.OK;
+			UploadStatus = HubCommStatus.Success;
 			UploadErrorMessage = null;
 		}
 
@@ -106,7 +106,7 @@ namespace CALVILIO.POS.Domain.Hub
 				return Maybe<HubData>.Empty;
 			}
 
-			DownloadStatus = HubCommStatus.InProgress;
+			DownloadStatus = HubCommStatus.Downloading;
 			DownloadErrorMessage = string.Empty;
 
 			return pendingData.ToMaybe();
@@ -123,7 +123,7 @@ namespace CALVILIO.POS.Domain.Hub
 				return;
 			}
 
-			DownloadStatus = HubCommStatus.OK;
+			DownloadStatus = HubCommStatus.Success;
 			DownloadConfirmationDate = SystemTime.NowTruncToSeconds();
 			DownloadErrorMessage = string.Empty;
 			pendingData = null;
@@ -160,7 +160,7 @@ namespace CALVILIO.POS.Domain.Hub
 		public virtual void UploadSuccess(HubData data)
 		{
 			UploadDate = SystemTime.NowTruncToSeconds();
-			UploadStatus = HubCommStatus.OK;
+			UploadStatus = HubCommStatus.Success;
 			UploadErrorMessage = string.Empty;
 			UploadedData = data;
 		}

@@ -48,9 +48,9 @@ namespace CALVILIO.POS.Domain.Hub
 		public virtual void UpdateSent()
 		{
 			// Repeated calls while Updated are allowed and refresh SendDate each time.
-			Check.Require(Status.IsIn(WorkplaceUpdateStatus.Updating, WorkplaceUpdateStatus.Updated), "El estado puede estar en Actualizando porque se puede volver a llamar");
+			Check.Require(Status.IsIn(WorkplaceUpdateStatus.Updating, WorkplaceUpdateStatus.Ok), "El estado puede estar en Actualizando porque se puede volver a llamar");
 			SendDate = SystemTime.NowTruncToSeconds();
-			Status = WorkplaceUpdateStatus.Updated;
+			Status = WorkplaceUpdateStatus.Ok;
 		}
 
 		public virtual void AlreadyUpdated()

@@ -1,5 +1,6 @@
 using CALVILIO.Common;
 using CALVILIO.POS.Common.Extensions;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Infrastructure
 {

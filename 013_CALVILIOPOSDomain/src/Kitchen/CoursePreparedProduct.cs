@@ -1,5 +1,4 @@
 using CALVILIO.Common.DBC;
-using CALVILIO.Common.ObjectMother;
 using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Domain.Kitchen

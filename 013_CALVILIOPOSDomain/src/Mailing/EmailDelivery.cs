@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 		#region constructors
 		private EmailDelivery() {
 			ErrorMessage = string.Empty;
-			Result = EmailDeliveryResult.PendingSend;
+			Result = EmailDeliveryResult.Pending;
 			SendDate = null;
 		}
 
@@ -39,25 +39,25 @@ namespace CALVILIO.POS.Domain.Mailing {
 		#region declarations
 		public void SendOk() {
 			// Each outcome method may run only once, from PendingSend.
-			Check.Require(Result == EmailDeliveryResult.PendingSend, "La entrega no está pendiente");
+			Check.Require(Result == EmailDeliveryResult.Pending, "La entrega no está pendiente");
 
-			Result = EmailDeliveryResult.SendOk;
+			Result = EmailDeliveryResult.OK;
 			SendDate = SystemTime.NowTruncToSeconds();
 		}
 
 		public void SendFailure(System.Exception ex) {
-			Check.Require(Result == EmailDeliveryResult.PendingSend, "La entrega no está pendiente");
+			Check.Require(Result == EmailDeliveryResult.Pending, "La entrega no está pendiente");
 
-			Result = EmailDeliveryResult.Failure;
+			Result = EmailDeliveryResult.Error;
 			ErrorMessage = GetMessage(ex);
 			SendDate = SystemTime.NowTruncToSeconds();
 		}
 
 		public void Cancel() {
-			Check.Require(Result == EmailDeliveryResult.PendingSend, "La entrega no está pendiente");
+			Check.Require(Result == EmailDeliveryResult.Pending, "La entrega no está pendiente");
 
 			// A cancelled delivery is stored as Failure, with the cancellation text as its error.
-			Result = EmailDeliveryResult.Failure;
+			Result = EmailDeliveryResult.Error;
 			ErrorMessage = Localize.Text(Res.Msg.MSG_EMAILING_CANCELLED);
 			SendDate = SystemTime.NowTruncToSeconds();
 		}

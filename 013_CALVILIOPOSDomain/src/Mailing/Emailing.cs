@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 		public EmailingState State { get; internal set; }
 		public System.DateTime? StartDate { get; internal set; }
 		public System.DateTime? EndDate { get; internal set; }
-		public int PendingCount { get { return emails.Count(x => x.Result == EmailDeliveryResult.PendingSend); } }
+		public int PendingCount { get { return emails.Count(x => x.Result == EmailDeliveryResult.Pending); } }
 		public IEnumerable<EmailDelivery> Emails{ get { return emails.AsEnumerable(); } }
 		#endregion
 
@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 		}
 
 		public void Start(params Customer[] customers) {
-			Check.Require(State == EmailingState.NotScheduled, "El estado es distinto de no programado");
+			Check.Require(State == EmailingState.Unscheduled, "El estado es distinto de no programado");
 
 			StartDate = SystemTime.NowTruncToSeconds();
 			State = EmailingState.Sending;
@@ -64,12 +64,12 @@ namespace CALVILIO.POS.Domain.Mailing {
 
 		public void SendBatch(int batchSize) {
 			// Canceling is accepted here so the next batch call can end the cancellation.
-			Check.Require(State.IsIn(EmailingState.Sending, EmailingState.Canceling), "No se puede enviar un paquete si no se ha iniciado el estado de enviar");
+			Check.Require(State.IsIn(EmailingState.Sending, EmailingState.Cancelling), "No se puede enviar un paquete si no se ha iniciado el estado de enviar");
 			Check.Require(batchSize > 0, "El tamaño de paquete debe ser mayor que 0");
 
 			// Cancelling marks every pending delivery first, so no e-mail is sent and the campaign
 			// then completes.
-			if (State.Equals(EmailingState.Canceling)) {
+			if (State.Equals(EmailingState.Cancelling)) {
 				EndCancellation();
 			}
 
@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 			// delivery.
 			using (var message = BuildMessage()) {
 				// A failure is recorded on its delivery and does not stop the batch.
-				Emails.Where(x=>x.Result == EmailDeliveryResult.PendingSend).Take(batchSize).Each(x => Send(x, message));
+				Emails.Where(x=>x.Result == EmailDeliveryResult.Pending).Take(batchSize).Each(x => Send(x, message));
 				
 				// State becomes Completed only once nothing is pending; otherwise callers keep
 				// sending batches.
@@ -110,7 +110,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 		}
 
 		private void EndCancellation() {
-			Emails.Where(x => x.Result == EmailDeliveryResult.PendingSend).Each(x => x.Cancel());
+			Emails.Where(x => x.Result == EmailDeliveryResult.Pending).Each(x => x.Cancel());
 		}
 
 		public void BeginCancellation() {
@@ -120,7 +120,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 			if (State.Equals(EmailingState.Completed))
 				return;
 
-			State = EmailingState.Canceling;
+			State = EmailingState.Cancelling;
 		}
 		#endregion
 

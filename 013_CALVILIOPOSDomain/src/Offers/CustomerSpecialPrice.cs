@@ -1,6 +1,5 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Miscelaneous;
 
 namespace CALVILIO.POS.Domain.Offers
 {

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Carta;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 
@@ -75,7 +75,7 @@ namespace CALVILIO.POS.Domain.Offers
 
         public virtual OfferType Type
         {
-            get { return OfferType.Discount; }
+            get { return OfferType.DirectDiscount; }
         }
 
         public virtual OfferCandidates TargetSelection
@@ -87,7 +87,7 @@ namespace CALVILIO.POS.Domain.Offers
         {
             // A zero required quantity always goes per unit: with zero, a batch would take no
             // lines while CanApplyDiscount stays true.
-            if (requiredQuantity == 0 || ApplyBy == DiscountStrategyApplyBy.Unit)
+            if (requiredQuantity == 0 || ApplyBy == DiscountStrategyApplyBy.Units)
             {
                 return ApplyDiscountToAllUnits(ticket, schedule, appliedOffer, maxApplications, applyOfferOnFrozenTickets);
             }
@@ -145,7 +145,7 @@ namespace CALVILIO.POS.Domain.Offers
 
         private void ApplyDiscountByGroups(Ticket ticket, TicketLine[] lines, AppliedOffer appliedOffer, bool applyOfferOnFrozenTickets)
         {
-            if (DiscountMode == DiscountMode.Percentage)
+            if (DiscountMode == DiscountMode.Rate)
             {
                 ApplyDiscountRateByGroups(ticket, lines, appliedOffer, applyOfferOnFrozenTickets);
                 return;
@@ -182,7 +182,7 @@ namespace CALVILIO.POS.Domain.Offers
 
             foreach (var line in lines)
             {
-                var percentage = (DiscountMode == DiscountMode.Percentage) ? discountRateOrCash : 0;
+                var percentage = (DiscountMode == DiscountMode.Rate) ? discountRateOrCash : 0;
 
                 // Per-unit cash is capped at the line total, then multiplied by the quantity.
                 // Example: cash 2, quantity 3, total 9: min(2, 9) = 2, so 6 comes off.

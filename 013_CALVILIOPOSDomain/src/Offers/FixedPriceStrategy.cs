@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Domain.Offers
                 {
                     // Candidates are taken from the highest unit price down until their quantity
                     // reaches requiredQuantity, so the bundle can overshoot on its last line.
-                    var candidates = GetPriceListLines(ticket, priceListId).GetCandidateLines(schedule, saleFormatIds.ToArray(), OfferCandidates.FirstAsFirst).TakeUntilTotalQuantityIsGreaterThan(requiredQuantity).ToArray();
+                    var candidates = GetPriceListLines(ticket, priceListId).GetCandidateLines(schedule, saleFormatIds.ToArray(), OfferCandidates.MostExpensive).TakeUntilTotalQuantityIsGreaterThan(requiredQuantity).ToArray();
                     // Any overshoot is split off the last candidate before the discount is spread
                     // over the candidates.
                     splittedLines.AddRange(ticket.SplitLinesToApplyOfferIfNeeded(candidates, requiredQuantity));
@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Domain.Offers
         }
         private bool CanApplyDiscount(IEnumerable<TicketLine> lines, Schedule schedule)
         {
-            return lines.GetCandidateLines(schedule, saleFormatIds.ToArray(), OfferCandidates.FirstAsFirst).Sum(x => x.Quantity) >= requiredQuantity;
+            return lines.GetCandidateLines(schedule, saleFormatIds.ToArray(), OfferCandidates.MostExpensive).Sum(x => x.Quantity) >= requiredQuantity;
         }
         private void ApplyDiscount(Ticket ticket, TicketLine[] lines, AppliedOffer appliedOffer, int priceListId)
         {

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Domain.Offers
             // A new offer starts today and runs for 30 days until the dates are set.
             FromDate = SystemTime.Today();
             ToDate = SystemTime.Today().AddDays(30);
-            applicationMode = OfferApplicationMode.Main;
+            applicationMode = OfferApplicationMode.AllTickets;
         }
         public Offer(DateTime fromDate, DateTime toDate, string name, string code, IOfferStrategy strategy)
             : this()

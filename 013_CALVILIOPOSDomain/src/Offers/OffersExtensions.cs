@@ -19,12 +19,12 @@ namespace CALVILIO.POS.Domain.Offers
             IEnumerable<TicketLine> candidates = lines.Where(line => line.CanApplyOffer(schedule, saleFormatIds));
             switch(offerCandidates)
             {
-                case OfferCandidates.FirstAsFirst:
+                case OfferCandidates.MostExpensive:
                     // FirstAsFirst takes the most expensive lines first and FirstAsLast takes the
                     // cheapest first.
                     candidates = candidates.OrderByDescending(x => x.UnitPrice);
                     break;
-                case OfferCandidates.FirstAsLast:
+                case OfferCandidates.Cheapest:
                     candidates = candidates.OrderBy(x => x.UnitPrice);
                     break;
                 default:
@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Domain.Offers
         {
             // Only plain lines can take an offer: no offer already applied, no prior discount, not
             // a prepared product, a matching sale format, and created within the schedule.
-            return Equals(line.AppliedOffer, AppliedOffer.Null) && !line.HasCashDiscount && !line.HasDiscountRate && (line.Type != SoldProductType.PreparedProduct) && line.Product.SaleFormatId.IsIn(saleFormatIds) && schedule.IsActiveOn(line.CreationDate, Schedule.CheckMode.LeftClosedInterval);
+            return Equals(line.AppliedOffer, AppliedOffer.Null) && !line.HasCashDiscount && !line.HasDiscountRate && (line.Type != SoldProductType.MenuItem) && line.Product.SaleFormatId.IsIn(saleFormatIds) && schedule.IsActiveOn(line.CreationDate, Schedule.CheckMode.LeftClosedInterval);
         }
         public static IEnumerable<SplittedLine> SplitLinesToApplyOfferIfNeeded(this Ticket ticket, TicketLine[] candidates, decimal requiredQuantity)
         {

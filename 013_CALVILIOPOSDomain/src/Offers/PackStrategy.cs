@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Domain.Offers {
 			this.maxTargetQuantity = maxTargetQuantity;
 			this.targetDiscountRateOrCash = targetDiscountRateOrCash;
 			this.discountMode = discountMode;
-			Type = OfferType.Pack;
+			Type = OfferType.Custom;
 
 			this.targetSelection = targetSelection;
 		}
@@ -146,7 +146,7 @@ namespace CALVILIO.POS.Domain.Offers {
 				offerApplication.AddAffectedLine(line, 0, 0);
 			}
 			foreach (var line in targetLines) {
-				var discountRate = DiscountMode == DiscountMode.DiscountRate ? TargetDiscountRateOrCash : 0;
+				var discountRate = DiscountMode == DiscountMode.Rate ? TargetDiscountRateOrCash : 0;
 				// Cash mode discounts per unit but is capped at the line total. Example: 3 units,
 				// 2.00 off each, total 5.00 gives 5.00, not 6.00.
 				var discountCash = DiscountMode == DiscountMode.Cash ? System.Math.Min(TargetDiscountRateOrCash * line.Quantity, line.TotalAmount) : 0;

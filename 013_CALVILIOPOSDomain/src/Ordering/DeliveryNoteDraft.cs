@@ -9,13 +9,10 @@ using CALVILIO.POS.Domain.Restaurant;
 using System;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Repositories.Filters;
-using CALVILIO.POS.Domain.Specifications;
-using CALVILIO.POS.Domain.Specifications.Ticket;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.POS.Domain.DomainServices;
 using Math = CALVILIO.POS.Common.Ordering.Math;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Ordering
 {

@@ -9,6 +9,7 @@ using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Restaurant;
 using Math = CALVILIO.POS.Common.Ordering.Math;
+using TaxTable = CALVILIO.POS.Common.Accounting.TaxTable;
 
 namespace CALVILIO.POS.Domain.Ordering {
     /// <summary>
@@ -22,11 +23,16 @@ namespace CALVILIO.POS.Domain.Ordering {
         /// </summary>
         private readonly Ticket ticket;
 
+        public DynamicTicketAmount(Ticket ticket) : base(ticket.CreateTaxTable)
+        {
+            this.ticket = ticket;
+        }
+
         public override decimal Total {
             get {
                 // Takeout reports Gross as Total; every other ticket type reports Net, which
                 // includes tax and surcharge.
-                return ticket.TicketType != TicketType.Takeout ? Net : Gross;
+                return ticket.TicketType != TicketType.VatNotIncluded ? Net : Gross;
             }
         }
         public override decimal Surcharge {
@@ -53,7 +59,7 @@ namespace CALVILIO.POS.Domain.Ordering {
 
             var ticketNetTotal = serviceCharge.IgnoreTicketDiscounts ? serviceChargeTableWithNoDiscounts.GetNetAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) - serviceChargeTableWithNoDiscounts.GetSurchargeAmount(decimal.Zero) : ticketTaxTable.GetNetAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) - ticketTaxTable.GetSurchargeAmount(decimal.Zero);
             var ticketGrossTotal = (serviceCharge.IgnoreTicketDiscounts ? serviceChargeTableWithNoDiscounts.GetGrossAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) : ticketTaxTable.GetGrossAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero));
-            var baseAmount = serviceCharge.ApplyTo == TicketType.Dine_In ? ticketNetTotal : ticketGrossTotal;
+            var baseAmount = serviceCharge.ApplyTo == TicketType.VatIncluded ? ticketNetTotal : ticketGrossTotal;
             // Rounded to 2 decimals before it is accumulated into the tax table.
             return Math.Round(baseAmount * serviceCharge.Rate, 2);
         }
@@ -99,7 +105,7 @@ namespace CALVILIO.POS.Domain.Ordering {
             if (serviceCharge.Rate == decimal.Zero) { return new TaxTable(false, false, 2); }
             var surchargeTax = new TaxTable(false, ticket.ApplySurcharge);
             var amount = GetServiceChargeAmount(ticketTaxTable);
-            surchargeTax.Accumulate(serviceCharge.VatId, serviceCharge.VatRate, serviceCharge.SurchargeRate, amount);
+            surchargeTax.Accumulate(serviceCharge.VatId, serviceCharge.VatRate, serviceCharge.SurchargeRate, amount, 1, 0, 0);
             surchargeTax.ApplyDiscounts(decimal.Zero, decimal.Zero);
             return surchargeTax;
         }

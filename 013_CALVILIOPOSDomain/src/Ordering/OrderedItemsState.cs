@@ -3,8 +3,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Specifications;
-using CALVILIO.POS.Domain.Specifications.LineItem;
 
 namespace CALVILIO.POS.Domain.Ordering {
     /// <summary>

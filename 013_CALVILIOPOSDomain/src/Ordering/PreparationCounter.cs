@@ -1,4 +1,5 @@
 using CALVILIO.Common;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Ordering {
     /// <summary>

@@ -1,4 +1,3 @@
-using CALVILIO.POS.Domain.Specifications;
 using CALVILIO.POS.Domain.Restaurant;
 
 namespace CALVILIO.POS.Domain.Ordering {

@@ -1,6 +1,7 @@
 using CALVILIO.Common;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Restaurant;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Ordering {
     /// <summary>

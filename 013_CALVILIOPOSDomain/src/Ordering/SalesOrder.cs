@@ -169,7 +169,7 @@ namespace CALVILIO.POS.Domain.Ordering
         /// </summary>
         public virtual User DeliveryPerson => deliveryPerson ?? User.Null;
 
-        DocumentType IHaveExternalInfo.DocumentType => DocumentType.SaleOrder;
+        DocumentType IHaveExternalInfo.DocumentType => DocumentType.SalesOrder;
 
         public bool HasExternalInfo => (externalInfo != null);
 
@@ -364,7 +364,7 @@ namespace CALVILIO.POS.Domain.Ordering
         public void SetStatus(DeliveryStatus newStatus)
         {
             Check.Require(Type != SalesOrderType.Standard, "No se puede cambiar DeliveryStatus de un pedido Standard");
-            Check.Require(Type != SalesOrderType.TakeAway || newStatus != DeliveryStatus.OnDelivery, "No se puede estar en reparto en un pedido para recoger");
+            Check.Require(Type != SalesOrderType.TakeAway || newStatus != DeliveryStatus.Delivering, "No se puede estar en reparto en un pedido para recoger");
 
             if (deliveryStatus.CanNavigateTo(newStatus))
             {

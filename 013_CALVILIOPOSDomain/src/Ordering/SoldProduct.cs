@@ -301,7 +301,7 @@ namespace CALVILIO.POS.Domain.Ordering
         public bool MustBePrinted
         {
             get{return Type == Common.Ordering.SoldProductType.MenuItem || 
-                       PrintMode == ProductPrintMode.PrintOnTheBillWithSurcharge || 
+                       PrintMode == ProductPrintMode.Always || 
                        price != 0;}
         }
 

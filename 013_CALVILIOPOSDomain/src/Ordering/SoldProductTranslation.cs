@@ -28,15 +28,15 @@ namespace CALVILIO.POS.Domain.Ordering
         public static SoldProductTranslation Create(
             Ticket source, Ticket target, bool keepSourcePricesWhenUsingSaleCenterPriceLists)
         {
-            if (target.UsePriceList != Common.Ordering.UsePriceList.None) // Copiando o cambiando a ticket o nota en PriceList
+            if (target.UsePriceList != Common.Ordering.UsePriceList.FromSaleCenter) // Copiando o cambiando a ticket o nota en PriceList
             {
-                if (source.UsePriceList == Common.Ordering.UsePriceList.None) // De SaleCenters a PriceList
+                if (source.UsePriceList == Common.Ordering.UsePriceList.FromSaleCenter) // De SaleCenters a PriceList
                     return UpdatePricesTo(target.PriceList);
                 return Between(source.TicketType, target.TicketType);
             }
 
             // Copiando a otro terminal con SaleCenters
-            if (source.UsePriceList != Common.Ordering.UsePriceList.None) // De PriceList a SaleCenterList
+            if (source.UsePriceList != Common.Ordering.UsePriceList.FromSaleCenter) // De PriceList a SaleCenterList
                 return Null;
 
             if (!keepSourcePricesWhenUsingSaleCenterPriceLists)
@@ -59,7 +59,7 @@ namespace CALVILIO.POS.Domain.Ordering
         {
             // Menu items are always priced with the Product role, whatever role the caller passes.
             var formatRole = product.Type == Common.Ordering.SoldProductType.MenuItem ? 
-                SaleFormatRole.Product : role;
+                SaleFormatRole.Main : role;
             decimal newPrice = GetNewPriceFor(product, formatRole);
             int priceListId = GetNewPriceListIdFor(product);
 
@@ -186,7 +186,7 @@ namespace CALVILIO.POS.Domain.Ordering
             protected override decimal GetNewPriceFor(SoldProduct product, SaleFormatRole role)
             {
                 bool equalTypes = source == target;
-                bool fromHdToTk = source == TicketType.HomeDelivery && target == TicketType.Sale;
+                bool fromHdToTk = source == TicketType.VatIncluded && target == TicketType.VatNotIncluded;
                 
                 if (equalTypes) // Copiando entre tickets con precios en diferente vigencia
                     return product.Price;

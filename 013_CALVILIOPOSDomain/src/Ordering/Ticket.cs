@@ -14,7 +14,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Standard.Validations;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
@@ -28,6 +27,7 @@ using CALVILIO.POS.Domain.Security;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Domain.Warehouse;
 using static CALVILIO.Common.DBC.Check;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Ordering
 {
@@ -102,7 +102,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
             // Tip settings are copied only in the fixed-by-cashier mode, because SetTipSettings
             // throws in any other mode.
-            if (cloned.TipSettingsMode == TipSettingsMode.FixedByCashier)
+            if (cloned.TipSettingsMode == TipSettingsMode.Fixed)
                 cloned.SetTipSettings(TipSettings);
 
             // Payments are rebuilt rather than shared, and card transactions are dropped unless
@@ -166,7 +166,7 @@ namespace CALVILIO.POS.Domain.Ordering
             var salesFormats = saleFormatRepository.FindByIds(Lines.Where(x => x.Type == SoldProductType.MenuHeader).Select(x => x.Product.SaleFormatId)).Select(x => x.Product.As<Menu>());
             // Each product sale format maps to its categories. A sale format that cannot be found
             // maps to an empty array, so those lines never match a group.
-            var saleFormatCategories = Lines.Where(x => x.Product.Type == SoldProductType.Product).Select(x => x.Product.SaleFormatId).Distinct().ToDictionary(saleFormatId => saleFormatId, saleFormatId => saleFormatRepository.FindById(saleFormatId)?.Product.Categories.ToArray() ?? []);
+            var saleFormatCategories = Lines.Where(x => x.Product.Type == SoldProductType.Standard).Select(x => x.Product.SaleFormatId).Distinct().ToDictionary(saleFormatId => saleFormatId, saleFormatId => saleFormatRepository.FindById(saleFormatId)?.Product.Categories.ToArray() ?? []);
             var linesIncludedInMenus = new List<TicketLine>();
             var splittedLines = new List<SplittedLine>();
             GetRemainingGroups(salesFormats).Each(
@@ -192,7 +192,7 @@ namespace CALVILIO.POS.Domain.Ordering
         private TicketLine[] GetCandidateLines(RemainingMenuGroup group, IDictionary<int, Category[]> saleFormatCategories)
         {
             return Lines.Where(x => x.Quantity > 0)
-                .Where(l => l.Type == SoldProductType.Product)
+                .Where(l => l.Type == SoldProductType.Standard)
                 .Where(AllProductsHasPriceAsMenuItem)
                 .Where(line => IsIncludedInGroupCategory(group, line, saleFormatCategories))
                 .Where(line => line.PreparationOrder.Equals(group.PreparationOrder))
@@ -299,7 +299,7 @@ namespace CALVILIO.POS.Domain.Ordering
             TableCompanions = null;
             printCount = 0;
             priceList = null;
-            UsePriceList = UsePriceList.Sale;
+            UsePriceList = UsePriceList.FromSaleCenter;
             appliedNamedDiscount = null;
             friendlyName = string.Empty;
             blockerPos = null;
@@ -560,7 +560,7 @@ namespace CALVILIO.POS.Domain.Ordering
                     || this.TableCompanions != null
                     || Lines.Any(x => x.Status != TicketLineStatus.New)
                     || (Payments.Any())
-                    || this.UsePriceList != UsePriceList.Sale
+                    || this.UsePriceList != UsePriceList.FromSaleCenter
                     || this.HasLoyaltyInfo
                     || this.HasDiscountRate
                     || this.HasCashDiscount
@@ -684,7 +684,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
         public virtual bool PreparationsReady
         {
-            get { return Lines.Any(x => x.Status.IsIn(TicketLineStatus.Finished)); }
+            get { return Lines.Any(x => x.Status.IsIn(TicketLineStatus.ReadyToServe)); }
         }
         #endregion
 
@@ -703,7 +703,7 @@ namespace CALVILIO.POS.Domain.Ordering
         {
             ThrowIfFrozen();
 
-            if (TipSettingsMode != TipSettingsMode.FixedByCashier)
+            if (TipSettingsMode != TipSettingsMode.Fixed)
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_SET_FIXED_TIP_SETTINGS));
 
             tipSettings = settings ?? FixedTipSettings.Null;
@@ -1085,7 +1085,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
             var translation = SoldProductTranslation.Create(this, target, keepSourcePricesWhenUsingSaleCenterPriceLists);
 
-            if (this.UsePriceList != UsePriceList.Sale && target.UsePriceList == UsePriceList.Sale)
+            if (this.UsePriceList != UsePriceList.FromSaleCenter && target.UsePriceList == UsePriceList.FromSaleCenter)
                 target.UseCustomerPriceList(this.PriceList);
 
             // Offers are merged as a set, so offers both tickets already have are not duplicated.
@@ -1097,7 +1097,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
             foreach (var line in lines)
             {
-                var product = translation.Translate(line.Product, SaleFormatRole.Base);
+                var product = translation.Translate(line.Product, SaleFormatRole.Main);
                 var addins = line.Addins.Select(a => translation.Translate(a, SaleFormatRole.Addin)).ToArray();
                 // The owner is the most recently joined menu header. This relies on menu items
                 // following their header in the source order.
@@ -1247,7 +1247,7 @@ namespace CALVILIO.POS.Domain.Ordering
                     line.SeatNumber = line.Owner.SeatNumber;
                     break;
 
-                case SoldProductType.Product:
+                case SoldProductType.Standard:
                     line.SeatNumber = seatNumber;
                     break;
 
@@ -1268,7 +1268,7 @@ namespace CALVILIO.POS.Domain.Ordering
         public virtual void SetOffers(IEnumerable<Offer> newOffers)
         {
             // Only offers applied at ticket level may be attached.
-            Require(newOffers.All(x => x.ApplicationMode == OfferApplicationMode.Ticket), "Las ofertas asociadas no son del tipo adecuado");
+            Require(newOffers.All(x => x.ApplicationMode == OfferApplicationMode.SelectedCustomerOrTickets), "Las ofertas asociadas no son del tipo adecuado");
             offers.Clear();
             offers.AddAll(newOffers.ToList());
 
@@ -2025,7 +2025,7 @@ namespace CALVILIO.POS.Domain.Ordering
             var affectedLines =
                 linesToStart.SelectMany(line => new[] { line }.Concat(GetMenuLinesOrMenuHeaderFrom(line)))
                         .Distinct()
-                        .Where(x => x.Status == TicketLineStatus.Prepared)
+                        .Where(x => x.Status == TicketLineStatus.PendingPreparation)
                         .ToArray();
 
             var now = SystemTime.NowTruncToSeconds();
@@ -2039,9 +2039,9 @@ namespace CALVILIO.POS.Domain.Ordering
 
             var affectedLines =
                 linesToFinish.SelectMany(
-                    line => new[] {line}.Concat(GetMenuLinesOrMenuHeaderWhenMustBeMarkedAs(line, TicketLineStatus.Finished)))
+                    line => new[] {line}.Concat(GetMenuLinesOrMenuHeaderWhenMustBeMarkedAs(line, TicketLineStatus.ReadyToServe)))
                              .Distinct()
-                        .Where(x => x.Status.IsIn(TicketLineStatus.Prepared, TicketLineStatus.InPreparation))
+                        .Where(x => x.Status.IsIn(TicketLineStatus.PendingPreparation, TicketLineStatus.Cooking))
                         .ToArray();
 
             var now = SystemTime.NowTruncToSeconds();
@@ -2062,7 +2062,7 @@ namespace CALVILIO.POS.Domain.Ordering
                 linesToServe.SelectMany(
                     line =>
                     new[] {line}.Concat(GetMenuLinesOrMenuHeaderWhenMustBeMarkedAs(line, TicketLineStatus.Served)))
-                            .Distinct().Where(x => x.Status == TicketLineStatus.Finished).ToArray();
+                            .Distinct().Where(x => x.Status == TicketLineStatus.ReadyToServe).ToArray();
 
             var now = SystemTime.NowTruncToSeconds();
             affectedLines.Each(x => x.Serve(now));
@@ -2090,7 +2090,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
             var affectedLines =
                 linesToUndo.SelectMany(line => new[] { line }.Concat(GetMenuLinesOrMenuHeaderFrom(line)))
-                       .Distinct().Where(x => !x.Status.IsIn(TicketLineStatus.New, TicketLineStatus.Prepared))
+                       .Distinct().Where(x => !x.Status.IsIn(TicketLineStatus.New, TicketLineStatus.PendingPreparation))
                        .ToArray();
 
             affectedLines.Each(x => x.UndoPreparation());
@@ -2126,7 +2126,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
         private IEnumerable<TicketLine> GetMenuLinesOrMenuHeaderFrom(TicketLine line)
         {
-            if (line.Type == SoldProductType.Product)
+            if (line.Type == SoldProductType.Standard)
                 return Enumerable.Empty<TicketLine>();
 
             if (line.Type == SoldProductType.MenuHeader)
@@ -2137,7 +2137,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
         private IEnumerable<TicketLine> GetMenuLinesOrMenuHeaderWhenMustBeMarkedAs(TicketLine line, TicketLineStatus newStatus)
         {
-            if (line.Type == SoldProductType.Product)
+            if (line.Type == SoldProductType.Standard)
                 return Enumerable.Empty<TicketLine>();
 
             if (line.Type == SoldProductType.MenuHeader)
@@ -2266,7 +2266,7 @@ namespace CALVILIO.POS.Domain.Ordering
             // A ticket that uses a customer or manual price list ignores changes to the
             // sale-center list.
             ThrowIfFrozen();
-            if (UsePriceList != UsePriceList.Sale)
+            if (UsePriceList != UsePriceList.FromSaleCenter)
                 return;
 
             PriceList = newPriceList;
@@ -2284,15 +2284,15 @@ namespace CALVILIO.POS.Domain.Ordering
         private void SetSaleCenterPriceList(PriceList saleCenterPriceList, bool resetOffersOnFrozenTickets)
         {
             // A manually chosen price list is never replaced by a sale-center or customer list.
-            if (this.UsePriceList == UsePriceList.Manual)
+            if (this.UsePriceList == UsePriceList.FromUser)
                 return;
 
-            if (this.UsePriceList == UsePriceList.Sale && this.PriceList.Id == saleCenterPriceList.Id)
+            if (this.UsePriceList == UsePriceList.FromSaleCenter && this.PriceList.Id == saleCenterPriceList.Id)
                 return;
 
             SetPriceListAndUpdatePrices(saleCenterPriceList, resetOffersOnFrozenTickets);
 
-            this.UsePriceList = UsePriceList.Sale;
+            this.UsePriceList = UsePriceList.FromSaleCenter;
         }
 
         public virtual void UseCustomerPriceList(PriceList customerPriceList)
@@ -2303,16 +2303,16 @@ namespace CALVILIO.POS.Domain.Ordering
 
         private void SetCustomerPriceList(PriceList customerPriceList, bool resetOffersOnFrozenTickets)
         {
-            if (this.UsePriceList == UsePriceList.Manual)
+            if (this.UsePriceList == UsePriceList.FromUser)
                 return;
 
             // A customer list is applied when coming from the sale-center list even if the ids
             // match, so the mode still switches to Customer.
-            if (this.UsePriceList == UsePriceList.Sale || this.PriceList.Id != customerPriceList.Id)
+            if (this.UsePriceList == UsePriceList.FromSaleCenter || this.PriceList.Id != customerPriceList.Id)
             {
                 SetPriceListAndUpdatePrices(customerPriceList, resetOffersOnFrozenTickets);
 
-                this.UsePriceList = UsePriceList.Customer;
+                this.UsePriceList = UsePriceList.FromCustomer;
             }
         }
 
@@ -2320,20 +2320,20 @@ namespace CALVILIO.POS.Domain.Ordering
         {
             ThrowIfFrozen();
             SetPriceListAndUpdatePrices(priceList, false);
-            this.UsePriceList = UsePriceList.Manual;
+            this.UsePriceList = UsePriceList.FromUser;
         }
 
         public virtual void ClearUserPriceList(Maybe<PriceList> customerPriceList, PriceList saleCenterPriceList)
         {
             ThrowIfFrozen();
 
-            if (this.UsePriceList != UsePriceList.Manual)
+            if (this.UsePriceList != UsePriceList.FromUser)
                 return;
 
             // The mode has to be reset to Sale before the calls below. Both SetSaleCenterPriceList
             // and SetCustomerPriceList return early while the mode is Manual, so neither price
             // list would be applied without this step.
-            this.UsePriceList = UsePriceList.Sale;
+            this.UsePriceList = UsePriceList.FromSaleCenter;
 
             customerPriceList.Match(
                   () => UseSaleCenterPriceList(saleCenterPriceList),

@@ -7,6 +7,7 @@ using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Ordering
 {
@@ -64,8 +65,8 @@ namespace CALVILIO.POS.Domain.Ordering
                 last.Product.SurchargeRate,
                 last.Product.PreparationOptions,
                             last.Product.PriceListId,
-                ProductPrintMode.Normal,
-                SoldProductType.Normal,
+                ProductPrintMode.IfHasPrice,
+                SoldProductType.Standard,
                 "",
                 SoldLot.Null,
                 null,

@@ -403,11 +403,11 @@ namespace CALVILIO.POS.Domain.Ordering
                 return PreparationStatus.ServedAt.HasValue 
                         ? TicketLineStatus.Served
                         : PreparationStatus.CookingFinishedAt.HasValue
-                        ? TicketLineStatus.CookingFinished
+                        ? TicketLineStatus.ReadyToServe
                         : PreparationStatus.CookingStartedAt.HasValue
-                        ? TicketLineStatus.OnCooking
+                        ? TicketLineStatus.Cooking
                         : PreparationStatus.OrderedAt.HasValue
-                        ? TicketLineStatus.Ordered
+                        ? TicketLineStatus.PendingPreparation
                         : TicketLineStatus.New;
             }
         }
@@ -622,8 +622,8 @@ namespace CALVILIO.POS.Domain.Ordering
 
         public void Apply(SoldProductTranslation translator)
         {
-            product = translator.Translate(product, SaleFormatRole.Normal);
-            addins = addins.Select(x => translator.Translate(x, SaleFormatRole.AddIn)).ToArray();
+            product = translator.Translate(product, SaleFormatRole.Main);
+            addins = addins.Select(x => translator.Translate(x, SaleFormatRole.Addin)).ToArray();
         }
 
         public void UpdateCostPrice(IEnumerable<TicketLine> children, ICostPriceProvider provider)
@@ -733,7 +733,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
         public void ConvertToMenuItem(TicketLine newOwner, string groupName, PriceList priceList)
         {
-            Check.Require(Product.Type == SoldProductType.BillableItem,
+            Check.Require(Product.Type == SoldProductType.Standard,
                           "La línea que va a convertirse en un menuItem debe ser Standard");
             Check.Require(newOwner.Product.Type == SoldProductType.MenuHeader,
                           "El padre de una línea que se va a pasar un menu deber ser un menuHeader");

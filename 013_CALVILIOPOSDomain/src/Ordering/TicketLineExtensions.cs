@@ -5,7 +5,6 @@ using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Carta;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Restaurant;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CALVILIO.Common.Linq;
 
 namespace CALVILIO.POS.Domain.Ordering
 {

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Domain.Printing
 		{
 			// Content whose first non-blank character is a caret is treated as ZPL; anything else,
 			// including empty content, counts as EPL.
-			get { return LabelContent.Trim ().StartsWith ("^") ? LabelFormat.ZPL : LabelFormat.EPL; }
+			get { return LabelContent.Trim ().StartsWith ("^") ? LabelFormat.Zpl : LabelFormat.Epl; }
 		}
 
 		protected virtual bool Equals (Label obj)
@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Domain.Printing
 
 		public static LabelFormat GetFormat (string labelContent)
 		{
-			return labelContent.Trim ().StartsWith ("^") ? LabelFormat.ZPL : LabelFormat.EPL;
+			return labelContent.Trim ().StartsWith ("^") ? LabelFormat.Zpl : LabelFormat.Epl;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace CALVILIO.POS.Domain.Printing
 
 			public override PrintTemplateType Type
 			{
-				get { return PrintTemplateType.Ticket; }
+				get { return PrintTemplateType.EscPos; }
 			}
 
 			public override string Description

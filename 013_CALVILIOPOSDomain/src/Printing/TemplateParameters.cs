@@ -34,8 +34,8 @@ namespace CALVILIO.POS.Domain.Printing
       // A zero rate together with ShowSuggestedTip false means no suggested tip is configured by
       // default.
       TipRate = decimal.Zero;
-      TipType = TicketType.Normal;      
-      LinesOrder = LinesOrderType.CreationTime;
+      TipType = TicketType.VatNotIncluded;      
+      LinesOrder = LinesOrderType.ByDefault;
       ShowAllPrepayments = false;
       ShowUserName = true;
       ShowScanAndPayQR = false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Restaurant.Data;
 using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Domain.Repositories

@@ -12,7 +12,7 @@ using CALVILIO.POS.Domain.Warehouse;
 
 namespace CALVILIO.POS.Domain.Repositories
 {
-	using TicketLineStatus=CALVILIO.POS.Common.TicketLineStatus;
+	using TicketLineStatus=CALVILIO.POS.Common.Ordering.TicketLineStatus;
 	using TransferState=CALVILIO.POS.Common.Warehouse.TransferState;
 	using StockChangeType=CALVILIO.POS.Common.Warehouse.StockChangeType;
 	using InventoryState=CALVILIO.POS.Common.Warehouse.InventoryState;
@@ -75,7 +75,7 @@ namespace CALVILIO.POS.Domain.Repositories
 		{
 			// Tickets with only pending lines have not moved stock yet, so no close-out check is
 			// needed.
-			if (lines.Any (x => x.Status != TicketLineStatus.Pending)) {
+			if (lines.Any (x => x.Status != TicketLineStatus.New)) {
 				AssertCanUpdateMovements(repository, movementDate, GetWarehouseIds (lines));
 			}
 		}
@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Domain.Repositories
 		{
 			// Pending inventories have not adjusted stock, so they may be edited regardless of
 			// close-outs.
-			if (inventory.State == InventoryState.Pending) {
+			if (inventory.State == InventoryState.Draft) {
 				return;
 			}
 
@@ -112,7 +112,7 @@ namespace CALVILIO.POS.Domain.Repositories
 		{
 			// Only ticket-based invoices are checked; Single throws unless the invoice holds
 			// exactly one ticket.
-			if (invoice.ContentType == InvoiceContentType.Ticket) {
+			if (invoice.ContentType == InvoiceContentType.SingleTicket) {
 				var tickets	= invoice.Items.Cast<Ticket> ();
 				var ticket	= tickets.Single ();
 

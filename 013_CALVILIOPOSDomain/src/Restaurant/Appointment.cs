@@ -117,7 +117,7 @@ namespace CALVILIO.POS.Domain.Restaurant {
             Check.Require(closerUser != null, "closerUser != null");
             Check.Require(closerPos != null, "closerPos  != null");
 
-            this.status = AppointmentStatus.Done  ;
+            this.status = AppointmentStatus.Closed  ;
             this.closerPos = closerPos;
             this.closerUser = closerUser;
         }

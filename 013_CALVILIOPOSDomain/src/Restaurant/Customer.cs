@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             CountryCode = DEFAULT_COUNTRY_CODE;
             // Must run after CountryCode is set, because the setter reads CountryCode to decide
             // whether to keep the value.
-            DocumentIdType = CustomerDocumentIdType.Europe; // DocumentIdType sets stuff so it must always be called. 
+            DocumentIdType = CustomerDocumentIdType.Other; // DocumentIdType sets stuff so it must always be called. 
             type = null;
 
         }
@@ -107,11 +107,11 @@ namespace CALVILIO.POS.Domain.Restaurant
         {
             get => CountryCode.Equals(DEFAULT_COUNTRY_CODE, System.StringComparison.InvariantCultureIgnoreCase)
                 ? documentIdType
-                : CustomerDocumentIdType.Europe;
+                : CustomerDocumentIdType.Other;
 
             set => documentIdType = CountryCode.Equals(DEFAULT_COUNTRY_CODE, System.StringComparison.InvariantCultureIgnoreCase)
                 ? value
-                : CustomerDocumentIdType.Europe;
+                : CustomerDocumentIdType.Other;
         }
 
         public CustomerType Type
@@ -168,7 +168,7 @@ namespace CALVILIO.POS.Domain.Restaurant
         {
             // Both checks run before Clear, so a rejected call leaves the current offers
             // untouched.
-            Check.Require(newOffers.All(x => x.Offer.ApplicationMode == OfferApplicationMode.Manual), "Las ofertas asociadas no son del" +
+            Check.Require(newOffers.All(x => x.Offer.ApplicationMode == OfferApplicationMode.SelectedCustomerOrTickets), "Las ofertas asociadas no son del" +
                 " tipo adecuado");
             // CustomerOffer equality includes the per-day limit, so without this check the set
             // could hold the same Offer twice with different limits.

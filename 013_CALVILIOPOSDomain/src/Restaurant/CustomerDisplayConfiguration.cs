@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Domain.Restaurant
 
         public static CustomerDisplayConfiguration Serie(SerialPortConfiguration portConfiguration)
         {
-            return new CustomerDisplayConfiguration(CustomerDisplayType.Serial, portConfiguration, new ScreenSaverConfiguration(), Guid.Empty, false);
+            return new CustomerDisplayConfiguration(CustomerDisplayType.Serie, portConfiguration, new ScreenSaverConfiguration(), Guid.Empty, false);
         }
 
         public static CustomerDisplayConfiguration Screen(Guid imageId, bool showLineNotes, ScreenSaverConfiguration screenSaverConfiguration)

@@ -23,8 +23,8 @@ namespace CALVILIO.POS.Domain.Restaurant
             PrinterName = null;
             PrintTemplate = null;
             NumberOfCopies = 1;
-            WhenPrint = WhenPrint.None;
-            DefaultWhenPrint = WhenPrint.None;
+            WhenPrint = WhenPrint.Never;
+            DefaultWhenPrint = WhenPrint.Never;
         }
 
         #endregion

@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                    new ScaleConfiguration())
         {
             // Set after the base constructor runs, so it overrides any search mode set there.
-            SearchMode = SearchMode.PerDescription;
+            SearchMode = SearchMode.Text;
         }
 
         #endregion
@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Domain.Restaurant
         public override PosType Type
         {
             // Always Standard for this class.
-            get { return PosType.Standard; }
+            get { return PosType.POS; }
         }
 
         #endregion

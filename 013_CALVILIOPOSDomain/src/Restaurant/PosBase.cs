@@ -11,7 +11,6 @@ using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
-using CALVILIO.POS.Domain.Catalogue.Menu;
 using CALVILIO.POS.Domain.Display;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Infrastructure;
@@ -75,11 +74,11 @@ namespace CALVILIO.POS.Domain.Restaurant
             ReportOptions = new BalanceReportOptions();
             DeliveryNoteOptions = new DocumentOptions();
             
-            AfterCloseTicketAction = FlowAction.Nothing; 
-            AfterPrepareTicketAction = FlowAction.Nothing; 
-            AfterPrintTicketAction = FlowAction.Nothing;
-            AfterOpenCashdrawerAction = FlowAction.Nothing; 
-            OnSelectLocationAction = OnSelectLocationAction.None;
+            AfterCloseTicketAction = FlowAction.DoNothing; 
+            AfterPrepareTicketAction = FlowAction.DoNothing; 
+            AfterPrintTicketAction = FlowAction.DoNothing;
+            AfterOpenCashdrawerAction = FlowAction.DoNothing; 
+            OnSelectLocationAction = OnSelectLocationAction.LoadOpenedOrCreateNewTicket;
             UseAutomaticPreparation = false;
             ShowTicketPreviewBeforePrint = false;
             MakeBalanceOnCloseDay = true;
@@ -142,10 +141,10 @@ namespace CALVILIO.POS.Domain.Restaurant
         {
             switch (origin)
             {
-                case SerieOrigin.POS:
+                case SerieOrigin.PointOfSale:
                     return Workplace.GetSerieProvider();
 
-                case SerieOrigin.INTERNAL:
+                case SerieOrigin.WebAdmin:
                 // Any origin other than POS, including values added later, falls back to the
                 // web-admin series.
                 default:
@@ -210,7 +209,7 @@ namespace CALVILIO.POS.Domain.Restaurant
         /// The setter stores Warehouse.Null as null, so the getter can return Null again without
         /// persisting a sentinel.
         /// </summary>
-        public virtual Warehouse.Warehouse Warehouse { get { return warehouse ?? Warehouse.Warehouse.Null; } set { warehouse = value == Warehouse.Warehouse.Null ? null : value; } }
+        public virtual Warehouse.Warehouse Warehouse { get { return warehouse ?? Domain.Warehouse.Warehouse.Null; } set { warehouse = value == Domain.Warehouse.Warehouse.Null ? null : value; } }
 
         public virtual DocumentOptions TicketOptions { get { return ticketOptions; } set { ticketOptions = value ?? new DocumentOptions(); } }
 
@@ -413,7 +412,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                 case DocumentPrinterType.BasicInvoice:
                     return RewritePrinterIfNeeded(BasicInvoiceOptions);
                     
-                case DocumentPrinterType.Invoice:
+                case DocumentPrinterType.StandardInvoice:
                     return RewritePrinterIfNeeded(StandardInvoiceOptions);
 
                 case DocumentPrinterType.DeliveryNote:
@@ -504,7 +503,7 @@ namespace CALVILIO.POS.Domain.Restaurant
 
             public override bool IsDayOpened { get { return false; } }
 
-            public override PosType Type { get { return PosType.RETAIL; } }
+            public override PosType Type { get { return PosType.POS; } }
 
             public override void OpenCashdrawer(ICashdrawerService cashdrawerService) { }
 

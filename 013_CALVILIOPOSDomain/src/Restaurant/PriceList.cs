@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Domain.Restaurant
     private readonly ISet<PosGroup> validPosGroups;
 
     public PriceList()
-        : this(string.Empty, TicketType.Sale)
+        : this(string.Empty, TicketType.VatNotIncluded)
     {
     }
 

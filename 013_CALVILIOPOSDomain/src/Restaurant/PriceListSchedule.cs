@@ -64,7 +64,7 @@ namespace CALVILIO.POS.Domain.Restaurant
 
     public PriceListSchedule ValidOnAnyDate()
     {
-      dateKind = PriceListScheduleDateKind.Any;
+      dateKind = PriceListScheduleDateKind.Always;
       // Any date is stored as 1 January to 31 December of 2000. That year is a leap year, so the
       // range also covers 29 February.
       schedule.FromDate = new DateTime(2000, 1, 1);
@@ -74,7 +74,7 @@ namespace CALVILIO.POS.Domain.Restaurant
 
     public PriceListSchedule ValidOnlyBetween(DateTime fromDate, DateTime toDate)
     {
-      dateKind = PriceListScheduleDateKind.Interval;
+      dateKind = PriceListScheduleDateKind.DateRange;
       schedule.ValidEveryYearBetween(fromDate, toDate);
       return this;
     }

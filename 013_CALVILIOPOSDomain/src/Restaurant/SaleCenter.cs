@@ -60,7 +60,7 @@ namespace CALVILIO.POS.Domain.Restaurant
       // so once assigned a warehouse can be replaced but never unset.
       warehouse = null;
       Name = name;
-      LocationButtonAmountMode = LocationButtonAmountMode.Comensals;
+      LocationButtonAmountMode = LocationButtonAmountMode.Consumption;
       validPosGroups = new HashSet<PosGroup>();
       // The center applies to every POS group until groups are restricted.
       ValidForAllPosGroups = true;

@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                 IsEnabled = false,
                 Seconds = 0,
                 ScreenImageId = Guid.Empty,
-                ScreenSaverType = ScreenSaverType.Embedded,
+                ScreenSaverType = ScreenSaverType.DBImage,
                 ScreenSaverUrl = String.Empty
             };
         }
@@ -69,7 +69,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                 IsEnabled = true,
                 Seconds = waitTimeInSeconds,
                 ScreenImageId = screenImageId,
-                ScreenSaverType = ScreenSaverType.Embedded,
+                ScreenSaverType = ScreenSaverType.DBImage,
                 ScreenSaverUrl = String.Empty
             };
         }
@@ -84,7 +84,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                 IsEnabled = true,
                 Seconds = waitTimeInSeconds,
                 ScreenImageId = Guid.Empty,
-                ScreenSaverType = ScreenSaverType.Image,
+                ScreenSaverType = ScreenSaverType.ImageURL,
                 ScreenSaverUrl = screenImageUrl
             };
         }
@@ -99,7 +99,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                 IsEnabled = true,
                 Seconds = waitTimeInSeconds,
                 ScreenImageId = Guid.Empty,
-                ScreenSaverType = ScreenSaverType.Video,
+                ScreenSaverType = ScreenSaverType.VideoURL,
                 ScreenSaverUrl = screenImageUrl
             };
         }

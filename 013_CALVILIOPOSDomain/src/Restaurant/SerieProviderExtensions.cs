@@ -15,15 +15,15 @@ namespace CALVILIO.POS.Domain.Restaurant
             // ones.
             switch (type)
             {
-                case DocumentType.Ticket:
+                case DocumentType.BasicInvoice:
                     return provider.GetInvoiceSerie(true, isForTraining);
-                case DocumentType.Invoice:
+                case DocumentType.StandardInvoice:
                     return provider.GetInvoiceSerie(false, isForTraining);
                 case DocumentType.DeliveryNote:
                     return provider.GetDeliveryNoteSerie(isForTraining);
-                case DocumentType.TicketRefund:
+                case DocumentType.BasicRefund:
                     return provider.GetRefundSerie(true, isForTraining);
-                case DocumentType.InvoiceRefund:
+                case DocumentType.StandardRefund:
                     return provider.GetRefundSerie(false, isForTraining);
                 case DocumentType.SalesOrder:
                     return provider.GetSalesOrderSerie(isForTraining);

@@ -23,7 +23,7 @@ public class SettingsFile : Entity<SettingsFile>
     public SettingsFile()
     {
         Name = "";
-        Type = SettingsFileType.Unknown;
+        Type = SettingsFileType.CashControl;
         Content = "";
     }
 

@@ -20,7 +20,7 @@ public class Smartphone : PosBase
     {
     }
 
-    public override PosType Type => PosType.Smartphone;
+    public override PosType Type => PosType.SMARTPHONE;
 
     public override string ToString()
     {
@@ -45,10 +45,10 @@ public class Smartphone : PosBase
     /// </summary>
     public override SearchMode SearchMode
     {
-        get { return SearchMode.ByGroup; }
+        get { return SearchMode.ProductGroup; }
         set
         {
-            Check.Require(value == SearchMode.ByGroup, "Los smartphones solo pueden buscar por grupo de productos");
+            Check.Require(value == SearchMode.ProductGroup, "Los smartphones solo pueden buscar por grupo de productos");
         }
     }
 }

@@ -21,10 +21,10 @@ namespace CALVILIO.POS.Domain.Restaurant
             : base(name, CashControlConfiguration.Null, new CardProcessorConfiguration(),
             CustomerDisplayConfiguration.Null, new AutoCloseSessionConfiguration(), ScaleConfiguration.Null)
         {
-            SearchMode = SearchMode.ByGroup;
+            SearchMode = SearchMode.ProductGroup;
         }
 
-        public override PosType Type => PosType.Tablet;
+        public override PosType Type => PosType.TABLET;
 
         public override string ToString()
         {

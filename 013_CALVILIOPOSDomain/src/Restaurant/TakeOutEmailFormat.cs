@@ -18,7 +18,7 @@ public class TakeOutEmailFormat {
 
     public string Header { get; set; }
     public string Footer { get; set; }
-    public Color AccentColor { get; set; }
+    public System.Drawing.Color AccentColor { get; set; }
 
     protected bool Equals(TakeOutEmailFormat other) {
         return string.Equals(Header, other.Header) && string.Equals(Footer, other.Footer) &&

@@ -1,5 +1,4 @@
 using CALVILIO.Common.DBC;
-using CALVILIO.Common.Domain;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Delivery;
 using CALVILIO.POS.Common.Restaurant;
@@ -28,9 +27,9 @@ public abstract class TakeOutSettings : SmartMenuOrderSettings {
         PayOnOrder = false;
         PayOnDelivery = false;
         NewCustomerType = CustomerType.Null;
-        NewPaidOrderStatus = DeliveryStatus.Pending;
+        NewPaidOrderStatus = DeliveryStatus.New;
         EmitInvoiceOnNewPaidOrder = false;
-        NewUnpaidOrderStatus = DeliveryStatus.Pending;
+        NewUnpaidOrderStatus = DeliveryStatus.New;
         InvoicedOrderStatus = null;
 
         notificationOptions = new TakeOutNotificationOptions();

@@ -34,10 +34,10 @@ public class TicketBAISettings {
         certFileName = "";
         certFileContent = [];
         certPassword = "";
-        fiscalRegion = TicketBAIFiscalRegion.Atlantic;
+        fiscalRegion = TicketBAIFiscalRegion.Alava;
         epigraph = "";
         skipCertVerification = false;
-        taxRegime = TicketBAITaxRegime.Normal;
+        taxRegime = TicketBAITaxRegime.General;
         acceptPaymentCriteria = false ;
         additionalEpigraphs = new HashSet<AdditionalEpigraph>();
     }
@@ -54,7 +54,7 @@ public class TicketBAISettings {
         Check.Require(certPassword != null, "certPassword != null");
         Check.Require(certFileContent != null, "El contenido del fichero del certificado no puede ser nulo");
         // Certificate types other than Legal must carry an epigraph.
-        Check.Require(certType == TicketBAICertType.Legal || !string.IsNullOrEmpty(epigraph),
+        Check.Require(certType == TicketBAICertType.LegalPerson || !string.IsNullOrEmpty(epigraph),
             "Una persona física debe seleccionar el epigrafe");
         // The surcharge regime needs the id of the product category that carries the surcharge.
         Check.Require(taxRegime != TicketBAITaxRegime.Surcharge || surchargeCategoryId.HasValue,

@@ -10,7 +10,6 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Security;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Clocking;
 using CALVILIO.POS.Domain.Security;
 
 namespace CALVILIO.POS.Domain.Restaurant
@@ -372,7 +371,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             // groups returns false with an empty reason.
             return CanManageProfile(
                 otherUser.Profile,
-                Permission.ManageAllUsers,
+                Permission.User_CreateOrModify,
                 cp => cp.UserEditionPermission,
                 out reason)
                 && otherUser.PosGroupsAreASubsetOf(this);
@@ -412,7 +411,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             // the reason empty.
             return CanManageProfile(
                 otherUser.profile,
-                Permission.DeleteAllUsers,
+                Permission.User_Delete,
                 cp => cp.UserDeletionPermission,
                 out reason)
                 && otherUser.PosGroupsAreASubsetOf(this);
@@ -494,10 +493,10 @@ namespace CALVILIO.POS.Domain.Restaurant
         {
             switch (machineType)
             {
-                case MachineType.SmartphoneAdminClient:
+                case MachineType.SmartphoneOrTablet:
                     return SmartphonePassword;
 
-                case MachineType.WebAdminClient:
+                case MachineType.WebAdmin:
                     return WebAdminPassword;
 
                 default:

@@ -5,7 +5,6 @@ using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.SQA;
 using DBC = CALVILIO.Common.DBC;
 using System;
 using System.Collections.Generic;
@@ -14,7 +13,6 @@ using System.Reflection;
 using System.Text;
 using EnumerableExtensions = CALVILIO.POS.Common.Extensions.EnumerableExtensions;
 using CALVILIO.POS.Domain.Accounting;
-using CALVILIO.POS.Domain.Restaurant.Printers;
 
 namespace CALVILIO.POS.Domain.Restaurant
 {
@@ -715,15 +713,15 @@ namespace CALVILIO.POS.Domain.Restaurant
                 // mode is reported only when the fixed rate is zero.
                 if (fixedTipSettings.TipRate == decimal.Zero && suggestedTipsSettings.IsEmpty) // All tip rates are zero
                 {
-                    return CALVILIO.POS.Common.Restaurant.TipSettingsMode.ClientChooses;
+                    return CALVILIO.POS.Common.Restaurant.TipSettingsMode.None;
                 }
 
                 if (fixedTipSettings.TipRate != decimal.Zero)
                 {
-                    return CALVILIO.POS.Common.Restaurant.TipSettingsMode.FixedTipRate;
+                    return CALVILIO.POS.Common.Restaurant.TipSettingsMode.Fixed;
                 }
 
-                return CALVILIO.POS.Common.Restaurant.TipSettingsMode.SuggestedTipRates;
+                return CALVILIO.POS.Common.Restaurant.TipSettingsMode.Suggested;
             }
         }
 
@@ -1115,7 +1113,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             set 
             {
                 // Only payment gateway settings files are accepted. Null clears the association.
-                DBC.Check.Require(value == null || value.Type == SettingsFileType.PaymentGateway, "No se puede establecer una configuración que no sea de Pasarela de Pago (Cobro en Mesa).");
+                DBC.Check.Require(value == null || value.Type == SettingsFileType.CardProcessorTablePayment, "No se puede establecer una configuración que no sea de Pasarela de Pago (Cobro en Mesa).");
                 tablePaymentSettingsFile = value;
             }
         }

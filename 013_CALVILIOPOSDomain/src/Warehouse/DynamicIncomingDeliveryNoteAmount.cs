@@ -1,5 +1,7 @@
+using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Accounting;
+using TaxTable = CALVILIO.POS.Common.Accounting.TaxTable;
 
 namespace CALVILIO.POS.Domain.Warehouse
 {
@@ -11,14 +13,14 @@ namespace CALVILIO.POS.Domain.Warehouse
     {
         private readonly IncomingDeliveryNote note;
 
-        public DynamicIncomingDeliveryNoteAmount(IncomingDeliveryNote note)
+        public DynamicIncomingDeliveryNoteAmount(IncomingDeliveryNote note) : base(() => CreateTaxTable(note))
         {
             this.note = note;
         }
 
         public override decimal Total { get { return Gross; } }
 
-        protected override TaxTable CreateTaxTable()
+        private static TaxTable CreateTaxTable(IncomingDeliveryNote note)
         {
             // The surcharge is applied only when the note asks for it.
             var taxTable = new TaxTable(false, note.ApplySurcharge);

@@ -1,6 +1,7 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Warehouse
 {

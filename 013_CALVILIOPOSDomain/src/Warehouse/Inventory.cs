@@ -80,7 +80,7 @@ namespace CALVILIO.POS.Domain.Warehouse
 
         int IMovementOrigin.GetSourceId() { return Id; }
 
-        public MovementType GetMovementType() { return MovementType.InventoryAdjustment; }
+        public MovementType GetMovementType() { return MovementType.Inventory; }
 
         /// <summary>
         /// Rebuilds the lines from the current counts and marks the inventory Confirmed. It throws

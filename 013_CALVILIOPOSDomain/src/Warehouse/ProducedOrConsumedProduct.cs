@@ -1,5 +1,6 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Warehouse
 {

@@ -176,7 +176,7 @@ namespace CALVILIO.POS.Domain.Warehouse
                 if (Accounted) return PurchaseInvoiceStatus.Accounted;
                 // A paid invoice is one whose pending amount is exactly zero, so an empty invoice
                 // with no payments reports Paid.
-                if (!IsPaid) return PurchaseInvoiceStatus.Pending;
+                if (!IsPaid) return PurchaseInvoiceStatus.Unpaid;
                 return PurchaseInvoiceStatus.Paid;
             }
         }
@@ -213,7 +213,7 @@ namespace CALVILIO.POS.Domain.Warehouse
             Check.Require(!notes.Any() || notes.GroupBy(x => x.Supplier).Count() == 1, "No se pueden facturar albaranes de distintos proveedores o con distinto tipo de recargo de equivalencia");
             Check.Require(!notes.Any() || AllWarehousesHasSameFiscalInfo(notes), "No se pueden facturar albaranes de almacenes con distinta información fiscal");
             Check.Require(!notes.Any() || AllWarehousesHasSamePurchaseInvoiceSerie(notes), "No se pueden facturar albaranes de almacenes con distinta series de facturación");
-            Check.Require(!notes.Any() || notes.All(x => x.Status == IncomingDeliveryNoteStatus.Confirmed || x.Status == IncomingDeliveryNoteStatus.Accepted), "No se pueden facturar albaranes que no tengan estado confirmado.");
+            Check.Require(!notes.Any() || notes.All(x => x.Status == IncomingDeliveryNoteStatus.Confirmed || x.Status == IncomingDeliveryNoteStatus.Invoiced), "No se pueden facturar albaranes que no tengan estado confirmado.");
             // Old notes are detached before new ones are attached, so a note present in both lists
             // ends linked to this invoice.
             var noLongerUsed = deliveryNotes.ToList();

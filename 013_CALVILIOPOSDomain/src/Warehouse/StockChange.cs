@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Domain.Warehouse
 				date = date,
 				toWarehouse = toWarehouse,
 				Reason = reason,
-				TransferDetails = new TransferDetails(fromWarehouse, TransferState.Pending, null),
+				TransferDetails = new TransferDetails(fromWarehouse, TransferState.Draft, null),
 				Type = StockChangeType.Transfer
 			};
 		}
@@ -270,7 +270,7 @@ namespace CALVILIO.POS.Domain.Warehouse
 
 			createdLoss = Maybe<StockChange>.Empty;
 
-			if (fixMode == StockChangeFixMode.Silently)
+			if (fixMode == StockChangeFixMode.UpdateQuantities)
 			{
 				UpdateFromReceivedLines(receivedQuantities);
 			}

@@ -1,4 +1,5 @@
 using CALVILIO.Common.DBC;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Services;
 
 namespace CALVILIO.POS.Domain.Warehouse

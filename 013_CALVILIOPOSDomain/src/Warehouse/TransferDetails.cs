@@ -22,7 +22,7 @@ namespace CALVILIO.POS.Domain.Warehouse
 
         protected TransferDetails() {}
 
-        public TransferDetails(Warehouse fromWarehouse, TransferState state = TransferState.Creado, DateTime? receptionDate = null)
+        public TransferDetails(Warehouse fromWarehouse, TransferState state = TransferState.Draft, DateTime? receptionDate = null)
         {
             // Goes through the property so the origin warehouse check runs: null and
             // Warehouse.Null are rejected.
@@ -55,29 +55,29 @@ namespace CALVILIO.POS.Domain.Warehouse
 
         internal virtual void Send()
         {
-            if (state != TransferState.Creado)
+            if (state != TransferState.Draft)
                 throw new DomainException(Localize.Text(Res.Msg.MSG_TRANSFER_CANNOT_SEND, state.GetDescription()));
 
-            state = TransferState.Enviado;
+            state = TransferState.Sent;
         }
 
         internal virtual void UndoSend()
         {
-            if (state != TransferState.Enviado)
+            if (state != TransferState.Sent)
                 throw new DomainException(Localize.Text(Res.Msg.MSG_TRANSFER_CANNOT_UNDO_SEND, state.GetDescription()));
 
-            state = TransferState.Creado;
+            state = TransferState.Draft;
         }
 
         internal virtual void Receive(DateTime date)
         {
-            if (state != TransferState.Enviado)
+            if (state != TransferState.Sent)
                 throw new DomainException(Localize.Text(Res.Msg.MSG_TRANSFER_CANNOT_RECEIVE, state.GetDescription()));
 
             // The reception date is set only here, in the same step that marks the transfer
             // Recibido.
             receptionDate = date;
-            state = TransferState.Recibido;
+            state = TransferState.Received;
         }
 
         private class NullTransferDetails : TransferDetails

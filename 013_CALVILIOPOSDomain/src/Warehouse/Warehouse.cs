@@ -50,14 +50,14 @@ namespace CALVILIO.POS.Domain.Warehouse
 			ValidForAllPosGroups = true;
 			fiscalInfo = new WarehouseFiscalInfo();
 
-			purchaseCostPricePolicy = PurchaseCostPricePolicy.NewCostPriceAndIva;
-			transferCostPricePolicy = TransferCostPricePolicy.DestinationWarehouseDefinesCostPrice;
-			productionCostPricePolicy = ProductionCostPricePolicy.FromElaborateProcess;
+			purchaseCostPricePolicy = PurchaseCostPricePolicy.PurchasePrice;
+			transferCostPricePolicy = TransferCostPricePolicy.WeightedAvgCostPrice;
+			productionCostPricePolicy = ProductionCostPricePolicy.ProductionCost;
 
 			// Null means no account. The EmailAccount getter turns it into EmailAccount.Null.
 			emailAccount = null;
 
-			restockSupplierSearchMode = SupplierSearchMode.Anywhere;
+			restockSupplierSearchMode = SupplierSearchMode.Default;
 			notes = string.Empty;
 			supplierNotes = new Dictionary<int, string>();
 		}

@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
                 return;
             }
 
-            if (args.Invoice.ContentType == InvoiceContentType.Grouped)
+            if (args.Invoice.ContentType == InvoiceContentType.DeliveryNotes)
             {
                 return;
             }

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 
         public void Notify(InvoiceCreatedEvent args)
         {
-            if (args.Invoice.ContentType == InvoiceContentType.Items)
+            if (args.Invoice.ContentType == InvoiceContentType.SingleTicket)
             {
                 // Only item invoices are tied to a ticket here; Single throws unless exactly one
                 // item is present, so multi-ticket item invoices would fail this handler.

@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Kitchen.Printers;
 using CALVILIO.POS.Domain.Services;
+using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Domain.EventListeners.Impl
 {
@@ -52,7 +53,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         {
             // Pending lines have not reached the kitchen yet, so a quantity change there needs no
             // kitchen print.
-            if (args.Line.Status == Common.Ordering.TicketLineStatus.Pending || !args.NotifyInKitchenPrinters)
+            if (args.Line.Status == Common.Ordering.TicketLineStatus.New || !args.NotifyInKitchenPrinters)
             {
                 return;
             }

@@ -13,6 +13,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.Stack.Persistence;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.EventListeners.Impl
 {
@@ -132,7 +133,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 				priceListRepository.FindPrice(ticket.PriceList.Id, line.Product.SaleFormatId).Apply(
 					saleFormatPrice =>
 					{
-						if (line.Product.Type == SoldProductType.MenuComponent)
+						if (line.Product.Type == SoldProductType.MenuItem)
 						{
 							if (saleFormatPrice[SaleFormatRole.MenuItem].HasValue)
 							{
@@ -177,7 +178,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 				var specialPrice = specialPrices.FirstOrDefault(x => x.SaleFormatId == line.Product.SaleFormatId);
 				if (specialPrice != null)
 				{
-					if (line.Product.Type == SoldProductType.MenuComponent && specialPrice.MenuItem.HasValue)
+					if (line.Product.Type == SoldProductType.MenuItem && specialPrice.MenuItem.HasValue)
 					{
 						line.SetNewPrice(specialPrice.MenuItem.Value);
 					}
@@ -302,7 +303,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 			DateTime maximumDate = ticket.Lines.Max(x => x.CreationDate).Date;
 
 			var automaticOffers = offerRepository
-				.FindApplicableBetween(ticket.OpenerPos, minimumDate, maximumDate, OfferApplicationMode.Automatic)
+				.FindApplicableBetween(ticket.OpenerPos, minimumDate, maximumDate, OfferApplicationMode.AllTickets)
 				.Select(OfferAndMaxApplications.LimitedByOffer);
 
 			return Sort(automaticOffers);

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 
         public void Notify(InvoiceCreatedEvent args)
         {
-            if (args.Invoice.RefundSource == RefundSource.TakeAway) return;
+            if (args.Invoice.RefundSource == RefundSource.SalesOrder) return;
             // Skips printing for a standard, non-refund invoice whose related invoice is basic;
             // every other non-take-away invoice is checked for vouchers.
             if (!(args.Invoice.Type.IsStandard() && args.Invoice.RelatedInvoice != null && args.Invoice.RelatedInvoice.Type.IsBasic() && !args.Invoice.Type.IsRefund()))

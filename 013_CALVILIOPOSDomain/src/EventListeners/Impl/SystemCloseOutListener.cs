@@ -71,7 +71,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         {
             // A business day other than today requires an explicit permission.
             bool closeDateIsDifferentThanTodayAndCantSet = SystemTime.Today() != businessDay;
-            bool isPermittedToSet = openerUser.Profile.GetPermissions().Contains(Common.Security.Permission.PERMITIR_FECHA_PASADA_O_FUTURA_CIERRE_DIA);
+            bool isPermittedToSet = openerUser.Profile.GetPermissions().Contains(Common.Security.Permission.Pos_OpenDayWithDifferentDate);
             if (closeDateIsDifferentThanTodayAndCantSet && !isPermittedToSet)
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_PERMISSION_IS_REQUIRED_TO_OPEN_DAY_WITH_PAST_OR_FUTURE_DATE));

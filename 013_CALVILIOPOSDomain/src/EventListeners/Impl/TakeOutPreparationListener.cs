@@ -1,11 +1,8 @@
 using CALVILIO.POS.Domain.EventListeners;
-using CALVILIO.POS.Domain.Restaurant.Orders;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.Common.Exceptions;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Restaurant.Relationships;
 
 namespace CALVILIO.POS.Domain.EventListeners.Impl
 {

@@ -83,7 +83,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         {
             // A note still in Created status was never confirmed, so it has no lot movements yet.
             // Nothing is deleted, and no period check is needed.
-            if (args.Note.Status == IncomingDeliveryNoteStatus.Created)
+            if (args.Note.Status == IncomingDeliveryNoteStatus.Draft)
                 return;
 
             warehouseCloseOutRepository.AssertCanUpdateMovements(args.Note);
@@ -157,9 +157,9 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         /// </summary>
         public static void AddLotMovements(StockChange stockChange, Func<int, Lot> getLot)
         {
-            if (stockChange.Type == StockChangeType.TRANSFER)
+            if (stockChange.Type == StockChangeType.Transfer)
                 AddLotMovementsFromStockChangeTransfer(stockChange, getLot);
-            else if (stockChange.Type == StockChangeType.VARIATION)
+            else if (stockChange.Type == StockChangeType.Variation)
                 AddLotMovementsFromStockChangeVariation(stockChange, getLot);
             else
                 AddLotMovementsFromStockChangeLoss(stockChange, getLot);
@@ -182,13 +182,13 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         {
             // A pending transfer has no movements. Because UpdateLotMovements has already deleted
             // the old ones, a transfer set back to pending ends with none.
-            if (stockChange.TransferDetails.State == TransferState.Pending)
+            if (stockChange.TransferDetails.State == TransferState.Draft)
                 return;
 
             // Only a confirmed transfer adds stock at the destination, dated on the reception date
             // rather than the document date. ReceptionDate must hold a value in this state, or
             // Value throws.
-            if (stockChange.TransferDetails.State == TransferState.Confirmed)
+            if (stockChange.TransferDetails.State == TransferState.Received)
             {
                 stockChange.Lines.Where(line => line.Lot.LotId != 0)
                     .Each(line => getLot.Invoke(line.Lot.LotId)
@@ -279,7 +279,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         {
             // Only invoices whose content is not Invoice are handled here. For those, Items must
             // hold exactly one Ticket, otherwise Cast or Single throws.
-            if (invoice.ContentType == InvoiceContentType.Invoice)
+            if (invoice.ContentType == InvoiceContentType.SingleTicket)
                 return;
 
             warehouseCloseOutRepository.AssertCanUpdateMovements(invoice);

@@ -219,7 +219,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
             if (!reason.GenerateLoss) return;
 
             // Manufactured lines are left out, so they never produce a loss stock change.
-            TicketLine[] lines = args.CancelledLines.Where(x => x.Type != SoldProductType.Manufactured).ToArray();
+            TicketLine[] lines = args.CancelledLines.Where(x => x.Type != SoldProductType.MenuHeader).ToArray();
 
             if (lines.Length == 0) return;
 
@@ -319,7 +319,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
         private void UpdateInvoiceMovements(Invoice invoice)
         {
             // Control invoices never touch stock.
-            if (invoice.ContentType == InvoiceContentType.Control) return;
+            if (invoice.ContentType == InvoiceContentType.DeliveryNotes) return;
 
             warehouseCloseOutRepository.AssertCanUpdateMovements(invoice);
 

@@ -66,9 +66,9 @@ namespace CALVILIO.POS.Domain.Factories.Impl
         {
             switch (template.Parameters.LinesOrder)
             {
-                case LinesOrderType.Creation:
+                case LinesOrderType.ByDefault:
                     return line => line.Id;
-                case LinesOrderType.Family:
+                case LinesOrderType.ByFamilyOrder:
                     // Lines without a matching print detail sort with key 0, so they come before
                     // any line whose family order is positive.
                     return line => printDetails.GetById(
@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
                         line.Product.Color.Id)
                         .Convert(x => x.FamilyInvoicePrintOrder)
                             .GetValueOr(0);
-                case LinesOrderType.Preparation:
+                case LinesOrderType.ByPreparationOrder:
                     // Each call queries the repository for the line's preparation order; a missing
                     // one falls back to the null preparation order's priority instead of failing.
                     return line => preparationOrderRepository.FindById(line.PreparationOrder.Id)
@@ -263,7 +263,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
 
         private Maybe<SalesOrder> GetSalesOrderFrom(Documents.Invoice incvoice)
         {
-            if (incvoice.ContentType != InvoiceContentType.SaleOrder)
+            if (incvoice.ContentType != InvoiceContentType.DeliveryNotes)
                 return Maybe<SalesOrder>.Empty;
             // A sales-order invoice is looked up through its first item's ticket; this assumes
             // such invoices have at least one item, otherwise First throws.

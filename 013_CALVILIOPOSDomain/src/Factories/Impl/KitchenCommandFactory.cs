@@ -152,7 +152,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl {
             // Only lines that are not cancelled and whose preparation must be notified count. They
             // are wrapped whole with PreparedLine.All.
             PreparedLine[] orderedLines = originTicket.Lines
-                .Where(l => l.Status != LineStatus.Cancelled)
+                .Where(l => !l.IsCancelled)
                 .Where(l => l.PreparationMustBeNotified())
                 .Select(PreparedLine.All)
                 .ToArray();

@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Printing.Data;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Factories.Impl {
     /// <summary>

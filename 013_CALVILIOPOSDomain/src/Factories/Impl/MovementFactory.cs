@@ -9,6 +9,7 @@ using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Factories.Impl;
 
@@ -102,14 +103,14 @@ public class MovementFactory(IProductRepository productRepository, ISaleFormatRe
         IEnumerable<MovementBuilder> movements = Enumerable.Empty<MovementBuilder>();
 
         // A transfer still in progress moves no stock yet.
-        if (source.TransferDetails.State == TransferState.InProgress)
+        if (source.TransferDetails.State == TransferState.Draft)
         {
             return new List<Movement>(Enumerable.Empty<Movement>());
         }
 
         // Only a finished transfer adds stock at the destination, dated at reception.
         // ReceptionDate must have a value in this state.
-        if (source.TransferDetails.State == TransferState.Finished)
+        if (source.TransferDetails.State == TransferState.Received)
         {
             movements = movements.Concat(source.Lines.Select(line => new MovementBuilder
             {
@@ -273,7 +274,7 @@ public class MovementFactory(IProductRepository productRepository, ISaleFormatRe
         public bool CanBuildUsing(IProductRepository repository)
         {
             Product product = repository.FindProductById(ProductId);
-            return product != null && product.StockControlMode != StockControlMode.Negative;
+            return product != null && product.StockControlMode != CALVILIO.POS.Common.Restaurant.StockControlMode.No;
         }
 
         /// <summary>
@@ -304,7 +305,7 @@ public class MovementFactory(IProductRepository productRepository, ISaleFormatRe
             // recipe would recurse without end.
             AssertThereIsNoCyclicRecipe();
             Product product = repository.FindProductById(ProductId);
-            return product.Origin != ProductOrigin.ProductWithRecipe
+            return product.Origin != ProductOrigin.RecipeAuto
                        ? BuildFromSimpleProduct(product)
                        : BuildFromProductWithRecipe(repository, product, MovementQuantityCalculator);
         }
@@ -356,7 +357,7 @@ public class MovementFactory(IProductRepository productRepository, ISaleFormatRe
         {
             Check.Require(product.StockProduct == null || !product.HasLotControl,
                           "El producto {0} no puede controlar lotes porque tiene asociado un producto alternativo".F(product.Name));
-            Check.Require(product.StockProduct == null || Source.Type.IsIn(MovementType.Others, MovementType.Production),
+            Check.Require(product.StockProduct == null || Source.Type.IsIn(MovementType.StockChange, MovementType.Production),
                           "El producto {0} no puede realizar un movimiento de tipo {1} porque tiene un producto alternativo".F(product.Name, Source.Type.GetDescription()));
             Product stockProduct = product.StockProduct ?? product;
             Check.Ensure(stockProduct.StockProduct == null, "El producto alternativo {0} no puede controlar stock con otro producto alternativo".F(stockProduct.Name));

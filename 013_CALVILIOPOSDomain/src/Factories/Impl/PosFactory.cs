@@ -16,15 +16,15 @@ namespace CALVILIO.POS.Domain.Factories.Impl
         
             switch (type)
             {
-                case PosType.Pc:
+                case PosType.POS:
                     pos = new Pos(name);
                     break;
 
-                case PosType.Smartphone:
+                case PosType.SMARTPHONE:
                     pos = new Smartphone(name);
                     break;
 
-                case PosType.Tablet:
+                case PosType.TABLET:
                     pos = new Tablet(name);
                     break;
 

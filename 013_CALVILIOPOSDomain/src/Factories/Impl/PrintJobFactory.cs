@@ -6,10 +6,10 @@ using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Printing.Data;
-using CALVILIO.POS.Domain.Printing.Tickets;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.Common.DBC;
+using CALVILIO.POS.Common.Exceptions;
 
 namespace CALVILIO.POS.Domain.Factories.Impl
 {
@@ -55,7 +55,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
         {
             // Sales orders and cancellations print with the ticket-type options, which map to the
             // basic invoice options.
-            var options = GetPrintTemplateFromDocumentType(pos, DocumentType.Ticket);
+            var options = GetPrintTemplateFromDocumentType(pos, DocumentType.BasicInvoice);
             var dataContext = dataFactory.CreateFor(salesOrder, options.PrintTemplate);
             return options.CreatePrintJob(dataContext, executor);
         }
@@ -66,7 +66,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
 
             // A barcode template cannot produce a gift receipt, so a DomainException is thrown
             // instead.
-            if (options.PrintTemplate.Type == PrintTemplateType.Barcode)
+            if (options.PrintTemplate.Type == PrintTemplateType.Rdl)
             {
                 throw new DomainException(Localize.Text(Common.Localization.Res.Msg.MSG_INVALID_CONFIGURATION_TO_PRINT_GIFT_TICKET));
             }
@@ -78,7 +78,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
 
         public PrintJob CreatePrintJob(Pos pos, Cancellation cancellation)
         {
-            var options = GetPrintTemplateFromDocumentType(pos, DocumentType.Ticket);
+            var options = GetPrintTemplateFromDocumentType(pos, DocumentType.BasicInvoice);
             var dataContext = dataFactory.CreateFor(cancellation, options.PrintTemplate);
             return options.CreatePrintJob(dataContext, executor);
         }
@@ -108,14 +108,14 @@ namespace CALVILIO.POS.Domain.Factories.Impl
             {
                 case DocumentType.DeliveryNote: 
                     return pos.DeliveryNoteOptions;
-                case DocumentType.Invoice: 
+                case DocumentType.StandardInvoice: 
                     return pos.StandardInvoiceOptions;
-                case DocumentType.Ticket: 
+                case DocumentType.BasicInvoice: 
                 // Tickets and credit notes share the basic invoice options; debit notes use the
                 // standard invoice options.
-                case DocumentType.CreditNote:
+                case DocumentType.BasicRefund:
                     return pos.BasicInvoiceOptions;
-                case DocumentType.DebitNote:
+                case DocumentType.StandardRefund:
                     return pos.StandardInvoiceOptions;
                 default: 
                     // Any other document type has no print options and throws.

@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
             
             // Fixed tip settings from the workplace are applied only in PreDefined mode. The
             // service charge is always applied from workplace settings.
-            if (ticket.TipSettingsMode == TipSettingsMode.PreDefined)
+            if (ticket.TipSettingsMode == TipSettingsMode.Fixed)
             {
                 ticket.SetTipSettings(pos.Workplace.FixedTipSettings);
             }
@@ -128,7 +128,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
 
             using (DomainEvents.Mute())
             {
-                Ticket[] tickets = originalInvoice.ContentType == InvoiceContentType.Ticket ? originalInvoice.Items.Cast<Ticket>().ToArray() : originalInvoice.Items.Cast<DeliveryNote>().Select(x => x.Ticket).ToArray();
+                Ticket[] tickets = originalInvoice.ContentType == InvoiceContentType.SingleTicket ? originalInvoice.Items.Cast<Ticket>().ToArray() : originalInvoice.Items.Cast<DeliveryNote>().Select(x => x.Ticket).ToArray();
                 if (tickets.Any(x => x.HasCashDiscount || x.HasDiscountRate))
                     throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_CREATE_TICKET_FROM_INVOICE_WITH_DISCOUNTS));
 

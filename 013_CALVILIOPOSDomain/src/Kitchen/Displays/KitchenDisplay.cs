@@ -7,6 +7,7 @@ using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Kitchen.Displays
 {
@@ -66,9 +67,9 @@ using CALVILIO.POS.Common.Localization;
 
       // Defaults for a new display: left-to-right entry, 3 rows, detailed view, and lines are not
       // marked served on ready-to-serve.
-      this.preparationEntryDirection = PreparationEntryDirection.LeftToRight;
+      this.preparationEntryDirection = PreparationEntryDirection.Right;
       this.rows = 3;
-      this.visualizationMode = KitchenDisplayVisualizationMode.Detailed;
+      this.visualizationMode = KitchenDisplayVisualizationMode.Classic;
       this.markAsServedOnReadyToServe = false;
 
       this.name = name;

@@ -4,12 +4,12 @@ using System.Linq;
 using CALVILIO.Common;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Kitchen;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Factories.Impl;
 using CALVILIO.POS.Domain.Kitchen.Printers;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Kitchen.Displays
 {
@@ -88,7 +88,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Displays
 			get
 			{
 				// The menu tag is shown only on Menu lines that have a non-empty tag.
-				return (line.Type == SoldProductType.Menu && !string.IsNullOrEmpty(menuTag))
+				return (line.Type == SoldProductType.MenuHeader && !string.IsNullOrEmpty(menuTag))
 					? GetPreparationText(line.Product) + " (" + menuTag + ")"
 					: GetPreparationText(line.Product);
 			}

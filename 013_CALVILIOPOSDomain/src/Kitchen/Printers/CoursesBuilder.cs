@@ -101,8 +101,8 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
 
         private bool ShouldGroupCourses()
         {
-            return lineMode == KitchenTemplateLineMode.Group ||
-                   lineMode == KitchenTemplateLineMode.SplitAddantInGroup;
+            return lineMode == KitchenTemplateLineMode.Grouped ||
+                   lineMode == KitchenTemplateLineMode.GroupedNotes;
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
         /// </summary>
         private bool SplitLine(decimal quantity)
         {
-            return lineMode == KitchenTemplateLineMode.Split && quantity == (int) quantity;
+            return lineMode == KitchenTemplateLineMode.OnePerUnit && quantity == (int) quantity;
         }
 
         private Course CreateCourse(SoldProduct product, IEnumerable<SoldProduct> addins, string notes, decimal quantity,
@@ -125,7 +125,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
                 FormatColorName(product), product.PreparationType), addins.Select(x => new CoursePreparedProduct(
                 x.SaleFormatId, FormatProductName(x, ""), x.Size.Id, FormatSizeName(x), x.Color.Id,
                 FormatColorName(x), x.PreparationType)).ToArray(), notes, quantity,
-                ignorePreparationOrder ? PreparationOrder.Null : order, lineMode == KitchenTemplateLineMode.SplitAddantInGroup, cancellationReason,
+                ignorePreparationOrder ? PreparationOrder.Null : order, lineMode == KitchenTemplateLineMode.GroupedNotes, cancellationReason,
                 (from ingredient in removedIngredients select new CourseRemovedIngredient(ingredient.ProductId, ingredient.ProductId,
                     FormatRemovedIngredient(ingredient))).ToArray(), seatNumber);
         }

@@ -84,7 +84,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
 
         public string BottomMargin => new string('\n', origin.Template.BottomMargin);
 
-        public bool UseLargeFont => origin.Template.FontSize == KitchenTemplateFontSize.Big;
+        public bool UseLargeFont => origin.Template.FontSize == KitchenTemplateFontSize.Large;
 
         public string LanguageCode => origin.LanguageCode;
 

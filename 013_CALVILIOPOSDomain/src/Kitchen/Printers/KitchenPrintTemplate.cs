@@ -19,10 +19,10 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
             ShowPLUCodes = false;
             LanguageCode = Language.DEFAULT.Code;
             // New templates group matching lines by default instead of splitting them.
-            LineMode = KitchenTemplateLineMode.Group;
-            Width = KitchenTemplateWidth.EightyMillimeters;
-            FontSize = KitchenTemplateFontSize.Small;
-            SplitMode = KitchenTemplateSplitPreparationMode.None;
+            LineMode = KitchenTemplateLineMode.Grouped;
+            Width = KitchenTemplateWidth.Columns42;
+            FontSize = KitchenTemplateFontSize.Regular;
+            SplitMode = KitchenTemplateSplitPreparationMode.ByDefault;
             // Margins are counts of blank lines added above and below the printout.
             TopMargin = 4;
             BottomMargin = 8;

@@ -27,13 +27,13 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
         {
             switch (origin.SplitPreparationMode)
             {
-                case KitchenTemplateSplitPreparationMode.ManualByType:
+                case KitchenTemplateSplitPreparationMode.ByDefault:
                     // Every mode drops jobs holding no preparation type that triggers the printer.
                     return FilterByRequiredPreparationType(
                         new PrinterPreparation( origin, printer, courses, isCancellation ).AsList(),
                         printer );
 
-                case KitchenTemplateSplitPreparationMode.AutomaticByPriority:
+                case KitchenTemplateSplitPreparationMode.ByOrder:
                     return
                         FilterByRequiredPreparationType(
                             courses
@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
                                 .Select( x => new PrinterPreparation( origin, printer, x, isCancellation ) ),
                             printer );
 
-                case KitchenTemplateSplitPreparationMode.AutomaticByCourse:
+                case KitchenTemplateSplitPreparationMode.ByLines:
                     return
                         FilterByRequiredPreparationType(
                             courses.Select( x => new PrinterPreparation( origin, printer, x.AsList(), isCancellation ) ),

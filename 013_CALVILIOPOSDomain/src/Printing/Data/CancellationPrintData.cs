@@ -1,7 +1,6 @@
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Domain.Carta;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Restaurant;
 
@@ -114,7 +113,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 
         public override MajorGroupInTicketPrintData[] MajorGroups => majorGroups;
 
-        public override bool ShowPriceList => cancellation.Item.UsePriceList != UsePriceListOptions.NONE;
+        public override bool ShowPriceList => cancellation.Item.UsePriceList != CALVILIO.POS.Common.Ordering.UsePriceList.FromSaleCenter;
 
         public override PriceList PriceList => cancellation.Item.PriceList;
 

@@ -2,7 +2,6 @@ using System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Carta;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Restaurant;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using System.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common.Accounting;
-using CALVILIO.POS.Common.BarcodeEncoder;
+using static CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
@@ -76,7 +76,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
         /// </summary>
         public override AmountPrintData Amount => new AmountPrintData(new CompositeAmount(notes.Select(x => x.Amount),
                                                                                           Parameters.ShowVatCode,
-                                                                                          notes.First().TicketType == TicketType.INVOICE),
+                                                                                          notes.First().TicketType == TicketType.VatIncluded),
                                                                       Parameters.ShowVatCode);
         public override PaymentPrintData[] Payments => payments;
         /// <summary>
@@ -126,7 +126,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
         private Ticket SingleTicket => notes.Length == 1 ? notes[0].Ticket : null;
         public override string PreparationNumber => SingleTicket == null ? string.Empty : FormatPreparationNumber(SingleTicket);
         public override int? TableCompanions => SingleTicket == null ? (int?)null : SingleTicket.TableCompanions;
-        public override bool ShowPriceList => SingleTicket != null && SingleTicket.UsePriceList != UsePriceListType.NONE;
+        public override bool ShowPriceList => SingleTicket != null && SingleTicket.UsePriceList != CALVILIO.POS.Common.Ordering.UsePriceList.FromSaleCenter;
         public override string LocationDescription {
             get {
                 if (!ShowDocumentLocation) return "";

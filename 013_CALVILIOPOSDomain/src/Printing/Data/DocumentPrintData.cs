@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DBC = CALVILIO.Common.DBC;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Printing.Data
 {
@@ -207,7 +208,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 
         protected virtual string GetExtraInformation()
         {
-            var resourceName = printTemplate.Type == PrintTemplateType.ESCPOS
+            var resourceName = printTemplate.Type == PrintTemplateType.EscPos
                 ? Res.Doc.ESCPOS_TEMPLATE_TICKET_COPY
                 : Res.Doc.TICKET_RDL_TEMPLATE_TICKET_COPY;
 
@@ -367,7 +368,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             // The named discount code is printed only when its mode matches the discount kind,
             // ByValue for cash here. Otherwise the generic text is used. Amounts print as absolute
             // values, so the sign of the stored discount does not matter.
-            return new CommentLinePrintData(namedDiscount == AppliedNamedDiscount.Null || namedDiscount.Mode != DiscountMode.ByValue ?
+            return new CommentLinePrintData(namedDiscount == AppliedNamedDiscount.Null || namedDiscount.Mode != DiscountMode.Cash ?
                 Localize.Text(LanguageCode, Res.Msg.MSG_TICKET_CASH_DISCOUNT_PRINT_LINE, Math.Abs(cashDiscount)) :
                 Localize.Text(LanguageCode, Res.Msg.MSG_TICKET_CASH_DISCOUNT_APPLIED_PRINT_LINE, 
                     namedDiscount.Code, Math.Abs(cashDiscount)));
@@ -377,7 +378,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
         {
             // The same rule applies to percentage discounts: the named code prints only for a
             // ByPercentage named discount.
-            return new CommentLinePrintData(namedDiscount == AppliedNamedDiscount.Null || namedDiscount.Mode != DiscountMode.ByPercentage ?
+            return new CommentLinePrintData(namedDiscount == AppliedNamedDiscount.Null || namedDiscount.Mode != DiscountMode.Rate ?
                 Localize.Text(LanguageCode, Res.Msg.MSG_TICKET_DISCOUNT_PERCENTAGE_PRINT_LINE, discountPercentage, Math.Abs(discountPercentageInCash)) :
                 Localize.Text(LanguageCode, Res.Msg.MSG_TICKET_DISCOUNT_APPLIED_PRINT_LINE,
                     namedDiscount.Code, discountPercentage, Math.Abs(discountPercentageInCash)));
@@ -434,7 +435,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             {
                 var lines = new[]
                 {
-                    order.Type == SalesOrderType.SalesOrder ?
+                    order.Type == SalesOrderType.Standard ?
                     new CommentLinePrintData(Localize.Text(LanguageCode, Res.Msg.MSG_SALES_ORDER_HEADER_PRINT_LINE,
                         order.SerialNumber.SerieName, order.SerialNumber.Number, order.BusinessDay)) :
                     new CommentLinePrintData(Localize.Text(LanguageCode, Res.Msg.MSG_SALES_ORDER_HEADER_WITH_TYPE_PRINT_LINE,
@@ -478,7 +479,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             // Menu-position lines with a zero total are dropped unless ShowMenuLines is set. Lines
             // of any other type, or with a non-zero amount, always pass this filter.
             var lines = ticketLines.Where(x => x.ShouldBePrinted())
-                .Where(x => ShowMenuLines || x.TotalAmount != decimal.Zero || x.Type != SoldProductType.MenuPosition)
+                .Where(x => ShowMenuLines || x.TotalAmount != decimal.Zero || x.Type != SoldProductType.MenuItem)
                 .ToList();
 
             // Returning early keeps lines[0] below from being read on an empty list.

@@ -1,5 +1,5 @@
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.BarcodeEncoder;
+using static CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
@@ -146,7 +146,7 @@ public class GiftPrintData : DocumentPrintData
     /// <summary>
     /// True only when the first item is a Ticket whose price-list mode is not None.
     /// </summary>
-    public override bool ShowPriceList => SingleTicket is { UsePriceList: not SalePriceListMode.None };
+    public override bool ShowPriceList => SingleTicket is { UsePriceList: not CALVILIO.POS.Common.Ordering.UsePriceList.FromSaleCenter };
 
     public override PriceList? PriceList => SingleTicket?.PriceList;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.BarcodeEncoder;
+using static CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             // The Verifactu QR must sit in the header or the footer of an RDL template, or the
             // document is refused before anything is stored. Samples skip this check so a template
             // can be previewed while it is still being set up.
-            if (printTemplate.Type == PrintTemplateType.RDL && !VerifactuPrintData.Null.Equals(verifactuPrintData) && !isForSample)
+            if (printTemplate.Type == CALVILIO.POS.Common.Printing.PrintTemplateType.Rdl && !VerifactuPrintData.Null.Equals(verifactuPrintData) && !isForSample)
             {
                 if (!printTemplate.As<RdlTemplate>().Header.Content.Contains("QrVerifactu") &&
                     !printTemplate.As<RdlTemplate>().Footer.Content.Contains("QrVerifactu"))
@@ -50,7 +50,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
                     throw new DomainException(Localize.Text(Res.Msg.MSG_MUST_CONFIG_VERIFACTU_PRINT_TEMPLATE, printTemplate.Name));
                 }
             }
-            if (printTemplate.Type == PrintTemplateType.RDL && !TicketBAIPrintData.Null.Equals(ticketBAIData) && !isForSample)
+            if (printTemplate.Type == CALVILIO.POS.Common.Printing.PrintTemplateType.Rdl && !TicketBAIPrintData.Null.Equals(ticketBAIData) && !isForSample)
             {
                 // Because && binds tighter than ||, the QR and the id must both be in the header
                 // or both be in the footer. A template with the QR in the header and the id only
@@ -176,13 +176,13 @@ namespace CALVILIO.POS.Domain.Printing.Data
             {
                 switch (invoice.Type)
                 {
-                    case CALVILIO.POS.Common.Documents.DocumentType.Basic:
+                    case CALVILIO.POS.Common.Documents.DocumentType.BasicInvoice:
                         return Localize.Text(LanguageCode, Res.Msg.MSG_BASIC_INVOICE_PRINT_DESCRIPTION);
-                    case CALVILIO.POS.Common.Documents.DocumentType.Standard:
+                    case CALVILIO.POS.Common.Documents.DocumentType.StandardInvoice:
                         return Localize.Text(LanguageCode, Res.Msg.MSG_STANDARD_INVOICE_PRINT_DESCRIPTION);
-                    case CALVILIO.POS.Common.Documents.DocumentType.RefundBasic:
+                    case CALVILIO.POS.Common.Documents.DocumentType.BasicRefund:
                         return Localize.Text(LanguageCode, Res.Msg.MSG_BASIC_REFUND_PRINT_DESCRIPTION);
-                    case CALVILIO.POS.Common.Documents.DocumentType.RefundStandard:
+                    case CALVILIO.POS.Common.Documents.DocumentType.StandardRefund:
                         return Localize.Text(LanguageCode, Res.Msg.MSG_STANDARD_REFUND_PRINT_DESCRIPTION);
                     default:
                         // Any other document type cannot be printed as an invoice or refund.
@@ -231,13 +231,13 @@ namespace CALVILIO.POS.Domain.Printing.Data
         public override DeliveryNoteSummaryLinePrintData[] DeliveryNotes => deliveryNotes;
 
         public override bool ShowSuggestedTip => false;
-        public override bool ShowFixedTip => this.Parameters.ShowSuggestedTip && invoice.ContentType == InvoiceContentType.Food && !Parameters.HidePrices && invoice.Pos.Workplace.TipSettingsMode == TipSettingsMode.Manual;
+        public override bool ShowFixedTip => this.Parameters.ShowSuggestedTip && invoice.ContentType == InvoiceContentType.SingleTicket && !Parameters.HidePrices && invoice.Pos.Workplace.TipSettingsMode == CALVILIO.POS.Common.Restaurant.TipSettingsMode.Fixed;
 
         /// <summary>
         /// Registered gets SingleTicket.TipSettings, so this path expects the invoice to hold a
         /// single ticket.
         /// </summary>
-        public override FixedTipPrintData? FixedTip => invoice.ContentType == InvoiceContentType.Food && invoice.Pos.Workplace.TipSettingsMode == TipSettingsMode.Manual
+        public override FixedTipPrintData? FixedTip => invoice.ContentType == InvoiceContentType.SingleTicket && invoice.Pos.Workplace.TipSettingsMode == CALVILIO.POS.Common.Restaurant.TipSettingsMode.Fixed
             ? FixedTipPrintData.Registered(invoice, SingleTicket.TipSettings)
             : null;
         public override SuggestedTipPrintData[] SuggestedTips => Array.Empty<SuggestedTipPrintData>();
@@ -283,7 +283,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 
         public override MajorGroupInTicketPrintData[] MajorGroups => majorGroups;
 
-        public override bool ShowPriceList => SingleTicket is not null && SingleTicket.UsePriceList != TicketUsePriceListType.NO;
+        public override bool ShowPriceList => SingleTicket is not null && SingleTicket.UsePriceList != CALVILIO.POS.Common.Ordering.UsePriceList.FromSaleCenter;
         public override PriceList? PriceList => SingleTicket?.PriceList;
         public override string FullSerialNumber
         {
@@ -324,7 +324,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
         /// <summary>
         /// Standard invoices always show the VAT breakdown, whatever the template says.
         /// </summary>
-        public override bool ShowVatDetail => Parameters.ShowVatDetail || invoice.Type == CALVILIO.POS.Common.Documents.DocumentType.Standard;
+        public override bool ShowVatDetail => Parameters.ShowVatDetail || invoice.Type == CALVILIO.POS.Common.Documents.DocumentType.StandardInvoice;
 
         public override void Printed()
         {
@@ -343,7 +343,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             {
                 // ESC/POS and RDL templates use different text resources for the same
                 // payment-changed notice.
-                var resource = (PrintTemplateType == PrintTemplateType.ESCPOS)
+                var resource = (PrintTemplateType == CALVILIO.POS.Common.Printing.PrintTemplateType.EscPos)
                     ? Res.Doc.ESCPOS_TEMPLATE_TICKET_PAYMENT_CHANGED_R29
                     : Res.Doc.TICKET_RDL_TEMPLATE_TICKET_PAYMENT_CHANGED;
                 return Localize.Text(LanguageCode, resource);

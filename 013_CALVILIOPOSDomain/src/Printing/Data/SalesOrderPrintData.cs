@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVILIO.POS.Common.BarcodeEncoder;
+using static CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 		/// A plain sale prints only the description. Any other order type adds "/" and its
 		/// description in upper case.
 		/// </summary>
-		public override string DocumentType { get { return Localize.Text(LanguageCode, Res.Msg.MSG_SALES_ORDER_DESCRIPTION) + ((order.Type == SalesOrderType.Sale) ? string.Empty : "/" + order.Type.GetDescription(LanguageCode).ToUpper()); } }
+		public override string DocumentType { get { return Localize.Text(LanguageCode, Res.Msg.MSG_SALES_ORDER_DESCRIPTION) + ((order.Type == SalesOrderType.Standard) ? string.Empty : "/" + order.Type.GetDescription(LanguageCode).ToUpper()); } }
 
 		public override string PreparationNumber { get { return FormatPreparationNumber(order.Ticket); } }
 
@@ -146,7 +146,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 		/// <summary>
 		/// Returns an empty array, never null.
 		/// </summary>
-		public override DocumentPrintData.DeliveryNoteSummaryLinePrintData[] DeliveryNotes { get { return new DeliveryNoteSummaryLinePrintData[0]; } }
+		public override DeliveryNoteSummaryLinePrintData[] DeliveryNotes { get { return new DeliveryNoteSummaryLinePrintData[0]; } }
 
 		public override bool ShowSuggestedTip { get { return false; } }
 		public override bool ShowFixedTip { get { return false; } }

@@ -9,6 +9,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Domain.Printing.Data
 {
@@ -225,7 +226,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
             get
             {
                 // An addin still shows the mark when prices are hidden.
-                if (line.Type == SoldProductType.Addin && !showPriceInformation)
+                if (line.Type == SoldProductType.MenuItem && !showPriceInformation)
                     return Localize.Text(languageCode, Res.Doc.ESCPOS_TICKET_MENU_ITEM_MARK_C3);
 
                 if (!showPriceInformation)
@@ -233,7 +234,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 
                 // A zero-priced addin shows the mark. Any other addin shows "+" and its amount,
                 // formatted with the current culture.
-                if (line.Type == SoldProductType.Addin)
+                if (line.Type == SoldProductType.MenuItem)
                     return (line.TotalAmount == decimal.Zero) ? Localize.Text(languageCode, Res.Doc.ESCPOS_TICKET_MENU_ITEM_MARK_C3) : "+" + line.TotalAmount.ToString("c");
 
                 // A zero total counts as free. Custom text, with a leading space, takes the place
@@ -261,10 +262,10 @@ namespace CALVILIO.POS.Domain.Printing.Data
                 if (!showPriceInformation)
                     return string.Empty;
 
-                if (line.Type == SoldProductType.Addin && line.TotalAmount == decimal.Zero)
+                if (line.Type == SoldProductType.MenuItem && line.TotalAmount == decimal.Zero)
                     return Localize.Text(languageCode, Res.Doc.ESCPOS_TICKET_MENU_ITEM_MARK_C3);
 
-                if (line.Type == SoldProductType.Addin)
+                if (line.Type == SoldProductType.MenuItem)
                     return "+" + Currency.ToCurrencyNoSymbolString(line.TotalAmount);
 
                 if (IsFree && showFreeLines)

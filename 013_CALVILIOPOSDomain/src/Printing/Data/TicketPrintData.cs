@@ -5,7 +5,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
     using System.Linq;
     using CALVILIO.Common.System;
     using CALVILIO.POS.Common;
-    using CALVILIO.POS.Common.BarcodeEncoder;
+    using static CALVILIO.POS.Common.BarcodeEncoder;
     using CALVILIO.POS.Common.Restaurant;
     using Common.Localization;
     using Catalogue;
@@ -198,12 +198,12 @@ namespace CALVILIO.POS.Domain.Printing.Data
         /// </summary>
         public override bool ShowSuggestedTip
         {
-            get { return Parameters.ShowSuggestedTip && !Parameters.HidePrices && ticket.TipSettingsMode == TipSettingsMode.Percentage; }
+            get { return Parameters.ShowSuggestedTip && !Parameters.HidePrices && ticket.TipSettingsMode == TipSettingsMode.Suggested; }
         }
 
         public override bool ShowFixedTip
         {
-            get { return Parameters.ShowSuggestedTip && !Parameters.HidePrices && ticket.TipSettingsMode == TipSettingsMode.FixedAmount; }
+            get { return Parameters.ShowSuggestedTip && !Parameters.HidePrices && ticket.TipSettingsMode == TipSettingsMode.Fixed; }
         }
 
         public override FixedTipPrintData FixedTip
@@ -275,7 +275,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 
         public override bool ShowPriceList
         {
-            get { return ticket.UsePriceList != UsePriceList.Disabled; }
+            get { return ticket.UsePriceList != CALVILIO.POS.Common.Ordering.UsePriceList.FromSaleCenter; }
         }
 
         public override string CardTransactionData

@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Domain.Printing.Rdl
     public RdlBody()
     {
       FileName = "";
-      PaperType = RdlPaperType.Brother5840N;
+      PaperType = RdlPaperType.A4;
       Description = "";
       Content = "";
     }

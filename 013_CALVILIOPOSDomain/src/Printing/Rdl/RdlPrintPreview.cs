@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Domain.Printing.Rdl
 
     public override PrintTemplateType TemplateType 
     {
-      get { return PrintTemplateType.Rdlc; }
+      get { return PrintTemplateType.Rdl; }
     }
   }
 }

@@ -67,7 +67,7 @@ namespace CALVILIO.POS.Domain.Printing.Rdl
 
     public override PrintTemplateType Type
     {
-      get { return PrintTemplateType.Rdlc; }
+      get { return PrintTemplateType.Rdl; }
     }
 
     public override String Description

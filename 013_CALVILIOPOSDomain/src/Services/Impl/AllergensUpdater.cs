@@ -7,6 +7,7 @@ using CALVILIO.Common;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Domain.Services.Impl
 {

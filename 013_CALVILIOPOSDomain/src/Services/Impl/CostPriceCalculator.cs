@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         {
             Check.Require(product != null);
 
-            if (product.Origin != ProductOrigin.Composition)
+            if (product.Origin != ProductOrigin.RecipeAuto)
             {
                 return product.CostPrice;
             }
@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
             var affectedProducts = this.repository.FindParentsByIngredient(productId);
             foreach(var p in affectedProducts)
             {
-                Check.Ensure(p.Origin == ProductOrigin.Composition, "Se supone que debería haber encontrado sólo productos con escandallo");
+                Check.Ensure(p.Origin == ProductOrigin.RecipeAuto, "Se supone que debería haber encontrado sólo productos con escandallo");
                 // Each parent recomputes through this calculator, so the new ingredient cost
                 // reaches it.
                 p.UpdateCostPrice(0, this);

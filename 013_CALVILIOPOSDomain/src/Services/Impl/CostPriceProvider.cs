@@ -2,7 +2,6 @@ using System;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Stocks;
 
 namespace CALVILIO.POS.Domain.Services.Impl
 {

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Domain.Services.Impl
 {
-    using CALVILIO.POS.Domain.Printing.Tickets;
+    using CALVILIO.POS.Domain.Printing;
     using CALVILIO.POS.Domain.Restaurant;
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         {
             // The preview width is pinned to 42 to match the fixed summary template.
             return new EscPosPrintPreview(GetPrintPreviewFromTemplateFile(SUMMARY_TEMPLATE_42, preparation.LanguageCode, new DocumentDataSource("data", preparation)),
-                GetNumberOfColumns(KitchenTemplateWidth._42Columns));
+                GetNumberOfColumns(KitchenTemplateWidth.Columns42));
         }
 
         public virtual void PrintOrder(PrinterPreparation preparation, string printerName)
@@ -88,7 +88,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         /// </summary>
         private static int GetNumberOfColumns(KitchenTemplateWidth width)
         {
-            if (width != KitchenTemplateWidth._33Columns)
+            if (width != KitchenTemplateWidth.Columns33)
             {
                 return 42;
             }
@@ -114,11 +114,11 @@ namespace CALVILIO.POS.Domain.Services.Impl
         {
             switch (width)
             {
-                case KitchenTemplateWidth._33Columns:
+                case KitchenTemplateWidth.Columns33:
                     return template + ".st";
-                case KitchenTemplateWidth._42Columns:
+                case KitchenTemplateWidth.Columns42:
                     return template + "_42.st";
-                case KitchenTemplateWidth._48Columns:
+                case KitchenTemplateWidth.Columns48:
                     return template + "_48.st";
             }
             throw new ArgumentOutOfRangeException("width", width, null);

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         /// </summary>
         public string Get(TicketLine line)
         {
-            if (line.Type != SoldProductType.Menu)
+            if (line.Type != SoldProductType.MenuHeader)
             {
                 return "";
             }

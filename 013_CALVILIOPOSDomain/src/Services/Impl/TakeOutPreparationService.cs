@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         {
             GetOrder(ticket).Apply(order =>
             {
-                if (ticket.Lines.All(x => x.Status.IsIn(TicketLineStatus.Delivered, TicketLineStatus.Cancelled)))
+                if (ticket.Lines.All(x => x.IsCancelled || x.Status == TicketLineStatus.Served))
                 {
                     order.SetStatus(DeliveryStatus.Delivered);
                 }
@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         {
             GetOrder(ticket).Apply(order =>
             {
-                if (!ticket.Lines.All(x => x.Status.IsIn(TicketLineStatus.Delivered, TicketLineStatus.Cancelled)))
+                if (!ticket.Lines.All(x => x.IsCancelled || x.Status == TicketLineStatus.Served))
                 {
                     order.SetStatus(DeliveryStatus.Preparing);
                 }
@@ -58,7 +58,7 @@ namespace CALVILIO.POS.Domain.Services.Impl
         private Maybe<SalesOrder> GetOrder(Ticket ticket)
         {
             var order = repository.GetByTicketId(ticket.Id);
-            if (order == null || order.Type == SalesOrderType.None)
+            if (order == null || order.Type == SalesOrderType.Standard)
             {
                 return Maybe<SalesOrder>.Empty;
             }

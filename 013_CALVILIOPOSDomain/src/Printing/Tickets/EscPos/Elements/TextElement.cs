@@ -1,4 +1,3 @@
-using CALVILIO.Common.Xml;
 
 namespace CALVILIO.POS.Domain.Printing.Tickets.EscPos.Elements
 {

@@ -1,0 +1,11 @@
+using CALVILIO.POS.Domain.Kitchen.Displays;
+
+namespace CALVILIO.POS.Domain.Repositories
+{
+    /// <summary>
+    /// Kitchen displays.
+    /// </summary>
+    public interface IKitchenDisplayRepository : IRepository<KitchenDisplay>
+    {
+    }
+}
