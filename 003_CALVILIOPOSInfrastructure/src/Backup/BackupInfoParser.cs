@@ -1,8 +1,8 @@
 namespace CALVILIO.POS.Infrastructure.Backup {
-	using System.IO;
+	using global::System.IO;
 	using CALVILIO.POS.Common.Localization;
 	using System;
-	using System.Globalization;
+	using global::System.Globalization;
 
 	/// <summary>
 	/// Builds a BackupInfo from a backup file on disk. The name must look like "auto_yyMMdd..." for

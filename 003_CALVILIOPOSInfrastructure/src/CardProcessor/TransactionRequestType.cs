@@ -2,7 +2,6 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor;
 
 using global::System;
 
-using CALVILIO.POS.Bus.Sales.Tickets;
 
 public enum TransactionRequestType
 {

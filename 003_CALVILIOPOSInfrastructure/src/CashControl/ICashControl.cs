@@ -1,5 +1,4 @@
 using System;
-using CALVILIO.POS.Infrastructure.CashControl.Impl;
 
 namespace CALVILIO.POS.Infrastructure.CashControl
 {

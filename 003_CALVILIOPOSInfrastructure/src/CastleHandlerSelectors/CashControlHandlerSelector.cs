@@ -1,7 +1,7 @@
 namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors {
 	using Castle.MicroKernel;
 	using CALVILIO.POS.Infrastructure.CashControl;
-	using System.Linq;
+	using global::System.Linq;
 	using System;
 
 	/// <summary>

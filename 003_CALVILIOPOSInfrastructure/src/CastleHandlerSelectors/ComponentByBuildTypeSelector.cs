@@ -3,9 +3,9 @@ namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors {
 	using CALVILIO.POS.Common;
 	using CALVILIO.POS.Infrastructure.Backup;
 	using log4net;
-	using System.Text.RegularExpressions;
+	using global::System.Text.RegularExpressions;
 	using System;
-	using System.Linq;
+	using global::System.Linq;
 
 	/// <summary>
 	/// Chooses between "Mini" and standard implementations for almost every service. The listed

@@ -3,7 +3,7 @@ namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors
 	using global::System;
 	using Castle.MicroKernel;
 	using Common.Licensing;
-	using Infrastructure.Licensing;
+	using CALVILIO.POS.Licensing;
 	using global::System.Linq;
 	/// <summary>
 	/// When one of the components registered for a service has an implementation name containing "DEMO_",
@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors
 			if (demoHandler == null)
 				return null;
 
-			if (licenseContainer.LicenseType == LicenseType.DEMO)
+			if (licenseContainer.LicenseType == LicenseType.Demo)
 				return demoHandler;
 			else
 				return handlers.Where(x => x != demoHandler).First();

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors {
 	using Castle.MicroKernel;
-	using System.Linq;
+	using global::System.Linq;
 	using System;
 
 	/// <summary>

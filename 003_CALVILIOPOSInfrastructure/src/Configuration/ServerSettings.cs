@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             SmartMenuCenter = "https://menu.example";
             AgoraPaymentsCenter = "https://payments.example";
             CALVILIOUpdateCenter = "https://update.example";
-            SmartMenuPaymentEnvironment = SmartMenuPaymentEnvironment.SmartMenuPaymentsPre;
+            SmartMenuPaymentEnvironment = SmartMenuPaymentEnvironment.Test;
             SmartMenuPaymentPort = 9091;
             // Backup
             AutoCreateBackup = true;
@@ -39,8 +39,8 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             BackupFixedHours = new TimeSpan[]{};
             EnableEmailingModule = false;
             // InstallationType is set again further down to the same value; both leave a new
-            // instance as Single.
-            InstallationType = POS.Common.InstallationType.Single;
+            // instance as Standalone.
+            InstallationType = POS.Common.InstallationType.Standalone;
             // Integration Services Module
             EnableIntegrationServicesModule = false;
             EnableIntegrationServicesAutoExport = false;
@@ -86,7 +86,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             HubUrl = "";
             HubConnectionToken = "";
             HubConnectIntervalInSeconds = 60;
-            InstallationType = POS.Common.InstallationType.Single;
+            InstallationType = POS.Common.InstallationType.Standalone;
             EnableCardProcessorModule = false;
             // Table Payment
             EnableTablePaymentModule = false;
@@ -244,6 +244,10 @@ namespace CALVILIO.POS.Infrastructure.Configuration
         public string MyAgoraCenter { get; set; }
         public string CALVILIOUpdateCenter { get; set; }
         public string SmartMenuCenter { get; set; }
+        /// <summary>
+        /// Address of the control server that the Zapper account and operations are sent to.
+        /// </summary>
+        public string ZapperControlUrl { get; set; }
         public int SmartMenuPaymentPort { get; set; }
         public SmartMenuPaymentEnvironment SmartMenuPaymentEnvironment { get; set; }
         public bool EnableEmailingModule { get; set; }
@@ -409,8 +413,8 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             // This reads OnlineReservationType, so an invalid mix of reservation flags throws here
             // as well.
             if (OnlineReservationType != OnlineReservationType.None) { yield return "OnlineReservations"; }
-            if (InstallationType == POS.Common.InstallationType.Master) { yield return "Hub"; }
-            if (InstallationType == POS.Common.InstallationType.Remote) { yield return "HubClient"; }
+            if (InstallationType == POS.Common.InstallationType.Hub) { yield return "Hub"; }
+            if (InstallationType == POS.Common.InstallationType.HubClient) { yield return "HubClient"; }
             if (EnableCardProcessorModule) { yield return "CardProcessor"; }
             if (EnableTablePaymentModule) { yield return "CardProcessorTablePayment"; }
             if (EnableGStockModule) { yield return "GStock"; }
@@ -461,10 +465,10 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             url += $"&locationCode={locationCode}";
             switch (mode)
             {
-                case DigitalMenuMode.OnlyChargeable:
+                case DigitalMenuMode.TableOrder:
                     url = url + "&enableOrders=1";
                     break;
-                case DigitalMenuMode.Hybrid:
+                case DigitalMenuMode.ScanAndPayAndTableOrder:
                     url = url + "&hybridMode=1";
                     break;
                 default:

@@ -31,7 +31,7 @@ public static class AbstractMessageExtensions
     }
 
     // Any other status is raised with its code so callers can tell the HTTP errors apart.
-    throw new HttpRequestException($"HTTP {(int)response.StatusCode} ({response.ReasonPhrase}) en POST {url}", null, response.StatusCode);
+    throw new HttpRequestException($"HTTP {(int)response.StatusCode} ({response.ReasonPhrase}) en POST {url}");
   }
 
   private static HttpRequestMessage CreateHttpRequest(string url, AbstractMessage message)

@@ -35,10 +35,10 @@ namespace CALVILIO.POS.Infrastructure.Extensions
                                ? "https://pruebas-ticketbai.araba.eus/tbai/qrtbai/"
                                : "https://ticketbai.araba.eus/tbai/qrtbai/";
                 // Bizkaia has a single QR URL, whatever the environment.
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return "https://batuz.eus/QRTBAI/";
 
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return environment != TicketBAIEnvironment.Production
                                ? "https://tbai.prep.gipuzkoa.eus/qr/"
                                : "https://tbai.egoitza.gipuzkoa.eus/qr/";
@@ -58,12 +58,12 @@ namespace CALVILIO.POS.Infrastructure.Extensions
                                ? "https://pruebas-ticketbai.araba.eus/TicketBAI/v1/facturas/"
                                : "https://ticketbai.araba.eus/TicketBAI/v1/facturas/";
 
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return environment != TicketBAIEnvironment.Production
                                ? "https://pruesarrerak.bizkaia.eus/N3B4000M/aurkezpena"
                                : "https://sarrerak.bizkaia.eus/N3B4000M/aurkezpena";
 
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return environment != TicketBAIEnvironment.Production
                                ? "https://tbai-z.prep.gipuzkoa.eus/sarrerak/alta"
                                : "https://tbai-z.egoitza.gipuzkoa.eus/sarrerak/alta";
@@ -83,10 +83,10 @@ namespace CALVILIO.POS.Infrastructure.Extensions
                 case TicketBAIFiscalRegion.Alava:
                     return "https://ticketbai.araba.eus/tbai/sinadura/";
 
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return "https://www.batuz.eus/fitxategiak/batuz/ticketbai/sinadura_elektronikoaren_zehaztapenak_especificaciones_de_la_firma_electronica_v1_0.pdf";
 
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return "https://www.gipuzkoa.eus/ticketbai/sinadura";
 
                 default:
@@ -102,9 +102,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             switch (region)
             {
                 case TicketBAIFiscalRegion.Alava:
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return 2;
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return 8;
                  default:
                     throw new ArgumentOutOfRangeException("region", region, null);
@@ -118,9 +118,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             {
                 case TicketBAIFiscalRegion.Alava:
                     return "4Vk3uExj7tGn9DyUCPDsV9HRmK6KZfYdRiW3StOjcQA=";
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return "vSe1CH7eAFVkGN0X2Y7Nl9XGUoBnziDA5BGUSsyt8mg=";
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return "Quzn98x3PMbSHwbUzaj5f5KOpiH0u8bvmwbbbNkO9Es=";
                 default:
                     throw new ArgumentException("No se conoce la delegación {0}".F(region.GetDescription()));
@@ -137,14 +137,14 @@ namespace CALVILIO.POS.Infrastructure.Extensions
                                ? "<TICKETBAI_LICENSE_ALAVA_TEST>"
                                : TICKETBAI_LICENSE;
 
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return environment != TicketBAIEnvironment.Production
                                ? "<TICKETBAI_LICENSE_GIPUZKOA_TEST>"
                                : TICKETBAI_LICENSE;
 
                 // Bizkaia outside Production uses fixed test values here and in the manufacturer,
                 // app name and version lookups below.
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return environment != TicketBAIEnvironment.Production
                                ? "TBAIBI00000000PRUEBA"
                                : TICKETBAI_LICENSE;
@@ -161,9 +161,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             {
                 case TicketBAIFiscalRegion.Alava:
                     return MANUFACTURER_CIF;
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return MANUFACTURER_CIF;
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return environment != TicketBAIEnvironment.Production
                                ? "A99800005"
                                : MANUFACTURER_CIF;
@@ -179,9 +179,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             {
                 case TicketBAIFiscalRegion.Alava:
                     return APP_NAME;
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return APP_NAME;
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return environment != TicketBAIEnvironment.Production
                                ? "SOFTWARE GARANTE TICKETBAI PRUEBA"
                                : APP_NAME;
@@ -197,9 +197,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             {
                 case TicketBAIFiscalRegion.Alava:
                     return APP_VERSION.F(version);
-                case TicketBAIFiscalRegion.Gipuzkoa:
+                case TicketBAIFiscalRegion.Guipuzcoa:
                     return APP_VERSION.F(version);
-                case TicketBAIFiscalRegion.Bizkaia:
+                case TicketBAIFiscalRegion.Vizcaya:
                     return environment != TicketBAIEnvironment.Production
                                ? "1.0"
                                : APP_VERSION.F(version);

@@ -25,10 +25,9 @@ namespace CALVILIO.POS.Infrastructure.Http
         {
             return signedClients.GetOrAdd(cert.Thumbprint, _ =>
            {
-               return Create(configureHandler: (SocketsHttpHandler handler) =>
+               return Create(configureHandler: (HttpClientHandler handler) =>
                {
-                   handler.SslOptions.ClientCertificates = new X509CertificateCollection { cert };
-                   handler.AutomaticDecompression = DecompressionMethods.All;
+                   handler.ClientCertificates.Add(cert);
                });
            });
         }
@@ -38,43 +37,20 @@ namespace CALVILIO.POS.Infrastructure.Http
             var handler = new HttpClientHandler
             {
                 ServerCertificateCustomValidationCallback = RemoteCertValidator_HttpClientHandler,
-                AutomaticDecompression = DecompressionMethods.All
+                AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate
             };
             configureHandler?.Invoke(handler);
-            return Build(handler, configure);
-        }
-
-        private static HttpClient Create(Action<HttpClient> configure = null, Action<SocketsHttpHandler> configureHandler = null)
-        {
-            var handler = new SocketsHttpHandler()
-            {
-                SslOptions =
-                {
-                    RemoteCertificateValidationCallback = RemoteCertValidator_Sockets
-                }
-            };
-
-            configureHandler?.Invoke(handler);
-
             return Build(handler, configure);
         }
 
         private static HttpClient Build(HttpMessageHandler handler, Action<HttpClient> configure)
         {
-            var client = new HttpClient(handler)
-            {
-                DefaultRequestVersion = HttpVersion.Version11,
-                DefaultVersionPolicy = HttpVersionPolicy.RequestVersionExact
-            };
+            // HttpClient on .NET Framework speaks HTTP/1.1 only, the version the client asks for.
+            var client = new HttpClient(handler);
 
             configure?.Invoke(client);
 
             return client;
-        }
-
-        private static bool RemoteCertValidator_Sockets(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
-        {
-            return ValidateCertificate(string.Empty, errors);
         }
 
         private static bool RemoteCertValidator_HttpClientHandler(HttpRequestMessage request, 

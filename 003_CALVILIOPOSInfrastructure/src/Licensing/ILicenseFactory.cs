@@ -1,4 +1,5 @@
 using CALVILIO.POS.Common.Licensing;
+using CALVILIO.POS.Licensing;
 using System;
 using System.Collections.Generic;
 

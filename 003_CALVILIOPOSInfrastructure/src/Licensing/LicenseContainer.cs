@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Licensing;
+using CALVILIO.POS.Licensing;
 
 namespace CALVILIO.POS.Infrastructure.Licensing
 {

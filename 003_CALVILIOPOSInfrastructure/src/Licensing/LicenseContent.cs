@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using CALVILIO.Common.Extensions;
+using CALVILIO.POS.Licensing;
 
 namespace CALVILIO.POS.Infrastructure.Licensing
 {

@@ -48,7 +48,7 @@ public class LoggingInterceptorFacility : AbstractFacility
     private void OnComponentRegistered(string key, IHandler handler)
     {
         // Components exposing any message type as a service get no logging proxy.
-        if (handler.ComponentModel.Services.Any(x => x.IsAssignableTo<AbstractMessage>()))
+        if (handler.ComponentModel.Services.Any(x => CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<AbstractMessage>(x)))
         {
             return;
         }

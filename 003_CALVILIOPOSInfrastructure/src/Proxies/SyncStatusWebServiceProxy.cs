@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Infrastructure.Proxies
         /// <summary>
         /// Sends the analytics text and returns the service result unchanged.
         /// </summary>
-        public SyncStatusResult SyncStatus(string analytics)
+        public www.calvilio.es.SyncStatusResult SyncStatus(string analytics)
         {
             return this.client.SyncStatus(analytics);
         }

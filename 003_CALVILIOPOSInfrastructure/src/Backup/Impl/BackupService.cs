@@ -8,7 +8,6 @@ using CALVILIO.Common.System;
 using log4net;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
-using CALVILIO.POS.Infrastructure.Loggers;
 using CALVILIO.POS.Common.Localization;
 using SystemTime = CALVILIO.Common.System.SystemTime;
 

@@ -2,7 +2,7 @@ namespace CALVILIO.POS.Infrastructure.Backup.Impl {
 	using FirebirdSql.Data.FirebirdClient;
 	using FirebirdSql.Data.Services;
 	using log4net;
-	using System.IO;
+	using global::System.IO;
 	using System;
 
 	/// <summary>

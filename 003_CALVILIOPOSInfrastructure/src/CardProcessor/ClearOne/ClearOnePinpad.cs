@@ -1,5 +1,4 @@
 using CALVILIO.Common.DBC;
-using CALVILIO.Common.Generics;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;

@@ -10,7 +10,6 @@ using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Printing.EscPos;
-using CALVILIO.POS.Infrastructure.Devices.Printing.EscPos;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System;
 

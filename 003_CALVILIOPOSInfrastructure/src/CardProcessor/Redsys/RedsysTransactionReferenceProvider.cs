@@ -1,4 +1,3 @@
-using CALVILIO.POS.Common.Logging;
 using CALVILIO.POS.Infrastructure.System;
 
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys

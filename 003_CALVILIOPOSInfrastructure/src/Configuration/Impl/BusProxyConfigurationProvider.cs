@@ -13,6 +13,6 @@ namespace CALVILIO.POS.Infrastructure.Configuration.Impl {
 
 		public string Server { get { return this.settings.Server; } }
 
-		public int Port { get { return this.settings.Port; } }
+		public int Port { get { return this.settings.HttpAdminPort; } }
 	}
 }

@@ -14,6 +14,6 @@ namespace CALVILIO.POS.Infrastructure.Configuration.Impl {
 
 		public string Server { get { return "127.0.0.1"; } }
 
-		public int Port { get { return this.settings.ListeningPort; } }
+		public int Port { get { return this.settings.HttpAdminPort; } }
 	}
 }

@@ -125,9 +125,9 @@ enable trigger trg_unique_plu on product;
             int count = UnitOfWork.CurrentSession.CreateSQLQuery("select count(Id) from Workplace").UniqueResult<int>();
             // Only a central system provider may have more than one workplace; with any other
             // type, 2 workplaces fail the assert.
-            if (settings.InstallationType != InstallationType.CentralSystemProvider)
+            if (settings.InstallationType != InstallationType.Hub)
             {
-                DBC.Check.Assert(count <= 1, Localize.Text(Res.Msg.MSG_INVALID_INSTALLATION_TYPE, settings.InstallationType.GetDescription(), count));
+                CALVILIO.Common.DBC.Check.Assert(count <= 1, Localize.Text(Res.Msg.MSG_INVALID_INSTALLATION_TYPE, settings.InstallationType.GetDescription(), count));
             }
         }
 
@@ -175,8 +175,8 @@ enable trigger trg_unique_plu on product;").ExecuteUpdate();
                 // estados intermedios antes de enviar al sistema de HubClient que se encargará de enviar a Hacienda (gestión de encole). Cuando ya se dispone de un sistema
                 // HubClient, es este el que gestiona éstos estados.
                 UnitOfWork.CurrentSession.CreateSQLQuery(@"update TicketBAIData set Status = :status, LastStatusChange = :now where Status in (:pendingStatuses)")
-                    .SetParameterList("pendingStatuses", new TicketBAIDataSubmissionStatus[] { TicketBAIDataSubmissionStatus.PendingSubmission, TicketBAIDataSubmissionStatus.Error })
-                    .SetParameter("status", TicketBAIDataSubmissionStatus.Ignored)
+                    .SetParameterList("pendingStatuses", new TicketBAIDataSubmissionStatus[] { TicketBAIDataSubmissionStatus.Pending, TicketBAIDataSubmissionStatus.TransientError })
+                    .SetParameter("status", TicketBAIDataSubmissionStatus.Discarded)
                     .SetParameter("now", CALVILIO.Common.System.SystemTime.NowTruncToSeconds())
                     .ExecuteUpdate();
             }
@@ -217,7 +217,7 @@ enable trigger trg_unique_plu on product;").ExecuteUpdate();
 
         private void DisableWarnOnLowStock(ServerSettings settings)
         {
-            if (settings.InstallationType.IsIn(InstallationType.CentralSystemProvider, InstallationType.HubClient))
+            if (settings.InstallationType.IsIn(InstallationType.Hub, InstallationType.HubClient))
             {
                 // The query is built but ExecuteUpdate is never called on it, so no row is
                 // changed.

@@ -1,9 +1,9 @@
 namespace CALVILIO.POS.Infrastructure.Crypto.Impl {
-	using System.Security.Cryptography;
-	using System.Reflection;
-	using System.Text;
-	using System.Xml.Serialization;
-	using System.IO;
+	using global::System.Security.Cryptography;
+	using global::System.Reflection;
+	using global::System.Text;
+	using global::System.Xml.Serialization;
+	using global::System.IO;
 
 	/// <summary>
 	/// Hybrid encryption with the public key embedded in CALVILIO.POS.Domain. Only the private key

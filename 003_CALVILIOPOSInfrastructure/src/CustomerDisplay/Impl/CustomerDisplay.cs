@@ -1,9 +1,9 @@
 namespace CALVILIO.POS.Infrastructure.CustomerDisplay.Impl {
 	using System;
-	using System.IO.Ports;
-	using System.Collections.Generic;
+	using global::System.IO.Ports;
+	using global::System.Collections.Generic;
 	using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
-	using System.Text;
+	using global::System.Text;
 	using CALVILIO.POS.Infrastructure.Extensions;
 	using CALVILIO.POS.Common.Localization;
 
@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Infrastructure.CustomerDisplay.Impl {
 		private void OpenPort() {
 			// With the display disabled, no port is opened. Display then returns early, so
 			// serialPort is never used.
-			if(!this.configuration.DisplayEnabled)
+			if(this.configuration.DisplayType != CALVILIO.POS.Common.Display.CustomerDisplayType.Serie)
 				return;
 
 			var portConfig = this.configuration.PortConfig;
@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Infrastructure.CustomerDisplay.Impl {
 			if(this.configuration == null)
 				throw new InvalidOperationException(Localize.Text(Res.Msg.MSG_DISPLAY_HAS_NOT_BEEN_CONFIGURED));
 
-			if(!this.configuration.DisplayEnabled)
+			if(this.configuration.DisplayType != CALVILIO.POS.Common.Display.CustomerDisplayType.Serie)
 				return;
 
 			var lineBytes = new List<byte>();

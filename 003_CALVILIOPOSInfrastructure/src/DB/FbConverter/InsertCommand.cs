@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Infrastructure.DB.FbConverter
 	/// </summary>
 	public class InsertCommand : IDisposable
 	{
-		private readonly System.Data.SqlClient.SqlCommand insertCommand;
+		private readonly global::System.Data.SqlClient.SqlCommand insertCommand;
 
 		public InsertCommand(ITableReader table)
 		{
@@ -59,7 +59,7 @@ namespace CALVILIO.POS.Infrastructure.DB.FbConverter
 		/// Column names and parameter names both come from the same Columns sequence, so their
 		/// positions line up.
 		/// </summary>
-		private static System.Data.SqlClient.SqlCommand CreateCommand(ITableReader table)
+		private static global::System.Data.SqlClient.SqlCommand CreateCommand(ITableReader table)
 		{
 			var cmd = new System.Data.SqlClient.SqlCommand();
 			var cmdText = new StringBuilder();
@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Infrastructure.DB.FbConverter
 			return cmd;
 		}
 
-		private static void AddParameter(System.Data.SqlClient.SqlCommand cmd, DataColumn column)
+		private static void AddParameter(global::System.Data.SqlClient.SqlCommand cmd, DataColumn column)
 		{
 			// Only string parameters get a size, taken from the column's MaxLength.
 			if (column.DataType == typeof (string))

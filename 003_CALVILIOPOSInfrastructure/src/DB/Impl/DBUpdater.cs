@@ -96,7 +96,7 @@ public class DBUpdater : IDBUpdater
         
         // Every concrete Migration subclass in this assembly is a migration; its version comes
         // only from its type name.
-        return migration.Assembly.GetTypes().Where(t => t.IsAssignableTo<Migration>() && !t.IsAbstract);
+        return migration.Assembly.GetTypes().Where(t => CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<Migration>(t) && !t.IsAbstract);
     }
 
     public Version GetMaxMigrationVersion()

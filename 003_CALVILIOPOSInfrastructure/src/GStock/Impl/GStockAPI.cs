@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using CALVILIO.POS.Common.Localization;
@@ -99,9 +100,12 @@ public class GStockAPI(IObjectPersister<ServerSettings> settingsStore, ILog log)
   private string SendRequest(HttpRequestMessage request, bool logResponse = true)
   {
     string responseBody = "";
+    // HttpRequestException carries no status code on .NET Framework, so it is kept from the response.
+    HttpStatusCode? statusCode = null;
     try
     {
       using HttpResponseMessage response = httpClient.Send(request);
+      statusCode = response.StatusCode;
           
       // The body is read before EnsureSuccessStatusCode so an error response's text can still be
       // logged and put into the exception message.
@@ -118,8 +122,8 @@ public class GStockAPI(IObjectPersister<ServerSettings> settingsStore, ILog log)
     }
     catch (HttpRequestException e)
     {
-      log.Warn($"Imposible acceder a GStock. Error HTTP {e.StatusCode}: {responseBody}", e);
-      throw new InvalidOperationException(Localize.Text(Res.Msg.MSG_GSTOCK_REQUEST_ERROR, e.StatusCode, responseBody));
+      log.Warn($"Imposible acceder a GStock. Error HTTP {statusCode}: {responseBody}", e);
+      throw new InvalidOperationException(Localize.Text(Res.Msg.MSG_GSTOCK_REQUEST_ERROR, statusCode, responseBody));
     }
     catch (Exception e)
     {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Common.Licensing;
-using Iesi.Collections.Generic;
 
 namespace CALVILIO.POS.Infrastructure.Licensing.Impl
 {
@@ -10,22 +9,22 @@ namespace CALVILIO.POS.Infrastructure.Licensing.Impl
     /// </summary>
     public class LicenseManager : ILicenseManager
     {
-        private readonly IDictionary<string, Iesi.Collections.Generic.ISet<string>> licensesToGrantedMachines;
+        private readonly IDictionary<string, ISet<string>> licensesToGrantedMachines;
 		private readonly LicenseContainer licenseContainer;
 
         public LicenseManager(LicenseContainer licenseContainer)
         {
             this.licenseContainer = licenseContainer;
-            licensesToGrantedMachines = new Dictionary<string, Iesi.Collections.Generic.ISet<string>>();
+            licensesToGrantedMachines = new Dictionary<string, ISet<string>>();
         }
 
     	/// <summary>
     	/// Creates an empty set on a module's first lookup, so callers never see a missing entry.
     	/// </summary>
-    	private Iesi.Collections.Generic.ISet<string> GetGrantedMachines(string module)
+    	private ISet<string> GetGrantedMachines(string module)
     	{
 			if (!licensesToGrantedMachines.ContainsKey(module))
-				licensesToGrantedMachines.Add(module, new HashedSet<string>());
+				licensesToGrantedMachines.Add(module, new HashSet<string>());
 
 			return licensesToGrantedMachines[module];
     	}

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Drawing;
 using CALVILIO.POS.Infrastructure.Printing;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Infrastructure.Printing.Epson;
 
 namespace CALVILIO.POS.Infrastructure.Printing.Impl
 {

@@ -9,7 +9,6 @@ using CALVILIO.POS.Infrastructure.Printing;
 using CALVILIO.POS.Common;
 using log4net;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Infrastructure.Printing.Epson;
 
 namespace CALVILIO.POS.Infrastructure.Printing.Impl
 {

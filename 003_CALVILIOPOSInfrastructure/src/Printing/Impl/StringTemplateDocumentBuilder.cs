@@ -316,7 +316,7 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
 
         private class CustomTemplate : Template
         {
-            private static readonly System.Reflection.FieldInfo LocalsField =
+            private static readonly global::System.Reflection.FieldInfo LocalsField =
                 typeof(Template).GetField("locals", BindingFlags.Instance | BindingFlags.NonPublic)
                 ?? throw new MissingFieldException(typeof(Template).FullName, "locals");
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using log4net;
 

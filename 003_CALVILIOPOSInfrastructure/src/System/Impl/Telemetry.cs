@@ -339,7 +339,7 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
         private readonly log4net.ILog log;
         private readonly IMachineIdGenerator machineIdGenerator;
         private readonly ISystemEnvironment systemEnvironment;
-        private readonly Licensing.LicenseContainer licenseContainer;
+        private readonly CALVILIO.POS.Licensing.LicenseContainer licenseContainer;
         private readonly Timer updateSettingsTimer;
 
         private readonly Settings settings;
@@ -359,7 +359,7 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 
         #region Methods
 
-        public Telemetry(log4net.ILog log, IMachineIdGenerator machineIdGenerator, ISystemEnvironment systemEnvironment, Licensing.LicenseContainer licenseContainer)
+        public Telemetry(log4net.ILog log, IMachineIdGenerator machineIdGenerator, ISystemEnvironment systemEnvironment, CALVILIO.POS.Licensing.LicenseContainer licenseContainer)
         {
             this.log = log;
             this.machineIdGenerator = machineIdGenerator;

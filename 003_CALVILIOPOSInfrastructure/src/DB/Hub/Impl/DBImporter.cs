@@ -5,7 +5,6 @@ using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Infrastructure.Extensions;
-using CALVILIO.POS.Services.Domain.DB.Hub.ImportedDataCaching;
 using NHibernate.Linq;
 using CALVILIO.Common.Extensions;
 using Res = CALVILIO.POS.Common.Localization.Res;

@@ -45,6 +45,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 			importer.AddCustom<CustomPermissionImporter>("CustomPermission");
 			importer.AddCustom<BulkTableImporter>("ProductBarcode");
 			importer.AddCustom<BulkTableImporter>("ProductCategory");
+			importer.AddCustom<DeliveryPersonBalanceImporter>("DeliveryPersonBalance");
 			// Settings are loaded once here, so the enabled modules are fixed for the lifetime of
 			// this importer.
 			importer.AddCustom("RequiredModule", new RequiredModuleImporter(settingsStore.Load()));

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 		private static List<IDowngrade> GetDowngrades(string applicationVersion)
 		{
 			var candidateTypes = typeof(IDowngrade).Assembly.GetTypes()
-				.Where(type => type.IsAssignableTo<IDowngrade>() && type.IsConcreteType());
+				.Where(type => CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<IDowngrade>(type) && type.IsConcreteType());
 			return GetDowngrades(applicationVersion, candidateTypes);
 		}
 

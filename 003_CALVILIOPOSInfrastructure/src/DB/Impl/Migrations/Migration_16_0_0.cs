@@ -1305,7 +1305,7 @@ where
 				db.AddNotNullColumn("Serie", "DocumentType", "int", 0);
 
 				string[] uk = db.GetUniqueKeys("Serie");
-				DBC.Check.Require(uk.Length == 1, "La tabla Serie tiene más de un UNIQUE KEY");
+				CALVILIO.Common.DBC.Check.Require(uk.Length == 1, "La tabla Serie tiene más de un UNIQUE KEY");
 				db.DropConstraint("Serie", uk[0]);
 				db.AlterColumnType("Serie", "Name", "nvarchar(10)");
 				db.ExecuteNonQuery("alter table Serie add constraint UQ_NAME UNIQUE (Name)");

@@ -1,5 +1,5 @@
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations {
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 	using CALVILIO.Common.Extensions;
 
 	/// <summary>

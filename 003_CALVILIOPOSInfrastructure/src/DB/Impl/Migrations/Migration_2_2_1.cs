@@ -2,8 +2,6 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Model.Product;
-using CALVILIO.POS.Domain.Model.Restaurant;
 using CALVILIO.POS.Infrastructure.System;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

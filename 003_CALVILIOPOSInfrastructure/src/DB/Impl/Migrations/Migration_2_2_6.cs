@@ -1,4 +1,3 @@
-using CALVILIO.POS.Domain.Model.Restaurant;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

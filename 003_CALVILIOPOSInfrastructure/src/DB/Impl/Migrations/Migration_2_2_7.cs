@@ -1,9 +1,5 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Model.Product;
-using CALVILIO.POS.Domain.Model.Restaurant;
-using CALVILIO.POS.Domain.Model.Sales.CashRegister;
-using CALVILIO.POS.Domain.Model.Staff;
 using CALVILIO.POS.Infrastructure.System.Impl;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

@@ -1,4 +1,3 @@
-using CALVILIO.POS.Infrastructure.DB.Impl.Helpers;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

@@ -1,10 +1,9 @@
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {
 	using System;
-	using System.Collections.Generic;
-	using System.Linq;
+	using global::System.Collections.Generic;
+	using global::System.Linq;
 	using CALVILIO.Common.Extensions;
-	using CALVILIO.POS.Domain.Classes;
 
 	public class Migration_463_0_0 : Migration
 	{

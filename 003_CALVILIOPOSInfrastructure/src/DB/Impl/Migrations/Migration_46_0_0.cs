@@ -1,7 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {
 	using System;
-	using CALVILIO.POS.Domain.Classes;
 
 	public class Migration_46_0_0 : Migration
 	{

@@ -1,13 +1,6 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Configuration;
-using CALVILIO.POS.Common.Documents.StockChanges.SuggestedPurchase.Calculators;
-using CALVILIO.POS.Common.DTOs;
-using CALVILIO.POS.Common.Fiscal;
-using CALVILIO.POS.Common.Ordering.Orders;
-using CALVILIO.POS.Common.Payments;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Supplies;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using CALVILIO.POS.Infrastructure.Licensing.Impl;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.Common.Controllers.SmartPhone;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.Configuration;

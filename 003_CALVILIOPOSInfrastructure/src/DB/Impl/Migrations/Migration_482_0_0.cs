@@ -1,6 +1,5 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Configuration;
 using CALVILIO.POS.Infrastructure.Licensing.Impl;
 using CALVILIO.POS.Infrastructure.System;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using CALVILIO.POS.Common.Configuration;
-using CALVILIO.POS.Common.Payments.Fingerprints;
 using CALVILIO.POS.Infrastructure.Licensing.Impl;
 using CALVILIO.POS.Infrastructure.System;
 

@@ -1,11 +1,5 @@
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Configuration;
-using CALVILIO.POS.Common.Documents.Orders;
 using CALVILIO.POS.Common.Ordering;
-using CALVILIO.POS.Common.Ordering.Orders;
-using CALVILIO.POS.Common.Payments;
-using CALVILIO.POS.Common.Payments.Fingerprints;
-using CALVILIO.POS.Common.Supplies;
 using CALVILIO.POS.Infrastructure.Licensing.Impl;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.Common.Extensions;

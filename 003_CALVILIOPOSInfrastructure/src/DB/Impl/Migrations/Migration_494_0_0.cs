@@ -5,7 +5,6 @@ using System.Linq;
 using System.Security.Principal;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Invoice;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;

@@ -1,6 +1,4 @@
-using CALVILIO.POS.Common.Diagnostics;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Reflection;
 
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

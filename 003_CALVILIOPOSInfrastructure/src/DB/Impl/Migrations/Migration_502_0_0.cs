@@ -1,8 +1,6 @@
 using System;
 
-using CALVILIO.POS.Common.Diagnostics;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Reflection;
 
 
 

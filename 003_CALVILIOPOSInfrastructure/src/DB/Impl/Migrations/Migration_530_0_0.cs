@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.Common.DbAbstractions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

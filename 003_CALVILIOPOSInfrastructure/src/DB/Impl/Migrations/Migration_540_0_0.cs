@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Delivery;
-using CALVILIO.POS.Common.DbAbstractions;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 

@@ -1,6 +1,5 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Delivery;
-using CALVILIO.POS.Common.DbAbstractions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

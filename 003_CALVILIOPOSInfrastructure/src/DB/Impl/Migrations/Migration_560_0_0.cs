@@ -1,5 +1,4 @@
 using System;
-using CALVILIO.POS.Common.DbAbstractions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

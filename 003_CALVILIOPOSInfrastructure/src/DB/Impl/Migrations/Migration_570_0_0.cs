@@ -1,5 +1,3 @@
-using CALVILIO.POS.Common.DbAbstractions;
-using CALVILIO.POS.Common.Language;
 using CALVILIO.POS.Common.Restaurant;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

@@ -1,6 +1,4 @@
 using System;
-using CALVILIO.POS.Common.DbAbstractions;
-using CALVILIO.POS.Common.Language;
 using CALVILIO.POS.Common.Restaurant;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

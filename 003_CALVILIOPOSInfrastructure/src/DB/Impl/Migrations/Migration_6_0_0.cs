@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using CALVILIO.POS.Infrastructure.DB;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Common.Customers;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common;
 using CALVILIO.Common.Extensions;

@@ -2,7 +2,6 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Warehouse;
-using CALVILIO.POS.Common.Coupons;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

@@ -2,7 +2,6 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Warehouse;
-using CALVILIO.POS.Common.Coupons;
 using CALVILIO.POS.Infrastructure.DB;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations

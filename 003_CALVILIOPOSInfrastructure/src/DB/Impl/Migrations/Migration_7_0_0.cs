@@ -13,13 +13,13 @@ public class Migration_7_0_0 : Migration
 
 	protected override void Up(IDBContext db)
 	{
-		this.AddPLUCodeToProduct(db);
-		this.AddKitchenPrintTemplate(db);
-		this.AddShowPreparationOrderId(db);
-		this.AddPredefinedNoteGroups(db);
-		this.AddShowTicketLineNotesToPrintTemplate(db);
-        this.AddIncludeSellButtonToProduct(db);
-		this.AddPriceListScheduler(db);
+		AddPLUCodeToProduct(db);
+		AddKitchenPrintTemplate(db);
+		AddShowPreparationOrderId(db);
+		AddPredefinedNoteGroups(db);
+		AddShowTicketLineNotesToPrintTemplate(db);
+        AddIncludeSellButtonToProduct(db);
+		AddPriceListScheduler(db);
     }
 
     static void AddPriceListScheduler(IDBContext db)

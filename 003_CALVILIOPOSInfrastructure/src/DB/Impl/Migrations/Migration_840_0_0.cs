@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Permissions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations;
 

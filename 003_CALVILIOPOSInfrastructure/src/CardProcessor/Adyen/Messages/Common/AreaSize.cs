@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen.Messages.Common {
     using System;
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// Coordinates are kept as strings, and the constructor starts both as empty strings rather

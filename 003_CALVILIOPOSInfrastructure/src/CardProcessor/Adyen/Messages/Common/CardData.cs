@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen.Messages.Common {
     using System;
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// EntryMode starts as an empty array and SensitiveCardData as a new instance, so a default

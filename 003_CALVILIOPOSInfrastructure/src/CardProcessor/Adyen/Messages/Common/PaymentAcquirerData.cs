@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen.Messages.Common {
     using System;
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// The constructor fills the acquirer transaction with a new TransactionId, so that nested

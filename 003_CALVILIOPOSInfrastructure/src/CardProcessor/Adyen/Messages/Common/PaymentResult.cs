@@ -1,5 +1,5 @@
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen.Messages.Common {
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// Every nested object is built in the constructor, so a default result can be walked without

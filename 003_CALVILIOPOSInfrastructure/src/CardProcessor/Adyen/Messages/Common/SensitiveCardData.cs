@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen.Messages.Common {
     using System;
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// Both values start empty; this type adds no checks on their format.

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
+using global::System.Data;
 
 /// <summary>
 /// No stored table set needs a change at this version, so the step leaves the data as it is and

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
+using global::System.Data;
 
 /// <summary>
 /// No table changes at this version; the empty step keeps the chain of upgrades continuous.

@@ -1,8 +1,8 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
 using System;
-using System.Data;
-using System.Linq;
+using global::System.Data;
+using global::System.Linq;
 using Extensions;
 using CALVILIO.Common.Extensions;
 

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
+using global::System.Data;
 
 /// <summary>
 /// Nothing to change at this version; kept so the sequence has no gap.

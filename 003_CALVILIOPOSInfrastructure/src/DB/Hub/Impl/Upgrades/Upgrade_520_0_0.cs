@@ -1,7 +1,7 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
 using System;
-using System.Data;
+using global::System.Data;
 
 using CALVILIO.POS.Infrastructure.Extensions;
 

@@ -3,7 +3,7 @@ using CALVILIO.POS.Infrastructure.Extensions;
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
 using System;
-using System.Data;
+using global::System.Data;
 
 using CALVILIO.Common.Extensions;
 

@@ -2,8 +2,8 @@ using CALVILIO.Common.Extensions;
 
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
-using System.Linq;
+using global::System.Data;
+using global::System.Linq;
 using CALVILIO.POS.Infrastructure.Extensions;
 
 public class Upgrade_550_0_0 : IUpgrade

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
+using global::System.Data;
 using CALVILIO.POS.Infrastructure.Extensions;
 
 public class Upgrade_560_0_0 : IUpgrade

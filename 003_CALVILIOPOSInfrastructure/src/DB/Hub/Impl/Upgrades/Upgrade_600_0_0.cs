@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
 
-using System.Data;
+using global::System.Data;
 using Extensions;
 using CALVILIO.Common.Extensions;
 

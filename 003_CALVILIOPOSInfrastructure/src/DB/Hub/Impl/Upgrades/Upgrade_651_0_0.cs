@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades;
-using System.Data;
+using global::System.Data;
 
 public class Upgrade_651_0_0 : IUpgrade
 {

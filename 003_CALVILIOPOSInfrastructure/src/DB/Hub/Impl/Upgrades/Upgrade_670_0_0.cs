@@ -105,7 +105,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
         /// Rate is discount over the pre-discount total, rounded to six places. Example: discount
         /// 5, total 95 gives 5 / 100 = 0.05. A zero sum gives 0 instead of dividing by zero.
         /// </summary>
-        private void ApplyCashDiscountRate(DataRow row, System.Func<DataRow, decimal> getTotal)
+        private void ApplyCashDiscountRate(DataRow row, global::System.Func<DataRow, decimal> getTotal)
         {
             row["CashDiscountRate"] = row.GetDecimal("CashDiscount") + getTotal(row) == 0 ? 0 : System.Math.Round(row.GetDecimal("CashDiscount") / (row.GetDecimal("CashDiscount") + getTotal(row)), 6);
         }

@@ -1,4 +1,3 @@
-using CALVILIO.Common.Database;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;

@@ -1,4 +1,3 @@
-using CALVILIO.Common.Database;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Infrastructure.NHUtils;
 

@@ -1,4 +1,3 @@
-using CALVILIO.Common.Database;
 using CALVILIO.POS.Domain;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations.Mini

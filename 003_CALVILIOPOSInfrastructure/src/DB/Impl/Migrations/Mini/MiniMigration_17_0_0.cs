@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using CALVILIO.Common.Database;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Domain;
 

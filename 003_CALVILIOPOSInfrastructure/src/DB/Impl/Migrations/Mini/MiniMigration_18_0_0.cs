@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CALVILIO.Common.Database;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Infrastructure.NHUtils;
 

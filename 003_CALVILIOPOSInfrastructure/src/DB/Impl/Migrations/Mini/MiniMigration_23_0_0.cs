@@ -1,6 +1,5 @@
 using System;
 using ICSharpCode.SharpZipLib.Zip;
-using CALVILIO.POS.Infrastructure.DB.Migrations;
 using CALVILIO.POS.Infrastructure.NHUtils;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations.Mini
