@@ -1,4 +1,4 @@
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Bus.Reporting.DTOs;
@@ -105,7 +105,7 @@ namespace CALVILIO.POS.Reports
             ConfigureLocalReport(localReport, report);
             switch(fileType)
             {
-                case ReportFileType.Pdf:
+                case ReportFileType.PDF:
                     return localReport.Render("PDF");
                 case ReportFileType.Excel:
                     // EXCELOPENXML produces an .xlsx file.

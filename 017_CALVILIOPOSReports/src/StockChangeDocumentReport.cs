@@ -8,7 +8,7 @@ using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Warehouse;
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Reports
 {
@@ -60,7 +60,7 @@ namespace CALVILIO.POS.Reports
             // FromWarehouse, so the "from" address block always shows the single warehouse the
             // change applies to. This overwrites the caller's DTO. FromWarehouse may be null on
             // input here, but ToWarehouse must not be.
-            stockChange.FromWarehouse = stockChange.Type == StockChangeType.WarehouseTransfer
+            stockChange.FromWarehouse = stockChange.Type == StockChangeType.Transfer
                 ? stockChange.FromWarehouse
                 : stockChange.ToWarehouse;
 
@@ -200,9 +200,9 @@ namespace CALVILIO.POS.Reports
                     ? report.ReceptionDate.Value.ToString("dd/MM/yyyy")
                     : "--", false),
 
-                new ReportParameter("ShowTargetWarehouse", (report.Type == StockChangeType.WarehouseTransfer).ToString(), false),
+                new ReportParameter("ShowTargetWarehouse", (report.Type == StockChangeType.Transfer).ToString(), false),
                 new ReportParameter("FromWarehouseName", 
-                    report.Type == StockChangeType.WarehouseTransfer
+                    report.Type == StockChangeType.Transfer
                         ? Localize.Text(Doc.RPT_FROM_WAREHOUSE)
                         : Localize.Text(Doc.RPT_WAREHOUSE), false),
                 new ReportParameter("ShowCostPrices", showCostPrices.ToString(), false),

@@ -6,6 +6,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
+using TaxTable = CALVILIO.POS.Common.Accounting.TaxTable;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 using System.Collections.Generic;
 using System.IO;
 using System;
