@@ -12,6 +12,13 @@ namespace Microsoft.Data.SqlClient
 
         private static readonly ConcurrentDictionary<string, bool> done = new ConcurrentDictionary<string, bool>();
 
+        /// <summary>A dropped database, created again, needs the helpers again.</summary>
+        public static void Forget(string database)
+        {
+            foreach (var key in done.Keys.Where(k => k.EndsWith("/" + database, StringComparison.Ordinal)).ToList())
+                done.TryRemove(key, out _);
+        }
+
         public static void Ensure(NpgsqlConnection connection)
         {
             var key = connection.Host + ":" + connection.Port + "/" + connection.Database;

@@ -39,11 +39,10 @@ namespace Microsoft.Data.SqlClient
                 if (State != ConnectionState.Closed)
                     throw new InvalidOperationException("The ConnectionString property cannot be changed while the connection is open.");
                 // parsed now, so a bad string fails here as with SqlClient
-                var builder = new SqlConnectionStringBuilder(value ?? "");
+                new SqlConnectionStringBuilder(value ?? "");
                 connectionString = value ?? "";
                 inner?.Dispose();
                 inner = null;
-                _ = builder;
             }
         }
 
@@ -134,6 +133,9 @@ namespace Microsoft.Data.SqlClient
         protected override DbCommand CreateDbCommand() => CreateCommand();
 
         public static void ClearAllPools() => NpgsqlConnection.ClearAllPools();
+
+        /// <summary>The server's metadata collections (NHibernate reads the reserved words).</summary>
+        public override DataTable GetSchema(string collectionName) => Inner.GetSchema(collectionName);
 
         protected override void Dispose(bool disposing)
         {

@@ -48,6 +48,7 @@ namespace Microsoft.Data.SqlClient
         /// (pg_dump, pg_restore) on the backup file; Sql, when set, runs after.
         /// </summary>
         public string External;
+        public string DroppedDatabase;
         public string ExternalDatabase;
         public string ExternalPath;
 
@@ -87,21 +88,6 @@ namespace Microsoft.Data.SqlClient
                 tableVariables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 return ParseBlock(tokens, ref pos, false);
             });
-        }
-
-        /// <summary>For tests and logs: the batch as PostgreSQL text, IFs shown as comments.</summary>
-        public static string ToText(List<BatchNode> nodes)
-        {
-            var sb = new StringBuilder();
-            foreach (var node in nodes)
-            {
-                if (node is StatementNode s)
-                    sb.Append(s.Statement.Sql).Append(";\n");
-                else if (node is IfNode i)
-                    sb.Append("/* if */ ").Append(i.Condition.Sql).Append(";\n/* then */\n").Append(ToText(i.Then))
-                        .Append("/* else */\n").Append(ToText(i.Else)).Append("/* end if */\n");
-            }
-            return sb.ToString();
         }
 
         #region tokenizer
@@ -494,6 +480,8 @@ namespace Microsoft.Data.SqlClient
                     if (W(1) == "database")
                     {
                         stmt.RunAlone = true;
+                        if (W(0) == "drop")
+                            stmt.DroppedDatabase = w[2].Text;
                         stmt.Sql = W(0) == "create"
                             ? "create database " + Identifier(w[2], true)
                             : "drop database if exists " + Identifier(w[2], true) + " with (force)";
@@ -657,7 +645,6 @@ namespace Microsoft.Data.SqlClient
                 var typeStart = t.IndexOf(w[alterIdx + 1]);
                 var typeTokens = t.Skip(typeStart).ToList();
                 var notNull = false;
-                var nullSpec = false;
                 var sig = typeTokens.Where(x => x.Significant).ToList();
                 if (sig.Count >= 2 && sig[sig.Count - 2].Is("not") && sig[sig.Count - 1].Is("null"))
                 {
@@ -666,13 +653,11 @@ namespace Microsoft.Data.SqlClient
                 }
                 else if (sig.Count >= 1 && sig[sig.Count - 1].Is("null"))
                 {
-                    nullSpec = true;
                     typeTokens = typeTokens.Take(typeTokens.IndexOf(sig[sig.Count - 1])).ToList();
                 }
                 var type = MapType(Trim(typeTokens));
                 stmt.Sql = "alter table " + Identifier(w[2], false) + " alter column " + column + " type " + type +
                            " using " + column + "::" + type + ", alter column " + column + (notNull ? " set not null" : " drop not null");
-                _ = nullSpec;
                 return stmt;
             }
 
