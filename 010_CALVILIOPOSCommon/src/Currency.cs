@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Common
         /// <summary>
         /// 12.34 gives 1234; digits beyond the currency's are rounded away.
         /// </summary>
-        public static int ToCents(decimal amount)
+        public static int ToCents(this decimal amount)
         {
             return (int)global::System.Math.Round(amount * 100m, 0, global::System.MidpointRounding.AwayFromZero);
         }
@@ -25,6 +25,8 @@ namespace CALVILIO.POS.Common
         {
             return cents / 100m;
         }
+
+        public static decimal ToEuros(this int cents) => cents / 100m;
 
         /// <summary>
         /// The amount with the currency's decimal digits and group separators, e.g. "1.234,50" in

@@ -8,7 +8,11 @@ namespace CALVILIO.POS.Common
     /// </summary>
     public abstract class Entity<T> : IEquatable<T>
     {
-        public virtual int Id { get; protected internal set; }
+        // Named "id": callers that set ids of sample, cloned and imported entities reach this
+        // field by reflection.
+        private int id;
+
+        public virtual int Id { get { return id; } protected internal set { id = value; } }
 
         public virtual bool Equals(T other)
         {

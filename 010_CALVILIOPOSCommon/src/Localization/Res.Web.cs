@@ -20,6 +20,9 @@ public static partial class Res
         public static readonly LocalizableString CASHDRO_WS_CLOSE_DAY_WAITING_TO_REMOVE_BILL_CASSETTE_INFO_LBL = L(nameof(CASHDRO_WS_CLOSE_DAY_WAITING_TO_REMOVE_BILL_CASSETTE_INFO_LBL), "Esperando a que se retire el cajetín de billetes...");
         public static readonly LocalizableString CASHDRO_WS_GIVE_CHANGE_INTRODUCE_MONEY_INFO_LBL = L(nameof(CASHDRO_WS_GIVE_CHANGE_INTRODUCE_MONEY_INFO_LBL), "Introduzca el dinero que desea cambiar.");
         public static readonly LocalizableString CASHDRO_WS_OPERATION_FAILED = L(nameof(CASHDRO_WS_OPERATION_FAILED), "La operación ha fallado");
+        public static readonly LocalizableString CASHGUARD_GIVE_CHANGE_VIEW = L(nameof(CASHGUARD_GIVE_CHANGE_VIEW), "Dar cambio");
+        public static readonly LocalizableString CASHGUARD_GIVE_CHANGE_VIEW_INFO_LBL = L(nameof(CASHGUARD_GIVE_CHANGE_VIEW_INFO_LBL), "Introduzca la cantidad que desea cambiar y pulse [Aceptar].");
+        public static readonly LocalizableString CASHGUARD_GIVE_CHANGE_VIEW_INTRODUCED_AMOUNT_LBL = L(nameof(CASHGUARD_GIVE_CHANGE_VIEW_INTRODUCED_AMOUNT_LBL), "Introducido:");
         public static readonly LocalizableString CASHINFINITY_ADD_CHANGE_VIEW = L(nameof(CASHINFINITY_ADD_CHANGE_VIEW), "Añadir cambio");
         public static readonly LocalizableString CASHINFINITY_ADD_CHANGE_VIEW_INFO_LBL = L(nameof(CASHINFINITY_ADD_CHANGE_VIEW_INFO_LBL), "Introduzca el dinero que desea añadir como cambio.");
         public static readonly LocalizableString CASHINFINITY_ADVANCED_OPTIONS_CLEAR_COIN_DEVICE = L(nameof(CASHINFINITY_ADVANCED_OPTIONS_CLEAR_COIN_DEVICE), "Vaciar el dispositivo de monedas");

@@ -41,6 +41,35 @@ namespace CALVILIO.POS.Domain.Documents
         private Func<Invoice, VerifactuData> createVerifactuData;
 
         /// <summary>
+        /// The document type may be a refund type (see CreateRefundParams.BuildCreateInvoiceParams).
+        /// </summary>
+        public CreateInvoiceParams(
+            DocumentType documentType,
+            Func<SerialNumber> getNextSerialNumber,
+            DateTime businessDay,
+            PosBase originPos,
+            User user,
+            IEnumerable<CollectAmount> payments)
+        {
+            this.documentType = documentType;
+            this.getNextSerialNumber = getNextSerialNumber;
+            this.businessDay = businessDay;
+            this.originPos = originPos;
+            this.user = user;
+            this.payments = payments;
+            // As in CreateRefundParams: no-op callbacks and Null data, never a null delegate.
+            notes = string.Empty;
+            saveInvoice = (x => { });
+            submitLoyaltyInfo = (x => { });
+            submitToDocumenExternalInfoService = (x => { });
+            createTicketBAIData = (x) => TicketBAIData.Null;
+            createVerifactuData = (x) => VerifactuData.Null;
+            costPriceProvider = Services.Impl.CostPriceProvider.Null;
+            creationDate = SystemTime.NowTruncToSeconds();
+            customer = Maybe<BuyerCustomer>.Empty;
+        }
+
+        /// <summary>
         /// The sequence is exposed exactly as it was supplied.
         /// </summary>
         public IEnumerable<CollectAmount> Payments => payments;

@@ -199,7 +199,7 @@ namespace CALVILIO.POS.Domain.Documents
             // quantity and amount offsets the original, and stripped of payments; Cancel has
             // already required the original's payments and tips to sum to zero.
             var ticket = noteToCancel.Ticket
-                .CloneAsOpen(onlyActiveLines: false, cloneEntities: false);
+                .CloneAsOpen(false, false);
             ticket.Invert();
 
             ticket.ClearAllPayments();

@@ -55,11 +55,11 @@ namespace CALVILIO.POS.Domain.Documents
                     // The clone is open, unbound from its opener and repriced. Its payments are
                     // cleared so the new note doesn't carry the old invoice's prepayments, which
                     // the refund has already settled.
-                    var clonedTicket = x.Ticket.CloneAsOpen(clonePayments: false, boundWithOpener: false, adaptPrices: true);
+                    var clonedTicket = x.Ticket.CloneAsOpen(false, false, true);
                     clonedTicket.ClearAllPayments();
                     // Each clone keeps its own note's customer and original price list. apply:
                     // false leaves prices as they are.
-                    clonedTicket.SetBuyerCustomer(x.Customer, Maybe<PriceList>.Empty, x.Ticket.PriceList, bindWithDelivery: false, apply: false);
+                    clonedTicket.SetBuyerCustomer(x.Customer, Maybe<PriceList>.Empty, x.Ticket.PriceList, false, false);
 
                     var deliveryNoteParams = @params.BuildDeliveryNoteParams(x.DeliveryAddress).RelatesTo(x);
                     return DeliveryNote.Create(deliveryNoteParams, clonedTicket);
@@ -70,11 +70,11 @@ namespace CALVILIO.POS.Domain.Documents
 
         private static Invoice CreateCloningDocuments(ConvertToStandardParams @params, Ticket ticket, Invoice basicInvoice)
         {
-            var clonedTicket = ticket.CloneAsOpen(clonePayments: false, boundWithOpener: false, adaptPrices: true);
+            var clonedTicket = ticket.CloneAsOpen(false, false, true);
             clonedTicket.ClearAllPayments();
             // The requested customer is set with the ticket's own price list and apply: false, so
             // the amount shouldn't change with the customer.
-            clonedTicket.SetBuyerCustomer(@params.Customer, Maybe<PriceList>.Empty, ticket.PriceList, bindWithDelivery: false, apply: false);
+            clonedTicket.SetBuyerCustomer(@params.Customer, Maybe<PriceList>.Empty, ticket.PriceList, false, false);
 
             return Create(@params.BuildStandardParams(basicInvoice).RelatesTo(basicInvoice).FromBasicInvoice(basicInvoice), clonedTicket);
         }
@@ -1031,7 +1031,7 @@ namespace CALVILIO.POS.Domain.Documents
                 // The original ticket stays frozen. A reopened, repriced clone is inverted to
                 // negative amounts.
                 var ticket = original.Items.Cast<Ticket>().Single()
-                    .CloneAsOpen(clonePayments: false, boundWithOpener: false, adaptPrices: true);
+                    .CloneAsOpen(false, false, true);
                 ticket.Invert();
 
                 // Kept prepayments are registered again in the POS. Otherwise they are dropped and
@@ -1102,7 +1102,7 @@ namespace CALVILIO.POS.Domain.Documents
             var refundedDeliveryNotes = deliveryNotes
                 .Select(x =>
                 {
-                    var clonedTicket = x.Ticket.CloneAsOpen(clonePayments: false, boundWithOpener: false, adaptPrices: true);
+                    var clonedTicket = x.Ticket.CloneAsOpen(false, false, true);
                     clonedTicket.Invert();
                     if (@params.KeepPrepayments)
                     {
@@ -1134,7 +1134,7 @@ namespace CALVILIO.POS.Domain.Documents
             // Unlike the refund clone, this clone stays bound to its opener and becomes the ticket
             // to continue with.
             var ticketToReopen = ((Ticket)originalInvoice.Items.Single())
-                .CloneAsOpen(clonePayments: false, boundWithOpener: true, adaptPrices: true);
+                .CloneAsOpen(false, true, true);
 
             ticketToReopen.ReopenTo(newTicket);
 

@@ -44,8 +44,8 @@ public static class SampleDocuments
             // POS can read them.
             var workplace = new Workplace
             {
-                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Guipuzcoa, TicketBAICertType.PhysicalPerson, string.Empty, TicketBAITaxRegime.General),
-                SmartMenuPaymentSettings = new SmartMenuPaymentSettings(platformSettings: null, new ScanAndPaySettings(), tableOrderSettings: null, deliverySettings: null, takeAwaySettings: null, cashRegistryId: 1)
+                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Guipuzcoa, TicketBAICertType.LegalPerson, string.Empty, TicketBAITaxRegime.General, null, false, false),
+                SmartMenuPaymentSettings = new SmartMenuPaymentSettings(platformSettings: null, new ScanAndPaySettings(), tableOrderSettings: null, deliverySettings: null, takeAwaySettings: null, downloadInvoiceTemplateId: 1)
             };
             // Fixed tip of 0.1 under an exempt VAT, for fast-food tickets.
             workplace.SetFixedTipSettings(new FixedTipSettings(0.1m, new Vat(1, "Exento", 0, 0, true, VatType.IVA), TicketType.VatIncluded, true));
@@ -98,7 +98,7 @@ public static class SampleDocuments
             ticket.SetCashDiscount(line2, 1, line2.UserId);
             // Third line pairs a main product with a second product and asks for command lines to
             // be printed; it also gets a 10% discount rate and an applied offer.
-            var line3 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), 2, printCommandLines: true);
+            var line3 = ticket.AddLine(1, 1, SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT2), 1.75m, 2, 0.16m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), SoldProduct.Standard(3, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT3), 1.75m, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null), 2);
             ChangeId(line3, 3);
             line3.DiscountRateValue = new DiscountValue(0.1m, line3.UserId);
             line3.AppliedOffer = new AppliedOffer(1, "DSC");
@@ -113,23 +113,23 @@ public static class SampleDocuments
             // priced at 0.
             var menuHeader = ticket.AddLine(1, 1, soldProduct, 1);
             ChangeId(menuHeader, 5);
-            var soldProduct4 = SoldProduct.MenuItem(6, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Bebidas");
-            var soldProduct5 = SoldProduct.MenuItem(7, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 0, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Plato Principal");
+            var soldProduct4 = SoldProduct.MenuItem(6, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Bebidas", SoldLot.Null, Size.Null, Color.Null);
+            var soldProduct5 = SoldProduct.MenuItem(7, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT4), 0, 1, 0.08m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, "Plato Principal", SoldLot.Null, Size.Null, Color.Null);
             var menuItem1 = ticket.AddLine(1, 1, soldProduct4, [], 1, menuHeader);
             var menuItem2 = ticket.AddLine(1, 1, soldProduct5, [], 1, menuHeader);
             ChangeId(menuItem1, 6);
             ChangeId(menuItem2, 7);
             var soldProduct6 = SoldProduct.Standard(2, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 1, Localize.Text(Const.SAMPLE_TICKET_PRODUCT1), 0, 1, 0.07m, 0, PreparationOptions.Null, priceList.Id, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null);
             // Last line is added with a zero price and an extra code argument, and no undo line.
-            ChangeId(ticket.AddLine(1, 1, soldProduct6, [], 1, undoLine: null, "HS4392BD"), 8);
+            ChangeId(ticket.AddLine(1, 1, soldProduct6, [], 1, null, "HS4392BD", null), 8);
             // Whole-ticket discounts are applied after all lines exist: a 20% rate and a cash
             // discount of 2.
             ticket.SetDiscountRate(0.2m, ticket.OpenerUser.Id);
             ticket.SetCashDiscount(2, ticket.OpenerUser.Id);
-            ticket.SetTableCompanions(4);
+            ticket.SetTableCompanions(4, Maybe<SoldProduct>.Empty, null, null, null, 0);
             // The buyer is set with immediateSend and print both true, and keeps the ticket's own
             // price list.
-            ticket.SetBuyerCustomer(new BuyerCustomer(1, Localize.Text(Const.SAMPLE_TICKET_CIF), Localize.Text(Const.SAMPLE_TICKET_FISCAL_NAME), Localize.Text(Const.SAMPLE_TICKET_BUSINESS_NAME), 0, false, Customer.DEFAULT_COUNTRY_CODE, new Address(Localize.Text(Const.SAMPLE_TICKET_ADDRESS), Localize.Text(Const.SAMPLE_TICKET_CITY), Localize.Text(Const.SAMPLE_TICKET_REGION), Localize.Text(Const.SAMPLE_TICKET_ZIPCODE))), Maybe<PriceList>.Empty, priceList: ticket.PriceList, immediateSend: true, print: true);
+            ticket.SetBuyerCustomer(new BuyerCustomer(1, Localize.Text(Const.SAMPLE_TICKET_CIF), Localize.Text(Const.SAMPLE_TICKET_FISCAL_NAME), Localize.Text(Const.SAMPLE_TICKET_BUSINESS_NAME), 0, false, Customer.DEFAULT_COUNTRY_CODE, new Address(Localize.Text(Const.SAMPLE_TICKET_ADDRESS), Localize.Text(Const.SAMPLE_TICKET_CITY), Localize.Text(Const.SAMPLE_TICKET_REGION), Localize.Text(Const.SAMPLE_TICKET_ZIPCODE))), Maybe<PriceList>.Empty, ticket.PriceList, true, true);
             // The ticket id is fixed last, after all lines have been added.
             ChangeId(ticket, 1);
             // Sets the private preparationNumber field by reflection so the sample always carries
@@ -198,12 +198,12 @@ public static class SampleDocuments
     private static VerifactuData CreateVerifactuData()
     {
         // Signer settings used only to build sample Verifactu data.
-        var settings = new SifSettings(SignerNif: "99999910G", CertificateName: "PRUEBA", "Certificado.fake", privateKeyIR: [], certificatePasword: "123", installationDateTime: System.DateTime.Now);
+        var settings = new SifSettings("99999910G", "PRUEBA", "Certificado.fake", [], "123", System.DateTime.Now);
 
         // Fixed previous-hash and QR text so the sample printout is the same on every run.
-        return new VerifactuData(settings, unitIdSif: "", workplace: null,
-            previousHash: "F6A076343E5272588C3FEC2D3D481B1115F1FC9C8DFB842EBA87E240B66438BB",
-            qrUrl: $"prewww2.aeat.es/wlpl/TIKE-CONT/ValidarQR?nif=A00000000&numserie=T-19&fecha=26-02-2025&importe=11.88");
+        return new VerifactuData(settings, "", null,
+            "F6A076343E5272588C3FEC2D3D481B1115F1FC9C8DFB842EBA87E240B66438BB",
+            $"prewww2.aeat.es/wlpl/TIKE-CONT/ValidarQR?nif=A00000000&numserie=T-19&fecha=26-02-2025&importe=11.88");
     }
 
     private static TicketBAIData CreateTicketBAIData()
@@ -211,7 +211,7 @@ public static class SampleDocuments
         // Only the year comes from the clock; the XML body is a fixed sample signed TicketBAI
         // document.
         return new TicketBAIData(
-            year: SystemTime.NowTruncToSeconds().Year,
+            SystemTime.NowTruncToSeconds().Year,
             """
             <T:TicketBai xmlns:T="http://ticketbai.eus" xmlns:ds="http://www.w3.org/2000/09/xmldsig#" xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance">
               <Cabecera>

@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Domain.Offers
 {
     public static class OffersExtensions
     {
-        public static TicketLine[] GetCandidateLines(this IEnumerable<TicketLine> lines, Schedule schedule, int[] saleFormatIds, OfferCandidates offerCandidates)
+        public static TicketLine[] GetCandidateLines(this IEnumerable<TicketLine> lines, Schedule schedule, int[] saleFormatIds, OfferCandidates offerCandidates = OfferCandidates.MostExpensive)
         {
             IEnumerable<TicketLine> candidates = lines.Where(line => line.CanApplyOffer(schedule, saleFormatIds));
             switch(offerCandidates)
@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Domain.Offers
             if (giftQuantity > 0)
             {
                 TicketLine line = candidates.Last();
-                yield return ticket.SplitLine(line, giftQuantity, cashDiscount: true);
+                yield return ticket.SplitLine(line, giftQuantity, true);
             }
         }
         public static IEnumerable<SplittedLine> LinkToOriginalRootLine(this IEnumerable<SplittedLine> splittedLines)

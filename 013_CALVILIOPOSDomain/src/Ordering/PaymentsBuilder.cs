@@ -60,7 +60,7 @@ namespace CALVILIO.POS.Domain.Ordering {
         }
 
         private decimal GetChangeAmount(IPayment payment, decimal amountToPay, CALVILIO.POS.Common.Maybe<int> changeMethodId) {
-            return payment.MethodId == changeMethodId ? calculator.GetChangeAmount(payments, amountToPay) : decimal.Zero;
+            return changeMethodId.Convert(id => id == payment.MethodId).GetValueOr(false) ? calculator.GetChangeAmount(payments, amountToPay) : decimal.Zero;
         }
 
         private void AssertPaymentsAreValid(IEnumerable<IPayment> payments, decimal amountToPay) {

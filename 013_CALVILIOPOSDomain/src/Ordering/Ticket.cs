@@ -264,7 +264,7 @@ namespace CALVILIO.POS.Domain.Ordering
                                     // MaxItems 3 and 4 items already in the group leaves 2
                                     // pending. The cast drops any fraction, and Math.Max keeps
                                     // overfilled groups at 0 so they are filtered out below.
-                                    var pendingQuantity = Math.Max(0, (int)(header.Quantity * group.MaxItems - linesInGroup.Sum(x => x.Quantity)));
+                                    var pendingQuantity = global::System.Math.Max(0, (int)(header.Quantity * group.MaxItems - linesInGroup.Sum(x => x.Quantity)));
                                     return new RemainingMenuGroup(header, group.Name, group.ItemsCategory, group.PreparationOrder, pendingQuantity);
                                 });
                     })
@@ -1514,7 +1514,7 @@ namespace CALVILIO.POS.Domain.Ordering
         {
             get { return discountRateValue.UserId; }
         }
-        public virtual void SetCashDiscount(decimal value, int? userId)
+        public virtual void SetCashDiscount(decimal value, int? userId = null)
         {
             ThrowIfFrozen();
 

@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Domain.Printing
 
             public override PrintPreview GetPrintPreview ()
             {
-                return new EscPosPrintPreview (string.Empty, PrintTemplateType.EscPos);
+                return new EscPosPrintPreview (string.Empty, 0);
             }
 
             /// <summary>

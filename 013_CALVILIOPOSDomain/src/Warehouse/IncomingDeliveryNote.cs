@@ -299,6 +299,11 @@ namespace CALVILIO.POS.Domain.Warehouse
     /// </summary>
     public bool ApplySurcharge => supplier.ApplySurcharge;
 
+    /// <summary>
+    /// Worked out again from the lines and the note discounts on every read.
+    /// </summary>
+    public AbstractAmount Amount => new DynamicIncomingDeliveryNoteAmount(this);
+
     #endregion
 
     #region IMovementOrigin members

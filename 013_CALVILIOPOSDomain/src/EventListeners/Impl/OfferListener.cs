@@ -281,7 +281,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 					// LimitedByOfferAndCustomer.
 					int todayApplications = offerRepository.GetTodayApplications(customerOffer.Offer, customer);
 					offers.Add(OfferAndMaxApplications.LimitedByOfferAndCustomer(
-						customerOffer.Offer, Math.Max(0, customerOffer.MaxApplicationsPerBusinessDay.Value - todayApplications)));
+						customerOffer.Offer, global::System.Math.Max(0, customerOffer.MaxApplicationsPerBusinessDay.Value - todayApplications)));
 				}
 			}
 
@@ -341,7 +341,7 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 				return new OfferAndMaxApplications()
 				{
 					Offer = offer,
-					MaxApplications = Math.Min(maxCustomerApplications, (offer.MaxApplicationsPerTicket ?? int.MaxValue))
+					MaxApplications = global::System.Math.Min(maxCustomerApplications, (offer.MaxApplicationsPerTicket ?? int.MaxValue))
 				};
 			}
 

@@ -133,7 +133,7 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
         {
             var result = courseAddins
                 .GroupBy(x => x.SaleFormatId)
-                .OrderBy(gr => courseAddins.IndexOf(courseAddins.First(l => l.SaleFormatId == gr.Key)))
+                .OrderBy(gr => Array.IndexOf(courseAddins, courseAddins.First(l => l.SaleFormatId == gr.Key)))
                 .Select(groupedAddins =>
                         {
                             var first = groupedAddins.First();

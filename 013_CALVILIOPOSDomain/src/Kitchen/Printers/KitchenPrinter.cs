@@ -24,6 +24,26 @@ namespace CALVILIO.POS.Domain.Kitchen.Printers
         {
         }
 
+        /// <summary>
+        /// The print flags start as the database migrations default them for existing printers:
+        /// everything on but the requested courses and the cancellation reason.
+        /// </summary>
+        public KitchenPrinter(string name, string systemPrinter, PreparationType[] preparationTypes, KitchenPrintTemplate kitchenPrintTemplate = null, PreparationType[] additionalPreparationTypes = null)
+        {
+            this.name = name;
+            this.systemPrinter = systemPrinter;
+            this.preparationTypes = new HashSet<PreparationType>(preparationTypes);
+            this.additionalPreparationTypes = new HashSet<PreparationType>(additionalPreparationTypes ?? new PreparationType[0]);
+            this.validSaleCenters = new HashSet<SaleCenter>();
+            this.kitchenPrintTemplate = kitchenPrintTemplate;
+            PrintOrders = true;
+            PrintCancellations = true;
+            PrintMovements = true;
+            PrintRequests = true;
+            PrintSalesOrderInfo = true;
+            ValidForAllSaleCenters = true;
+        }
+
         public string Name => name;
 
         public string SystemPrinter => systemPrinter;

@@ -64,8 +64,8 @@ namespace CALVILIO.POS.Domain.Printing.Data
                 // replaced, so every other field printed comes from that first line. This relies
                 // on Accept having admitted only compatible lines.
                 var line = lines[0].Clone(
-                    owner: lines[0].Owner != null ? lines[0].Owner.Clone(member: null, includePath: true) : null,
-                    asNotification: true);
+                    lines[0].Owner != null ? lines[0].Owner.Clone(null, true) : null,
+                    true);
                 var quantity = lines.Sum(x => x.Quantity);
 
                 // A group whose quantities cancel out, for example 2 + -2, produces no print line.

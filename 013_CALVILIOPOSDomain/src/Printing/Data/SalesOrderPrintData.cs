@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Domain.Printing.Data
 			// price information.
 			lines = CreateTicketLines(order.Ticket, !Parameters.HidePrices, order.CustomerDocumentNumber);
 			// Payments are built as sale payments, never as refunds.
-			payments = CreatePayments(order.Payments.ToArray(), order.Date, isRefund: false);
+			payments = CreatePayments(order.Payments.ToArray(), order.Date);
 		}
 
 		#region DocumentPrintData overrides
@@ -89,8 +89,8 @@ namespace CALVILIO.POS.Domain.Printing.Data
 		/// Both sums are worked out again on every read, over what GetLastPayments returns for the
 		/// order date.
 		/// </summary>
-		public override decimal ChangeAmount { get { return GetLastPayments(order.Payments, order.Date, isRefund: false).Sum(x => x.ChangeAmount); } }
-		public override decimal PaidAmount { get { return GetLastPayments(order.Payments, order.Date, isRefund: false).Sum(x => x.PaidAmount); } }
+		public override decimal ChangeAmount { get { return GetLastPayments(order.Payments, order.Date).Sum(x => x.ChangeAmount); } }
+		public override decimal PaidAmount { get { return GetLastPayments(order.Payments, order.Date).Sum(x => x.PaidAmount); } }
 		public override AmountPrintData Amount { get { return new AmountPrintData(order.Ticket.Amount, Parameters.ShowVatCode); } }
 		public override string Date { get { return FormatDateTime(order.Date); } }
 

@@ -123,8 +123,8 @@ namespace CALVILIO.POS.Domain.Printing.Data
                 .Select(x => new AddinPrintData(
                     addin: x.First(),
                     showVatCode: showVatCode,
-                    productDescription: GetSaleFormatDescription(printDetails, x.First(), x.Count()),
-                    showPrice: showPriceInformation))
+                    productName: GetSaleFormatDescription(printDetails, x.First(), x.Count()),
+                    showPriceInformation: showPriceInformation))
                 .ToList();
         }
 

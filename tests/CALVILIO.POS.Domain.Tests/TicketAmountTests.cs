@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALVILIO.POS.Common.Restaurant;
+using CALVILIO.POS.Domain.Accounting;
+using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Events;
+using CALVILIO.POS.Domain.Factories.Impl;
+using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Domain.Restaurant;
+using Xunit;
+
+namespace CALVILIO.POS.Domain.Tests
+{
+    public class TicketAmountTests
+    {
+        private class SaleCenters : ISaleCenterRepository
+        {
+            private readonly SaleCenter saleCenter;
+            public SaleCenters(SaleCenter saleCenter) { this.saleCenter = saleCenter; }
+            public void Save(SaleCenter entity) { }
+            public void Delete(SaleCenter entity) { }
+            public SaleCenter FindById(int id) => saleCenter;
+            public IList<SaleCenter> FindAll() => new[] { saleCenter };
+        }
+
+        private static Ticket OpenTicket(TicketType type)
+        {
+            var priceList = new PriceList("Sala", type);
+            var factory = new TicketFactory(new SaleCenters(new SaleCenter("Sala", priceList, new InactivityConfiguration())), null);
+            // A workplace always names the VAT of its service charge; here the charge rate is 0.
+            var workplace = new Workplace { ServiceChargeSettings = new ServiceChargeSettings(0m, new Vat(1, "IVA 10", 0.10m, 0m), TicketType.VatIncluded, false) };
+            var pos = new Pos("TPV") { Group = new PosGroup("Todos", workplace) };
+            var location = new TicketLocation(1, "Sala", "Mesa 1", WhenAskForTableCompanions.Never, WhenAskForFriendlyName.Never, false);
+            return factory.CreateFor(location, pos, new User("Ana"), DateTime.Today);
+        }
+
+        private static SoldProduct Product(int id, decimal price, decimal vatRate) =>
+            SoldProduct.Standard(id, "P" + id, 1, "P" + id, price, id, vatRate, 0, PreparationOptions.Null, 0, ProductPrintMode.IfHasPrice, SoldLot.Null, Size.Null, Color.Null);
+
+        [Fact]
+        public void VatIncludedTicketSplitsPricesIntoGrossAndTaxPerRateAfterTheTicketDiscount()
+        {
+            using (DomainEvents.Mute())
+            {
+                var ticket = OpenTicket(TicketType.VatIncluded);
+                ticket.AddLine(1, 1, Product(1, 12.10m, 0.21m), 2);
+                ticket.AddLine(1, 1, Product(2, 11.00m, 0.10m), 1);
+                ticket.SetDiscountRate(0.10m, 1);
+
+                // 35.20 with VAT less 10%: gross 18.00 + 9.00, VAT 3.78 + 0.90.
+                Assert.Equal(27.00m, ticket.Amount.Gross);
+                Assert.Equal(4.68m, ticket.Amount.Tax);
+                Assert.Equal(31.68m, ticket.Amount.Net);
+                Assert.Equal(31.68m, ticket.Amount.Total);
+            }
+        }
+
+        [Fact]
+        public void VatNotIncludedTicketTakesTheCashDiscountOffTheBaseAndAddsTaxOnTop()
+        {
+            using (DomainEvents.Mute())
+            {
+                var ticket = OpenTicket(TicketType.VatNotIncluded);
+                ticket.AddLine(1, 1, Product(1, 10.00m, 0.21m), 3);
+                ticket.SetCashDiscount(6.00m, 1);
+
+                // Prices are before VAT: 30.00 less 6.00 gives 24.00, plus 21% VAT.
+                Assert.Equal(24.00m, ticket.Amount.Gross);
+                Assert.Equal(5.04m, ticket.Amount.Tax);
+                Assert.Equal(29.04m, ticket.Amount.Net);
+            }
+        }
+    }
+}
