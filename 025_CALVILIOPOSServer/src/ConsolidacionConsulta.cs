@@ -2,6 +2,8 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Xml.Serialization;
+using CALVILIO.POS.Server.VerifactuService;
+using Server.TicketBai.RespuestaSuministro;
 //
 // Este código se ha generado automáticamente.
 //

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Xml.Serialization;
+using CALVILIO.POS.Server.VerifactuService;
 //
 // Este código se ha generado automáticamente.
 //

@@ -3,7 +3,6 @@ using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.EventListeners;
 using CALVILIO.POS.Domain.Loyalty;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.ErrorHandling;
 
 namespace CALVILIO.POS.Server.EventListeners
 {

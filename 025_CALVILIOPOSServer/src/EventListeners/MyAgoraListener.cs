@@ -6,7 +6,6 @@ using CALVILIO.POS.Domain.EventListeners;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Proxies;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.ErrorHandling;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using System.Text;

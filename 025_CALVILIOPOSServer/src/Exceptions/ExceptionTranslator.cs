@@ -1,6 +1,5 @@
 using System;
 using CALVILIO.POS.Bus.Common.Errors;
-using CALVILIO.POS.Bus.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;

@@ -363,7 +363,7 @@ namespace CALVILIO.POS.Server.IntegrationServices
         IImporter<TDocument>[] CreateImporters<TDocument> ();
         IMasterDataExporter<TDocument>[] CreateMasterExporters<TDocument> ();
         IExporter<TDocument>[] CreateExporters<TDocument> ();
-        IProductImagesExporter<TDocument> CreateProductImagesExporter<TDocument> ();
+        Impl.IProductImagesExporter<TDocument> CreateProductImagesExporter<TDocument> ();
         IOpenedTicketsExporter<TDocument> CreateOpenedTicketsExporter<TDocument> ();
     }
     public interface IDocumentValidator<TDocument>

@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Domain.Shipments;
 using CALVILIO.POS.Domain.Warehouse;
 
 namespace CALVILIO.POS.Server.Services

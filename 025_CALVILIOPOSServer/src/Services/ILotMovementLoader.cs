@@ -4,8 +4,6 @@ using CALVILIO.POS.Bus.Warehouse;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Server.DAO;
-using CALVILIO.POS.Domain.Shipments;
 using CALVILIO.POS.Bus.Common.DTOs;
 
 namespace CALVILIO.POS.Server.Services

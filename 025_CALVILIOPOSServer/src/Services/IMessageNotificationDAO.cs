@@ -1,8 +1,6 @@
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Infrastructure.Proxies;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Bus.PosManagement.Messages;
-using CALVILIO.POS.Bus.PosManagement.DTOs;
 
 namespace CALVILIO.POS.Server.Services
 {

@@ -1,15 +1,9 @@
-using submanagerStarCash;
 using System.ServiceModel;
-using CALVILIO.POS.Domain.StarCash;
-using CALVILIO.POS.Infrastructure.StarCash;
-using CALVILIO.POS.Bus.StarCash;
-using CALVILIO.POS.Server.ManagersSC;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Bus.Sales.Tickets;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.Common.Printing;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Bus.Printing.DTOs;

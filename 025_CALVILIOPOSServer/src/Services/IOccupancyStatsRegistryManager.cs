@@ -1,11 +1,7 @@
 using System.ServiceModel;
 using CALVILIO.POS.ApplicationCore;
-using CALVILIO.POS.Bus.Restaurant.Messages;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Occupancy;
-using CALVILIO.POS.Domain.Occupancy;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.DAO;
 using CALVILIO.POS.Server.Services;
 
 namespace CALVILIO.POS.Server.Services

@@ -4,7 +4,6 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.DAO;
 
 namespace CALVILIO.POS.Server.Services
 {

@@ -1,6 +1,5 @@
 using System;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Domain.Contacts;
 using CALVILIO.POS.Domain.Restaurant;
 
 namespace CALVILIO.POS.Server.Services

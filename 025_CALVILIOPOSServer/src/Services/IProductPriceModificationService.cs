@@ -1,16 +1,5 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.Queries;
-using CALVILIO.POS.Infrastructure.Exceptions;
-using CALVILIO.POS.Domain.SystemManagement.Predicates;
-using CALVILIO.POS.Domain.SecurityManagement.Factories;
-using CALVILIO.POS.Domain.Service.Factories;
 using CALVILIO.POS.Infrastructure.Logging;
-using CALVILIO.POS.Domain.SystemManagement.DomainServices;
-using CALVILIO.POS.Domain.SystemManagement.Factories;
-using CALVILIO.POS.Domain.SystemManagement.Queries;
-using CALVILIO.POS.Domain.SystemManagement;
-using CALVILIO.POS.Infrastructure.UnitOfWorks;
-using CALVILIO.POS.Server.Queries;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Restaurant;

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Reporting.DTOs;
-using CALVILIO.POS.Domain.Reporting;
 using System;
 using System.Collections.Generic;
 

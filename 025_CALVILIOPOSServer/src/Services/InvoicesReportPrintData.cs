@@ -5,7 +5,6 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Domain.Invoicing;
 
 namespace CALVILIO.POS.Server.Services
 {

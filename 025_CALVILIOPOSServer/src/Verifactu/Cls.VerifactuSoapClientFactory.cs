@@ -1,5 +1,6 @@
 using System.ServiceModel;
 using System.Security.Cryptography.X509Certificates;
+using CALVILIO.POS.Server.VerifactuService;
 
 namespace CALVILIO.POS.Server.Verifactu
 {

@@ -1,3 +1,4 @@
+using Server.TicketBai.SuministroInformacion;
 namespace CALVILIO.POS.Server.VerifactuService
 {
     using System.Diagnostics;

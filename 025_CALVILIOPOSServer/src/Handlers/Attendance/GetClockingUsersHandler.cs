@@ -1,11 +1,11 @@
 using System.Linq;
-using CALVILIO.POS.Bus.Attendance.DTOs;
-using CALVILIO.POS.Bus.Attendance.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
+using CALVILIO.POS.Bus.Attendance.DTOs;
+using CALVILIO.POS.Bus.Attendance.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {

@@ -1,12 +1,12 @@
 using CALVILIO.Common.System;
-using CALVILIO.POS.Bus.Attendance.DTOs;
-using CALVILIO.POS.Bus.Attendance.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Domain.Attendance;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
+using CALVILIO.POS.Bus.Attendance.DTOs;
+using CALVILIO.POS.Bus.Attendance.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {

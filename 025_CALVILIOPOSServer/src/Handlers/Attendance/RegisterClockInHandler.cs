@@ -1,4 +1,3 @@
-using CALVILIO.POS.Bus.Attendance.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -8,6 +7,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Attendance.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {

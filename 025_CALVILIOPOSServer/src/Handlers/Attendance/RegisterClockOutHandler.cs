@@ -1,5 +1,4 @@
 using CALVILIO.Common.DBC;
-using CALVILIO.POS.Bus.Attendance.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.Security.Messages;
@@ -11,6 +10,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Attendance.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {

@@ -1,8 +1,8 @@
-using CALVILIO.POS.Bus.Attendance.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Bus.Attendance.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {

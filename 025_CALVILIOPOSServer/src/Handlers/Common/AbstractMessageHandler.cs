@@ -1,4 +1,3 @@
-using CALVILIO.Common.Logger;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.Stack.Persistence;

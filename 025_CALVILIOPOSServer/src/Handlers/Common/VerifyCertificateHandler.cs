@@ -1,12 +1,10 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.Bus.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.TicketBAI.DTOs;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
-using CALVILIO.POS.Infrastructure.Data;
 using CALVILIO.POS.Server.Handlers.Common;
 using log4net;
 

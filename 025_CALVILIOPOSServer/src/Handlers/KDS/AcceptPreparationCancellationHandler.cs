@@ -10,7 +10,6 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Strategies.KDS;
 
 namespace CALVILIO.POS.Server.Handlers.KDS
 {

@@ -13,7 +13,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Printing;
 using CALVILIO.Stack.Persistence;
 using Castle.Windsor;
 

@@ -12,6 +12,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Handlers.Common;
+using SenderDTO = CALVILIO.POS.Bus.Common.DTOs.SenderDTO;
 
 namespace CALVILIO.POS.Server.Handlers.Licensing
 {

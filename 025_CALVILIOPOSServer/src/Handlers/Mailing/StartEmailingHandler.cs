@@ -3,7 +3,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Mailing;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Infrastructure.UI.Printing.Html;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.Common.Messages;

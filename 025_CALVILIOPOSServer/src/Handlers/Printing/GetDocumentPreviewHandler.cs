@@ -1,9 +1,7 @@
 using System.Linq;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
-using CALVILIO.POS.Common.Cryptography;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Infrastructure;
 using CALVILIO.POS.Domain.Printing;

@@ -1,5 +1,4 @@
 using System.Linq;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;

@@ -1,13 +1,10 @@
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Messages.Replication;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Factories;
-using CALVILIO.POS.Domain.Integration;
-using CALVILIO.POS.Server.Stack.Bus;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Domain.Services;

@@ -1,22 +1,17 @@
 using System.Linq;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Messages.Replication;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Factories;
-using CALVILIO.POS.Domain.Integration;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Printing.Rdl;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Handlers.SystemManagement;
-using CALVILIO.POS.Server.Handlers.Users;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Server.Stack.Bus;
 using CALVILIO.POS.Domain.Services;
 
 namespace CALVILIO.POS.Server.Handlers.Printing

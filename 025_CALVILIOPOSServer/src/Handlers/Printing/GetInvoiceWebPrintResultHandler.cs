@@ -1,16 +1,11 @@
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Messages.Replication;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Factories;
-using CALVILIO.POS.Domain.Integration;
 using CALVILIO.POS.Domain.Printing;
-using CALVILIO.POS.Server.Stack.Bus;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Users;
 using CALVILIO.POS.Server.Services;
 
 namespace CALVILIO.POS.Server.Handlers.Printing

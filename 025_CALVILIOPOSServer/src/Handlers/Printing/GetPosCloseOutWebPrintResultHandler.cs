@@ -5,9 +5,7 @@ using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Domain.Infrastructure;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Stack.MessageProcessing;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Server.Services.Printing;
 using CALVILIO.POS.Server.Handlers.Common;
 
 namespace CALVILIO.POS.Server.Handlers.Printing

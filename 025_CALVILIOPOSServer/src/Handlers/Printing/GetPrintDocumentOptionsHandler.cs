@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
@@ -12,9 +11,7 @@ using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Users;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Server.Services.Printing;
 using CALVILIO.POS.Infrastructure.Printing;
 
 namespace CALVILIO.POS.Server.Handlers.Printing

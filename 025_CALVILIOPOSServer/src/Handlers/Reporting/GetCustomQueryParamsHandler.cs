@@ -18,6 +18,7 @@ using CALVILIO.POS.Server.Services;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Builds the option lists a client needs to render a custom report's parameter form, and says
     /// whether the sending user may run that report.

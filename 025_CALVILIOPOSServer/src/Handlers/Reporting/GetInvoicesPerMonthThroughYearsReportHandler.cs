@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.Messages;
-using CALVILIO.POS.Bus.Reporting.Reports;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

@@ -3,16 +3,15 @@ namespace CALVILIO.POS.Server.Handlers.Reporting;
 using Bus.Common.Messages;
 using Bus.Reporting.DTOs;
 using Bus.Reporting.Messages;
-using Common.Extensions;
-using Common.Localization;
-using Common.Ordering;
-using Common.Packaging;
+using POS.Common.Extensions;
+using POS.Common.Localization;
+using POS.Common.Ordering;
 using Handlers.Common;
 using Server.Services;
 
 using System.Linq;
 
-using Res = Common.Localization.Res;
+using Res = POS.Common.Localization.Res;
 
 /// <summary>
 /// Handles the product margins by family report: fetches sales for the period and POS groups, then

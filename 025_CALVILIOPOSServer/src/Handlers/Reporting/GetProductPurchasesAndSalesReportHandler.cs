@@ -4,7 +4,7 @@ using Bus.Common.Messages;
 using Bus.Reporting.DTOs;
 using Bus.Reporting.Messages;
 using Bus.SystemManagement.DTOs;
-using Common.Extensions;
+using POS.Common.Extensions;
 using Handlers.Common;
 using Server.Services;
 

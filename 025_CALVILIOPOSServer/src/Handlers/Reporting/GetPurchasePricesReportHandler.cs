@@ -1,7 +1,6 @@
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.Messages;
-using CALVILIO.POS.Bus.Reporting.Messages.Reports;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
-using CALVILIO.POS.Bus.Reporting.Messages.Reports;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;

@@ -2,7 +2,6 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.POS.Domain.Ticketing;
 using CALVILIO.POS.Server.Handlers.Common;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting

@@ -2,7 +2,6 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Infrastructure.Localization;
-using CALVILIO.POS.Infrastructure.Exceptions;
 using System.Linq.Expressions;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 

@@ -1,4 +1,3 @@
-using CALVILIO.POS.Infrastructure.Exceptions;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Reporting.Messages;
-using CALVILIO.POS.Infrastructure.Exceptions;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;

@@ -1,10 +1,7 @@
 using CALVILIO.POS.Bus.Reporting.Messages;
-using CALVILIO.POS.Infrastructure.Exceptions;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Bus.Service.Messages;
-using CALVILIO.POS.Bus.ManagementUsers.DTOs;
 using System.Linq.Expressions;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting

@@ -11,9 +11,7 @@ using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Bus.Notifications.DTOs;
 
-using CALVILIO.POS.Server.Reporting;
 
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Bus.Printing.DTOs;

@@ -10,9 +10,7 @@ using CALVILIO.POS.Server.Services;
 
 using log4net;
 
-using static CALVILIO.POS.Common.Functions;
 
-using static CALVILIO.POS.Common.ExceptionHandlingExtensions;
 
 using CALVILIO.POS.Infrastructure.Configuration;
 
@@ -32,6 +30,26 @@ namespace CALVILIO.POS.Server.Handlers.Security
             this.compressor = compressor;
             this.log = log;
             this.systemEnvironment = systemEnvironment;
+        }
+
+        /// <summary>
+        /// Zips the logs of this product; a failure comes back as Success false with its message.
+        /// </summary>
+        protected override AbstractMessage Process(GetServerLogsRequest request)
+        {
+            var response = new GetServerLogsResponse();
+            try
+            {
+                response.ZipContent = compressor.ZipLogsFor(GetDefaultProduct(), message => log.Debug(message));
+                response.Success = true;
+            }
+            catch (Exception ex)
+            {
+                log.Error("No se han podido comprimir los logs del servidor", ex);
+                response.ErrorMessage = ex.Message;
+            }
+
+            return response;
         }
 
         private string GetDefaultProduct()

@@ -6,6 +6,7 @@ using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Server.Handlers.Common;
+using TaxTable = CALVILIO.POS.Common.Accounting.TaxTable;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse
 {

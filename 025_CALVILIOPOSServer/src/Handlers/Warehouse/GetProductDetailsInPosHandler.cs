@@ -1,10 +1,8 @@
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Exceptions;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
-using CALVILIO.POS.Domain.Exceptions;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Licensing;

@@ -1,11 +1,9 @@
 using CALVILIO.POS.Bus;
-using CALVILIO.POS.Bus.Permissions.Messages;
 using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
-using static CALVILIO.POS.Bus.Permissions.Messages.PermissionsRequestDetails;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl;
 

@@ -8,7 +8,6 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Products;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Security;

@@ -13,7 +13,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Infrastructure.DB.Hub;
 using CALVILIO.POS.Infrastructure.Extensions;
-using CALVILIO.POS.Infrastructure.UnitOfWork;
 using log4net;
 
 namespace CALVILIO.POS.Server.Hub.Impl;

@@ -9,7 +9,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Infrastructure.DB.Hub;
 using CALVILIO.POS.Infrastructure.Extensions;
-using CALVILIO.POS.Version;
 
 namespace CALVILIO.POS.Server.Hub.Impl
 {

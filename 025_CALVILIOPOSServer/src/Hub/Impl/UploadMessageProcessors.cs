@@ -4,7 +4,6 @@ using System.Linq;
 using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.Domain.Queries;
 using CALVILIO.POS.Infrastructure.DB.Hub;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
@@ -17,15 +16,9 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Coupons;
-using CALVILIO.POS.Domain.DTOs;
 using CALVILIO.POS.Domain.Events;
-using CALVILIO.POS.Domain.FiscalPrinter;
-using CALVILIO.POS.Domain.Maintenance;
-using CALVILIO.POS.Domain.Membership;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Reservations;
 using CALVILIO.POS.Domain.Security;
-using CALVILIO.POS.Domain.Tickets;
 
 namespace CALVILIO.POS.Server.Hub.Impl
 {

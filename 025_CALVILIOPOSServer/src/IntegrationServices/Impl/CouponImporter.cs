@@ -1,6 +1,5 @@
 using System;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Applications;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Coupons;
 using CALVILIO.POS.Domain.Restaurant;

@@ -6,7 +6,6 @@ using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.ApplicationCore.Services;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Bus.Sales.Cash.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common;
@@ -42,6 +41,7 @@ using NHibernate.Transform;
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {
     public abstract partial class DocumentImporter<TDocument, TModel> : Importer<TDocument, TModel>
+        where TModel : class
     {
         protected readonly ICustomerRepository customerRepository;
         protected readonly ISupplierRepository supplierRepository;
@@ -294,7 +294,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
             return supplier;
         }
 
-        protected Warehouse.Warehouse GetWarehouse(int warehouseId, GlobalData global, string errorMessage)
+        protected Domain.Warehouse.Warehouse GetWarehouse(int warehouseId, GlobalData global, string errorMessage)
         {
             var warehouse = global.Warehouses.SingleOrDefault(x => x.Id == warehouseId);
             if (warehouse == null || warehouse.DeletionDate != null)

@@ -5,43 +5,22 @@ using System.Text;
 
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Accounting;
-using CALVILIO.POS.Common.Catalogue;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Common.Loyalty;
 
-using CALVILIO.POS.Domain.Export;
-using CALVILIO.POS.Domain.Importing.Exceptions;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Ordering.Exceptions;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Domain.Catalogue;
 
-using Actions = CALVILIO.POS.Common.SQLContinuousDataImporting.Actions;
-using Constants = CALVILIO.POS.Common.Constants;
 using Documents = CALVILIO.POS.Common.Documents;
-using DomainExtensions = CALVILIO.POS.Server.Commons.Extensions.Extensions;
-using Error = CALVILIO.POS.Common.Error;
-using Money = CALVILIO.POS.Billing.Money;
 using Offers = CALVILIO.POS.Domain.Offers;
-using Reads = CALVILIO.POS.Domain.Importing.Reads;
-using Requests = CALVILIO.POS.Server.Services.Requests;
 using Res = CALVILIO.POS.Common.Localization.Res;
 using Restaurant = CALVILIO.POS.Common.Restaurant;
-using ResParserExceptions = CALVILIO.POS.Common.ResParser.Exceptions;
-using Results = CALVILIO.POS.Domain.Results;
-using Roles = CALVILIO.POS.Common.Roles;
-using TypeConstants = CALVILIO.POS.Server.XAgora.TypeConstants;
 using Warehouse = CALVILIO.POS.Domain.Warehouse;
-using XAgora = CALVILIO.POS.Server.XAgora;
 
-using Form = CALVILIO.POS.Common.Printing.Form;
-using PrintingForm = CALVILIO.POS.Common.Printing.Form;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Extensions.Xml;
-using CALVILIO.POS.Domain.Financial;
-using CALVILIO.POS.Server.Business;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.Stack;
@@ -49,8 +28,9 @@ using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Common.Documents;
 using NHibernate.Mapping;
 using CALVILIO.POS.Server.Extensions;
-using CALVILIO.POS.Common.Fiscalization;
-using CALVILIO.POS.Domain.Fiscalization;
+using Address = CALVILIO.POS.Common.Restaurant.Address;
+using CALVILIO.POS.Domain.Loyalty;
+using Catalogue = CALVILIO.POS.Domain.Catalogue;
 
 
 namespace CALVILIO.POS.Server.IntegrationServices.Impl

@@ -1,7 +1,6 @@
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {
     using CALVILIO.POS.Common;
-    using CALVILIO.POS.Domain.Purchases;
     using CALVILIO.POS.Server.Extensions;
     using CALVILIO.POS.Server.Services;
 

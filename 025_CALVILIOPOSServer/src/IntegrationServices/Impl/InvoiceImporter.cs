@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Entities.Restaurant;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
-using CALVILIO.POS.Bus.IntegrationServices.Impl;
 using System.Collections.Generic;
 using System.Linq;
 

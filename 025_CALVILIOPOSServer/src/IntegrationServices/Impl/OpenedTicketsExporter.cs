@@ -1,7 +1,5 @@
-using CALVILIO.Common.Validations;
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Configuration;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Ordering;

@@ -3,7 +3,6 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
     using System.Collections.Generic;
     using System.Linq;
-    using Infrastructure.Meuphoric;
     using Bus.IntegrationServices.DTOs;
     using Domain.Restaurant;
     using Extensions;

@@ -13,7 +13,6 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     using Infrastructure.Configuration;
     using Stack.Persistence;
     using Infrastructure.NHUtils;
-    using Infrastructure.Meuphoric;
     using log4net;
 
     /// <summary>

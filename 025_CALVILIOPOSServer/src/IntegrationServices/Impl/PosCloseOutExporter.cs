@@ -8,7 +8,6 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     using Domain.Repositories;
     using Domain.Accounting;
 
-    using Infrastructure.Meuphoric;
 
     /// <summary>
     /// Exports close-outs of a single business day, filtered by workplace.

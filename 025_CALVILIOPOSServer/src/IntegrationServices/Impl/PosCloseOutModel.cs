@@ -1,7 +1,6 @@
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {
     using System;
-    using static Infrastructure.Meuphoric.SerializeAttribute;
 
     [SerializeAs("PosCloseOut")]
     public class PosCloseOutModel

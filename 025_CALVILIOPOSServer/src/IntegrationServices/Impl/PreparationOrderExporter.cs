@@ -3,7 +3,6 @@ using System.Linq;
 using CALVILIO.POS.Bus.IntegrationServices;
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Persistence;
 using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Server.Extensions;
 

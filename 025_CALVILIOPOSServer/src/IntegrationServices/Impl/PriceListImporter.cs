@@ -7,7 +7,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Persistence;
 using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Server.Extensions;
 

@@ -17,7 +17,6 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.DB.Hub;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Extensions;
-using CALVILIO.POS.Server.IntegrationServices.Validations;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;

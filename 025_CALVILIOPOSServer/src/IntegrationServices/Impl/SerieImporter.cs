@@ -2,7 +2,6 @@ using CALVILIO.Common;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
-using CALVILIO.POS.Common.IoC;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Restaurant;

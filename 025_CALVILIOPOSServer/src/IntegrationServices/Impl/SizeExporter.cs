@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
-using CALVILIO.POS.Common.Writer;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.Stack.Persistence;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CALVILIO.POS.Common.Exceptions;
-using CALVILIO.POS.Common.IoC;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Infrastructure.Configuration;
@@ -9,7 +8,6 @@ using System;
 using NHibernate.Exceptions;
 using CALVILIO.POS.Domain.Services;
 using NHibernate;
-using CALVILIO.POS.Infrastructure.Exceptions;
 
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {

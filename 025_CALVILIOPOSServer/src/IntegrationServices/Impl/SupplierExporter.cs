@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
-using CALVILIO.POS.Common.Writer;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Extensions;
 using CALVILIO.Stack.Persistence;

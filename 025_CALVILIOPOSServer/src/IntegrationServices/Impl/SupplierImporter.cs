@@ -1,6 +1,5 @@
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
-using CALVILIO.POS.Common.IoC;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Services;

@@ -1,6 +1,5 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.IntegrationServices.DTOs;
-using CALVILIO.POS.Common.Writer;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Services;

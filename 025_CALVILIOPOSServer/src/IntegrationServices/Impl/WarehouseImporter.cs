@@ -7,7 +7,6 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Extensions;
-using CALVILIO.POS.Server.IntegrationServices.DAO;
 using CALVILIO.Stack.Persistence;
 using log4net;
 using NHibernate;

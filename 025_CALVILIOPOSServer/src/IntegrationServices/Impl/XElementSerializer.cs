@@ -5,20 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Drawing;
 using System.Globalization;
-using CALVILIO.Common.Io;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Server.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Partners;
-using CALVILIO.POS.Common.Payments;
-using CALVILIO.POS.Common.Buffets;
-using CALVILIO.POS.Common.Sessions;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Tickets;
-using CALVILIO.POS.Common.Customers;
-using CALVILIO.POS.Common.Response;
 
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Domain.Documents;
-using CALVILIO.POS.Domain.Extensions;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 

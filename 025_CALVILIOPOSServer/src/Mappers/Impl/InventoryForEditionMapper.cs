@@ -8,7 +8,6 @@ using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
-using CALVILIO.POS.Bus.Catalogue.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Services;
 

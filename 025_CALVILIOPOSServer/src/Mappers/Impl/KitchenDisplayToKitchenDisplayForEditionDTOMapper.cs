@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using CALVILIO.POS.Bus.Ordering.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Ordering;

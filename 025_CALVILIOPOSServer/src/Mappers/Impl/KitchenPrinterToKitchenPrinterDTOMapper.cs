@@ -3,7 +3,6 @@ using CALVILIO.POS.Domain.Kitchen.Printers;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Infrastructure.Kitchen.Printers;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Mappers.Impl

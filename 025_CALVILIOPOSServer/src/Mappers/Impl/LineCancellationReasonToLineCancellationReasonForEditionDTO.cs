@@ -2,7 +2,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Localization;
-using CALVILIO.POS.Server.Infrastructure;
 
 namespace CALVILIO.POS.Server.Mappers.Impl
 {

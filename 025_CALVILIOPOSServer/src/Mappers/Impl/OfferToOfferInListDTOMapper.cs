@@ -4,7 +4,6 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using System.Resources;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Server.Properties;
 using CALVILIO.POS.Domain.Restaurant;
 using System.Web;
 using CALVILIO.POS.Domain.Offers;

@@ -6,7 +6,6 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.Common.Validation;
 using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
-using CALVILIO.POS.Bus.Stock.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Licensing;

@@ -1,6 +1,5 @@
 using System.Linq;
 using CALVILIO.Common.DBC;
-using CALVILIO.Common.Localization;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;

@@ -1,6 +1,5 @@
 using System.Web;
 
-using CALVILIO.Stack.Common;
 
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Restaurant;

@@ -1,6 +1,5 @@
 using System.Web;
 
-using CALVILIO.Stack.Common;
 
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using CALVILIO.Stack.Common;
 
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;

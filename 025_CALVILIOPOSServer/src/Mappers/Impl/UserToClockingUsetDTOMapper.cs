@@ -1,8 +1,8 @@
-using CALVILIO.POS.Bus.Attendance.DTOs;
 using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Common.Security;
 using CALVILIO.POS.Domain.Restaurant;
 using System.Linq;
+using CALVILIO.POS.Bus.Attendance.DTOs;
 
 namespace CALVILIO.POS.Server.Mappers.Impl
 {

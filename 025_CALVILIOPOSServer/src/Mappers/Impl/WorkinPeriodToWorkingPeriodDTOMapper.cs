@@ -1,10 +1,10 @@
-using CALVILIO.POS.Bus.Attendance.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Attendance;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using System.Linq;
+using CALVILIO.POS.Bus.Attendance.DTOs;
 
 using static CALVILIO.Common.System.SystemTime;
 namespace CALVILIO.POS.Server.Mappers.Impl

@@ -1,6 +1,6 @@
-using CALVILIO.POS.Bus.Attendance.DTOs;
 using CALVILIO.POS.Domain.Attendance;
 using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.POS.Bus.Attendance.DTOs;
 
 using static CALVILIO.Common.System.SystemTime;
 namespace CALVILIO.POS.Server.Mappers.Impl

@@ -4,13 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.CommSystem;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.ScaleSystem;
-using CALVILIO.POS.Restaurant.Servers.ScaleSystem.Actions;
-using CALVILIO.POS.Server.Workplaces;
 using log4net;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl {

@@ -3,7 +3,6 @@ using System.Globalization;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.ScaleSystem;
-using CALVILIO.POS.Restaurant.Servers.ScaleSystem.Actions;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl {
     public class EpelsaScaleSaleItemParser : IScaleSaleItemParser {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.CommSystem;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.ScaleSystem;

@@ -1,6 +1,4 @@
-using CALVILIO.POS.CommSystem;
 using CALVILIO.POS.Domain.ScaleSystem;
-using CALVILIO.POS.Restaurant.Servers.ScaleSystem.Actions;
 using CALVILIO.POS.Server.ScaleSystem;
 using CALVILIO.POS.Server.Services;
 

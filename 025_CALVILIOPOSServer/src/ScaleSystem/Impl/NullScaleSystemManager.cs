@@ -1,4 +1,3 @@
-using CALVILIO.POS.Restaurant.Servers.ScaleSystem.Actions;
 using CALVILIO.POS.Server.ScaleSystem;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl {

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
 	    private readonly ILog log;
 	    private readonly string workingFolder;
         private readonly IObjectPersister<ServerSettings> store;
-	    private readonly Lazy<FileSystemWatcher> fileWatcher; 
+	    private readonly CALVILIO.POS.Common.Lazy<FileSystemWatcher> fileWatcher; 
 	    
 		public ScaleSystemManager(
             IScaleSystemServiceController controller, 
@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
 		    workingFolder = settingsStore.Load().ScaleSystemWorkingFolder;
             // The watcher is built lazily, so the working folder is not touched until Start runs,
             // and Stop can tell whether one was ever created.
-            fileWatcher = new Lazy<FileSystemWatcher>(() =>
+            fileWatcher = new CALVILIO.POS.Common.Lazy<FileSystemWatcher>(() =>
             {
                 var watcher = new FileSystemWatcher(workingFolder, "*.*"){
                     EnableRaisingEvents = false,

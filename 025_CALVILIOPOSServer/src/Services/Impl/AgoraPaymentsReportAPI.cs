@@ -14,6 +14,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.CardProcessor.Adyen;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Infrastructure.Http;
+using System.Net.Http;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

@@ -5,8 +5,6 @@ using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Reports;
-using CalvilioStock;
-using ProccessorFactory;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

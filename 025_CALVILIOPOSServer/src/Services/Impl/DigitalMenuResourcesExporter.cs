@@ -2,7 +2,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Infrastructure.ExcelIntegration;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Resources.MenusDigitales;
 using CALVILIO.POS.Server.SmartMenu;
 using CALVILIO.Common.System;
 

@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Bus.SmartMenu;
 using CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenuResources;
 using CALVILIO.POS.Server.SmartMenu;
 

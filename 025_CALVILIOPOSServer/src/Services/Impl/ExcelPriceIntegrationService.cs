@@ -6,7 +6,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
-using CALVILIO.POS.Domain.SystemManagement.Entities;
 using CALVILIO.POS.Infrastructure.ExcelIntegration;
 
 namespace CALVILIO.POS.Server.Services.Impl

@@ -1,17 +1,11 @@
-using CALVILIO.POS.ApplicationCore.Pos.HubClient;
 using CALVILIO.POS.ApplicationCore.Services;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Common.Enums;
-using CALVILIO.POS.Domain.EF;
 using CALVILIO.POS.Domain.Hub;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Infrastructure.DB.DAO;
 using CALVILIO.POS.Infrastructure.DB.Hub;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Hub;
-using CALVILIO.POS.ApplicationCore.Pos.HubClient.UploadMessages;
-using CALVILIO.POS.Infrastructure.Mapping;
 using CALVILIO.Stack.Persistence;
 using log4net;
 

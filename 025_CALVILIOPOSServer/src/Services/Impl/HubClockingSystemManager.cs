@@ -5,7 +5,6 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
 using log4net;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Common.Clocking;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {

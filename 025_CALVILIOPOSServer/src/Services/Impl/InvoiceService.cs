@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Bus.Services;
 using CALVILIO.POS.Common;
+using MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -15,8 +15,6 @@ using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Security;
-using CALVILIO.POS.Domain.Ordering.Details;
 using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Services.Impl;

@@ -5,7 +5,6 @@ using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Services.Impl

@@ -13,7 +13,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Messaging;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Server.Infrastructure.Extensions;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {

@@ -1,9 +1,4 @@
-using CALVILIO.POS.Common.Logging;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Pricing;
-using CALVILIO.POS.Server.Backup;
-using CALVILIO.POS.Server.NativeClientSynchronization.Printing;
-using CALVILIO.POS.Server.Security;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {

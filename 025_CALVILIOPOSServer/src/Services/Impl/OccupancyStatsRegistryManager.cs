@@ -1,4 +1,3 @@
-using CALVILIO.POS.Common.Logging;
 using CALVILIO.POS.Infrastructure;
 
 namespace CALVILIO.POS.Server.Services.Impl

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.Common.Validation;
-using CALVILIO.POS.Application.Services.SystemManagement;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Display;

@@ -9,7 +9,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using log4net;
-using CALVILIO.POS.Server.Services.Model;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Domain.Services;

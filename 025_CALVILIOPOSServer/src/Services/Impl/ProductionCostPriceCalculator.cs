@@ -4,7 +4,6 @@ using System.Linq;
 using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
-using CALVILIO.POS.Domain.Warehousing.Entities;
 using CALVILIO.POS.Bus;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Ordering;

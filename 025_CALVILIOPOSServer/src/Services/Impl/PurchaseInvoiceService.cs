@@ -1,11 +1,9 @@
-using Castle.Components.Transaction;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Services.Bus;
 using System;
 
 namespace CALVILIO.POS.Server.Services.Impl

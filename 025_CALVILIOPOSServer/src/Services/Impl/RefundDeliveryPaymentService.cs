@@ -2,7 +2,6 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
-using Castle.Components.Transaction;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Utils;
 using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.DTOs.Conversions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Server.Services.Extractors;
-using CALVILIO.POS.Server.Services.DAO;
 using CALVILIO.POS.Common;
 using CALVILIO.Common.Extensions;
 

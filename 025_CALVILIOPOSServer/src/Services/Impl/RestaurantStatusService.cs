@@ -6,7 +6,6 @@ using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Transactions;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Domain.Ordering;

@@ -2,7 +2,6 @@ using CALVILIO.Common.Validation;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
-using HasLocalizedErrors = CALVILIO.POS.Common.Validation.HasLocalizedErrors;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

@@ -1,6 +1,5 @@
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Transactions;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

@@ -4,7 +4,6 @@ using System;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Bus.Common.DTOs;
-using CALVILIO.POS.Application.Persistence;
 
 public class StyleService : IStyleService
 {

@@ -93,22 +93,22 @@ namespace CALVILIO.POS.Server.Services.Impl
 												log.InfoFormat("Revalidando licencia '{0}' de '{1}'", license.Serial, license.Product);
 
 												RevalidationResult result = proxy.Revalidate_v2(
-													licenseId: license.Serial,
+													serial: license.Serial,
 													machineId: machineId,
-													product: environment.ProductName,
+													application: environment.ProductName,
 													version: environment.ApplicationVersion,
-													fiscalName: license.Owner.FiscalName,
-													businessName: license.Owner.BusinessName,
-													cif: license.Owner.Cif,
-													street: license.Owner.Address.Street,
-													city: license.Owner.Address.City,
-													province: license.Owner.Address.Region,
-													zipCode: license.Owner.Address.ZipCode,
-													email: license.Owner.Email,
-													phone: license.Owner.Phone,
-													contact: license.Owner.Contact,
-													web: license.Owner.Web,
-													businessType: license.Owner.BusinessType);
+													customerFiscalName: license.Owner.FiscalName,
+													customerBusinessName: license.Owner.BusinessName,
+													customerCIF: license.Owner.Cif,
+													customerStreet: license.Owner.Address.Street,
+													customerCity: license.Owner.Address.City,
+													customerRegion: license.Owner.Address.Region,
+													customerZipCode: license.Owner.Address.ZipCode,
+													customerEmail: license.Owner.Email,
+													customerPhone: license.Owner.Phone,
+													customerContact: license.Owner.Contact,
+													customerWeb: license.Owner.Web,
+													customerBusinessType: license.Owner.BusinessType);
 												// A successful answer carries new licence XML that
 												// replaces what is stored; any other answer
 												// invalidates the in-memory licence at once.

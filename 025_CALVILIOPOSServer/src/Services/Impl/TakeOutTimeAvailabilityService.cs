@@ -4,9 +4,7 @@ using System.Linq;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Restaurant.Schedule;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Server.DataAccessObjects.Dapper.Sales.Restaurant.Orders;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

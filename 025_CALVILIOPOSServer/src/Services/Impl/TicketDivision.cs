@@ -10,6 +10,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Common.Ordering;
+using TaxTable = CALVILIO.POS.Common.Accounting.TaxTable;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.Extensions;

@@ -24,6 +24,7 @@ using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Company = CALVILIO.POS.Domain.Restaurant.Company;
+using System.Net.Http;
 
 namespace CALVILIO.POS.Server.SmartMenu.Impl;
 

@@ -5,22 +5,8 @@ using System.Threading;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Domain.Exceptions;
-using CALVILIO.Stack.Services;
-using CALVILIO.Stack.Persistence.Criterion;
 using System.Net.Http;
-using CALVILIO.POS.Domain.Products;
-using CALVILIO.POS.Domain.PaymentManagement;
-using CALVILIO.POS.Domain.PriceLists;
-using CALVILIO.POS.ApplicationCore.Configuration;
 using CALVILIO.POS.Server.SmartMenu.DTOs;
-using CALVILIO.POS.Licensing.Service;
-using CALVILIO.POS.ApplicationCore.PriceLists;
-using CALVILIO.POS.Reports.Extensions;
-using CALVILIO.POS.Domain.SaleLocations;
-using CALVILIO.POS.Server.SmartMenu.Impl.Mappers;
-using CALVILIO.POS.ApplicationCore.Products;
-using CALVILIO.POS.ApplicationCore.Products.Queries;
 using CALVILIO.POS.Bus;
 
 namespace CALVILIO.POS.Server.SmartMenu.Impl

@@ -12,7 +12,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.TicketBAI.ApplicationCore;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;

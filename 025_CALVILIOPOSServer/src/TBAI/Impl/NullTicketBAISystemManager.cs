@@ -1,5 +1,3 @@
-using CALVILIO.POS.Bus.Sales.Workplace.DTOs;
-using CALVILIO.POS.Server.Configuration;
 
 namespace CALVILIO.POS.Server.TBAI.Impl
 {

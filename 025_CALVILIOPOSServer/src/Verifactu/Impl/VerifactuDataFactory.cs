@@ -1,4 +1,3 @@
-using FirmaXadesNet.Signature.Parameters;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
@@ -19,6 +18,7 @@ using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using CALVILIO.POS.Server.VerifactuService;
 
 namespace CALVILIO.POS.Server.Verifactu.Impl
 {

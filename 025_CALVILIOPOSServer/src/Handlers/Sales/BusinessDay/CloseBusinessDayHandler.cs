@@ -2,7 +2,6 @@ using System.Linq;
 
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
-using CALVILIO.POS.Domain.Negotiation;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;

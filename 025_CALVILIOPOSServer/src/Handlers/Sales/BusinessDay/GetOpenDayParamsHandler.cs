@@ -15,8 +15,6 @@ using CALVILIO.POS.Licensing;
 using CALVILIO.Common.System;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Server.Services.Temporal;
-using CALVILIO.POS.Common.License;
 
 
 namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Cashdrawer.DTOs;
 using CALVILIO.POS.Bus.Sales.Cashdrawer.Messages;
-using CALVILIO.POS.Common.Entities;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;

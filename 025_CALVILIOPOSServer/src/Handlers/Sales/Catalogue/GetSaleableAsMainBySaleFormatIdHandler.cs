@@ -4,30 +4,20 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Catalogue;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Sales;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Discounts;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Sales;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.POS.Domain.Tickets;
-using CALVILIO.POS.Domain.Tickets.Repositories;
-using CALVILIO.POS.Server.Configuration;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Server.Sales;
 using CALVILIO.POS.Server.Services;
  
 using DomainException = CALVILIO.POS.Common.Exceptions.DomainException;
 using CALVILIO.POS.Domain;
-using CALVILIO.POS.Server.Printing;
-using CALVILIO.POS.Server.Printing.ProductMatrix;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue
 {

@@ -4,18 +4,12 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Catalogue;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Discounts;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Sales;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.POS.Domain.Tickets;
-using CALVILIO.POS.Domain.Tickets.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Server.Sales;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Domain;
 

@@ -5,19 +5,13 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Catalogue;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Sales;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Sales;
 using CALVILIO.POS.Domain.Services;
-using CALVILIO.POS.Domain.Tickets;
-using CALVILIO.POS.Domain.Tickets.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Server.Sales;
 using DomainException = CALVILIO.POS.Common.Exceptions.DomainException;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue

@@ -2,9 +2,7 @@ using System.Linq;
 using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Common;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.Stack.Handlers;
 using CALVILIO.POS.Domain.Repositories;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant

@@ -3,7 +3,6 @@ using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.Stack.Handlers;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Common.Localization;
 

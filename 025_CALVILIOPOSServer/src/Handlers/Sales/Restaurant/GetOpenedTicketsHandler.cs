@@ -3,10 +3,8 @@ using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Server.Common;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.Stack.Handlers;
 using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant

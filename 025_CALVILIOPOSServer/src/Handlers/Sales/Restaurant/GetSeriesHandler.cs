@@ -2,7 +2,6 @@ using System.Linq;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Handlers;
 using CALVILIO.POS.Bus.Sales.Restaurant.Messages; using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Server.Bus;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Domain.Restaurant;

@@ -6,7 +6,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Server.Bus;
 using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant

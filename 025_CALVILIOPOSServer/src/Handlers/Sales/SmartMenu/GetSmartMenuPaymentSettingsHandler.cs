@@ -13,7 +13,6 @@ using CALVILIO.POS.Infrastructure.SmartMenu;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Common.Exceptions;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.SmartMenu;
 using System;

@@ -1,4 +1,3 @@
-using CALVILIO.Common.Patterns.Trace;
 using CALVILIO.POS.Bus.Common.Errors;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;

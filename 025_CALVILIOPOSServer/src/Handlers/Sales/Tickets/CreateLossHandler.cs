@@ -4,8 +4,6 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Services;
-using CALVILIO.POS.Domain.Billing;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.OnlineReservations;

@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
-using CALVILIO.POS.Common.BarcodeEncoder;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Ordering;

@@ -12,14 +12,14 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
     {
         private readonly ISalesOrderDraftRepository draftRepository;
         private readonly IMapper<Domain.Restaurant.SerialNumber, SerialNumberDTO> serialMapper;
-        private readonly IMapper<Common.Restaurant.Address, AddressDTO> addressMapper;
+        private readonly IMapper<POS.Common.Restaurant.Address, AddressDTO> addressMapper;
         private readonly ITicketRepository ticketRepository;
         private readonly IMapper<Domain.Restaurant.PaymentMethod, PaymentMethodDTO> paymentMethodMapper;
 
         public GetSalesOrderDraftHandler(
             ISalesOrderDraftRepository draftRepository,
             IMapper<Domain.Restaurant.SerialNumber, SerialNumberDTO> serialMapper,
-            IMapper<Common.Restaurant.Address, AddressDTO> addressMapper,
+            IMapper<POS.Common.Restaurant.Address, AddressDTO> addressMapper,
             ITicketRepository ticketRepository,
             IMapper<Domain.Restaurant.PaymentMethod, PaymentMethodDTO> paymentMethodMapper)
         {
@@ -100,7 +100,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                                                    : new AddressDTO
                                                          (),
                                              SchedulePreparation = false,
-                                             Type = Common.Ordering.SalesOrderType.None,
+                                             Type = POS.Common.Ordering.SalesOrderType.None,
                                              PreferredPaymentMethod = new PaymentMethodDTO()
                                          }
                        };

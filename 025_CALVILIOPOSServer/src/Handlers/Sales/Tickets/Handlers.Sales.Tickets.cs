@@ -335,7 +335,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             Ticket closingTicket = factory.CloneOpenedWithoutIdentity(newOriginal, false);
 
             //Calculate min required amount by compaing and set table companions
-            decimal companionMinAmount = Common.Ordering.Math.Round(newOriginal.TableCompanions == null ? 0 : newOriginal.MinRequiredAmount / newOriginal.TableCompanions.Value, 3);
+            decimal companionMinAmount = POS.Common.Ordering.Math.Round(newOriginal.TableCompanions == null ? 0 : newOriginal.MinRequiredAmount / newOriginal.TableCompanions.Value, 3);
             // The closing ticket is charged that per-companion share for each companion it takes,
             // so 2 companions at 33.333 require 66.666. Passing null for tableCompanions counts as
             // zero.

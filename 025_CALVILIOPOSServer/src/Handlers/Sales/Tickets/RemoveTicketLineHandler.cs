@@ -3,7 +3,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 {

@@ -5,7 +5,6 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Domain.Common;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;

@@ -1,6 +1,5 @@
 using System;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Bus.Sales.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;

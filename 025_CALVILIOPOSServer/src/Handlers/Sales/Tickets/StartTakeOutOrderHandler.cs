@@ -16,7 +16,7 @@ public class StartTakeOutOrderHandler : AutoCommitMessageHandler<StartTakeOutOrd
   private readonly IPosRepository posRepository;
   private readonly IUserRepository userRepository;
   private readonly IMapper<Ticket, TicketDTO> mapper;
-  private readonly IMapper<AddressDTO, Common.Restaurant.Address> addressMapper;
+  private readonly IMapper<AddressDTO, POS.Common.Restaurant.Address> addressMapper;
   private readonly ISalesOrderDraftRepository salesOrderDraftRepository;
   private readonly IAuditEventDAO audit;
   private readonly ITicketRepository ticketRepository;
@@ -27,7 +27,7 @@ public class StartTakeOutOrderHandler : AutoCommitMessageHandler<StartTakeOutOrd
   public StartTakeOutOrderHandler(IPosRepository posRepository,
     IUserRepository userRepository,
     IMapper<Ticket, TicketDTO> mapper,
-    IMapper<AddressDTO, Common.Restaurant.Address> addressMapper,
+    IMapper<AddressDTO, POS.Common.Restaurant.Address> addressMapper,
     ISalesOrderDraftRepository salesOrderDraftRepository,
     IAuditEventDAO audit,
     ITicketRepository ticketRepository,

@@ -16,11 +16,11 @@ public class UpdateSalesOrderDeliveryAddressHandler : AutoCommitMessageHandler<U
 {
   private readonly ISalesOrderRepository salesOrderRepository;
   private readonly ICustomerRepository customerRepository;
-  private readonly IMapper<AddressDTO, Common.Restaurant.Address> addressMapper;
+  private readonly IMapper<AddressDTO, POS.Common.Restaurant.Address> addressMapper;
   private readonly IAddressLocationCache locationCache;
   private readonly IAuditEventDAO audit;
 
-  public UpdateSalesOrderDeliveryAddressHandler(ISalesOrderRepository salesOrderRepository, ICustomerRepository customerRepository, IMapper<AddressDTO, Common.Restaurant.Address> addressMapper, IAddressLocationCache locationCache, IAuditEventDAO audit)
+  public UpdateSalesOrderDeliveryAddressHandler(ISalesOrderRepository salesOrderRepository, ICustomerRepository customerRepository, IMapper<AddressDTO, POS.Common.Restaurant.Address> addressMapper, IAddressLocationCache locationCache, IAuditEventDAO audit)
   {
     this.salesOrderRepository = salesOrderRepository;
     this.customerRepository = customerRepository;
@@ -34,11 +34,11 @@ public class UpdateSalesOrderDeliveryAddressHandler : AutoCommitMessageHandler<U
     Domain.Ordering.SalesOrder salesOrder = salesOrderRepository.GetById(request.OrderId);
     Customer customer = customerRepository.FindById(salesOrder.Customer.Id);
 
-    Common.Restaurant.Address updatedAddress = addressMapper.Map(request.UpdatedDeliveryAddress);
+    POS.Common.Restaurant.Address updatedAddress = addressMapper.Map(request.UpdatedDeliveryAddress);
 
     // The customer address is updated against the order's old delivery address, so this must run
     // before SetDeliveryAddress replaces it.
-    customer.UpdateAddress(locationCache, salesOrder.DeliveryAddress, updatedAddress, request.Location.ToMaybe().Convert(x => new Common.Restaurant.AddressLocation(x.Latitude, x.Longitude)));
+    customer.UpdateAddress(locationCache, salesOrder.DeliveryAddress, updatedAddress, request.Location.ToMaybe().Convert(x => new POS.Common.Restaurant.AddressLocation(x.Latitude, x.Longitude)));
     salesOrder.SetDeliveryAddress(updatedAddress);
     
     // Marks the customer as modified so the address change is persisted with the commit.

@@ -27,7 +27,7 @@ public class CreateCardProcessorSettingsHandler : AutoCommitMessageHandler<Creat
         var dto = mapper.Map(new SettingsFile()
         {
             Name = string.Empty,
-            Type = Common.Restaurant.SettingsFileType.CardProcessor,
+            Type = POS.Common.Restaurant.SettingsFileType.CardProcessor,
             Content = SettingsFile.CreateSampleCashProcessorSettingsFor(request.ProcessorType)
         });
 

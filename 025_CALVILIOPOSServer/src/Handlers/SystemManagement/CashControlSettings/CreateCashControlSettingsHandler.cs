@@ -27,7 +27,7 @@ public class CreateCashControlSettingsHandler : AutoCommitMessageHandler<CreateC
         SettingsFileForEditionDTO dto = mapper.Map(new SettingsFile()
         {
             Name = string.Empty,
-            Type = Common.Restaurant.SettingsFileType.CashControl,
+            Type = POS.Common.Restaurant.SettingsFileType.CashControl,
             Content = SettingsFile.CreateSampleCashControlSettingsFor(request.MachineType)
         });
 

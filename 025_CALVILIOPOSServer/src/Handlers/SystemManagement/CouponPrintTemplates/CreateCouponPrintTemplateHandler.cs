@@ -8,7 +8,6 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Authorization;
 using CALVILIO.POS.Domain.Security;
 using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Domain.Coupons;

@@ -8,7 +8,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Coupons;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Authorization;
 using CALVILIO.POS.Domain.Security;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponPrintTemplates

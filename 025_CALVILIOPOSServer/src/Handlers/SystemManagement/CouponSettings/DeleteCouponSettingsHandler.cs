@@ -5,10 +5,8 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Server.Common.Exceptions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Authorization;
 using CALVILIO.POS.Domain.Security;
 using CALVILIO.Stack.Persistence;
 

@@ -9,10 +9,8 @@ using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Coupons;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Common.Exceptions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Authorization;
 using CALVILIO.POS.Domain.Security;
 using CALVILIO.Stack.Persistence;
 

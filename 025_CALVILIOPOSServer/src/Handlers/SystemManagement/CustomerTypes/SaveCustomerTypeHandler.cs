@@ -6,7 +6,6 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Audit;
 using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.CustomerTypes

@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Domain.Validation;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using res = CALVILIO.POS.Common.Localization.Res;

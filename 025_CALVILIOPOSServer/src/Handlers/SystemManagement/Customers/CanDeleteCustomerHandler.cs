@@ -5,7 +5,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Validation;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Customers
 {

@@ -4,9 +4,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Audit;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Domain.UpdateQueues;
 using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Customers

@@ -1,7 +1,6 @@
 using System.Linq;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Services;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Mappers;

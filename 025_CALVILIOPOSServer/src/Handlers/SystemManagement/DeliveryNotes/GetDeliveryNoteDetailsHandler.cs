@@ -1,5 +1,4 @@
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Globalization.DTOs;
 using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;

@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenus;
 /// Builds a zip with one QR image per table or room in a sale centre, each linking to the
 /// pay-at-table page for that spot.
 /// </summary>
-public class GenerateScanAndPayQRZipHandler : AbstractMessageHandler<GenerateScanAndPayQRZipRequest>
+public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateScanAndPayQRZipRequest>
 {
     private readonly IDigitalMenuRepository digitalMenuRepository;
     private readonly ISaleCenterRepository saleCenterRepository;

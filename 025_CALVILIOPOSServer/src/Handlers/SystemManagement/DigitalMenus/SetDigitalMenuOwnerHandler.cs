@@ -3,7 +3,6 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Domain.Catalogue.Events;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Handlers.Common;

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using static CALVILIO.POS.Common.Localization.Res;
-using CALVILIO.POS.Domain.Visit;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

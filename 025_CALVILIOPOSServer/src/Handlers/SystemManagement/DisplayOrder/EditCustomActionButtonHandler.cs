@@ -7,7 +7,6 @@ using CALVILIO.POS.Bus.Security;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using static CALVILIO.POS.Common.Localization.Res;
-using CALVILIO.POS.Domain.Visit;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 

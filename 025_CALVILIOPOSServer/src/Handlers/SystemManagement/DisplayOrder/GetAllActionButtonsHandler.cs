@@ -7,7 +7,6 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Display;
-using CALVILIO.POS.Domain.Visit;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System;

@@ -9,7 +9,6 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Security;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Domain.Visit;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 

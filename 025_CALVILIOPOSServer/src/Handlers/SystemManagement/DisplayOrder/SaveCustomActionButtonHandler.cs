@@ -10,7 +10,6 @@ using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Services;
 using System;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.SystemManagement.PosGroups;
 using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder

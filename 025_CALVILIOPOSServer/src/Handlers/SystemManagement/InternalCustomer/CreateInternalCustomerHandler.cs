@@ -11,6 +11,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalCustomer
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Builds a blank edit form for a new internal customer, filled with every warehouse and
     /// customer to pick from. It sets no id, so saving it creates a new record.

@@ -1,16 +1,8 @@
 using System;
 
 using CALVILIO.Stack.Persistence;
-using CALVILIO.POS.Domain.Patrons.Exceptions;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.Cash;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.MenuEngineering;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.ParkingLot;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.Quotes;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.Transit;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.VirtualStore;
-using CALVILIO.POS.Domain.Restaurant.Exceptions.Workers;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;

@@ -4,7 +4,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Menus
     using CALVILIO.POS.Bus.SystemManagement.DTOs;
     using CALVILIO.POS.Bus.SystemManagement.Messages;
     using CALVILIO.POS.Domain.Catalogue;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Mappers;
 

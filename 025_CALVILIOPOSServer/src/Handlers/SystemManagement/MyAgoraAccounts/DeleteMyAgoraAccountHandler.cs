@@ -5,7 +5,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Domain.Security;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
 

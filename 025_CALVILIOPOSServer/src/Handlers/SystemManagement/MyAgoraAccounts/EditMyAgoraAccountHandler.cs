@@ -5,7 +5,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using CALVILIO.POS.Bus.SystemManagement.Messages;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Domain.Restaurant;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Mappers;
 

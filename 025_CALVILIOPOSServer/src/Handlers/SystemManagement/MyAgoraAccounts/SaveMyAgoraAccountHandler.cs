@@ -14,7 +14,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using CALVILIO.POS.Infrastructure.Crypto;
     using CALVILIO.POS.Infrastructure.Proxies;
     using CALVILIO.POS.Infrastructure.System;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
 

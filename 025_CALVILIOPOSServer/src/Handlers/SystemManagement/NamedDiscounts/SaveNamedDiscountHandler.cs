@@ -10,7 +10,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
     using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Domain.Repositories;
     using CALVILIO.POS.Infrastructure.Localization;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
 
@@ -66,14 +65,14 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
         {
             // In cash mode the value is kept as entered; otherwise it is a percentage stored as a
             // fraction, so 15 becomes 0.15.
-            var ratePercentage = dto.Mode == Common.Restaurant.DiscountMode.CashDiscountRate ? dto.PercentageOrCash : dto.PercentageOrCash / 100;
+            var ratePercentage = dto.Mode == POS.Common.Restaurant.DiscountMode.CashDiscountRate ? dto.PercentageOrCash : dto.PercentageOrCash / 100;
             // A missing Id creates a new discount; the fields below are reassigned either way, so
             // an edit and a creation end in the same state.
             var discount = this.discountRepository.FindById(dto.Id) ?? new Domain.Security.NamedDiscount(
                                dto.Name.DefaultValue,
                                dto.Code,
                                ratePercentage,
-                               new Domain.Security.CustomPermission(dto.Name.DefaultValue.Trim(), Common.Restaurant.CustomPermissionApplicationType.ApproveCustomPermissionMenu),
+                               new Domain.Security.CustomPermission(dto.Name.DefaultValue.Trim(), POS.Common.Restaurant.CustomPermissionApplicationType.ApproveCustomPermissionMenu),
                                dto.Type,
                                dto.Mode);
             discount.Name = dto.Name.DefaultValue.Trim();
@@ -81,7 +80,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
 
             // The permission name is rebuilt from the trimmed discount name on every save, so a
             // rename also renames the permission.
-            var permissionName = dto.Type == Common.Restaurant.NamedDiscountType.Ticket
+            var permissionName = dto.Type == POS.Common.Restaurant.NamedDiscountType.Ticket
                                      ? Localize.Text(Msg.MSG_TICKET_DISCOUNT_PERMISSION_NAME, discount.Name)
                                      : Localize.Text(Msg.MSG_TICKET_LINE_DISCOUNT_PERMISSION_NAME, discount.Name);
             discount.Permission.Name = permissionName;

@@ -10,7 +10,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
     using static CALVILIO.POS.Common.Localization.Res;
     using CALVILIO.POS.Common.Restaurant;
     using CALVILIO.POS.Domain.Repositories;
-    using CALVILIO.POS.Server.Handlers.Authentication;
     using CALVILIO.POS.Server.Handlers.Common;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Messages.Server;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;

@@ -1,6 +1,5 @@
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Messages.Server;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Repositories;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Messages.Server;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common;

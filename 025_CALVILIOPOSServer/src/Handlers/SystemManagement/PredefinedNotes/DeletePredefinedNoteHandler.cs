@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
 
             // Recorded after the delete, so only completed removals are audited.
             auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PredefinedNoteDeleted, message)
-                .Text(Common.Localization.Res.Msg.MSG_PREDEFINED_NOTE_DELETED, Audit.String(predefinedNote)));
+                .Text(POS.Common.Localization.Res.Msg.MSG_PREDEFINED_NOTE_DELETED, Audit.String(predefinedNote)));
 
             return new DeletePredefinedNoteResponse();
         }

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
 
             // The audit entry is written after the name is updated, so it records the final state.
             auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PreparationOrderSaved, request)
-                .Text(Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_SAVED, Audit.String(preparationType))
+                .Text(POS.Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_SAVED, Audit.String(preparationType))
                 .Details(Audit.Details(preparationType)));
 
             return new SavePreparationOrderResponse();

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
                 messages.Add(new NotificationMessageDTO
                 {
                     PropertyName = "Name",
-                    MessageText = Localize.Text(Common.Localization.Res.Msg.MSG_NAME_MUST_NOT_BE_EMPTY)
+                    MessageText = Localize.Text(POS.Common.Localization.Res.Msg.MSG_NAME_MUST_NOT_BE_EMPTY)
                 });
             }
 
@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
                 messages.Add(new NotificationMessageDTO
                 {
                     PropertyName = "Name",
-                    MessageText = Localize.Text(Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_NAME_MUST_BE_UNIQUE)
+                    MessageText = Localize.Text(POS.Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_NAME_MUST_BE_UNIQUE)
                 });
             }
         }
@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
                 messages.Add(new NotificationMessageDTO
                 {
                     PropertyName = "Priority",
-                    MessageText = Localize.Text(Common.Localization.Res.Msg.MSG_PREPARATION_PRIORITY_MUST_BE_GREATER_THAN_ZERO)
+                    MessageText = Localize.Text(POS.Common.Localization.Res.Msg.MSG_PREPARATION_PRIORITY_MUST_BE_GREATER_THAN_ZERO)
                 });
             }
         }

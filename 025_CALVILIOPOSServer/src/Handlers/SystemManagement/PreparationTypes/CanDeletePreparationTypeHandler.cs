@@ -2,6 +2,7 @@ using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using System.Linq;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 

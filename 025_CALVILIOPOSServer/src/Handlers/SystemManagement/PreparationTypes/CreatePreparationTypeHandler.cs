@@ -3,6 +3,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Server.Mappers;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 /// <summary>

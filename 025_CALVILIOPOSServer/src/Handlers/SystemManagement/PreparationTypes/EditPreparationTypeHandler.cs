@@ -4,6 +4,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 /// <summary>

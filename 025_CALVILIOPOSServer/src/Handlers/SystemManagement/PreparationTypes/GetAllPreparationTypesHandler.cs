@@ -6,6 +6,7 @@ using CALVILIO.POS.Server.Mappers;
 using System.Linq;
 using System.Collections.Generic;
 using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 

@@ -8,6 +8,7 @@ using CALVILIO.POS.Server.Services;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 using System;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 /// <summary>

@@ -7,6 +7,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 

@@ -7,6 +7,7 @@ using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using System.Linq;
+using CALVILIO.POS.Bus.Common.Messages;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceListSchedule;
 

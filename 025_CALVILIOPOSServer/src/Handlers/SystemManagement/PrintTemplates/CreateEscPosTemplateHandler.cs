@@ -2,7 +2,6 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Printing.EscPos;
-using CALVILIO.POS.Infrastructure.Persistence;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;

@@ -9,7 +9,6 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Printing;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Infrastructure.Persistence;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

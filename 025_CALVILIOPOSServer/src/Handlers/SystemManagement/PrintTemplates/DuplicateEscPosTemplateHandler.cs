@@ -5,7 +5,6 @@ using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Infrastructure.Persistence;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;

@@ -6,7 +6,6 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Printing.Rdl;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Extensions;
-using CALVILIO.POS.Infrastructure.Persistence;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.Stack.Persistence;

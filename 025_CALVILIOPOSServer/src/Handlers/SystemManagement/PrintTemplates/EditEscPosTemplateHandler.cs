@@ -3,7 +3,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Infrastructure.Persistence;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;

@@ -5,7 +5,6 @@ using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Security;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 {

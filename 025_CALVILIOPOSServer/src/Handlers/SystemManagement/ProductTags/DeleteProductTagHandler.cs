@@ -5,8 +5,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Security;
-using CALVILIO.POS.Server.Services.Security.Auditory;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 {

@@ -7,7 +7,6 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Security;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 {

@@ -6,7 +6,6 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Security;
 using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products

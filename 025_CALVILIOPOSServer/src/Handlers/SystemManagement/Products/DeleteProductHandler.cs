@@ -6,7 +6,6 @@ using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Security;
-using CALVILIO.POS.Domain.Transfers;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;

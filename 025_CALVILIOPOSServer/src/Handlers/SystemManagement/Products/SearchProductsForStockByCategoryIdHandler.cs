@@ -1,6 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
-using CALVILIO.POS.Domain.Entities;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

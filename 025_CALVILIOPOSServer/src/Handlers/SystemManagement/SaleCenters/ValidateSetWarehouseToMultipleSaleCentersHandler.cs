@@ -8,7 +8,6 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Security;
 using System.Linq;
 using System.Collections.Generic;
 using CALVILIO.POS.Server.Extensions;

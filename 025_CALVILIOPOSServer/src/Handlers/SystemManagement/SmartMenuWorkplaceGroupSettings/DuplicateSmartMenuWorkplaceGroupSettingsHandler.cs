@@ -8,6 +8,7 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupSettings;
+    using SmartMenuWorkplaceGroupSettings = CALVILIO.POS.Domain.Restaurant.SmartMenuWorkplaceGroupSettings;
 using PosGroup = CALVILIO.POS.Domain.Restaurant.PosGroup;
 
 /// <summary>

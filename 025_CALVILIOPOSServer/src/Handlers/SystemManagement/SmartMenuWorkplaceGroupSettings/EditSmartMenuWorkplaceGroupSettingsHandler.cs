@@ -7,6 +7,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupSettings;
+    using SmartMenuWorkplaceGroupSettings = CALVILIO.POS.Domain.Restaurant.SmartMenuWorkplaceGroupSettings;
 
 /// <summary>
 /// Loads one settings entry by Id and maps it to the edit DTO; nothing is modified.

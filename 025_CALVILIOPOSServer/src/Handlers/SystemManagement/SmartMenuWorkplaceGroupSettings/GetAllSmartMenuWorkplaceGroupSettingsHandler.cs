@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Mappers;
 
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupSettings;
+    using SmartMenuWorkplaceGroupSettings = CALVILIO.POS.Domain.Restaurant.SmartMenuWorkplaceGroupSettings;
 using PosGroup = CALVILIO.POS.Domain.Restaurant.PosGroup;
 
 /// <summary>

@@ -7,7 +7,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Simple;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
 {

@@ -11,7 +11,6 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Simple;
 using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SystemsOfMeasurement

@@ -10,7 +10,6 @@ using CALVILIO.POS.Server.Services;
 using NHibernate.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Persistence.NHibernate;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles;
 

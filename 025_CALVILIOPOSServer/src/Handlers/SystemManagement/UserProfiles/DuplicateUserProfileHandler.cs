@@ -7,7 +7,6 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Persistence.NHibernate;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles;
 

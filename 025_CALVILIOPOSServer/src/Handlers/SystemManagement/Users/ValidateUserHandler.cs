@@ -9,7 +9,6 @@ using CALVILIO.POS.Domain.Security;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.Stack.Persistence;
-using CALVILIO.Stack.Persistence.NHibernate;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,6 +10,7 @@ using CollectionExtensions = CALVILIO.Common.Extensions.CollectionExtensions;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Returns an edit form filled from an existing warehouse but not saved, so the client can save
     /// it as a new one.

@@ -8,6 +8,7 @@ using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Loads one warehouse by id and returns it in the edit form shape; nothing is changed.
     /// </summary>

@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Lists every warehouse without filtering by user or terminal.
     /// </summary>

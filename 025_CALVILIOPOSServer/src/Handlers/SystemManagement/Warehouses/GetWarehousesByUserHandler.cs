@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Services;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Lists the warehouses the sending user can see.
     /// </summary>

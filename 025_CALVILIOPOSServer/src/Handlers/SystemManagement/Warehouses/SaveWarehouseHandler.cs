@@ -13,6 +13,7 @@ using CALVILIO.POS.Server.Services;
  
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Creates or updates a warehouse from the edit form, then records an audit entry with its
     /// details.

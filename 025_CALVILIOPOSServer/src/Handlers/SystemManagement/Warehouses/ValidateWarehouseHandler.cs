@@ -17,6 +17,7 @@ using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
+    using Warehouse = CALVILIO.POS.Domain.Warehouse.Warehouse;
     /// <summary>
     /// Checks a warehouse edit before it is saved and returns every problem found as notification
     /// messages keyed by property name; it never changes any warehouse.

@@ -1,14 +1,11 @@
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Security;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Bus.Security;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Common.Attributes;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.I18n;
 using CALVILIO.POS.Common.Localization;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces;

@@ -1,12 +1,10 @@
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Security;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Common.Attributes;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces;

@@ -4,7 +4,6 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Server.Handlers.Common.Attributes;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces;

@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Common.Attributes;
 using CALVILIO.POS.Server.Mappers;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces;

@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Handlers.Common.Attributes;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 

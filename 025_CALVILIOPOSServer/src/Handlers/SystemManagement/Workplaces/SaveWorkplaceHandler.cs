@@ -3,7 +3,6 @@ using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Workplaces;
 using CALVILIO.POS.Bus.Mailing.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Security.DTOs;
@@ -30,6 +29,7 @@ using CALVILIO.Stack.Persistence;
 using AuditEvent = CALVILIO.POS.Server.Services.Audit;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces {
+    using Vat = CALVILIO.POS.Domain.Accounting.Vat;
     using Address = CALVILIO.POS.Common.Restaurant.Address;
 
     /// <summary>

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
 
             auditory.Register(Audit
                 .Event(AuditEventType.ProductionDelete, request)
-                .Text(Common.Localization.Res.Msg.MSG_PRODUCTION_DELETED, Audit.String(production))
+                .Text(POS.Common.Localization.Res.Msg.MSG_PRODUCTION_DELETED, Audit.String(production))
             );
 
             return new DeleteProductionResponse();

@@ -2,12 +2,9 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Infrastructure.Bus;
 using CALVILIO.POS.Infrastructure.Localization;
 
-using CALVILIO.POS.Reports.Headers;
 using CALVILIO.POS.Server.Handlers.Common;
-using CALVILIO.POS.Server.Reports;
 using CALVILIO.POS.Reports;
 using CALVILIO.POS.Server.Services;
 

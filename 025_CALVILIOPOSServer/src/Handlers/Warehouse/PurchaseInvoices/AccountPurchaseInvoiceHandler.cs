@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Infrastructure.DataAccess;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

@@ -1,7 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Infrastructure.DataAccess;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 

@@ -6,7 +6,6 @@ using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Reports;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Reports;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 {

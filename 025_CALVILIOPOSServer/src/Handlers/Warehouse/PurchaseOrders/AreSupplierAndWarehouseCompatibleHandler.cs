@@ -1,8 +1,8 @@
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
-using CALVILIO.POS.Configuration;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Handlers.Common.Attributes;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {

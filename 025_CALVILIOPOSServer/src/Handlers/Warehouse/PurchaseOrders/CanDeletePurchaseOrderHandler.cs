@@ -2,9 +2,9 @@ using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Configuration;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Server.Handlers.Common.Attributes;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {

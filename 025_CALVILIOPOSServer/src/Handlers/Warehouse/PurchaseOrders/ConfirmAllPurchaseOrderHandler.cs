@@ -9,7 +9,6 @@ using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Configuration;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Localization;
@@ -20,6 +19,7 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.Common.Extensions;
 using CALVILIO.Stack.Persistence;
 using log4net;
+using CALVILIO.POS.Server.Handlers.Common.Attributes;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {

@@ -3,12 +3,12 @@ using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Configuration;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
+using CALVILIO.POS.Server.Handlers.Common.Attributes;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {

@@ -7,10 +7,7 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
-using CALVILIO.POS.Bus.Harware.DTOs;
-using CALVILIO.POS.Domain.Configuration.Wrappers;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Server.Handlers.DocumentsReportModels.Purchases;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders

@@ -4,7 +4,6 @@ using CALVILIO.POS.Bus.Warehouse.Messages;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Configuration.Wrappers;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;

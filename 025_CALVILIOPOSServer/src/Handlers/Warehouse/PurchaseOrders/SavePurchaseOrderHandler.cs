@@ -7,7 +7,6 @@ using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Infrastructure.DataAccess;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;

@@ -2,10 +2,8 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.Reports.Met;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Localization;
-using CALVILIO.POS.Reports.Warehouse.Reports;
 using CALVILIO.POS.Server.Handlers.Common;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges;

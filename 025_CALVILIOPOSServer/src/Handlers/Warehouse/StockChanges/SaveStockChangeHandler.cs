@@ -6,7 +6,6 @@ using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Warehouse;
-using CALVILIO.POS.Configuration;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
@@ -14,6 +13,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Common.Extensions;
 using CALVILIO.Stack.Persistence;
+using CALVILIO.POS.Server.Handlers.Common.Attributes;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 {

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Server.VerifactuService;
 namespace Server.TicketBai.SuministroInformacion {
     using System.Xml.Serialization;
     using System.Diagnostics;

@@ -1,0 +1,9 @@
+namespace CALVILIO.POS.Server.SmartMenu
+{
+    /// <summary>
+    /// Payload of an operation response.
+    /// </summary>
+    public interface IResponsePayload
+    {
+    }
+}
