@@ -316,10 +316,13 @@ namespace Microsoft.Data.SqlClient
 
         private static bool StartsNewStatement(List<Tok> stmt, Tok tok)
         {
-            if (alwaysNewStatement.Contains(tok.Text))
-                return true;
             var first = stmt.First(x => x.Significant);
             var previous = stmt.LastOrDefault(x => x.Significant);
+            // DROP TABLE / VIEW IF EXISTS ..., ALTER TABLE t DROP COLUMN IF EXISTS ...: the IF is the statement's own
+            if (tok.Is("if") && new[] { "table", "view", "index", "sequence", "column", "constraint" }.Any(previous.Is))
+                return false;
+            if (alwaysNewStatement.Contains(tok.Text))
+                return true;
             if (previous != null && (previous.Is("on") || previous.Is("for") || previous.Is("then") || previous.Is("instead") || previous.Is("of") || previous.Is("not")))
                 return false;
             if (tok.Is("insert") || tok.Is("update") || tok.Is("delete") || tok.Is("truncate") || tok.Is("merge"))
@@ -328,8 +331,8 @@ namespace Microsoft.Data.SqlClient
                 return !(first.Is("create") || first.Is("alter"));
             if (tok.Is("select"))
             {
-                // a second query at the outer level, unless joined by UNION / EXCEPT / INTERSECT
-                if (previous.Is("union") || previous.Is("all") || previous.Is("except") || previous.Is("intersect") || previous.IsSym("("))
+                // a second query at the outer level, unless joined by UNION / EXCEPT / INTERSECT or after AS (create view v as select ...)
+                if (previous.Is("union") || previous.Is("all") || previous.Is("except") || previous.Is("intersect") || previous.IsSym("(") || previous.Is("as"))
                     return false;
                 var depth = 0;
                 var outerSelect = false;
@@ -803,6 +806,8 @@ namespace Microsoft.Data.SqlClient
                     case TokKind.String:
                         if (ctx.FoldNameLiterals && PrecededByNameComparison(output))
                             output.Add(new Tok(TokKind.String, tok.Text.ToLowerInvariant()));
+                        else if (output.LastOrDefault(x => x.Significant)?.Is("as") ?? false) // a column alias "x as 'Name'"
+                            output.Add(new Tok(TokKind.QuotedId, Quote(tok.Text.Substring(1, tok.Text.Length - 2).Replace("''", "'").ToLowerInvariant())));
                         else
                             output.Add(tok);
                         continue;
