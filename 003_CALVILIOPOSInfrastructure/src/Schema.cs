@@ -1,8 +1,13 @@
 namespace CALVILIO.POS.Schema
 {
     // Names of the tables and columns exchanged with the hub, as the data sets carry them. The
-    // upgrades and downgrades of those data sets name them through nameof, so a name is written
-    // once here.
+    // upgrades and downgrades of those data sets, and the database migrations, name them through
+    // nameof, so a name is written once here.
+
+    public static class Category
+    {
+        public const string ShowInMenuConfiguration = nameof(ShowInMenuConfiguration);
+    }
 
     public static class Color
     {
@@ -26,14 +31,56 @@ namespace CALVILIO.POS.Schema
     {
     }
 
+    public static class DisplayPreparation
+    {
+        public const string PosId = nameof(PosId);
+        public const string PreparationOrderId = nameof(PreparationOrderId);
+        public const string TicketId = nameof(TicketId);
+        public const string UserId = nameof(UserId);
+    }
+
+    public static class DisplayPreparationItem
+    {
+        public const string DisplayPreparationId = nameof(DisplayPreparationId);
+        public const string PreparationTypeId = nameof(PreparationTypeId);
+    }
+
+    public static class DisplayPreparationItemAddin
+    {
+        public const string DisplayPreparationItemId = nameof(DisplayPreparationItemId);
+    }
+
     public static class DisplayProfile
     {
     }
 
+    public static class Family
+    {
+        public const string ShowInMenuConfiguration = nameof(ShowInMenuConfiguration);
+    }
+
+    public static class HubComms
+    {
+        public const string LinkedMachineId = nameof(LinkedMachineId);
+    }
+
     public static class KitchenDisplay
     {
+        public const string DisplayOrder = nameof(DisplayOrder);
         public const string PrintMode = nameof(PrintMode);
         public const string PrintOnComplete = nameof(PrintOnComplete);
+    }
+
+    public static class KitchenDisplayPointOfSale
+    {
+        public const string KitchenDisplayId = nameof(KitchenDisplayId);
+        public const string PosId = nameof(PosId);
+    }
+
+    public static class KitchenDisplayPreparationType
+    {
+        public const string KitchenDisplayId = nameof(KitchenDisplayId);
+        public const string PreparationTypeId = nameof(PreparationTypeId);
     }
 
     public static class LineCancellationReason
@@ -56,6 +103,16 @@ namespace CALVILIO.POS.Schema
         public const string SearchMode = nameof(SearchMode);
         public const string ShowTicketPreviewBeforePrint = nameof(ShowTicketPreviewBeforePrint);
         public const string Type = nameof(Type);
+    }
+
+    public static class PreparationOrder
+    {
+        public const string CanBeRequested = nameof(CanBeRequested);
+    }
+
+    public static class PreparationType
+    {
+        public const string ShowInKitchenDisplays = nameof(ShowInKitchenDisplays);
     }
 
     public static class PrintTemplate
@@ -108,6 +165,10 @@ namespace CALVILIO.POS.Schema
         public const string CustomerDocumentNumber = nameof(CustomerDocumentNumber);
     }
 
+    public static class Serie
+    {
+    }
+
     public static class Size
     {
     }
@@ -121,8 +182,10 @@ namespace CALVILIO.POS.Schema
 
     public static class Ticket
     {
+        public const string HasAnyPreparation = nameof(HasAnyPreparation);
         public const string MinRequiredAmount = nameof(MinRequiredAmount);
         public const string MinTableCompanionAmount = nameof(MinTableCompanionAmount);
+        public const string PreparationsReady = nameof(PreparationsReady);
         public const string TableCompanions = nameof(TableCompanions);
     }
 
@@ -146,11 +209,20 @@ namespace CALVILIO.POS.Schema
 
     public static class Warehouse
     {
+        public const string Cif = nameof(Cif);
+        public const string FiscalName = nameof(FiscalName);
         public const string ProductionCostPricePolicy = nameof(ProductionCostPricePolicy);
+        public const string UseFiscalInfoInDocuments = nameof(UseFiscalInfoInDocuments);
+    }
+
+    public static class WebAdmin
+    {
+        public const string LogoImageData = nameof(LogoImageData);
     }
 
     public static class Workplace
     {
+        public const string CanCreateDocumentsInWebAdmin = nameof(CanCreateDocumentsInWebAdmin);
         public const string FixedTipApplyTo = nameof(FixedTipApplyTo);
         public const string FixedTipIgnoreTicketDiscounts = nameof(FixedTipIgnoreTicketDiscounts);
         public const string FixedTipRate = nameof(FixedTipRate);
@@ -164,5 +236,16 @@ namespace CALVILIO.POS.Schema
         public const string TipIgnoreTicketDiscounts = nameof(TipIgnoreTicketDiscounts);
         public const string TipRate = nameof(TipRate);
         public const string TipVatId = nameof(TipVatId);
+        public const string WebBasicInvoiceSerieId = nameof(WebBasicInvoiceSerieId);
+        public const string WebBasicRefundSerieId = nameof(WebBasicRefundSerieId);
+        public const string WebDeliveryNoteSerieId = nameof(WebDeliveryNoteSerieId);
+        public const string WebStandardInvoiceSerieId = nameof(WebStandardInvoiceSerieId);
+        public const string WebStandardRefundSerieId = nameof(WebStandardRefundSerieId);
+    }
+
+    public static class WorkplaceAdditionalSeries
+    {
+        public const string SerieId = nameof(SerieId);
+        public const string WorkplaceId = nameof(WorkplaceId);
     }
 }

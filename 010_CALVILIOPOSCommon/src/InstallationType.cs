@@ -11,6 +11,12 @@ namespace CALVILIO.POS.Common
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_INSTALLATION_TYPE_HUB_CLIENT")]
         HubClient,
         [CALVILIO.POS.Common.Localization.LocalizableDescription("ENUM_INSTALLATION_TYPE_STANDALONE")]
-        Standalone
+        Standalone,
+
+        // Kinds that older database migrations test for.
+        Bar,
+        POS,
+        Stockless,
+        Server
     }
 }

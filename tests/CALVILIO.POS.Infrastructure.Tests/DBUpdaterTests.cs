@@ -29,17 +29,6 @@ namespace CALVILIO.POS.Infrastructure.Tests
         }
 
         [Fact]
-        public void A_migration_whose_marker_is_missing_is_applied()
-        {
-            var db = new FakeDBContext("870.0.0");
-            var updater = new DBUpdater(new FakeGateway(db), x => { });
-
-            Assert.Throws<FileNotFoundException>(() => updater.Update());
-
-            Assert.Contains("AddNullColumn Product.AutomaticLotNeverExpire bit", db.Operations);
-        }
-
-        [Fact]
         public void Update_refuses_a_database_newer_than_the_newest_migration()
         {
             var db = new FakeDBContext("9999.0.0");

@@ -31,13 +31,13 @@ public class CardTransactionPrintDataFactory : ICardTransactionPrintDataFactory
     {
         // Sales orders and delivery notes always hide the earlier prepayments and are filtered by
         // their own date.
-        var documentPayments = DocumentPrintData.GetLastPayments(saleOrder.Payments.ToArray(), saleOrder.Date, showAllPrepayments: false);
+        var documentPayments = DocumentPrintData.GetLastPayments(saleOrder.Payments.ToArray(), saleOrder.Date, false);
         return CreateFor(documentPayments, template);
     }
 
     public string[] CreateFor(DeliveryNote note, PrintTemplate template)
     {
-        var documentPayments = DocumentPrintData.GetLastPayments(note.Payments.ToArray(), note.CreationDate, showAllPrepayments: false);
+        var documentPayments = DocumentPrintData.GetLastPayments(note.Payments.ToArray(), note.CreationDate, false);
         return CreateFor(documentPayments, template);
     }
 

@@ -32,8 +32,8 @@ public class TransactionMetadata
     public bool IsReferencedRefund()
     {
         return !String.IsNullOrEmpty(this.RelatedTransactionXmlDetails) &&
-               (this.Type.Contains(TransactionType.Refund.ToString()) ||
-                this.Type.Contains(TransactionType.Cancel.ToString()));
+               (this.Type.Contains(TransactionType.REFUND) ||
+                this.Type.Contains("Cancel"));
     }
     /// <summary>
     /// The comparison is exact against the enum member name, so "RefundSalesOrder" matches and

@@ -376,7 +376,7 @@ namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors
                         "(Restaurant: {0}, Url: {1})", settings.EveveLocalId, settings.EveveBaseUrl);
                     return sb.ToString();
                 }
-                case OnlineReservationType.Resto:
+                case OnlineReservationType.Restoo:
                 {
                     var sb = new StringBuilder();
                     sb.Append(" ").AppendFormat(

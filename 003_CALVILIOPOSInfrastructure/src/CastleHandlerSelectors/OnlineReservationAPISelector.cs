@@ -34,7 +34,7 @@ public class OnlineReservationAPISelector : IHandlerSelector
     {
         // When no reservation type is configured, returning null leaves Castle to pick the handler
         // by its default rule.
-        if (this.reservationType == OnlineReservationType.Undefined) { return null; }
+        if (this.reservationType == OnlineReservationType.None) { return null; }
 
         // Matching is by substring of the implementation's class name, so a class must contain the
         // enum member's name, and the first match in registration order wins.

@@ -1,4 +1,4 @@
-using CALVILIO.POS.Infrastructure.Configuration.Impl;
+using CALVILIO.POS.Infrastructure.Backup;
 
 namespace CALVILIO.POS.Infrastructure.Configuration
 {

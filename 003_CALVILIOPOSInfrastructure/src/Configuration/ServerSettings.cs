@@ -248,9 +248,22 @@ namespace CALVILIO.POS.Infrastructure.Configuration
         /// Address of the control server that the Zapper account and operations are sent to.
         /// </summary>
         public string ZapperControlUrl { get; set; }
+        public bool EnableZapperModule { get; set; }
+        public string ZapperApiUrl { get; set; }
+        public string ZapperMerchandId { get; set; }
+        public string ZapperSiteId { get; set; }
         public int SmartMenuPaymentPort { get; set; }
         public SmartMenuPaymentEnvironment SmartMenuPaymentEnvironment { get; set; }
         public bool EnableEmailingModule { get; set; }
+        /// <summary>
+        /// The sender address and the SMTP server that the emailing module sends through.
+        /// </summary>
+        public string EmailAddress { get; set; }
+        public string SmtpHost { get; set; }
+        public int SmtpPort { get; set; }
+        public string SmtpUser { get; set; }
+        public string SmtpPassword { get; set; }
+        public bool SmtpEnableSsl { get; set; }
         public bool EnableDeliveryModule { get; set; }
         public bool EnableSmartMenuModule { get; set; }
         public bool EnableCashControlModule { get; set; }

@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Infrastructure.Extensions
         /// </summary>
         public static string ToXmlString(this XDocument xDocument)
         {
-            using (var stringWriter = new System.IO.StringWriter())
+            using (var stringWriter = new global::System.IO.StringWriter())
             using (var xmlTextWriter = new XmlTextWriter(stringWriter))
             {
                 xDocument.Save(xmlTextWriter);

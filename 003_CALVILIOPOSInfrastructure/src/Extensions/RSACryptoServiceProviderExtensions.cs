@@ -22,9 +22,9 @@ namespace CALVILIO.POS.Infrastructure.Extensions
 
                 var result = new byte[encryptedKey.Length + aes.IV.Length + encryptedData.Length];
 
-                System.Buffer.BlockCopy(encryptedKey, 0, result, 0, encryptedKey.Length);
-                System.Buffer.BlockCopy(aes.IV, 0, result, encryptedKey.Length, aes.IV.Length);
-                System.Buffer.BlockCopy(encryptedData, 0, result, encryptedKey.Length + aes.IV.Length, encryptedData.Length);
+                global::System.Buffer.BlockCopy(encryptedKey, 0, result, 0, encryptedKey.Length);
+                global::System.Buffer.BlockCopy(aes.IV, 0, result, encryptedKey.Length, aes.IV.Length);
+                global::System.Buffer.BlockCopy(encryptedData, 0, result, encryptedKey.Length + aes.IV.Length, encryptedData.Length);
 
                 return result;
             }
@@ -41,13 +41,13 @@ namespace CALVILIO.POS.Infrastructure.Extensions
             // Key size in bytes, e.g. 2048 bits >> 3 = 256 bytes of wrapped key.
             int bitSize = (rsa.KeySize >> 3);
             byte[] key = new byte[bitSize];
-            System.Buffer.BlockCopy(value, 0, key, 0, key.Length);
+            global::System.Buffer.BlockCopy(value, 0, key, 0, key.Length);
             byte[] unprotectedKey = new RSAPKCS1KeyExchangeDeformatter(rsa).DecryptKeyExchange(key);
 
             // Only the IV length comes from this fresh Aes instance; its value is read from the
             // input.
             byte[] iv = new byte[aes.IV.Length];
-            System.Buffer.BlockCopy(value, key.Length, iv, 0, iv.Length);
+            global::System.Buffer.BlockCopy(value, key.Length, iv, 0, iv.Length);
 
             return aes
                 .CreateDecryptor(unprotectedKey, iv)

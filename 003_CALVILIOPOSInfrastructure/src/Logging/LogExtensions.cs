@@ -69,7 +69,7 @@ public static class LogExtensions
 
         int worker;
         int io;
-        System.Threading.ThreadPool.GetMinThreads(out worker, out io);
+        global::System.Threading.ThreadPool.GetMinThreads(out worker, out io);
         Add(sb, "ThreadPoolMinWorkerThreads", worker);
         Add(sb, "ThreadPoolMinCompletionThreads", io);
         log.Info(sb.ToString());

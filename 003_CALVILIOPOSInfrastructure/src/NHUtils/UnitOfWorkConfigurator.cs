@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using CALVILIO.Stack.Persistence;
@@ -11,7 +12,7 @@ namespace CALVILIO.POS.Infrastructure.NHUtils;
 
 public partial class UnitOfWorkConfigurator
 {
-    public void Configure(string nhibernateConfigurationFile, IPostLoadEventListener[] postLoadListeners)
+    public void Configure(string nhibernateConfigurationFile, params IPostLoadEventListener[] postLoadListeners)
     {
         NHibernate.Cfg.Configuration cfg = new NHibernate.Cfg.Configuration();
 
@@ -34,6 +35,24 @@ public partial class UnitOfWorkConfigurator
         cfg.AddAssembly("CALVILIO.POS.Persistence");
 
         Configure(cfg, postLoadListeners);
+    }
+
+    /// <summary>
+    /// Adds the given post-load listeners, the identity-insert listener and the offer strategy
+    /// listener to the configuration, then hands the session factory to the unit of work.
+    /// </summary>
+    public void Configure(NHibernate.Cfg.Configuration cfg, params IPostLoadEventListener[] postLoadListeners)
+    {
+        EnsureConnectionStringPersistsSecurityInfo(cfg);
+
+        var listeners = cfg.EventListeners;
+        listeners.PostLoadEventListeners = listeners.PostLoadEventListeners.Concat(postLoadListeners).ToArray();
+        listeners.PreInsertEventListeners = listeners.PreInsertEventListeners.Concat(new IPreInsertEventListener[] { new EnableIdentityInsertIfRequiredListener() }).ToArray();
+        var offerListener = new PostCommitUpdateAndDeleteOfferListener();
+        listeners.PostCommitUpdateEventListeners = listeners.PostCommitUpdateEventListeners.Concat(new IPostUpdateEventListener[] { offerListener }).ToArray();
+        listeners.PostCommitDeleteEventListeners = listeners.PostCommitDeleteEventListeners.Concat(new IPostDeleteEventListener[] { offerListener }).ToArray();
+
+        UnitOfWork.Initialize(cfg.BuildSessionFactory());
     }
 
     /// <summary>

@@ -521,7 +521,7 @@ namespace CALVILIO.POS.Infrastructure.Printing
         {
             //tenemos el valor en hexadecimal en strByte
             byte value;
-            if (!byte.TryParse(strByte, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture, out value))
+            if (!byte.TryParse(strByte, global::System.Globalization.NumberStyles.HexNumber, global::System.Globalization.CultureInfo.CurrentCulture, out value))
             {
                 throw new ArgumentException(string.Format("Formato de etiqueta raw incorrecto. Si el byte empieza por 0x, su valor debe ser en hexadecimal y se ha encontrado {0}", strByte));
             }

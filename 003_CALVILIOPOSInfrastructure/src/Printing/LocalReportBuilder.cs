@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Infrastructure.Extensions;
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Infrastructure.Printing
 {
@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Infrastructure.Printing
 
             using (var stream = new MemoryStream())
             {
-                using (var xmlTextWriter = new XmlTextWriter(stream, System.Text.Encoding.UTF8))
+                using (var xmlTextWriter = new XmlTextWriter(stream, global::System.Text.Encoding.UTF8))
                 {
                     body.Save(xmlTextWriter);
 

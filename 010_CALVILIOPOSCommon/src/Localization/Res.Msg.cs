@@ -49,6 +49,12 @@ public static partial class Res
         public static readonly LocalizableString MSG_ADJUST_INGREDIENTS = L(nameof(MSG_ADJUST_INGREDIENTS), "Ajustar ingredientes: {0}");
         public static readonly LocalizableString MSG_ADMIN_PRIVILIGES_ARE_REQUIRED_TO_EXECUTE_WIZARD = L(nameof(MSG_ADMIN_PRIVILIGES_ARE_REQUIRED_TO_EXECUTE_WIZARD), "Se necesitan privilegios de administrador para ejecutar el asistente");
         public static readonly LocalizableString MSG_ADMIN_PROFILE = L(nameof(MSG_ADMIN_PROFILE), "Perfil de administrador");
+        public static readonly LocalizableString MSG_ADYEN_DETAILS_LABEL = L(nameof(MSG_ADYEN_DETAILS_LABEL), "Detalles");
+        public static readonly LocalizableString MSG_ADYEN_DETAILS_TEXT = L(nameof(MSG_ADYEN_DETAILS_TEXT), "Detalles de la operación");
+        public static readonly LocalizableString MSG_ADYEN_RESULT_LABEL = L(nameof(MSG_ADYEN_RESULT_LABEL), "Resultado");
+        public static readonly LocalizableString MSG_ADYEN_RESULT_TEXT = L(nameof(MSG_ADYEN_RESULT_TEXT), "Resultado de la operación");
+        public static readonly LocalizableString MSG_ADYEN_SERVER_ERROR = L(nameof(MSG_ADYEN_SERVER_ERROR), "Error del servidor de Adyen: {0} {1}");
+        public static readonly LocalizableString MSG_ADYEN_TRANSACTION_IN_PROGRESS = L(nameof(MSG_ADYEN_TRANSACTION_IN_PROGRESS), "Ya hay una transacción de Adyen en curso");
         public static readonly LocalizableString MSG_AFTER_CLOSE_TICKET_ACTION = L(nameof(MSG_AFTER_CLOSE_TICKET_ACTION), "Acción tras cerrar el ticket: {0}");
         public static readonly LocalizableString MSG_AFTER_PREPARE_TICKET_ACTION = L(nameof(MSG_AFTER_PREPARE_TICKET_ACTION), "Acción tras preparar el ticket: {0}");
         public static readonly LocalizableString MSG_AFTER_PRINT_TICKET_ACTION = L(nameof(MSG_AFTER_PRINT_TICKET_ACTION), "Acción tras imprimir el ticket: {0}");
@@ -128,8 +134,10 @@ public static partial class Res
         public static readonly LocalizableString MSG_CANCELLED_LINE = L(nameof(MSG_CANCELLED_LINE), "Línea anulada");
         public static readonly LocalizableString MSG_CANCELLED_LINES = L(nameof(MSG_CANCELLED_LINES), "Líneas anuladas:\n{0}");
         public static readonly LocalizableString MSG_CANCELLED_PRINTED_LINE = L(nameof(MSG_CANCELLED_PRINTED_LINE), "Línea impresa anulada");
+        public static readonly LocalizableString MSG_CANCEL_CARD_OPERATION = L(nameof(MSG_CANCEL_CARD_OPERATION), "Cancelando la operación con tarjeta");
         public static readonly LocalizableString MSG_CANCEL_EMAILING = L(nameof(MSG_CANCEL_EMAILING), "Cancelar envío de correo");
         public static readonly LocalizableString MSG_CANCEL_PENDING_SALES_ORDER = L(nameof(MSG_CANCEL_PENDING_SALES_ORDER), "Cancelar pedido de venta pendiente");
+        public static readonly LocalizableString MSG_CANCEL_REFERENCED_REFUND = L(nameof(MSG_CANCEL_REFERENCED_REFUND), "Cancelando la devolución referenciada");
         public static readonly LocalizableString MSG_CANCEL_SALES_ORDER = L(nameof(MSG_CANCEL_SALES_ORDER), "Cancelar pedido de venta");
         public static readonly LocalizableString MSG_CANNOT_ACCEPT_CANCELLATION_OF_NOT_CANCELLED_PREPARATION = L(nameof(MSG_CANNOT_ACCEPT_CANCELLATION_OF_NOT_CANCELLED_PREPARATION), "No se puede aceptar la anulación de una preparación que no está anulada");
         public static readonly LocalizableString MSG_CANNOT_ACCEPT_SERVED_ACCEPTED_PREPARATION_OF_NOT_CANCELLED_PREPARATION = L(nameof(MSG_CANNOT_ACCEPT_SERVED_ACCEPTED_PREPARATION_OF_NOT_CANCELLED_PREPARATION), "No se puede aceptar como servida una preparación que no está anulada");
@@ -178,6 +186,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_CANNOT_CLOSE_BUSINESS_DAY_BECAUSE_THERE_IS_TRAINING_DATA = L(nameof(MSG_CANNOT_CLOSE_BUSINESS_DAY_BECAUSE_THERE_IS_TRAINING_DATA), "No se puede cerrar el día de negocio porque hay datos de formación");
         public static readonly LocalizableString MSG_CANNOT_CLOSE_DOCUMENT_WITHOUT_MIN_REQUIRED_AMOUNT = L(nameof(MSG_CANNOT_CLOSE_DOCUMENT_WITHOUT_MIN_REQUIRED_AMOUNT), "No se puede cerrar el documento sin el importe mínimo requerido de {0}");
         public static readonly LocalizableString MSG_CANNOT_COMMUNICATE_HUB_CLIENT_IN_LITE = L(nameof(MSG_CANNOT_COMMUNICATE_HUB_CLIENT_IN_LITE), "El cliente de centralización no puede comunicarse en la versión Lite");
+        public static readonly LocalizableString MSG_CANNOT_COMPLETE_ADYEN_OPERATION = L(nameof(MSG_CANNOT_COMPLETE_ADYEN_OPERATION), "No se puede completar la operación de Adyen {0}: {1} {2} {3}");
         public static readonly LocalizableString MSG_CANNOT_CONFIGURE_CARD_PROCESSOR = L(nameof(MSG_CANNOT_CONFIGURE_CARD_PROCESSOR), "No se puede configurar la pasarela de pago: {0}");
         public static readonly LocalizableString MSG_CANNOT_CONFIGURE_CARD_PROCESSOR_TABLE_PAYMENT_WITH_SETTINGS_XML = L(nameof(MSG_CANNOT_CONFIGURE_CARD_PROCESSOR_TABLE_PAYMENT_WITH_SETTINGS_XML), "No se puede configurar el pago en mesa de la pasarela de pago con el archivo de configuración XML");
         public static readonly LocalizableString MSG_CANNOT_CONFIGURE_CARD_PROCESSOR_WITH_SETTINGS_XML = L(nameof(MSG_CANNOT_CONFIGURE_CARD_PROCESSOR_WITH_SETTINGS_XML), "No se puede configurar la pasarela de pago con el archivo de configuración XML");
@@ -626,6 +635,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_CONNECTION_TOKEN = L(nameof(MSG_CONNECTION_TOKEN), "Token de conexión");
         public static readonly LocalizableString MSG_CONNECTION_WITH_CASHKEEPER_UNAVAILABLE = L(nameof(MSG_CONNECTION_WITH_CASHKEEPER_UNAVAILABLE), "Conexión con el cajón automático no disponible");
         public static readonly LocalizableString MSG_CONTACT = L(nameof(MSG_CONTACT), "Contacto: {0}");
+        public static readonly LocalizableString MSG_CONTACT_YOUR_DISTRIBUTOR = L(nameof(MSG_CONTACT_YOUR_DISTRIBUTOR), "Póngase en contacto con su distribuidor");
         public static readonly LocalizableString MSG_CONTENT = L(nameof(MSG_CONTENT), "Contenido");
         public static readonly LocalizableString MSG_COORDINATE = L(nameof(MSG_COORDINATE), "Coordenada: {0}, {1}");
         public static readonly LocalizableString MSG_COPY_OF = L(nameof(MSG_COPY_OF), "Copia de {0}");
@@ -740,6 +750,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_DEFAULT_KITCHEN_PRINT_TEMPLATE = L(nameof(MSG_DEFAULT_KITCHEN_PRINT_TEMPLATE), "Plantilla de cocina predeterminada");
         public static readonly LocalizableString MSG_DEFAULT_PRODUCT_GROUP = L(nameof(MSG_DEFAULT_PRODUCT_GROUP), "Grupo de productos predeterminado");
         public static readonly LocalizableString MSG_DEFAULT_SUSPEND_TABLE_ORDER_MESSAGE = L(nameof(MSG_DEFAULT_SUSPEND_TABLE_ORDER_MESSAGE), "Los pedidos desde la mesa en {0} están suspendidos temporalmente");
+        public static readonly LocalizableString MSG_DEFAULT_SYSTEM_OF_MEASURE = L(nameof(MSG_DEFAULT_SYSTEM_OF_MEASURE), "Sistema de medida por defecto");
         public static readonly LocalizableString MSG_DEFAULT_TIME_FRAME_GROUP = L(nameof(MSG_DEFAULT_TIME_FRAME_GROUP), "Grupo de franjas horarias predeterminado");
         public static readonly LocalizableString MSG_DELETED_TRAINING_SESSIONS = L(nameof(MSG_DELETED_TRAINING_SESSIONS), "Sesiones de formación eliminadas");
         public static readonly LocalizableString MSG_DELETE_EMAILING = L(nameof(MSG_DELETE_EMAILING), "Eliminar envío de correo");
@@ -794,7 +805,16 @@ public static partial class Res
         public static readonly LocalizableString MSG_DELIVERY_TIME = L(nameof(MSG_DELIVERY_TIME), "Tiempo de entrega: {0}");
         public static readonly LocalizableString MSG_DEMO = L(nameof(MSG_DEMO), "Demo");
         public static readonly LocalizableString MSG_DESCRIPTION = L(nameof(MSG_DESCRIPTION), "Descripción: {0}");
+        public static readonly LocalizableString MSG_DEVICE_BEGIN_MAINTENANCE = L(nameof(MSG_DEVICE_BEGIN_MAINTENANCE), "El dispositivo ha iniciado el mantenimiento: {0}");
         public static readonly LocalizableString MSG_DEVICE_DOES_NOT_ALLOW_CASH_TRANSACTIONS = L(nameof(MSG_DEVICE_DOES_NOT_ALLOW_CASH_TRANSACTIONS), "El dispositivo {0} ({1}) no permite movimientos de caja");
+        public static readonly LocalizableString MSG_DEVICE_EMPTY_RESPONSE = L(nameof(MSG_DEVICE_EMPTY_RESPONSE), "El dispositivo ha devuelto una respuesta vacía");
+        public static readonly LocalizableString MSG_DEVICE_END_MAINTENANCE = L(nameof(MSG_DEVICE_END_MAINTENANCE), "El dispositivo ha terminado el mantenimiento: {0}");
+        public static readonly LocalizableString MSG_DEVICE_INITIALISED = L(nameof(MSG_DEVICE_INITIALISED), "El dispositivo se ha iniciado: {0}");
+        public static readonly LocalizableString MSG_DEVICE_OUT_OF_ORDER = L(nameof(MSG_DEVICE_OUT_OF_ORDER), "El dispositivo está fuera de servicio: {0}");
+        public static readonly LocalizableString MSG_DEVICE_REJECT = L(nameof(MSG_DEVICE_REJECT), "El dispositivo ha rechazado la operación: {0}");
+        public static readonly LocalizableString MSG_DEVICE_SALE_WAKE_UP = L(nameof(MSG_DEVICE_SALE_WAKE_UP), "El dispositivo se ha activado para una venta: {0}");
+        public static readonly LocalizableString MSG_DEVICE_SHUTDOWN = L(nameof(MSG_DEVICE_SHUTDOWN), "El dispositivo se ha apagado: {0}");
+        public static readonly LocalizableString MSG_DEVICE_UKNOWN_NOTIFICATION = L(nameof(MSG_DEVICE_UKNOWN_NOTIFICATION), "Notificación desconocida del dispositivo: {0} {1}");
         public static readonly LocalizableString MSG_DIGITAL_MENU_CURRENT_OWNER = L(nameof(MSG_DIGITAL_MENU_CURRENT_OWNER), "Propietario actual: {0}");
         public static readonly LocalizableString MSG_DIGITAL_MENU_DELETED = L(nameof(MSG_DIGITAL_MENU_DELETED), "Carta digital eliminada");
         public static readonly LocalizableString MSG_DIGITAL_MENU_OLD_OWNER = L(nameof(MSG_DIGITAL_MENU_OLD_OWNER), "Propietario anterior: {0}");
@@ -1133,7 +1153,10 @@ public static partial class Res
         public static readonly LocalizableString MSG_FK_WORKPLACE_TRAININGSTANDARDINVOICESERIEID_SERIE = L(nameof(MSG_FK_WORKPLACE_TRAININGSTANDARDINVOICESERIEID_SERIE), "No se puede guardar el local (id {0}, nombre {1}, serie de facturas ordinarias de formación {2}): hace referencia a una serie que no existe");
         public static readonly LocalizableString MSG_FK_WORKPLACE_TRAININGSTANDARDREFUNDSERIEID_SERIE = L(nameof(MSG_FK_WORKPLACE_TRAININGSTANDARDREFUNDSERIEID_SERIE), "No se puede guardar el local (id {0}, nombre {1}, serie de devoluciones ordinarias de formación {2}): hace referencia a una serie que no existe");
         public static readonly LocalizableString MSG_FK_WORKPLACE_WEBSALESORDERSERIEID_SERIE = L(nameof(MSG_FK_WORKPLACE_WEBSALESORDERSERIEID_SERIE), "No se puede guardar el local (id {0}, nombre {1}, serie de pedidos de venta web {2}): hace referencia a una serie que no existe");
+        public static readonly LocalizableString MSG_FK_WorkplaceMyAgoraAccount_MyAgoraAccountId_MyAgoraAccount = L(nameof(MSG_FK_WorkplaceMyAgoraAccount_MyAgoraAccountId_MyAgoraAccount), "No se puede guardar la cuenta del local: hace referencia a una cuenta que no existe (id {0})");
+        public static readonly LocalizableString MSG_FK_WorkplaceMyAgoraAccount_WorkplaceId_Workplace = L(nameof(MSG_FK_WorkplaceMyAgoraAccount_WorkplaceId_Workplace), "No se puede guardar la cuenta del local: hace referencia a un local que no existe (id {0})");
         public static readonly LocalizableString MSG_FOLLOWING_PRODUCTS_NOT_EXIST = L(nameof(MSG_FOLLOWING_PRODUCTS_NOT_EXIST), "Los siguientes productos no existen");
+        public static readonly LocalizableString MSG_FOLLOW_PINPAD_INSTRUCTIONS = L(nameof(MSG_FOLLOW_PINPAD_INSTRUCTIONS), "Siga las instrucciones del datáfono");
         public static readonly LocalizableString MSG_FONT_SIZE = L(nameof(MSG_FONT_SIZE), "Tamaño de letra");
         public static readonly LocalizableString MSG_FORZED_CLOSE = L(nameof(MSG_FORZED_CLOSE), "Cierre forzado");
         public static readonly LocalizableString MSG_FRIDAY = L(nameof(MSG_FRIDAY), "Viernes");
@@ -1880,6 +1903,8 @@ public static partial class Res
         public static readonly LocalizableString MSG_RECEIVED_SALES_ORDERS = L(nameof(MSG_RECEIVED_SALES_ORDERS), "Pedidos de venta recibidos");
         public static readonly LocalizableString MSG_RECIPE_COMPOSITION = L(nameof(MSG_RECIPE_COMPOSITION), "Composición de la receta: {0}");
         public static readonly LocalizableString MSG_RECIPE_MANUAL_COMPOSITION = L(nameof(MSG_RECIPE_MANUAL_COMPOSITION), "Composición manual de la receta: {0}");
+        public static readonly LocalizableString MSG_REFERENCED_REFUND_ORIGINAL_CARD_REQUIRED = L(nameof(MSG_REFERENCED_REFUND_ORIGINAL_CARD_REQUIRED), "La devolución referenciada requiere la tarjeta original");
+        public static readonly LocalizableString MSG_REFERENCED_REFUND_STARTED = L(nameof(MSG_REFERENCED_REFUND_STARTED), "Devolución referenciada iniciada");
         public static readonly LocalizableString MSG_REFUND_CARD_OPERATION = L(nameof(MSG_REFUND_CARD_OPERATION), "Devolución con tarjeta");
         public static readonly LocalizableString MSG_REFUND_CREATED = L(nameof(MSG_REFUND_CREATED), "Devolución creada");
         public static readonly LocalizableString MSG_REFUND_CREATED_FROM_DEVLIERY_NOTES_INVOICE = L(nameof(MSG_REFUND_CREATED_FROM_DEVLIERY_NOTES_INVOICE), "Devolución creada a partir de una factura de albaranes");
@@ -1924,6 +1949,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_REMOTE_SERVER_CONFIGURATION_CANNOT_BE_SAVED = L(nameof(MSG_REMOTE_SERVER_CONFIGURATION_CANNOT_BE_SAVED), "No se puede guardar la configuración del servidor remoto: {0}");
         public static readonly LocalizableString MSG_REMOVED_PRODUCT_FROM_CATEGORY = L(nameof(MSG_REMOVED_PRODUCT_FROM_CATEGORY), "Producto quitado de la categoría");
         public static readonly LocalizableString MSG_REMOVE_LOYALTY_INFO = L(nameof(MSG_REMOVE_LOYALTY_INFO), "Quitar datos de fidelización");
+        public static readonly LocalizableString MSG_REPEATED_MESSAGE = L(nameof(MSG_REPEATED_MESSAGE), "Mensaje repetido");
         public static readonly LocalizableString MSG_REPEATED_PRIMARY_AND_SECONDARY_PREPARATION_STATUSES = L(nameof(MSG_REPEATED_PRIMARY_AND_SECONDARY_PREPARATION_STATUSES), "Hay estados de preparación repetidos entre los principales y los secundarios");
         public static readonly LocalizableString MSG_REPORT_SEND_EMAIL = L(nameof(MSG_REPORT_SEND_EMAIL), "Enviar informe por correo");
         public static readonly LocalizableString MSG_REPORT_VIEW_ADDED = L(nameof(MSG_REPORT_VIEW_ADDED), "Vista del informe añadida");

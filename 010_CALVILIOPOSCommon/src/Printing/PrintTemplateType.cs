@@ -11,6 +11,8 @@ namespace CALVILIO.POS.Common.Printing
         EscPos = 0,
 
         [LocalizableDescription("ENUM_PRINT_TEMPLATE_TYPE_RDL")]
-        Rdl = 1
+        Rdl = 1,
+        // The simplified-bill template, which gift receipts cannot be printed from.
+        BillSimplified = 2
     }
 }

@@ -16,4 +16,7 @@ public enum ScaleType
     Undefined,
 
     Ethernet,
+
+    // Scales that read a price table exported by a program at ScaleSystemExporterPath.
+    TableExported,
 }

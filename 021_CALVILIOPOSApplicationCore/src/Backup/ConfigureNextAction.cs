@@ -1,5 +1,4 @@
 using CALVILIO.POS.ApplicationCore.Presenters;
-using CALVILIO.POS.Common.Declarations;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CALVILIO.Windows.Forms;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Infrastructure.Configuration.Impl;
+using CALVILIO.POS.Infrastructure.Backup;
 using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.UI.SkinnableControls;
 using CALVILIO.Windows.Forms.DataBinding;
@@ -53,8 +53,8 @@ namespace CALVILIO.POS.ApplicationCore.Backup
                 .The<RestoreOptions>(binder)
                     .And.BindProperty(x => x.RestoreMode)
                         .ToRadioButtons()
-                            .RadioButton(rbtSameLocal).Is(RestoreMode.SameLocal)
-                            .RadioButton(rbtOtherLocal).Is(RestoreMode.OtherLocal);
+                            .RadioButton(rbtSameLocal).Is(RestoreMode.FromSameInstallation)
+                            .RadioButton(rbtOtherLocal).Is(RestoreMode.FromOtherInstallation);
 
             CALVILIO.Windows.Forms.Configuration.Configure
                 .TheScreen()

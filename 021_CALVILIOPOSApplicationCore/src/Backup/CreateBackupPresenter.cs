@@ -8,7 +8,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Backup;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
-using CALVILIO.POS.Infrastructure.Extensions.IO;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.ApplicationCore.Presenters;
 using CALVILIO.POS.ApplicationCore.UI.Controls;

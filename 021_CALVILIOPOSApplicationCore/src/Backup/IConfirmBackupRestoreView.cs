@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using CALVILIO.POS.ApplicationCore.Framework;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.ApplicationCore.UI.Controls;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CALVILIO.Framework;
-using CALVILIO.POS.ApplicationCore.Framework;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Backup;
 using CALVILIO.POS.Infrastructure.Configuration;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using CALVILIO.POS.ApplicationCore.Framework;
 
 namespace CALVILIO.POS.ApplicationCore.Backup
 {

@@ -3,8 +3,8 @@ namespace CALVILIO.POS.ApplicationCore.Backup
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using Common;
-    using Common.Localization;
+    using CALVILIO.POS.Common;
+    using CALVILIO.POS.Common.Localization;
     using Infrastructure.Backup;
     using Infrastructure.Configuration;
     using log4net;
@@ -98,12 +98,12 @@ namespace CALVILIO.POS.ApplicationCore.Backup
                 string errorMessage = "";
                 this.progressView.Show(Localize.Text(Res.Msg.MSG_PROGRESS_VIEW_RESTORING_DATABASE),
                     Localize.Text(Res.Msg.MSG_PROGRESS_VIEW_INIT),
-                    v => { this.backup.Restore(backupFileName, this.options.RestoreMode, s => { v.DynamicMessage = s; }, ref errorMessage); }
+                    v => { this.backup.Restore(backupFileName, this.options.RestoreMode, s => { v.DynamicMessage = s; }, out errorMessage); }
                 );
                 if (!string.IsNullOrEmpty(errorMessage))
                     throw new Exception(errorMessage);
 
-                CALVILIO.POS.ApplicationCore.MessageBox.Show(Localize.Text(Res.Msg.MSG_BACKUP_RECOVERED_SUCCESSFULLY),
+                MessageBox.Show(Localize.Text(Res.Msg.MSG_BACKUP_RECOVERED_SUCCESSFULLY),
                     Localize.Text(Res.Common.WARNING),
                     MessageBoxIcon.Information);
 
@@ -114,7 +114,7 @@ namespace CALVILIO.POS.ApplicationCore.Backup
             catch (Exception ex)
             {
                 this.logger.Error("No se ha podido recuperar el backup", ex);
-                CALVILIO.POS.ApplicationCore.MessageBox.Show(Localize.Text(Res.Msg.MSG_ERROR_RESTORING_BACKUP, ex.Message),
+                MessageBox.Show(Localize.Text(Res.Msg.MSG_ERROR_RESTORING_BACKUP, ex.Message),
                     Localize.Text(Res.Common.WARNING), MessageBoxIcon.Error);
             }
             finally
@@ -138,7 +138,7 @@ namespace CALVILIO.POS.ApplicationCore.Backup
 
         public void Delete(string backupFileName)
         {
-            if (CALVILIO.POS.ApplicationCore.MessageBox.ShowYesNo(Localize.Text(Res.Msg.MSG_CONFIRM_BACKUP_DELETION, backupFileName),
+            if (MessageBox.ShowYesNo(Localize.Text(Res.Msg.MSG_CONFIRM_BACKUP_DELETION, backupFileName),
                 Localize.Text(Res.Common.WARNING), MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
 
@@ -149,7 +149,7 @@ namespace CALVILIO.POS.ApplicationCore.Backup
             catch (Exception ex)
             {
                 this.logger.Error("No se ha podido borrar el backup", ex);
-                CALVILIO.POS.ApplicationCore.MessageBox.Show(Localize.Text(Res.Msg.MSG_ERROR_DELETING_BACKUP, ex.Message),
+                MessageBox.Show(Localize.Text(Res.Msg.MSG_ERROR_DELETING_BACKUP, ex.Message),
                     Localize.Text(Res.Common.WARNING), MessageBoxIcon.Error);
             }
             // Runs even when deletion failed, so the list reflects what is actually on disk.

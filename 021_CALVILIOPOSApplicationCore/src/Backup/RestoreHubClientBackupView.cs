@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.UI.SkinnableControls;
+using Button = System.Windows.Forms.Button;
 using CALVILIO.Windows.Forms;
 using CALVILIO.Windows.Forms.Configuration;
 using CALVILIO.POS.ApplicationCore.UI.Controls;

@@ -1,6 +1,6 @@
 namespace CALVILIO.POS.ApplicationCore.Backup
 {
-    using Infrastructure.Configuration.Impl;
+    using Infrastructure.Backup;
 
     /// <summary>
     /// Carries the restore mode chosen in the confirmation dialog to the presenter.

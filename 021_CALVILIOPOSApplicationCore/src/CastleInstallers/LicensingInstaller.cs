@@ -1,4 +1,5 @@
 using CALVILIO.Common.Extensions;
+using CALVILIO.Stack.Castle;
 
 using Castle.MicroKernel;
 using Castle.MicroKernel.Registration;

@@ -1,9 +1,6 @@
 using System;
-using CALVILIO.POS.ApplicationCore.Exceptions;
 using CALVILIO.POS.Bus.Common.Errors;
-using CALVILIO.POS.Bus.Common.Exceptions;
 using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Common.Validation;
 using CALVILIO.POS.Common.Exceptions;
 
 namespace CALVILIO.POS.ApplicationCore.ExceptionHandling
@@ -30,9 +27,9 @@ namespace CALVILIO.POS.ApplicationCore.ExceptionHandling
             if (type == typeof(VersionCompatibilityError)) { throw new VersionCompatibilityException(error.As<VersionCompatibilityError>().Message); }
             // The licence error type is carried over so callers can tell licence failures apart.
             if (type == typeof(LicenseError)) { throw new LicenseException(error.As<LicenseError>().Message, error.As<LicenseError>().ErrorType); }
-            if (type == typeof(TicketNotFoundError)) { throw new TicketNotFoundException(error.As<TicketNotFoundError>().TicketId, error.As<TicketNotFoundError>().Message); }
+            if (type == typeof(TicketNotFoundError)) { throw new TicketNotFoundException(error.As<TicketNotFoundError>().TicketId, error.As<TicketNotFoundError>().TicketGlobalId, error.As<TicketNotFoundError>().Message); }
             // Both ticket and line identifiers are kept for the not-found case.
-            if (type == typeof(TicketLineNotFoundError)) { throw new TicketLineNotFoundException(error.As<TicketLineNotFoundError>().TicketId,error.As<TicketLineNotFoundError>().TicketLineId, error.As<TicketLineNotFoundError>().Message); }
+            if (type == typeof(TicketLineNotFoundError)) { throw new TicketLineNotFoundException(error.As<TicketLineNotFoundError>().TicketId,error.As<TicketLineNotFoundError>().TicketLineId, error.As<TicketLineNotFoundError>().TicketLineGlobalId, error.As<TicketLineNotFoundError>().Message); }
             if (type == typeof(TicketSynchronizationError)) { throw new TicketSynchronizationException(error.As<TicketSynchronizationError>().TicketId, error.As<TicketSynchronizationError>().Message); }
             if (type == typeof(InvalidPaymentError)) { throw new InvalidPaymentException(error.As<InvalidPaymentError>().Message); }
             if (type == typeof(EmptyTicketError)) { throw new EmptyTicketException(error.As<EmptyTicketError>().TicketId, error.As<EmptyTicketError>().Message); }

@@ -5,11 +5,8 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Licensing;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.Windows.Forms;
-using CALVILIO.POS.Common.Declarations;
-using CALVILIO.POS.Common.Configuration;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Bus.Licensing.Contracts;
 using CALVILIO.POS.Bus.Licensing.DTOs;
 using log4net;
 

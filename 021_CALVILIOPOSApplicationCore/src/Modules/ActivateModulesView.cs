@@ -11,6 +11,8 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.UI.SkinnableControls;
+using Button = System.Windows.Forms.Button;
+using Panel = System.Windows.Forms.Panel;
 using CALVILIO.Windows.Forms;
 using CALVILIO.Windows.Forms.Configuration;
 using CALVILIO.Windows.Forms.DataBinding;
@@ -168,7 +170,7 @@ namespace CALVILIO.POS.ApplicationCore.Modules {
                 .And.BindProperty(x => x.ScaleSystemExporterPath).To(txtScaleSystemExporterPath)
                 .And.BindProperty(x => x.ScaleSystemWorkingFolder).To(txtScaleSystemWorkingFolder)
                 .And.BindProperty(x => x.EnableTraceabilityModule).To(chkEnableTraceabilityModule)
-                .And.BindProperty(x => x.EnableSizingAndColorsModule).To(chkEnableSizeAndColorModule)
+                .And.BindProperty(x => x.EnableSizeAndColorModule).To(chkEnableSizeAndColorModule)
                 .And.BindProperty(x => x.EnableAppointmentsModule).To(chkAppointmentsModule)
                 .And.Add(usersBinder)
                 .And.Add(scaleTypeBinder)

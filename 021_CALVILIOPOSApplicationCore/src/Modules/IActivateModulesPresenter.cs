@@ -3,11 +3,8 @@ using CALVILIO.POS.ApplicationCore.Presenters;
 using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Bus.SystemManagement.Contracts;
-using CALVILIO.POS.Common.Declarations;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.Licensing;
-using CALVILIO.POS.Infrastructure.SystemManagement;
 
 namespace CALVILIO.POS.ApplicationCore.Modules
 {

@@ -1,4 +1,3 @@
-using CALVILIO.POS.ApplicationCore.Framework;
 using CALVILIO.POS.ApplicationCore.Presenters;
 
 namespace CALVILIO.POS.ApplicationCore.RemoteSupport

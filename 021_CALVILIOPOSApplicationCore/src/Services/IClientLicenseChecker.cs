@@ -1,10 +1,7 @@
 using CALVILIO.POS.ApplicationCore.License;
 using CALVILIO.POS.ApplicationCore.Services;
-using CALVILIO.POS.Bus.Licensing.Contracts;
 using CALVILIO.POS.Bus.Licensing.DTOs;
 using CALVILIO.POS.Infrastructure.Licensing;
-using CALVILIO.POS.Infrastructure.Licensing.Contracts;
-using CALVILIO.POS.Infrastructure.Modules;
 using System.Collections.Generic;
 using CALVILIO.POS.Infrastructure.System;
 using log4net;

@@ -1,12 +1,8 @@
 using CALVILIO.POS.ApplicationCore.Backup;
-using CALVILIO.POS.Bus.SystemManagement.Contracts;
-using CALVILIO.POS.Common.Declarations;
 using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.POS.Infrastructure.Configuration;
-using CALVILIO.POS.Infrastructure.Licensing.RequirementsResolvers;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Infrastructure.Hardware.Contracts;
 
 namespace CALVILIO.POS.ApplicationCore.Services
 {

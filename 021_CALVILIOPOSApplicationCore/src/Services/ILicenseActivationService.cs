@@ -1,12 +1,8 @@
-using CALVILIO.POS.Bus.Licensing.Contracts;
 using CALVILIO.POS.Bus.Licensing.DTOs;
 using CALVILIO.POS.ApplicationCore.UI;
-using CALVILIO.POS.Infrastructure.Services;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
-using CALVILIO.POS.Infrastructure.Licensing.Contracts;
-using CALVILIO.POS.Infrastructure.Licensing.LicenseManager;
 using CALVILIO.POS.ApplicationCore.License;
 
 namespace CALVILIO.POS.ApplicationCore.Services {

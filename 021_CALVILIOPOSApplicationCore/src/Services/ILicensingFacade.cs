@@ -1,15 +1,8 @@
-using CALVILIO.POS.Bus.Licensing.Contracts;
 using CALVILIO.POS.Bus.Licensing.DTOs;
-using CALVILIO.POS.ApplicationCore.Factories;
 using CALVILIO.POS.Infrastructure.Configuration;
-using CALVILIO.POS.Infrastructure.Services;
 using CALVILIO.POS.Infrastructure.System;
 using System.Collections.Generic;
-using CALVILIO.POS.Infrastructure.Licensing.Facetrix;
-using CALVILIO.POS.Infrastructure.Licensing.Contracts;
-using CALVILIO.POS.Infrastructure.Modules;
 using CALVILIO.POS.Infrastructure.Licensing;
-using CALVILIO.POS.Infrastructure.Licensing.PalSign;
 
 namespace CALVILIO.POS.ApplicationCore.Services
 {

@@ -1,9 +1,6 @@
 using CALVILIO.POS.Infrastructure.System;
 using System.Collections.Generic;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.ApplicationCore.Factories;
-using CALVILIO.POS.Bus.Security.Contracts;
-using CALVILIO.POS.Infrastructure.Services.ErrorHandling;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.ApplicationCore.UI;
 

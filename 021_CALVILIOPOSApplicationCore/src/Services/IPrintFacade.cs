@@ -1,38 +1,16 @@
-using CALVILIO.POS.Bus.Printing.Contracts;
 using CALVILIO.POS.Bus.Printing.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.Contracts;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Common.Declarations;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Printing;
-using CALVILIO.POS.Infrastructure.Services;
-using CALVILIO.POS.Infrastructure.Services.ErrorHandling;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Infrastructure.System.Printing;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 
-using CALVILIO.POS.Infrastructure.Printing.Invoices;
-using CALVILIO.POS.Bus.SystemManagement.Extensions;
-using CALVILIO.POS.Infrastructure.Printing.PosCloseOuts;
-using CALVILIO.POS.Infrastructure.Printing.TrainingSessions;
-using CALVILIO.POS.Infrastructure.Printing.SystemCloseOuts;
-using CALVILIO.POS.Infrastructure.Printing.Labels;
-using CALVILIO.POS.Bus.Reporting.Contracts;
 using CALVILIO.POS.Bus.Reporting.DTOs;
-using CALVILIO.POS.Infrastructure.Services.Reporting;
-using CALVILIO.POS.Infrastructure.Printing.DeliveryNotes;
-using CALVILIO.POS.Infrastructure.Printing.Samples;
-using CALVILIO.POS.Infrastructure.Printing.Previews;
-using CALVILIO.POS.Infrastructure.System.Printing.Factory;
-using CALVILIO.POS.Infrastructure.System.Printing.Settings;
-using CALVILIO.POS.Infrastructure.Services.Printing;
-using CALVILIO.POS.Infrastructure.System.Printing.Templates;
-using CALVILIO.POS.Infrastructure.Services.Sales;
 using System.Net.Mail;
-using CALVILIO.POS.Infrastructure.Services.Mailing;
 using CALVILIO.POS.ApplicationCore.UI;
+using PrintLabelOptionsDTO = CALVILIO.POS.Bus.Printing.DTOs.PrintLabelOptionsDTO;
 
 namespace CALVILIO.POS.ApplicationCore.Services
 {
@@ -91,19 +69,19 @@ namespace CALVILIO.POS.ApplicationCore.Services
         /// list.
         /// </summary>
         void PrintLabel(string printerName, int eplLabelId, ProductLabelDTO[] labels);
-        void PrintLabel(string printerName, int labelId, int priceListId, PurchasedProductLabelDTO[] products);
+        void PrintLabel(string printerName, int labelId, int priceListId, PurchasedOrProducedProductLabelDTO[] products);
         /// <summary>
         /// Exports the labels as CSV instead of printing them.
         /// </summary>
         CsvLabelsFormatDTO PrintLabelsToCsvFormat(ProductLabelDTO[] labels);
-        CsvLabelsFormatDTO PrintLabelsToCsvFormat(PurchasedProductLabelDTO[] labels, int priceListId);
+        CsvLabelsFormatDTO PrintLabelsToCsvFormat(PurchasedOrProducedProductLabelDTO[] labels, int priceListId);
         PrintLabelOptionsDTO GetPrintLabelOptions();
         void PrintSummary(IEnumerable<DeliveryNoteInListDTO> deliveryNotes, DeliveryNotesSummaryDTO summary);
         /// <summary>
         /// Gets the email options for an invoice, which SendEmail then takes back.
         /// </summary>
-        InvoiceEmailOptionsDTO GetInvoiceEmailOptions(int invoiceId);
-        SendInvoiceEmailResultDTO SendEmail(InvoiceEmailOptionsDTO invoice);
+        DocumentEmailOptionsDTO GetInvoiceEmailOptions(int invoiceId);
+        SendDocumentEmailResultDTO SendEmail(DocumentEmailOptionsDTO invoice);
         PrintInvoiceOptionsDTO GetPrintInvoiceOptions();
     }
 }

@@ -1,7 +1,5 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Infrastructure.Services;
 using CALVILIO.POS.Infrastructure.System;
-using CALVILIO.POS.Infrastructure.System.FileDownloader;
 
 namespace CALVILIO.POS.ApplicationCore.Services {
     public interface IUpgradeDownloader {

@@ -1,5 +1,4 @@
 using System;
-using CALVILIO.POS.ApplicationCore.UI.Forms;
 
 namespace CALVILIO.POS.ApplicationCore.UI
 {

@@ -1,6 +1,4 @@
-using CALVILIO.POS.ApplicationCore.UI.Contracts;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Constants;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.Windows.Forms;

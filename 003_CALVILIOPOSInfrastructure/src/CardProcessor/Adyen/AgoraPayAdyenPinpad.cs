@@ -584,7 +584,7 @@ public class AgoraPayAdyenPinpad : IPinpad
         request.OnSuccess(new Bus.Sales.Tickets.DTOs.CardTransactionDTO
         {
             TransactionId = adyenTransactionData.PspReference,
-            TransactionType = Common.Ordering.CardTransactionType.AgoraPay,
+            TransactionType = Common.Ordering.CardTransactionType.Adyen,
             XmlDetails = Infrastructure.System.XmlSerializer<AdyenTransactionData>.Serialize(adyenTransactionData)
         });
     }

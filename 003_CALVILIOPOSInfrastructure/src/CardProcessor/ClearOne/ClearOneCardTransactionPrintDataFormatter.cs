@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.ClearOne
         {
             return cardPayments.Any(x => 
                 x.CardTransaction != CardTransaction.Null 
-                && x.CardTransaction.TransactionType == Common.Ordering.CardTransactionType.Payment);
+                && x.CardTransaction.TransactionType == Common.Ordering.CardTransactionType.ClearOne);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.ClearOne
                 {
                     TransactionId = transactionId,
                     XmlDetails = XmlSerializer<ClearOneTransactionData>.Serialize(response.Data),
-                    TransactionType = CardTransactionType.Payment
+                    TransactionType = CardTransactionType.ClearOne
                 });
             }
             else
@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.ClearOne
                     ClearOnePosId = clearOnePinpadSettings.Value.Pos,
                     User = request.Metadadata.UserReference,
                     Ticket = transactionId,
-                    NetAmount = Math.Abs(request.Amount)
+                    NetAmount = global::System.Math.Abs(request.Amount)
                 },
                 request.IsCancelled,
                 response => ProcessTransactionResponse(transactionId, response, request.OnSuccess, request.OnFailure),

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
         {
             // Only sale transactions count here. Payments with no card transaction are ignored,
             // and an empty array gives false.
-            return cardPayments.Any(x => x.CardTransaction != CardTransaction.Null && x.CardTransaction.TransactionType == CardTransactionType.Sale);
+            return cardPayments.Any(x => x.CardTransaction != CardTransaction.Null && x.CardTransaction.TransactionType == CardTransactionType.Redsys);
         }
 
         public string[] Format(DocumentPayment[] cardPayments, PrintTemplate template)

@@ -318,7 +318,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
             {
                 TransactionId = txId,
                 XmlDetails = BuildDetails(responseDoc, txId),
-                TransactionType = CardTransactionType.BankCard,
+                TransactionType = CardTransactionType.Redsys,
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using CALVILIO.POS.Infrastructure.Backup;
 using CALVILIO.POS.Infrastructure.DB.Impl;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Common;

@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration.Impl {
 		private void EnableSizeAndColorModule(IDBContext ctx, ServerSettings settings) {
 			// Soft-deleted products, those with a DeletionDate, are not counted.
 			if(ctx.ExecuteScalar("select count(Id) from Product where IsSoldBySizeAndColor = 1 and DeletionDate is null").As<int>() > 0)
-				settings.EnableSizingAndColorsModule = true;
+				settings.EnableSizeAndColorModule = true;
 		}
 
 		private void EnableTraceabilityModule(IDBContext ctx, ServerSettings settings) {

@@ -41,10 +41,10 @@ namespace CALVILIO.POS.Infrastructure.Crypto.Impl {
 			// The output layout is the wrapped key, then the IV, then the ciphertext. The reader
 			// must split it with the same lengths.
 			var final = new byte[secretkey.Length + symetricKey.IV.Length + cipherontext.Length];
-			System.Buffer.BlockCopy(secretkey, 0, final, 0, secretkey.Length);
-			System.Buffer.BlockCopy(symetricKey.IV, 0, final, secretkey.Length, symetricKey.IV.Length);
-			System.Buffer.BlockCopy(cipherontext, 0, final, secretkey.Length + symetricKey.IV.Length, cipherontext.Length);
-			return System.Convert.ToBase64String(final);
+			global::System.Buffer.BlockCopy(secretkey, 0, final, 0, secretkey.Length);
+			global::System.Buffer.BlockCopy(symetricKey.IV, 0, final, secretkey.Length, symetricKey.IV.Length);
+			global::System.Buffer.BlockCopy(cipherontext, 0, final, secretkey.Length + symetricKey.IV.Length, cipherontext.Length);
+			return global::System.Convert.ToBase64String(final);
 		}
 
 		public string EncryptXmlToBase64<T>(T value) {

@@ -391,7 +391,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
             }
             catch (HttpRequestException ex)
             {
-                log.Warn($"Imposible acceder a CoverManager. Error HTTP {ex.StatusCode}: {content}", ex);
+                log.Warn($"Imposible acceder a CoverManager. Error HTTP {ex.Message}: {content}", ex);
                 throw new InvalidOperationException("No ha sido posible procesar la petición a CoverManager: {0}".F(content));
             }
             catch (Exception ex)

@@ -290,8 +290,8 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
             }
             catch (HttpRequestException ex)
             {
-                this.log.Warn($"Imposible acceder a Eveve. Error HTTP {ex.StatusCode}): {text}");
-                throw new DomainException("No ha sido posible procesar la petición a Eveve. Error HTTP: " + ex.StatusCode.ToString() + ". " + text);
+                this.log.Warn($"Imposible acceder a Eveve. Error HTTP {ex.Message}): {text}");
+                throw new DomainException("No ha sido posible procesar la petición a Eveve. Error HTTP: " + ex.Message + ". " + text);
             }
             catch (Exception ex2)
             {

@@ -79,7 +79,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
         {
             // The service expects a numeric id. A non-numeric reservationId throws FormatException
             // here, before any request is sent.
-            var httpRequest = CreateHttpRequest($"/api/v1/reservas/sentar_reserva", HttpMethod.Patch, null, new { reserva_id = Convert.ToInt32(reservationId) });
+            var httpRequest = CreateHttpRequest($"/api/v1/reservas/sentar_reserva", new HttpMethod("PATCH"), null, new { reserva_id = Convert.ToInt32(reservationId) });
             SendRequest(httpRequest);
         }
 
@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
         public void SetTicket(string documentNumber, OnlineReservation reservation, IEnumerable<Domain.Documents.DocumentPayment> payments)
         {
             // Closing a booking sends the ticket, the total and the guest count in one request.
-            var httpRequest = CreateHttpRequest($"/api/v1/reservas/liberar_reserva", HttpMethod.Patch, null, new
+            var httpRequest = CreateHttpRequest($"/api/v1/reservas/liberar_reserva", new HttpMethod("PATCH"), null, new
             {
                 ticket = new SpotlinkerApiTicket()
                          {
@@ -161,7 +161,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
                 return;
             }
 
-            var httpRequest = CreateHttpRequest($"/api/v1/reservas/modificar_mesas_reserva", HttpMethod.Patch, null, new
+            var httpRequest = CreateHttpRequest($"/api/v1/reservas/modificar_mesas_reserva", new HttpMethod("PATCH"), null, new
             {
                 reserva_id = Convert.ToInt32(reservationId),
                 mesas = new int[] { location.Id }
@@ -234,7 +234,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
                 // reference types.
                 return JsonConvert.DeserializeObject<T>(responseBody);
             } catch (HttpRequestException ex) {
-                log.Warn($"Imposible acceder a Eveve. Error HTTP {ex.StatusCode}: {responseBody}", ex);
+                log.Warn($"Imposible acceder a Eveve. Error HTTP {ex.Message}: {responseBody}", ex);
                 throw new DomainException("No ha sido posible procesar la petición a Spotlinker: " + responseBody);
             } catch (Exception ex) {
                 log.Warn("Imposible acceder a Spotlinker. Intentando obtener detalles del error", ex);

@@ -249,9 +249,9 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
         private DocumentOptions GetPrintTemplateFromInvoice(PosBase pos, Invoice invoice)
         {
             // Basic invoice types use their own printer type.
-            var printerType = invoice.Type.IsBasic() ? DocumentPrinterType.BasicInvoice : DocumentPrinterType.Invoice;
+            var printerType = invoice.Type.IsBasic() ? DocumentPrinterType.BasicInvoice : DocumentPrinterType.StandardInvoice;
 
-            if (invoice.ContentType == InvoiceContentType.Product)
+            if (invoice.ContentType == InvoiceContentType.SingleTicket)
             {
                 // Product invoices must have exactly one item; Single throws on zero or several,
                 // and that item's sale centre chooses the printer.

@@ -84,7 +84,7 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
         {
             // A ticket invoice must hold exactly one ticket, otherwise Single throws; for delivery
             // notes the ticket of the last note is used.
-            var ticket = invoice.ContentType == InvoiceContentType.Tickets ? invoice.Items.Cast<Ticket>().Single() : invoice.Items.Cast<DeliveryNote>().Last().Ticket;
+            var ticket = invoice.ContentType == InvoiceContentType.SingleTicket ? invoice.Items.Cast<Ticket>().Single() : invoice.Items.Cast<DeliveryNote>().Last().Ticket;
             // The ticket id is written as 32 hex digits without hyphens ("N" format).
             return settings.GetCreateStandandardInvoiceUrl(digitalMenuGlobalId, invoice.Pos.Workplace.GlobalId, ticket.GlobalId.ToString("N"));
         }

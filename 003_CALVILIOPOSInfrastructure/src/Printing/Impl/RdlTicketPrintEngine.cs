@@ -14,7 +14,7 @@ using CALVILIO.POS.Domain.Printing.Rdl;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Infrastructure.Localization;
-using Microsoft.Reporting.NETCore;
+using Microsoft.Reporting.WinForms;
 
 namespace CALVILIO.POS.Infrastructure.Printing.Impl
 {

@@ -30,6 +30,35 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 		    this.telemetry = telemetry;
 		}
 
+		/// <summary>
+		/// Notifies every listener the container holds for the event type, releasing each after
+		/// use, then the calling thread's registered handlers; the time taken goes to telemetry.
+		/// </summary>
+		public void Raise<TEvent>(TEvent args) where TEvent : DomainEvent
+		{
+			var watch = global::System.Diagnostics.Stopwatch.StartNew();
+			foreach (var listener in container.ResolveAll<IDomainEventListener<TEvent>>())
+			{
+				try
+				{
+					log.DebugFormat("Notificando {0} a {1}", typeof(TEvent).Name, listener.GetType().Name);
+					listener.Notify(args);
+				}
+				finally
+				{
+					container.Release(listener);
+				}
+			}
+			foreach (var action in actions.ToArray())
+			{
+				if (action is Action<TEvent>)
+				{
+					((Action<TEvent>)action)(args);
+				}
+			}
+			telemetry.DomainEvent(args, watch.ElapsedMilliseconds);
+		}
+
 		public IDisposable Register<TEvent>(Action<TEvent> action) where TEvent : DomainEvent
 		{
 			actions.Add(action);

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
                     // CustomActionButton is excluded because it is built from definitions, not by
                     // type; buttons whose module is off are left out of the map.
                     return t.IsConcreteType() &&
-                        t.IsAssignableTo<ActionButton>() &&
+                        typeof(ActionButton).IsAssignableFrom(t) &&
                         t.IsAvailable() &&
                         t != typeof(CustomActionButton) &&
                         IsRequiredModuleEnabled(t);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CALVILIO.POS.ApplicationCore.Exceptions;
 using CALVILIO.POS.Bus;
 using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -13,6 +12,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.Windows.Forms;
 using CALVILIO.POS.Common;
 using CALVILIO.Common.ExceptionHandling;
+using CALVILIO.POS.Common.Exceptions;
 
 namespace CALVILIO.POS.ApplicationCore.Services.Impl
 {
@@ -104,7 +104,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
             {
                 // Only parses the address to prove it is an absolute URI; nothing is connected
                 // here.
-                new Uri(settings.ServerUrl);
+                new Uri(settings.PosBusUrl);
                 return true;
             }
             catch

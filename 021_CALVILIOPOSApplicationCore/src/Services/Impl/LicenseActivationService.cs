@@ -14,7 +14,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
     {
         readonly ISystemEnvironment systemEnvironment;
         readonly IMachineIdGenerator machineIdGenerator;
-        readonly IObjectPersister<PosSettings> settingsStore;
+        readonly IObjectPersister<ServerSettings> settingsStore;
         /// <summary>
         /// Built lazily on first activation and then reused, so changes to the activation URL in
         /// the settings after that are not picked up.
@@ -22,7 +22,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         ActivationWebServiceProxy activationProxy;
         readonly ILocalLicenseStore licenseStore;
 
-        public LicenseActivationService(ISystemEnvironment systemEnvironment, IMachineIdGenerator machineIdGenerator, IObjectPersister<PosSettings> settingsStore, ILocalLicenseStore licenseStore)
+        public LicenseActivationService(ISystemEnvironment systemEnvironment, IMachineIdGenerator machineIdGenerator, IObjectPersister<ServerSettings> settingsStore, ILocalLicenseStore licenseStore)
         {
             this.licenseStore = licenseStore;
             this.settingsStore = settingsStore;

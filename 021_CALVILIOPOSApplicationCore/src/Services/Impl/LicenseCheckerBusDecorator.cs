@@ -53,7 +53,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         GrantedLicenseDTO[] GrantLicenses()
         {
             GrantClientLicensesRequest request = factory.Create<GrantClientLicensesRequest>();
-            request.PosId = settingsStore.Load().PosId;
+            request.Sender.PosId = settingsStore.Load().PosId;
             request.MachineId = machineIdGenerator.Generate();
 
             // Sent to the inner bus directly so the grant request does not pass through this

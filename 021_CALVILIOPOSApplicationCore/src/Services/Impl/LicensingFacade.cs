@@ -42,7 +42,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         {
             GetLicenseContainerRequest request = factory.Create<GetLicenseContainerRequest>();
             GetLicenseContainerResponse response = bus.Process(request).As<GetLicenseContainerResponse>();
-            return response.LicenseContainer;
+            return response.Container;
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
             // The request identifies this till by its configured PosId and the generated machine
             // id.
             GrantClientLicensesRequest request = factory.Create<GrantClientLicensesRequest>();
-            request.PosId = settingsStore.Load().PosId;
+            request.Sender.PosId = settingsStore.Load().PosId;
             request.MachineId = machineIdGenerator.Generate();
 
             return bus.Process(request).As<GrantClientLicensesResponse>().Licenses;
@@ -94,8 +94,8 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         /// </summary>
         public IEnumerable<string> GetRegisteredModules()
         {
-            GetRegisteredModulesRequest request = factory.Create<GetRegisteredModulesRequest>();
-            return bus.Process(request).As<GetRegisteredModulesResponse>().Modules;
+            GetEnabledModulesRequest request = factory.Create<GetEnabledModulesRequest>();
+            return bus.Process(request).As<GetEnabledModulesResponse>().Modules;
         }
     }
 }

@@ -2,6 +2,7 @@ using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Infrastructure.Security;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.ApplicationCore.Services.Impl
 {
@@ -94,9 +95,9 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         /// <summary>
         /// Terminals report Tpv. ServerMessageFactory overrides this to report Server.
         /// </summary>
-        protected virtual Common.MachineType GetMachineType()
+        protected virtual MachineType GetMachineType()
         {
-            return Common.MachineType.Tpv;
+            return MachineType.POS;
         }
 
         private void LoadApplicationDetails(SenderDTO sender)

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
                 }
 
                 //ESCALES DE TABLA EXPORTADA
-                if (string.IsNullOrEmpty(entity.ScaleSystemExporterPath) && entity.ScaleType == Restaurant.ScaleType.TableExported)
+                if (string.IsNullOrEmpty(entity.ScaleSystemExporterPath) && entity.ScaleType == CALVILIO.POS.Common.Restaurant.ScaleType.TableExported)
                 {
                     notification.AddMessage("ScaleSystemExporterPath", Localize.Text(Res.Msg.MSG_SCALE_SYSTEM_EXPORTER_PATH_CANNOT_BE_EMPTY));
                 }
@@ -56,7 +56,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         private void ValidateTraceabilityModule(ServerSettings entity, Notification notification)
         {
             // Si la trazabilidad está activada, entonces el módulo de stock tiene que estar activado.
-            if (entity.EnableTraceabilityModule && !entity.EnableStockModule && entity.InstallationType != InstallationType.Server)
+            if (entity.EnableTraceabilityModule && !entity.EnableStockModule && entity.InstallationType != InstallationType.Hub)
             {
                 notification.AddMessage("EnableTraceabilityModule", Localize.Text(Res.Msg.MSG_STOCK_MODULE_MUST_BE_ACTIVATED));
             }

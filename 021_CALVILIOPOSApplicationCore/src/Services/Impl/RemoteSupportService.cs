@@ -68,7 +68,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
                 return settings.RemoteSupportMessage;
             }
 
-            return Common.Localization.Localize.Text(Common.Localization.Res.Msg.MSG_CONTACT_YOUR_DISTRIBUTOR);
+            return CALVILIO.POS.Common.Localization.Localize.Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CONTACT_YOUR_DISTRIBUTOR);
         }
     }
 }

@@ -1,6 +1,8 @@
+using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Infrastructure.Security;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.ApplicationCore.Services.Impl
 {
@@ -16,9 +18,9 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         {
         }
 
-        protected override Common.MachineType GetMachineType()
+        protected override MachineType GetMachineType()
         {
-            return Common.MachineType.Server;
+            return MachineType.Server;
         }
 
         protected override int? GetPosIdFromProvider()

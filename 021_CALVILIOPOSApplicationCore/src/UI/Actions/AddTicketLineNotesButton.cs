@@ -56,7 +56,7 @@ public class AddTicketLineNotesButton : ActionButton
 
     private bool IsMenuLine(TicketLineDTO line)
     {
-        return line.Product.Type == SoldProductType.Menu;
+        return line.Product.Type == SoldProductType.MenuHeader;
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
                     Image = SkinManager.CurrentSkin.Icons.PrintTicketNever;
                     Text = Localize.Text(Res.Web.PRINT_NEVER_ACTION_BTN);
                     break;
-                case WhenPrint.Ask:
+                case WhenPrint.AskUser:
                     Image = SkinManager.CurrentSkin.Icons.PrintTicketAsk;
                     Text = Localize.Text(Res.Web.PRINT_ASK_ACTION_BTN);
                     break;

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
 
             // A Pending line is prepared for the first time; a line in any other status is
             // prepared again.
-            if (MainViewModel.SelectedLine.Status == TicketLineStatus.Pending)
+            if (MainViewModel.SelectedLine.Status == TicketLineStatus.New)
             {
                 MainViewModel.PrepareTicketLine(selectedLine);
             }
@@ -50,7 +50,7 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
         /// </summary>
         protected override void OnMainViewModelChanged()
         {
-            if (MainViewModel.SelectedLine == null || MainViewModel.SelectedLine.Status == TicketLineStatus.Pending)
+            if (MainViewModel.SelectedLine == null || MainViewModel.SelectedLine.Status == TicketLineStatus.New)
             {
                 Image = SkinManager.CurrentSkin.Icons.PrepareTicketLine;
                 Text = Localize.Text(Res.Web.PREPARE_TICKET_LINE_BTN);

@@ -32,13 +32,13 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
             // of deleted.
             switch (selectedLine.Status)
             {
-                case TicketLineStatus.Pending:
+                case TicketLineStatus.New:
                     RemoveLine(selectedLine);
                     break;
-                case TicketLineStatus.Prepared:
-                case TicketLineStatus.Received:
-                case TicketLineStatus.Ordered:
-                case TicketLineStatus.Closed:
+                case TicketLineStatus.PendingPreparation:
+                case TicketLineStatus.Cooking:
+                case TicketLineStatus.ReadyToServe:
+                case TicketLineStatus.Served:
                     CancelLine(selectedLine);
                     break;
                 // A status not listed here throws, so a new TicketLineStatus value must be added
@@ -95,11 +95,11 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
                 return;
             }
 
-            Text = selectedLine.Status == TicketLineStatus.Pending ?
+            Text = selectedLine.Status == TicketLineStatus.New ?
                 Localize.Text(Res.Web.REMOVE_TICKET_LINE_ACTION_BTN) :
                 Localize.Text(Res.Web.CANCEL_TICKET_LINE_ACTION_BTN);
 
-            Image = selectedLine.Status == TicketLineStatus.Pending ?
+            Image = selectedLine.Status == TicketLineStatus.New ?
                 SkinManager.CurrentSkin.Icons.DeleteTicketLine :
                 SkinManager.CurrentSkin.Icons.CancelTicketLine;
         }

@@ -89,7 +89,7 @@ public class AdyenMessageFactory : IAdyenMessageFactory
         // The JSON field names come straight from the lowercase field names of the
         // SaleToAcquirerData classes.
         jsonString = JsonConvert.SerializeObject(data);
-        return (Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(jsonString)));
+        return (Convert.ToBase64String(global::System.Text.Encoding.UTF8.GetBytes(jsonString)));
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ public class AdyenMessageFactory : IAdyenMessageFactory
                         OutputContent = new OutputContent
                         {
                             OutputFormat = "XHTML",
-                            OutputXHTML = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><img src=\"data:image/png;base64, " + base64Image + "\"/>"))
+                            OutputXHTML = Convert.ToBase64String(global::System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><img src=\"data:image/png;base64, " + base64Image + "\"/>"))
                         }
                     }
                 }

@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
             }
             catch( Exception error )
             {
-                throw new Common.Exceptions.SyncException( Common.Exceptions.SyncErrorCode.ProblemasDeSqlServer,
+                throw new Common.Exceptions.SyncException( Common.Exceptions.SyncErrorCode.ClientImportError,
                                       "Error al realizar inserción masiva de datos para {0}".F( table.TableName ),
                                       error );
             }
@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
             }
             catch( Exception error )
             {
-                throw new Common.Exceptions.SyncException( Common.Exceptions.SyncErrorCode.ProblemasDeSqlServer,
+                throw new Common.Exceptions.SyncException( Common.Exceptions.SyncErrorCode.ClientImportError,
                                       "Error al realizar borrado masivo de datos para {0}".F( table.TableName ),
                                       error );
             }

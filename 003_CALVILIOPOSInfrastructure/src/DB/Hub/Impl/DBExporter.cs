@@ -117,7 +117,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
             catch( Exception error )
             {
                 // The error message carries the query text so the failing table can be reproduced.
-                throw new SyncException( SyncErrorCode.AlExportar,
+                throw new SyncException( SyncErrorCode.HubExportError,
                     "Error al exportar tabla {0}: {1}\r\n\r\nConsulta:\r\n{2}".F( command.Table, error.Message, command.Command ),
                     error );
             }

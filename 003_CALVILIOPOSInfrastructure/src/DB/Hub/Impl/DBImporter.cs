@@ -259,24 +259,24 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
                 // settings against 500 Pos rows gives 10,000.
                 if (!data.Tables["Pos"].GetRows().Any(posRow => posRow.GetInt("Id") == settingsRow.GetInt("PosId")))
                 {
-                    throw new SyncException(SyncErrorCode.DependencyError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_POS_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["PosId"]));
+                    throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_POS_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["PosId"]));
                 }
 
                 if (!data.Tables["User"].GetRows().Any(userRow => userRow.GetInt("Id") == settingsRow.GetInt("UserId")))
                 {
-                    throw new SyncException(SyncErrorCode.DependencyError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_USER_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["UserId"]));
+                    throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_USER_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["UserId"]));
                 }
 
                 if (!data.Tables["PaymentMethod"].GetRows().Any(methodRow => methodRow.GetInt("Id") == settingsRow.GetInt("PaymentMethodId")))
                 {
-                    throw new SyncException(SyncErrorCode.DependencyError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_PAYMENT_METHOD_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["PaymentMethodId"]));
+                    throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_PAYMENT_METHOD_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["PaymentMethodId"]));
                 }
 
                 // NewOrderSaleCenterId may be null, and null passes. Only a non-null id has to
                 // match a downloaded SaleCenter.
                 if (settingsRow["NewOrderSaleCenterId"] != DBNull.Value && !data.Tables["SaleCenter"].GetRows().Any(saleCenterRow => saleCenterRow.GetInt("Id") == settingsRow.GetInt("NewOrderSaleCenterId")))
                 {
-                    throw new SyncException(SyncErrorCode.DependencyError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_SALE_CENTER_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["NewOrderSaleCenterId"]));
+                    throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_SALE_CENTER_NOT_DOWNLOADED, settingsRow["Name"], settingsRow["NewOrderSaleCenterId"]));
                 }
             });
 
@@ -286,7 +286,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
                 // non-null id must match a downloaded PrintTemplate row.
                 if (workplaceRow["SmartMenuDownloadTemplateId"] != DBNull.Value && !data.Tables["PrintTemplate"].GetRows().Any(templateRow => templateRow.GetInt("Id") == workplaceRow.GetInt("SmartMenuDownloadTemplateId")))
                 {
-                    throw new SyncException(SyncErrorCode.DependencyError, Localize.Text(Res.Msg.MSG_SMART_MENU_PAYMENT_SETTINGS_PRINT_TEMPLATE_NOT_DOWNLOADED, workplaceRow["Name"], workplaceRow["SmartMenuDownloadTemplateId"]));
+                    throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_SMART_MENU_PAYMENT_SETTINGS_PRINT_TEMPLATE_NOT_DOWNLOADED, workplaceRow["Name"], workplaceRow["SmartMenuDownloadTemplateId"]));
                 }
             });
         }

@@ -130,7 +130,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 				// Changing the master of a terminal with an open business day throws, which stops
 				// the import.
 				if (currentBusinessDay.HasValue)
-					throw new SyncException(SyncErrorCode.UnknowError, Localize.Text(Res.Msg.MSG_CANNOT_SET_MASTER_POS_IF_BUSSINESS_DAY_IS_OPENED,
+					throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_CANNOT_SET_MASTER_POS_IF_BUSSINESS_DAY_IS_OPENED,
                                                                                     row.GetInt("Id"),
                                                                                     row.GetString("Name")));
 			}
@@ -285,7 +285,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 					.ToArray();
 
 				if (disabledModules.Any())
-					throw new SyncException(SyncErrorCode.UnknowError, Localize.Text(Res.Msg.MSG_INVALID_HUBCLIENT_MODULES, string.Join(", ", disabledModules)));
+					throw new SyncException(SyncErrorCode.ClientImportError, Localize.Text(Res.Msg.MSG_INVALID_HUBCLIENT_MODULES, string.Join(", ", disabledModules)));
 			}
 		}
 

@@ -66,7 +66,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
                 {
                     // The parameter name without its first character, the '@' prefix, is the
                     // column name; a null column value is sent as DBNull.
-                    param.Value = rowWithParameters[param.ParameterName.Substring(1)] ?? System.DBNull.Value;
+                    param.Value = rowWithParameters[param.ParameterName.Substring(1)] ?? global::System.DBNull.Value;
                 }
             }
         }

@@ -498,7 +498,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
         }
 
         /// <summary>
-        /// Always returns a SyncException with SyncErrorCode.Unclassified and the original
+        /// Always returns a SyncException with SyncErrorCode.ClientImportError and the original
         /// exception as its inner exception. Only the message varies with the matched constraint.
         /// </summary>
         public SyncException Create(Exception ex, DataRow row)
@@ -515,7 +515,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
                 // A formatter may throw, for example on a missing column or an unconvertible
                 // Status. The catch below turns that into the generic message.
                 var message = key.Format(ex, row);
-                return new SyncException(SyncErrorCode.Unclassified, message, ex);
+                return new SyncException(SyncErrorCode.ClientImportError, message, ex);
             }
             catch (Exception ex2)
             {
@@ -523,7 +523,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
                 log.Error("Imposible formatear mensaje de error", ex2);
                 // Failures while formatting are logged and not rethrown. If building the generic
                 // message itself throws here, that exception is not caught and reaches the caller.
-                return new SyncException(SyncErrorCode.Unclassified, GetDefaultFormattedMessage(ex, row), ex);
+                return new SyncException(SyncErrorCode.ClientImportError, GetDefaultFormattedMessage(ex, row), ex);
             }
         }
 

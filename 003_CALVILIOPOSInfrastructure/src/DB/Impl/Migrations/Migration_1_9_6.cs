@@ -22,8 +22,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 		private static void AddFlowActionColumnsToPosTable(IDBContext db)
 		{
 			// Existing Pos rows start with no action after closing or preparing a ticket.
-			db.AddNotNullColumn("Pos", "AfterCloseTicketAction", "int", FlowAction.None);
-			db.AddNotNullColumn("Pos", "AfterPrepareTicketAction", "int", FlowAction.None);
+			db.AddNotNullColumn("Pos", "AfterCloseTicketAction", "int", FlowAction.DoNothing);
+			db.AddNotNullColumn("Pos", "AfterPrepareTicketAction", "int", FlowAction.DoNothing);
 		}
 
 		private static void AddTableCompanionsColumns(IDBContext db)

@@ -131,8 +131,8 @@ from
 
         private static void AddPrintMode(IDBContext db)
         {
-            db.AddNotNullColumn("Product", "PrintMode", "int", ProductPrintMode.Normal);
-            db.AddNotNullColumn("TicketLine", "PrintMode", "int", ProductPrintMode.Normal);
+            db.AddNotNullColumn("Product", "PrintMode", "int", ProductPrintMode.IfHasPrice);
+            db.AddNotNullColumn("TicketLine", "PrintMode", "int", ProductPrintMode.IfHasPrice);
         }
 
 	    private void AddScaleSaleItemTable(IDBContext db)

@@ -86,7 +86,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         {
             // Every product starts with the standard origin, and the next statement then sets
             // origin 1 for rows that have a purchase VAT id.
-            db.AddNotNullColumn("Product", "Origin", "int", ProductOrigin.Origin_Standard);
+            db.AddNotNullColumn("Product", "Origin", "int", ProductOrigin.Inventory);
             db.ExecuteNonQuery(
 				@"update Product set Origin = 1 where PurchaseVatId is not null");
             db.AddNotNullColumn("Product", "MinAddins", "int", 0);
@@ -94,7 +94,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
         private static void AddSoldProductTranslationPolicyToPosTable(IDBContext db)
         {
-            db.AddNotNullColumn("Pos", "SoldProductTranslationPolicy", "int", SoldProductTranslationPolicy.None);
+            db.AddNotNullColumn("Pos", "SoldProductTranslationPolicy", "int", SoldProductTranslationPolicy.UpdatePrice);
         }
 
         private static void CreateProductRecipeTable(IDBContext db)

@@ -1,6 +1,7 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.System.Impl;
+using System.IO.Ports;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {
@@ -81,7 +82,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 					DisplayPortParity = {0},
 					DisplayPortStopBits = {1},
 					DisplayPortHandshake = {2}
-				where type = 0".FormatWith((int)PortParity.None, (int)PortStopBits.One, 0));
+				where type = 0".FormatWith((int)Parity.None, (int)StopBits.One, 0));
 
             var castleXmlSettingsPath = global::System.IO.Path.Combine(systemEnv.ApplicationLocation, "pos.castle.xml");
             // Renames pos.castle.xml to pos.castle.old when it exists, so the settings file is no

@@ -22,9 +22,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private static void AddPrintModeColumnToRequiredTables(IDBContext db)
         {
             // Existing products, lines and addins all default to InPrint.
-            db.AddNotNullColumn("Product", "PrintMode", "int", ProductPrintMode.InPrint);
-            db.AddNotNullColumn("TicketLine", "PrintMode", "int", ProductPrintMode.InPrint);
-            db.AddNotNullColumn("TicketLineAddin", "PrintMode", "int", ProductPrintMode.InPrint);
+            db.AddNotNullColumn("Product", "PrintMode", "int", ProductPrintMode.IfHasPrice);
+            db.AddNotNullColumn("TicketLine", "PrintMode", "int", ProductPrintMode.IfHasPrice);
+            db.AddNotNullColumn("TicketLineAddin", "PrintMode", "int", ProductPrintMode.IfHasPrice);
         }
 
         private static void CreateTimeFrameTable(IDBContext db)

@@ -727,7 +727,7 @@ create table ProductBarcode(
     /// </summary>
     private class PCActionDisplayProfile : ActionDisplayProfile
     {
-        public override PosType Type => PosType.PC;
+        public override PosType Type => PosType.Computer;
 
         public override void SetActions(IEnumerable<Guid> selectLocationActions, IEnumerable<Guid> quickActions, IEnumerable<Guid> commonActions, IEnumerable<Guid> otherActions)
         {

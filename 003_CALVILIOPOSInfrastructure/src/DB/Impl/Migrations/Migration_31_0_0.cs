@@ -1,6 +1,7 @@
 using CALVILIO.POS.Infrastructure.DB;
 using CALVILIO.POS.Infrastructure.DB.Impl;
 using CALVILIO.POS.Infrastructure.Extensions;
+using CALVILIO.POS.Schema;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {

@@ -24,7 +24,7 @@ where
 
         private static string GetStockInfoToProductForeignKeyName(IDBContext db)
         {
-            return System.Convert.ToString(db.ExecuteScalar(sqlGetStockInfoToProductForeignKeyName));
+            return global::System.Convert.ToString(db.ExecuteScalar(sqlGetStockInfoToProductForeignKeyName));
         }
 
         protected override void Up(IDBContext db)

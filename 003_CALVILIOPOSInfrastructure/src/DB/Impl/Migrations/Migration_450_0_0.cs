@@ -154,7 +154,7 @@ UNIQUE([ActionId]))
             // @@identity returns the new SystemOfMeasurement id. It is the system that holds every
             // legacy unit.
             var systemId = db.ExecuteNonQuery("insert into SystemOfMeasurement(Name) values('{0}'); select @@identity".F(EscapeSqlLiteral(Localize.Text(Res.Msg.MSG_LEGACY_SYSTEM_OF_MEASURE))));
-            var decimalUnits = new System.Collections.Generic.List<decimal>();
+            var decimalUnits = new global::System.Collections.Generic.List<decimal>();
             // UNION removes duplicates, so each distinct factor across the five tables becomes
             // exactly one unit. The literal 1 makes sure a base unit always exists.
             db.ExecuteReader(@"
@@ -168,7 +168,7 @@ select distinct PurchaseToSaleUnitFactor from PurchaseOrderDraftLine
 union
 select distinct PurchaseToSaleUnitFactor from PurchaseOrderLine
 union
-select distinct PurchaseToSaleUnitFactor from IncomingDeliveryNoteLine", r => decimalUnits.Add(System.Convert.ToDecimal(r[0])));
+select distinct PurchaseToSaleUnitFactor from IncomingDeliveryNoteLine", r => decimalUnits.Add(global::System.Convert.ToDecimal(r[0])));
             decimalUnits.ForEach(value =>
             {
                 // The name shows up to three decimals, for example a factor of 12.5 gives '12.5 '

@@ -65,7 +65,7 @@ where DiscountRate <> 0");
 
 		private void AddPagerModeToDisplayProfile(IDBContext db)
         {
-            db.AddNotNullColumn("DisplayProfile", "PagerMode", "int", Common.Display.PagerMode.None);
+            db.AddNotNullColumn("DisplayProfile", "PagerMode", "int", Common.Display.PagerMode.ExternalBar);
         }
 
 	    private void AddCancelUserToTicketLine(IDBContext db)

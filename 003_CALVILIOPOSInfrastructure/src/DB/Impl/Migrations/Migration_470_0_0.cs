@@ -13,6 +13,7 @@ using MsgStrings = CALVILIO.POS.Common.Localization.Res.Msg;
 using Microsoft.Data.SqlClient;
 using System;
 using CALVILIO.POS.Common.Documents;
+using CALVILIO.POS.Common.Restaurant;
 
 namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 {
@@ -228,7 +229,7 @@ update Warehouse set
             // Invoices with nothing pending are marked accounted and given Status 1; all others
             // keep the defaults.
             db.ExecuteNonQuery("update PurchaseInvoice set Accounted = 1 where PendingAmount = 0");
-            db.AddNotNullColumn("PurchaseInvoice", "Status", "int", PurchaseInvoiceStatus.Pending);
+            db.AddNotNullColumn("PurchaseInvoice", "Status", "int", PurchaseInvoiceStatus.Unpaid);
             db.ExecuteNonQuery("update PurchaseInvoice set Status = 1 where PendingAmount = 0");
         }
 
@@ -424,14 +425,14 @@ where
         void AddActionTypeToCustomActionButton(IDBContext db)
         {
             // Existing buttons become Simple; this column is also what HasBeenApplied checks.
-            db.AddNotNullColumn("CustomActionButton", "ActionType",  "int", CustomActionType.Simple);
+            db.AddNotNullColumn("CustomActionButton", "ActionType",  "int", CustomActionType.External);
         }
 
         void AddQuickPaymentButton(IDBContext db)
         {
             if (settingsStore.Load().InstallationType == InstallationType.Stockless) return;
 
-            const CustomActionPermissionApplicationType applicationType = CustomActionPermissionApplicationType.WindowsPos;
+            const CustomPermissionApplicationType applicationType = CustomPermissionApplicationType.Pos;
             const string QUICK_PAYMENT_SCREEN_ID = "{95A54825-0BCB-45a3-969E-4AA2F9EDD103}";
             const string QUICK_PAYMENT_COMMAND = "direct-payment:1";
             string buttonText = Localize.Text(Res.Web.DO_QUICK_PAYMENT_ACTION_BTN);
@@ -452,7 +453,7 @@ values (@text, @command, @actionId, @image, @permissionId, @actionType)", c =>
                     sqlCmd.Parameters.AddWithValue("@actionId", QUICK_PAYMENT_SCREEN_ID);
                     sqlCmd.Parameters.AddWithValue("@image", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAEAAAABACAYAAACqaXHeAAAAAXNSR0IArs4c6QAABMhJREFUeJztmr9yIkcQxr/euyoJJeYNvAokVhCYewOcu+oY6nKLzJnQE0h+AqHMGSh3aVCVc6QnMBewglMAegMpOYlAfA4WoeXPArPAItftL9udmd6e3p6Znp4BYmJiYmJiYmJiYmJifkBk0woE0dR7WQsfPhPMErAFkvWXE2wI0BVIo4+Xq4y6a4T5zrsywK12bIJHgOQB2IbNuwBrAjk/UK3uoo3ehQE62k5+x/aZAIerkEeguoPn413VfZhXd+MGcPV+npCKQJKrlEvwQcBiWn2rzaq3UQM0tVNZ1V8PgkA1o1rFoPKNGKCj7eQTtiqDsR4BrCXQK04bEh+jUWCUaDsPAJJ/whYAqImS8Re/ffkjR0sqAjGdhUGwK30W//n7r+ugOku6/QXJpIh8Dtec52nVLvnfWBNVxKqG6TwACMSmJZWgclfv50N3nrhJq9ZhptBewnPkyNX7I+0nDABwudmYMnVe6Wg7SQQbZ7ZM3FMw9CqSVyAfw4mSSkfbwz5OGEDIPIn7UMKJe2F/6h9+wnbZeKkjbgT4NV1o2RnVOn19nSm08+lCOylAEYa6CiT5hO3y23MEeBEeOobNLtKqNXe4dLSd/M6taxH5xUS4ALsHqtWdMgRWD8HS/FojDW4W6TwA7Kruw470cqae8KpTJAYAzGZtEZz6n129n3e1U317dupNvTfcHO2q7gOEZRjh6bR2AwwUNVpVDlRrOOF57S0NjsjIAVbdP5kl0KvCDNvbca6dD0bLFsGxbe309t5ktnXy+vyELePlVWDl1m8AMju/0hsCyY4tU9XgJU9KTZ3619VOHZAzc9WQ+7hM5AcsEP0JfjaV+YztPIAqAByoVrep93IzPMHIwOO6WctEfgMFZkZ/YRTsg2e32hnqlFF3DX8cAPCc5FdTudN0s5aO/IDA6C8sAkn2Qe2f6f2kVbuUKbSzxMsnEDfLfMtaJvIDZkd/y+B5jlW/1c6J3xv8ZNRdI11o5QAeh//OmnG1w9VImtzJ+Wlq51SAk6DyINa+CqxirHqC3uYSVzsdV6eO/MU7eC6bbpBIfo0iElw4Q+vjAuirGePbBqTs6tTQI7xoUGbm/6bptv6MkEgDgEko7N8E1dxLpxu4lFLyAIYhMIGuyZgWwXUEHvBi+Fc4krejIDDE9ecIAEAMQ26iv34DZNRdw2ynNrpxyqjWqQBFyFuI7M0rPB6NDQCCi3sacZ9Rd41IcoKuTpUBOQpqNykHf453bh7mq4C3qkSSExSI0VZVgJNb7SwcW7g6dWS6BL7qFElOcHBWd2EkBqi4OqWbl6lAt77VTm6wETLMBXB4fhhZTjCB55J5IlPyIlJztUNvGHm42qm72ukQqAPIGSr5mEBvOLwiPRnyUtKWDtOWYCOj2p88OctEl33lPy+M/GhskNr6PUxbAlUBk+FPlSbD6Y2cDTYvU7XwpzvhIHk17VAloqToKDvSOyR5FdX3SF7tSG/q3LTR4/FlhsPizN5FvosLEqBUIfLTSgWTjxAezrsgsZEh4CetvtUS0rNhGCfMhucJ6dnzOg+8Aw/wM7gkVQIlb5xMJe4hrAmk/L+7JDWNpt7LCqwciRwAe/zsb5Bo6Yrgmuhfh70mFxMTExMTExMTE/OD8h+ioyAKa2FoTQAAAABJRU5ErkJggg=="));
                     sqlCmd.Parameters.AddWithValue("@permissionId", permissionId);
-                    sqlCmd.Parameters.AddWithValue("@actionType", CustomActionType.AutomaticPayment);
+                    sqlCmd.Parameters.AddWithValue("@actionType", CustomActionType.DirectPayment);
                     sqlCmd.ExecuteNonQuery();
                 });
             // Profiles holding permission 303 or 331 are given the new button permission, one row

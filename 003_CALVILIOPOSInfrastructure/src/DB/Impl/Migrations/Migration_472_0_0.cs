@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             // below are granted.
             var settings = settingsStore.Load();
             // Standard installations skip the grant entirely.
-            if (settings.InstallationType == Common.InstallationType.Standard) return;
+            if (settings.InstallationType == Common.InstallationType.Standalone) return;
 
             // Every profile holding permission 10313 also receives 10350, 10351 and 10352.
             // DISTINCT gives each profile one row per new permission.

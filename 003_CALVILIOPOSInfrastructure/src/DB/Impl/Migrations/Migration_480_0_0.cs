@@ -71,8 +71,8 @@ update SaleFormat set DocumentText = Name, PreparationText = Name");
         {
             // Existing strategies become percentage based. That is why the rate columns are
             // renamed to hold either a rate or a cash amount.
-            db.AddNotNullColumn("PackStrategy", "DiscountMode", "int", DiscountMode.Percentage);
-            db.AddNotNullColumn("DiscountStrategy", "DiscountMode", "int", DiscountMode.Percentage);
+            db.AddNotNullColumn("PackStrategy", "DiscountMode", "int", DiscountMode.Rate);
+            db.AddNotNullColumn("DiscountStrategy", "DiscountMode", "int", DiscountMode.Rate);
 
             db.RenameColumn("PackStrategy", "TargetDiscountRate", "TargetDiscountRateOrCash");
             db.RenameColumn("DiscountStrategy", "DiscountRate", "DiscountRateOrCash");

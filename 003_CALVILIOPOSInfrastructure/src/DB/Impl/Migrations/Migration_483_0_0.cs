@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private void AddTypeToCardTransaction(IDBContext db)
         {
             // Existing card transactions are recorded as sales.
-            db.AddNotNullColumn("CardTransaction", "TransactionType", "int", CardTransactionType.Sale);
+            db.AddNotNullColumn("CardTransaction", "TransactionType", "int", CardTransactionType.ClearOne);
         }
 
         private void AddPushNotificationTable(IDBContext db)

@@ -86,7 +86,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         {
             db.AddNotNullColumn("Ticket", "AppliedServiceChargeRate", "Decimal(12,6)", 0m);
             // Existing tickets default to the dine-in ticket type, matching the workplace default.
-            db.AddNotNullColumn("Ticket", "AppliedServiceChargeApplyTo", "INT", TicketType.DineIn);
+            db.AddNotNullColumn("Ticket", "AppliedServiceChargeApplyTo", "INT", TicketType.VatNotIncluded);
             db.AddNotNullColumn("Ticket", "AppliedServiceChargeIgnoreTicketDiscounts", "BIT", false);
             db.AddNotNullColumn("Ticket", "AppliedServiceChargeVatId", "INT", 0);
             db.AddNotNullColumn("Ticket", "AppliedServiceChargeVatRate", "Decimal(12,6)", 0m);
@@ -102,7 +102,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private void AddServicheChargeToWorkplace(IDBContext db)
         {
             db.AddNotNullColumn("Workplace", "ServiceChargeRate", "Decimal(12,6)", 0m);
-            db.AddNotNullColumn("Workplace", "ServiceChargeApplyTo", "INT", TicketType.DineIn);
+            db.AddNotNullColumn("Workplace", "ServiceChargeApplyTo", "INT", TicketType.VatNotIncluded);
             db.AddNotNullColumn("Workplace", "ServiceChargeIgnoreTicketDiscounts", "BIT", false);
             // Takes any one enabled VAT as the default for existing workplaces; if none is enabled
             // the scalar is null and the not-null column cannot be filled.
@@ -132,7 +132,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private void AddUpdatePricePolicyToWarehouse(IDBContext db)
         {
             // Existing warehouses keep updating cost price on every purchase.
-            db.AddNotNullColumn("Warehouse", "UpdateCostPricePolicy", "int", PurchaseCostPricePolicy.OnAllPurchases);
+            db.AddNotNullColumn("Warehouse", "UpdateCostPricePolicy", "int", PurchaseCostPricePolicy.PurchasePrice);
         }
 
         private void AddShowSupplierProductsOnly(IDBContext db)

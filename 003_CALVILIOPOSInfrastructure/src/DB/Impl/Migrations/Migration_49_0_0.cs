@@ -258,7 +258,7 @@ select Id, MinStock, MaxStock, '', (select min(id) from Warehouse) from Product 
 
 		private void AddWarehouseToStockChange(IDBContext db)
 		{
-			db.AddNotNullColumn("StockChange", "Type", "int", CALVILIO.POS.Common.Warehouse.StockChangeType.Material);
+			db.AddNotNullColumn("StockChange", "Type", "int", CALVILIO.POS.Common.Warehouse.StockChangeType.Variation);
 			db.AddNullColumn("StockChange", "FromWarehouseId", "INT");
 			db.AddForeignKey("FK_StockChange_FromWarehouseId_Warehouse", "StockChange", "FromWarehouseId", "Warehouse");
 			// The default of 0 is overwritten before the foreign key is added, since no warehouse
@@ -366,7 +366,7 @@ from Company",
 		private void AddUpdatedAtToPrices(IDBContext db)
 		{
 			// Every existing price gets the fixed timestamp 2000-01-01.
-			db.AddNotNullColumn("SaleFormatPrice", "UpdatedAt", "DATETIME", new System.DateTime(2000, 1, 1));
+			db.AddNotNullColumn("SaleFormatPrice", "UpdatedAt", "DATETIME", new global::System.DateTime(2000, 1, 1));
 		}
 
 		private void AddReferenceCostPricesToPriceLists(IDBContext db)

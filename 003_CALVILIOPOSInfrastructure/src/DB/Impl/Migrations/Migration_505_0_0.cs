@@ -58,7 +58,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             byte[] imageContent = SampleImages.GetImageContent("allergens", imageName);
             // A missing sample image gives Guid.Empty, and the allergen then points at the empty
             // Guid instead of at an Image row.
-            var imageId = imageContent.Length == 0 ? System.Guid.Empty : System.Guid.NewGuid();
+            var imageId = imageContent.Length == 0 ? global::System.Guid.Empty : global::System.Guid.NewGuid();
             // No Image row is written for empty content, so only a real image gets a fresh Id.
             if (imageContent.Length != 0)
             {

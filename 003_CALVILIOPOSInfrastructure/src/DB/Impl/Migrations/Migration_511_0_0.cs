@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations {
 
         private void AddOnQuantityChangedToProduct(IDBContext db) {
             // Existing products get DoNothing, stored as the enum's integer value.
-            db.AddNotNullColumn("Product", "OnQuantityChanged", "int", Restaurant.OnProductQuantityChanged.DoNothing);
+            db.AddNotNullColumn("Product", "OnQuantityChanged", "int", Common.Restaurant.OnProductQuantityChanged.AlwaysNotifyKitchenPrinters);
         }
 
         private void AddPrintOnCompleteToKitchenDisplay(IDBContext db) {

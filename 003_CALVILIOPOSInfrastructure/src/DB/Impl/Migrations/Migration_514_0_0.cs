@@ -34,17 +34,17 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations {
 		}
 
 		private void AddAskForFriendlyNameToSaleCenter(IDBContext db) {
-			db.AddNotNullColumn("SaleCenter", "AskForFriendlyName", "int", Restaurant.WhenAskForFriendlyName.Never);
+			db.AddNotNullColumn("SaleCenter", "AskForFriendlyName", "int", Common.Restaurant.WhenAskForFriendlyName.Never);
 		}
 
 		private void AddAskForFriendlyNameToTicketLocation(IDBContext db) {
 			// Stored as the enum's integer value; existing tickets get Never.
-			db.AddNotNullColumn("Ticket", "AskForFriendlyName", "int", Restaurant.WhenAskForFriendlyName.Never);
+			db.AddNotNullColumn("Ticket", "AskForFriendlyName", "int", Common.Restaurant.WhenAskForFriendlyName.Never);
 		}
 
 		private void AddStockChangeCostPricePolicyToWarehouse(IDBContext db) {
 			// Existing warehouses default to using the average cost for transfers.
-			db.AddNotNullColumn("Warehouse", "TransferCostPricePolicy", "int", Common.Warehouse.TransferCostPricePolicy.Average);
+			db.AddNotNullColumn("Warehouse", "TransferCostPricePolicy", "int", Common.Warehouse.TransferCostPricePolicy.WeightedAvgCostPrice);
 		}
 
 		private void RenameWarehouseUpdateCostPricePolicyToPurchaseCostPolicy(IDBContext db) {

@@ -82,8 +82,8 @@ values ('0', '{0} {1}', {2}, {3}, {4}, {5})".F(
         {
             // These defaults give a fixed type and delivery status to sales orders that already
             // exist.
-            db.AddNotNullColumn("SalesOrder", "Type", "int", SalesOrderType.NonContrained);
-            db.AddNotNullColumn("SalesOrder", "DeliveryStatus", "int", DeliveryStatus.Pending);
+            db.AddNotNullColumn("SalesOrder", "Type", "int", SalesOrderType.Standard);
+            db.AddNotNullColumn("SalesOrder", "DeliveryStatus", "int", DeliveryStatus.New);
         }
 
         private void AddSmartMenuSettings(IDBContext db)

@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         {
             // Every existing workplace starts with this regime. The surcharge category stays null
             // until someone sets it.
-            db.AddNotNullColumn("Workplace", "TicketBAITaxRegime", "int", TicketBAITaxRegime.ObjetoNoSujetoArticulo7_7_14);
+            db.AddNotNullColumn("Workplace", "TicketBAITaxRegime", "int", TicketBAITaxRegime.General);
             db.AddNullColumn("Workplace", "TicketBAISurchargeCategoryId", "int");
         }
 

@@ -34,12 +34,12 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
 		private void AddOnSelectLocationActionToPos(IDBContext db)
 		{
-			db.AddNotNullColumn("Pos", "OnSelectLocationAction", "int", OnSelectLocationAction.Table);
+			db.AddNotNullColumn("Pos", "OnSelectLocationAction", "int", OnSelectLocationAction.LoadOpenedOrCreateNewTicket);
 		}
 
 		private void AddCostPriceModeToProduct(IDBContext db)
 		{
-			db.AddNotNullColumn("Product", "CostPriceMode", "int", CostPriceMode.ProductDefault);
+			db.AddNotNullColumn("Product", "CostPriceMode", "int", CostPriceMode.Global);
 		}
 
 		private void AddTermsAndConditionsToDigitalMenu(IDBContext db)

@@ -161,7 +161,7 @@ from PosCloseOut
 
 		private void AddTypeToSalesOrderDraft(IDBContext db)
 		{
-			db.AddNotNullColumn("SalesOrderDraft", "Type", "int", SalesOrderType.Default);
+			db.AddNotNullColumn("SalesOrderDraft", "Type", "int", SalesOrderType.Standard);
 		}
 	}
 }

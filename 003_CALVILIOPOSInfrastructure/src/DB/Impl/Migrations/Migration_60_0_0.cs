@@ -236,7 +236,7 @@ from
 
 		private void AddUsePreparationTypeToSaleFormat(IDBContext db)
 		{
-			db.AddNotNullColumn("SaleFormat", "UsePreparationType", "int", UsePreparationType.Order);
+			db.AddNotNullColumn("SaleFormat", "UsePreparationType", "int", UsePreparationType.FromMain);
 		}
 
 		private void AddTipColumnsToPrintTemplate(IDBContext db)
@@ -244,7 +244,7 @@ from
 			db.AddNotNullColumn("PrintTemplate", "ShowSuggestedTip", "bit", false);
 			// 0.1 means a 10% suggested tip on existing templates.
 			db.AddNotNullColumn("PrintTemplate", "TipRate", "decimal(12,4)", .1m);
-			db.AddNotNullColumn("PrintTemplate", "TipType", "int", TicketType.TipPayment);
+			db.AddNotNullColumn("PrintTemplate", "TipType", "int", TicketType.VatNotIncluded);
 		}
 	}
 }

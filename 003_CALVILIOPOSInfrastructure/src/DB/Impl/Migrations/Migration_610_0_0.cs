@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
 			// Distributed installations get the columns only; no table-order customer or settings
 			// are made.
-			if (settingsStore.Load().InstallationType == InstallationType.Distributed) return;
+			if (settingsStore.Load().InstallationType == InstallationType.HubClient) return;
 
 			// Picks one above the highest customer id between 1000000000 and 2000000000, or
 			// 1000000001 when none is there.

@@ -50,7 +50,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private void AddCountryCodeToCustomer(IDBContext db)
         {
             db.AddNotNullColumn("Customer", "CountryCode", "nvarchar(10)", "ES");
-            db.AddNotNullColumn("Customer", "DocumentIdType", "int", CustomerDocumentIdType.SSN);
+            db.AddNotNullColumn("Customer", "DocumentIdType", "int", CustomerDocumentIdType.Other);
             // Delivery notes and sales orders get a required country code that defaults to ES.
             new[] { "DeliveryNote", "SalesOrder" }.Each(table =>
             {

@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
 		private void AddValueButtonSizeToDisplayProfile(IDBContext db)
 		{
-			db.AddNotNullColumn("DisplayProfile", "ValueButtonSize", "int", ValueButtonSize.Full);
+			db.AddNotNullColumn("DisplayProfile", "ValueButtonSize", "int", ValueButtonSize.Large);
 		}
 
 		private void AddLineCancellationReason(IDBContext db)
@@ -69,26 +69,26 @@ from TicketLine l
 
 		private void AddAfterOpenCashdrawerActionToPos(IDBContext db)
 		{
-			db.AddNotNullColumn("Pos", "AfterOpenCashdrawerAction", "int", FlowAction.Nothing);
+			db.AddNotNullColumn("Pos", "AfterOpenCashdrawerAction", "int", FlowAction.DoNothing);
 		}
 
 		private void AddLinesOrderToFamilyAndPrintTemplate(IDBContext db)
 		{
-			db.AddNotNullColumn("PrintTemplate", "LinesOrder", "int", LinesOrderType.ProductName);
+			db.AddNotNullColumn("PrintTemplate", "LinesOrder", "int", LinesOrderType.ByDefault);
 			db.AddNotNullColumn("Family", "InvoicePrintOrder", "int", 0);
 		}
 
 		private void AddSaleCenterPrintSettings(IDBContext db)
 		{
-			db.AddNotNullColumn("SaleCenter", "TicketPrinterType", "int", DocumentPrinterType.Default);
-			db.AddNotNullColumn("SaleCenter", "BasicInvoicePrinterType", "int", DocumentPrinterType.Desktop);
-			db.AddNotNullColumn("SaleCenter", "StandardInvoicePrinterType", "int", DocumentPrinterType.Desktop2);
-			db.AddNotNullColumn("SaleCenter", "DeliveryNotePrinterType", "int", DocumentPrinterType.Desktop3);
+			db.AddNotNullColumn("SaleCenter", "TicketPrinterType", "int", DocumentPrinterType.Ticket);
+			db.AddNotNullColumn("SaleCenter", "BasicInvoicePrinterType", "int", DocumentPrinterType.BasicInvoice);
+			db.AddNotNullColumn("SaleCenter", "StandardInvoicePrinterType", "int", DocumentPrinterType.StandardInvoice);
+			db.AddNotNullColumn("SaleCenter", "DeliveryNotePrinterType", "int", DocumentPrinterType.DeliveryNote);
 			// WherePrintMode is mapped onto the new printer type columns before it is removed:
 			// mode 1 becomes Desktop and mode 2 Desktop2 for ticket, basic and standard invoice;
 			// other modes keep the column defaults.
-			db.ExecuteNonQuery("update SaleCenter set TicketPrinterType = {0}, BasicInvoicePrinterType={0}, StandardInvoicePrinterType = {0} where WherePrintMode = 1".F((int)DocumentPrinterType.Desktop));
-			db.ExecuteNonQuery("update SaleCenter set TicketPrinterType = {0}, BasicInvoicePrinterType={0}, StandardInvoicePrinterType = {0} where WherePrintMode = 2".F((int)DocumentPrinterType.Desktop2));
+			db.ExecuteNonQuery("update SaleCenter set TicketPrinterType = {0}, BasicInvoicePrinterType={0}, StandardInvoicePrinterType = {0} where WherePrintMode = 1".F((int)DocumentPrinterType.BasicInvoice));
+			db.ExecuteNonQuery("update SaleCenter set TicketPrinterType = {0}, BasicInvoicePrinterType={0}, StandardInvoicePrinterType = {0} where WherePrintMode = 2".F((int)DocumentPrinterType.StandardInvoice));
 			// Must follow the updates above, which read this column.
 			db.RemoveColumn("SaleCenter", "WherePrintMode");
 		}
@@ -124,8 +124,8 @@ from TicketLine l
 
 			// These Ticket columns are added fresh after the old names were renamed to
 			// BasicInvoice, so the names no longer clash.
-			db.AddNotNullColumn("Pos", "TicketDefaultWhenPrint", "int", WhenPrint.NotPrint);
-			db.AddNotNullColumn("Pos", "TicketWhenPrint", "int", WhenPrint.NotPrint);
+			db.AddNotNullColumn("Pos", "TicketDefaultWhenPrint", "int", WhenPrint.Never);
+			db.AddNotNullColumn("Pos", "TicketWhenPrint", "int", WhenPrint.Never);
 			db.AddNotNullColumn("Pos", "TicketNumberOfCopies", "int", 1);
 			db.AddNullColumn("Pos", "TicketPrinterName", "nvarchar(80)");
 			// Starts at 0 and is filled from BasicInvoicePrintTemplateId before the foreign key is
@@ -164,7 +164,7 @@ create table TicketOffer (
 
 		private void AddApplicationModeToOffer(IDBContext db)
 		{
-			db.AddNotNullColumn("Offer", "ApplicationMode", "int", OfferApplicationMode.All);
+			db.AddNotNullColumn("Offer", "ApplicationMode", "int", OfferApplicationMode.AllTickets);
 		}
 
 		private void AddOfferToCustomer(IDBContext db)

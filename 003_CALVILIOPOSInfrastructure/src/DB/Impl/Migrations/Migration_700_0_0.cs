@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
 		private void AddProductionPolicyToWarehouse(IDBContext db)
 		{
-			db.AddNotNullColumn("Warehouse", "ProductionCostPricePolicy", "int", ProductionCostPricePolicy.Combo);
+			db.AddNotNullColumn("Warehouse", "ProductionCostPricePolicy", "int", ProductionCostPricePolicy.ProductionCost);
 		}
 
 		private void AddScaleSystem(IDBContext db)

@@ -81,7 +81,7 @@ CREATE TABLE [AddressLocation](
 		{
 			// Existing notes are treated as confirmed and start with status POSReceived.
 			db.AddNotNullColumn("IncomingDeliveryNote", "Confirmed", "bit", true);
-			db.AddNotNullColumn("IncomingDeliveryNote", "Status", "int", IncomingDeliveryNoteStatus.POSReceived);
+			db.AddNotNullColumn("IncomingDeliveryNote", "Status", "int", IncomingDeliveryNoteStatus.Confirmed);
 			// Notes already linked to a purchase invoice get Status 2 instead of the default.
 			db.ExecuteNonQuery("update IncomingDeliveryNote set Status = 2 where PurchaseInvoiceId is not null");
 		}

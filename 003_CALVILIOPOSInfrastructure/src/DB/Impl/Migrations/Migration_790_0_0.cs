@@ -220,7 +220,7 @@ update TicketLine set [Status] = case when [ServedAt] is not null then 4
 		db.AddNotNullColumn("KitchenDisplay", "MarkAsServedOnReadyToServe", "bit", true);
 		db.AddNotNullColumn("KitchenDisplay", "Rows", "int", 3);
 		// The enum value is passed as the default, so the stored int follows its current number.
-		db.AddNotNullColumn("KitchenDisplay", "VisualizationMode", "int", KitchenDisplayVisualizationMode.Screen);
+		db.AddNotNullColumn("KitchenDisplay", "VisualizationMode", "int", KitchenDisplayVisualizationMode.Classic);
 
 		// Incluimos los nuevos flags
 		db.AddNotNullColumn("KitchenDisplay", "EnableStartCookingButton", "bit", true);
@@ -321,7 +321,7 @@ PRIMARY KEY CLUSTERED
 		// Cada KDS activa muestra como estados principales los dos primeros estados de preparación
 		db.ExecuteReader("select Id from KitchenDisplay where DeletionDate is null", reader => reader.GetInt32(0))
 			.ToArray()
-			.Each(displayId => new[] { TicketLineStatus.Ordered, TicketLineStatus.Router }
+			.Each(displayId => new[] { TicketLineStatus.PendingPreparation, TicketLineStatus.Cooking }
 				.Each(status => db.ExecuteNonQuery($"insert into KitchenDisplayMainLineStatus(KitchenDisplayId, Status) values ({displayId},{(int)status}) ")));
 	}
 

@@ -32,8 +32,8 @@ public class Migration_800_0_0 : Migration
 
 	void AddTargetSelectionToPackStrategy(IDBContext db)
 	{
-		// Existing pack strategies get OfferCandidates.Any as their stored value.
-		db.AddNotNullColumn("PackStrategy", "TargetSelection", "int", OfferCandidates.Any);
+		// Existing pack strategies get OfferCandidates.MostExpensive as their stored value.
+		db.AddNotNullColumn("PackStrategy", "TargetSelection", "int", OfferCandidates.MostExpensive);
 	}
 
 	void AddUniqueToProductDataSheet(IDBContext db)

@@ -131,7 +131,7 @@ PRIMARY KEY CLUSTERED
         // the add fail.
         if (!db.ExistsColumn("KitchenDisplay", "VisualizationMode"))
         {
-            db.AddNotNullColumn("KitchenDisplay", "VisualizationMode", "int", KitchenDisplayVisualizationMode.ExpandOrder);
+            db.AddNotNullColumn("KitchenDisplay", "VisualizationMode", "int", KitchenDisplayVisualizationMode.Classic);
         }
     }
         

@@ -142,7 +142,7 @@ PRIMARY KEY CLUSTERED
 	private void AddTargetSelectionToDiscountStrategy(IDBContext db)
 	{
 		// Existing strategies get the Aggregate target selection.
-		db.AddNotNullColumn("DiscountStrategy", "TargetSelection", "int", OfferCandidates.Aggregate);
+		db.AddNotNullColumn("DiscountStrategy", "TargetSelection", "int", OfferCandidates.MostExpensive);
 	}
 
 	private void AddMaxApplicationsPerTicketToOffer(IDBContext db)

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         {
             // Every existing ticket first gets CurrentSaleCenter; only tickets with the old flag
             // at 0 are then moved to value 1, before the old column is dropped.
-            db.AddNotNullColumn("Ticket", "UsePriceList", "INT", UsePriceList.CurrentSaleCenter);
+            db.AddNotNullColumn("Ticket", "UsePriceList", "INT", UsePriceList.FromSaleCenter);
             db.ExecuteNonQuery(@"update Ticket set UsePriceList = 1 where UseCurrentSaleCenterPriceList = 0");
             db.RemoveColumn("Ticket", "UseCurrentSaleCenterPriceList");
         }
@@ -55,12 +55,12 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             // Ticket and Settings get the same three tip columns so a ticket can hold its own copy
             // of the tip settings.
             db.AddNotNullColumn("Ticket", "TipRate", "Decimal(12,6)", 0m);
-            db.AddNotNullColumn("Ticket", "TipApplyTo", "INT", TicketType.Total);
+            db.AddNotNullColumn("Ticket", "TipApplyTo", "INT", TicketType.VatIncluded);
             db.AddNullColumn("Ticket", "TipVatId", "INT");
             db.AddForeignKey("FK_Ticket_TipVatId_Vat", "Ticket", "TipVatId", "Vat");
 
             db.AddNotNullColumn("Settings", "TipRate", "Decimal(12,6)", 0m);
-            db.AddNotNullColumn("Settings", "TipApplyTo", "INT", TicketType.Total);
+            db.AddNotNullColumn("Settings", "TipApplyTo", "INT", TicketType.VatIncluded);
             db.AddNullColumn("Settings", "TipVatId", "INT");
             db.AddForeignKey("FK_Settings_TipVatId_Vat", "Settings", "TipVatId", "Vat");
 
@@ -138,7 +138,7 @@ where Type='Custom'");
 
         void AddApplyByToDiscountStrategy(IDBContext db)
         {
-            db.AddNotNullColumn("DiscountStrategy", "ApplyBy", "INT", DiscountStrategyApplyBy.Category);
+            db.AddNotNullColumn("DiscountStrategy", "ApplyBy", "INT", DiscountStrategyApplyBy.Groups);
         }
 
         void AddStockChangeDraft(IDBContext db)

@@ -1,4 +1,5 @@
 using System.Data;
+using CALVILIO.POS.Common.KitchenDisplays;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Schema;
 
@@ -15,9 +16,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
         {
             if (data.Tables.Contains(nameof(KitchenDisplay)))
             {
-                // True only where the print mode is Automatic; this runs before PrintMode is
+                // True only where the print mode is OnComplete; this runs before PrintMode is
                 // removed.
-                data.AddNotNullColumn(nameof(KitchenDisplay), nameof(KitchenDisplay.PrintOnComplete), row => row.GetInt(nameof(KitchenDisplay.PrintMode)) == (int)PrintMode.Automatic);
+                data.AddNotNullColumn(nameof(KitchenDisplay), nameof(KitchenDisplay.PrintOnComplete), row => row.GetInt(nameof(KitchenDisplay.PrintMode)) == (int)DisplayPreparationPrintMode.OnComplete);
                 data.RemoveColumn(nameof(KitchenDisplay), nameof(KitchenDisplay.PrintMode));
             }
         }

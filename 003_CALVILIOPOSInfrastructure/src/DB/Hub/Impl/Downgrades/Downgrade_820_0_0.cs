@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
                     // as off.
                     if (bool.Parse(r["EnableVerifactu"].ToString()))
                     {
-                        throw new SyncException(SyncErrorCode.SyncError, Localize.Text(Msg.MSG_CANNOT_DOWNLOAD_BECAUSE_WORKPLACE_VERSION_IS_NOT_SUPPORTED_FOR_VERIFACTU));
+                        throw new SyncException(SyncErrorCode.IncompatibleVersion, Localize.Text(Msg.MSG_CANNOT_DOWNLOAD_BECAUSE_WORKPLACE_VERSION_IS_NOT_SUPPORTED_FOR_VERIFACTU));
                     }
                 });
             }
@@ -89,7 +89,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
                     // blocks the transfer.
                     if (r["HeaderContent"].ToString().Contains("QrVerifactu") || r["FooterContent"].ToString().Contains("QrVerifactu"))
                     {
-                        throw new SyncException(SyncErrorCode.SyncError, Localize.Text(Msg.MSG_CANNOT_DOWNLOAD_BECAUSE_TEMPLATE_IS_NOT_SUPPORTED_FOR_VERIFACTU));
+                        throw new SyncException(SyncErrorCode.IncompatibleVersion, Localize.Text(Msg.MSG_CANNOT_DOWNLOAD_BECAUSE_TEMPLATE_IS_NOT_SUPPORTED_FOR_VERIFACTU));
                     }
                 });
             }

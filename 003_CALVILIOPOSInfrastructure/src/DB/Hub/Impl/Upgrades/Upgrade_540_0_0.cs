@@ -20,8 +20,8 @@ public class Upgrade_540_0_0 : IUpgrade
     {
         if (data.Tables.Contains("SalesOrder"))
         {
-            data.AddNotNullColumn("SalesOrder", "Type", SalesOrderType.Undefined);
-            data.AddNotNullColumn("SalesOrder", "DeliveryStatus", DeliveryStatus.TimeNotReached);
+            data.AddNotNullColumn("SalesOrder", "Type", SalesOrderType.Standard);
+            data.AddNotNullColumn("SalesOrder", "DeliveryStatus", DeliveryStatus.New);
         }
     }
 }

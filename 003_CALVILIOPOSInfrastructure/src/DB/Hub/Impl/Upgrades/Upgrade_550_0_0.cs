@@ -38,7 +38,7 @@ public class Upgrade_550_0_0 : IUpgrade
     {
         // Assumes the table and RelatedDeliveryNoteId column exist in these message types; there
         // is no Contains check here.
-        data.GetRows("DeliveryNote").ToList().ForEach(row => row["RelatedDeliveryNoteId"] = System.DBNull.Value);
+        data.GetRows("DeliveryNote").ToList().ForEach(row => row["RelatedDeliveryNoteId"] = global::System.DBNull.Value);
         data.AddNotNullColumn("DeliveryNote", "RelatedDeliveryNoteSerie", string.Empty);
         data.AddNotNullColumn("DeliveryNote", "RelatedDeliveryNoteNumber", 0);
     }
@@ -48,7 +48,7 @@ public class Upgrade_550_0_0 : IUpgrade
     /// </summary>
     private void RemoveInvalidRelatedInvoiceId(DataSet data)
     {
-        data.GetRows("Invoice").ToList().ForEach(row => row["RelatedInvoiceId"] = System.DBNull.Value);
+        data.GetRows("Invoice").ToList().ForEach(row => row["RelatedInvoiceId"] = global::System.DBNull.Value);
         data.AddNotNullColumn("Invoice", "RelatedInvoiceSerie", string.Empty);
         data.AddNotNullColumn("Invoice", "RelatedInvoiceNumber", 0);
     }

@@ -35,7 +35,7 @@ public class Upgrade_600_0_0 : IUpgrade
                     "ZipCode"
                 }.Each(column =>
                                                                                                 {
-                                                                                                    data.GetRows("Customer").Each(row => row[column] = row[column] == null || row[column] == System.DBNull.Value ? string.Empty : row[column]);
+                                                                                                    data.GetRows("Customer").Each(row => row[column] = row[column] == null || row[column] == global::System.DBNull.Value ? string.Empty : row[column]);
     });
         }
     }

@@ -107,7 +107,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
         /// </summary>
         private void ApplyCashDiscountRate(DataRow row, global::System.Func<DataRow, decimal> getTotal)
         {
-            row["CashDiscountRate"] = row.GetDecimal("CashDiscount") + getTotal(row) == 0 ? 0 : System.Math.Round(row.GetDecimal("CashDiscount") / (row.GetDecimal("CashDiscount") + getTotal(row)), 6);
+            row["CashDiscountRate"] = row.GetDecimal("CashDiscount") + getTotal(row) == 0 ? 0 : global::System.Math.Round(row.GetDecimal("CashDiscount") / (row.GetDecimal("CashDiscount") + getTotal(row)), 6);
         }
 
         private void AddNamedDiscountAuthorization(DataSet data)

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
         {
             if (data.Tables.Contains("AuditEvent"))
             {
-                data.AddNullColumn<System.Guid>("AuditEvent", "ParentTicketGlobalId");
+                data.AddNullColumn<global::System.Guid>("AuditEvent", "ParentTicketGlobalId");
             }
         }
 

@@ -45,13 +45,13 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
                 return;
             }
 
-            data.AddNullColumn<System.DateTime>("TicketLine", "OrderedAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "CookingStartedAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "CookingFinishedAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "RequestedAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "CancelledAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "ServedAt");
-            data.AddNullColumn<System.DateTime>("TicketLine", "PreparationUpdatedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "OrderedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "CookingStartedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "CookingFinishedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "RequestedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "CancelledAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "ServedAt");
+            data.AddNullColumn<global::System.DateTime>("TicketLine", "PreparationUpdatedAt");
             data.AddNullColumn<bool>("TicketLine", "PreparationHasBeenPrinted");
             data.AddNullColumn<bool>("TicketLine", "PreparationHasBeenUploaded");
             // Existing lines are never valid for the kitchen display; only the new timestamps are

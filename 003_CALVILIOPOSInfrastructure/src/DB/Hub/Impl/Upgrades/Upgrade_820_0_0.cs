@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
             table.Columns.Add("XmlDetails", typeof(string));
             table.Columns.Add("Status", typeof(int));
             table.Columns.Add("Hash", typeof(string));
-            table.Columns.Add("LastStatusChange", typeof(System.DateTime));
+            table.Columns.Add("LastStatusChange", typeof(global::System.DateTime));
             table.Columns.Add("StatusDetails", typeof(string));
             table.Columns.Add("Csv", typeof(string));
             table.Columns.Add("WorkplaceId", typeof(int));

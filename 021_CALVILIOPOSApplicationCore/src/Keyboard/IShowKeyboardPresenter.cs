@@ -1,0 +1,11 @@
+using CALVILIO.POS.ApplicationCore.Presenters;
+
+namespace CALVILIO.POS.ApplicationCore.Keyboard
+{
+    /// <summary>
+    /// Opens the on-screen keyboard.
+    /// </summary>
+    public interface IShowKeyboardPresenter : IPresenter<Result>
+    {
+    }
+}
