@@ -8,6 +8,8 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.NativeBridge.CastleHandlerSelectors;
 using CALVILIO.POS.NativeBridge.CastleInstallers;
 using CALVILIO.Stack.Castle;
+using CardProcessorInstaller = CALVILIO.POS.NativeBridge.CastleInstallers.CardProcessorInstaller;
+using HandlersInstaller = CALVILIO.POS.NativeBridge.CastleInstallers.HandlersInstaller;
 
 namespace CALVILIO.POS.NativeBridge
 {

@@ -1,10 +1,8 @@
 namespace CALVILIO.POS.NativeBridge
 {
     using CALVILIO.Common.Extensions;
-    using CALVILIO.POS.Bus.Configuration.Services;
     using CALVILIO.POS.Common.Localization;
     using CALVILIO.POS.Infrastructure;
-    using CALVILIO.POS.Infrastructure.DependencyInjection;
     using CALVILIO.POS.Infrastructure.Extensions;
     using CALVILIO.POS.Infrastructure.System;
     using CALVILIO.POS.NativeBridge.Handlers;

@@ -14,6 +14,7 @@ using CALVILIO.POS.Infrastructure.System.Impl;
 using System.Threading;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Licensing.Impl;
+using MachineIdGenerator = CALVILIO.POS.Infrastructure.System.Impl.MachineIdGenerator;
 using System.Text;
 using CALVILIO.POS.NativeBridge.Handlers;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;

@@ -4,7 +4,7 @@ namespace AgFingerprint
 {
     internal class AppSettings
     {
-        public static string AppName => Path.GetFileNameWithoutExtension(Environment.ProcessPath);
+        public static string AppName => Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location);
 
         public static string AppVersion => Application.ProductVersion;
 

@@ -308,6 +308,10 @@ namespace CALVILIO.POS.Infrastructure.Configuration
         public bool EnableCardProcessorModule { get; set; }
         public bool EnableSizeAndColorModule { get; set; }
 
+        // Older module screens (021 ActivateModulesView) bind these two.
+        public bool EnableMyAgoraModule { get; set; }
+        public bool EnableAppointmentsModule { get; set; }
+
         // TablePayment
         public bool EnableTablePaymentModule { get; set; }
         public bool EnableCoverManagerReservationModule { get; set; }

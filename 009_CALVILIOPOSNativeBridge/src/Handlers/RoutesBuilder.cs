@@ -30,8 +30,8 @@ namespace CALVILIO.POS.NativeBridge.Handlers
     {
         public bool RequiresUiThread { get; }
 
-        public UIHandlerAttribute(bool requiresUiThread)
-            => RequiresUiThread = requiresUiThread;
+        public UIHandlerAttribute(bool includeEntityHeader)
+            => RequiresUiThread = includeEntityHeader;
     }
 
     public class UIThreadAwareHttpHandlerFactory : IHttpHandlerFactory

@@ -1,7 +1,6 @@
 using CALVILIO.POS.ApplicationCore.Presenters;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.NativeBridge.Handlers.CardProcessor.UI;
-using CALVILIO.POS.NativeBridge.Handlers.UIHandling;
 using CALVILIO.POS.Infrastructure.CardProcessor;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CardProcessor

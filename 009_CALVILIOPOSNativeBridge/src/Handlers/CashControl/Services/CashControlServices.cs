@@ -1,6 +1,4 @@
-using CALVILIO.POS.Bus.Dispatching.Concrete;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.NativeBridge.Handlers.CashControl.Events;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI;
 using System;
 

@@ -11,10 +11,10 @@ public class CashControlOperationsContext
         CALVILIO.Common.DBC.Check.Require(permissions != null, "Los permisos no pueden ser nulos");
 
         OnAmountChanged = onAmountChanged;
-        CanShowStatus = permissions.Contains(CALVILIO.POS.Common.Security.Permission.CONSOLIDATED);
-        CanAddChange = permissions.Contains(CALVILIO.POS.Common.Security.Permission.ADD_CASH);
-        CanShowAdvancedOptions = permissions.Contains(CALVILIO.POS.Common.Security.Permission.SHOW_CASH_CONTROL_ADVANCED_OPTIONS);
-        CanReset = permissions.Contains(CALVILIO.POS.Common.Security.Permission.RESET_CASH_CONTROL);
+        CanShowStatus = permissions.Contains(CALVILIO.POS.Common.Security.Permission.CashControl_CashControlOperations);
+        CanAddChange = permissions.Contains(CALVILIO.POS.Common.Security.Permission.CashControl_GiveChange);
+        CanShowAdvancedOptions = permissions.Contains(CALVILIO.POS.Common.Security.Permission.CashControl_CashControlOperations);
+        CanReset = permissions.Contains(CALVILIO.POS.Common.Security.Permission.CashControl_Reset);
     }
 
     public CashControlOperationsContext(

@@ -1,3 +1,4 @@
+using CALVILIO.POS.ApplicationCore.Presenters;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Security;
@@ -49,7 +50,7 @@ public class CashControlOperationsPresenter : PresenterWithContext<CashControlOp
     public void ShowStatus()
     {
         this.actionRegistry.RegisterAuditEvent(
-            AuditEventType.CASH_CONTROL_SHOW_STATUS,
+            AuditEventType.CashControl_ShowStatus,
             Localize.Text(Res.Msg.MSG_CASHCONTROL_SHOW_STATUS),
             String.Empty);
 
@@ -59,7 +60,7 @@ public class CashControlOperationsPresenter : PresenterWithContext<CashControlOp
     public void AddChange()
     {
         this.actionRegistry.RegisterAuditEvent(
-            AuditEventType.CASH_CONTROL_ADD_CHANGE,
+            AuditEventType.CashControl_AddChange,
             Localize.Text(Res.Msg.MSG_CASHCONTROL_ADD_CHANGE),
             String.Empty);
 
@@ -69,7 +70,7 @@ public class CashControlOperationsPresenter : PresenterWithContext<CashControlOp
     public void ShowAdvancedOptions()
     {
         this.actionRegistry.RegisterAuditEvent(
-            AuditEventType.CASH_CONTROL_SHOW_ADVANCED_OPTIONS,
+            AuditEventType.CashControl_ShowAdvancedOptions,
             Localize.Text(Res.Msg.MSG_CASHCONTROL_SHOW_ADVANCED_OPTIONS),
             String.Empty);
 
@@ -79,7 +80,7 @@ public class CashControlOperationsPresenter : PresenterWithContext<CashControlOp
     public void Reset()
     {
         this.actionRegistry.RegisterAuditEvent(
-            AuditEventType.CASH_CONTROL_RESET,
+            AuditEventType.CashControl_Reset,
             Localize.Text(Res.Msg.MSG_CASHCONTROL_RESET),
             String.Empty);
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CALVILIO.POS.Bus.Terminal.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.UI.SkinnableControls;
 using CALVILIO.Windows.Forms;

@@ -58,7 +58,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
 						// The audit entry is written before the result dialog opens, so it is
 						// recorded even if the user closes without printing.
 						this.actionRegistry.RegisterAuditEvent(
-							AuditEventType.CASHCONTROL_CLOSE_DAY,
+							AuditEventType.CashControl_CloseDay,
 							Localize.Text(Res.Msg.MSG_CASHCONTROL_CLOSE_DAY, result.TotalValues),
 							Localize.Text(Res.Msg.MSG_CASH_CONTROL_CLOSE_DAY_RESULT, result.RemainingChange, result.CoinsValues, result.NotesValues, result.TotalValues));
 

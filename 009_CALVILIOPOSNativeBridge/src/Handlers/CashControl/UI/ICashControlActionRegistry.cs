@@ -1,13 +1,5 @@
-using CALVILIO.POS.ApplicationCore.Infrastructure.Extensions;
-using CALVILIO.POS.Bus.Dispatching.BusMessages.Commands;
-using CALVILIO.POS.Bus.Dispatching.Concrete;
-using CALVILIO.POS.Bus.CALVILIOAccount.Commands;
-using CALVILIO.POS.Bus.Licensing.DTO;
 using CALVILIO.POS.Bus.Security;
 using CALVILIO.POS.Bus.Security.DTOs;
-using CALVILIO.POS.Bus.Security.DTOs.ExternalUserDTOs;
-using CALVILIO.POS.Bus.Sales.Cashdrawer.Queries;
-using CALVILIO.POS.NativeBridge.Handlers.CashControl.Events;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
 using System.Collections.Generic;
 

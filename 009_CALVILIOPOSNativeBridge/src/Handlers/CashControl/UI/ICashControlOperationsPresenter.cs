@@ -1,6 +1,4 @@
-using CALVILIO.POS.ApplicationCore.Infrastructure.Extensions;
 using CALVILIO.POS.ApplicationCore.Presenters;
-using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CBC2000.WS.API;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
 {

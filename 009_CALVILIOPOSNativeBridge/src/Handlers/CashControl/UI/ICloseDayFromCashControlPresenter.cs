@@ -1,8 +1,5 @@
-using CALVILIO.POS.ApplicationCore.Infrastructure.Extensions;
 using CALVILIO.POS.ApplicationCore.Presenters;
-using CALVILIO.POS.Bus.Sales.Cashdrawer.Queries;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
-using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CBC2000.WS.API;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
 {

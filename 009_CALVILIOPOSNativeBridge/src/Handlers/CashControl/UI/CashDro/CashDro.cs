@@ -14,9 +14,11 @@ using System.Windows.Forms;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashDro
 {
+	using Environment = global::System.Environment;
+
 	public class CashDro : ICashControl
 	{
-		private readonly Lazy<CashControlSettings> settings;
+		private readonly CALVILIO.POS.Common.Lazy<CashControlSettings> settings;
 		private readonly ILog log;
 		private FileSystemWatcher fileWatcher;
 		private readonly System.Threading.Timer timer;
@@ -31,7 +33,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashDro
 			this.messageBox = messageBox;
 			this.actionRegistry = actionRegistry;
 			lockObject = new object();
-			settings = new Lazy<CashControlSettings>(settingsStore.GetSettings);
+			settings = new CALVILIO.POS.Common.Lazy<CashControlSettings>(settingsStore.GetSettings);
 			timer = new System.Threading.Timer(AutoImport);
 		}
 

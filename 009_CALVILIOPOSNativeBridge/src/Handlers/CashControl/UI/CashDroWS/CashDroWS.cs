@@ -14,6 +14,8 @@ using CALVILIO.Windows.Forms;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashDroWS
 {
+    using Environment = global::System.Environment;
+
     public class CashDroWS : ICashControl
     {
         /// <summary>

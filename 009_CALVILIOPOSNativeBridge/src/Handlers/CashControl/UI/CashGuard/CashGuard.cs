@@ -1,4 +1,5 @@
 using System;
+using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;

@@ -1,3 +1,5 @@
+using NativeBridge.Networking;
+using Services.Cash;
 using System;
 using System.ServiceModel;
 using System.CodeDom.Compiler;
@@ -41,8 +43,10 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
                 MaxBufferSize = int.MaxValue,
                 MaxReceivedMessageSize = int.MaxValue,
                 ReaderQuotas = XmlDictionaryReaderQuotas.Max,
-                SendTimeout = Timeout,
-                ReceiveTimeout = Timeout,
+                // Mono's channels wait at most int.MaxValue ms (about 24 days) and refuse longer
+                // waits, so "no timeout" (TimeSpan.MaxValue) is given as that longest wait.
+                SendTimeout = Timeout > TimeSpan.FromMilliseconds(int.MaxValue) ? TimeSpan.FromMilliseconds(int.MaxValue) : Timeout,
+                ReceiveTimeout = Timeout > TimeSpan.FromMilliseconds(int.MaxValue) ? TimeSpan.FromMilliseconds(int.MaxValue) : Timeout,
                 OpenTimeout = TimeSpan.FromSeconds(10)
             };
 

@@ -67,7 +67,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.Fingerprint.Services.Impl
         {
             try
             {
-                using var key = Registry64.Open(RegistryHive.LocalMachine, @"SOFTWARE\DigitalPersona", Registry64.RegSAM.KEY_READ);
+                using var key = Registry64.Open(RegistryHive.LocalMachine, @"SOFTWARE\DigitalPersona", Registry64.RegSAM.Read);
                 if (key == null)
                 {
                     log.Debug("No se encuentra la clave SOFTWARE\\DigitalPersona");

@@ -13,6 +13,8 @@ using System.Windows.Forms;
 
 namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashGuard.API
 {
+  using Environment = global::System.Environment;
+
   public class CashGuardIntegration : IDisposable
   {
     /// <summary>

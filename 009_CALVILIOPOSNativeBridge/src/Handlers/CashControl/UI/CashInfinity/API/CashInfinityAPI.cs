@@ -7,6 +7,8 @@ using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.Common.System;
 using log4net;
+using NativeBridge.Networking;
+using Services.Cash;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
@@ -334,10 +336,10 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         /// s allows about 61 polls. The status is read again before the timeout test, so the last
         /// poll happens at the limit, and the method throws if the device is still not idle.
         /// </summary>
-        public void WaitIdle(int timeOutInSeconds = 30)
+        public void WaitIdle(int msTimeout = 30)
         {
             this.log.Debug((object) "Esperando mientras la máquina esta ocupada...");
-            int num1 = timeOutInSeconds * 1000;
+            int num1 = msTimeout * 1000;
             int num2 = 0;
             string str;
             while (true)

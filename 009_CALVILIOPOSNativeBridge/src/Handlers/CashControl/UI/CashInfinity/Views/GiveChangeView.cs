@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using CALVILIO.POS.ApplicationCore.UI.Extensions;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API;
-using CALVILIO.POS.ApplicationCore.Base;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Extensions;
