@@ -25,4 +25,13 @@ namespace CALVILIO.POS.Bus.Reporting.Messages
         /// </summary>
         public InvoicesPerMonthThroughYearsReportDTO Report { get; set; }
     }
+
+    /// <summary>
+    /// The invoices per month report rendered as a file (the name above holds the data).
+    /// </summary>
+    [TypeScriptMessage]
+    public class GetInvoicesPerMonthThroughYearsReportFileResponse : AbstractMessage
+    {
+        public byte[] Report { get; set; } = new byte[] { };
+    }
 }

@@ -46,3 +46,12 @@ public class GetProductSalesBySaleCenterFileReportResponse : AbstractMessage
 
     public ProductSalesBySaleCenterReportDTO Report { get; set; }
 }
+
+/// <summary>
+/// The product sales by sale center report rendered as a file (the name above holds the data).
+/// </summary>
+[TypeScriptMessage]
+public class GetProductSalesBySaleCenterReportFileResponse : AbstractMessage
+{
+    public byte[] Report { get; set; } = new byte[] { };
+}
