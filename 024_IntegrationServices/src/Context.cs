@@ -7,6 +7,7 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System.Impl;
 using System;
 using System.Net.Http;
+using MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType;
 
 namespace IntegrationServices
 {
@@ -69,7 +70,7 @@ namespace IntegrationServices
         {
             var handler = new HttpClientHandler
             {
-                AutomaticDecompression = System.Net.DecompressionMethods.All
+                AutomaticDecompression = System.Net.DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate
             };
             var httpClientIntance = new HttpClient(handler);
             // Large exports and imports can run long, so requests get five minutes instead of the
