@@ -17,6 +17,9 @@ namespace CALVILIO.POS.Common
         Bar,
         POS,
         Stockless,
-        Server
+        Server,
+
+        // A kind the module activation screen tests for.
+        CashDrawerOrSlave
     }
 }

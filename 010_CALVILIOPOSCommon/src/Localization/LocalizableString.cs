@@ -16,6 +16,8 @@ namespace CALVILIO.POS.Common.Localization
 
         public string DefaultValue { get; }
 
+        public string Text(params object[] args) => Localize.Text(this, args);
+
         public override string ToString()
         {
             return Localize.Text(this);

@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(InvoiceCreatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if(args.Invoice.ContentType == InvoiceContentType.Normal) {
+      if(args.Invoice.ContentType == InvoiceContentType.SingleTicket) {
         // Related delivery notes are exported only for Normal content. The Cast throws
         // InvalidCastException if any item is not a DeliveryNote, which aborts the invoice export
         // as well.
@@ -89,7 +89,7 @@ namespace CALVILIO.POS.Server.EventListeners {
       // UndoProcess runs after the related notes and orders are exported, so only the invoice
       // itself is marked as unprocessed. The related records go out in the state they were loaded
       // in.
-      if(args.Profile != DomainEventProfile.Normal) {
+      if(args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile( args.Invoice );
@@ -97,7 +97,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(InvoicePaymentChangedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -134,7 +134,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(DeliveryNoteCreatedEvent args) {
       EnsureDataIsPersisted(args.DeliveryNote);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.DeliveryNote.UndoProcess();
       }
       service.ExportToFile(args.DeliveryNote);
@@ -142,7 +142,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(DeliveryNotePaymentAddedEvent args) {
       EnsureDataIsPersisted(args.DeliveryNote);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.DeliveryNote.UndoProcess();
       }
       service.ExportToFile(args.DeliveryNote);
@@ -153,7 +153,7 @@ namespace CALVILIO.POS.Server.EventListeners {
       // exported before its cancellation note.
       EnsureDataIsPersisted(args.OriginalNote);
       EnsureDataIsPersisted(args.CancellationNote);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.OriginalNote.UndoProcess();
         args.CancellationNote.UndoProcess();
       }
@@ -163,7 +163,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(SalesOrderCreatedEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -171,7 +171,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(SalesOrderPaymentAddedEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -179,7 +179,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(SalesOrderCancelledEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -196,7 +196,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubSalesOrderCancelledEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -204,7 +204,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubSalesOrderCreatedEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -212,7 +212,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(SalesOrderDeliveryAddressChangedEvent args) {
       EnsureDataIsPersisted(args.SalesOrder);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.SalesOrder.UndoProcess();
       }
       service.ExportToFile(args.SalesOrder);
@@ -220,7 +220,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubDeliveryNoteCreatedEvent args) {
       EnsureDataIsPersisted(args.DeliveryNote);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.DeliveryNote.UndoProcess();
       }
       service.ExportToFile(args.DeliveryNote);
@@ -233,7 +233,7 @@ namespace CALVILIO.POS.Server.EventListeners {
       // no file.
       var salesOrder = salesOrderRepository.GetByTicketId(args.Ticket.Id);
       if (salesOrder != null) {
-        if (args.Profile != DomainEventProfile.Normal) {
+        if (args.Profile != DomainEventProfile.Default) {
           // This order was loaded from the repository and is not passed to SaveOrUpdate here. The
           // unprocessed mark therefore reaches the database only if the session tracks the loaded
           // entity.
@@ -243,7 +243,7 @@ namespace CALVILIO.POS.Server.EventListeners {
       } else {
         var deliveryNote = deliveryNoteRepository.FindByTicketId(args.Ticket.Id);
         if (deliveryNote != null) {
-          if (args.Profile != DomainEventProfile.Normal) {
+          if (args.Profile != DomainEventProfile.Default) {
             // As with the sales order, this note is marked only through the session that loaded
             // it.
             deliveryNote.UndoProcess();
@@ -266,7 +266,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubInvoicePaymentChangedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -274,7 +274,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubInvoiceTipsUpdatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -282,7 +282,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubInvoiceCreatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -306,7 +306,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseOrderUpdatedEvent args) {
       EnsureDataIsPersisted(args.PurchaseOrder);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseOrder.UndoProcess();
       }
       service.ExportToFile(args.PurchaseOrder);
@@ -314,7 +314,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseOrderConfirmedEvent args) {
       EnsureDataIsPersisted(args.PurchaseOrder);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseOrder.UndoProcess();
       }
       service.ExportToFile(args.PurchaseOrder);
@@ -322,7 +322,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseOrderConfirmUndoneEvent args) {
       EnsureDataIsPersisted(args.PurchaseOrder);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseOrder.UndoProcess();
       }
       service.ExportToFile(args.PurchaseOrder);
@@ -338,7 +338,7 @@ namespace CALVILIO.POS.Server.EventListeners {
         .Each(service.ExportToFile);
       // The mark is set after the purchase orders are exported, so it applies only to the incoming
       // delivery note.
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Note.UndoProcess();
       }
       service.ExportToFile(args.Note);
@@ -349,7 +349,7 @@ namespace CALVILIO.POS.Server.EventListeners {
       // Linked delivery notes are exported before the invoice is marked, and they are never marked
       // themselves. An invoice with no delivery notes exports only itself.
       args.PurchaseInvoice.DeliveryNotes.Each(service.ExportToFile);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseInvoice.UndoProcess();
       }
       service.ExportToFile(args.PurchaseInvoice);
@@ -357,7 +357,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseInvoiceAccountedEvent args) {
       EnsureDataIsPersisted(args.PurchaseInvoice);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseInvoice.UndoProcess();
       }
       service.ExportToFile(args.PurchaseInvoice);
@@ -365,7 +365,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseInvoiceAccountUndoneEvent args) {
       EnsureDataIsPersisted(args.PurchaseInvoice);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseInvoice.UndoProcess();
       }
       service.ExportToFile(args.PurchaseInvoice);
@@ -373,7 +373,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(PurchaseOrderPendingQuantitiesIgnoredEvent args) {
       EnsureDataIsPersisted(args.PurchaseOrder);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.PurchaseOrder.UndoProcess();
       }
       service.ExportToFile(args.PurchaseOrder);
@@ -381,7 +381,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(InvoiceCustomerDataUpdatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -389,7 +389,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(DeliveryNoteCustomerDataUpdatedEvent args) {
       EnsureDataIsPersisted(args.Note);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Note.UndoProcess();
       }
       service.ExportToFile(args.Note);
@@ -397,7 +397,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(DeliveryNoteCustomerChangedEvent args) {
       EnsureDataIsPersisted(args.Note);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Note.UndoProcess();
       }
       service.ExportToFile(args.Note);
@@ -405,7 +405,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(SalesOrderCustomerChangedEvent args) {
       EnsureDataIsPersisted(args.Order);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Order.UndoProcess();
       }
       service.ExportToFile(args.Order);
@@ -413,7 +413,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubSalesOrderCustomerDataUpdatedEvent args) {
       EnsureDataIsPersisted(args.Order);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Order.UndoProcess();
       }
       service.ExportToFile(args.Order);
@@ -421,7 +421,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubSalesOrderCustomerChangedEvent args) {
       EnsureDataIsPersisted(args.Order);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Order.UndoProcess();
       }
       service.ExportToFile(args.Order);
@@ -429,7 +429,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubDeliveryNoteCustomerDataUpdatedEvent args) {
       EnsureDataIsPersisted(args.Note);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Note.UndoProcess();
       }
       service.ExportToFile(args.Note);
@@ -437,7 +437,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubDeliveryNoteCustomerChangedEvent args) {
       EnsureDataIsPersisted(args.Note);
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Note.UndoProcess();
       }
       service.ExportToFile(args.Note);
@@ -445,7 +445,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(HubInvoiceCustomerDataUpdatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);
@@ -453,7 +453,7 @@ namespace CALVILIO.POS.Server.EventListeners {
 
     public void Notify(InvoiceTipAddedEvent args) {
       EnsureDataIsPersisted(args.Invoice);      
-      if (args.Profile != DomainEventProfile.Normal) {
+      if (args.Profile != DomainEventProfile.Default) {
         args.Invoice.UndoProcess();
       }
       service.ExportToFile(args.Invoice);

@@ -113,7 +113,7 @@ namespace CALVILIO.POS.Server.EventListeners
                         .PreparedLines.Select(x => x.GetLine())
                         .Where(x => x.IsValidForKds)
                         .Where(x => isValidForStartCooking(x.PreparationOrder))
-                        .Where(x => x.Status == TicketLineStatus.Requested)
+                        .Where(x => x.Status == TicketLineStatus.PendingPreparation)
                     })
                     .Each(x => x.Ticket.StartCooking(x.Lines));
         }

@@ -44,8 +44,8 @@ namespace CALVILIO.POS.Server.EventListeners
             {
                 // The preview is stored as UTF-8 bytes, so readers must decode it as UTF-8.
                 x.Content = Encoding.UTF8.GetBytes(args.CloseOut.Preview);
-                x.Format = MessageFormat.Html;
-                x.Type = MessageType.Info;
+                x.Format = MessageFormat.HTML;
+                x.Type = MessageType.Unknown;
                 x.Subject = Localize.Text(languageStore.GetDefaultLanguageCode(), Msg.MSG_SYSTEM_CLOSEOUT_NOTIFICATION_SUBJECT, args.CloseOut.BusinessDay, args.CloseOut.Number);
             });
 
@@ -70,8 +70,8 @@ namespace CALVILIO.POS.Server.EventListeners
                 var notification = notificationFactory.Create<MessageNotification>(x =>
                 {
                     x.Content = Encoding.UTF8.GetBytes(posCloseOut.BalanceReportPreview);
-                    x.Format = MessageFormat.Html;
-                    x.Type = MessageType.Info;
+                    x.Format = MessageFormat.HTML;
+                    x.Type = MessageType.Unknown;
                     x.Subject = Localize.Text(languageCode,
                         Msg.MSG_POS_CLOSEOUT_NOTIFICATION_SUBJECT, 
                         posCloseOut.Pos.Name, posCloseOut.BusinessDay, posCloseOut.CashActualEndAmount);

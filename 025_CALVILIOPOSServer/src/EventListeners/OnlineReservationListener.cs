@@ -48,6 +48,22 @@ namespace CALVILIO.POS.Server.EventListeners
         }
 
         /// <summary>
+        /// A cancelled ticket keeps no reservation: it is removed and the reservation service told,
+        /// as when a reservation is removed by hand.
+        /// </summary>
+        public void Notify(TicketCancelledEvent args)
+        {
+            reservationRepository.FindByTicketId(args.Ticket.Id).Apply(r =>
+            {
+                reservationRepository.Delete(r);
+                if (r.IsWalkIn)
+                    reservationService.NotifyWalkInCancellationAsync(r);
+                else
+                    reservationService.NotifyRemovalAsync(r);
+            });
+        }
+
+        /// <summary>
         /// Moves an online reservation from one ticket to another; a ticket may hold at most one
         /// reservation.
         /// </summary>

@@ -142,7 +142,7 @@ namespace CALVILIO.POS.Server.EventListeners
         // source are ignored and never reach the registry.
         public void Notify(TicketCancelledEvent args)
         {
-            if (args.Source == Domain.Documents.CancellationSource.File)
+            if (args.Source == Domain.Documents.CancellationSource.Ticket)
                 registry.RegisterTicketCancelled(args.Ticket);
         }
 

@@ -182,7 +182,7 @@ namespace CALVILIO.POS.Server.Exceptions
         {
             Logger.Warn(string.Format("Error al procesar {0}: {1}", GetRequestInformation(request), ex.Message), ex);
             var message = "Se ha superado el número de licencias permitidas.";
-            return new LicenseError { Message = message, ErrorType = LicenseErrorType.TooManyActiveConnections };
+            return new LicenseError { Message = message, ErrorType = LicenseErrorType.AbortOperation };
         }
 
         private static ErrorMessage LogAndGetLicenseError(AbstractMessage request, LicenseException ex)

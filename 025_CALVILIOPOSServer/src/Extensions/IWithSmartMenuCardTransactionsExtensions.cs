@@ -98,7 +98,7 @@ namespace CALVILIO.POS.Server.Extensions
                     Currency = dto.Amount.Currency,
                     EventDate = dto.EventDate,
                     MerchantAccountCode = dto.MerchantAccountCode,
-                    Type = dto.EventCode == "AUTHORISATION" ? AdyenTransactionType.Authorization : AdyenTransactionType.Refund,
+                    Type = dto.EventCode == "AUTHORISATION" ? AdyenTransactionType.Sale : AdyenTransactionType.Refund,
                     MerchantReference = dto.MerchantReference,
                     PspReference = dto.PspReference,
                     Reason = dto.Reason,

@@ -67,7 +67,7 @@ namespace CALVILIO.POS.Server.Services {
             // Only a terminal of type PosType.Pos gets the auto-close, customer display, scale and
             // kitchen printer lines; the cast relies on that type value always belonging to a Pos
             // instance, otherwise it throws InvalidCastException.
-            if (pos.Type == PosType.Pos) {
+            if (pos.Type == PosType.POS) {
                 var p = (Pos)pos;
 
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_ENABLE_AUTOCLOSE_SESSION, String(p.AutoCloseSession.Enabled)));
@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Server.Services {
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_DISPLAY_TYPE, pos.CustomerDisplay.DisplayType.GetDescription()));
                 // Serial port settings are listed only for a pole display, since that is the only
                 // display type here that has its PortConfig printed.
-                if (pos.CustomerDisplay.DisplayType == CustomerDisplayType.Pole) {
+                if (pos.CustomerDisplay.DisplayType == CustomerDisplayType.Serie) {
                     builder.Append(Details(pos.CustomerDisplay.PortConfig));
                 }
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_ENABLE_SCALE, String(pos.Scale.Enabled)));

@@ -182,7 +182,7 @@ namespace CALVILIO.POS.Server.Services
 
             // A cancelled inventory lists its lines with expected and actual stock in sale units.
             // Any other state lists each count with its own count lines, nested one tab deeper.
-            if (inventory.State == InventoryState.Cancelled)
+            if (inventory.State == InventoryState.Draft)
             {
                 sb.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_LINES));
                 foreach (InventoryLine line in inventory.Lines)

@@ -64,11 +64,11 @@ public static partial class Audit
             // Range prints only the start date while DateTimeRange prints start and end; both add
             // a line break, so other kinds leave the date-kind text on the same line as the
             // schedule description.
-            if (schedule.DateKind == PriceListScheduleDateKind.Range)
+            if (schedule.DateKind == PriceListScheduleDateKind.DateRange)
             {
                 schedulerDetails.AppendFormat(" ({0:dd/MM})", schedule.FromDate).AppendLine();
             }
-            else if (schedule.DateKind == PriceListScheduleDateKind.DateTimeRange)
+            else if (schedule.DateKind == PriceListScheduleDateKind.DateRange)
             {
                 schedulerDetails.AppendFormat(" ({0:dd/MM} - {1:dd/MM})", schedule.FromDate, schedule.ToDate).AppendLine();
             }
@@ -109,7 +109,7 @@ public static partial class Audit
             .Append(String(appointment.OpenerUser)).AppendLine();
         // Closer position and user are written only once the appointment has left the Available
         // status; for an available appointment they are left out.
-        if (appointment.Status != AppointmentStatus.Available)
+        if (appointment.Status != AppointmentStatus.Pending)
         {
             appointmentDetails
                 .AppendLine(Localize.Text(Msg.MSG_USER_CLOSER_DATA))

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Services
 			private readonly Guid? sourceTicketGlobalId;
 			private DateTime? date;
 			private string details = string.Empty, action;
-			private readonly AuditEventType type = AuditEventType.AgoraSystemExecutionEnd;
+			private readonly AuditEventType type = AuditEventType.Low;
 			
 			public EventBuilder(SenderDTO sender, AuditEventType type)
 			{
@@ -110,6 +110,15 @@ namespace CALVILIO.POS.Server.Services
 				this.details = string.Format(format, args);
 				return this;
 			}
+
+			/// <summary>
+			/// The event as registered: who and where from the sender, when (now unless On set
+			/// it), what, and on which tickets.
+			/// </summary>
+			public static implicit operator AuditEventDTO(EventBuilder builder) =>
+				new AuditEventDTO(builder.date ?? SystemTime.NowTruncToSeconds(), builder.sender.UserId, builder.sender.UserName,
+					builder.sender.PosId, builder.sender.PosName, builder.sender.MachineName, builder.sender.ApplicationName,
+					builder.action ?? string.Empty, builder.details, builder.type, builder.ticketGlobalId, builder.sourceTicketGlobalId);
 
 		}
 

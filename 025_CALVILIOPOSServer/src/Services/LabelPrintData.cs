@@ -100,10 +100,10 @@ namespace CALVILIO.POS.Server.Services
 		public string Size { get { return size; } }
 		public string Color { get { return color; } } 
 		public decimal? MainPrice { get { return prices[SaleFormatRole.Main]; } }
-		public decimal? AddinPrice { get { return prices[SaleFormatRole.AddIn]; } }
+		public decimal? AddinPrice { get { return prices[SaleFormatRole.Addin]; } }
 		public decimal? MenuItemPrice { get { return prices[SaleFormatRole.MenuItem]; } }
 		public decimal? AlternativeMainPrice { get { return alternativePrices[SaleFormatRole.Main]; } }
-		public decimal? AlternativeAddinPrice { get { return alternativePrices[SaleFormatRole.AddIn]; } }
+		public decimal? AlternativeAddinPrice { get { return alternativePrices[SaleFormatRole.Addin]; } }
 		public decimal? AlternativeMenuItemPrice { get { return alternativePrices[SaleFormatRole.MenuItem]; } }
 		public string Barcode { get { return barcode; } }
 		public DateTime? ExpirationDate { get { return expirationDate; } }

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Services
 
             // When bundle licences are installed, only bundle workplace types may connect,
             // whatever the number of licences.
-            if (requiresWorkplaceBundleLicense && !licenseType.IsIn(WorkplaceLicenseType.NexusBundle, WorkplaceLicenseType.AlvisBundle)) {
+            if (requiresWorkplaceBundleLicense && !licenseType.IsIn(WorkplaceLicenseType.Bundle, WorkplaceLicenseType.Bundle)) {
                 return false;
             }
 
@@ -76,7 +76,7 @@ namespace CALVILIO.POS.Server.Services
             // Without at least one Hub licence no workplace can connect, and this is reported as
             // an exception rather than false.
             if (licenseManager.GetTotalLicenses(HUB_LICENSE_CODE) == 0) {
-                throw new LicenseException(Localize.Text(Res.Msg.MSG_THERE_IS_NOT_HUB_LICENSE), LicenseErrorType.HubNotAvalaible);
+                throw new LicenseException(Localize.Text(Res.Msg.MSG_THERE_IS_NOT_HUB_LICENSE), LicenseErrorType.KillApplication);
             }
         }
 

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Verifactu
         {
             return new VerifactuSubmitResult()
             {
-                status = VerifactuDataInvoiceStatus.AcceptedWithErrors,
+                status = VerifactuDataInvoiceStatus.AcceptedWithWarnings,
                 invoiceSubmitStatuses = submitStatuses,
                 waitingTime = waitingTime,
                 csv = csv
@@ -53,13 +53,13 @@ namespace CALVILIO.POS.Server.Verifactu
             // invoice twice.
             invoices.Each(i =>
             {
-                invoiceSubmitStatuses.Add(i, new VerifactuInvoiceSubmissionDescription { Description = errorMessage, Status = VerifactuDataInvoiceStatus.TransientError });
+                invoiceSubmitStatuses.Add(i, new VerifactuInvoiceSubmissionDescription { Description = errorMessage, Status = VerifactuDataInvoiceStatus.PendingRetry });
             });
 
             // The 60-second wait tells the caller how long to hold off before retrying after a
             // transient failure; accepted and rejected results carry the wait returned by the
             // service instead.
-            return new VerifactuSubmitResult() { status = VerifactuDataInvoiceStatus.TransientError, invoiceSubmitStatuses = invoiceSubmitStatuses, waitingTime = 60, csv = "" };
+            return new VerifactuSubmitResult() { status = VerifactuDataInvoiceStatus.PendingRetry, invoiceSubmitStatuses = invoiceSubmitStatuses, waitingTime = 60, csv = "" };
         }
         public string Csv { get { return csv; } }
         public VerifactuDataInvoiceStatus Status { get { return status; } }

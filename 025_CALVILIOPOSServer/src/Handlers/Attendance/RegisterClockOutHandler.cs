@@ -55,7 +55,7 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
             request.Sender.PosId = pos.Id;
             request.Sender.PosName = pos.Name;
 
-            this.auditory.Register(Audit.Event(AuditEventType.UserClockedOut, request).Text(Msg.MSG_USER_CLOCKED_OUT,
+            this.auditory.Register(Audit.Event(AuditEventType.Clocking_RegisterOut, request).Text(Msg.MSG_USER_CLOCKED_OUT,
                     user.Name, 
                     request.WorkingPeriodStatus.ClockOut.Value, 
                     request.WorkingPeriodStatus.BusinessDay));

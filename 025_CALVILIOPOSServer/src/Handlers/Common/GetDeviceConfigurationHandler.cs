@@ -27,12 +27,12 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
     {
         switch (pos.Type)
         {
-            case PosType.AgoraPos:
+            case PosType.POS:
                 return MachineType.AgoraPos;
-            case PosType.AgoraPosMobile:
+            case PosType.SMARTPHONE:
                 return MachineType.AgoraPosMobile;
             // Tablets share the mobile machine type, but keep their own application name below.
-            case PosType.AgoraTablet:
+            case PosType.TABLET:
                 return MachineType.AgoraPosMobile;
             default:
                 // Any other terminal type cannot be configured here, so the whole request fails
@@ -45,11 +45,11 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
     {
         switch (pos.Type)
         {
-            case PosType.AgoraPos:
+            case PosType.POS:
                 return "AgoraPos";
-            case PosType.AgoraPosMobile:
+            case PosType.SMARTPHONE:
                 return "AgoraSmartPhone";
-            case PosType.AgoraTablet:
+            case PosType.TABLET:
                 return "AgoraTablet";
             default:
                 throw new ArgumentException("No se reconece el tipo de TPV {0}".F(pos.Type.GetDescription()));
@@ -89,7 +89,7 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
                 FiscalSystemCertificateExpirationdate = GetTicketBAICertificateExpirationDate(wrkPlace) ?? GetVerifactuCertificateExpirationDate(wrkPlace),
                 AdminHttpPort = settings.HttpAdminPort,
                 AdminHttpUseSsl = settings.EnableHttpAdminSSL,
-                HubUrl = settings.InstallationType == InstallationType.Huberized ? settings.HubUrl : string.Empty
+                HubUrl = settings.InstallationType == InstallationType.HubClient ? settings.HubUrl : string.Empty
             };
 
         return result;
@@ -160,7 +160,7 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
 
         var result = new CurrentActionDisplayProfileDTO
         {
-            SelectSaleLocationActions = GetButtons(displayProfile.SelectLocationActions, ActionButtonVisibility.SelectLocation),
+            SelectSaleLocationActions = GetButtons(displayProfile.SelectLocationActions, ActionButtonVisibility.SelectLocationView),
             QuickActions = GetButtons(displayProfile.QuickActions, ActionButtonVisibility.MainView),
             CommonActions = GetButtons(displayProfile.CommonActions, ActionButtonVisibility.MainView),
             OtherActions = GetButtons(displayProfile.OtherActions, ActionButtonVisibility.MainView),
@@ -171,7 +171,7 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
             MainViewActionButtonRows = displayProfile.MainViewActionButtonRows,
             SelectSaleLocationViewActionButtonColumns = displayProfile.SelectSaleLocationViewActionButtonColumns,
             SelectSaleLocationViewActionButtonRows = displayProfile.SelectSaleLocationViewActionButtonRows,
-            NumberOfTicketLines = displayProfile.Type != PosType.AgoraPosMobile ? null : displayProfile.As<Domain.Display.SmartphoneActionDisplayProfile>().NumberOfTicketLines,
+            NumberOfTicketLines = displayProfile.Type != PosType.SMARTPHONE ? null : displayProfile.As<Domain.Display.SmartphoneActionDisplayProfile>().NumberOfTicketLines,
             Type = displayProfile.Type
         };
 

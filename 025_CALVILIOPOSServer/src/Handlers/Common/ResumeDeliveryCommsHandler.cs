@@ -41,7 +41,7 @@ public class ResumeDeliveryCommsHandler : AutoCommitMessageHandler<Bus.Common.Me
 		// Resuming is logged as its own event type, while suspending is logged as SettingsChange.
 		audit.Register(
 				Services.Audit
-					.Event(AuditEventType.SmartMenuOrderCommsResumed, request)
+					.Event(AuditEventType.SmartMenuOrderComms_Resume, request)
 					.Text(POS.Common.Localization.Res.Msg.MSG_SMART_MENU_ORDER_COMMS_RESUMED, SmartMenuOrderType.Delivery)
 			);
 

@@ -29,7 +29,7 @@ public class SetSmartMenuWorkplaceOwnerHandler : AbstractMessageHandler<Bus.Comm
 			var wp = workplaceRepository.Get();
 			service.SetOwner(wp);
 
-			auditory.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.SetSmartMenuWorkplaceOwner, message)
+			auditory.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.DigitalMenu_SetWorkplaceOwner, message)
 					.Text(POS.Common.Localization.Res.Msg.MSG_WORKPLACE_SET_OWNER));
 
 			transaction.Commit();

@@ -35,8 +35,8 @@ public class SuspendOrResumeTableOrderCommsHandler : AutoCommitMessageHandler<Bu
 		// The audit always uses the suspended text, even when every sale center is being resumed;
 		// the details carry the per-center states.
 		audit.Register(Services.Audit
-				.Event(AuditEventType.SettingsChange, request)
-				.Text(POS.Common.Localization.Res.Msg.MSG_SMART_MENU_ORDER_COMMS_SUSPENDED, SmartMenuOrderType.TableOrder)
+				.Event(AuditEventType.SystemSettings_Save, request)
+				.Text(POS.Common.Localization.Res.Msg.MSG_SMART_MENU_ORDER_COMMS_SUSPENDED, SmartMenuOrderType.Table)
 				.Details(Services.Audit.Details(statuses)));
 
 		return new Bus.Common.Messages.SuspendOrResumeTableOrderResponse()

@@ -37,7 +37,7 @@ public class ImportDataFromExcelHandler : AbstractMessageHandler<ImportDataFromE
 				facade.Import(message.ExcelContent);
 
 				audit.Register(
-					Audit.Event(Bus.Security.DTOs.AuditEventType.DistributorDataExcelImported, message)
+					Audit.Event(Bus.Security.DTOs.AuditEventType.Management_ImportDistributorExcel, message)
 						.Text(Msg.MSG_IMPORT_DISTRIBUTOR_EXCEL)
 				);
 

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.GStock
                 queue.Enqueue(closeOut.Workplace.Id, closeOut.BusinessDay);
             }
             // The audit records the range and how many close-outs were queued, which may be zero.
-            audit.Register(Audit.Event(AuditEventType.GStockAddToUploadQueue, request)
+            audit.Register(Audit.Event(AuditEventType.GStock_AddToUpload, request)
                                 .Text(Res.Msg.MSG_GSTOCK_ADD_TO_UPLOAD, request.From, request.To, closeOuts.Length));
             return new AddGStockUploadsResponse();
         }

@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.GStock
                 // The audit needs the workplace name and day, so the entry is read before it is
                 // deleted.
                 queue.Delete(upload.Id);
-                audit.Register(Audit.Event(AuditEventType.GStockClearPendingUpload, request)
+                audit.Register(Audit.Event(AuditEventType.GStock_ClearUpload, request)
                                     .Text(Res.Msg.MSG_GSTOCK_CLEAR_ONE, upload.WorkplaceName, upload.BusinessDay));
             }
             return new ClearGStockPendingUploadsResponse();

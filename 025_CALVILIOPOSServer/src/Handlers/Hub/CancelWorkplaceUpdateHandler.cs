@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
         {
             var workplace = workplaceRepository.FindById(request.WorkplaceId);
             updateRepository.FindByWorkplace(workplace).Cancel();
-            audit.Register(Audit.Event(AuditEventType.WORKPLACE_UPDATE_CANCELED, request)
+            audit.Register(Audit.Event(AuditEventType.Workplace_CancelUpdate, request)
                                 .Text(Res.Msg.MSG_WORKPLACE_UPDATE_CANCEL, environment.ApplicationVersion, workplace.Name));
 
             // The reply type is SendWorkPlaceUpdateResponse, not a cancel-specific response, so

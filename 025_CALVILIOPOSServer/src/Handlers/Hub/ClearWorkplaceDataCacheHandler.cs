@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             var workplace = workplaceRepository.Get();
             commsRepository.GetByWorkplace(workplace).ClearCache();
 
-            audit.Register(Audit.Event(AuditEventType.CLEAR_CLIENT_DATA_CACHE, request)
+            audit.Register(Audit.Event(AuditEventType.HubClient_ClearCache, request)
                               .Text(Res.Msg.MSG_CLIENT_CACHE_CLEARED, Audit.String(workplace)));
 
             return new ClearWorkplaceDataCacheResponse();

@@ -60,12 +60,12 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             var workplace = workplaceRepository.FindByConnectionToken(request.ConnectionToken);
             if (workplace == null)
             {
-                throw new SyncException(SyncErrorCode.INVALID_CONNECTION_TOKEN, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
+                throw new SyncException(SyncErrorCode.InvalidConnectionToken, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
             }
 
             if (!workplace.EnableCommunications)
             {
-                throw new SyncException(SyncErrorCode.COMMUNICATIONS_DISABLED, Localize.Text(Res.Msg.MSG_WORKPLACE_COMMUNICATIONS_DISABLED));
+                throw new SyncException(SyncErrorCode.CommunicationsDisabled, Localize.Text(Res.Msg.MSG_WORKPLACE_COMMUNICATIONS_DISABLED));
             }
 
             // The license check runs before the transaction, but a failure is reported only after
@@ -81,20 +81,20 @@ namespace CALVILIO.POS.Server.Handlers.Hub
 
                 if (!linked)
                 {
-                    throw new SyncException(SyncErrorCode.HUBCLIENT_ALREADY_LINKED, Localize.Text(Res.Msg.MSG_THERE_IS_OTHER_MACHINE_LINKED_TO_THIS_WORKPLACE, hubComms.LinkedMachineId, request.Sender.MachineId));
+                    throw new SyncException(SyncErrorCode.InvalidMachineId, Localize.Text(Res.Msg.MSG_THERE_IS_OTHER_MACHINE_LINKED_TO_THIS_WORKPLACE, hubComms.LinkedMachineId, request.Sender.MachineId));
                 }
 
                 // License and version failures are recorded on hubComms and returned as a failed
                 // response without throwing. The transaction is disposed without a commit.
                 if (!workplaceIsLicensedOrCanBeLicense)
                 {
-                    this.RegisterFailure(hubComms, SyncErrorCode.WORKPLACE_HASNT_A_LICENSE, Localize.Text(Res.Msg.MSG_THERE_IS_NOT_ENOUGH_HUB_CLIENT_LICENSE));
+                    this.RegisterFailure(hubComms, SyncErrorCode.InvalidLicense, Localize.Text(Res.Msg.MSG_THERE_IS_NOT_ENOUGH_HUB_CLIENT_LICENSE));
                     return new DownloadWorkplaceDataResponse();
                 }
 
                 if (!VersionIsCompatible(request.Sender.ApplicationVersion))
                 {
-                    this.RegisterFailure(hubComms, SyncErrorCode.INCOMPATIBLE_VERSION, Localize.Text(Res.Msg.MSG_INCOMPATIBLE_VERSION, request.Sender.ApplicationVersion));
+                    this.RegisterFailure(hubComms, SyncErrorCode.IncompatibleVersion, Localize.Text(Res.Msg.MSG_INCOMPATIBLE_VERSION, request.Sender.ApplicationVersion));
                     return new DownloadWorkplaceDataResponse();
                 }
 

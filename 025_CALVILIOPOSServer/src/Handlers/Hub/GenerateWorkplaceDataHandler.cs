@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
                     var exporter = exporterFactory.Create(workplace.Id, workplace.DBLanguageCode);
                     string xml = exporter.ExportToXml();
                     hubComms.StorePendingData(environment.ApplicationVersion, xml);
-                    audit.Register(Audit.Event(AuditEventType.HUB_DATA_GENERATED, message)
+                    audit.Register(Audit.Event(AuditEventType.Hub_GenerateWorkplaceData, message)
                                      .Text(Res.Msg.MSG_GENERATE_WORKPLACE_DATA, Audit.String(workplace)));
                     transaction.Commit();
                 }

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             // token that matches no workplace.
             if (workplace == null)
             {
-                throw new SyncException(SyncErrorCode.ConnectionTokenNotFound, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
+                throw new SyncException(SyncErrorCode.InvalidConnectionToken, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
             }
             // The failure and its message are stored against the given data id on this workplace's
             // hub link.

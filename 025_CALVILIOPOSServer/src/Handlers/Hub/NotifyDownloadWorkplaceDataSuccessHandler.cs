@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             // An unknown token is rejected with a sync error before any hub link is read.
             if (workplace == null)
             {
-                throw new SyncException(SyncErrorCode.ConnectionTokenNotFound, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
+                throw new SyncException(SyncErrorCode.InvalidConnectionToken, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
             }
             // Marks the given data id as downloaded on this workplace's hub link.
             hubCommsRepository.FindByWorkplace(workplace).DownloadSuccess(request.DataId);

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             // the audit text follows the send.
             updateRepository.FindByWorkplace(workplace).SendUpdate();
             // The version logged comes from the server environment, not from the request sender.
-            audit.Register(Audit.Event(AuditEventType.AddWorkplaceUpdate, request).Text(Res.Msg.MSG_WORKPLACE_UPDATE_SEND, environment.ApplicationVersion, workplace.Name));
+            audit.Register(Audit.Event(AuditEventType.Workplace_SendUpdate, request).Text(Res.Msg.MSG_WORKPLACE_UPDATE_SEND, environment.ApplicationVersion, workplace.Name));
             return new SendWorkPlaceUpdateResponse();
         }
     }

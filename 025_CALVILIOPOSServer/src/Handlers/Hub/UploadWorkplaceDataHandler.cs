@@ -66,7 +66,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             string errorMessage;
             if (!TryProcess(comms, request.Message, hubData, workplace, out errorMessage))
             {
-                RegisterFailure(comms, hubData, SyncErrorCode.UnknownError, errorMessage);
+                RegisterFailure(comms, hubData, SyncErrorCode.ProcessUploadedDataError, errorMessage);
             }
             return new UploadWorkplaceDataResponse();
         }
@@ -81,7 +81,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             workplace = workplaceRepository.FindByConnectionToken(request.ConnectionToken);
             if (workplace == null)
             {
-                throw new SyncException(SyncErrorCode.ConnectionTokenNotFound, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
+                throw new SyncException(SyncErrorCode.InvalidConnectionToken, Localize.Text(Res.Msg.MSG_INVALID_CONNECTION_TOKEN));
             }
 
             comms = hubCommsRepository.FindByWorkplace(workplace);
@@ -96,12 +96,12 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             // error.
             if (!comms.TryLinkTo(request.Sender.MachineId))
             {
-                throw new SyncException(SyncErrorCode.IncorrectMachineIdError, Localize.Text(Res.Msg.MSG_THERE_IS_OTHER_MACHINE_LINKED_TO_THIS_WORKPLACE, comms.LinkedMachineId, request.Sender.MachineId));
+                throw new SyncException(SyncErrorCode.InvalidMachineId, Localize.Text(Res.Msg.MSG_THERE_IS_OTHER_MACHINE_LINKED_TO_THIS_WORKPLACE, comms.LinkedMachineId, request.Sender.MachineId));
             }
 
             if (!licenseChecker.CanConnect(workplace, request.LicenseType))
             {
-                RegisterFailure(comms, hubData, SyncErrorCode.InsufficientHubClientLicenses, Localize.Text(Res.Msg.MSG_THERE_IS_NOT_ENOUGH_HUB_CLIENT_LICENSE));
+                RegisterFailure(comms, hubData, SyncErrorCode.InvalidLicense, Localize.Text(Res.Msg.MSG_THERE_IS_NOT_ENOUGH_HUB_CLIENT_LICENSE));
                 return false;
             }
 

@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
         {
             if (!DownloadWorkplaceDataHandler.VersionIsCompatible(version))
             {
-                throw new SyncException(SyncErrorCode.WorkplaceClientVersionMismatch,
+                throw new SyncException(SyncErrorCode.IncompatibleVersion,
                                         Localize.Text(Res.Msg.MSG_INCOMPATIBLE_HUB_CLIENT_VERSION, version));
             }
         }
@@ -64,7 +64,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
             var comms = hubCommsRepository.FindByWorkplace(workplace);
             if (!comms.TryLinkTo(machineId))
             {
-                throw new SyncException(SyncErrorCode.IncorrectMachineIdError,
+                throw new SyncException(SyncErrorCode.InvalidMachineId,
                                         Localize.Text(Res.Msg.MSG_THERE_IS_OTHER_MACHINE_LINKED_TO_THIS_WORKPLACE,
                                                       comms.LinkedMachineId, machineId));
             }
@@ -74,7 +74,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
         {
             if (!licenseChecker.CanConnect(workplace, licenseType))
             {
-                throw new SyncException(SyncErrorCode.InsufficientHubClientLicenses,
+                throw new SyncException(SyncErrorCode.InvalidLicense,
                                         Localize.Text(Res.Msg.MSG_THERE_IS_NOT_ENOUGH_HUB_CLIENT_LICENSE));
             }
         }

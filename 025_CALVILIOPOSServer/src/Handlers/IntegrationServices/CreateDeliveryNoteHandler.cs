@@ -114,9 +114,9 @@ namespace CALVILIO.POS.Server.Handlers.IntegrationServices
         {
             switch (format)
             {
-                case SerializationFormat.XML:
+                case SerializationFormat.Xml:
                     return XElementSerializer.SerializeToString(document);
-                case SerializationFormat.JSON:
+                case SerializationFormat.Json:
                     return JObjectSerializer.SerializeToFormattedJsonString(document);
                 default:
                     throw new ArgumentOutOfRangeException("format", format, null);

@@ -115,7 +115,7 @@ namespace CALVILIO.POS.Server.Handlers.IntegrationServices
 
             AddTicketPaymentsHandler.AddPayments(ticket, pos, request.Date, request.Amount, new[] { paymentDTO }, paymentsMapper);
 
-            auditory.Register(Audit.Event(AuditEventType.TICKET_PAYMENT_ADDED, request, ticket.GlobalId)
+            auditory.Register(Audit.Event(AuditEventType.Ticket_AddPayment, request, ticket.GlobalId)
                                    .Text(Res.Msg.MSG_TICKET_PAYMENT_ADDED_2, Audit.String(ticket), request.Amount));
             // Flushes so the added payment and audit event are written before the ticket model is
             // built from the session state.

@@ -59,7 +59,7 @@ namespace CALVILIO.POS.Server.Handlers.KDS
             // The ticket is changed before the audit entry is written, so the entry describes
             // lines whose acceptance already went through.
             ticket.AcceptPreparationCancellation(lines);
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.KitchenDisplayPreparationCancellationAccepted, sender, ticket.GlobalId)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Preparation_Cancellation_Accept, sender, ticket.GlobalId)
                                    .Text(Res.Msg.MSG_PREPARATION_CANCELLATION_ACCEPTED, Audit.String(ticket), display.Name)
                                    .Details(Audit.Details(lines, true))
             );

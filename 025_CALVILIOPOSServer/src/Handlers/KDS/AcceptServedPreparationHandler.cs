@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.KDS
                                                      .Where(tl => tl.Id.IsIn(l.LineIds))
                                                      .ToArray();
                                    ticket.AcceptServedPreparations(lines);
-                                   auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.KitchenDisplayPreparationServedAccepted,
+                                   auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Preparation_Served_Accept,
                                                                  request.Sender,
                                                                  ticket.GlobalId)
                                                           .Text(Res.Msg.MSG_PREPARATION_SERVED_ACCEPTED, Audit.String(ticket), display.Name)

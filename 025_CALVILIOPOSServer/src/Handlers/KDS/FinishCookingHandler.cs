@@ -73,9 +73,9 @@ public class FinishCookingHandler : AutoCommitMessageHandler<FinishCookingReques
                 {
                     // Only the lines just finished in this order are passed; the group test in the
                     // callee still looks at every line of the order on the ticket.
-                    PrintPreparationsIfNeeded(request.Sender, display, ticket, lines.Where(x => x.PreparationOrder.Id == orderId).ToArray(), display.MarkAsServedOnReadyToServe ? TicketLineStatus.Served : TicketLineStatus.Ready);
+                    PrintPreparationsIfNeeded(request.Sender, display, ticket, lines.Where(x => x.PreparationOrder.Id == orderId).ToArray(), display.MarkAsServedOnReadyToServe ? TicketLineStatus.Served : TicketLineStatus.ReadyToServe);
                 });
-            auditory.Register(Audit.Event(AuditEventType.ITEMS_COOKED, request, ticket.GlobalId).
+            auditory.Register(Audit.Event(AuditEventType.Preparation_Finish, request, ticket.GlobalId).
                                 Text(Msg.MSG_PREPARATION_FINISHED, Audit.String(ticket), display.Name).
                                 Details(Audit.Details(lines, true)));
         });
@@ -101,8 +101,8 @@ public class FinishCookingHandler : AutoCommitMessageHandler<FinishCookingReques
         var allGroupLinesAreCompleted = groupLines.All(x => x.Status == completedStatus);
         // Item mode prints just the lines finished now; Order mode prints the whole order, and
         // only once every line in it has reached the completed status.
-        var preparationsToPrint = display.PrintMode == DisplayPreparationPrintMode.Item ? readyLines : groupLines;
-        if ((display.PrintMode == DisplayPreparationPrintMode.Item || (display.PrintMode == DisplayPreparationPrintMode.Order && allGroupLinesAreCompleted))
+        var preparationsToPrint = display.PrintMode == DisplayPreparationPrintMode.OnCompleteLine ? readyLines : groupLines;
+        if ((display.PrintMode == DisplayPreparationPrintMode.OnCompleteLine || (display.PrintMode == DisplayPreparationPrintMode.OnComplete && allGroupLinesAreCompleted))
             && !string.IsNullOrEmpty(display.PrinterName))
         {
             PrintPreparationHandler.PrintPreparationIfNeeded(

@@ -99,7 +99,7 @@ public class PrintPreparationHandler : AutoCommitMessageHandler<PrintPreparation
         // Lines are marked printed only after the printing call returns; if it throws, they stay
         // printable and no audit event is written.
         printLines.Each(x => x.PreparationPrinted());
-        auditory.Register(Audit.Event(AuditEventType.Kitchen_PreparationPrinted, sender, data.TicketGlobalId)
+        auditory.Register(Audit.Event(AuditEventType.DisplayPreparation_Print, sender, data.TicketGlobalId)
                                 .Text(Msg.MSG_PREPARATION_PRINTED, Audit.String(data), display.Name));
     }
 }

@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.Handlers.KDS
                 // records the lines as they were served.
                 auditory.Register(
                     Audit
-                        .Event(AuditEventType.PREPARATION_SERVED, request, ticket.GlobalId)
+                        .Event(AuditEventType.Preparation_Serve, request, ticket.GlobalId)
                         .Text(Msg.MSG_PREPARATION_SERVED, Audit.String(ticket), display.Name)
                         .Details(Audit.Details(lines, true))
                         );
@@ -95,13 +95,13 @@ namespace CALVILIO.POS.Server.Handlers.KDS
             var displayOrder = ticket.Lines.Where(x => x.PreparationOrder.Id == servedLines.First().PreparationOrder.Id).ToArray();
             // True only once every line of the order on the ticket is served, including lines
             // served by earlier requests.
-            var shouldPrintMode = displayOrder.All(x => x.Status == TicketLineStatus.SERVED);
+            var shouldPrintMode = displayOrder.All(x => x.Status == TicketLineStatus.Served);
             // DONE prints just the lines served now; other modes print the whole order.
-            var printingLines = display.PrintMode == DisplayPreparationPrintMode.DONE ? servedLines : displayOrder;
+            var printingLines = display.PrintMode == DisplayPreparationPrintMode.OnComplete ? servedLines : displayOrder;
             // DONE prints on every serve; PENDING_SERVICE_AND_SERVED waits until the order is
             // fully served. Nothing prints without a printer name, and other modes never print
             // here.
-            if ((display.PrintMode == DisplayPreparationPrintMode.DONE || (display.PrintMode == DisplayPreparationPrintMode.PENDING_SERVICE_AND_SERVED && shouldPrintMode)) && !string.IsNullOrEmpty(display.PrinterName))
+            if ((display.PrintMode == DisplayPreparationPrintMode.OnComplete || (display.PrintMode == DisplayPreparationPrintMode.OnComplete && shouldPrintMode)) && !string.IsNullOrEmpty(display.PrinterName))
             {
                 PrintPreparationHandler.PrintPreparationIfNeeded(printerService, printDetailsDAO, auditory, menuTagProvider, sender, display, ticket, printingLines);
             }

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.KDS
                 ticket.StartCooking(lines);
                 auditory.Register(
                     Audit
-                        .Event(AuditEventType.START_COOKING, request, ticket.GlobalId)
+                        .Event(AuditEventType.Preparation_Start, request, ticket.GlobalId)
                         .Text(Msg.MSG_PREPARATION_STARTED, Audit.String(ticket), display.Name)
                         .Details(Audit.Details(lines, true))
                         );

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.KDS
                 ticket.UndoPreparation(lines);
                 auditory.Register(
                     Audit
-                        .Event(AuditEventType.UNDO_PREPARATION, request, ticket.GlobalId)
+                        .Event(AuditEventType.Preparation_Undo, request, ticket.GlobalId)
                         .Text(Msg.MSG_PREPARATION_UNDONE, Audit.String(ticket), display.Name)
                         .Details(Audit.Details(lines, true))
                         );

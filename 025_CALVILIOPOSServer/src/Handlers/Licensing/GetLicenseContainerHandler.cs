@@ -110,17 +110,17 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             // nearly expired.
             if (IsExpired(license))
             {
-                license.Status = LicenseStatus.Expired;
+                license.Status = LicenseStatus.Error;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_TEMPORARY_EXPIRED, license.ExpirationDate);
             }
             else if (IsNearlyExpired(license))
             {
-                license.Status = LicenseStatus.NearlyExpired;
+                license.Status = LicenseStatus.Warning;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_TEMPORARY_VALID, license.ExpirationDate);
             }
             else
             {
-                license.Status = LicenseStatus.Valid;
+                license.Status = LicenseStatus.OK;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_TEMPORARY_VALID, license.ExpirationDate);
             }
 
@@ -136,22 +136,22 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             // date.
             if (license.ExpirationDate == License.INVALIDATED_LICENSE_EXPIRATION_DATE)
             {
-                license.Status = LicenseStatus.Expired;
+                license.Status = LicenseStatus.Error;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_SUBSCRIPTION_REVOKED);
             }
             else if (IsExpired(license))
             {
-                license.Status = LicenseStatus.Expired;
+                license.Status = LicenseStatus.Error;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_SUBSCRIPTION_EXPIRED, license.ExpirationDate);
             }
             else if (IsNearlyExpired(license))
             {
-                license.Status = LicenseStatus.NearlyExpired;
+                license.Status = LicenseStatus.Warning;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_SUBSCRIPTION_NEARLY_EXPIRED, license.ExpirationDate);
             }
             else
             {
-                license.Status = LicenseStatus.Valid;
+                license.Status = LicenseStatus.OK;
                 license.StatusInfo = Localize.Text(Res.Msg.MSG_LICENSE_STATUS_SUBSCRIPTION_VALID);
             }
 
@@ -163,7 +163,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             CALVILIO.Common.DBC.Check.Require(license.LicensingMode == LicensingMode.Perpetual, "La licencia debe ser perpetua");
 
             // Perpetual licenses never expire, so the expiry date is not looked at.
-            license.Status = LicenseStatus.Valid;
+            license.Status = LicenseStatus.OK;
             license.StatusInfo = string.Empty;
 
             return license;

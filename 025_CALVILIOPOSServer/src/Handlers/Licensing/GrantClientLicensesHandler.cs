@@ -11,6 +11,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.Common;
 using SenderDTO = CALVILIO.POS.Bus.Common.DTOs.SenderDTO;
 
@@ -137,7 +138,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             bool posNeedLicense = pos.CardProcessor.Enabled && pos.CardProcessor.SettingsFile.IsAgoraPay() == false;
             // In a multi-POS installation with table payment enabled, a card processor license is
             // requested even when this POS needs none.
-            bool hubMode = settings.InstallationType != InstallationType.SinglePos && workplaceRepository.Get().EnableTablePayment;
+            bool hubMode = settings.InstallationType != InstallationType.Standalone && workplaceRepository.Get().EnableTablePayment;
 
             if (requestLicense && (posNeedLicense || hubMode))
             {

@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
 			// Only the cancellation is started here; the emailing manager carries it on.
 			emailing.BeginCancellation();
 
-			this.auditory.Register(Audit.Event(AuditEventType.EmailingCancel, request)
+			this.auditory.Register(Audit.Event(AuditEventType.Emailing_Cancel, request)
 				.Text(Msg.MSG_CANCEL_EMAILING, Audit.String(emailing))
 				.Details(Audit.Details(emailing)));
 

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
 			this.repository.Delete(emailing);
 
 			// Audited after the delete, using the entity already loaded.
-			this.auditory.Register(Audit.Event(AuditEventType.DeleteEmailAccount, request)
+			this.auditory.Register(Audit.Event(AuditEventType.EmailAccount_Delete, request)
 				.Text(Msg.MSG_DELETE_MAIL_ACCOUNT, Audit.String(emailing)));
 
 			return new DeleteEmailAccountResponse();

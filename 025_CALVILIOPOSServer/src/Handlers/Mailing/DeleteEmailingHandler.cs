@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
 			this.repository.Delete(emailing);
 
 			// The details are read from the deleted entity still held in memory.
-			this.auditory.Register(Audit.Event(AuditEventType.EmailingDelete, request)
+			this.auditory.Register(Audit.Event(AuditEventType.Emailing_Delete, request)
 				.Text(Msg.MSG_DELETE_EMAILING, Audit.String(emailing))
 				.Details(Audit.Details(emailing)));
 

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
             this.repository.Save(account);
 
             // Audit text and details are taken from the saved entity, not from the request DTO.
-            this.dao.Register(Audit.Event(AuditEventType.EmailAccountSave, request).
+            this.dao.Register(Audit.Event(AuditEventType.EmailAccount_Save, request).
                 Text(Res.Msg.MSG_SAVE_EMAIL_ACCOUNT, Audit.String(account)).
                 Details(Audit.Details(account)));
 

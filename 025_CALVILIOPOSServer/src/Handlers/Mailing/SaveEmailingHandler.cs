@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
             // The campaign is saved before auditing, so the audit entry reflects the stored state.
             this.repository.Save(emailing);
 
-            this.dao.Register(Audit.Event(AuditEventType.EmailingSave, request).
+            this.dao.Register(Audit.Event(AuditEventType.Emailing_Save, request).
                 Text(Res.Msg.MSG_SAVE_EMAILING, Audit.String(emailing)).
                 Details(Audit.Details(emailing)));
 

@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
             // Start is given the selected customers; what it records is decided by the entity.
             emailing.Start(customers);
 
-            this.service.Register(Audit.Event(AuditEventType.StartSendingEmailing, request).
+            this.service.Register(Audit.Event(AuditEventType.Emailing_Send, request).
                 Text(Res.Msg.MSG_SEND_EMAILING, Audit.String(emailing)).
                 Details(Audit.Details(emailing)));
 

@@ -70,7 +70,7 @@ namespace CALVILIO.POS.Server.Handlers.OnlineReservations
 			// audit entry.
 			if (message.PrepaymentAmount > 0)
 			{
-				this.auditory.Register(Audit.Event(AuditEventType.AddPreviousPaymentFromOnlineReservationInaccurateTicket, message, ticket.GlobalId)
+				this.auditory.Register(Audit.Event(AuditEventType.Ticket_AddReservationPrepayment, message, ticket.GlobalId)
 					.Text(Msg.MSG_TICKET_PREVIOUS_PAYMENT_FROM_ONLINE_RESERVATION, Audit.String(ticket), message.PrepaymentAmount, message.ReservationCode));
 			}
 
@@ -105,7 +105,7 @@ namespace CALVILIO.POS.Server.Handlers.OnlineReservations
 
 		private static void AuditReservationAdded(IAuditEventDAO auditEventDAO, AttendOnlineReservationRequest message, OnlineReservation reservation)
 		{
-			auditEventDAO.Register(Audit.Event(AuditEventType.AddReservation, message, reservation.Ticket.GlobalId)
+			auditEventDAO.Register(Audit.Event(AuditEventType.Ticket_AddOnlineReservation, message, reservation.Ticket.GlobalId)
 				.Text(Msg.MSG_TICKET_ADD_ONLINE_RESERVATION, Audit.String(reservation.Ticket), reservation.Code));
 		}
 

@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.OnlineReservations
 		/// </summary>
 		public static void AuditReservationRemoved(IAuditEventDAO auditEventDAO, AbstractMessage request, OnlineReservation reservation)
 		{
-			auditEventDAO.Register(Audit.Event(AuditEventType.RemoveReservation, request, reservation.Ticket.GlobalId)
+			auditEventDAO.Register(Audit.Event(AuditEventType.Ticket_RemoveOnlineReservation, request, reservation.Ticket.GlobalId)
 				.Text(Msg.MSG_TICKET_REMOVE_ONLINE_RESERVATION, Audit.String(reservation.Ticket), reservation.Code));
 		}
 	}

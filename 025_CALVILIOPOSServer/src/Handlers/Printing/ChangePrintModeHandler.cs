@@ -29,7 +29,7 @@ public class ChangePrintModeHandler(IPosRepository repository, IAuditEventDAO au
         pos.BasicInvoiceOptions.ChangePrintMode();
 
         // registro auditoría del evento
-        auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PrintModeChanged, request)
+        auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Pos_ChangePrintMode, request)
             .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_PRINT_MODE_CHANGED, Audit.String(pos),
                 pos.BasicInvoiceOptions.WhenPrint.GetDescription()));
 

@@ -64,7 +64,7 @@ public class GetAutoInvoiceEmailOptionsHandler(
     private string GetAutoInvoiceLink(Domain.Documents.Invoice invoice)
     {
         // compruebo que la factura emitida sea del tipo adecuado
-        Check.Ensure(invoice.Type == DocumentType.Invoice,
+        Check.Ensure(invoice.Type == DocumentType.StandardInvoice,
             "Sólo se pueden emitir autofacturas de facturas simplificadas de venta.");
 
         var parameters = invoice.Pos.BasicInvoiceOptions.PrintTemplate.Parameters;

@@ -66,18 +66,12 @@ namespace CALVILIO.POS.Server.Handlers.Printing
         {
             switch (documentType)
             {
-                case DocumentType.Omission:
-                    return pos.DeliveryNoteOptions;
-                case DocumentType.PreviewOmission:
+                case DocumentType.DeliveryNote:
                     return pos.DeliveryNoteOptions;
                 case DocumentType.StandardInvoice:
                     return pos.StandardInvoiceOptions;
-                case DocumentType.NonFiscalInvoice:
+                case DocumentType.BasicInvoice:
                     return pos.BasicInvoiceOptions;
-                case DocumentType.NormalInvoice:
-                    return pos.BasicInvoiceOptions;
-                case DocumentType.DuplicatedStandardInvoice:
-                    return pos.StandardInvoiceOptions;
                 // Any document type without options here is rejected instead of falling back to a
                 // default.
                 default: throw new ArgumentOutOfRangeException();

@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
             // The audit text carries the total quantity and the product names joined by ", ". Two
             // lines with quantities 3 and 2 give 5.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.IMPRESSION_INFORME, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.POS_PrintCashControlReport, request)
                 .Text(Msg.MSG_LABELS_PRINTED, request.Labels.Sum(x => x.Quantity), String
                     .Join(", ", request.Labels.Select(x => x.ProductName).ToArray())));
 
@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             {
                 Result = new Bus.Printing.DTOs.WebPrintResultDTO()
                 {
-                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.GenericBytes,
+                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.EscPos,
                     Data = guid.ToString()
                 }
             };

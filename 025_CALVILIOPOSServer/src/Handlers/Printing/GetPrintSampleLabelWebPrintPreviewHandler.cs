@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             {
                 Result = new Bus.Printing.DTOs.WebPrintResultDTO()
                 {
-                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.GenericBytes,
+                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.EscPos,
                     Data = guid.ToString()
                 }
             };

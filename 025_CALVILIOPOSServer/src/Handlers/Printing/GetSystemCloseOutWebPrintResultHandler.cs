@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             {
                 Result = new WebPrintResultDTO
                 {
-                    DocumentType = WebPrintResultType.BITMAP,
+                    DocumentType = WebPrintResultType.Label,
                     Data = $"{id}",
                     Filename = $"SystemCloseOut/{closeOut.Number}"
                 }

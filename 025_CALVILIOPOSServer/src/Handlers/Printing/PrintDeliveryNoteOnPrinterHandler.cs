@@ -40,17 +40,17 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
             // A replacement adds its own audit event on top of the printed or reprinted one, so
             // one request can register two events.
             if (!string.IsNullOrEmpty(request.ContentReplacement)) {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DELIVERY_NOTE_CONTENT_REPLACED_ON_PRINT, request, note.TicketGlobalId)
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_ReplaceContentOnPrint, request, note.TicketGlobalId)
                     .Text(Msg.MSG_DELIVERY_NOTE_CONTENT_REPLACED_ON_PRINT, Audit.String(note))
                     .Details(request.ContentReplacement));
             }
 
             if (note.PrintCount > 1) {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DELIVERY_NOTE_REPRINTED, request, note.TicketGlobalId)
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_Reprint, request, note.TicketGlobalId)
                     .Text(Msg.MSG_DELIVERY_NOTE_REPRINTED, Audit.String(note)));
             }
             else {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DELIVERY_NOTE_PRINTED, request, note.TicketGlobalId)
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_Print, request, note.TicketGlobalId)
                     .Text(Msg.MSG_DELIVERY_NOTE_PRINTED, Audit.String(note)));
             }
 

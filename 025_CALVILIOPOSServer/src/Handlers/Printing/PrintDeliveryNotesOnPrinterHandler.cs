@@ -41,12 +41,12 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
             // joined by ", ".
             if (!string.IsNullOrEmpty(request.ContentReplacement)) {
                 // This event carries no ticket global id because it can cover several notes.
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DELIVERY_NOTE_CONTENT_REPLACED_ON_PRINT, request)
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_ReplaceContentOnPrint, request)
                     .Text(Msg.MSG_DELIVERY_NOTES_CONTENT_REPLACED_ON_PRINT, string.Join(", ", notes.Select(Audit.String)))
                     .Details(request.ContentReplacement));
 
             } else {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DELIVERY_NOTE_PRINTED, request)
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_Print, request)
                     .Text(Msg.MSG_DELIVERY_NOTES_PRINTED, string.Join(", ", notes.Select(Audit.String))));
             }
 

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
 
             // Gift tickets are never marked printed, so they keep no print count and are always
             // audited as a first print; the event is tied to the first ticket global id only.
-            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.GIFT_TICKET_PRINTED, message,
+            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_Gift, message,
                     invoice.GetTicketGlobalIds().First())
                 .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_GIFT_TICKET_PRINTED, Audit.String(invoice))
                 .Details(Audit.Details(itemLines, false)));

@@ -34,11 +34,11 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
             if (invoice.PrintCount > 1) {
                 // First() throws if the invoice has no ticket global ids; only the first one is
                 // attached to the event.
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.REPRINT_INVOICE, request, invoice.GetTicketGlobalIds().First())
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Invoice_Reprint, request, invoice.GetTicketGlobalIds().First())
                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_REPRINTED, Audit.String(invoice)));
 
             } else {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.INVOICE_PRINTED, request, invoice.GetTicketGlobalIds().First())
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Invoice_Print, request, invoice.GetTicketGlobalIds().First())
                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_PRINTED, Audit.String(invoice)));
             }
 

@@ -35,15 +35,15 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
             // A replacement is audited in addition to the printed or reprinted event, so such a
             // request registers two events.
             if (!string.IsNullOrEmpty(request.ContentReplacement)) {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.INVOICE_CONTENT_REPLACED_ON_PRINT, request, invoice.GetTicketGlobalIds().First())
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Invoice_ReplaceContentOnPrint, request, invoice.GetTicketGlobalIds().First())
                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_CONTENT_REPLACED_ON_PRINT, Audit.String(invoice))
                     .Details(request.ContentReplacement));
             }
             if (invoice.PrintCount > 1) {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.REPRINT_INVOICE, request, invoice.GetTicketGlobalIds().First())
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Invoice_Reprint, request, invoice.GetTicketGlobalIds().First())
                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_REPRINTED, Audit.String(invoice)));
             } else {
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.INVOICE_PRINTED, request, invoice.GetTicketGlobalIds().First())
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Invoice_Print, request, invoice.GetTicketGlobalIds().First())
                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_PRINTED, Audit.String(invoice)));
             }
             return new PrintInvoiceOnPrinterResponse();

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
 
             // The audited total is the sum of quantities and lists product names once per request
             // line, not per label; it is registered before the CSV is formatted.
-            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PRINT_LABELS_TO_CSV, request)
+            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.CsvLabel_Print, request)
                 .Text(Msg.MSG_CSV_LABELS_PRINTED, request.Labels.Sum(x => x.Quantity), string.Join(", ", request.Labels.Select(x => x.ProductName).ToArray())));
 
             // The CSV header is always returned, even when no label lines were produced.

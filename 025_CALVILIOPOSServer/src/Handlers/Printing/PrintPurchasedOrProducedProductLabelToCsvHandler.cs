@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // The audit details list the product names joined by commas in request order, one per
             // request label, not one per CSV line. An empty label list gives an empty string.
             auditory.Register(
-                Audit.Event(AuditEventType.MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED, request)
+                Audit.Event(AuditEventType.CsvLabel_Print, request)
                     .Text(Msg.MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED)
                     .Details(Msg.MSG_CSV_PURCHASED_PRODUCTS_PRINTED,
                              string.Join(",", request.Labels.Select(x => { return x.ProductName; }).ToArray())));

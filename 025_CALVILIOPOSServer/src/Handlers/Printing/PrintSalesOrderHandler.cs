@@ -47,13 +47,13 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // reprint.
             if (salesOrder.PrintCount > 1)
             {
-                audit.Register(Audit.Event(AuditEventType.TO_REPRINT_SALES_ORDER, request, salesOrder.Ticket.GlobalId)
+                audit.Register(Audit.Event(AuditEventType.SalesOrder_Reprint, request, salesOrder.Ticket.GlobalId)
                                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_SALES_ORDER_REPRINTED,
                                           Audit.String(salesOrder.SerialNumber)));
             }
             else
             {
-                audit.Register(Audit.Event(AuditEventType.TO_PRINT_SALES_ORDER, request, salesOrder.Ticket.GlobalId)
+                audit.Register(Audit.Event(AuditEventType.SalesOrder_Print, request, salesOrder.Ticket.GlobalId)
                                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_SALES_ORDER_PRINTED,
                                           Audit.String(salesOrder.SerialNumber)));
             }

@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             if (!string.IsNullOrEmpty(request.ContentReplacement))
             {
                 auditory.Register(
-                    Audit.Event(AuditEventType.SALES_ORDER_CONTENT_REPLACED_ON_PRINT, request, salesOrder.Ticket.GlobalId)
+                    Audit.Event(AuditEventType.SalesOrder_ReplaceContentOnPrint, request, salesOrder.Ticket.GlobalId)
                          .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_SALES_ORDER_CONTENT_REPLACED_ON_PRINT,
                                Audit.String(salesOrder))
                          .Details(request.ContentReplacement));
@@ -67,13 +67,13 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // print with a replacement therefore writes two audit events.
             if (salesOrder.PrintCount > 1)
             {
-                auditory.Register(Audit.Event(AuditEventType.TO_REPRINT_SALES_ORDER, request, salesOrder.Ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.SalesOrder_Reprint, request, salesOrder.Ticket.GlobalId)
                                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_SALES_ORDER_REPRINTED,
                                           Audit.String(salesOrder)));
             }
             else
             {
-                auditory.Register(Audit.Event(AuditEventType.TO_PRINT_SALES_ORDER, request, salesOrder.Ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.SalesOrder_Print, request, salesOrder.Ticket.GlobalId)
                                     .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_SALES_ORDER_PRINTED,
                                           Audit.String(salesOrder)));
             }

@@ -59,12 +59,12 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                 //Generar auditoria 
                 if (ticket.PrintCount > 1)
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TO_RE_PRINT_TICKET, message, ticket.GlobalId)
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_Reprint, message, ticket.GlobalId)
                                         .Text(Msg.MSG_TICKET_REPRINTED, Audit.String(ticket)));
                 }
                 else
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TO_PRINT_TICKET, message, ticket.GlobalId)
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_Print, message, ticket.GlobalId)
                                         .Text(Msg.MSG_TICKET_PRINTED, Audit.String(ticket)));
                 }
             });

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
                 // First() needs at least one ticket global id on the invoice. With none it throws,
                 // and the catch reports that as a send error even though the email went out.
-                auditory.Register(Audit.Event(AuditEventType.T_INVOICE_SEND_AUTO_INVOICE_EMAIL_REQUEST, request, invoice.GetTicketGlobalIds().First())
+                auditory.Register(Audit.Event(AuditEventType.Invoice_SendAutoInvoiceLink, request, invoice.GetTicketGlobalIds().First())
                                        .Text(Msg.MSG_INVOICE_SEND_AUTO_INVOICE_EMAIL,
                                              invoice.SerialNumber, options.Email));
             }

@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                 workplace.EmailAccount.Send(options.Email, options.Subject, options.Body, string.Format("{0}.pdf", note.SerialNumber),
                     preview.Content);
 
-                auditory.Register(Audit.Event(AuditEventType.TO_DELIVERY_NOTE_SEND_EMAIL, message, note.Ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.DeliveryNote_SendMail, message, note.Ticket.GlobalId)
                                      .Text(Msg.MSG_DELIVERY_NOTE_SEND_EMAIL,
                                            note.SerialNumber, options.Email));
             }

@@ -66,7 +66,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
                 // First() needs the invoice to have a ticket global id. If it has none, the email
                 // has already gone out but the request is still reported as an error.
-                auditory.Register(Audit.Event(AuditEventType.TO_SEND_INVOICE_EMAIL, message, invoice.GetTicketGlobalIds().First())
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SendMail, message, invoice.GetTicketGlobalIds().First())
                                        .Text(Msg.MSG_INVOICE_SEND_EMAIL,
                                              invoice.SerialNumber, options.Email));
             }

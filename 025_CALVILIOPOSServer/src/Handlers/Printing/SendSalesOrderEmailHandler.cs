@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                 workplace.EmailAccount.Send(options.Email, options.Subject, options.Body, string.Format("{0}.pdf", order.SerialNumber),
                     preview.Content);
 
-                auditory.Register(Audit.Event(AuditEventType.TO_SALES_ORDER_SEND_EMAIL, message, order.Ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.SalesOrder_SendMail, message, order.Ticket.GlobalId)
                                        .Text(Msg.MSG_SALES_ORDER_SEND_EMAIL,
                                              order.SerialNumber, options.Email));
             }

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         protected override AbstractMessage Process(AddReportViewRequest request)
         {
             dao.Add(request.View.ReportId, request.View.Name, request.View.JsonConfiguration, request.View.IsDefault);
-            audit.Register(Audit.Event(AuditEventType.REPORT_VIEW_ADDED, request)
+            audit.Register(Audit.Event(AuditEventType.ReportView_Add, request)
                 .Text(Res.Msg.MSG_REPORT_VIEW_ADDED, request.View.Name, request.View.ReportId));
 
             return new AddReportViewResponse();

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         protected override AbstractMessage Process(ClearDefaultReportViewRequest request)
         {
             dao.ClearDefault(request.ReportId);
-            audit.Register(Audit.Event(AuditEventType.REPORT_VIEW_CLEAR_DEFAULT, request)
+            audit.Register(Audit.Event(AuditEventType.ReportView_ClearDefault, request)
                 .Text(Res.Msg.MSG_REPORT_VIEW_CLEAR_DEFAULT,request.ReportId));
 
             return new ClearDefaultReportViewResponse();

@@ -1,3 +1,5 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Infrastructure.Localization;
@@ -20,5 +22,12 @@ public class GetAuditFileReportHandler : AutoCommitMessageHandler<GetAuditFileRe
     {
         this.dao = dao;
         this.localizer = localizer;
+    }
+
+    protected override AbstractMessage Process(GetAuditFileReportRequest request)
+    {
+        var report = new AuditReportDTO(request.QueryName, request.Options.From, request.Options.To, dao.FindByMonitorOptions(request.Options));
+
+        return new GetAuditFileReportResponse { Report = new AuditReportBuilder(localizer.Localize, request.IncludeEvents).ExportTo(request.FileType, report) };
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetCancellationsByUserAndProductFileReportRequest request)
+        {
+            var report = service.GetCancellationsByUserAndProductReport(request.From, request.To, request.CategoryIds, request.PosGroupsIds);
+
+            return new GetCancellationsByUserAndProductFileReportResponse { Report = new CancellationsByUserAndProductReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -224,11 +224,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
 
                 // Date parameters are entered freely by the user, so they have no predefined
                 // options.
-                case CustomQueryParamType.StartDate:
-                case CustomQueryParamType.EndDate:
-                    return Array.Empty<object>();
-
-                case CustomQueryParamType.UninitializedDate:
+                case CustomQueryParamType.Date:
                     return Array.Empty<object>();
 
                 case CustomQueryParamType.PreparationType:
@@ -289,7 +285,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
                 // The custom value must contain a colon followed by a pipe-separated list; text
                 // after the first colon up to any second colon is used. For "Size:S|M|L" the
                 // options are "S", "M" and "L". A value with no colon throws an index error.
-                case CustomQueryParamType.Constant:
+                case CustomQueryParamType.Custom:
                     var options = customValueContent.Split(':')[1].Split('|');
                     return options.ToArray();
 

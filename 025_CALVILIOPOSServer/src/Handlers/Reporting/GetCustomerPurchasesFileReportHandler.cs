@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetCustomerPurchasesFileReportRequest request)
+        {
+            var report = service.GetCustomerPurchasesReport(request.From, request.To, request.PosGroupsIds);
+
+            return new GetCustomerPurchasesFileReportResponse { Report = new CustomerPurchasesReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.reportLocalizer = reportLocalizer;
+        }
+
+        protected override AbstractMessage Process(GetCustomerSalesByProductFileReportRequest request)
+        {
+            var report = service.GetCustomerSalesByProductReport(request.From, request.To, request.PosGroupsIds);
+
+            return new GetCustomerSalesByProductFileReportResponse { Report = new ProductSalesByCustomerReportBuilder(reportLocalizer.Localize, request.CustomerFilterText, request.ShowProductDetails).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
             {
                 Result = new WebPrintResultDTO
                 {
-                    DocumentType = WebPrintResultType.Escpos,
+                    DocumentType = WebPrintResultType.EscPos,
                     Filename = "DeliveryNotesReport.escpos",
                     Data = guid.ToString()
                 }

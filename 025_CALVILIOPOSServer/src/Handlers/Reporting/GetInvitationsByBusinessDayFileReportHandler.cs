@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetInvitationsByBusinessDayFileReportRequest request)
+        {
+            var report = service.GetInvitationsByUserReport(request.From, request.To, request.PosGroupsIds);
+
+            return new GetInvitationsByBusinessDayFileReportResponse { Report = new InvitationsByBusinessDayReportBuilder(localizer.Localize, request.ShowProductDetails).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -31,7 +31,7 @@ public class GetInvoicesReportWebPrintResultHandler(IEscPosReportPrintingService
         {
             Result = new WebPrintResultDTO()
             {
-                DocumentType = WebPrintResultType.EscPosGeneric,
+                DocumentType = WebPrintResultType.EscPos,
                 Filename = "InvoicesReport.escpos",
                 Data = id.ToString()
             }

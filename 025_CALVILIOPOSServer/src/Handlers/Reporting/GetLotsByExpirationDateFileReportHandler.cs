@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetLotsByExpirationDateFileReportRequest request)
+        {
+            var report = service.GetLotsByExpirationDateReport(request.From, request.To);
+
+            return new GetLotsByExpirationDateFileReportResponse { Report = new LotsByExpirationDateReportBuilder(localizer.Localize, request.Filter, request.OnlyInStock, request.WarehouseIds).ExportTo(request.FileType, report) };
         }
     }
 }

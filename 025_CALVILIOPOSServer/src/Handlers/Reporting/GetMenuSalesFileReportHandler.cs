@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetMenuSalesFileReportRequest request)
+        {
+            var report = service.GetMenuSalesReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetMenuSalesFileReportResponse { Report = new MenuSalesReportBuilder(localizer.Localize, request.ShowMenuDetails).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetPriceListSaleFileReportRequest request)
+        {
+            var report = service.GetPriceListSalesReport(request.From, request.To, request.PosGroupsIds);
+
+            return new GetPriceListSaleFileReportResponse { Report = new PriceListSaleReportBuilder(localizer.Localize, request.ShowProductDetails).ExportTo(request.FileType, report) };
         }
     }
 }

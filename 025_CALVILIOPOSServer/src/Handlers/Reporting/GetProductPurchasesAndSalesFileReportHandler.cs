@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetProductPurchasesAndSalesFileReportRequest request)
+        {
+            var report = service.GetPurchasesAndSalesReport(request.From, request.To, request.UseIncomingDeliveryNotesAsPurchaseDataOrigin, request.IncludeDeliveryNotes);
+
+            return new GetProductPurchasesAndSalesFileReportResponse { Report = new ProductPurchasesAndSalesReportBuilder(localizer.Localize, request.Families, request.Categories, request.IncludeProductsWithPurchasesAndSalesOnly, request.IncludeSizeAndColor).ExportTo(request.FileType, report) };
         }
     }
 }

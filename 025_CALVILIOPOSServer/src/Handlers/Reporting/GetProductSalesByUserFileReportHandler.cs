@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetProductSalesByUserFileReportRequest request)
+        {
+            var report = service.GetProductSalesByUserReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetProductSalesByUserFileReportResponse { Report = new ProductSalesByUserReportBuilder(localizer.Localize, request.ShowSaleFormats).ExportTo(request.FileType, report) };
         }
     }
 }

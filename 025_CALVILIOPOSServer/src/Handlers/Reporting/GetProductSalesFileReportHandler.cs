@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetProductSalesFileReportRequest request)
+        {
+            var report = service.GetProductSalesReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetProductSalesFileReportResponse { Report = new ProductSalesReportBuilder(localizer.Localize, request.SortOrder, request.FamiliesIds, request.ShowProductDetails, request.IncludeNotSoldProducts).ExportTo(request.FileType, report) };
         }
     }
 }

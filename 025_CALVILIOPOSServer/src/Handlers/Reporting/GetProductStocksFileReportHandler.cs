@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetProductStocksFileReportRequest request)
+        {
+            var report = service.GetProductStocksReport(request.From, request.To);
+
+            return new GetProductStocksFileReportResponse { Report = new ProductStocksReportBuilder(localizer.Localize, request.Warehouses, request.Families, request.Suppliers, request.IncludeOnlyProductsUnderMinStock, request.IncludeOnlyProductsInStock, request.Categories, request.ShowProductDetails).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -23,6 +24,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetPurchaseDetailsBySupplierFileReportRequest request)
+        {
+            var report = service.GetPurchaseDetailsBySupplierReport(request.From, request.To);
+
+            return new GetPurchaseDetailsBySupplierFileReportResponse { Report = new PurchaseDetailsBySupplierReportBuilder(localizer.Localize, request.Warehouses, request.Supplier).ExportTo(request.FileType, report) };
         }
     }
 }

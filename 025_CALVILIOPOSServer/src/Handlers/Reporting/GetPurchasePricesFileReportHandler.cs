@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -23,6 +24,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetPurchasePricesFileReportRequest request)
+        {
+            var report = service.GetPurchasePricesReport(request.From, request.To, request.Supplier.Id, request.Warehouses.Select(x => x.Id).ToArray(), request.UseDeliveryNotesAsPurchaseDataOrigin, request.IncludeProductsWithoutPurchases);
+
+            return new GetPurchasePricesFileReportResponse { Report = new PurchasePricesReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Bus.Common.Messages;
@@ -21,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetSaleCenterSalesByTimeFrameFileReportRequest request)
+        {
+            var report = service.GetSaleCenterSalesByTimeFrameReport(request.From, request.To, request.TimeFrameGroupId, request.PosGroupsIds);
+
+            return new GetSaleCenterSalesByTimeFrameFileReportResponse { Report = new SaleCenterSalesByTimeFrameReportBuilder(localizer.Localize, request.TimeFrameName).ExportTo(request.FileType, report) };
         }
     }
 }

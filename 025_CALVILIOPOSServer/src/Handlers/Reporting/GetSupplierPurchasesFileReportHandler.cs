@@ -1,3 +1,6 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Server.Services;
@@ -20,6 +23,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetSupplierPurchasesFileReportRequest request)
+        {
+            var report = service.GetSupplierPurchasesReport(request.From, request.To, request.Warehouses.Select(x => x.Id).ToArray(), request.UseIncomingDeliveryNotes, request.Suppliers.Select(x => x.Id).ToArray());
+
+            return new GetSupplierPurchasesFileReportResponse { Report = new SupplierPurchasesReportBuilder(localizer.Localize, request.Suppliers, request.UseIncomingDeliveryNotes).ExportTo(request.FileType, report) };
         }
     }
 }

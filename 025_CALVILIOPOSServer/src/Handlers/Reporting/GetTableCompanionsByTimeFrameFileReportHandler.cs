@@ -1,3 +1,6 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
@@ -19,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetTableCompanionsByTimeFrameFileReportRequest request)
+        {
+            var report = service.GetTableCompanionsByTimeFrameReport(request.From, request.To, request.TimeFrameGroupId, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetTableCompanionsByTimeFrameFileReportResponse { Report = new TableCompanionsByTimeFrameReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -1,3 +1,6 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
@@ -20,6 +23,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetTicketsBySaleCenterFileReportRequest request)
+        {
+            var report = service.GetTableCompanionsBySaleCenterReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetTicketsBySaleCenterFileReportResponse { Report = new TicketsBySaleCenterReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

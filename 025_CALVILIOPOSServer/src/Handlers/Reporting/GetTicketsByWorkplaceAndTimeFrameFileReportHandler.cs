@@ -1,3 +1,6 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
@@ -19,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetTicketsByWorkplaceAndTimeFrameFileReportRequest request)
+        {
+            var report = service.GetTableCompanionsByWorkplaceAndTimeFrameReport(request.From, request.To, request.TimeFrameGroupId, request.PosGroupsIds, request.IncludeDeliveryNotes);
+
+            return new GetTicketsByWorkplaceAndTimeFrameFileReportResponse { Report = new TicketsByWorkplaceAndTimeFrameReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
                 EscPosPreview = printPreviewString,
                 // simplified reports only return escpos
                 RdlBase64Images = new string[0],
-                TemplateType = PrintTemplateType.Unknown,
+                TemplateType = PrintTemplateType.EscPos,
             };
         }
     }

@@ -1,3 +1,6 @@
+using CALVILIO.POS.Reports;
+using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Server.Handlers.Common;
@@ -19,6 +22,13 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             this.service = service;
             this.localizer = localizer;
+        }
+
+        protected override AbstractMessage Process(GetUserSalesByTimeFrameFileReportRequest request)
+        {
+            var report = service.GetUserSalesByTimeFrameReport(request.From, request.To, request.TimeFrameGroupId, request.PosGroupsIds);
+
+            return new GetUserSalesByTimeFrameFileReportResponse { Report = new UserSalesByTimeFrameReportBuilder(localizer.Localize, request.TimeFrameName).ExportTo(request.FileType, report) };
         }
     }
 }

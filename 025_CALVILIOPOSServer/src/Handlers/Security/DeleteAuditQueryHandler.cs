@@ -22,7 +22,7 @@ public class DeleteAuditQueryHandler : AutoCommitMessageHandler<DeleteAuditQuery
 		var query = queryDAO.GetAll().First(x => x.Name == request.Name);
 		queryDAO.Remove(query);
 
-		auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Audit_Query_Deleted, request).Text(POS.Common.Localization.Res.Msg.MSG_AUDIT_QUERY_DELETED, Audit.String(query))
+		auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.AuditQuery_Delete, request).Text(POS.Common.Localization.Res.Msg.MSG_AUDIT_QUERY_DELETED, Audit.String(query))
 			.Details(Audit.Details(query)));
 		
 		return new DeleteAuditQueryResponse();

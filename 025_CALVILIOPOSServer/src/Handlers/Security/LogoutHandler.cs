@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Security
         {
             var user = repository.FindById(request.Sender.UserId.Value);
 
-            audit.Register(Event(I.User_LoggedOut, request).Text(Res.Msg.MSG_USER_LOGGED_OUT, String(user)));
+            audit.Register(Event(I.Logout, request).Text(Res.Msg.MSG_USER_LOGGED_OUT, String(user)));
 
             if (!string.IsNullOrEmpty(request.NotificationToken))
             {

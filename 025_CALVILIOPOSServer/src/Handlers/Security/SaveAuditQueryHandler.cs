@@ -20,7 +20,7 @@ protected override AbstractMessage Process(SaveAuditQueryRequest request)
 {
 var query = this.GetQuery(request.Query);
 this.dao.AddOrUpdate(request.Query.OriginalName, query);
-this.auditory.Register(Audit.Event(AuditEventType.Audit_Query_Saved, request).Text(POS.Common.Localization.Res.Msg.MSG_AUDIT_QUERY_SAVED, Audit.String(query))
+this.auditory.Register(Audit.Event(AuditEventType.AuditQuery_Save, request).Text(POS.Common.Localization.Res.Msg.MSG_AUDIT_QUERY_SAVED, Audit.String(query))
 .Details(Audit.Details(query)));
 return new SaveAuditQueryResponse();
 }

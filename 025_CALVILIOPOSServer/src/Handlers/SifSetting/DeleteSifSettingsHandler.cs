@@ -22,7 +22,7 @@ public class DeleteSifSettingsHandler : AutoCommitMessageHandler<DeleteSifSettin
 	{
 		var settings = this.repository.FindById(request.Id);
 		this.repository.Delete(settings);
-		this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Verifactu_SifSettings_Deleted, request)
+		this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SifSettings_Delete, request)
 			.Text(POS.Common.Localization.Res.Msg.MSG_SIF_SETTINGS_DELETED, settings.FiscalName, settings.Cif));
 
 		return new DeleteSifSettingsResponse();

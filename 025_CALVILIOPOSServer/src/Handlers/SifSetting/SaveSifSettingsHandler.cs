@@ -24,7 +24,7 @@ protected override AbstractMessage Process(SaveSifSettingsRequest request)
 {
 var entity = GetSifSettings(request.Data);
 this.repository.Save(entity);
-this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Verifactu_SifSettings_Saved, request)
+this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SifSettings_Save, request)
 .Text(POS.Common.Localization.Res.Msg.MSG_SIF_SETTINGS_SAVED, Audit.String(request.Data))
 .Details(Audit.Details(request.Data)));
 

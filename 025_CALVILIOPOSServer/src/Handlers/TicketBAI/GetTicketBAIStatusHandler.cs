@@ -10,6 +10,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.Common;
 
 namespace CALVILIO.POS.Server.Handlers.TicketBAI
@@ -103,7 +104,7 @@ namespace CALVILIO.POS.Server.Handlers.TicketBAI
         /// </summary>
         private string GetMachineId(Workplace workplace, ServerSettings serverSettings)
         {
-            if (serverSettings.InstallationType == InstallationType.Client)
+            if (serverSettings.InstallationType == InstallationType.HubClient)
             {
                 return machineGenerator.Generate();
             }

@@ -6,6 +6,7 @@ using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Server.Handlers.Common;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse
 {
@@ -61,7 +62,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
             var avgCostPrice = Math.Round(GetAvgCostPrice(request.Product), precisionInDecimalDigits);
             // The weighted average only applies under average-purchase stock control; other modes
             // reuse the plain average.
-            var weightedAvgCostPrice = request.Product.StockControlMode == StockControlMode.AveragePurchase
+            var weightedAvgCostPrice = request.Product.StockControlMode == StockControlMode.Yes
                 ? Math.Round(GetWeightedAvgCostPrice(request.Product), precisionInDecimalDigits)
                 : avgCostPrice;
 

@@ -64,8 +64,8 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
                 AddinPrice = pl.HasPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Addin)
                     ? pl.GetPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Addin)
                     : (decimal?) null,
-                MenuItemPrice = pl.HasPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.MenuItemContent)
-                    ? pl.GetPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.MenuItemContent)
+                MenuItemPrice = pl.HasPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.MenuItem)
+                    ? pl.GetPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.MenuItem)
                     : (decimal?) null,
                 SaleFormatId = saleFormat.Id,
                 SaleFormatName = saleFormat.Name

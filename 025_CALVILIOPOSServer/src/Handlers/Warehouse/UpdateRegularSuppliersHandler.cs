@@ -57,7 +57,7 @@ public class UpdateRegularSuppliersHandler : AutoCommitMessageHandler<UpdateRegu
 
         // The audit entry is written even when no new link was created.
         auditory.Register(
-            Services.Audit.Event(AuditEventType.WarehouseUpdateRegularSuppliers, request)
+            Services.Audit.Event(AuditEventType.RegularSuppliers_Update, request)
                 .Text(Res.Msg.MSG_REGULAR_SUPPLIERS_UPDATED)
                 .Details(Services.Audit.Details(request))
         );

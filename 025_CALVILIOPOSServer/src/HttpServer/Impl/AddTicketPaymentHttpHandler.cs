@@ -7,6 +7,7 @@ using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.IntegrationServices.Impl;
 using Newtonsoft.Json.Linq;
 using CALVILIO.POS.Server.Extensions;

@@ -10,6 +10,7 @@ using CALVILIO.POS.Infrastructure.ExceptionHandling;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.Common.Extensions;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl;

@@ -6,6 +6,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.HttpServer.Impl;
 using CALVILIO.POS.Server.IntegrationServices.Impl;
 using Newtonsoft.Json.Linq;

@@ -6,6 +6,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl
 {
@@ -31,7 +32,7 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
         /// </summary>
         protected override bool MustHandleRequest(ServerSettings settings)
         {
-            return settings.InstallationType == InstallationType.HUB;
+            return settings.InstallationType == InstallationType.Hub;
         }
 
         protected override void ProcessApiRequest()

@@ -7,6 +7,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl
 {

@@ -89,7 +89,7 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
             ExtractResources(webRoot);
             SetupPermissions(port, useSSl);
             // The licence flag is passed as true only for a FULL licence.
-            server.Start(port, useSSl, licenseContainer.LicenseType == LicenseType.FULL, webRoot);
+            server.Start(port, useSSl, licenseContainer.LicenseType == LicenseType.Regular, webRoot);
         }
 
         public void Stop()

@@ -5,6 +5,7 @@ using CALVILIO.POS.Bus.IntegrationServices.Messages;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl
 {

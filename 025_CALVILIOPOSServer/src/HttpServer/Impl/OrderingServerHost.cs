@@ -2,6 +2,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using CALVILIO.POS.Common;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl
 {

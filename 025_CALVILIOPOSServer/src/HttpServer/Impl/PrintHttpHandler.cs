@@ -10,6 +10,7 @@ using CALVILIO.POS.Domain.Infrastructure;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using Newtonsoft.Json.Linq;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl
@@ -71,7 +72,7 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
                 return false;
             }
 
-            if (format == HttpHandlerPrintFormat.Text)
+            if (format == HttpHandlerPrintFormat.Plain)
             {
                 data = this.Request.ContentEncoding.GetBytes(token.Value<string>());
                 return true;
@@ -97,7 +98,7 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
 
             if (token == null)
             {
-                format = HttpHandlerPrintFormat.Text;
+                format = HttpHandlerPrintFormat.Plain;
                 return true;
             }
 
@@ -105,12 +106,12 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
 
             if (rawFormat.ToLower().IsIn("plain", "base64"))
             {
-                format = rawFormat.ToLower() == "base64" ? HttpHandlerPrintFormat.Base64 : HttpHandlerPrintFormat.Text;
+                format = rawFormat.ToLower() == "base64" ? HttpHandlerPrintFormat.Base64 : HttpHandlerPrintFormat.Plain;
                 return true;
             }
 
             this.ReturnBadRequest(Localize.Text(Msg.MSG_INTEGRATION_SERVICE_HTTP_API_PRINT_INVALID_DATA_FORMAT, rawFormat));
-            format = HttpHandlerPrintFormat.Text;
+            format = HttpHandlerPrintFormat.Plain;
             return false;
         }
 

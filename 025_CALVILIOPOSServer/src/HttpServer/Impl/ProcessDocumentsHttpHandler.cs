@@ -6,6 +6,7 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using Newtonsoft.Json;
 
 namespace CALVILIO.POS.Server.HttpServer.Impl

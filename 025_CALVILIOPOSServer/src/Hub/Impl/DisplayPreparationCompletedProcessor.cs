@@ -7,6 +7,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using CALVILIO.POS.Common.Ordering;
 
 namespace CALVILIO.POS.Server.Hub.Impl
 {

@@ -118,7 +118,7 @@ public class InvoiceCreatedProcessor : UploadMessageProcessor
   private Invoice UpdateCostPriceIfNeeded(int invoiceId)
   {
     var invoice = invoiceRepository.FindById(invoiceId);
-    if (invoice.ContentType == InvoiceContentType.Ticket)
+    if (invoice.ContentType == InvoiceContentType.SingleTicket)
     {
       ((Ticket)invoice.Items.Cast<Ticket>().Single()).CalculateCostPrices(costPriceProvider, saveLines: true);
     }

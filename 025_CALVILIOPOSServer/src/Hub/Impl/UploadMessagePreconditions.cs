@@ -87,7 +87,7 @@ public class UploadMessagePreconditions(IInvoiceRepository invoiceRepository, IC
             ApplicationVersion = environment.ApplicationVersion,
             MachineType = MachineType.POS
         };
-        var builder = Audit.Event(AuditEventType.MessageDiscarded, sender)
+        var builder = Audit.Event(AuditEventType.Hub_DiscardOperation, sender)
             .Text(localizableString, args)
             .Details("MessageType: {0}\r\nMessagePayload: {1}", messageType, dataSet.ToXml(true));
         audit.Register(builder);

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 Cif = customer.Cif.AsFound("Cif"),
                 CountryCode = customer.CountryCode.ToString().AsFound("CountyCode"),
                 DocumentIdType =
-                    customer.DocumentIdType == CustomerDocumentIdType.NullDocumentType
+                    customer.DocumentIdType == CustomerDocumentIdType.Other
                         ? XOptionalNullable<string>.NotFound("DocumentIdType")
                         : customer.DocumentIdType.ToString().AsFound("DocumentIdType"),
                 Street = customer.Address.Street.AsFound("Street"),

@@ -82,22 +82,22 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 // Tax IDs are checked only for the default country and only for the Dni, Cif and
                 // Nie types. Other countries and the Others type accept any value.
                 if (!customer.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase)
-                    || customer.DocumentIdType == CustomerDocumentIdType.Others)
+                    || customer.DocumentIdType == CustomerDocumentIdType.Other)
                 {
                     return;
                 }
 
-                if (customer.DocumentIdType == CustomerDocumentIdType.Dni && !SpanishIdValidator.IsValidDNI(customer.Cif))
+                if (customer.DocumentIdType == CustomerDocumentIdType.DNI && !SpanishIdValidator.IsValidDNI(customer.Cif))
                 {
                     throw new ArgumentException(Localize.Text(Msg.MSG_CUSTOMER_REQUERIES_VALID_SPANISH_DOCUMENT_ID, cif, customer.Id, customer.DocumentIdType.GetDescription()));
                 }
 
-                if (customer.DocumentIdType == CustomerDocumentIdType.Cif && !SpanishIdValidator.IsValidCIF(customer.Cif))
+                if (customer.DocumentIdType == CustomerDocumentIdType.CIF && !SpanishIdValidator.IsValidCIF(customer.Cif))
                 {
                     throw new ArgumentException(Localize.Text(Msg.MSG_CUSTOMER_REQUERIES_VALID_SPANISH_DOCUMENT_ID, cif, customer.Id, customer.DocumentIdType.GetDescription()));
                 }
 
-                if (customer.DocumentIdType == CustomerDocumentIdType.Nie && !SpanishIdValidator.IsValidNIE(customer.Cif))
+                if (customer.DocumentIdType == CustomerDocumentIdType.NIE && !SpanishIdValidator.IsValidNIE(customer.Cif))
                 {
                     throw new ArgumentException(Localize.Text(Msg.MSG_CUSTOMER_REQUERIES_VALID_SPANISH_DOCUMENT_ID, cif, customer.Id, customer.DocumentIdType.GetDescription()));
                 }

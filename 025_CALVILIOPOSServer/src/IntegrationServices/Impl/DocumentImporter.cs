@@ -537,7 +537,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 {
                     // A tip VatId of zero selects Vat.Null instead of looking up a tax.
                     Vat vat = tip.VatId == 0 ? Vat.Null : AssertValidVat(tip.VatId, global, Localize.Text(Res.Msg.MSG_TICKET_TIP_WITH_INVALID_VAT, xTicket.DocumentReference));
-                    ticket.SetTipSettings(new FixedTipSettings(tip.Percentage / 100, vat, tip.ApplyToVatIncluded ? TicketType.SaleVatIncluded : TicketType.Sale, tip.IgnoreTicketDiscounts));
+                    ticket.SetTipSettings(new FixedTipSettings(tip.Percentage / 100, vat, tip.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatIncluded, tip.IgnoreTicketDiscounts));
                 }
             });
 
@@ -547,7 +547,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 // AppliedServiceCharge.Null. This explicitly clears any service charge rather than
                 // leaving the previous one in place.
                 Vat vat = serviceCharge.Rate == 0 ? Vat.Null : AssertValidVat(serviceCharge.VatId, global, Localize.Text(Res.Msg.MSG_TICKET_SERVICECHARGE_WITH_INVALID_VAT, xTicket.DocumentReference));
-                AppliedServiceCharge appliedServiceCharge = serviceCharge.Rate == 0 ? AppliedServiceCharge.Null : new AppliedServiceCharge(serviceCharge.Rate, vat.Id, serviceCharge.VatRate, serviceCharge.SurchargeRate, serviceCharge.ApplyToVatIncluded ? TicketType.SaleVatIncluded : TicketType.Sale, serviceCharge.IgnoreTicketDiscounts);
+                AppliedServiceCharge appliedServiceCharge = serviceCharge.Rate == 0 ? AppliedServiceCharge.Null : new AppliedServiceCharge(serviceCharge.Rate, vat.Id, serviceCharge.VatRate, serviceCharge.SurchargeRate, serviceCharge.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatIncluded, serviceCharge.IgnoreTicketDiscounts);
                 ticket.ApplyServiceCharge(appliedServiceCharge);
             });
 
@@ -1244,7 +1244,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
 
             // An existing order that is not Pending is left untouched, so re-importing it is a
             // no-op that returns the stored order rather than an error.
-            if (existingOrder != null && existingOrder.DeliveryStatus != DeliveryStatus.Pending)
+            if (existingOrder != null && existingOrder.DeliveryStatus != DeliveryStatus.New)
             {
                 logger.InfoFormat("Descartada importación de pedido {0}/{1} porque ya se encontraba en estado {2}", item.Serie, item.Number, existingOrder.DeliveryStatus.GetDescription());
                 return existingOrder;
@@ -1339,7 +1339,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
 
             var ticket = SaveTicket(item.Ticket, global, fixNetTo);
 
-            var type = item.Type.IsPresent ? item.Type.Value : SalesOrderType.DineIn;
+            var type = item.Type.IsPresent ? item.Type.Value : SalesOrderType.Table;
             // When the model carries no delivery address, this falls back to the buyer customer's
             // address on the ticket.
             var deliveryAddress = GetDeliveryAddress(ticket, item.DeliveryAddress);
@@ -1350,7 +1350,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 throw new ArgumentException(Localize.Text(Res.Msg.MSG_SALES_ORDER_WITH_INVALID_DELIVERY_DATE, item.Serie, item.Number, type.GetDescription()));
             }
 
-            if (type == SalesOrderType.HomeDelivery && String.IsNullOrEmpty(deliveryAddress.Street))
+            if (type == SalesOrderType.Delivery && String.IsNullOrEmpty(deliveryAddress.Street))
             {
                 throw new ArgumentException(Localize.Text(Res.Msg.MSG_SALES_ORDER_WITH_INVALID_DELIVERY_ADDRESS, item.Serie, item.Number, type.GetDescription()));
             }

@@ -133,16 +133,16 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             // On delivery-note invoices the ticket is the one that belongs to the delivery note,
             // not the invoice's own ticket.
-            var ticket = invoice.ContentType == InvoiceContentType.Ticket ? item.As<Ticket>() : item.As<DeliveryNote>().Ticket;
+            var ticket = invoice.ContentType == InvoiceContentType.SingleTicket ? item.As<Ticket>() : item.As<DeliveryNote>().Ticket;
             // On ticket invoices the item carries no user or point of sale of its own, so the
             // invoice's values are used. Delivery notes keep their own values, which may differ
             // from the invoice's.
-            var user = invoice.ContentType == InvoiceContentType.Ticket ? invoice.User : item.As<DeliveryNote>().User;
-            var pos = invoice.ContentType == InvoiceContentType.Ticket ? invoice.Pos : item.As<DeliveryNote>().Pos;
+            var user = invoice.ContentType == InvoiceContentType.SingleTicket ? invoice.User : item.As<DeliveryNote>().User;
+            var pos = invoice.ContentType == InvoiceContentType.SingleTicket ? invoice.Pos : item.As<DeliveryNote>().Pos;
 
             // The "T" and "D" codes tell the receiver which shape of item follows. Only
             // delivery-note items carry a serie, a number and a customer document number.
-            if (invoice.ContentType == InvoiceContentType.Ticket)
+            if (invoice.ContentType == InvoiceContentType.SingleTicket)
             { 
                 model.ContentType = "T";
                 model.Serie = XOptionalNullable<string>.NotFound("Serie");
@@ -194,7 +194,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         /// </summary>
         private static XOptional<RelatedDeliveryNoteModel> ToRelatedDeliveryNoteModel(InvoiceContentType contentType, IInvoiceItem item)
         {
-            return contentType == InvoiceContentType.Ticket ? XOptionalNullable<RelatedDeliveryNoteModel>.NotFound("RelatedDeliveryNote")
+            return contentType == InvoiceContentType.SingleTicket ? XOptionalNullable<RelatedDeliveryNoteModel>.NotFound("RelatedDeliveryNote")
                                                             : item.As<DeliveryNote>().RelatedDeliveryNote.ToRelatedDeliveryNoteModel();
         }
         /// <summary>
@@ -467,12 +467,12 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         private static RewardModel ToModel(Reward reward)
         {
             // Value Only exists in some RewardTypes
-            var value = (reward.Type == RewardType.PercentageRewardType || reward.Type == RewardType.FixedAmountRewardType)
+            var value = (reward.Type == RewardType.DiscountRate || reward.Type == RewardType.CashDiscount)
                 ? XOptionalNullable<decimal>.Found("Value", reward.Value)
                 : XOptionalNullable<decimal>.NotFound("Value");
 
             // Code Only exists in some RewardTypes
-            var code = (reward.Type == RewardType.FreeProductRewardType || reward.Type == RewardType.SaleCenterOfferRewardType)
+            var code = (reward.Type == RewardType.Offer || reward.Type == RewardType.Offer)
                 ? XOptionalNullable<string>.Found("Code", reward.Code)
                 : XOptionalNullable<string>.NotFound("Code");
             

@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             // Domain events raised during the import use the integration profile until the using
             // block ends.
-            using (DomainEvents.UseProfile(DomainEventProfile.IntegrationService))
+            using (DomainEvents.UseProfile(DomainEventProfile.IntegrationServices))
             {
                 TDocument document;
                 ImportResult result = TryGetDocumentToImport(xmlContent, out document);
@@ -219,7 +219,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
         protected LicenseException InvalidLicenseException()
         {
-            return new LicenseException(Localize.Text(Res.Msg.MSG_THERE_ARENT_LICENSES_AVAILABLE_FOR_MODULE, ModuleNames.GetDescription("IntegrationServices")), LicenseErrorType.NotAllowedModule);
+            return new LicenseException(Localize.Text(Res.Msg.MSG_THERE_ARENT_LICENSES_AVAILABLE_FOR_MODULE, ModuleNames.GetDescription("IntegrationServices")), LicenseErrorType.AbortOperation);
         }
     }
 } // namespace CALVILIO.POS.Server.IntegrationServices.Impl

@@ -62,6 +62,23 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl {
 
         protected override string ElementName => "Invoices";
 
+        protected override void SaveItem(InvoiceModel model, GlobalData global)
+        {
+            var serie = global.Series.Single(x => x.Name == model.Serie);
+            if (serie.DocumentType.IsRefund())
+            {
+                if (model.RelatedInvoice.IsPresent)
+                    EnsureExistsRelatedInvoice(model, model.RelatedInvoice.Value);
+                ProcessInvoiceIfNeeded(CreateRefund(serie, model, global), model);
+            }
+            else
+            {
+                CreateInvoice(serie, model, global).Apply(invoice => ProcessInvoiceIfNeeded(invoice, model));
+            }
+
+            FlushAndEvictAllDocuments();
+        }
+
         private Invoice CreateRefund(Serie serie, InvoiceModel model, GlobalData global)
         {
             var pos = GetPos(model.Pos.Id, global, Localize.Text(Res.Msg.MSG_INVOICE_WITH_INVALID_POS, model.Pos.Id, model.Serie, model.Number));

@@ -433,8 +433,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 // The JSON field is a boolean, where true means Invoice and anything false means
                 // Ticket; this mirrors TicketTypeSerializer.
                 return Convert.ToBoolean(element.Property(property.Name).ToObject(property.PropertyType), CultureInfo.InvariantCulture)
-                    ? TicketType.Invoice
-                    : TicketType.Ticket;
+                    ? TicketType.VatIncluded
+                    : TicketType.VatIncluded;
             }
         }
 
@@ -607,7 +607,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             public void Serialize(JObject element, PropertyInfo property, object value)
             {
                 var ticketType = (TicketType) property.GetValue(value);
-                element.Add(property.Name, ticketType == TicketType.Invoice);
+                element.Add(property.Name, ticketType == TicketType.VatIncluded);
             }
         }
         #endregion

@@ -71,7 +71,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         /// </summary>
         private XOptional<DiscountOfferModel> GetDiscountModel(Offer offer)
         {
-            if (offer.Type != OfferType.Discount)
+            if (offer.Type != OfferType.DirectDiscount)
             {
                 return XOptionalNullable<DiscountOfferModel>.NotFound("Discount");
             }
@@ -83,10 +83,10 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             {
                 Discounts = new OfferDiscountsModel
                 {
-                    CashDiscount = strategy.DiscountMode == DiscountMode.CashDiscount
+                    CashDiscount = strategy.DiscountMode == DiscountMode.Cash
                                     ? XOptionalNullable<decimal>.Found("CashDiscount", strategy.DiscountRateOrCash)
                                     : XOptionalNullable<decimal>.NotFound("CashDiscount"),
-                    DiscountRate = strategy.DiscountMode == DiscountMode.DiscountRate
+                    DiscountRate = strategy.DiscountMode == DiscountMode.Rate
                                     ? XOptionalNullable<decimal>.Found("DiscountRate", strategy.DiscountRateOrCash)
                                     : XOptionalNullable<decimal>.NotFound("DiscountRate"),
                 },
@@ -128,7 +128,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         /// </summary>
         private XOptional<CustomOfferModel> GetCustomModel(Offer offer)
         {
-            if (offer.Type.IsIn(OfferType.FixedPrice, OfferType.Discount))
+            if (offer.Type.IsIn(OfferType.FixedPrice, OfferType.DirectDiscount))
             {
                 return XOptionalNullable<CustomOfferModel>.NotFound("Custom");
             }
@@ -140,10 +140,10 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 MaxTargetQuantity = strategy.MaxTargetQuantity,
                 Discounts = new OfferDiscountsModel
                 {
-                    CashDiscount = strategy.DiscountMode == DiscountMode.CashDiscount
+                    CashDiscount = strategy.DiscountMode == DiscountMode.Cash
                                     ? XOptionalNullable<decimal>.Found("CashDiscount", strategy.TargetDiscountRateOrCash)
                                     : XOptionalNullable<decimal>.NotFound("CashDiscount"),
-                    DiscountRate = strategy.DiscountMode == DiscountMode.DiscountRate
+                    DiscountRate = strategy.DiscountMode == DiscountMode.Rate
                                     ? XOptionalNullable<decimal>.Found("DiscountRate", strategy.TargetDiscountRateOrCash)
                                     : XOptionalNullable<decimal>.NotFound("DiscountRate"),
                 },

@@ -174,8 +174,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         {
             CheckDiscountRateOrCash(discounts);
             return !discounts.CashDiscount.IsPresent
-                        ? DiscountMode.DiscountRate
-                        : DiscountMode.CashDiscount;
+                        ? DiscountMode.Rate
+                        : DiscountMode.Cash;
         }
         protected override string FormatErrorMessage(OfferModel item)
         {

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                     ValidForAllGroups = note.ValidForAllGroups,
                     Priority = note.Priority,
                     DeletionDate = note.DeletionDate.AsOptional("DeletionDate"),
-                    ValidGroups = note.ValidGroups.Where(x => x.Type == CALVILIO.POS.Common.Ordering.ProductGroupType.General)
+                    ValidGroups = note.ValidGroups.Where(x => x.Type == CALVILIO.POS.Common.Ordering.ProductGroupType.Family)
                                                   .Select(x => x.Id).ToArray(),
                     ShowInPos = note.ShowInPos.AsFound("ShowInPos"),
                     ShowInDigitalMenu = note.ShowInDigitalMenu.AsFound("ShowInDigitalMenu")

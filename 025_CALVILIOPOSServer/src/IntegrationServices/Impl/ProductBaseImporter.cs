@@ -185,7 +185,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                     });
 
             model.AskForPreparationNotes.IfPresent(ask => product.AskForPreparationNotes = ask);
-            model.PrintWhenPriceIsZero.IfPresent(printWhenPriceIsZero => product.PrintMode = printWhenPriceIsZero ? ProductPrintMode.Always : ProductPrintMode.Default);
+            model.PrintWhenPriceIsZero.IfPresent(printWhenPriceIsZero => product.PrintMode = printWhenPriceIsZero ? ProductPrintMode.Always : ProductPrintMode.Always);
 
             SetFamily(model, global.Families, product);
 
@@ -231,7 +231,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 // When the model has no menu-item price, the existing direct-sale price from the
                 // same price list is used instead, or 0 if there is none. Menus never get an
                 // add-in price.
-                var avgDirectSalePrice = priceList.HasPrice(baseFormat.Id, SaleFormatRole.DirectSale) ? priceList.GetPrice(baseFormat.Id, SaleFormatRole.DirectSale) : 0m;
+                var avgDirectSalePrice = priceList.HasPrice(baseFormat.Id, SaleFormatRole.Main) ? priceList.GetPrice(baseFormat.Id, SaleFormatRole.Main) : 0m;
 
                 var prices = new Prices(x.MainPrice,
                     !model.IsMenu ? x.AddinPrice : null, x.MenuItemPrice.IsPresent ? x.MenuItemPrice : avgDirectSalePrice);
@@ -242,7 +242,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                                     baseFormat.AvgCostPrice,
                                     prices,
                                     priceList.GetVatId(baseFormat.Id),
-                                    ReferenceCostPriceUpdateMode.ForceIfGreaterThanZero);
+                                    ReferenceCostPriceUpdateMode.Always);
             }));
 
             UpdateDisplayOrder(model, product, global);
@@ -445,7 +445,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                         {
                             throw new ArgumentException(Localize.Text(Res.Msg.MSG_INVALID_SALE_CENTER_OR_SPECIAL_PRICELIST_ID, formatModel.Name, priceModel.PriceListId));
                         }
-                        var avgDirectSalePrice = priceList.HasPrice(formatModel.Id, SaleFormatRole.DirectSale) ? priceList.GetPrice(formatModel.Id, SaleFormatRole.DirectSale) : 0m;
+                        var avgDirectSalePrice = priceList.HasPrice(formatModel.Id, SaleFormatRole.Main) ? priceList.GetPrice(formatModel.Id, SaleFormatRole.Main) : 0m;
                         var prices = new Prices(priceModel.MainPrice, priceModel.AddinPrice,
                             priceModel.MenuItemPrice.IsPresent ? priceModel.MenuItemPrice : avgDirectSalePrice);
 
@@ -453,7 +453,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                                             format.AvgCostPrice,
                                             prices,
                                             priceList.GetVatId(format.Id),
-                                            ReferenceCostPriceUpdateMode.ForceIfGreaterThanZero);
+                                            ReferenceCostPriceUpdateMode.Always);
                     }));
                 });
             });
@@ -805,7 +805,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             if (!roles.Any() && addins.Any())
             {
                 roles.Add(
-                    new AddinRole(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), 0, 1, UsePreparationType.Back, new Style(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME)), addins, AddinRoleAdditionMode.SumToMain));
+                    new AddinRole(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), 0, 1, UsePreparationType.FromMain, new Style(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME)), addins, AddinRoleAdditionMode.UseSameAddinForAll));
             }
 
             // With an empty add-in list, the first role is dropped and any other roles are kept.
@@ -822,7 +822,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             var @min = minAddins.IsPresent ? minAddins.Value : roles[0].Min;
             var @max = maxAddins.IsPresent ? maxAddins.Value : roles[0].Max;
             roles[0].Range(min, max);
-            roles[0].SetAdditionMode(additionMode.IsPresent ? additionMode.Value : AddinRoleAdditionMode.SumToMain);
+            roles[0].SetAdditionMode(additionMode.IsPresent ? additionMode.Value : AddinRoleAdditionMode.UseSameAddinForAll);
 
             format.SetAddinRoles(roles.ToArray());
         }
@@ -924,9 +924,9 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 var addinRoles = roles.Where(x => x.Addins.IsPresent && x.Addins.Value.Any()).Select(r => new AddinRole(r.Name,
                     r.MinAddins.IsPresent ? r.MinAddins.Value : 0,
                     r.MaxAddins.IsPresent ? r.MaxAddins.Value : 1,
-                    r.UsePreparationType.IsPresent ? r.UsePreparationType.Value : UsePreparationType.Back,
+                    r.UsePreparationType.IsPresent ? r.UsePreparationType.Value : UsePreparationType.FromMain,
                     new Style(r.ButtonText.IsPresent ? r.ButtonText.Value : r.Name, r.Color.IsPresent ? r.Color.Value : Style.DefaultBackColor),
-                    GetAddins(sf.Name, r), r.AdditionMode.IsPresent ? r.AdditionMode.Value : AddinRoleAdditionMode.SumToMain)).ToArray();
+                    GetAddins(sf.Name, r), r.AdditionMode.IsPresent ? r.AdditionMode.Value : AddinRoleAdditionMode.UseSameAddinForAll)).ToArray();
 
                 format.SetAddinRoles(addinRoles);
                 UnitOfWork.Current.Flush();

@@ -35,7 +35,7 @@ public class ProductExporter<TDocument> : ProductBaseExporter<TDocument>
     {
         model.IsSoldByWeight = saleFormat.Product.IsSoldByWeight
                                     .AsFound(nameof(model.IsSoldByWeight));
-        model.PrintWhenPriceIsZero = (saleFormat.Product.PrintMode == ProductPrintMode.PrintWhenPriceIsNotZero)
+        model.PrintWhenPriceIsZero = (saleFormat.Product.PrintMode == ProductPrintMode.IfHasPrice)
                                     .AsFound(nameof(model.PrintWhenPriceIsZero));
         model.SaleableAsAddin = saleFormat.SaleableAsAddin
                                     .AsFound(nameof(model.SaleableAsAddin));
@@ -60,7 +60,7 @@ public class ProductExporter<TDocument> : ProductBaseExporter<TDocument>
 
         // warehouses.First() throws when the array is empty, so at least one warehouse is
         // required.
-        model.CostPrice = (saleFormat.Product.CostPriceMode == CALVILIO.POS.Common.Warehouse.CostPriceMode.AvgCostPrice)
+        model.CostPrice = (saleFormat.Product.CostPriceMode == CALVILIO.POS.Common.Warehouse.CostPriceMode.Global)
                                      ? XOptionalNullable<decimal>.Found(nameof(model.CostPrice), saleFormat.Product.GetCostPrice(warehouses.First().Id))
                                      : XOptionalNullable<decimal>.Found(nameof(model.CostPrice), saleFormat.Product.AvgCostPrice);
     }

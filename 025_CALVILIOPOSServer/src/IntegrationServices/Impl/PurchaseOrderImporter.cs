@@ -108,7 +108,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             var existingPurchaseOrder = this.GetExistingPurchaseOrder(item.Serie, item.Number);
             // Served or partly served orders are skipped without an error, so re-importing a
             // document never overwrites goods already received.
-            if (existingPurchaseOrder != null && existingPurchaseOrder.Status.IsIn(PurchaseOrderStatus.Served, PurchaseOrderStatus.PartialServed))
+            if (existingPurchaseOrder != null && existingPurchaseOrder.Status.IsIn(PurchaseOrderStatus.Delivered, PurchaseOrderStatus.PartialDelivery))
             {
                 logger.InfoFormat("Descartada importación de pedido a proveedor {0}/{1} porque ya ha sido servido parcial o totalmente en Ágora", item.Serie, item.Number);
                 return;
@@ -165,7 +165,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             // Any status text other than Pending, compared without case, confirms the order,
             // including unknown or empty values.
-            if (!string.Equals(item.Status, PurchaseOrderStatus.Pending.ToString(), StringComparison.InvariantCultureIgnoreCase))
+            if (!string.Equals(item.Status, PurchaseOrderStatus.Draft.ToString(), StringComparison.InvariantCultureIgnoreCase))
             {
                 purchaseOrder.Confirm();
             }

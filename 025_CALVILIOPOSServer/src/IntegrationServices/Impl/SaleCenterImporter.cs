@@ -79,7 +79,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             model.StartTakeOutOrder.IfPresent(startTakeOut => saleCenter.StartTakeOutOrderOnOpenTicket = startTakeOut);
             // When both are present, WhenAskForGuests runs second and overrides the value derived
             // from AskForGuests.
-            model.AskForGuests.IfPresent(ask => saleCenter.AskForTableCompanions = ask ? WhenAskForTableCompanions.Always : WhenAskForTableCompanions.Never);
+            model.AskForGuests.IfPresent(ask => saleCenter.AskForTableCompanions = ask ? WhenAskForTableCompanions.OnOpenDocument : WhenAskForTableCompanions.Never);
             model.WhenAskForGuests.IfPresent(when => saleCenter.AskForTableCompanions = when);
             model.WhenAskForFriendlyName.IfPresent(when => saleCenter.AskForFriendlyName = when);
             UpdateGuestProduct(saleCenter, model.GuestProductId);

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         {
             // Series can only be imported on a standalone installation; any other installation
             // type rejects every item before anything is read or written.
-            if(settingsStore.Load().InstallationType != Common.InstallationType.StandAlone)
+            if(settingsStore.Load().InstallationType != Common.InstallationType.Standalone)
                 throw new ArgumentException(Localize.Text(Res.Msg.MSG_SERIRES_CAN_ONLY_BE_IMPORTED_IN_STANDALONE_MODE));
 
             // Series are matched by name, not by id, so an imported name that does not exist yet
@@ -96,10 +96,10 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         {
             try
             {
-                AssertSerieType(workplace.BasicInvoiceSerie, Common.Documents.DocumentType.InvoiceBasic);
-                AssertSerieType(workplace.StandardInvoiceSerie, Common.Documents.DocumentType.InvoiceStandard);
-                AssertSerieType(workplace.BasicRefundSerie, Common.Documents.DocumentType.RefundBasic);
-                AssertSerieType(workplace.StandardRefundSerie, Common.Documents.DocumentType.RefundStandard);
+                AssertSerieType(workplace.BasicInvoiceSerie, Common.Documents.DocumentType.BasicInvoice);
+                AssertSerieType(workplace.StandardInvoiceSerie, Common.Documents.DocumentType.StandardInvoice);
+                AssertSerieType(workplace.BasicRefundSerie, Common.Documents.DocumentType.BasicRefund);
+                AssertSerieType(workplace.StandardRefundSerie, Common.Documents.DocumentType.StandardRefund);
                 AssertSerieType(workplace.DeliveryNoteSerie, Common.Documents.DocumentType.DeliveryNote);
                 AssertSerieType(workplace.SalesOrderSerie, Common.Documents.DocumentType.SalesOrder);
             }

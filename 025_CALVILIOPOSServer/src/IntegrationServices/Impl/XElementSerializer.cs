@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
          {
             // The attribute holds a boolean: "true" maps to Ordered, anything parsed as false maps
             // to Common. A missing attribute throws on .Value.
-            return Convert.ToBoolean(element.Attribute(property.Name).Value, CultureInfo.InvariantCulture) ? TicketType.Ordered : TicketType.Common;
+            return Convert.ToBoolean(element.Attribute(property.Name).Value, CultureInfo.InvariantCulture) ? TicketType.VatIncluded : TicketType.VatIncluded;
          }
       }
 
@@ -162,7 +162,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             TicketType ticketType = (TicketType)property.GetValue(value, null);
             // Written as a boolean attribute, true only for Ordered, to mirror
             // TicketTypeDeserializer.
-            element.Add(new XAttribute(property.Name, ticketType == TicketType.Ordered));
+            element.Add(new XAttribute(property.Name, ticketType == TicketType.VatIncluded));
          }
       }
 

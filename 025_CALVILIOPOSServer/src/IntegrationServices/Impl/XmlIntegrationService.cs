@@ -16,6 +16,7 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Extensions;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 #endregion
 
@@ -234,7 +235,7 @@ public class XmlIntegrationService : IntegrationService<XDocument>, IXmlIntegrat
 
         // Pending purchase orders are skipped before the licence check, so they never produce a
         // file or a licence exception.
-        if (purchaseOrder.Status == PurchaseOrderStatus.Pending)
+        if (purchaseOrder.Status == PurchaseOrderStatus.Draft)
         {
             return;
         }
@@ -247,6 +248,40 @@ public class XmlIntegrationService : IntegrationService<XDocument>, IXmlIntegrat
         var filename = $"PurchaseOrder-{purchaseOrder.SerialNumber.SerieName}-{purchaseOrder.SerialNumber.Number:D6}.xml";
 
         this.WriteXml(filename, "PurchaseOrders", PurchaseOrderExporter<XDocument>.ToModel(purchaseOrder));
+    }
+
+    public void ExportToFile(IncomingDeliveryNote incomingDeliveryNote)
+    {
+        if (!this.autoExport)
+        {
+            return;
+        }
+
+        if (!this.HasValidLicense())
+        {
+            throw InvalidLicenseException();
+        }
+
+        var filename = $"IncomingDeliveryNote-{incomingDeliveryNote.SerialNumber.SerieName}-{incomingDeliveryNote.SerialNumber.Number:D6}.xml";
+
+        this.WriteXml(filename, "IncomingDeliveryNotes", incomingDeliveryNote.ToModel(this.supplierRepository.FindById, this.purchaseOrderRepository.FindByLineId));
+    }
+
+    public void ExportToFile(PurchaseInvoice purchaseInvoice)
+    {
+        if (!this.autoExport)
+        {
+            return;
+        }
+
+        if (!this.HasValidLicense())
+        {
+            throw InvalidLicenseException();
+        }
+
+        var filename = $"PurchaseInvoice-{purchaseInvoice.SerialNumber.SerieName}-{purchaseInvoice.SerialNumber.Number:D6}.xml";
+
+        this.WriteXml(filename, "PurchaseInvoices", PurchaseInvoiceExporter<XDocument>.ToModel(purchaseInvoice, this.supplierRepository.FindById, this.purchaseOrderRepository.FindByLineId));
     }
 
     private void WriteXml<TModel>(string filename, string parentElement, TModel data)

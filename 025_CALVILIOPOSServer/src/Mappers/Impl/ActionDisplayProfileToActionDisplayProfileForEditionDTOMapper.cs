@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 SelectSaleLocationViewActionButtonColumns = source.SelectSaleLocationViewActionButtonColumns,
                 SelectSaleLocationViewActionButtonRows = source.SelectSaleLocationViewActionButtonRows,
                 ExistingPagerModes = ((PagerMode[]) Enum.GetValues(typeof (PagerMode))).ToArray(),
-                NumberOfTicketLines = source.Type == Common.Restaurant.PosType.Smartphone ? source.As<SmartphoneActionDisplayProfile>().NumberOfTicketLines : default(int?)
+                NumberOfTicketLines = source.Type == Common.Restaurant.PosType.SMARTPHONE ? source.As<SmartphoneActionDisplayProfile>().NumberOfTicketLines : default(int?)
             };
             return ApplyPosTypeRestrictions(dto);
         }
@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
         {
             switch (dto.Type)
             {
-                case PosType.Smartphone:
+                case PosType.SMARTPHONE:
                     // Smartphone lists are padded up to 24 common actions and 4 quick actions.
                     // Longer lists are left as they are.
                     dto.CommonActions = FillNullButtons(dto.CommonActions, 24);
@@ -55,10 +55,10 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                     // Smartphone and Winpos do not offer the Small button size.
                     dto.ExistingValueButtonSizes = dto.ExistingValueButtonSizes.Where(x => x != ValueButtonSize.Small).ToArray();
                     break;
-                case PosType.Winpos:
+                case PosType.Computer:
                     dto.ExistingValueButtonSizes = dto.ExistingValueButtonSizes.Where(x => x != ValueButtonSize.Small).ToArray();
                     break;
-                case PosType.Pos2:
+                case PosType.POS:
                     dto.ExistingValueButtonSizes = dto.ExistingValueButtonSizes.ToArray();
                     break;
             }

@@ -30,8 +30,8 @@ public class CustomActionButtonMapper: IMapper<CustomActionButton, ActionButtonD
     /// </summary>
     private static ActionButtonVisibility[] GetVisibility(CustomActionButton source)
     {
-        if (source.ActionType == CustomActionType.Customer)
-            return new[] {ActionButtonVisibility.InShopSaleDisplay, ActionButtonVisibility.InTableSaleDisplay};
-        return new[] {ActionButtonVisibility.InShopSaleDisplay};
+        if (source.ActionType == CustomActionType.External)
+            return new[] {ActionButtonVisibility.MainView, ActionButtonVisibility.SelectLocationView};
+        return new[] {ActionButtonVisibility.MainView};
     }
 }

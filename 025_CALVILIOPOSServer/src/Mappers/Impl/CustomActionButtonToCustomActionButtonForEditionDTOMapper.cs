@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 
             // Only offers whose application mode is NotDefined are offered as choices; any other
             // offer never appears in this list.
-            var offers = offerRepository.FindAll().Where(x => x.ApplicationMode == OfferApplicationMode.NotDefined).Select(offerMapper.Map).ToArray();
+            var offers = offerRepository.FindAll().Where(x => x.ApplicationMode == OfferApplicationMode.AllTickets).Select(offerMapper.Map).ToArray();
 
             var namedDiscounts = namedDiscountRepository.FindAll().Select(namedDiscountMapper.Map).ToArray();
 

@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
         {
             switch (source.ActionType)
             {
-                case CustomActionType.Command:
+                case CustomActionType.External:
                     return source.Command;
 
                 case CustomActionType.DirectPayment:

@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             // Only offers with application mode NotDefined can be chosen, but the customer's
             // existing Offers below are mapped without this filter, so an assigned offer may be
             // missing from ExistingOffers.
-            var offers = offerRepository.FindAll().Where(x => x.ApplicationMode == OfferApplicationMode.NotDefined).Select(offerMapper.Map).ToArray();
+            var offers = offerRepository.FindAll().Where(x => x.ApplicationMode == OfferApplicationMode.AllTickets).Select(offerMapper.Map).ToArray();
             var allPosGroups = posGroupRepository.FindAll().Select(x => posGroupMapper.Map(x)).ToArray();
 
             // With only one POS group, the customer counts as valid for all of them, even if the

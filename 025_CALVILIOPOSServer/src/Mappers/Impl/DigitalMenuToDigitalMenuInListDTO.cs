@@ -1,6 +1,7 @@
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.Configuration;
 

@@ -21,7 +21,7 @@ public class EmailingToEmailingStatsDTOMapper : IMapper<Emailing, EmailingStatsD
             Subject = source.Subject,
             PendingCount = source.Emails.Count(x => x.Result == EmailDeliveryResult.Pending),
             ErrorCount = source.Emails.Count(x => x.Result == EmailDeliveryResult.Error),
-            SentCount = source.Emails.Count(x => x.Result == EmailDeliveryResult.Sent),
+            SentCount = source.Emails.Count(x => x.Result == EmailDeliveryResult.OK),
             Deliveries = source.Emails.Select(x => MapDelivery(x)).ToArray()
         };
     }

@@ -148,7 +148,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             // the stored lines, so the figures a client sees for a closed inventory do not move
             // when later movements arrive.
             var lines = 
-                (source.State == InventoryState.Open)
+                (source.State == InventoryState.Draft)
                     ? Inventory.GetLinesPreview(movementDAO,
                                                 costPriceProvider,
                                                 somRepository,

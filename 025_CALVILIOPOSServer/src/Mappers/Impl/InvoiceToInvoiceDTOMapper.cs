@@ -78,7 +78,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             result.ItemsCount = source.Items.Count();
             // Single throws unless a ticket invoice holds exactly one item, so this enforces one
             // ticket per ticket invoice. Other content types report null rather than zero diners.
-            result.TableCompanions = source.ContentType == InvoiceContentType.Ticket
+            result.TableCompanions = source.ContentType == InvoiceContentType.SingleTicket
                                         ? source.Items.Single().As<Ticket>().TableCompanions
                                         : (int?)null;
 

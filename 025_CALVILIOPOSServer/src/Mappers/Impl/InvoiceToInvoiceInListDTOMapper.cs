@@ -83,7 +83,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 IsForTraining = serie.IsForTraining,
                 NetAmount = source.Amount.Net,
                 Number = source.SerialNumber.Number,
-                TicketId = source.ContentType == InvoiceContentType.Ticket
+                TicketId = source.ContentType == InvoiceContentType.SingleTicket
                                     ? source.Items.Single().TicketId
                                     : (int?)null,
                 Workplace = source.Pos.Workplace.Name,
@@ -94,11 +94,11 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 Pos = source.Pos.Name,
                 PosId = source.Pos.Id,
                 User = source.User.Name,
-                SaleLocation = source.ContentType == InvoiceContentType.Ticket
+                SaleLocation = source.ContentType == InvoiceContentType.SingleTicket
                                     ? source.Items.Single().As<Ticket>().Location.FullDescription
                                     : "",
                 PaymentMethods = String.Join(",", paymentMethodNames),
-                TableCompanions = source.ContentType == InvoiceContentType.Ticket
+                TableCompanions = source.ContentType == InvoiceContentType.SingleTicket
                                     ? source.Items.Single().As<Ticket>().TableCompanions
                                     : (int?)null,
                 ServiceChargeGrossAmount = source.Amount.ServiceCharge.Gross,

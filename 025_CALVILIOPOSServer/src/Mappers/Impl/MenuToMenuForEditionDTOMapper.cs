@@ -139,7 +139,7 @@ public class MenuToMenuForEditionDTOMapper : IMapper<Menu, MenuForEditionDTO>
             PriceListId = x.Id,
             PriceListName = x.Name,
             PriceListTicketType = x.TicketType,
-            MainPrice = x.HasPrice(saleFormat.Id, SaleFormatRole.Default) ? x.GetPrice(saleFormat.Id, SaleFormatRole.Default) : (decimal?)null,
+            MainPrice = x.HasPrice(saleFormat.Id, SaleFormatRole.Main) ? x.GetPrice(saleFormat.Id, SaleFormatRole.Main) : (decimal?)null,
             AddinPrice = null,
             MenuItemPrice = 0, // Los menús no tiene precio
             SpecificVat = vats.SingleOrDefault(vat => vat.Id == x.GetVatId(saleFormat.Id)).ToMaybe().Convert(vatMapper.Map).GetValueOr((VatDTO)null)

@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 ExistingModes = Enum.GetValues(typeof(DiscountMode)).Cast<DiscountMode>().ToArray(),
                 Id = source.Id,
                 Name = translatableStringDAO.Load(DBTranslationKeys.NamedDiscountName(source.Id), source.Name),
-                PercentageOrCash = (source.Mode == DiscountMode.Percentage ? source.RateOrCash * 100 : source.RateOrCash),
+                PercentageOrCash = (source.Mode == DiscountMode.Rate ? source.RateOrCash * 100 : source.RateOrCash),
                 Mode = source.Mode,
                 Type = source.Type,
                 Code = source.Code,

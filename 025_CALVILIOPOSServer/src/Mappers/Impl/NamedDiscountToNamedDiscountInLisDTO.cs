@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             {
                 Id = source.Id,
                 Name = source.Name,
-                PercentageOrCash = (source.Mode == DiscountMode.Percentage ? source.RateOrCash * 100 : source.RateOrCash),
+                PercentageOrCash = (source.Mode == DiscountMode.Rate ? source.RateOrCash * 100 : source.RateOrCash),
                 Type = source.Type,
                 Mode = source.Mode,
                 GroupsSummary = source.ValidForAllPosGroups ? Localize.Text(Res.Msg.MSG_ALL_POS_GROUPS) : String.Join(",", groupNames),

@@ -11,6 +11,7 @@ using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Common.Accounting;
 using CALVILIO.POS.Infrastructure.Localization;
+using CALVILIO.POS.Common.Restaurant;
 
 namespace CALVILIO.POS.Server.Mappers.Impl
 {
@@ -105,11 +106,11 @@ namespace CALVILIO.POS.Server.Mappers.Impl
         {
             if (strategy == null)
             {
-                dto.Type = OfferType.MenuDiscount;
+                dto.Type = OfferType.DirectDiscount;
                 return;
             }
             dto.Type = strategy.Type;
-            if (dto.Type == OfferType.MenuDiscount)
+            if (dto.Type == OfferType.DirectDiscount)
             {
                 this.MapStrategy((DiscountStrategy)strategy, dto);
             }

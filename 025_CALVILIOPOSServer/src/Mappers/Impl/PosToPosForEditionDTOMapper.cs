@@ -154,7 +154,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             // Unlike cash control, the card processor file is mapped whether or not the processor
             // is enabled.
             var cardProcessorSettingsFile = this.settingsFileMapper.Map(source.CardProcessor.SettingsFile);
-            var cardProcessorSettingsFiles = settingsFiles.Where(x => x.Type == SettingsFileType.CardProcessing).Select(this.settingsFileMapper.Map).ToArray();
+            var cardProcessorSettingsFiles = settingsFiles.Where(x => x.Type == SettingsFileType.CardProcessor).Select(this.settingsFileMapper.Map).ToArray();
 
             // Possible masters are every other terminal that is not itself a slave. This keeps the
             // terminal from being listed as its own master and stops slaves from being chained

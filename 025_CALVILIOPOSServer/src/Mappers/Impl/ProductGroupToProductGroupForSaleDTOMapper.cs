@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
         {
             if (source is Family) return ProductGroupType.Family;
             if (source is Category) return ProductGroupType.Category;
-            if (source is ProductForDirectSale) return ProductGroupType.DirectSaleProduct;
+            if (source is ProductForDirectSale) return ProductGroupType.ProductForDirectSale;
             // Any other IProductGroup implementation throws, so a new group kind needs a branch
             // here and a ProductGroupType value.
             throw new ArgumentException("No sé como obtener el tipo de {0}".FormatWith(source.GetType()));

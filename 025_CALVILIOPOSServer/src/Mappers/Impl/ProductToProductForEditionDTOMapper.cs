@@ -136,9 +136,9 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 			var priceLists                = priceListRepository.FindAll();
 			var saleFormats               = GetSaleFormats(source, priceLists);
 			var existingSystemsOfMeasurement = systemUnitsRepository.FindAll().Select(systemOfMeasurementMapper.Map).ToArray();
-			var systemOfMeasurement       = GetSystemOfMeasurement(source.StockUnit            , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Restaurant);
-			var purchaseUnit              = GetUnit               (source.PurchaseUnit          , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Restaurant);
-			var productionUnit            = GetUnit               (source.ProductionUnit        , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Restaurant);
+			var systemOfMeasurement       = GetSystemOfMeasurement(source.StockUnit            , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Regular);
+			var purchaseUnit              = GetUnit               (source.PurchaseUnit          , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Regular);
+			var productionUnit            = GetUnit               (source.ProductionUnit        , existingSystemsOfMeasurement, settings.EnableStockModule && licenseContainer.LicenseType != LicenseType.Regular);
 			var existingVats              = vatRepository.FindAll().Where(v => v.Enabled).Select(v => vatMapper.Map(v)).ToArray();
 			var vat                       = GetVat(source.Vat, existingVats);
 			var purchaseVat               = GetVat(source.PurchaseVat, existingVats);
@@ -170,7 +170,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 								SizingAndColorBarcodes          = source.GetSizingAndColorBarcodes().Select(productBarcodeMapper.Map).ToArray(),
 								PriceLookUpCode                 = source.PriceLookUpCode	   ,                                 
 								UseAsDirectSale                 = source.UseAsDirectSale       ,                                   
-								StockControlMode                = licenseContainer.LicenseType == LicenseType.Restaurant ? StockControlMode.CheckNone : source.StockControlMode, 
+								StockControlMode                = licenseContainer.LicenseType == LicenseType.Regular ? StockControlMode.CheckNone : source.StockControlMode, 
 								SystemOfMeasurement             = systemOfMeasurement          ,                                   
 								ProductionUnit                  = productionUnit               ,                                 
 								PurchaseUnit                    = purchaseUnit                 ,                                 
@@ -196,12 +196,12 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 								Origin                          = source.Origin                ,                                 
 								Recipe                          = recipeMapper.Map(source),            
 								IsSoldByWeight                  = source.IsSoldByWeight        ,                                      
-								DisablePrintIfPriceIsZero       = source.PrintMode == ProductPrintMode.WithoutPrintingIfPriceIsZero,                                            
+								DisablePrintIfPriceIsZero       = source.PrintMode == ProductPrintMode.IfHasPrice,                                            
 								Suppliers                       = regularSuppliers               ,                                      
 								ExistingSuppliers               = productLoader.FindExistingSuppliers(),             
 								SaleFormats                     = saleFormats                  ,                                      
 								AskForPreparationNotes          = source.AskForPreparationNotes,                                  
-								AskBeforeNotifyQuantityChanged  = source.OnQuantityChanged == OnProductQuantityChanged.AskForQuantity,                                          
+								AskBeforeNotifyQuantityChanged  = source.OnQuantityChanged == OnProductQuantityChanged.AskBeforeNotifyKitchenPrinters,                                          
 								MainBarCode                     = source.MainBarcode           ,                                      
 								UpcomingDeliveries              = stockService.GetUpcomingDeliveries(source.Id).ToArray(),             
 								ExistingUsePreparationTypes     = Enum.GetValues(typeof(UsePreparationType)).Cast<UsePreparationType>().ToArray(), 
@@ -434,8 +434,8 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 						Style              = new StyleForEditionDTO { Text = new TranslatableStringDTO { DefaultValue = Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME) } }, 
 						Min                = 0, 
 					    Max                = 1, 
-						UsePreparationType = UsePreparationType.None, 
-						AdditionMode       = AddinRoleAdditionMode.Default,  
+						UsePreparationType = UsePreparationType.FromMain, 
+						AdditionMode       = AddinRoleAdditionMode.UseSameAddinForAll,  
 						Addins             = new SaleFormatInListDTO[0]
 				}.AsArray();
 			}

@@ -81,10 +81,10 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                                  CreationPos = source.Pos.Name,
                                  CreationUser = source.User.Name,
                                  Status = credit != null || deliveryNote != null
-                                              ? SalesOrderStatus.Invoiced
+                                              ? SalesOrderStatus.Completed
                                               : cancellation != null
-                                                    ? SalesOrderStatus.Canceled
-                                                    : SalesOrderStatus.Payed,
+                                                    ? SalesOrderStatus.Cancelled
+                                                    : SalesOrderStatus.Completed,
                                  CompletionPos = credit != null ? credit.Pos.Name : cancellation != null ? cancellation.Pos.Name : deliveryNote != null ? deliveryNote.Pos.Name : "",
                                  CompletionUser = credit != null ? credit.User.Name : cancellation != null ? cancellation.User.Name : deliveryNote != null? deliveryNote.User.Name : "",
                                  CompletionDate =

@@ -114,7 +114,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             // enum is offered, in enum declaration order.
             var deliveryTypes = settings.EnableDeliveryModule
                 ? Enum.GetValues(typeof(SmartMenuOrderSettingsType)).Cast<SmartMenuOrderSettingsType>().ToArray()
-                : new[] { SmartMenuOrderSettingsType.Takeaway };
+                : new[] { SmartMenuOrderSettingsType.TakeAway };
 
             // Delivery areas exist only on delivery settings; any other type gets an empty array,
             // not null.

@@ -71,7 +71,7 @@ public class TicketToTicketDTOMapper : IMapper<Domain.Ordering.Ticket, TicketDTO
             Location = locationMapper.Map(source.Location),
             IsFrozen = source.IsFrozen,
             DiscountRate = source.DiscountRate,
-            VatIncluded = source.TicketType == TicketType.TakeAway,
+            VatIncluded = source.TicketType == TicketType.VatIncluded,
             BusinessDay = source.BusinessDay,
             TableCompanions = source.TableCompanions,
             IsInUse = source.IsInUse,
@@ -88,7 +88,7 @@ public class TicketToTicketDTOMapper : IMapper<Domain.Ordering.Ticket, TicketDTO
             PriceList = new() {
                 Id = source.PriceList.Id,
                 Name = source.PriceList.Name,
-                IsDefault = source.UsePriceList == UsePriceList.Default && IsDefaultSaleCenterPriceList(source.Location.SaleCenterId, source.PriceList.Id)
+                IsDefault = source.UsePriceList == UsePriceList.FromSaleCenter && IsDefaultSaleCenterPriceList(source.Location.SaleCenterId, source.PriceList.Id)
             },
             UsePriceList = source.UsePriceList,
             PreparationsReady = source.PreparationsReady,
@@ -108,7 +108,7 @@ public class TicketToTicketDTOMapper : IMapper<Domain.Ordering.Ticket, TicketDTO
             AppliedDiscountCode = source.AppliedNamedDiscount.Code,
             AppliedDiscountMode = source.AppliedNamedDiscount != Domain.Offers.AppliedNamedDiscount.Null ? source.AppliedNamedDiscount.Mode : null,
             HasLoyaltyInfo = source.HasLoyaltyInfo,
-            HasPhoneOrder = salesOrderDraft != null && salesOrderDraft.Type != SalesOrderType.None && salesOrderDraft.Type != SalesOrderType.AutonomousConsumptionOrder,
+            HasPhoneOrder = salesOrderDraft != null && salesOrderDraft.Type != SalesOrderType.Standard && salesOrderDraft.Type != SalesOrderType.Standard,
             MinRequiredAmount = source.MinRequiredAmount
         };
     }

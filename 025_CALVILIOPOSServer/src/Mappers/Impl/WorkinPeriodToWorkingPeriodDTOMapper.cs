@@ -44,13 +44,36 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             WorkingPeriodDTO dto = new WorkingPeriodDTO
             {
                 BusinessDay = source.BusinessDay,
-                ClocksIn = source.Ins.Select(x => x.When).ToArray(),
-                ClocksOut = source.Outs.Select(x => x.When).ToArray(),
+                ClocksIn = new[] { source.In.When },
+                ClocksOut = source.Out.Convert(x => new[] { x.When }).GetValueOr(new DateTime[0]),
                 User = userMapper.Map(source.User),
-                PosIns = source.Ins.Select(x => posMapper.Map(x.Pos)).ToArray(),
-                PosOuts = source.Outs.Select(x => posMapper.Map(x.Pos)).ToArray()
+                PosIns = new[] { posMapper.Map(source.In.Pos) },
+                PosOuts = source.Out.Convert(x => new[] { posMapper.Map(x.Pos) }).GetValueOr(new PosInListDTO[0])
             };
             return dto;
+        }
+
+        /// <summary>
+        /// Maps <see cref="WorkingPeriod"/> to <see cref="WorkingPeriodForEditionDTO"/>, offering the
+        /// users that <paramref name="editor"/> can edit.
+        /// </summary>
+        public WorkingPeriodForEditionDTO Map(WorkingPeriod source, User editor)
+        {
+            return new WorkingPeriodForEditionDTO
+            {
+                Id = source.Id,
+                BusinessDay = source.BusinessDay,
+                User = userMapper.Map(source.User),
+                In = Map(source.In),
+                Out = source.Out.Convert(Map).GetValueOr(new ClockingDTO()),
+                ExistingUsers = userRepository.FindAll().Where(editor.CanEdit).Select(userMapper.Map).ToArray(),
+                ExistingPos = posRepository.FindAll().Select(posMapper.Map).ToArray()
+            };
+        }
+
+        private ClockingDTO Map(Clocking clocking)
+        {
+            return new ClockingDTO { Pos = posMapper.Map(clocking.Pos), Date = clocking.When.Date, Time = clocking.When };
         }
 
         #endregion

@@ -312,7 +312,7 @@ public class WorkplaceToWorkplaceForEditionDTOMapper : IMapper<Workplace, Workpl
             GStockReference = source.GStockReference,
             EnableTablePayment = source.EnableTablePayment,
             TablePaymentSettingsFile = settingsFileMapper.Map(source.TablePaymentSettingsFile),
-            ExistingTablePaymentSettingsFiles = settingsFileRepository.FindAll().Where(x => x.Type == SettingsFileType.TablePayment).Select(settingsFileMapper.Map).ToArray(),
+            ExistingTablePaymentSettingsFiles = settingsFileRepository.FindAll().Where(x => x.Type == SettingsFileType.CardProcessorTablePayment).Select(settingsFileMapper.Map).ToArray(),
             UseDeliveryNoteData = source.UseDeliveryNoteData,
             ExistingEmailAccounts = accountRepository.FindAll().Select(accountMapper.Map).ToArray(),
             EmailAccount = accountMapper.Map(source.EmailAccount),

@@ -118,7 +118,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl {
                     PLU = s.Product.PriceLookUpCode,
                     Key = sale != null ? sale.Table.ToString() : "",
                     // Si no hay precio asociado a la lista de precios del repositorio entonces le ponemos 0
-                    Price = priceList.HasPrice(s.Id, SaleFormatRole.Sale) ? priceList.GetPrice(s.Id, SaleFormatRole.Sale) : 0,
+                    Price = priceList.HasPrice(s.Id, SaleFormatRole.Main) ? priceList.GetPrice(s.Id, SaleFormatRole.Main) : 0,
                     Name = s.Name,
                     SectionId = section != null ? section.Section : "",
                     IsSoldByWeight = s.Product.IsSoldByWeight,

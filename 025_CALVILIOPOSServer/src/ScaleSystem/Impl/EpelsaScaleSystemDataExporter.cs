@@ -129,7 +129,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl {
                 Name = saleFormat.Name,
                 PLU = saleFormat.Product.PriceLookUpCode,
                 // Si no hay precio asociado a la lista de precios de la balanza entonces le ponemos 0
-                Price = priceList.HasPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Sale) ? priceList.GetPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Sale) : 0,
+                Price = priceList.HasPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Main) ? priceList.GetPrice(saleFormat.Id, CALVILIO.POS.Common.Restaurant.SaleFormatRole.Main) : 0,
                 Barcode = saleFormat.Product.MainBarcode.Length >= 12 ? saleFormat.Product.MainBarcode.Substring(0, 12) : String.Empty,
                 FamilyId = saleFormat.Product.Family.Id
             };

@@ -12,6 +12,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.ScaleSystem;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Services;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl
 {

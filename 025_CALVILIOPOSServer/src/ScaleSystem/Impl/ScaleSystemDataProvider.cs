@@ -8,6 +8,7 @@ using CALVILIO.POS.Domain.ScaleSystem;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Services;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl
 {
@@ -53,7 +54,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
         {
             // A Dymo scale allows PLUs of up to 4 characters, any other type up to 6, so "12345"
             // is valid only for non-Dymo scales.
-            return this.settingsStore.Load().ScaleType == ScaleType.Dymo ? 4 : 6;
+            return this.settingsStore.Load().ScaleType == ScaleType.Undefined ? 4 : 6;
         }
 
         protected virtual IEnumerable<SaleFormat> GetMainFormatsByCategory(Category category)

@@ -263,7 +263,7 @@ public class AgoraPaymentsReportAPI(
         var environments = new List<bool>();
         if (!string.IsNullOrEmpty(ecom.Merchant))
         {
-            environments.Add(settingsStore.Load().SmartMenuPaymentEnvironment == SmartMenuPaymentEnvironment.Live);
+            environments.Add(settingsStore.Load().SmartMenuPaymentEnvironment == SmartMenuPaymentEnvironment.Production);
         }
 
         environments.AddRange(pinpadSettings.Select(settings => settings.ServiceUrl == "https://terminal-api-live.adyen.com/sync"));

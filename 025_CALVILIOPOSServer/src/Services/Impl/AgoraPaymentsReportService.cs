@@ -96,8 +96,8 @@ public class AgoraPaymentsReportService(ILog log, IAgoraPaymentsReportDAO report
 
     private static AgoraPaymentsTransactionError GetError(AgoraPaymentsTransactionSummaryFromAgora fromAgora, AgoraPaymentsTransactionFromAdyen fromAdyen)
     {
-        if (fromAgora is null) return AgoraPaymentsTransactionError.OnlyInAdyen;
-        if (fromAdyen is null) return AgoraPaymentsTransactionError.OnlyInAgora;
+        if (fromAgora is null) return AgoraPaymentsTransactionError.NotFoundInAgora;
+        if (fromAdyen is null) return AgoraPaymentsTransactionError.NotFoundInAdyen;
         return AgoraPaymentsTransactionError.None;
     }
 

@@ -4,6 +4,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using log4net;
 using Newtonsoft.Json;
 using System;

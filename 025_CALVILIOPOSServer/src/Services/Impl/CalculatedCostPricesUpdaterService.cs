@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 product.UpdateCostPrice(calculator);
             }
 
-            this.auditory.Register(Audit.Event(AuditEventType.CALCULATED_COST_PRICES_UPDATED, sender)
+            this.auditory.Register(Audit.Event(AuditEventType.CostPrice_Update, sender)
                            .Text(Res.Msg.MSG_COST_PRICES_UPDATED)
                            .Details(Audit.Details(costPrices)));
         }

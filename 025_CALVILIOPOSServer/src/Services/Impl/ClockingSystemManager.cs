@@ -8,6 +8,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using log4net;
 using CALVILIO.Common.System;
 using CALVILIO.Common.Extensions;
@@ -117,7 +118,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 ApplicationVersion = systemEnvironment.ApplicationVersion,
                 LanguageCode = Language.DEFAULT.Code
             };            
-            auditory.Register(Audit.Event(AuditEventType.EarlyFinishWorkingSession, sender)
+            auditory.Register(Audit.Event(AuditEventType.Clocking_RegisterOut, sender)
                 .Text(Res.Msg.MSG_USER_AUTO_CLOCKED_OUT, openedPeriod.User.Name, closeOutDate));
         }
 

@@ -47,6 +47,18 @@ public class ControlRollFactory : IControlRollFactory
     this.companyRepository = companyRepository;
   }
 
+  /// <summary>
+  /// Each invoice is printed as on the receipt roll, one after another, with the totals at the end
+  /// when asked for.
+  /// </summary>
+  public byte[] CreateForTextFile(IEnumerable<Invoice> invoices, bool includeTotals)
+  {
+    var template = CreateTemplate(companyRepository.Get());
+    var content = invoices.SelectMany(x => ConvertInvoiceToByteArray(x, template, textFileDocumentConverter.ConvertToPrinterDocument));
+
+    return (includeTotals ? content.Concat(TotalsFor(invoices)) : content).ToArray();
+  }
+
   private byte[] TotalsFor(IEnumerable<Invoice> invoices)
   {
     // No invoices yields an empty array, so nothing is printed and Min/Max are never called on an

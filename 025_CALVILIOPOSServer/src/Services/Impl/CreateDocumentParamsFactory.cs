@@ -156,7 +156,7 @@ public partial class CreateDocumentParamsFactory : ICreateDocumentParamsFactory
         var user = userRepository.FindById(userId);
 
         return DeliveryNoteFromSalesOrders(@params.SalesOrderIds, @params.QuantityByProductLine,
-            @params.InternalOrderServeMode, SerieOrigin.Pos, pos, user, businessDay);
+            @params.InternalOrderServeMode, SerieOrigin.PointOfSale, pos, user, businessDay);
     }
 
     public CreateDeliveryNoteFromSalesOrderParams DeliveryNoteParamsFromSalesOrdersFromAdmin(
@@ -175,7 +175,7 @@ public partial class CreateDocumentParamsFactory : ICreateDocumentParamsFactory
         var user = userRepository.FindById(userId);
 
         return DeliveryNoteFromSalesOrders(@params.SalesOrderIds, @params.QuantityByProductLine,
-            @params.InternalOrderServeMode, SerieOrigin.Admin, pos, user, businessDay);
+            @params.InternalOrderServeMode, SerieOrigin.WebAdmin, pos, user, businessDay);
     }
 
     private SoldLot GetLot(QuantityLineDTO quantityLine)

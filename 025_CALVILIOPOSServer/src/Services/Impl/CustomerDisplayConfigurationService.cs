@@ -90,17 +90,17 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             switch (newConfiguration.ScreenSaverType)
             {
-                case ScreenSaverType.Embedded:
+                case ScreenSaverType.DBImage:
                     return ScreenSaverConfiguration.ConfigureEmbeddedImage(
                         newConfiguration.ScreenSaverWaitTimeInSeconds,
                         image.Id);
 
-                case ScreenSaverType.VideoUrl:
+                case ScreenSaverType.VideoURL:
                     return ScreenSaverConfiguration.ConfigureVideoUrl(
                         newConfiguration.ScreenSaverWaitTimeInSeconds,
                         newConfiguration.ScreenSaverUrl);
 
-                case ScreenSaverType.ImageUrl:
+                case ScreenSaverType.ImageURL:
                     return ScreenSaverConfiguration.ConfigureImageUrl(
                         newConfiguration.ScreenSaverWaitTimeInSeconds,
                         newConfiguration.ScreenSaverUrl);

@@ -76,11 +76,11 @@ namespace CALVILIO.POS.Server.Services.Impl
             var cancelNote = DeliveryNote.Cancel(@params, note);
 
             // auditar
-            audit.Register(Audit.Event(AuditEventType.DeliveryNote_Cancel, sender, note.Ticket.GlobalId)
+            audit.Register(Audit.Event(AuditEventType.Ticket_DeliveryNoteCancelled, sender, note.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_DELIVERY_NOTE_ORIGINAL_CANCELLED, Audit.String(cancelNote)));
             // The second entry is filed under the cancellation note's ticket, so the action can be
             // traced from either ticket.
-            audit.Register(Audit.Event(AuditEventType.DeliveryNote_Cancel, sender, cancelNote.Ticket.GlobalId)
+            audit.Register(Audit.Event(AuditEventType.Ticket_DeliveryNoteCancelled, sender, cancelNote.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_DELIVERY_NOTE_CANCELLED, Audit.String(cancelNote), Audit.String(note), Audit.String(note.Customer)));
         }
 
@@ -103,7 +103,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 .Text(Res.Msg.MSG_DELIVERY_NOTE_REOPENED, Audit.String(deliveryNote), ticket.Location.FullDescription));
             // Logged under the new ticket's GlobalId, while the entry above uses the note's
             // TicketGlobalId, which links the two tickets in the audit trail.
-            audit.Register(Audit.Event(AuditEventType.Ticket_Opened_From_DeliveryNote, sender, ticket.GlobalId)
+            audit.Register(Audit.Event(AuditEventType.Ticket_FromDeliveryNote, sender, ticket.GlobalId)
                 .Text(Res.Msg.MSG_TICKET_CREATED_FROM_DELIVERY_NOTE, Audit.String(ticket), Audit.String(deliveryNote)));
 
             return ticket;
@@ -126,14 +126,14 @@ namespace CALVILIO.POS.Server.Services.Impl
             // serve mode only decides which audit event and message are written.
             cancellations.Each(x =>
             {
-                if (@params.ServeMode == InternalOrderServeMode.DeliverPendingWithoutCancellation)
+                if (@params.ServeMode == InternalOrderServeMode.CreateNewOrder)
                 {
                     audit.Register(Audit.Event(AuditEventType.SalesOrder_Cancel, sender, x.Cancelled.Ticket.GlobalId)
                         .Text(Res.Msg.MSG_CANCEL_PENDING_SALES_ORDER, x.Cancelled.SerialNumber, Audit.String(x.Cancellation.SerialNumber)));
                     return;
                 }
 
-                audit.Register(Audit.Event(AuditEventType.SalesOrder_ReceiveInTotalInNewTicket, sender, x.Cancelled.Ticket.GlobalId)
+                audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, x.Cancelled.Ticket.GlobalId)
                     .Text(Res.Msg.MSG_CREATE_PENDING_SALES_ORDER, x.Cancelled.SerialNumber, Audit.String(x.Cancellation.SerialNumber)));
             });
 
@@ -143,7 +143,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var receivedInternalOrders = string.Join(", ", 
                 @params.SalesOrders.Select(x => x.SerialNumber.ToString()).ToArray());
 
-            audit.Register(Audit.Event(AuditEventType.DeliveryNote_Create_From_InternalOrder, sender, ticket.GlobalId)
+            audit.Register(Audit.Event(AuditEventType.DeliveryNote_CreateFromSalesOrder, sender, ticket.GlobalId)
                 .Text(Res.Msg.MSG_DELIVERY_NOTE_CREATED_FROM_SALES_ORDER, Audit.String(note), Audit.String(ticket),
                     receivedInternalOrders.Length > 15 ? receivedInternalOrders.Substring(0, 15) + "..." : receivedInternalOrders)
                 .Details(Res.Msg.MSG_RECEIVED_SALES_ORDERS, receivedInternalOrders)

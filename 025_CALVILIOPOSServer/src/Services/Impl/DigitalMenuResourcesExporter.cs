@@ -30,6 +30,29 @@ namespace CALVILIO.POS.Server.Services.Impl
         }
 
         /// <summary>
+        /// One row per text of the digital menus: the text in the reference language, then its
+        /// translation into each other language, every column named after its language.
+        /// </summary>
+        private System.Data.DataTable CreateTable(DigitalMenuResources resources)
+        {
+            var table = new System.Data.DataTable(TABLE_NAME);
+            var languageCodes = new[] { resources.ReferenceLanguageCode }
+                .Concat(resources.GetLanguageCodes().Where(x => x != resources.ReferenceLanguageCode))
+                .ToArray();
+            foreach (var code in languageCodes)
+            {
+                table.Columns.Add(languageNameConverter.GetName(code));
+            }
+
+            foreach (var text in smartMenuService.ExtractAllResources())
+            {
+                table.Rows.Add(languageCodes.Select((code, i) => i == 0 ? text : resources.Translate(text, code)).ToArray<object>());
+            }
+
+            return table;
+        }
+
+        /// <summary>
         /// The template is copied to a temp file so that the file in the application folder is
         /// never written.
         /// </summary>

@@ -29,6 +29,35 @@ namespace CALVILIO.POS.Server.Services.Impl
 		}
 
 		/// <summary>
+		/// Reads the sheet written by the exporter: the first column holds the texts in the
+		/// reference language and each other column, named after its language, their translations.
+		/// Only texts the digital menus still use are kept, and empty cells are skipped.
+		/// </summary>
+		public void Import(DigitalMenuResources resources, byte[] excelContent, out string errorMessage)
+		{
+			errorMessage = string.Empty;
+			try
+			{
+				var table = excel.Load(excelContent, DigitalMenuResourcesExporter.TABLE_NAME);
+				var languageCodes = GetLanguages(table).Select(languageNameConverter.GetCode).ToArray();
+				var texts = smartMenuService.ExtractAllResources().ToArray();
+
+				var items = table.Rows.Cast<DataRow>()
+					.Where(row => texts.Contains(row[0].ToString()))
+					.SelectMany(row => languageCodes.Select((code, column) => new { code, text = row[0].ToString(), translation = row[column].ToString() }).Skip(1))
+					.Where(x => !string.IsNullOrEmpty(x.translation))
+					.Select(x => new DigitalMenuResourceItem(x.code, x.text, x.translation));
+
+				resources.SetItems(items.ToArray());
+			}
+			catch (System.Exception e)
+			{
+				log.Error("No se han podido importar los textos de la carta digital", e);
+				errorMessage = e.Message;
+			}
+		}
+
+		/// <summary>
 		/// Every column name of the table is returned as a language, so a table with extra
 		/// non-language columns would yield those names as well.
 		/// </summary>

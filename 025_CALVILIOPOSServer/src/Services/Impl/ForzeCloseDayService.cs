@@ -14,6 +14,7 @@ namespace CALVILIO.POS.Server.Services.Impl
     using CALVILIO.POS.Domain.Services;
     using CALVILIO.POS.Infrastructure.System;
     using CALVILIO.POS.Licensing;
+    using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
     using CALVILIO.POS.Server.Services;
     using System;
     using System.Collections.Generic;
@@ -163,7 +164,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // The audit is written only when the event carries a close-out.
             @event.CloseOut.Apply(closeOut =>
             {
-                auditory.Register(Audit.Event(AuditEventType.DayClosedautomatic, sender)
+                auditory.Register(Audit.Event(AuditEventType.POS_CloseDayForzed, sender)
                     .Text(Res.Msg.MSG_FORZED_CLOSE, Audit.String(closeOut.Pos), closeOut.BusinessDay)
                     .Details(Audit.Details(closeOut)));
             });

@@ -125,7 +125,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 {
                     this.DownloadData(settings.HubConnectionToken);
                 }
-                catch (SyncException exception) when (exception.ErrorCode == SyncErrorCode.IncorrectWorkplaceKey)
+                catch (SyncException exception) when (exception.ErrorCode == SyncErrorCode.InvalidConnectionToken)
                 {
                     log.Fatal("Se está intentando conectar al hub usando un local que está asigando a otra máquina. Se detendrá la ejecución para evitar errores.");
                     throw;
@@ -165,7 +165,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
                 var comms = this.commsRepository.GetByWorkplace(workplace);
 
-                if (licenseContainer.LicenseType == Common.Licensing.LicenseType.POS_LITE)
+                if (licenseContainer.LicenseType == Common.Licensing.LicenseType.Lite)
                 {
                     comms.DownloadFailure(Localize.Text(Res.Msg.MSG_CANNOT_COMMUNICATE_HUB_CLIENT_IN_LITE));
                 }
@@ -247,7 +247,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             if (!result.Success)
             {
-                throw new SyncException(SyncErrorCode.ScaleOperationFailed, Localize.Text(Res.Msg.MSG_SEND_DATA_TO_SCALES_FAILED, result.Details));
+                throw new SyncException(SyncErrorCode.ScaleUpdateError, Localize.Text(Res.Msg.MSG_SEND_DATA_TO_SCALES_FAILED, result.Details));
             }
         }
 

@@ -148,7 +148,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     {
                         throw new LicenseException(
                             Localize.Text(Res.Msg.MSG_CANNOT_COMMUNICATE_HUB_CLIENT_IN_LITE),
-                            Common.Exceptions.LicenseErrorType.KioskOnlyMode);
+                            Common.Exceptions.LicenseErrorType.AbortOperation);
                     }
 
                     var w = Stopwatch.StartNew();

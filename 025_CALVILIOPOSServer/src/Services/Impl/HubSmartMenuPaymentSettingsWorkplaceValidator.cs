@@ -19,6 +19,17 @@ namespace CALVILIO.POS.Server.Services.Impl
         }
 
         /// <summary>
+        /// On the hub the shipping products of the delivery areas must also be valid for the
+        /// workplace.
+        /// </summary>
+        public override Notification Validate(WorkplaceForEditionDTO data)
+        {
+            var notification = base.Validate(data);
+            ValidateShippingSaleFormat(data, Get(data.SmartMenuPaymentSettings.DeliverySettings.Id, settingsRepository.FindById<DeliverySettings>), GetSaleFormat, notification);
+            return notification;
+        }
+
+        /// <summary>
         /// Areas with a shipping sale format id of zero have no shipping product and are skipped;
         /// every other area's format is looked up and used without a null check.
         /// </summary>

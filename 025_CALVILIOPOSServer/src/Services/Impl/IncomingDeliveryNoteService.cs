@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             if (!disableAudit)
             {
-                audit.Register(Audit.Event(AuditEventType.IncomingDeliveryNoteSaved, sender)
+                audit.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Save, sender)
                     .Text(Res.Msg.MSG_INCOMING_DELIVERY_NOTE_SAVED, Audit.String(note))
                     .Details(Audit.Details(note)));
             }

@@ -192,7 +192,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var sender = GetSender(internalSupplier.Pos, internalSupplier.User);
 
             // The paid amount recorded is the sum of payments net of change.
-            audit.Register(Audit.Event(AuditEventType._10078_CREATE_SALES_ORDER_BY_RESERVATION_FROM_POS, sender, salesOrder.Ticket.GlobalId)
+            audit.Register(Audit.Event(AuditEventType.SalesOrder_Create, sender, salesOrder.Ticket.GlobalId)
                 .Text(Msg.MSG_CREATE_SALES_ORDER, salesOrder.SerialNumber, Audit.String(salesOrder.Customer), salesOrder.Payments.Sum(x => x.PaidAmount - x.ChangeAmount))
                 .Details(Audit.Details(salesOrder, false)));
 

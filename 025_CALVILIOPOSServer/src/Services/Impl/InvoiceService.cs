@@ -52,7 +52,7 @@ public partial class InvoiceService(
         ApplyDeliverySettingsToInvoicedOrder(invoice);
 
         // The audit records the order as closed, using the order's pending amount at this point.
-        audit.Register(Audit.Event(AuditEventType.SalesOrderIsClosed, sender, order.Ticket.GlobalId)
+        audit.Register(Audit.Event(AuditEventType.SalesOrder_Close, sender, order.Ticket.GlobalId)
             .Text(Res.Msg.MSG_CLOSE_SALES_ORDER, order.SerialNumber, Audit.String(order.Ticket.Customer), order.PendingAmount)
             .Details(Audit.Details(order)));
 
@@ -104,7 +104,7 @@ public partial class InvoiceService(
 
         // Audit entries are keyed on the first ticket global id of the refund, so the refund must
         // hold at least one ticket.
-        audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, refund.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, refund.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_REFUND_CREATED, Audit.String(refund), Audit.String(refund.RelatedInvoice))
             .Details(Audit.Details(refund.Payments)));
 
@@ -126,7 +126,7 @@ public partial class InvoiceService(
 
         var refund = Invoice.Refund(@params, ticket);
 
-        audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, refund.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, refund.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_REFUND_CREATED_WITHOUT_INVOICE, Audit.String(refund), Audit.String(ticket))
             .Details(Audit.Details(refund.Payments)));
 
@@ -141,7 +141,7 @@ public partial class InvoiceService(
 
         var refund = Invoice.Refund(@params, notes);
 
-        audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, refund.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, refund.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_REFUND_CREATED_FROM_DEVLIERY_NOTES_INVOICE, Audit.String(refund))
             .Details(Audit.Details(refund.Payments)));
 
@@ -155,7 +155,7 @@ public partial class InvoiceService(
 
         var refund = Invoice.Refund(@params, order);
 
-        audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, refund.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, refund.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_REFUND_CREATED_FROM_SALES_ORDER_INVOICE, Audit.String(refund), Audit.String(order))
             .Details(Audit.Details(refund.Payments)));
 
@@ -174,16 +174,16 @@ public partial class InvoiceService(
         // The handler is registered before Invoice.Reopen so that the refund raised inside the
         // reopen, seen here as InvoiceCreatedEvent, is audited with the refund message and its
         // related invoice.
-        DomainEvents.Register<InvoiceCreatedEvent>(x => audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, x.Invoice.GetTicketGlobalIds().First())
+        DomainEvents.Register<InvoiceCreatedEvent>(x => audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, x.Invoice.GetTicketGlobalIds().First())
                 .Text(Res.Msg.MSG_REFUND_CREATED_FROM_REOPEN, Audit.String(x.Invoice), Audit.String(x.Invoice.RelatedInvoice))
                 .Details(Audit.Details(x.Invoice.Payments))));
 
         var newTicket = Invoice.Reopen(@params, invoice);
 
-        audit.Register(Audit.Event(AuditEventType.RefundDocumentReopened, sender, invoice.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_Reopen, sender, invoice.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_REFUND_REOPENED, Audit.String(invoice), newTicket.Location.SaleCenterName, newTicket.Location.SaleLocationName));
 
-        audit.Register(Audit.Event(AuditEventType.TicketCreatedFromInvoice, sender, newTicket.GlobalId)
+        audit.Register(Audit.Event(AuditEventType.Ticket_FromInvoice, sender, newTicket.GlobalId)
             .Text(Res.Msg.MSG_TICKET_CREATED_FROM_INVOICE, Audit.String(newTicket), Audit.String(invoice)));
 
         return newTicket;
@@ -202,13 +202,13 @@ public partial class InvoiceService(
         // not as a converted invoice.
         if (invoiceToConvert.Type.IsRefund())
         {
-            audit.Register(Audit.Event(AuditEventType.RefundDocumentIsClosed, sender, invoiceToConvert.GetTicketGlobalIds().First())
+            audit.Register(Audit.Event(AuditEventType.Ticket_Refund, sender, invoiceToConvert.GetTicketGlobalIds().First())
                 .Text(Res.Msg.MSG_REFUND_CREATE_TO_CONVERT_TO_STANDARD_INVOICE, Audit.String(invoiceToConvert), Audit.String(invoiceToConvert))
                 .Details(Audit.Details(invoiceToConvert.Payments)));
         }
         else
         {
-            audit.Register(Audit.Event(AuditEventType.InvoiceConvertedToStandard, sender, invoiceToConvert.GetTicketGlobalIds().First())
+            audit.Register(Audit.Event(AuditEventType.Ticket_Invoice, sender, invoiceToConvert.GetTicketGlobalIds().First())
                 .Text(Res.Msg.MSG_INVOICE_CONVERTED_TO_STANDARD, Audit.String(invoiceToConvert), Audit.String(invoice))
                 .Details(Audit.Details(invoiceToConvert.Payments)));
         }
@@ -226,7 +226,7 @@ public partial class InvoiceService(
 
         invoice.ChangePayments(@params);
 
-        audit.Register(Audit.Event(AuditEventType.InvoicePaymentChanged, sender, invoice.GetTicketGlobalIds().First())
+        audit.Register(Audit.Event(AuditEventType.Ticket_ChangePayment, sender, invoice.GetTicketGlobalIds().First())
             .Text(Res.Msg.MSG_TICKET_PAYMENT_CHANGED, Audit.String(invoice))
             .Details(Audit.Details(invoice.Payments)));
 
@@ -281,14 +281,14 @@ public partial class InvoiceService(
     private void AuditInvoiceCreated(SenderDTO sender, Invoice invoice)
     {
         // Keyed on the first item's ticket global id, so the invoice must have at least one item.
-        audit.Register(Audit.Event(AuditEventType.DocumentIsClosed, sender, invoice.Items.First().TicketGlobalId)
+        audit.Register(Audit.Event(AuditEventType.Ticket_Close, sender, invoice.Items.First().TicketGlobalId)
                 .Text(Res.Msg.MSG_TICKET_CLOSED, Audit.String(invoice), invoice.Amount.Net)
                 .Details(Audit.Details(invoice.Payments)));
 
         // A negative amount at the POS is logged as its own event and does not block the invoice.
         if (invoice.Pos.CurrentAmount < 0)
         {
-            audit.Register(Audit.Event(AuditEventType.NegativeCurrentAmount, sender)
+            audit.Register(Audit.Event(AuditEventType.POS_NegativeAmount, sender)
                 .Text(Res.Msg.MSG_NEGATIVE_AMOUNT_CAUSED_BY_CLOSED_TICKET, Audit.String(invoice.Pos), invoice.Pos.CurrentAmount, Audit.String(invoice)));
         }
     }
@@ -297,7 +297,7 @@ public partial class InvoiceService(
     {
         // Delivery settings apply only to single-ticket invoices. The Single() cast below requires
         // exactly one item that is a Ticket.
-        if (invoice.ContentType == InvoiceContentType.MultipleTickets)
+        if (invoice.ContentType == InvoiceContentType.DeliveryNotes)
         {
             return;
         }
@@ -339,7 +339,7 @@ public partial class InvoiceService(
 
         // A missing order and a Normal order are both treated as "no take-out order", so the
         // status update is skipped for either one.
-        if (order == null || order.Type == SalesOrderType.Normal)
+        if (order == null || order.Type == SalesOrderType.Standard)
         {
             return Maybe<SalesOrder>.Empty;
         }

@@ -86,7 +86,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             if (user == null)
             {
                 DoAudit(@params.RestorePreviousSession,
-                        Audit.Event(AuditEventType.LoginFailed, @params.Sender)
+                        Audit.Event(AuditEventType.Login_Failed, @params.Sender)
                                     .Text(Res.Msg.MSG_INVALID_USER_LOGIN, @params.UserName));
 
                 errorMessage = Localize.Text(Res.Msg.MSG_LOGIN_ERROR_INVALID_USER);
@@ -118,7 +118,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
 
             DoAudit(restorePreviousSession,
-                        Audit.Event(AuditEventType.Login, senderDetails)
+                        Audit.Event(AuditEventType.Login_Success, senderDetails)
                                     .Text(Res.Msg.MSG_USER_LOGGED_IN, Audit.String(user)));
             
             errorMessage = string.Empty;
@@ -144,7 +144,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // working period at the terminal's workplace to log in.
             if (settings.EnableAttendanceModule)
             {
-                if (!user.Profile.GetPermissions().Contains(Permission.OMITIR_REGISTRO_ENTRADA_SALIDA))
+                if (!user.Profile.GetPermissions().Contains(Permission.Pos_LoginWithoutClockIn))
                 {
                     if (workingPeriodRepository.GetCurrentBy(user, pos.Workplace) == Maybe<WorkingPeriod>.Empty)
                     {
@@ -174,7 +174,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
 
             DoAudit(restorePreviousSession,
-                        Audit.Event(AuditEventType.Login, senderDetails)
+                        Audit.Event(AuditEventType.Login_Success, senderDetails)
                                     .Text(Res.Msg.MSG_USER_LOGGED_IN, Audit.String(user)));
 
             errorMessage = string.Empty;

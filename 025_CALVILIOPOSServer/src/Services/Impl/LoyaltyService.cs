@@ -90,7 +90,7 @@ public class LoyaltyService : ILoyaltyService
     /// </summary>
     public static Maybe<Offer> GetValidOfferByCode(string code, IEnumerable<Offer> allOffers)
     {
-        return allOffers.FirstOrDefault(x => x.Code == code && x.ApplicationMode == OfferApplicationMode.Manual).ToMaybe();
+        return allOffers.FirstOrDefault(x => x.Code == code && x.ApplicationMode == OfferApplicationMode.SelectedCustomerOrTickets).ToMaybe();
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public class LoyaltyService : ILoyaltyService
     /// </summary>
     public static Maybe<NamedDiscount> GetValidNamedDiscountByCode(string code, IEnumerable<NamedDiscount> allDiscounts)
     {
-        return allDiscounts.FirstOrDefault(x => x.Code == code && x.Type == NamedDiscountType.RATE).ToMaybe();
+        return allDiscounts.FirstOrDefault(x => x.Code == code && x.Type == NamedDiscountType.Ticket).ToMaybe();
     }
 
     private void RemoveOffer(Ticket ticket, Reward reward)

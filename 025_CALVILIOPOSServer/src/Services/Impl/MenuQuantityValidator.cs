@@ -28,7 +28,7 @@ public class MenuQuantityValidator : IMenuQuantityValidator
 
     public void AssertMenuItemQuantityIsValid(Ticket ticket, TicketLine headerLine, string groupName, decimal oldQuantity, decimal newQuantity)
     {
-        Check.Require(headerLine.Type == SoldProductType.Menu, "La línea debe ser una cabecera de menú");
+        Check.Require(headerLine.Type == SoldProductType.MenuHeader, "La línea debe ser una cabecera de menú");
         EnsureMenuItemQuantityIsValid(GetMenu(headerLine), ticket, headerLine, groupName, oldQuantity, newQuantity);
     }
 
@@ -90,7 +90,7 @@ public class MenuQuantityValidator : IMenuQuantityValidator
 
     private Menu GetMenu(TicketLine headerLine)
     {
-        Check.Require(headerLine.Type == SoldProductType.Menu, "La línea debe ser una cabecera de menú");
+        Check.Require(headerLine.Type == SoldProductType.MenuHeader, "La línea debe ser una cabecera de menú");
         return (Menu)this.saleFormatRepository.FindById(headerLine.Product.SaleFormatId).Product;
     }
 
@@ -102,7 +102,7 @@ public class MenuQuantityValidator : IMenuQuantityValidator
 
         public MenuStats(Menu menu, Ticket ticket, TicketLine menuHeader)
         {
-            Check.Require(menuHeader.Type == SoldProductType.Menu, "La línea debe ser una cabecera de menú");
+            Check.Require(menuHeader.Type == SoldProductType.MenuHeader, "La línea debe ser una cabecera de menú");
             this.menu = menu;
             this.menuHeader = menuHeader;
             // Item lines are those whose Owner is this header line.

@@ -133,7 +133,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	{
 		// The limits below apply only under a LITE licence. In that case the terminal may have at
 		// most one kitchen printer and must be of type POS.
-		if (licenseContainer.LicenseType != LicenseType.LITE)
+		if (licenseContainer.LicenseType != LicenseType.Lite)
 		{
 			return;
 		}
@@ -387,7 +387,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	{
 		// A scale and a COM customer display cannot share a serial port. A message is added to
 		// both fields so each one shows the conflict.
-		if (dto.ScaleConfiguration.ScaleEnabled && dto.CustomerDisplayConfiguration.DisplayType == CustomerDisplayType.COM
+		if (dto.ScaleConfiguration.ScaleEnabled && dto.CustomerDisplayConfiguration.DisplayType == CustomerDisplayType.Serie
 		    && dto.CustomerDisplayConfiguration.PortConfig.PortName == dto.ScaleConfiguration.PortConfig.PortName)
 		{
 			notification.AddMessage("CustomerDisplayConfiguration.PortConfig", Localize.Text(Res.Msg.MSG_PORT_ALREADY_ASSIGNED_TO_DISPLAY, dto.CustomerDisplayConfiguration.PortConfig.PortName, "la báscula"));
@@ -399,7 +399,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	{
 		// When a document is set not to print, its copy count is ignored. Otherwise the count must
 		// be at least one.
-		if (whenPrint.ToEnum<WhenPrint>() == WhenPrint.DoNotPrint)
+		if (whenPrint.ToEnum<WhenPrint>() == WhenPrint.Never)
 		{
 			return;
 		}
@@ -415,7 +415,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	{
 		POS.Bus.Sales.Restaurant.DTOs.CustomerDisplayConfigurationDTO customerDisplayConfiguration = dto.CustomerDisplayConfiguration;
 		// Screen saver settings are only checked for HID displays with the screen saver turned on.
-		if (customerDisplayConfiguration.DisplayType == CustomerDisplayType.HID && customerDisplayConfiguration.ShowScreenSaver)
+		if (customerDisplayConfiguration.DisplayType == CustomerDisplayType.Serie && customerDisplayConfiguration.ShowScreenSaver)
 		{
 			if (customerDisplayConfiguration.ScreenSaverWaitTimeInSeconds <= 0)
 			{
@@ -423,7 +423,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 			}
 
 			// A recorded screen saver needs image content.
-			if (customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.RECORDED
+			if (customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.DBImage
 			    && customerDisplayConfiguration.ScreenSaverImageContent.Length == 0)
 			{
 				notification.AddMessage("CustomerDisplayConfiguration.ScreenSaverImageContent",
@@ -431,8 +431,8 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 			}
 
 			// URL and FILE screen savers both take their source from ScreenSaverUrl.
-			if ((customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.URL
-			     || customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.FILE)
+			if ((customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.ImageURL
+			     || customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.DBImage)
 			    && customerDisplayConfiguration.ScreenSaverUrl == string.Empty)
 			{
 				notification.AddMessage("CustomerDisplayConfiguration.ScreenSaverUrl",

@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         public void Start()
         {
-            if (serverSettings.Load().InstallationType == InstallationType.HubServer)
+            if (serverSettings.Load().InstallationType == InstallationType.Hub)
             {
                 log.Debug("Deshabilitado PriceListManager en modo Hub.");
                 return;

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         public ProductGroupType Type
         {
-            get { return ProductGroupType.Product; }
+            get { return ProductGroupType.ProductForDirectSale; }
         }
 
         public bool ShowInPos

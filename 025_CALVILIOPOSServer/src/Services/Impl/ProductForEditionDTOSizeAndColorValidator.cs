@@ -154,12 +154,12 @@ namespace CALVILIO.POS.Server.Services.Impl
 
       // Only classic stock control is allowed. Advanced and None are reported with separate
       // messages.
-      if (entity.StockControlMode == StockControlMode.Advanced)
+      if (entity.StockControlMode == StockControlMode.Yes)
       {
         notification.AddMessage("IsSoldBySizeAndColor", Localize.Text(Res.Msg.MSG_PRODUCT_MUST_HAVE_CLASIC_STOCK_CONTROL_FOR_SIZE_AND_COLOR_CONTROL, entity.Name.DefaultValue));
       }
 
-      if (entity.StockControlMode == StockControlMode.None)
+      if (entity.StockControlMode == StockControlMode.No)
       {
         notification.AddMessage("IsSoldBySizeAndColor", Localize.Text(Res.Msg.MSG_PRODUCT_MUST_HAVE_STOCK_CONTROL_FOR_SIZE_AND_COLOR_CONTROL, entity.Name.DefaultValue));
       }
@@ -230,7 +230,7 @@ namespace CALVILIO.POS.Server.Services.Impl
       // to keep the cast valid. The product is blocked if any of its sale formats is the shipping
       // format of a delivery area.
       var shippingProducts = smartMenuOrderSettingsRepository.FindAll()
-        .Where(x => x.Type == SmartMenuOrderSettingsType.Domicilio && ((DeliverySettings)x).Areas.Any(a => entity.SaleFormats.Any(f => f.Id == a.ShippingSaleFormatId)));
+        .Where(x => x.Type == SmartMenuOrderSettingsType.Delivery && ((DeliverySettings)x).Areas.Any(a => entity.SaleFormats.Any(f => f.Id == a.ShippingSaleFormatId)));
 
       if (shippingProducts.Any())
       {

@@ -29,13 +29,13 @@ namespace CALVILIO.POS.Server.Services.Impl
                 if (fromPrice == null) return;
 
                 // AllRoles passes all three checks. Each single role passes only its own check.
-                if (@params.Mode == ProductRoleToModify.AllRoles || @params.Mode == ProductRoleToModify.ReferenceSaleFormat)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.MainPrice)
                     toPrice.MainPrice = fromPrice.MainPrice;
 
-                if (@params.Mode == ProductRoleToModify.AllRoles || @params.Mode == ProductRoleToModify.AddinSaleFormat)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.AddinPrice)
                     toPrice.AddinPrice = fromPrice.AddinPrice;
 
-                if (@params.Mode == ProductRoleToModify.AllRoles || @params.Mode == ProductRoleToModify.MenuItemSaleFormat)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.MenuItemPrice)
                     toPrice.MenuItemPrice = fromPrice.MenuItemPrice;
             });
 
@@ -53,13 +53,13 @@ namespace CALVILIO.POS.Server.Services.Impl
             var modifier = BuildPriceModifier(@params);
 
             DoChangePrices(mode, productPrices, priceListName, modifier,
-                ProductRoleToModify.ReferenceSaleFormat, x => x.MainPrice, (x, v) => x.MainPrice = v);
+                ProductRoleToModify.MainPrice, x => x.MainPrice, (x, v) => x.MainPrice = v);
 
             DoChangePrices(mode, productPrices, priceListName, modifier,
-                ProductRoleToModify.AddinSaleFormat, x => x.AddinPrice, (x, v) => x.AddinPrice = v);
+                ProductRoleToModify.AddinPrice, x => x.AddinPrice, (x, v) => x.AddinPrice = v);
 
             DoChangePrices(mode, productPrices, priceListName, modifier,
-                ProductRoleToModify.MenuItemSaleFormat, x => x.MenuItemPrice, (x, v) => x.MenuItemPrice = v);
+                ProductRoleToModify.MenuItemPrice, x => x.MenuItemPrice, (x, v) => x.MenuItemPrice = v);
 
             return productPrices;
         }
@@ -72,7 +72,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             ChangePrice modifier, ProductRoleToModify role, 
             Func<ProductPriceDTO, decimal?> price, Action<ProductPriceDTO, decimal?> setPrice)
         {
-            if(mode == role || mode == ProductRoleToModify.AllRoles)
+            if(mode == role || mode == ProductRoleToModify.All)
             {
                 productPrices
                     .SelectMany(x => x.Prices)
@@ -88,7 +88,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         private ChangePrice BuildPriceModifier(ChangePricesParamsDTO @params)
         {
             var roundFactor = @params.RoundFactor ?? ChangePrice.DEFAULT_ROUND_FACTOR;
-            return @params.Type == PriceModificationType.ByAmount ?
+            return @params.Type == PriceModificationType.Coin ?
                 ChangePrice.ByAmount(@params.Amount, roundFactor) :
                 ChangePrice.ByPercentage(@params.Amount, roundFactor);
         }
@@ -122,17 +122,17 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private void CopyReferencePrice(ProductMarginForEditionDTO[] margins, SaleFormatRole saleFormat)
         {
-            if (saleFormat == SaleFormatRole.ReferenceSaleFormat)
+            if (saleFormat == SaleFormatRole.Main)
             {
                 margins.Where(x => !x.NewMainPrice.HasValue)
                     .Each(x => x.NewMainPrice = x.ReferenceMainPrice);
             }
-            if (saleFormat == SaleFormatRole.AddinSaleFormat)
+            if (saleFormat == SaleFormatRole.Addin)
             {
                 margins.Where(x => !x.NewAddinPrice.HasValue)
                     .Each(x => x.NewAddinPrice = x.ReferenceAddinPrice);
             }
-            if (saleFormat == SaleFormatRole.MenuItemSaleFormat)
+            if (saleFormat == SaleFormatRole.MenuItem)
             {
                 margins.Where(x => !x.NewMenuItemPrice.HasValue)
                     .Each(x => x.NewMenuItemPrice = x.ReferenceMenuItemPrice);
@@ -143,24 +143,24 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             var list = margins.AsEnumerable();
 
-            if (@params.Type == ProductMarginModificationType.ByCurrentMargin)
+            if (@params.Type == ProductMarginModificationType.LastMargin)
                 list = list.Where(x => x.ReferenceCostPrice != 0); // no se pueden calcular márgenes de productos sin precio
 
             foreach (var dto in list)
             {
-                if (dto.ReferenceMainPrice != null && @params.Role == SaleFormatRole.ReferenceSaleFormat)
+                if (dto.ReferenceMainPrice != null && @params.Role == SaleFormatRole.Main)
                 {
                     // The change is derived from the reference cost and reference price but
                     // applied to NewCostPrice, so the old markup carries over to the new cost.
                     var changeToApply = GetChangeToApply(@params, dto.ReferenceCostPrice, dto.ReferenceMainPrice.Value);
                     dto.NewMainPrice = changeToApply.ApplyTo(dto.NewCostPrice);
                 }
-                if (dto.ReferenceAddinPrice != null && @params.Role == SaleFormatRole.AddinSaleFormat)
+                if (dto.ReferenceAddinPrice != null && @params.Role == SaleFormatRole.Addin)
                 {
                     var changeToApply = GetChangeToApply(@params, dto.ReferenceCostPrice, dto.ReferenceAddinPrice.Value);
                     dto.NewAddinPrice = changeToApply.ApplyTo(dto.NewCostPrice);
                 }
-                if (dto.ReferenceMenuItemPrice != null && @params.Role == SaleFormatRole.MenuItemSaleFormat )
+                if (dto.ReferenceMenuItemPrice != null && @params.Role == SaleFormatRole.MenuItem )
                 {
                     var changeToApply = GetChangeToApply(@params, dto.ReferenceCostPrice, dto.ReferenceMenuItemPrice.Value);
                     dto.NewMenuItemPrice = changeToApply.ApplyTo(dto.NewCostPrice);
@@ -176,7 +176,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             // A zero cost would divide by zero below, so a 0% change is returned and the price
             // follows the new cost unchanged.
-            if (referenceCostPrice == 0 && @params.Type == ProductMarginModificationType.ByCurrentMargin)
+            if (referenceCostPrice == 0 && @params.Type == ProductMarginModificationType.LastMargin)
             {
                 // no se puede de una subida sobre un margen respecto al precio de coste 0, si se quiere modificar se tiene que cambiar a por porcentaje
                 return ChangePrice.ByPercentage(0, ChangePrice.DEFAULT_ROUND_FACTOR);
@@ -185,7 +185,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var roundFactor = @params.RoundFactor ?? ChangePrice.DEFAULT_ROUND_FACTOR;
             // Example for the current margin: a reference price of 15 over a cost of 10 gives (15
             // / 10 - 1) * 100 = 50, a 50% change applied to the new cost.
-            return @params.Type == ProductMarginModificationType.ByPercentage ?
+            return @params.Type == ProductMarginModificationType.FixedMargin ?
                 ChangePrice.ByPercentage(@params.Percentage, roundFactor) :
                 ChangePrice.ByPercentage((referencePrice / referenceCostPrice - 1) * 100, roundFactor);
         }

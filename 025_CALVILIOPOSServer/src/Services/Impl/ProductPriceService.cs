@@ -162,7 +162,7 @@ from
                     var cost = costs.FirstOrDefault(x => x.SaleFormatId == productPrice.SaleFormatId);
                     decimal costPrice = cost == null ? decimal.Zero : cost.CostPrice;
 
-                    priceList.SetPrice(productPrice.SaleFormatId, costPrice, new Prices(price.MainPrice, price.AddinPrice, price.MenuItemPrice), priceList.GetVatId(productPrice.SaleFormatId), ReferenceCostPriceUpdateMode.DoNotUpdate);
+                    priceList.SetPrice(productPrice.SaleFormatId, costPrice, new Prices(price.MainPrice, price.AddinPrice, price.MenuItemPrice), priceList.GetVatId(productPrice.SaleFormatId), ReferenceCostPriceUpdateMode.OnPriceChanged);
                 }
             }
         }
@@ -185,17 +185,17 @@ from
                     return;
                 }
 
-                if (@params.Mode == ProductRoleToModify.Both || @params.Mode == ProductRoleToModify.Main)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.MainPrice)
                 {
                     to.MainPrice = from.MainPrice;
                 }
 
-                if (@params.Mode == ProductRoleToModify.Both || @params.Mode == ProductRoleToModify.Addin)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.AddinPrice)
                 {
                     to.AddinPrice = from.AddinPrice;
                 }
 
-                if (@params.Mode == ProductRoleToModify.Both || @params.Mode == ProductRoleToModify.MenuItem)
+                if (@params.Mode == ProductRoleToModify.All || @params.Mode == ProductRoleToModify.MenuItemPrice)
                 {
                     to.MenuItemPrice = from.MenuItemPrice;
                 }
@@ -210,17 +210,17 @@ from
             var priceListName = @params.PriceList;
             var modifier = BuildPriceModifier(@params);
 
-            if (target == ProductRoleToModify.Main || target == ProductRoleToModify.Both)
+            if (target == ProductRoleToModify.MainPrice || target == ProductRoleToModify.All)
             {
                 ChangeMainPrice(productPrices, priceListName, modifier);
             }
 
-            if (target == ProductRoleToModify.Addin || target == ProductRoleToModify.Both)
+            if (target == ProductRoleToModify.AddinPrice || target == ProductRoleToModify.All)
             {
                 ChangeAddinPrice(productPrices, priceListName, modifier);
             }
 
-            if (target == ProductRoleToModify.MenuItem || target == ProductRoleToModify.Both)
+            if (target == ProductRoleToModify.MenuItemPrice || target == ProductRoleToModify.All)
             {
                 ChangeMenuItemPrice(productPrices, priceListName, modifier);
             }
@@ -303,7 +303,7 @@ from
         {
             var marginsToApply = margins.AsEnumerable();
 
-            if (@params.Type == ProductMarginModificationType.StartingFromPercentage)
+            if (@params.Type == ProductMarginModificationType.FixedMargin)
             {
                 marginsToApply = marginsToApply.Where(x => x.ReferenceCostPrice != decimal.Zero);
             }
@@ -334,14 +334,14 @@ from
 
         private static ChangePrice GetChangeToApply(ChangePricesByMarginsParamsDTO @params, decimal referenceCostPrice, decimal referencePrice)
         {
-            if (referenceCostPrice == decimal.Zero && @params.Type == ProductMarginModificationType.StartingFromPercentage)
+            if (referenceCostPrice == decimal.Zero && @params.Type == ProductMarginModificationType.FixedMargin)
             {
                 return ChangePrice.ByPercentage(decimal.Zero, ChangePrice.DEFAULT_ROUND_FACTOR);
             }
 
             var roundFactor = @params.RoundFactor ?? ChangePrice.DEFAULT_ROUND_FACTOR;
 
-            if (@params.Type == ProductMarginModificationType.StartingFromPercentage)
+            if (@params.Type == ProductMarginModificationType.FixedMargin)
             {
                 return ChangePrice.ByPercentage((referencePrice / referenceCostPrice - 1) * 100, roundFactor);
             }

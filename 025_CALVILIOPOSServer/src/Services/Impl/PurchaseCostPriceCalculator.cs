@@ -150,9 +150,9 @@ namespace CALVILIO.POS.Server.Services.Impl
                     return FromPurchasePrice(note);
                 case PurchaseCostPricePolicy.WeightedAvgPrice:
                     return FromWeightedAvgPrice(note);
-                case PurchaseCostPricePolicy.AvgPurchasePrice30Days:
+                case PurchaseCostPricePolicy.PurchasePrice30Days:
                     return FromAvgPurchasePrice(note, 30);
-                case PurchaseCostPricePolicy.AvgPurchasePrice90Days:
+                case PurchaseCostPricePolicy.PurchasePrice90Days:
                     return FromAvgPurchasePrice(note, 90);
                 default:
                     throw new ArgumentException("El cálculo del precio de coste para el tipo '{0}' no existe".F(policy));

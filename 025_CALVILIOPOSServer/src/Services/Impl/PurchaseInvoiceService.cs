@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // database-assigned state exist before it is described in the audit text and details.
             UnitOfWork.Current.Flush();
             invoice.Updated();
-            audit.Register(Audit.Event(AuditEventType.PurchaseInvoiceAdded, sender)
+            audit.Register(Audit.Event(AuditEventType.PurchaseInvoice_Save, sender)
                                 .Text(Res.Msg.MSG_PURCHASE_INVOICE_SAVED, Audit.String(invoice))
                                 .Details(Audit.Details(invoice)));
         }

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             order.Updated();
             if (!disableAudit)
             {
-                audit.Register(Audit.Event(AuditEventType.PurchaseOrderAdded, sender)
+                audit.Register(Audit.Event(AuditEventType.PurchaseOrder_Save, sender)
                                     .Text(Res.Msg.MSG_PURCHASE_ORDER_SAVED, Audit.String(order))
                                     .Details(Audit.Details(order)));
             }

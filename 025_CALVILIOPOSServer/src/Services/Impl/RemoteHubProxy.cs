@@ -56,7 +56,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 // Only an instance mismatch stops the service; every other sync error is rethrown
                 // with no side effects.
-                if (err.ErrorCode == SyncErrorCode.InstanceMismatch)
+                if (err.ErrorCode == SyncErrorCode.InvalidMachineId)
                 {
                     log.Fatal("El servicio se detendrá porque está asociada a un local de la central que está siendo usado en otra instalación y se podrían perder datos", err);
                     // State is marked stopped before the service stop is requested, so the

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 // The all-workplaces header has a localized caption and empty Details.
                 return new CompanyInfo
                 {
-                    Description = Localize.Text(Localization.Res.Doc.RPT_ALL_WORKPLACES),
+                    Description = Localize.Text(CALVILIO.POS.Common.Localization.Res.Doc.RPT_ALL_WORKPLACES),
                     Details = string.Empty
                 };
             }
@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             public static CompanyInfo ForPartialWorkplace(Workplace workplace, IEnumerable<PosGroup> selectedPosGroups)
             {
                 var ci = new CompanyInfo();
-                ci.Description = Localize.Text(Localization.Res.Doc.RPT_PARTIAL_WORKPLACE, workplace.Name);
+                ci.Description = Localize.Text(CALVILIO.POS.Common.Localization.Res.Doc.RPT_PARTIAL_WORKPLACE, workplace.Name);
                 // Filters by Workplace.Id, so groups belonging to other workplaces are left out of
                 // Details. Names are joined with CRLF, one group per line.
                 ci.Details = string.Join("\r\n", selectedPosGroups.Where(g => g.Workplace.Id == workplace.Id).Select(g => g.Name).ToArray());
@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 return new CompanyInfo
                 {
-                    Description = Localize.Text(Localization.Res.Doc.RPT_SOME_WORKPLACES),
+                    Description = Localize.Text(CALVILIO.POS.Common.Localization.Res.Doc.RPT_SOME_WORKPLACES),
                     Details = string.Join("\r\n", selectedWorkplaces.SelectMany(w => selectedPosGroups.Where(g => g.Workplace.Id == w.Id).Select(g => "{0}/{1}".F(w.Name, g.Name))).ToArray())
                 };
             }
@@ -71,7 +71,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 return new CompanyInfo
                 {
-                    Description = Localize.Text(Localization.Res.Doc.RPT_SOME_WORKPLACES),
+                    Description = Localize.Text(CALVILIO.POS.Common.Localization.Res.Doc.RPT_SOME_WORKPLACES),
                     Details = string.Join("\r\n", selectedWorkplaces.Select(w => w.Name).ToArray())
                 };
             }
@@ -120,6 +120,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 From = from,
                 To = to,
                 Sales = sales.ToArray(),
+                VatSales = this.dao.GetVatSalesBetween(from, to, posGroupsIds).ToArray(),
                 CompanyDescription = companyInfo.Description,
                 CompanyDetails = companyInfo.Details
             };

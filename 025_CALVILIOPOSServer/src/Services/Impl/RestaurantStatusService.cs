@@ -78,7 +78,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 locationsStatus.Add(new SaleLocationStatusDTO
                 {
                     DisplayName = GetDisplayName(location, openedTicketsInLocation.Select(x => x.FriendlyName)),
-                    Amount = saleCenter.LocationButtonAmountMode == LocationButtonAmountMode.FullPrice ? priceAmount : pendingAmount,
+                    Amount = saleCenter.LocationButtonAmountMode == LocationButtonAmountMode.Consumption ? priceAmount : pendingAmount,
                     HasOpenedTickets = hasOpenedTickets,
                     AmountMode = saleCenter.LocationButtonAmountMode,
                     OpenerUserName = openerUserName,

@@ -11,6 +11,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.Sales.Tickets;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;

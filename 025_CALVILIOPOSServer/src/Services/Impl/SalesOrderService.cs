@@ -18,6 +18,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Server.Mappers;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {
@@ -93,7 +94,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var order = SalesOrder.Create(@params, ticket);
             this.preparationCounterRepository.SetPreparationNumberIfNeeded(ticket, @params.OriginPos);
 
-            this.audit.Register(Audit.Event(AuditEventType.CreateSalesOrder, sender, ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.SalesOrder_Create, sender, ticket.GlobalId)
                 .Text(Res.Msg.MSG_CREATE_SALES_ORDER, order.SerialNumber, Audit.String(order.Customer),
                     order.Payments.Sum(x => x.PaidAmount - x.ChangeAmount))
                 .Details(Audit.Details(order)));
@@ -112,7 +113,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private void AssertTableOrderIsNotSuspended(Ticket ticket, CreateSalesOrderParams @params)
         {
-            if (@params.Type != SalesOrderType.TableOrder)
+            if (@params.Type != SalesOrderType.Table)
             {
                 return;
             }
@@ -138,14 +139,14 @@ namespace CALVILIO.POS.Server.Services.Impl
                     if (ticket.Amount.Net <= @params.PrepayAmount &&
                         settings.EmitInvoiceOnNewPaidOrder)
                     {
-                        Invoice.CheckMaxAllowedAmountForBasicInvoice(DocumentType.Simple, ticket.AsArray());
+                        Invoice.CheckMaxAllowedAmountForBasicInvoice(DocumentType.BasicInvoice, ticket.AsArray());
                     }
                 });
         }
 
         private void ApplyTableOrderSettingsToNewOrder(SenderDTO sender, PosBase originPos, SalesOrder order)
         {
-            if (order.Type != SalesOrderType.TableOrder)
+            if (order.Type != SalesOrderType.Table)
             {
                 return;
             }
@@ -247,7 +248,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     // Checks the status again after SetStatus, which may not have applied the
                     // requested one, so kitchen preparation is sent only when the order really is
                     // for immediate serve.
-                    if (newStatus == DeliveryStatus.ForInmediateServe && order.DeliveryStatus == DeliveryStatus.ForInmediateServe)
+                    if (newStatus == DeliveryStatus.Prepared && order.DeliveryStatus == DeliveryStatus.Prepared)
                     {
                         Ticket.Prepare(originPos, order.User, order.Ticket.AsArray());
                     }
@@ -295,7 +296,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             this.DoCancel(originPos, user, order, @params.BusinessDay, @params.CreationDate);
 
-            this.audit.Register(Audit.Event(AuditEventType.CancelSalesOrder, sender, order.Ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.SalesOrder_Cancel, sender, order.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_CANCEL_SALES_ORDER, order.SerialNumber, Audit.String(order.Ticket.Customer)));
 
             return true;
@@ -313,7 +314,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             this.DoCancel(originPos, user, order);
 
-            this.audit.Register(Audit.Event(AuditEventType.RejectSalesOrder, sender, order.Ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.SalesOrder_Reject, sender, order.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS,
                     order.SerialNumber,
                     order.DeliveryStatus.GetDescription()
@@ -323,7 +324,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         private void ApplyDeliverySettingsToCancelledOrder(SalesOrder order)
         {
             // Orders of type None keep their delivery status; every other type is marked Rejected.
-            if (order.Type == SalesOrderType.None)
+            if (order.Type == SalesOrderType.Standard)
             {
                 return;
             }
@@ -343,10 +344,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             // Two audit entries: one against the order's original ticket and one against the
             // ticket it was reopened into.
-            this.audit.Register(Audit.Event(AuditEventType.ReopenSalesOrder, sender, order.Ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, order.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_SALES_ORDER_REOPENED, order.SerialNumber, newTicket.Location.FullDescription));
 
-            this.audit.Register(Audit.Event(AuditEventType.CreateTicketFromSalesOrder, sender, newTicket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, newTicket.GlobalId)
                 .Text(Res.Msg.MSG_TICKET_CREATED_FROM_SALES_ORDER, Audit.String(newTicket), Audit.String(order)));
 
             return newTicket;

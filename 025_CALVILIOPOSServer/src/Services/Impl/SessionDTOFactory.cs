@@ -75,7 +75,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // naming more than one processor resolves to the first match.
             if (cardProcessorSettings.Type.ToLower().Contains("agorapay"))
             {
-                return CardTransactionType.AgoraPayWeb;
+                return CardTransactionType.AdyenEcommerce;
             }
 
             if (cardProcessorSettings.Type.ToLower().Contains("clearone")) 
@@ -244,19 +244,19 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 throw new LicenseException(
                     Localize.Text(Res.Msg.MSG_MORE_PRICE_LISTS_ARE_NOT_ALLOWED_IN_LITE, MAX_AVAILABLE_PRICE_LISTS_IN_LITE),
-                    LicenseErrorType.Lite);
+                    LicenseErrorType.AbortOperation);
             }
             if (!isForWebAdmin && this.saleCenterRepository.FindAll().Count > MAX_AVAILABLE_SALE_CENTERS_IN_LITE)
             {
                 throw new LicenseException(
                     Localize.Text(Res.Msg.MSG_MORE_SALE_CENTER_ARE_NOT_ALLOWED_IN_LITE, MAX_AVAILABLE_SALE_CENTERS_IN_LITE),
-                    LicenseErrorType.Lite);
+                    LicenseErrorType.AbortOperation);
             }
             if (!isForWebAdmin && customerSpecialPriceRepository.IsThereAnySpecialPrice())
             {
                 throw new LicenseException(
                     Localize.Text(Res.Msg.MSG_CUSTOMER_SPECIAL_PRICES_ARE_NOT_ALLOWED_IN_LITE),
-                    LicenseErrorType.Lite);
+                    LicenseErrorType.AbortOperation);
             }
 
             // Card processor, table payment, smart menu, TicketBAI and sale formats are left as

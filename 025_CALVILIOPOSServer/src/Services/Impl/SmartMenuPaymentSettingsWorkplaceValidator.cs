@@ -50,6 +50,38 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         #region Methods
 
+        /// <summary>
+        /// Checks the smart menu payment settings chosen for the workplace: the download template,
+        /// the payment platform credentials and, for each chosen settings, that its POS, user,
+        /// payment method, location and customer still exist and are valid for this workplace.
+        /// </summary>
+        public virtual Notification Validate(WorkplaceForEditionDTO data)
+        {
+            var notification = new Notification();
+            if (!ArePaymentSettingsEnabled(data))
+            {
+                return notification;
+            }
+
+            var settings = data.SmartMenuPaymentSettings;
+            var scanAndPay = Get(settings.ScanAndPaySettings.Id, settingsRepository.FindById<ScanAndPaySettings>);
+            var takeAway = Get(settings.TakeAwaySettings.Id, settingsRepository.FindById<TakeAwaySettings>);
+            var delivery = Get(settings.DeliverySettings.Id, settingsRepository.FindById<DeliverySettings>);
+            var tableOrder = Get(settings.TableOrderSettings.Id, settingsRepository.FindById<TableOrderSettings>);
+
+            ValidatePrintTemplate(data, notification);
+            ValidatePlatformSettings(data, tableOrder, takeAway, delivery, notification);
+            ValidateCommonProperties(data, scanAndPay, GetPos, GetUser, GetMethod, "SmartMenuPaymentSettings.ScanAndPaySettings", notification);
+            ValidateCommonProperties(data, takeAway, GetPos, GetUser, GetMethod, "SmartMenuPaymentSettings.TakeAwaySettings", notification);
+            ValidateCommonProperties(data, delivery, GetPos, GetUser, GetMethod, "SmartMenuPaymentSettings.DeliverySettings", notification);
+            ValidateCommonProperties(data, tableOrder, GetPos, GetUser, GetMethod, "SmartMenuPaymentSettings.TableOrderSettings", notification);
+            ValidateTakeOutProperties(data, takeAway, GetSaleCenter, "SmartMenuPaymentSettings.TakeAwaySettings", notification);
+            ValidateTakeOutProperties(data, delivery, GetSaleCenter, "SmartMenuPaymentSettings.DeliverySettings", notification);
+            ValidateTableOrderProperties(data, tableOrder, GetCustomer, "SmartMenuPaymentSettings.TableOrderSettings", notification);
+
+            return notification;
+        }
+
         #region Common
 
         public static void ValidatePrintTemplate(WorkplaceForEditionDTO data, Notification notification)

@@ -73,10 +73,10 @@ public class SplitTicketService : ISplitTicketService
 				{
 					// Discount is shared out per unit, rounded to 2 decimals. Example: discount
 					// 3.00 on quantity 4 gives 0.75 each; closing 1 leaves 3.00 - 0.75 = 2.25.
-					var cashDiscountPerOne = Ordering.Math.Div(line.CashDiscount, line.Quantity, 2);
+					var cashDiscountPerOne = CALVILIO.POS.Common.Ordering.Math.Div(line.CashDiscount, line.Quantity, 2);
 					// Subtracting from the full discount keeps rounding remainders on the pending
 					// side, so the two sides add up to the original discount.
-					var cashDiscountToSubstract = line.CashDiscount - Ordering.Math.Mult(quantitiesPerLine[line.Id], cashDiscountPerOne, 2);
+					var cashDiscountToSubstract = line.CashDiscount - CALVILIO.POS.Common.Ordering.Math.Mult(quantitiesPerLine[line.Id], cashDiscountPerOne, 2);
 					originalTicket.SetCashDiscount(line, cashDiscountToSubstract, line.CashDiscountUserId ?? line.UserId);
 					originalTicket.SetQuantityAfterDivision(line, line.Quantity - quantitiesPerLine[line.Id]);
 				}
@@ -127,11 +127,11 @@ public class SplitTicketService : ISplitTicketService
 			{
 				// Same per-unit rounding as the pending side, so closing 1 of 4 with a 3.00
 				// discount gives 0.75 here.
-				var cashDiscountPerOne = Ordering.Math.Div(line.CashDiscount, line.Quantity, 2);
+				var cashDiscountPerOne = CALVILIO.POS.Common.Ordering.Math.Div(line.CashDiscount, line.Quantity, 2);
 
 				if (originalTicket.LinesIncludingCancelled.Contains(line))
 				{
-					originalTicket.SetCashDiscount(line, Ordering.Math.Mult(quantitiesPerLine[line.Id], cashDiscountPerOne, 2), line.CashDiscountUserId ?? line.UserId);
+					originalTicket.SetCashDiscount(line, CALVILIO.POS.Common.Ordering.Math.Mult(quantitiesPerLine[line.Id], cashDiscountPerOne, 2), line.CashDiscountUserId ?? line.UserId);
 					originalTicket.SetQuantityAfterDivision(line, quantitiesPerLine[line.Id]);
 				}
 			}

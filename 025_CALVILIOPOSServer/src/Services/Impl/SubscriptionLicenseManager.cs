@@ -8,6 +8,7 @@ using CALVILIO.POS.Common.Licensing;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using log4net;
 using www.calvilio.es;
 

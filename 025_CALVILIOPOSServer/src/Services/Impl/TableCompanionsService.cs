@@ -31,6 +31,21 @@ namespace CALVILIO.POS.Server.Services.Impl
             this.vatRepository = vatRepository;
         }
 
+        /// <summary>
+        /// Sets the diners of the ticket, charging the sale centre's guest fee (when it has one)
+        /// from the warehouse of the POS and sale centre.
+        /// </summary>
+        public void SetTableCompanions(int ticketId, int? tableCompanions, int posId, int userId)
+        {
+            var ticket = ticketRepository.GetForModification(ticketId, posId);
+            var saleCenter = saleCenterRepository.FindById(ticket.Location.SaleCenterId);
+            var pos = posRepository.FindById(posId);
+            var supplement = GetSupplement(saleCenter, ticket, vatRepository.FindById);
+            var warehouseId = supplement.Convert(_ => (int?)warehouseRepository.FindByPosAndSaleCenter(pos.Id, saleCenter.Id).Id).GetValueOr(null);
+
+            SetTableCompanions(ticket, tableCompanions, supplement, userRepository.FindById(userId), pos, warehouseId, saleCenter);
+        }
+
         private static void SetTableCompanions(
             Ticket ticket,
             int? tableCompanions,
@@ -83,7 +98,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         private static SoldProduct GetSoldProduct(SaleFormat format, Vat vat, PriceList priceList)
         {
             // The price comes from the sale centre's price list for the sale role.
-            decimal price = priceList.GetPrice(format.Id, SaleFormatRole.Sale);
+            decimal price = priceList.GetPrice(format.Id, SaleFormatRole.Main);
 
             return SoldProduct.Standard(
                     saleFormatId: format.Id,

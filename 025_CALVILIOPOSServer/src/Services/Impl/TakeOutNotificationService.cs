@@ -29,13 +29,13 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private static readonly Dictionary<DeliveryStatus, String> STATUS_MESSAGES = new Dictionary<DeliveryStatus, string>()
         {
-            { DeliveryStatus.NEW, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_NEW) },
-            { DeliveryStatus.ACCEPTED, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_ACCEPTED) },
-            { DeliveryStatus.WILL_PREPARE, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_PREPARING) },
-            { DeliveryStatus.PREPARED, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_PREPARED) },
-            { DeliveryStatus.WILL_DELIVER, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_DELIVERING) },
-            { DeliveryStatus.DELIVERED, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_DELIVERED) },
-            { DeliveryStatus.REJECTED, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_REJECTED) }
+            { DeliveryStatus.New, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_NEW) },
+            { DeliveryStatus.Accepted, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_ACCEPTED) },
+            { DeliveryStatus.Preparing, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_PREPARING) },
+            { DeliveryStatus.Prepared, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_PREPARED) },
+            { DeliveryStatus.Delivering, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_DELIVERING) },
+            { DeliveryStatus.Delivered, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_DELIVERED) },
+            { DeliveryStatus.Rejected, Localize.Text(Res.Msg.MSG_EMAIL_SUBJECT_REJECTED) }
         };
 
         private class MailTemplateModel
@@ -130,15 +130,15 @@ namespace CALVILIO.POS.Server.Services.Impl
                 PaymentStatus = GetPaymentStatus(order),
                 OrderDate = order.Date.ToShortDateString(),
                 TotalAmount = order.Ticket.Amount.Total.ToString("C2"),
-                ShowDeliveryAddress = order.Type == SalesOrderType.DELIVERY && order.DeliveryStatus != DeliveryStatus.REJECTED,
+                ShowDeliveryAddress = order.Type == SalesOrderType.Delivery && order.DeliveryStatus != DeliveryStatus.Rejected,
                 CustomerName = order.Customer.FiscalName,
                 DeliveryAddress = order.DeliveryAddress.ToString(),
-                Lines = order.Ticket.Lines.Where(l => l.Type != SoldProductType.MENU_ITEM).Select(l => GetLineModel(l, order.Ticket.Lines)).ToArray(),
+                Lines = order.Ticket.Lines.Where(l => l.Type != SoldProductType.MenuItem).Select(l => GetLineModel(l, order.Ticket.Lines)).ToArray(),
                 HasNotes = !string.IsNullOrEmpty(order.Notes),
                 Notes = order.Notes,
                 StatusMessage = STATUS_MESSAGES[order.DeliveryStatus],
-                ShowDeliveryTime = order.DeliveryStatus != DeliveryStatus.REJECTED && order.DeliveryStatus != DeliveryStatus.DELIVERED,
-                DeliveryNotificationLabel = order.Type == SalesOrderType.TAKEAWAY ? Localize.Text(Res.Doc.EMAIL_ORDER_TAKE_AWAY_DATE_LBL) : Localize.Text(Res.Doc.EMAIL_ORDER_DELIVERY_DATE_LBL),
+                ShowDeliveryTime = order.DeliveryStatus != DeliveryStatus.Rejected && order.DeliveryStatus != DeliveryStatus.Delivered,
+                DeliveryNotificationLabel = order.Type == SalesOrderType.TakeAway ? Localize.Text(Res.Doc.EMAIL_ORDER_TAKE_AWAY_DATE_LBL) : Localize.Text(Res.Doc.EMAIL_ORDER_DELIVERY_DATE_LBL),
                 DeliveryDateTime = order.DeliveryDate.HasValue ? order.DeliveryDate.Value.ToString("dd-MMM HH:mm") : "",
                 HasCashDiscount = order.Ticket.HasCashDiscount,
                 CashDiscount = order.Ticket.CashDiscount.ToString("C2"),
@@ -165,10 +165,10 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private String GetPaymentStatus(SalesOrder order)
         {
-            if (order.DeliveryStatus == DeliveryStatus.REJECTED && order.Payments.Any())
+            if (order.DeliveryStatus == DeliveryStatus.Rejected && order.Payments.Any())
                 return Localize.Text(Res.Doc.EMAIL_ORDER_REFUND_PAYMENTS_LBL);
 
-            if (order.DeliveryStatus == DeliveryStatus.REJECTED)
+            if (order.DeliveryStatus == DeliveryStatus.Rejected)
                 return String.Empty;
 
             return Localize.Text(order.PendingAmount == 0 ? Res.Doc.EMAIL_ORDER_IS_PAID_LBL : Res.Doc.EMAIL_ORDER_IS_NOT_PAID_LBL);
@@ -178,7 +178,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             return new LineTemplateModel
             {
-                Quantity = line.Type == SoldProductType.MENU_ITEM ? String.Empty : line.Quantity.ToString("#,###0.###"),
+                Quantity = line.Type == SoldProductType.MenuItem ? String.Empty : line.Quantity.ToString("#,###0.###"),
                 SaleFormatName = line.Product.SaleFormatName,
                 TotalAmount = GetTotalAmount(line, allLines),
                 Addins = GetLineAddinsModels(line),
@@ -197,7 +197,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             // Menu items return an empty amount, which keeps their price from appearing twice: it
             // is already counted in the owning menu line's total.
-            if (line.Type == SoldProductType.MENU_ITEM) //Los elementos de menu no tienen precio estos se ven en la propia linea del menu que pertence
+            if (line.Type == SoldProductType.MenuItem) //Los elementos de menu no tienen precio estos se ven en la propia linea del menu que pertence
                 return String.Empty;
 
             // A menu line's price includes every line whose Owner is this line, so the menu row
@@ -209,7 +209,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private LineTemplateModel[] GetLineMenuItemsModels(TicketLine ticketLine, IEnumerable<TicketLine> allLines)
         {
-            if (ticketLine.Type != SoldProductType.MENU)
+            if (ticketLine.Type != SoldProductType.MenuHeader)
                 return new LineTemplateModel[0];
 
             // Children are found by Owner.Id against the whole ticket, so the child order follows

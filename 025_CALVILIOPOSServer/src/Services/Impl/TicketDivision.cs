@@ -116,7 +116,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 		private void CompleteMenuGroupsIfNeeded(TicketLineDTO line, Func<TicketDTO> source, Func<TicketDTO> target)
 		{
-			if (line.Type != SoldProductType.Menu)
+			if (line.Type != SoldProductType.MenuHeader)
 				return;
 
 			MenuConfigurationDTO config = menuConfigurations.Single(x => x.MenuSaleFormatId == line.Product.SaleFormatId);
@@ -205,7 +205,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 		private void MoveMenuItemsIfNeeded(TicketDTO source, TicketLineDTO line, ClosingQuantityDTO newClosingQuantity)
 		{
-			if (line.Type != SoldProductType.Menu)
+			if (line.Type != SoldProductType.MenuHeader)
 				return;
 
 			decimal originalQuantity = original.Lines.Single(x => x.Id == line.Id).Quantity;
@@ -227,7 +227,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 		private string CheckTooManyItems(TicketDTO ticket, string ticketName)
 		{
-			foreach (TicketLineDTO menu in ticket.Lines.Where(x => x.Type == SoldProductType.Menu))
+			foreach (TicketLineDTO menu in ticket.Lines.Where(x => x.Type == SoldProductType.MenuHeader))
 			{
 				MenuGroupConfigurationDTO[] groups = menuConfigurations.Single(x => x.MenuSaleFormatId == menu.Product.SaleFormatId).MenuGroups;
 				foreach (MenuGroupConfigurationDTO group in groups)
@@ -245,7 +245,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 		private string CheckOrphanLines(TicketDTO ticket, string ticketName)
 		{
-			foreach (TicketLineDTO line in ticket.Lines.Where(x => x.Type == SoldProductType.Item))
+			foreach (TicketLineDTO line in ticket.Lines.Where(x => x.Type == SoldProductType.MenuItem))
 			{
 				// An item whose menu header is not in the same ticket is reported using the
 				// header's name from the original ticket.
@@ -388,7 +388,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 			decimal amountGross = charge.IgnoreTicketDiscounts ? ticketAmounts.GetGrossAmount(0, 0, 0, 0) : ticketTaxTable.GetGrossAmount(0, 0, 0, 0);
 
 			// Example: base 80.00 at 10 percent gives a service charge of 8.00.
-			return (charge.ApplyTo == TicketType.TotalNet ? amountNet : amountGross) * charge.ChargePercentage / 100;
+			return (charge.ApplyTo == TicketType.VatNotIncluded ? amountNet : amountGross) * charge.ChargePercentage / 100;
 		}
 
 		private TicketLineDTO CreateNewLine(TicketLineDTO originalLine, decimal newQuantity)

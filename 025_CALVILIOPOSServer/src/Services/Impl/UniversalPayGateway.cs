@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private string GetGatewayUrl(SmartMenuPaymentEnvironment environment)
         {
-            if (environment != SmartMenuPaymentEnvironment.Preproduction)
+            if (environment != SmartMenuPaymentEnvironment.Test)
                 return "https://tpvvirtual.universalpay.es";
             else
                 return "https://tpvvirtual-test.universalpay.es";
@@ -164,7 +164,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     PaymentDate = SystemTime.Now().ToString("yyyy-MM-dd HH:mm:ss"),
                     PaymentOperation = result.refundOperation,
                     Signature = result.signature,
-                    Type = UniversalPayTransactionType.Return,
+                    Type = UniversalPayTransactionType.Refund,
                     Params = new UniversalPayTransactionParamsData
                     {
                         AuthorizationCode = result.authorisactionCode,

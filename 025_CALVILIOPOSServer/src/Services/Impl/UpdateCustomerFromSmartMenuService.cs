@@ -129,7 +129,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         private CustomerDocumentIdType GetDocumentIdType(string countryCode, string id)
         {
             if (!countryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, System.StringComparison.InvariantCultureIgnoreCase))
-                return CustomerDocumentIdType.Foreign;
+                return CustomerDocumentIdType.Other;
 
             if (SpanishIdValidator.IsValidDNI(id))
                 return CustomerDocumentIdType.DNI;

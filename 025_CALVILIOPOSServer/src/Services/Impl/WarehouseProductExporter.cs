@@ -43,19 +43,19 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         public byte[] ExportForInventory(IEnumerable<ProductToExportDTO> products, ProductExportFormat format, bool showExpectedStock)
         {
-            return format == ProductExportFormat.Xlsx
+            return format == ProductExportFormat.Excel
                 ? WriteInventoryToExcel(products, showExpectedStock)
                 : WriteInventoryToCsv(products, showExpectedStock);
         }
         public byte[] ExportForPurchase(IEnumerable<ProductToExportDTO> products, ProductExportFormat format)
         {
-            return format == ProductExportFormat.Xlsx
+            return format == ProductExportFormat.Excel
                 ? WritePurchaseToExcel(products)
                 : WritePurchaseToCsv(products);
         }
         public byte[] ExportForStockChange(IEnumerable<ProductToExportDTO> products, ProductExportFormat format)
         {
-            return format == ProductExportFormat.Xlsx
+            return format == ProductExportFormat.Excel
                 ? WriteStockChangeToExcel(products)
                 : WriteStockChangeToCsv(products);
         }

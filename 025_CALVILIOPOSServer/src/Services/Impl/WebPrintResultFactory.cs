@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         private WebPrintResultDTO FromRdl(RdlPrintJob printJob, string fileName)
         {
             // Forces PDF output so the preview can be cast to PdfPrintPreview in RdlResult.
-            printJob.PrintPreviewType = RdlPrintPreviewType.OutputPdf;
+            printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
             var preview = printJob.GetPrintPreview();
 
             return RdlResult(fileName, preview);
@@ -71,7 +71,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             return new WebPrintResultDTO
             {
-                DocumentType = WebPrintResultType.Base64Pdf,
+                DocumentType = WebPrintResultType.Rdl,
                 Data = Convert.ToBase64String(preview.As<PdfPrintPreview>().Content),
                 Filename = Path.ChangeExtension(fileName, "pdf")
             };
@@ -100,7 +100,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             return new WebPrintResultDTO
             {
-                DocumentType = WebPrintResultType.Id,
+                DocumentType = WebPrintResultType.EscPos,
                 Data = id.ToString(),
                 Filename = Path.ChangeExtension(fileName, "escpos")
             };

@@ -109,7 +109,7 @@ public class WorkplaceValidator : IWorkplaceValidator
             notification.AddMessage("TicketBAISettings.Epigraph", Msg.MSG_TICKET_BAI_EPIGRAPH_CANNOT_BE_EMPTY.Text());
         }                
 
-        if (settings.TaxRegime == Common.Restaurant.TicketBAITaxRegime.RECC && settings.SurchargeCategory.Id == default)
+        if (settings.TaxRegime == Common.Restaurant.TicketBAITaxRegime.General && settings.SurchargeCategory.Id == default)
         {
             notification.AddMessage("TicketBAISettings.SurchargeCategory", Msg.MSG_TICKET_BAI_SURCHARGE_CATEGORY_CANNOT_BE_EMPTY.Text());
         }
@@ -117,7 +117,7 @@ public class WorkplaceValidator : IWorkplaceValidator
         // The additional-epigraph rules apply only to Bizkaia with the default certificate type.
         // The limit allows up to nine additional epigraphs, so ten entries fail, and all these
         // messages go to the same Epigraph field.
-        if (settings.FiscalRegion == Common.Restaurant.TicketBAIFiscalRegion.BIZKAIA && settings.CertType == default)
+        if (settings.FiscalRegion == Common.Restaurant.TicketBAIFiscalRegion.Vizcaya && settings.CertType == default)
         {
             if (settings.AdditionalEpigraphs.Any(x => object.Equals(x.Epigraph, settings.Epigraph)))
             {
@@ -217,12 +217,12 @@ public class WorkplaceValidator : IWorkplaceValidator
     /// </summary>
     public static void ValidateTipSettings(Notification notification, WorkplaceForEditionDTO data)
     {
-        if (data.TipSettingsMode == Common.Restaurant.TipSettingsMode.FIXED && data.FixedTipSettings.TipPercentage <= 0)
+        if (data.TipSettingsMode == Common.Restaurant.TipSettingsMode.Fixed && data.FixedTipSettings.TipPercentage <= 0)
         {
             notification.AddMessage("FixedTipSettings.TipPercentage", Msg.MSG_FIXED_TIP_RATE_MUST_BE_GREATER_THAN_ZERO.Text());
         }
 
-        if (data.TipSettingsMode == Common.Restaurant.TipSettingsMode.SUGGESTED
+        if (data.TipSettingsMode == Common.Restaurant.TipSettingsMode.Suggested
             && data.SuggestedTipSettings.Tip1Percentage <= 0
             && data.SuggestedTipSettings.Tip2Percentage <= 0
             && data.SuggestedTipSettings.Tip3Percentage <= 0
@@ -253,22 +253,22 @@ public class WorkplaceValidator : IWorkplaceValidator
 
         ValidateTipSettings(notification, data);
 
-        ValidateSerie(notification, "SelectedBasicInvoiceSerie", DocumentType.INVOICE_B, data.SelectedBasicInvoiceSerie);
-        ValidateSerie(notification, "SelectedStandardInvoiceSerie", DocumentType.INVOICE_F, data.SelectedStandardInvoiceSerie);
-        ValidateSerie(notification, "SelectedDeliveryNoteSerie", DocumentType.DELIVERY_NOTE, data.SelectedDeliveryNoteSerie);
-        ValidateSerie(notification, "SelectedSalesOrderSerie", DocumentType.SALES_ORDER, data.SelectedSalesOrderSerie);
-        ValidateSerie(notification, "SelectedBasicRefundSerie", DocumentType.REFUND_B, data.SelectedBasicRefundSerie);
-        ValidateSerie(notification, "SelectedStandardRefundSerie", DocumentType.REFUND_F, data.SelectedStandardRefundSerie);
+        ValidateSerie(notification, "SelectedBasicInvoiceSerie", DocumentType.BasicInvoice, data.SelectedBasicInvoiceSerie);
+        ValidateSerie(notification, "SelectedStandardInvoiceSerie", DocumentType.StandardInvoice, data.SelectedStandardInvoiceSerie);
+        ValidateSerie(notification, "SelectedDeliveryNoteSerie", DocumentType.DeliveryNote, data.SelectedDeliveryNoteSerie);
+        ValidateSerie(notification, "SelectedSalesOrderSerie", DocumentType.SalesOrder, data.SelectedSalesOrderSerie);
+        ValidateSerie(notification, "SelectedBasicRefundSerie", DocumentType.BasicRefund, data.SelectedBasicRefundSerie);
+        ValidateSerie(notification, "SelectedStandardRefundSerie", DocumentType.StandardRefund, data.SelectedStandardRefundSerie);
 
         // Web series are required only when documents can be created in the web back office.
         if (data.CanCreateDocumentsInWebAdmin)
         {
-            ValidateSerie(notification, "WebBasicInvoiceSerie", DocumentType.INVOICE_B, data.WebBasicInvoiceSerie);
-            ValidateSerie(notification, "WebStandardInvoiceSerie", DocumentType.INVOICE_F, data.WebStandardInvoiceSerie);
-            ValidateSerie(notification, "WebDeliveryNoteSerie", DocumentType.DELIVERY_NOTE, data.WebDeliveryNoteSerie);
-            ValidateSerie(notification, "WebBasicRefundSerie", DocumentType.REFUND_B, data.WebBasicRefundSerie);
-            ValidateSerie(notification, "WebStandardRefundSerie", DocumentType.REFUND_F, data.WebStandardRefundSerie);
-            ValidateSerie(notification, "WebSalesOrderSerie", DocumentType.SALES_ORDER, data.WebSalesOrderSerie);
+            ValidateSerie(notification, "WebBasicInvoiceSerie", DocumentType.BasicInvoice, data.WebBasicInvoiceSerie);
+            ValidateSerie(notification, "WebStandardInvoiceSerie", DocumentType.StandardInvoice, data.WebStandardInvoiceSerie);
+            ValidateSerie(notification, "WebDeliveryNoteSerie", DocumentType.DeliveryNote, data.WebDeliveryNoteSerie);
+            ValidateSerie(notification, "WebBasicRefundSerie", DocumentType.BasicRefund, data.WebBasicRefundSerie);
+            ValidateSerie(notification, "WebStandardRefundSerie", DocumentType.StandardRefund, data.WebStandardRefundSerie);
+            ValidateSerie(notification, "WebSalesOrderSerie", DocumentType.SalesOrder, data.WebSalesOrderSerie);
         }
 
         ValidatePosAndWebSeries(notification, data);

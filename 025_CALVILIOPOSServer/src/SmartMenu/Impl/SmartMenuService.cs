@@ -17,6 +17,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenuResources;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Server.SmartMenu.DTOs;
@@ -663,7 +664,7 @@ public class SmartMenuService : ISmartMenuService
         return priceLists
               .ToDictionary(x => x.Id, x => new MenuPriceSMDTO
                                             {
-                                                Price = GetPrice(x, saleFormat, SaleFormatRole.AsMain)
+                                                Price = GetPrice(x, saleFormat, SaleFormatRole.Main)
                                             });
     }
 
@@ -726,9 +727,9 @@ public class SmartMenuService : ISmartMenuService
         return priceLists
               .ToDictionary(x => x.Id, x => new SaleFormatPriceSMDTO
                                             {
-                                                AsMain = GetPrice(x, saleFormat, SaleFormatRole.AsMain),
-                                                AsAddin = GetPrice(x, saleFormat, SaleFormatRole.AsAddin),
-                                                AsMenuItem = GetPrice(x, saleFormat, SaleFormatRole.AsMenuItem)
+                                                AsMain = GetPrice(x, saleFormat, SaleFormatRole.Main),
+                                                AsAddin = GetPrice(x, saleFormat, SaleFormatRole.Addin),
+                                                AsMenuItem = GetPrice(x, saleFormat, SaleFormatRole.MenuItem)
                                             });
     }
 

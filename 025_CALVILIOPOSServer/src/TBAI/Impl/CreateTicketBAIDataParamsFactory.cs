@@ -13,6 +13,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 
@@ -63,7 +64,7 @@ public class CreateTicketBAIDataParamsFactory : ICreateTicketBAIDataParamsFactor
     private IDictionary<int, string> GetProductEpigraphs(TicketBAISettings settings)
     {
         // Only Gipuzkoa assigns activity codes to products. Other regions get an empty map.
-        if (settings.FiscalRegion != TicketBAIFiscalRegion.Gipuzkoa)
+        if (settings.FiscalRegion != TicketBAIFiscalRegion.Guipuzcoa)
         {
             return new Dictionary<int, string>();
         }
@@ -102,7 +103,7 @@ public class CreateTicketBAIDataParamsFactory : ICreateTicketBAIDataParamsFactor
     {
         // Outside the surcharge regime no product carries a surcharge, and SurchargeCategoryId is
         // not read.
-        if (settings.TaxRegime != TicketBAITaxRegime.UsageWithSurcharge)
+        if (settings.TaxRegime != TicketBAITaxRegime.Surcharge)
         {
             return Array.Empty<int>();
         }

@@ -23,14 +23,14 @@ namespace CALVILIO.POS.Server.TBAI.Impl
     {
       switch (region)
       {
-        case (TicketBAIFiscalRegion.Biscay):
-          return kernel.Resolve<ITicketBAIDataSubmitter>(Enum.GetName(typeof(TicketBAIFiscalRegion), TicketBAIFiscalRegion.Biscay));
+        case (TicketBAIFiscalRegion.Vizcaya):
+          return kernel.Resolve<ITicketBAIDataSubmitter>(Enum.GetName(typeof(TicketBAIFiscalRegion), TicketBAIFiscalRegion.Vizcaya));
 
         case (TicketBAIFiscalRegion.Alava):
           return kernel.Resolve<ITicketBAIDataSubmitter>(Enum.GetName(typeof(TicketBAIFiscalRegion), TicketBAIFiscalRegion.Alava));
 
-        case (TicketBAIFiscalRegion.Gipuzkoa):
-          return kernel.Resolve<ITicketBAIDataSubmitter>(Enum.GetName(typeof(TicketBAIFiscalRegion), TicketBAIFiscalRegion.Gipuzkoa));
+        case (TicketBAIFiscalRegion.Guipuzcoa):
+          return kernel.Resolve<ITicketBAIDataSubmitter>(Enum.GetName(typeof(TicketBAIFiscalRegion), TicketBAIFiscalRegion.Guipuzcoa));
 
         // Any region value outside the three cases, including an undefined cast value, fails here
         // instead of returning a submitter.

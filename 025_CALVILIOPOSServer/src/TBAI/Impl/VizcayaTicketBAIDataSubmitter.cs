@@ -95,7 +95,7 @@ namespace CALVILIO.POS.Server.TBAI.Impl
           inte = new { nif = invoice.TBAISettings.Cif, nrs = invoice.TBAISettings.FiscalName },
           drs = new
           {
-            mode = invoice.TBAISettings.CertType == TicketBAICertType.EnterpriseTaxpayer ? "140" : "240",
+            mode = invoice.TBAISettings.CertType == TicketBAICertType.LegalPerson ? "140" : "240",
             ejer = invoice.TicketBAIData.FiscalYear
           }
         }, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii }));
@@ -236,7 +236,7 @@ namespace CALVILIO.POS.Server.TBAI.Impl
       var lroe240Ns = "https://www.batuz.eus/fitxategiak/batuz/LROE/esquemas/LROE_PJ_240_1_1_FacturasEmitidas_ConSG_AltaPeticion_V1_0_2.xsd";
 
       var cabecera = new XElement("Cabecera",
-        new XElement("Modelo", invoice.TBAISettings.CertType == TicketBAICertType.EnterpriseTaxpayer ? "140" : "240"),
+        new XElement("Modelo", invoice.TBAISettings.CertType == TicketBAICertType.LegalPerson ? "140" : "240"),
         new XElement("Capitulo", "1"),
         new XElement("Subcapitulo", "1.1"),
         new XElement("Operacion", "A00"),
@@ -257,7 +257,7 @@ namespace CALVILIO.POS.Server.TBAI.Impl
       XElement emitidas;
       // Enterprise taxpayers file model 140 under Ingresos with income detail; everyone else files
       // model 240 with only the invoice.
-      if (invoice.TBAISettings.CertType != TicketBAICertType.EnterpriseTaxpayer)
+      if (invoice.TBAISettings.CertType != TicketBAICertType.LegalPerson)
       {
         emitidas = new XElement("FacturasEmitidas", new XElement("FacturaEmitida", ticketBaiEntity));
       }
@@ -275,7 +275,7 @@ namespace CALVILIO.POS.Server.TBAI.Impl
 
       // Root name and namespace must match the model, since validation picks the schema by
       // namespace.
-      var lroe = invoice.TBAISettings.CertType == TicketBAICertType.EnterpriseTaxpayer ?
+      var lroe = invoice.TBAISettings.CertType == TicketBAICertType.LegalPerson ?
         new XElement("{" + lroe140Ns + "}LROEPF140IngresosConFacturaConSGAltaPeticion", new XAttribute("xmlns", lroe140Ns), cabecera, detalle) :
         new XElement("{" + lroe240Ns + "}LROEPJ240FacturasEmitidasConSGAltaPeticion", new XAttribute("xmlns", lroe240Ns), cabecera, detalle);
 
@@ -332,7 +332,7 @@ namespace CALVILIO.POS.Server.TBAI.Impl
                     {
                       switch (epigraphRegime)
                       {
-                        case TicketBAITaxRegime.SimplifiedRegime:
+                        case TicketBAITaxRegime.Simplified:
                           return l.GrossAmount;
                         case TicketBAITaxRegime.MixedSimplifiedInOtherEpigraphs:
                           {
@@ -367,12 +367,12 @@ namespace CALVILIO.POS.Server.TBAI.Impl
     {
       var regime = invoice.Pos.Workplace.TicketBAISettings.TaxRegime;
 
-      if (regime == TicketBAITaxRegime.SimplifiedRegime || regime == TicketBAITaxRegime.MixedSimplifiedInOtherEpigraphs)
+      if (regime == TicketBAITaxRegime.Simplified || regime == TicketBAITaxRegime.MixedSimplifiedInOtherEpigraphs)
         return regime;
 
       bool CalculateHasExtraCharge(TicketBAIDataFactory.LineDetails line) => tbaiParams.SaleFormatHasSurcharge(line.ProductId);
 
-      return lines.Any(CalculateHasExtraCharge) ? TicketBAITaxRegime.MixedSpecializedSimplifiedInOtherEpigraphs : TicketBAITaxRegime.SimplifiedRegime;
+      return lines.Any(CalculateHasExtraCharge) ? TicketBAITaxRegime.MixedSpecializedSimplifiedInOtherEpigraphs : TicketBAITaxRegime.Simplified;
     }
 
     /// <summary>

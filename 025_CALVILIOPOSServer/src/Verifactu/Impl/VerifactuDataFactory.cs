@@ -12,6 +12,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -105,7 +106,7 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
         private bool MustCheckAndGenerateCustomer(Invoice invoice)
         {
             return invoice.Customer != null && invoice.Customer.Id != 0
-                && (invoice.Type == DocumentType.Invoice || invoice.Type == DocumentType.RectificationInvoice);
+                && (invoice.Type == DocumentType.StandardInvoice || invoice.Type == DocumentType.StandardRefund);
         }
 
         private VerifactuData GenerateVerifactuData(Invoice invoice)
@@ -162,10 +163,10 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
             // 3: Item03 - IPSI
             // 4: Item05 - Otros
 
-            if (vatType == VatType.NotApply) return ImpuestoType.Item01;
-            if (vatType == VatType.Standard) return ImpuestoType.Item02;
-            if (vatType == VatType.Tax) return ImpuestoType.Item03;
-            if (vatType == VatType.Other) return ImpuestoType.Item05;
+            if (vatType == VatType.Others) return ImpuestoType.Item01;
+            if (vatType == VatType.IVA) return ImpuestoType.Item02;
+            if (vatType == VatType.IVA) return ImpuestoType.Item03;
+            if (vatType == VatType.Others) return ImpuestoType.Item05;
 
             throw new DomainException(Localize.Text(Res.Msg.MSG_VERIFACTU_UNKNOWN_TAX_TYPE));
         }
@@ -195,8 +196,8 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
                         Impuesto = ToImpuestoType(taxType),
                         ImpuestoSpecified = true,
                         Item = CalificacionOperacionType.S1,
-                        ClaveRegimen = invoice.Customer != null && invoice.Customer.ApplySurcharge && taxType == VatType.NotApply ? IdOperacionesTrascendenciaTributariaType.Item18 : IdOperacionesTrascendenciaTributariaType.Item01,
-                        ClaveRegimenSpecified = taxType == VatType.NotApply || taxType == VatType.Tax,
+                        ClaveRegimen = invoice.Customer != null && invoice.Customer.ApplySurcharge && taxType == VatType.Others ? IdOperacionesTrascendenciaTributariaType.Item18 : IdOperacionesTrascendenciaTributariaType.Item01,
+                        ClaveRegimenSpecified = taxType == VatType.Others || taxType == VatType.IVA,
                         TipoImpositivo = Math.Round(tax.VatRate * 100, 2).ToString(CultureInfo.InvariantCulture),
                         BaseImponibleOimporteNoSujeto = tax.Gross.ToString(CultureInfo.InvariantCulture),
                         CuotaRepercutida = tax.Tax.ToString(CultureInfo.InvariantCulture),

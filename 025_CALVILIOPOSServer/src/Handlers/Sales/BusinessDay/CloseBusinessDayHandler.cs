@@ -131,14 +131,14 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
                         if (closeOut.HasIncident)
                         {
                             auditory.Register(
-                                Audit.Event(AuditEventType.BUSINESS_DAY_WITH_INCIDENT_CLOSED, message)
+                                Audit.Event(AuditEventType.POS_CloseDayWithIncident, message)
                                         .Text(Res.Msg.MSG_BUSINESS_DAY_WITH_INCIDENT_CLOSED, Audit.String(closeOut.Pos), closeOut.BusinessDay, closeOut.CashActualEndAmount)
                                         .Details(Audit.Details(closeOut)));
                         }
                         else
                         {
                             auditory.Register(
-                                   Audit.Event(AuditEventType.BUSINESS_DAY_CLOSED, message)
+                                   Audit.Event(AuditEventType.POS_CloseDay, message)
                                            .Text(Res.Msg.MSG_BUSINESS_DAY_CLOSED, Audit.String(closeOut.Pos), closeOut.BusinessDay, closeOut.CashActualEndAmount)
                                            .Details(Audit.Details(closeOut)));
                         }
@@ -152,7 +152,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
         private void AuditSystemClosedEvent(SystemDayClosedEvent @event, AbstractMessage message)
         {
             auditory.Register(
-                Audit.Event(AuditEventType.SYSTEM_DAY_CLOSED, message)
+                Audit.Event(AuditEventType.System_CloseDay, message)
                      .Text(Res.Msg.MSG_SYSTEM_DAY_CLOSED, @event.CloseOut.Number, @event.CloseOut.BusinessDay)
                      .Details(@event.CloseOut.Preview));
         }

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
 
             // Only the internal serie origin is looked up; the meaning of the false flag is not
             // defined here.
-            Serie serie = pos.GetSerieProvider(SerieOrigin.INTERNAL).GetSerie(request.DocumentType, false);
+            Serie serie = pos.GetSerieProvider(SerieOrigin.WebAdmin).GetSerie(request.DocumentType, false);
 
             System.DateTime maxBusinessDay = serieRepository.GetMaxExistingBusinessDay(serie.Name);
 

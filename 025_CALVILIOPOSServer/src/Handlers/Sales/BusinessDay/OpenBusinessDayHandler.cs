@@ -75,7 +75,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
                     message.InitialAmount);
 
                 auditory.Register(
-                    Audit.Event(AuditEventType.BUSINESS_DAY_OPENED, message)
+                    Audit.Event(AuditEventType.POS_OpenDay, message)
                         .Text(Res.Msg.MSG_BUSINESS_DAY_OPENED, Audit.String(pos), message.BusinessDay, message.InitialAmount));
 
                 tx.Commit();
@@ -111,12 +111,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
         /// </summary>
         private void ValidateSystemDayOpened(SystemDayOpenedEvent @event, AbstractMessage message)
         {
-            if (licenseContainer.LicenseType == LicenseType.DEMO && @event.CloseOut.Number > MAX_SYSTEM_CLOSEOUTS_IN_DEMO)
+            if (licenseContainer.LicenseType == LicenseType.Demo && @event.CloseOut.Number > MAX_SYSTEM_CLOSEOUTS_IN_DEMO)
             {
-                throw new LicenseException(Res.Msg.MSG_CANNOT_OPEN_DAY_ON_DEMO_EXPIRED.Localize(), LicenseErrorType.OPERATION_NOT_ALLOWED_ON_LICENSE_TYPE);
+                throw new LicenseException(Res.Msg.MSG_CANNOT_OPEN_DAY_ON_DEMO_EXPIRED.Localize(), LicenseErrorType.AbortOperation);
             }
             auditory.Register(
-                  Audit.Event(AuditEventType.SYSTEM_DAY_OPENED, message)
+                  Audit.Event(AuditEventType.System_OpenDay, message)
                       .Text(Res.Msg.MSG_SYSTEM_OPEN_DATE, @event.CloseOut.Number, @event.CloseOut.BusinessDay));
         }
     }

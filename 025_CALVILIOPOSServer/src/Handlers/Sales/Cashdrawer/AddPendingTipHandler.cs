@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
         private void AuditAddTip(AddPendingTipRequest request)
         {
             var trace = Services.Audit
-                .Event(AuditEventType.PosPendingTipAdded, request)
+                .Event(AuditEventType.Pos_AddPendingTip, request)
                 .Text(Msg.MSG_POS_PENDING_TIP_ADDED, request.TipToAdd);
 
             auditory.Register(trace);

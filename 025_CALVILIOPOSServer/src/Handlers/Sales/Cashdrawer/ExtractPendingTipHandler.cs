@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
         private void AuditPendingTipExtraction(ExtractPendingTipRequest request)
         {
             var trace = Services.Audit
-                .Event(AuditEventType.PosPendingTipExtracted, request)
+                .Event(AuditEventType.Pos_ExtractPendingTip, request)
                 .Text(Msg.MSG_POS_PENDING_TIP_EXTRACTED, request.TipToExtract);
 
             auditory.Register(trace);

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
             this.cashdrawer.Open(pos.CashdrawerPrinter);
 
             // Auditing comes after the open call, so a failing open leaves no audit entry.
-            auditory.Register(Audit.Event(AuditEventType.CASH_DRAWER_OPENED, request)
+            auditory.Register(Audit.Event(AuditEventType.POS_OpenCashdrawer, request)
                                     .Text(Res.Msg.MSG_CASH_DRAWER_OPENED, Audit.String(pos)));
 
             return new OpenCashdrawerResponse();

@@ -139,7 +139,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
 
         private void AuditCashTransactionPrinted(RegisterCashTransactionRequest message, CashTransaction transaction)
         {
-            auditory.Register(Audit.Event(AuditEventType.CASH_TRANSACTION_PRINTED, message)
+            auditory.Register(Audit.Event(AuditEventType.POS_PrintCashTransaction, message)
                                 .On(message.Date ?? util.Now())
                                 .Text(Res.Msg.MSG_CASH_TRANSACTION_PRINTED, Audit.String(transaction))
                                 .Details(printingService.GetCashTransactionPrintPreview(transaction)));
@@ -150,13 +150,13 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
             // Negative amounts are outputs; zero and positive amounts are audited as inputs.
             if (transaction.Amount < 0)
             {
-                auditory.Register(Audit.Event(AuditEventType.OUTPUT_CASH_OPERATION_REGISTERED, message)
+                auditory.Register(Audit.Event(AuditEventType.POS_RegisterOutputCashTransaction, message)
                                       .On(message.Date ?? util.Now())
                                       .Text(Res.Msg.MSG_OUTPUT_TRANSACTION_REGISTERED, Audit.String(pos), Audit.String(transaction)));
                 return;
             }
 
-            auditory.Register(Audit.Event(AuditEventType.INPUT_CASH_OPERATION_REGISTERED, message)
+            auditory.Register(Audit.Event(AuditEventType.POS_RegisterInputCashTransaction, message)
                                 .On(message.Date ?? util.Now())
                                 .Text(Res.Msg.MSG_INPUT_TRANSACTION_REGISTERED, Audit.String(pos), Audit.String(transaction)));
         }

@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue {
         EscPosNumberOfColumns = 48,
         EscPosPreview = printPreviewString,
         RdlBase64Images = Array.Empty<String>(),
-        TemplateType = PrintTemplateType.ESCPOS
+        TemplateType = PrintTemplateType.EscPos
       };
     }
   }

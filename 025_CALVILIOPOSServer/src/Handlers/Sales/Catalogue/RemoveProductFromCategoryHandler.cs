@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue
             // AUDITORÍA
             //
 
-            auditory.Register(Audit.Event(AuditEventType.RemoveProductToCategoryRequestProcessed, request).Text(Res.Msg.MSG_REMOVED_PRODUCT_FROM_CATEGORY, Audit.String(product), Audit.String(category)));
+            auditory.Register(Audit.Event(AuditEventType.Menu_RemoveProductFromCategory, request).Text(Res.Msg.MSG_REMOVED_PRODUCT_FROM_CATEGORY, Audit.String(product), Audit.String(category)));
 
             return new RemoveProductFromCategoryResponse();
         }

@@ -99,7 +99,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             // Priced at the Normal sale format of the given price list, with no lot, size or
             // colour.
             return SoldProduct.Standard(saleCenter.GuestFee.Id, saleCenter.GuestFee.Name, saleCenter.GuestFee.Ratio, saleCenter.GuestFee.Product.Name,
-                priceList.GetPrice(saleCenter.GuestFee.Id, SaleFormatRole.Normal), saleCenter.GuestFee.Product.Vat.Id, saleCenter.GuestFee.Product.Vat.VatRate,
+                priceList.GetPrice(saleCenter.GuestFee.Id, SaleFormatRole.Main), saleCenter.GuestFee.Product.Vat.Id, saleCenter.GuestFee.Product.Vat.VatRate,
                 saleCenter.GuestFee.Product.Vat.SurchargeRate, saleCenter.GuestFee.Product.PreparationOptions, priceList.Id, saleCenter.GuestFee.Product.PrintMode, SoldLot.Null,
                 Size.Null, Color.Null
             );

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 			// Deleted is called after the repository delete; both run inside the same
 			// auto-committed unit.
 			appointment.Deleted();
-			auditory.Register(Audit.Event(AuditEventType.APPOINTMENT_DELETED, request)
+			auditory.Register(Audit.Event(AuditEventType.Appointment_Delete, request)
 				.Text(Res.Msg.MSG_APPOINTMENT_DELETED, appointment.Date, Audit.String(appointment.Customer)));
 			return new DeleteAppointmentResponse();
 		}

@@ -50,9 +50,9 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 		/// </summary>
 		private static bool IsValidReward(RewardDTO reward, IEnumerable<NamedDiscount> discounts, IEnumerable<Offer> offers)
 		{
-			return (reward.Type == RewardType.NAMED_DISCOUNT)
+			return (reward.Type == RewardType.NamedDiscount)
 				? LoyaltyService.GetValidNamedDiscountByCode(reward.Code, discounts).HasValue
-				: (reward.Type != RewardType.OFFER || LoyaltyService.GetValidOfferByCode(reward.Code, offers).HasValue);
+				: (reward.Type != RewardType.Offer || LoyaltyService.GetValidOfferByCode(reward.Code, offers).HasValue);
 		}
 	}
 }

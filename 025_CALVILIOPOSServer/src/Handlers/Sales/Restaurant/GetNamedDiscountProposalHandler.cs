@@ -35,9 +35,9 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 				var namedBD = namedDiscountRepository.FindById(message.DiscountId);
 				// Any type other than TICKET needs a line id, since the line branch reads
 				// LineId.Value.
-				Check.Ensure(namedBD.Type == NamedDiscountType.TICKET || message.LineId.HasValue, "Si el descuento es en línea deber pasarse lineId");
+				Check.Ensure(namedBD.Type == NamedDiscountType.Ticket || message.LineId.HasValue, "Si el descuento es en línea deber pasarse lineId");
 				var ticket = ticketRepository.GetForReadOnly(message.TicketId);
-				if (namedBD.Type == NamedDiscountType.TICKET)
+				if (namedBD.Type == NamedDiscountType.Ticket)
 				{
 					// Applying the discount to the loaded ticket is what computes the amounts read
 					// back below.
@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 						{
 							DiscountName = namedBD.Name,
 							DiscountDescription = Localize.Text(Res.Msg.MSG_NAMED_TICKET_DISCOUNT),
-							CashDiscount = namedBD.Mode == DiscountMode.CASH ? ticket.CashDiscount : ticket.DiscountPercentageInCash
+							CashDiscount = namedBD.Mode == DiscountMode.Cash ? ticket.CashDiscount : ticket.DiscountPercentageInCash
 						}
 					};
 				}
@@ -57,13 +57,13 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 					var ticketLine = ticket.GetLineById(message.LineId.Value);
 					// Only LINE discounts are applied to the line; any other non-ticket type
 					// reports the line's current amounts untouched.
-					if (namedBD.Type == NamedDiscountType.LINE)
+					if (namedBD.Type == NamedDiscountType.Line)
 						ticket.SetNamedDiscount(ticketLine, namedBD, message.Sender.UserId.Value);
 					var dto = new NamedDiscountProposalDTO
 					{
 						DiscountName = namedBD.Name,
 						DiscountDescription = FormatLine(ticketLine),
-						CashDiscount = namedBD.Mode == DiscountMode.CASH ? ticketLine.CashDiscount : ticketLine.DiscountPercentageInCash
+						CashDiscount = namedBD.Mode == DiscountMode.Cash ? ticketLine.CashDiscount : ticketLine.DiscountPercentageInCash
 					};
 					// Rolled back so the preview leaves the line unchanged.
 					tx.Rollback();

@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
         {
             return new HasAlreadyBeenRefundedResponse
             {
-                HasBeenRefunded = invoiceRepository.FindRefundsOf(request.InvoiceId).Any(x => x.RefundSource != RefundSource.ProductReturn)
+                HasBeenRefunded = invoiceRepository.FindRefundsOf(request.InvoiceId).Any(x => x.RefundSource != RefundSource.InvoiceLines)
             };
         }
     }

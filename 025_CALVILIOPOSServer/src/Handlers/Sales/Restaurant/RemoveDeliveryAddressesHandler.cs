@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 
             // The audit event is registered whether or not anything was removed.
             auditory.Register(
-                Audit.Event(AuditEventType.DeliveryAddressRemoved, request)
+                Audit.Event(AuditEventType.DeliveryAddress_Remove, request)
                     .Text(Res.Msg.MSG_DELIVERY_ADDRESS_REMOVED,  Audit.String(address)).Details(Audit.Details(customer)));
 
 

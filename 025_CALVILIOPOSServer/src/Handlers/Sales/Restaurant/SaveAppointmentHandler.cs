@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             appointment.Changed();
 
             auditory.Register(
-                Audit.Event(AuditEventType.AppointmentSave, request)
+                Audit.Event(AuditEventType.Appointment_Save, request)
                     .Text(Res.Msg.MSG_APPOINTMENT_SAVED, Audit.String(appointment.Customer), appointment.Date)
                     .Details(Audit.Details(appointment)));
 
@@ -90,7 +90,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
                 app.Cancel(user, pos);
             }
 
-            if (dto.Status == AppointmentStatus.Open)
+            if (dto.Status == AppointmentStatus.Pending)
             {
                 app.Reopen();
             }

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 
             // The audit records the next number to be issued, one above the stored last number;
             // setting 41 logs a reset to 42.
-            audit.Register(Audit.Event(AuditEventType.PreparationCounterLastNumberChange, request).Text(Res.Msg.MSG_PREPARATION_COUNTER_RESET, request.LastNumber + 1));
+            audit.Register(Audit.Event(AuditEventType.PreparationCounter_Reset, request).Text(Res.Msg.MSG_PREPARATION_COUNTER_RESET, request.LastNumber + 1));
 
             return new SetPreparationCounterLastNumberResponse();
         }

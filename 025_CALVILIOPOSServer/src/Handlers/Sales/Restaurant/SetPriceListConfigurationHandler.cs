@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant {
         });
         // The audit event is registered before the commit and so belongs to the same transaction
         // as the price list changes.
-        auditory.Register(Audit.Event(AuditEventType.ACTIVATE_PRICE_LISTS, message).Text(Res.Msg.MSG_ACTIVATE_PRICE_LISTS).Details(Audit.Details(message.Configuration)));
+        auditory.Register(Audit.Event(AuditEventType.PriceList_SetPriceListConfiguration, message).Text(Res.Msg.MSG_ACTIVATE_PRICE_LISTS).Details(Audit.Details(message.Configuration)));
         trans.Commit();
         return new SetPriceListConfigurationResponse();
       }

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant {
         else
           availabilityService.RemoveLimit(q.Id);
       });
-      auditory.Register(Audit.Event(AuditEventType.UPDATE_AVAILABLE_PRODUCTS, request).Text(Res.Msg.MSG_PRODUCT_AVAILABILITY_UPDATED).Details(Audit.Details(productsToLog)));
+      auditory.Register(Audit.Event(AuditEventType.ProductAvailability_Update, request).Text(Res.Msg.MSG_PRODUCT_AVAILABILITY_UPDATED).Details(Audit.Details(productsToLog)));
       return new SetProductAvailableQuantitiesResponse();
     }
   }

@@ -116,7 +116,7 @@ public class CreateOrderFromSmartMenuHandler : AutoCommitMessageHandler<CreateOr
     {
         SmartMenuOrderType.TakeAway => SalesOrderType.TakeAway,
         SmartMenuOrderType.Delivery => SalesOrderType.Delivery,
-        SmartMenuOrderType.DineIn => SalesOrderType.DineIn,
+        SmartMenuOrderType.Table => SalesOrderType.Table,
         _ => throw new ArgumentException("No se puede convertir el tipo de pedido de SmartMenu a un tipo de pedido de Ágora")
     };
 }

@@ -12,6 +12,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.Stack.Persistence;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.SmartMenu;
 
@@ -71,7 +72,7 @@ public class GenerateSmartMenuDocumentPdfHandler : AbstractMessageHandler<Genera
     private PdfPrintPreview GetInvoicePdf(RdlTemplate template, Invoice invoice)
     {
         PrintJobBatch printJob = batchFactory.Create("PDF", template, invoice);
-        printJob.PrintPreviewType = RdlPrintPreviewType.Image;
+        printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
         // Only the first preview page is returned, cast to a PDF preview.
         return (PdfPrintPreview)printJob.GetPrintPreview()[0];
     }
@@ -79,7 +80,7 @@ public class GenerateSmartMenuDocumentPdfHandler : AbstractMessageHandler<Genera
     private PdfPrintPreview GetTicketPdf(RdlTemplate template, Ticket ticket)
     {
         PrintJobBatch printJob = batchFactory.Create("PDF", template, ticket, false);
-        printJob.PrintPreviewType = RdlPrintPreviewType.Image;
+        printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
         return (PdfPrintPreview)printJob.GetPrintPreview()[0];
     }
 }

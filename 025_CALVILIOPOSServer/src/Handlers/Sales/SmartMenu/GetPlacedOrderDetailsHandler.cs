@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.SmartMenu
 
             // The type is checked only after both lookups have run, so a wrong order type still
             // costs the reads before it fails.
-            Check.Ensure(order.Type.IsIn(SalesOrderType.PlaceOrderDelivery, SalesOrderType.PlaceOrderTakeAway), "Sólo se puede obtener detalles de pedidos de tipo delivery o takeaway");
+            Check.Ensure(order.Type.IsIn(SalesOrderType.Delivery, SalesOrderType.TakeAway), "Sólo se puede obtener detalles de pedidos de tipo delivery o takeaway");
             return new GetPlacedOrderDetailsResponse
                    {
                        Type = order.Type,

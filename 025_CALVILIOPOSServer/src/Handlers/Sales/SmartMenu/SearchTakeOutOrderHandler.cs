@@ -83,7 +83,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.SmartMenu
             orderDTO.Number = salesOrder.SerialNumber.Number;
             orderDTO.Location = salesOrder.Location.SaleLocationName;
             // True once any non-cancelled line has left Pending status.
-            orderDTO.HasOrderedOrRequestedLines = salesOrder.Ticket.Lines.Any(l => l.Status != TicketLineStatus.Pending && !l.IsCancelled);
+            orderDTO.HasOrderedOrRequestedLines = salesOrder.Ticket.Lines.Any(l => l.Status != TicketLineStatus.New && !l.IsCancelled);
             // Serie and number zero-padded to six digits. Example: serie "A", number 42 gives
             // "A-000042".
             orderDTO.SerialNumber = string.Format("{0}-{1:D6}", salesOrder.SerialNumber.SerieName, salesOrder.SerialNumber.Number);

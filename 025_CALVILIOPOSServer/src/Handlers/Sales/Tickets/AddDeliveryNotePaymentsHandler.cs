@@ -54,11 +54,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Zero counts as an addition, so a zero prepayment is logged as a payment added.
             if (request.PrepayAmount >= 0)
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNoteAddPayment, request, note.Ticket.GlobalId).Text(Res.Msg.MSG_DELIVERY_NOTE_PAYMENT_ADDED, Audit.String(note.SerialNumber), request.PrepayAmount).Details(Audit.Details(note)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_AddPayment, request, note.Ticket.GlobalId).Text(Res.Msg.MSG_DELIVERY_NOTE_PAYMENT_ADDED, Audit.String(note.SerialNumber), request.PrepayAmount).Details(Audit.Details(note)));
             }
             else
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNoteRemovePayment, request, note.Ticket.GlobalId).Text(Res.Msg.MSG_DELIVERY_NOTE_PAYMENT_REMOVED, Audit.String(note.SerialNumber), request.PrepayAmount).Details(Audit.Details(note)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_RefundPayment, request, note.Ticket.GlobalId).Text(Res.Msg.MSG_DELIVERY_NOTE_PAYMENT_REMOVED, Audit.String(note.SerialNumber), request.PrepayAmount).Details(Audit.Details(note)));
             }
 
             return new AddDeliveryNotePaymentsResponse

@@ -51,11 +51,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // received.
             if (request.PrepayAmount >= 0)
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.OrderAddPayment, request, order.Ticket.GlobalId).Text(Res.Msg.MSG_SALES_ORDER_PAYMENT_ADDED, order.SerialNumber, request.PrepayAmount).Details(Audit.Details(order)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SalesOrder_AddPayment, request, order.Ticket.GlobalId).Text(Res.Msg.MSG_SALES_ORDER_PAYMENT_ADDED, order.SerialNumber, request.PrepayAmount).Details(Audit.Details(order)));
             }
             else
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.OrderRemovePayment, request, order.Ticket.GlobalId).Text(Res.Msg.MSG_SALES_ORDER_PAYMENT_REMOVED, order.SerialNumber, request.PrepayAmount).Details(Audit.Details(order)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SalesOrder_RefundPayment, request, order.Ticket.GlobalId).Text(Res.Msg.MSG_SALES_ORDER_PAYMENT_REMOVED, order.SerialNumber, request.PrepayAmount).Details(Audit.Details(order)));
             }
 
             return new AddSalesOrderPaymentsResponse

@@ -103,9 +103,9 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // A non-zero SaleFormatId marks a menu item line. A negative quantity overrides either
             // choice and is audited as a line modification.
-            Bus.Security.DTOs.AuditEventType type = product.SaleFormatId != 0 ? Bus.Security.DTOs.AuditEventType.LineAddedInMenuItem : Bus.Security.DTOs.AuditEventType.LineAddedInProduct;
+            Bus.Security.DTOs.AuditEventType type = product.SaleFormatId != 0 ? Bus.Security.DTOs.AuditEventType.Ticket_AddLine : Bus.Security.DTOs.AuditEventType.Ticket_AddLine;
             if (message.Quantity < 0)
-                type = Bus.Security.DTOs.AuditEventType.LineModifiedInTicket;
+                type = Bus.Security.DTOs.AuditEventType.Ticket_SetLineQuantity;
 
             AuditLineAdded(message, type, ticket);
 
@@ -129,7 +129,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // whitespace-only notes are audited too.
             if (message.PreparationNotes != string.Empty)
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TicketLineNote, message, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_ADDED, Audit.String(ticket), message.PreparationNotes, Audit.String(line, false)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_AddNote, message, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_ADDED, Audit.String(ticket), message.PreparationNotes, Audit.String(line, false)));
             }
         }
 

@@ -31,11 +31,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             ticket.AddNote(line, request.Note);
             if (string.IsNullOrEmpty(request.Note))
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TicketLineNote, request, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_DELETED, Audit.String(ticket), Audit.String(line, false)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_AddNote, request, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_DELETED, Audit.String(ticket), Audit.String(line, false)));
             }
             else
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TicketLineNote, request, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_ADDED, Audit.String(ticket), request.Note, Audit.String(line, false)));
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_AddNote, request, ticket.GlobalId).Text(Res.Msg.MSG_TICKET_LINE_NOTE_ADDED, Audit.String(ticket), request.Note, Audit.String(line, false)));
             }
 
             return new AddTicketLineNoteResponse();

@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 this.onlineReservationRepository.FindByTicketId(closingTicket.Id).Apply(r => r.ChangeTicket(ticket: originalTicket));
                 // Audited against the original ticket's id, with the closing ticket's lines as
                 // details. This runs before the delete, while those lines are still loaded.
-                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TICKET_CANCEL_PARTIAL_TICKET_CLOSING, message, originalTicket.GlobalId).Text(Msg.MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING, Audit.String(originalTicket))
+                this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_CancelPartialClosing, message, originalTicket.GlobalId).Text(Msg.MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING, Audit.String(originalTicket))
                     .Details(Localize.Text(Msg.MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING_DETAILS, Audit.Details(closingTicket.Lines))));
                 // Marks the ticket as deleted in the domain before the repository removes it.
                 closingTicket.Deleted();

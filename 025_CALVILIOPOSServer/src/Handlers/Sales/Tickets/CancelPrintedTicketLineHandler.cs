@@ -57,7 +57,7 @@ public class CancelPrintedTicketLineHandler : AutoCommitMessageHandler<CancelPri
     /// </summary>
     private void AuditTicketCancelledLines(CancelPrintedTicketLineRequest message, Ticket ticket, TicketLine line, TicketLinesCancelledEvent @event)
     {
-        this.auditory.Register(Audit.Event(AuditEventType.TICKET_CANCEL_PRINTED_LINE, message, documentId: ticket.GlobalId)
+        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelPrintedLine, message, documentId: ticket.GlobalId)
             .Text(Msg.MSG_CANCELLED_PRINTED_LINE, Audit.String(ticket), Audit.String(line), line.TotalAmount)
             .Details(Audit.Details(@event)));
     }

@@ -57,7 +57,7 @@ public class CancelTicketLineHandler : AutoCommitMessageHandler<CancelTicketLine
     /// </summary>
     private void AuditTicketCancelledLine(CancelTicketLineRequest message, Ticket ticket, TicketLine line, TicketLinesCancelledEvent @event)
     {
-        this.auditory.Register(Audit.Event(AuditEventType.TICKET_CANCEL_DOCUMENT_LINE, message, documentId: ticket.GlobalId)
+        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelLine, message, documentId: ticket.GlobalId)
             .Text(Msg.MSG_CANCELLED_LINE, Audit.String(ticket), Audit.String(line), line.TotalAmount)
             .Details(Audit.Details(@event)));
     }

@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Registered after the change, so the audit text and details describe the new
             // customer, not the previous one.
             this.auditory.Register(
-                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeDeliveryNoteCustomer, request, note.Ticket.GlobalId)
+                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_ChangeCustomer, request, note.Ticket.GlobalId)
                     .Text(Res.Msg.MSG_DELIVERY_NOTE_CUSTOMER_CHANGED, note.String(), note.Customer.String())
                     .Details(note.Customer.Details())
             );

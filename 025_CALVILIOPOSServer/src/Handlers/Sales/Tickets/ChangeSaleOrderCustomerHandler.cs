@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Registered after the change, so the audit text and details describe the new customer
             // rather than the previous one.
             this.auditory.Register(
-                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeSaleOrderCustomer, request, order.Ticket.GlobalId)
+                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.SaleOrder_ChangeCustomer, request, order.Ticket.GlobalId)
                     .Text(Res.Msg.MSG_SALE_ORDER_CUSTOMER_CHANGED, order.String(), order.Customer.String())
                     .Details(order.Customer.Details())
             );

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             salesOrder.ChangeDeliveryPerson(deliveryman);
 
             // The audit text names the order by its serial number and the user by name.
-            audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeSalesOrderDeliveryPerson, request, salesOrder.Ticket.GlobalId)
+            audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.SalesOrder_ChangeDeliveryUser, request, salesOrder.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_CHANGE_SALES_ORDER_SET_DELIVERY_ORDER,
                     salesOrder.SerialNumber,
                     deliveryman.Name)

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             ticket.ChangeAddins(existing, request.Addins.Select(soldProductMapper.Map).ToArray());
 
             // Read after the change, so the audit lists the line's add-ins as they now are.
-            this.audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.AddinsChanged, request, ticket.GlobalId)
+            this.audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_ChangeAddins, request, ticket.GlobalId)
                 .Text(Res.Msg.MSG_ADDINS_CHANGED,
                     ticket.String(),
                     existing.Product.SaleFormatName,

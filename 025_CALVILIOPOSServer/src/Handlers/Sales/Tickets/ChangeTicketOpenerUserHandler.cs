@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             ticket.ChangeOpenerUser(user);
 
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TicketOpenerUserChanged, request, ticket.GlobalId)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_ChangeOpenerUser, request, ticket.GlobalId)
                 .Text(Res.Msg.MSG_TICKET_OPENER_USER_CHANGED, user.Name));
 
             // The reply reuses the request message type as an empty acknowledgement.

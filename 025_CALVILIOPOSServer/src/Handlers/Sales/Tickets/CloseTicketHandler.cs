@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             if (!hasFailed && request.Params.PrintGiftTicket)
             {
                 // The event is tied to the first ticket of the invoice.
-                audit.Register(Audit.Event(AuditEventType.GiftTicket, request, invoice.GetTicketGlobalIds().First())
+                audit.Register(Audit.Event(AuditEventType.Ticket_Gift, request, invoice.GetTicketGlobalIds().First())
                     .Text(Res.Msg.MSG_GIFT_TICKET_PRINTED, Audit.String(invoice)));
             }
             return new CloseTicketFromPosResponse() { Sale = saleMapper.Map(invoice) };

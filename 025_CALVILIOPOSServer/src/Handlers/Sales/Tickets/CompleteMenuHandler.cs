@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // The audit event is recorded after completion, so it describes the ticket as
             // completed.
-            auditory.Register(Audit.Event(AuditEventType.TicketCompleteMenu, request, ticket.GlobalId)
+            auditory.Register(Audit.Event(AuditEventType.Ticket_CompleteMenu, request, ticket.GlobalId)
                 .Text(Res.Msg.MSG_TICKET_COMPLETE_MENU, Audit.String(ticket)));
 
             return new CompleteMenuResponse() {Ticket = ticketMapper.Map(ticket)};

@@ -96,7 +96,7 @@ public class ConvertoToStandardInvoiceFromSmartMenuHandler : AutoCommitMessageHa
         return new ConvertToStandardInvoiceFromSmartMenuResponse
         {
             Success = true,
-            TicketGlobalId = invoice.ContentType == InvoiceContentType.Tickets
+            TicketGlobalId = invoice.ContentType == InvoiceContentType.DeliveryNotes
                 ? invoice.Items.Cast<Ticket>()
                     .Single().GlobalId
                 : invoice.Items.Cast<DeliveryNote>().Last().TicketGlobalId
@@ -154,7 +154,7 @@ public class ConvertoToStandardInvoiceFromSmartMenuHandler : AutoCommitMessageHa
 
         // The audit entry is written as soon as sending starts, not when it succeeds. First throws
         // if the invoice has no ticket.
-        auditory.Register(Audit.Event(AuditEventType.SEND_INVOICE_EMAIL, request, invoice.GetTicketGlobalIds().First())
+        auditory.Register(Audit.Event(AuditEventType.Ticket_SendMail, request, invoice.GetTicketGlobalIds().First())
                                 .Text(Res.Msg.MSG_INVOICE_SEND_EMAIL, invoice.SerialNumber, request.Customer.Email));
 
     }

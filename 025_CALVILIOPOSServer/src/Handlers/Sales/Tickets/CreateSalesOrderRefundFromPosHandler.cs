@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
 
             // The refund source is fixed to SaleOrder, since this handler only ever refunds sales
             // orders.
-            var createRefundParams = this.paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, RefundSource.SaleOrder);
+            var createRefundParams = this.paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, RefundSource.SalesOrder);
             var invoice = this.invoiceService.RefundFromSalesOrder(request.Sender, request.SalesOrderId, createRefundParams);
             // The reply type is the delivery-notes refund response, which the client receives for
             // both refund sources.

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
         public override AbstractMessage Handle(DeleteCashActivityRequest message) {
             // The purge is refused under a demo license, before any transaction is opened.
             if (this.container.LicenseType == LicenseType.Demo) {
-                throw new LicenseException(Localize.Text(Res.Msg.MSG_OPERATION_CANNOT_BE_EXECUTED_FOR_DEMO_LICENSE), LicenseErrorType.OperationNotAllowed);
+                throw new LicenseException(Localize.Text(Res.Msg.MSG_OPERATION_CANNOT_BE_EXECUTED_FOR_DEMO_LICENSE), LicenseErrorType.AbortOperation);
             }
 
             using (IGenericTransaction session = UnitOfWork.Current.BeginTransaction()) {
@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
 
                 // The audit text records the cut-off day as dd/MM/yyyy.
                 this.auditory.Register(Audit
-                    .Event(AuditEventType.TicketSystemIniciators_Maintenance, message)
+                    .Event(AuditEventType.SystemSettings_Save, message)
                     .Text(Res.Msg.MSG_TICKETS_AND_MOVEMENTS_DELETED, message.BeforeBusinessDay.ToString("dd/MM/yyyy")));
 
                 // If anything throws before this commit, disposing the transaction leaves both the

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
             salesOrder.SetStatus(DeliveryStatus.Delivered);
 
             this.audit.Register(Audit
-                .Event(Bus.Security.DTOs.AuditEventType.TicketSmallOperations_EditTakeAwayOrderDeliveryStatus, request, salesOrder.Ticket.GlobalId)
+                .Event(Bus.Security.DTOs.AuditEventType.SalesOrder_Deliver, request, salesOrder.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, salesOrder.SerialNumber, salesOrder.DeliveryStatus.GetDescription())
                 .Details(Audit.Details(salesOrder, false)));
 

@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
                 UpdatePendingTicket(this.splitTicketService, originalTicket, saleCenter.PriceList, message.OriginalTableCompanions, message.ClosingQuantities);
 
                 this.auditory.Register(Audit
-                    .Event(AuditEventType.TicketSmallOpsTickets_EndPartialTicketClosing, message, originalTicket.GlobalId)
+                    .Event(AuditEventType.Ticket_EndPartialClosing, message, originalTicket.GlobalId)
                     .Text(Res.Msg.MSG_TICKET_END_PARTIAL_TICKET_CLOSING, Audit.String(originalTicket))
                     .Details(Localize.Text(Res.Msg.MSG_TICKET_END_PARTIAL_TICKET_CLOSING_DETAILS, Audit.Details(closingTicket.Lines, false))));
 

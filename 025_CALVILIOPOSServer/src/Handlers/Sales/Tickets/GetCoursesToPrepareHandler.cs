@@ -44,7 +44,7 @@ public class GetCoursesToPrepareHandler : AutoCommitMessageHandler<GetCoursesToP
         var courses = ticketRepository.GetOpenedIdsInLocation(request.SaleCenterId, request.SaleLocationName)
             .Select(id => GetTicket(id)).ToList()
             .SelectMany(x => x.Lines)
-            .Where(x => x.Status == TicketLineStatus.Selling && x.PreparationTypes.Any())
+            .Where(x => x.Status == TicketLineStatus.New && x.PreparationTypes.Any())
             .Aggregate(new DomainCoursesBuilder(), (acc, line) => 
                 acc.Add(PreparedLine.All(line))).Build()
             .OrderBy(x => x.PreparationOrder.Priority);

@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using System;
+using EntityType = CALVILIO.POS.Common.BarcodeEncoder.EntityType;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets;
 

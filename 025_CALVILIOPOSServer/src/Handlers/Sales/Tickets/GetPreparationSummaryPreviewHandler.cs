@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                     new CALVILIO.POS.Domain.Events.PreparedTicket(
                         ticket,
                         from line in ticket.Lines
-                        where line.Status == CALVILIO.POS.Common.Ordering.TicketLineStatus.Pending
+                        where line.Status == CALVILIO.POS.Common.Ordering.TicketLineStatus.New
                         select CALVILIO.POS.Domain.Events.PreparedLine.All(line)));
 
             // No ticket ids gives an empty response rather than asking the factory for a summary

@@ -100,7 +100,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                                                    : new AddressDTO
                                                          (),
                                              SchedulePreparation = false,
-                                             Type = POS.Common.Ordering.SalesOrderType.None,
+                                             Type = POS.Common.Ordering.SalesOrderType.Standard,
                                              PreferredPaymentMethod = new PaymentMethodDTO()
                                          }
                        };

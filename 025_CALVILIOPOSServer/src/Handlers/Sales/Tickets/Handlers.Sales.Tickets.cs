@@ -54,11 +54,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // A request with rewards is audited as a reward addition and lists them in the
             // details. An empty list counts as joining the loyalty scheme only.
             if (rewards.Any())
-                audit.Register(Services.Audit.Event(AuditEventType.LOYALTY_REWARD_ADDED, request.Sender, ticket.GlobalId)
+                audit.Register(Services.Audit.Event(AuditEventType.Ticket_AddLoyaltyInfoWithRewards, request.Sender, ticket.GlobalId)
                     .Text(Res.Msg.MSG_ADD_LOYALTY_INFO, Services.Audit.String(ticket), memberId)
                     .Details(Services.Audit.Details(request.Rewards)));
             else
-                audit.Register(Services.Audit.Event(AuditEventType.LOYALTY_PARTICIPATION_ADDED, request.Sender, ticket.GlobalId).Text(Res.Msg.MSG_ADD_LOYALTY_INFO, Services.Audit.String(ticket), memberId));
+                audit.Register(Services.Audit.Event(AuditEventType.Ticket_AddLoyaltyInfo, request.Sender, ticket.GlobalId).Text(Res.Msg.MSG_ADD_LOYALTY_INFO, Services.Audit.String(ticket), memberId));
 
             return new AddTicketLoyaltyInfoResponse();
         }
@@ -80,12 +80,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             if (paymentsSum >= 0)
             {
-                auditory.Register(Services.Audit.Event(AuditEventType.PAYMENT_ADDED, sender, ticket.GlobalId)
+                auditory.Register(Services.Audit.Event(AuditEventType.Ticket_AddPayment, sender, ticket.GlobalId)
                               .Text(Res.Msg.MSG_TICKET_PAYMENT_ADDED_2, Services.Audit.String(ticket), paymentsSum));
             }
             else
             {
-                auditory.Register(Services.Audit.Event(AuditEventType.REMOVE_PAYMENT, sender, ticket.GlobalId)
+                auditory.Register(Services.Audit.Event(AuditEventType.Ticket_RefundPayment, sender, ticket.GlobalId)
                               .Text(Res.Msg.MSG_TICKET_PAYMENT_REMOVED_2, Services.Audit.String(ticket), Math.Abs(paymentsSum)));
             }
         }
@@ -211,7 +211,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             invoice.AddTip(CreateTipPayment(pos, request.Tip));
             // The audit entry is tied to the first ticket of the invoice, so an invoice must have
             // at least one ticket. Details list all invoice payments after the tip is added.
-            audit.Register(Services.Audit.Event(AuditEventType.INVOICE_TIPS_UPDATED, request, invoice.GetTicketGlobalIds()[0])
+            audit.Register(Services.Audit.Event(AuditEventType.Ticket_UpdateTips, request, invoice.GetTicketGlobalIds()[0])
                 .Text(Res.Msg.MSG_TICKET_TIPS_UPDATED, Services.Audit.String(invoice))
                 .Details(Services.Audit.Details(invoice.Payments)));
             return new AddTipResponse { Tips = invoice.Tips.Select(tipMapper.Map).ToArray() };
@@ -261,7 +261,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // The audit reads the line after the change, so it lists the ingredients now removed,
             // joined by commas.
-            audit.Register(Services.Audit.Event(AuditEventType.TICKET_LINE_INGREDIENT_ADJUSTED, request, ticket.GlobalId)
+            audit.Register(Services.Audit.Event(AuditEventType.Ticket_AdjustIngredients, request, ticket.GlobalId)
                 .Text(Res.Msg.MSG_ADDINS_CHANGED, Services.Audit.String(ticket), line.Product.SaleFormatName,
                 string.Join(", ", line.RemovedIngredients.Select(r => r.SaleFormatName).ToArray())));
 
@@ -314,7 +314,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                     Ticket = mapper.Map(closing),
                 };
 
-                auditory.Register(Services.Audit.Event(AuditEventType.BEGIN_PARTIAL_TICKET_CLOSING, message, closing.GlobalId)
+                auditory.Register(Services.Audit.Event(AuditEventType.Ticket_BeginPartialClosing, message, closing.GlobalId)
                     .Text(Res.Msg.MSG_TICKET_END_BEGIN_PARTIAL_TICKET_CLOSING, Services.Audit.String(closing), Services.Audit.String(original))
                     .Details(Localize.Text(Res.Msg.MSG_TICKET_END_BEGIN_PARTIAL_TICKET_CLOSING_ORIGINAL_TICKET, original.GlobalId)));
                 tx.Commit();

@@ -34,7 +34,7 @@ public class InviteTicketLineHandler : AutoCommitMessageHandler<InviteTicketLine
         ticket.SetDiscountRate(ticketLine, 1, request.Sender.UserId.Value);
 
         // The audit text uses the ticket and line after the discount has been applied.
-        auditory.Register(Audit.Event(AuditEventType.InviteTicketLine, request, ticket.GlobalId)
+        auditory.Register(Audit.Event(AuditEventType.Ticket_AddFreeLine, request, ticket.GlobalId)
                                .Text(Res.Msg.MSG_TICKET_LINE_WAS_ON_THE_HOUSE, Audit.String(ticket), Audit.String(ticketLine, false)));
 
         return new InviteTicketLineResponse();

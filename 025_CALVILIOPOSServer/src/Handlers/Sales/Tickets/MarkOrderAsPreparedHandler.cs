@@ -32,7 +32,7 @@ public class MarkOrderAsPreparedHandler : AutoCommitMessageHandler<MarkOrderAsPr
         salesOrder.SetStatus(DeliveryStatus.Prepared);
         // Runs after SetStatus, so the audited description is the new status. The sales order must
         // have a ticket for its GlobalId.
-        audit.Register(Audit.Event(AuditEventType.MarkSalesOrderAsPrepared, request, salesOrder.Ticket.GlobalId).Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, salesOrder.SerialNumber, salesOrder.DeliveryStatus.GetDescription()).Details(Audit.Details(salesOrder, false)));
+        audit.Register(Audit.Event(AuditEventType.SalesOrder_MarkAsPrepared, request, salesOrder.Ticket.GlobalId).Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, salesOrder.SerialNumber, salesOrder.DeliveryStatus.GetDescription()).Details(Audit.Details(salesOrder, false)));
         return new MarkOrderAsPreparedResponse();
     }
 }

@@ -32,7 +32,7 @@ public class MarkSalesOrderAsDeliveredHandler : AutoCommitMessageHandler<MarkSal
         salesOrder.SetStatus(DeliveryStatus.Delivered);
         // Placed after SetStatus so the description logged is the Delivered status, not the
         // previous one; needs salesOrder.Ticket set.
-        audit.Register(Audit.Event(AuditEventType.MarkSalesOrderAsDelivered, request, salesOrder.Ticket.GlobalId).Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, salesOrder.SerialNumber, salesOrder.DeliveryStatus.GetDescription()).Details(Audit.Details(salesOrder, false)));
+        audit.Register(Audit.Event(AuditEventType.SalesOrder_MarkAsDelivered, request, salesOrder.Ticket.GlobalId).Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, salesOrder.SerialNumber, salesOrder.DeliveryStatus.GetDescription()).Details(Audit.Details(salesOrder, false)));
         return new MarkSalesOrderAsDeliveredResponse();
     }
 }

@@ -74,11 +74,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 ticketRepository.Delete(source);
                 if (wasInUse)
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TicketJoined, message, target.GlobalId, sourceGlobalId).Text(Res.Msg.MSG_TICKET_JOINED, Audit.String(source), Audit.String(target)));
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_Join, message, target.GlobalId, sourceGlobalId).Text(Res.Msg.MSG_TICKET_JOINED, Audit.String(source), Audit.String(target)));
                 }
                 else
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TicketMoved, message, target.GlobalId, sourceGlobalId).Text(Res.Msg.MSG_TICKET_MOVED, Audit.String(source), Audit.String(target.Location)));
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_Move, message, target.GlobalId, sourceGlobalId).Text(Res.Msg.MSG_TICKET_MOVED, Audit.String(source), Audit.String(target.Location)));
                 }
                 Flush();
                 MoveTicketResponse response = new MoveTicketResponse();

@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // Fails when no line across all tickets is eligible, that is every line is still
             // pending or is already requested.
-            if (tickets.SelectMany(x => x.Lines).All(x => x.Status == TicketLineStatus.Pending || x.HasBeenRequested))
+            if (tickets.SelectMany(x => x.Lines).All(x => x.Status == TicketLineStatus.New || x.HasBeenRequested))
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_TICKET_TICKET_CANNOT_BE_PREPARED_AGAIN));
             }

@@ -127,7 +127,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         {
             if (licenseContainer.LicenseType == LicenseType.Lite && pos.KitchenPrinters.Count() > 1)
             {
-                throw new LicenseException(Localize.Text(Res.Msg.MSG_INVALID_KITCHEN_PRINTERS_IN_LITE), LicenseErrorType.Restriction);
+                throw new LicenseException(Localize.Text(Res.Msg.MSG_INVALID_KITCHEN_PRINTERS_IN_LITE), LicenseErrorType.AbortOperation);
             }
         }
 
@@ -140,7 +140,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         {
             foreach (var preparedTicket in @event.PreparedTickets.Where(preparedTicket => preparedTicket.PreparedLines.Any()))
             {
-                auditory.Register(Audit.Event(@event.IsRepeatedOrder ? AuditEventType.TicketPreparededAgain : AuditEventType.TicketPrepared, sender, preparedTicket.Ticket.GlobalId)
+                auditory.Register(Audit.Event(@event.IsRepeatedOrder ? AuditEventType.Preparation_Prepare_Again : AuditEventType.Preparation_Prepare, sender, preparedTicket.Ticket.GlobalId)
                     .Text(@event.IsRepeatedOrder ? Res.Msg.MSG_TICKET_PREPARED_AGAIN : Res.Msg.MSG_TICKET_PREPARED, Audit.String(preparedTicket.Ticket))
                     .Details(Audit.Details(preparedTicket)));
             }

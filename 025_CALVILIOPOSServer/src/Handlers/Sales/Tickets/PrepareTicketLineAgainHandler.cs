@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             var line = ticket.GetLineById(message.LineId);
             // A pending line has never been sent and a requested one is held by its request, so
             // neither can be sent again.
-            if (line.Status == TicketLineStatus.Pending || line.HasBeenRequested)
+            if (line.Status == TicketLineStatus.New || line.HasBeenRequested)
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_TICKET_TICKET_LINE_CANNOT_BE_PREPARED_AGAIN));
             }

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 			var preparedTickets = from id in request.TicketIds
 							   	  select ticketRepository.GetForReadOnly(id) into ticket
 							   	  select new PreparedTicket(ticket, (from line in ticket.Lines
-																	where line.Status == POS.Common.Ordering.TicketLineStatus.PENDING_PRINTING
+																	where line.Status == POS.Common.Ordering.TicketLineStatus.New
 																	select line).Select(PreparedLine.All));
 
 			// Any() counts tickets, not lines, so a ticket with no pending lines still gives a

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
 			// The refund source tells the params factory that this refund starts from a whole
 			// invoice.
-			var createInvoiceParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, POS.Common.Documents.RefundSource.REFUND_FROM_INVOICE);
+			var createInvoiceParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, POS.Common.Documents.RefundSource.Invoice);
 			var refund = invoiceService.RefundFromInvoice(request.Sender, request.InvoiceId, createInvoiceParams);
 
 			return new RefundInvoiceFromPosResponse { Sale = saleMapper.Map(refund) };

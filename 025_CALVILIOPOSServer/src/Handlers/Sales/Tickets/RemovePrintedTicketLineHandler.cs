@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
 			// The audit text records the ticket, the line, and the line total read after the
 			// removal.
-			auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PrintedTicketLineRemoved, request, ticket.GlobalId)
+			auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_RemovePrintedLine, request, ticket.GlobalId)
 				.Text(Res.Msg.MSG_PRINTED_TICKET_LINE_REMOVED, Audit.String(ticket), Audit.String(ticketLine, false), ticketLine.TotalAmount));
 
 			return new RemovePrintedTicketLineResponse();

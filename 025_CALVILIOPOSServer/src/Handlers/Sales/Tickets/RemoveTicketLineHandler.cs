@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 			ticket.RemoveLine(ticketLine);
 
 			// The audit is keyed by the ticket GlobalId, so removals can be traced to the ticket.
-			auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TicketLineRemoved, request, ticket.GlobalId)
+			auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_RemoveLine, request, ticket.GlobalId)
 				.Text(Res.Msg.MSG_TICKET_LINE_REMOVED, Audit.String(ticket), Audit.String(ticketLine, false), ticketLine.TotalAmount));
 
 			return new RemoveTicketLineResponse();

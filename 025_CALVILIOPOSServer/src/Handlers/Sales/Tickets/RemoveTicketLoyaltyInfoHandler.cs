@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 			// Unlike the line removal audits, this event is built from the sender only, with no
 			// ticket GlobalId.
 			audit.Register(
-				Audit.Event(Bus.Security.DTOs.AuditEventType.TicketLoyaltyInfoRemoved, request.Sender)
+				Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_RemoveLoyaltyInfo, request.Sender)
 				     .Text(Res.Msg.MSG_REMOVE_LOYALTY_INFO, Audit.String(ticket)));
 
 			return new RemoveTicketLoyaltyInfoResponse();

@@ -80,7 +80,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         {
             foreach (var preparedTicket in preparedTickets)
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TICKET_REQUESTED_ORDERED_ITEMS, message,
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Preparation_RequestCourses, message,
                                               preparedTicket.Ticket.GlobalId)
                                       .Text(Res.Msg.MSG_TICKET_REQUESTED_ORDERED_ITEMS, Audit.String(preparedTicket.Ticket),
                                                                                         Audit.String(preparationOrder)));

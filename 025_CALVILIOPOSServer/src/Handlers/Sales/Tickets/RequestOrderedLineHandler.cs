@@ -72,7 +72,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         /// </summary>
         private void AuditOrderedItemsRequested(RequestOrderedLineRequest message, Ticket ticket, TicketLine line)
         {
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TICKET_REQUESTED_ORDERED_LINE, message,
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Preparation_RequestLine, message,
                                           ticket.GlobalId)
                                     .Text(Res.Msg.MSG_TICKET_REQUESTED_ORDERED_LINE, Audit.String(ticket),
                                                                                      Audit.String(line, false)));

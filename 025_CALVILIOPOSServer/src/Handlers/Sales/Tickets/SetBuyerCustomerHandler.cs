@@ -79,12 +79,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // from an assignment.
             if (buyerCustomer == null)
             {
-                auditory.Register(Audit.Event(AuditEventType.CUSTOMER_SETTED_TO_TICKET, request, ticket.GlobalId).
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetCustomer, request, ticket.GlobalId).
                     Text(Res.Msg.MSG_CUSTOMER_REMOVED_FROM_TICKET, Audit.String(ticket)));
             }
             else
             {
-                auditory.Register(Audit.Event(AuditEventType.CUSTOMER_SETTED_TO_TICKET, request, ticket.GlobalId).
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetCustomer, request, ticket.GlobalId).
                     Text(Res.Msg.MSG_CUSTOMER_ASSIGNED_TO_TICKET, Audit.String(ticket), Audit.String(buyerCustomer)));
             }
 

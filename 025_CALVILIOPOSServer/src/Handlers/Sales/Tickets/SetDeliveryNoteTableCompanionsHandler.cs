@@ -47,12 +47,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // A null or zero count, or a negative one, is audited as a removal; only a positive
             // count is logged as an assignment.
             if (tableCompanions.HasValue && tableCompanions > 0)
-                auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message, 
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message, 
                             note.TicketGlobalId).
                             Text(Res.Msg.MSG_DELIVERY_NOTE_TABLE_COMPANIONS_ASSIGNED, 
                             Audit.String(note), tableCompanions));
             
-            else auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message, 
+            else auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message, 
                             note.TicketGlobalId).
                             Text(Res.Msg.MSG_DELIVERY_NOTE_TABLE_COMPANIONS_REMOVED, 
                             Audit.String(note), tableCompanions));

@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // The audit is keyed by the first ticket global id on the invoice; if the invoice has
             // no tickets, First throws and the request fails.
-            auditory.Register(Audit.Event(AuditEventType.CUSTOMER_SETTED_TO_INVOICE, request, invoice.GetTicketGlobalIds().First()).
+            auditory.Register(Audit.Event(AuditEventType.Invoice_SetCustomer, request, invoice.GetTicketGlobalIds().First()).
                     Text(Res.Msg.MSG_CUSTOMER_ASSIGNED_TO_INVOICE, Audit.String(invoice), Audit.String(buyerCustomer)));
 
             return new SetInvoiceBuyerCustomerResponse();

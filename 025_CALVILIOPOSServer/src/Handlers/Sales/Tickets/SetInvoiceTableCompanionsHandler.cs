@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // Any other content type is read as delivery notes, and the invoice must hold exactly
             // one item; Single throws on zero items or on more than one.
-            var ticket = invoice.ContentType == InvoiceContentType.Tickets ? (Ticket)invoice.Items.Single() : 
+            var ticket = invoice.ContentType == InvoiceContentType.DeliveryNotes ? (Ticket)invoice.Items.Single() : 
                                                                              ((DeliveryNote)invoice.Items.Single()).Ticket;
             
             // When the request has no sending POS, the ticket's opener POS is used instead.
@@ -61,12 +61,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // A null, zero or negative count is audited as a removal; only a positive count is
             // logged as an assignment.
             if (tableCompanions.HasValue && tableCompanions > 0)
-                auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message, 
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message, 
                             invoice.GetTicketGlobalIds().Single()).
                             Text(Res.Msg.MSG_INVOICE_TABLE_COMPANIONS_ASSIGNED, 
                             Audit.String(invoice), tableCompanions));
             
-            else auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message, 
+            else auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message, 
                             invoice.GetTicketGlobalIds().Single()).
                             Text(Res.Msg.MSG_INVOICE_TABLE_COMPANIONS_REMOVED, 
                             Audit.String(invoice), tableCompanions));

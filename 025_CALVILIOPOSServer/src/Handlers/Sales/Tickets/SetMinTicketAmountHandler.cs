@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             ticket.MinRequiredAmount = request.MinAmount;
 
             // The requested amount itself goes into the audit text, next to the ticket.
-            auditory.Register(Audit.Event(AuditEventType.TICKET_MINAMOUNT_SETTED, request, ticket.GlobalId).
+            auditory.Register(Audit.Event(AuditEventType.Ticket_SetMinAmount, request, ticket.GlobalId).
                 Text(Res.Msg.MSG_SET_MIN_TICKET_AMOUNT, Audit.String(ticket), request.MinAmount));
 
             return new SetMinTicketAmountResponse();

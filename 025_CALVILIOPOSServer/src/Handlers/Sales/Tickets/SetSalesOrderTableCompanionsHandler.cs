@@ -43,11 +43,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // A null, zero or negative count is audited as a removal; only a positive count is
             // logged as an assignment.
             if (tableCompanions.HasValue && tableCompanions > 0)
-                auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message,
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message,
                             order.Ticket.GlobalId).
                             Text(Res.Msg.MSG_SALES_ORDER_TABLE_COMPANIONS_ASSIGNED,
                             Audit.String(order), tableCompanions));
-            else auditory.Register(Audit.Event(AuditEventType.DELIVERY_NOTE_TABLE_COMPANIONS_SETTED, message,
+            else auditory.Register(Audit.Event(AuditEventType.Ticket_SetTableCompanions, message,
                             order.Ticket.GlobalId).
                             Text(Res.Msg.MSG_SALES_ORDER_TABLE_COMPANIONS_REMOVED,
                             Audit.String(order), tableCompanions));

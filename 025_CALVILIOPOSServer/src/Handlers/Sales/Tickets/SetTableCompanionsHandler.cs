@@ -65,12 +65,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         {
             if (tableCompanions.HasValue && tableCompanions > 0)
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TableCompanionsEstablished, message, ticket.GlobalId)
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_SetTableCompanions, message, ticket.GlobalId)
                     .Text(Msg.MSG_TABLE_COMPANIONS_ASSIGNED, Audit.String(ticket), tableCompanions));
             }
             else
             {
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TableCompanionsEstablished, message, ticket.GlobalId)
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_SetTableCompanions, message, ticket.GlobalId)
                     .Text(Msg.MSG_TABLE_COMPANIONS_REMOVED, Audit.String(ticket), tableCompanions));
             }
         }

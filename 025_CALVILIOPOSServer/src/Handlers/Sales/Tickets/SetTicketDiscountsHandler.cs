@@ -41,12 +41,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             if (request.CashDiscount != 0M)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketCashDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetCashDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_CASH_DISCOUNT_ESTABLISHED, Audit.String(ticket), ticket.CashDiscount));
             }
             else if (removedCashDiscount)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketCashDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetCashDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_CASH_DISCOUNT_REMOVED, Audit.String(ticket)));
             }
 
@@ -54,12 +54,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // positive.
             if (request.DiscountPercentage > 0M && !ticket.IsDefaultDiscountApplied)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketPercentageDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetDiscountRate, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_PERCENTAGE_DISCOUNT_ESTABLISHED, Audit.String(ticket), request.DiscountPercentage));
             }
             else if (removedPercentageDiscount)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketPercentageDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetDiscountRate, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_PERCENTAGE_DISCOUNT_REMOVED, Audit.String(ticket)));
             }
 

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // The audit entry records the name exactly as requested.
             ticket.SetFriendlyName(request.Name);
 
-            auditory.Register(Audit.Event(AuditEventType.TicketFriendlyNameEstablished, request, ticket.GlobalId)
+            auditory.Register(Audit.Event(AuditEventType.Ticket_SetFriendlyName, request, ticket.GlobalId)
                 .Text(Msg.MSG_TICKET_FRIENDLY_NAME_ESTABLISHED, Audit.String(ticket), request.Name));
 
             // Unlike the other handlers here, the updated ticket is mapped and returned so the

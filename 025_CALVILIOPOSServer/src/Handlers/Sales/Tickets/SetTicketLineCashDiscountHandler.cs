@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // after; a line that becomes free is logged in addition to the discount entry.
             if (line.IsChangedIntoFreeAfter(() => ticket.SetCashDiscount(line, message.Discount, message.Sender.UserId.Value)))
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineIsWasOnTheHouse, message, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_AddFreeLine, message, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_WAS_ON_THE_HOUSE, Audit.String(ticket), Audit.String(line, false)));
             }
 
@@ -39,12 +39,12 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // before.
             if (message.Discount == 0M)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineCashDiscountModified, message, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLineCashDiscount, message, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_DISCOUNT_REMOVED, Audit.String(ticket), Audit.String(line, false)));
             }
             else
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineCashDiscountModified, message, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLineCashDiscount, message, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_CASH_DISCOUNT_ESTABLISHED, Audit.String(ticket), message.Discount, Audit.String(line, false)));
             }
             return new SetTicketLineCashDiscountResponse();

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             var user = userRepository.FindById(message.CreatorId);
             ticket.SetLineCreator(line, user.Id);
 
-            auditory.Register(Audit.Event(AuditEventType.TicketLineUserChanged, message, ticket.GlobalId)
+            auditory.Register(Audit.Event(AuditEventType.Ticket_SetLineCreator, message, ticket.GlobalId)
                 .Text(Msg.MSG_TICKET_LINE_USER_ESTABLISHED, user.Name, Audit.String(line, false)));
 
             return new SetTicketLineCreatorResponse();

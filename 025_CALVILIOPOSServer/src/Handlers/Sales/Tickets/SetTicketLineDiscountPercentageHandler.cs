@@ -39,19 +39,19 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 if (line.IsChangedIntoFreeAfter(() => ticket
                     .SetDiscountRate(line, message.Percentage / 100M, message.Sender.UserId.Value)))
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TicketLineIsWasOnTheHouse, message, ticket.GlobalId)
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_AddFreeLine, message, ticket.GlobalId)
                         .Text(Msg.MSG_TICKET_LINE_WAS_ON_THE_HOUSE, Audit.String(ticket), Audit.String(line, false)));
                 }
 
                 // Zero is logged as a removal whether or not a discount existed before.
                 if (message.Percentage == 0M)
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TicketLinePercentageDiscountModified, message, ticket.GlobalId)
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_SetLinePercentageDiscount, message, ticket.GlobalId)
                         .Text(Msg.MSG_TICKET_LINE_DISCOUNT_REMOVED, Audit.String(ticket), Audit.String(line, false)));
                 }
                 else
                 {
-                    auditory.Register(Audit.Event(AuditEventType.TicketLinePercentageDiscountModified, message, ticket.GlobalId)
+                    auditory.Register(Audit.Event(AuditEventType.Ticket_SetLinePercentageDiscount, message, ticket.GlobalId)
                         .Text(Msg.MSG_TICKET_LINE_PERCENTAGE_DISCOUNT_ESTABLISHED, Audit.String(ticket), message.Percentage,
                         Audit.String(line, false)));
                 }

@@ -43,18 +43,18 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 ticket.SetDiscountRate(line, request.DiscountPercentage / 100M, request.Sender.UserId.Value);
             }))
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineIsWasOnTheHouse, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_AddFreeLine, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_WAS_ON_THE_HOUSE, Audit.String(ticket), Audit.String(line, false)));
             }
 
             if (request.CashDiscount != 0M)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineCashDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLineCashDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_CASH_DISCOUNT_ESTABLISHED, Audit.String(ticket), request.CashDiscount, Audit.String(line, false)));
             }
             else if (removedCashDiscount)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineCashDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLineCashDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_DISCOUNT_REMOVED, Audit.String(ticket), Audit.String(line, false)));
             }
 
@@ -62,13 +62,13 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // negative values.
             if (request.DiscountPercentage != 0M)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLinePercentageDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLinePercentageDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_PERCENTAGE_DISCOUNT_ESTABLISHED, Audit.String(ticket), request.DiscountPercentage,
                         Audit.String(line, false)));
             }
             else if (removedPercentageDiscount)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLinePercentageDiscountModified, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetLinePercentageDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_DISCOUNT_REMOVED, Audit.String(ticket), Audit.String(line, false)));
             }
 

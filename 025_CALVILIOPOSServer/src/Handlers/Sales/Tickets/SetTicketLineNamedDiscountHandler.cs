@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // same event type.
             if (authorizer != null)
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineAuthorizedDiscountEstablished, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetTicketLineNamedDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_AUTHORIZED_DISCOUNT_ESTABLISHED,
                         Audit.String(ticket),
                         discount.Name,
@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             }
             else
             {
-                auditory.Register(Audit.Event(AuditEventType.TicketLineAuthorizedDiscountEstablished, request, ticket.GlobalId)
+                auditory.Register(Audit.Event(AuditEventType.Ticket_SetTicketLineNamedDiscount, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_DISCOUNT_ESTABLISHED,
                         Audit.String(ticket),
                         discount.Name,

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // The change is made through the ticket rather than the line directly.
             ticket.SetPreparationOrder(line, preparationOrder);
-            auditory.Register(Audit.Event(AuditEventType.TicketLinePreparationOrderChanged, request, ticket.GlobalId)
+            auditory.Register(Audit.Event(AuditEventType.Ticket_SetLinePreparationOrder, request, ticket.GlobalId)
                 .Text(Msg.MSG_TICKET_LINE_PREPARATION_ORDER_CHANGED, 
                     Audit.String(ticket),
                     preparationOrder.Name, 

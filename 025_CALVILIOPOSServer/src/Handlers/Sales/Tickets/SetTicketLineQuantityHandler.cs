@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             var oldQuantity = Audit.String(line);
             // The request's status picks the path. Only the ordered path passes the kitchen
             // printer flag.
-            if (request.TicketLineStatus == TicketLineStatus.Pending)
+            if (request.TicketLineStatus == TicketLineStatus.New)
             {
                 ticket.SetQuantity(line, request.Quantity, pos, user);
             }
@@ -69,8 +69,8 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // A negative quantity is audited as a reversal. Zero and positive quantities count as
             // a plain change.
             var auditoryEventType = request.Quantity < 0
-                ? AuditEventType.TransactionReverse
-                : AuditEventType.TicketLineQuantityChanged;
+                ? AuditEventType.CardTransaction_Undo
+                : AuditEventType.Ticket_SetLineQuantity;
 
             this.auditory.Register(
                 Audit.Event(auditoryEventType, request, ticket.GlobalId)

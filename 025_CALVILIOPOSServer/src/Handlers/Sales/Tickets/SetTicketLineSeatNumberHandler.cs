@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // The audit text takes the line object itself, not its audit string.
             this.auditory.Register(
-                Audit.Event(AuditEventType.TicketLineSeatNumberChanged, request, ticket.GlobalId)
+                Audit.Event(AuditEventType.Ticket_SetLineSeatNumber, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_LINE_SEAT_NUMBER_CHANGED, Audit.String(ticket), request.SeatNumber, line));
 
             return new SetTicketLineQuantityResponse();

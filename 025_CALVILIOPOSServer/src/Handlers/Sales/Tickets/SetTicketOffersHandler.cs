@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // Details come from the request's offers, not the loaded entities.
             this.auditory.Register(
-                Audit.Event(AuditEventType.TicketSetOffers, request, ticket.GlobalId)
+                Audit.Event(AuditEventType.Ticket_SetOffers, request, ticket.GlobalId)
                     .Text(Msg.MSG_TICKET_SET_OFFERS)
                     .Details(Audit.Details(request.Offers)));
 

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 ticket.UseUserPriceList(priceList);
 
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.PriceListChange, request, ticket.GlobalId)
+                    Audit.Event(AuditEventType.Ticket_PriceList, request, ticket.GlobalId)
                         .Text(Res.Msg.MSG_TICKET_PRICE_LIST_CHANGED, Audit.String(priceList)));
             }
             else
@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 // Audited after clearing, so the text names the price list the ticket ended up
                 // with.
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.PriceListChange, request, ticket.GlobalId)
+                    Audit.Event(AuditEventType.Ticket_PriceList, request, ticket.GlobalId)
                         .Text(Res.Msg.MSG_TICKET_PRICE_LIST_REMOVED, Audit.String(ticket.PriceList)));
             }
 

@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             ticket.ApplyServiceCharge(charge);
 
             // The audit reads the charge back from the ticket after applying it.
-            this.audit.Register(Audit.Event(AuditEventType.TicketSetServiceChargeSettings, request, ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.Ticket_SetServiceCharge, request, ticket.GlobalId)
                 .Text(Msg.MSG_TICKET_SET_SERVICE_CHARGE_SETTINGS, Audit.String(ticket), Audit.String(ticket.AppliedServiceCharge)));
 
             return new SetTicketTipResponse();

@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             ticket.SetTipSettings(tip);
 
             // The audit reads the settings back from the ticket after setting them.
-            this.audit.Register(Audit.Event(AuditEventType.TicketSetTipSettings, request, ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.Ticket_SetTipSettings, request, ticket.GlobalId)
                 .Text(Msg.MSG_TICKET_SET_TIP_SETTINGS, Audit.String(ticket), Audit.String(ticket.TipSettings)));
 
             return new SetTicketTipResponse();

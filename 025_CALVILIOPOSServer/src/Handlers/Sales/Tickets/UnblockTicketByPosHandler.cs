@@ -5,6 +5,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets;
 
@@ -31,7 +32,7 @@ public class UnblockTicketByPosHandler : AutoCommitMessageHandler<UnblockTicketB
     // Audit only when asked, when some POS actually held the lock, and when that POS is not the
     // sender; a POS releasing its own lock leaves no audit entry.
     if (request.Audit && !posBlocker.Equals(Domain.Restaurant.PosBase.Null) && posBlocker.Id != request.Sender.PosId)
-      audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.TICKET_UNLOCKED_BY_POS, request, ticket.GlobalId)
+      audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_UnlockedByPos, request, ticket.GlobalId)
           .Text(Msg.MSG_TICKET_UNLOCKED_BY_POS, Audit.String(ticket), Audit.String(posBlocker)));
 
     return new UnblockTicketByPosResponse();

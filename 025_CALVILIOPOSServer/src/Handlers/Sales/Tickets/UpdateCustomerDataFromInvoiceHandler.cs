@@ -5,6 +5,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets;
 
@@ -33,7 +34,7 @@ public class UpdateCustomerDataFromInvoiceHandler : AutoCommitMessageHandler<Upd
 
     // The audit is keyed to the ticket of the first invoice item, so an invoice with no items
     // throws here.
-    auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.INVOICE_CUSTOMER_DATA_UPDATED, request, invoice.Items.First().TicketGlobalId)
+    auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_UpdateCustomerData, request, invoice.Items.First().TicketGlobalId)
       .Text(Msg.MSG_INVOICE_CUSTOMER_DATA_UPDATED, Audit.String(invoice), Audit.String(invoice.Customer))
       .Details(Audit.Details(invoice.Customer)));
 

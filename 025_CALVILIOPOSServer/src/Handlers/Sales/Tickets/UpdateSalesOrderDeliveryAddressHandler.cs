@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 using AddressDTO = CALVILIO.POS.Bus.Sales.Tickets.DTOs.AddressDTO;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets;
 
@@ -45,7 +46,7 @@ public class UpdateSalesOrderDeliveryAddressHandler : AutoCommitMessageHandler<U
     customer.Changed();
 
     // The audit reads the delivery address after it has been set, so it records the new address.
-    audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SALESORDER_DELIVERY_ADDRRESS_UPDATED, request, salesOrder.Ticket.GlobalId)
+    audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SalesOrder_UpdateDeliveryAddress, request, salesOrder.Ticket.GlobalId)
       .Text(Msg.MSG_SALES_ORDER_DELIVERY_ADDRRESS_UPDATED, Audit.String(salesOrder), Audit.String(salesOrder.DeliveryAddress), Audit.String(request.Location)));
 
     return new UpdateSalesOrderDeliveryAddressResponse();

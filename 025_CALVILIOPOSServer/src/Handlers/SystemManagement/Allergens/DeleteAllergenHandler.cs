@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Allergens
             var allergen = repository.FindById(message.Id);
             repository.Delete(allergen);
             var auditEvent = Audit
-                .Event(AuditEventType.AllergenDeleted, message)
+                .Event(AuditEventType.Allergen_Delete, message)
                 .Text(Msg.MSG_ALLERGEN_DELETED, Audit.String(allergen));
             auditory.Register(auditEvent);
 

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Allergens
             translatableStringDAO.Save(DBTranslationKeys.AllergenName(allergen.Id), request.Data.Name, x => { allergen.Name = x; });
 
             var auditEvent = Audit
-                .Event(AuditEventType.AllergenSaved, request)
+                .Event(AuditEventType.Allergen_Save, request)
                 .Text(Msg.MSG_ALLERGEN_SAVED, Audit.String(allergen));
             auditory.Register(auditEvent);
 

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CardProcessorSettings
             // still in memory after Delete, so the audit can be built afterwards.
             settingsFileRepository.Delete(cardProcessorSettings);
             var auditEvent = Audit
-                .Event(AuditEventType.CardProcessorSettingsDeleted, message)
+                .Event(AuditEventType.CardProcessorSettings_Delete, message)
                 .Text(Msg.MSG_CARD_PROCESSOR_SETTINGS_DELETED, Audit.String(cardProcessorSettings));
             // The audit is registered inside the same auto-committed handler as the delete.
             auditory.Register(auditEvent);

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CardProcessorSettings
             // out of this list.
             var all = repository
                 .FindAll()
-                .Where(cardProcessorSettings => cardProcessorSettings.Type == SettingsFileType.CardProcessorSettings)
+                .Where(cardProcessorSettings => cardProcessorSettings.Type == SettingsFileType.CardProcessor)
                 .Select(cardProcessorSettings => mapper.Map(cardProcessorSettings));
 
             // ToArray runs the query and the mapping now, before the response leaves the handler.

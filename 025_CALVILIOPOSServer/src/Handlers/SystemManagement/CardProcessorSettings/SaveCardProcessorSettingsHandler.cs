@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CardProcessorSettings
             repository.Save(cardProcessorSettings);
 
             var auditEvent = Audit
-                .Event(AuditEventType.CardProcessorSettingsSaved, request)
+                .Event(AuditEventType.CardProcessorSettings_Save, request)
                 .Text(Msg.MSG_CARD_PROCESSOR_SETTINGS_SAVED, Audit.String(cardProcessorSettings));
             auditory.Register(auditEvent);
 

@@ -35,7 +35,7 @@ public class DeleteCashControlSettingsHandler : AutoCommitMessageHandler<DeleteC
 
         // Audited after the delete, using the entity already loaded so its description is still
         // available.
-        auditory.Register(Audit.Event(AuditEventType.SystemSetting_CashControlSettingDeleted, message).Text(Res.Msg.MSG_CASH_CONTROL_SETTINGS_DELETED, Audit.String(settingsFile)));
+        auditory.Register(Audit.Event(AuditEventType.CashControlSettings_Delete, message).Text(Res.Msg.MSG_CASH_CONTROL_SETTINGS_DELETED, Audit.String(settingsFile)));
 
         return new DeleteCashControlSettingsResponse();
     }

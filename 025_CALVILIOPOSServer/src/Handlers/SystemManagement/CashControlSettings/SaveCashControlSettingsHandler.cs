@@ -32,7 +32,7 @@ public class SaveCashControlSettingsHandler : AutoCommitMessageHandler<SaveCashC
         repository.Save(cashControlSettings);
 
         // The audit text is built from the saved entity, so it reflects the trimmed values.
-        auditory.Register(Audit.Event(AuditEventType.SystemSettings_CashControlSettingCreatedOrUpdated, request).Text(Res.Msg.MSG_CASH_CONTROL_SETTINGS_SAVED, Audit.String(cashControlSettings)));
+        auditory.Register(Audit.Event(AuditEventType.CashControlSettings_Save, request).Text(Res.Msg.MSG_CASH_CONTROL_SETTINGS_SAVED, Audit.String(cashControlSettings)));
 
         return new SaveCashControlSettingsResponse();
     }

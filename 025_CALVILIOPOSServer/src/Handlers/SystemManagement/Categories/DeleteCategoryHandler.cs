@@ -39,7 +39,7 @@ public class DeleteCategoryHandler : AutoCommitMessageHandler<DeleteCategoryRequ
         repository.Delete(category);
 
         auditory.Register(
-            Services.Audit.Event(Bus.Security.DTOs.AuditEventType.CATEGORY_DELETED, request)
+            Services.Audit.Event(Bus.Security.DTOs.AuditEventType.Category_Delete, request)
                 .Text(
                     Res.Msg.MSG_CATEGORY_DELETED,
                     Audit.String(category)));

@@ -89,7 +89,7 @@ public class SaveCategoryHandler : AutoCommitMessageHandler<SaveCategoryRequest>
         CategoryDataSheet dataSheet = this.GetDataSheet(data, request.Data.CategoryDataSheet);
         this.dataSheetRepository.Save(dataSheet);
 
-        this.auditory.Register(Audit.Event(AuditEventType.SystemManagement_CategorySaved, request)
+        this.auditory.Register(Audit.Event(AuditEventType.Category_Save, request)
             .Text(Res.Msg.MSG_CATEGORY_SAVED, Audit.String(data))
             .Details(Audit.Details(data, products)));
         return new SaveCategoryResponse();

@@ -36,7 +36,7 @@ public class SaveCompanyHandler : AbstractMessageHandler<SaveCompanyRequest>
             repository.UpdateExisting(company);
 
             auditory.Register(
-                Services.Audit.Event(AuditEventType.COMPANY_UPDATED, message)
+                Services.Audit.Event(AuditEventType.Company_Save, message)
                     .Text(Res.Msg.MSG_COMPANY_UPDATED, Audit.String(company))
                     .Details(Audit.Details(company)));
 

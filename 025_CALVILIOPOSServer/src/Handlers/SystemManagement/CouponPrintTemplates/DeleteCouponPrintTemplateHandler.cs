@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponPrintTemplates
 
       // Registered inside the same auto-committed unit of work, so the delete and its audit entry
       // persist together.
-      auditory.Register(Audit.Event(AuditEventType.CouponPrintTemplateDeleted, request)
+      auditory.Register(Audit.Event(AuditEventType.CouponPrintTemplate_Delete, request)
         .Text(Msg.MSG_COUPON_PRINT_TEMPLATE_DELETED, Audit.String(couponPrintTemplate)));
 
       return new DeleteCouponPrintTemplateResponse();

@@ -35,7 +35,7 @@ public class SaveCouponPrintTemplateHandler : AbstractMessageHandler<SaveCouponP
             this.repository.Save(template);
 
             this.auditory.Register(
-                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.COUPONS_PRINT_TEMPLATE_EDITED, message)
+                Services.Audit.Event(Bus.Security.DTOs.AuditEventType.CouponPrintTemplate_Save, message)
                     .Text(
                         Res.Msg.MSG_COUPON_PRINT_TEMPLATE_SAVED,
                         Audit.String(template)));

@@ -49,7 +49,7 @@ public class ValidateCouponPrintTemplateHandler : AbstractMessageHandler<Validat
                     });
             }
 
-            if (message.Data.Elements.Any(x => x.Type == TemplateElementType.TEXT &&
+            if (message.Data.Elements.Any(x => x.Type == TemplateElementType.Text &&
                                                (x.Text.Contains("<") || x.Text.Contains(">"))))
             {
                 messages.Add(new NotificationMessageDTO

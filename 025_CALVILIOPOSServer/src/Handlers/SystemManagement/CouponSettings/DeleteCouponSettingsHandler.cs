@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponSettings
 
       // The audit entry is registered in the same auto-committed unit of work as the delete, so
       // both persist together or not at all.
-      auditory.Register(Audit.Event(AuditEventType.CouponSettingsDeleted, request)
+      auditory.Register(Audit.Event(AuditEventType.CouponSettings_Delete, request)
         .Text(Msg.MSG_COUPON_SETTINGS_DELETED, Audit.String(couponSettings)));
 
       return new DeleteCouponSettingsResponse();

@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponSettings
         this.repository.Save(couponSettings);
 
         // The same event type is recorded for both creation and update.
-        auditory.Register(Audit.Event(AuditEventType.CouponSettingsCreated, message)
+        auditory.Register(Audit.Event(AuditEventType.CouponSettings_Save, message)
           .Text(Msg.MSG_COUPON_SETTINGS_SAVED, Audit.String(couponSettings))
           .Details(Audit.Details(couponSettings)));
 

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CustomerTypes
                 // The audit entry is registered before the commit, so it is never kept without the
                 // save and the save is never kept without it.
                 auditory.Register(
-                    Audit.Event(AuditEventType.ADD_CATALOG_CUSTOMER_TYPE, message)
+                    Audit.Event(AuditEventType.CustomerType_Save, message)
                         .Text(Res.Msg.MSG_CUSTOMER_TYPE_SAVED, Audit.String(customerType))
                         .Details(Audit.Details(customerType))
                     );

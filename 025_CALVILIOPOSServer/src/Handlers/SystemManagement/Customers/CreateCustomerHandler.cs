@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Customers
                 var customerDTO = mapper.Map(new Customer());
 
                 // The new customer defaults to Cif as its document id type.
-                customerDTO.DocumentIdType = CustomerDocumentIdType.Cif;
+                customerDTO.DocumentIdType = CustomerDocumentIdType.CIF;
                 transaction.Commit();
                 var newCustomerResponse = new CreateCustomerResponse();
                 newCustomerResponse.Data = customerDTO;

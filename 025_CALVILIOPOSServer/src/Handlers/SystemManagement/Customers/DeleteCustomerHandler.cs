@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Customers
             customerRepository.Delete(customer);
             // Audit.String reads the entity after deletion, so it relies on the in-memory object
             // still holding its fields.
-            auditory.Register(Audit.Event(AuditEventType.DELETE_CUSTOMER, request).Text(Res.Msg.MSG_CUSTOMER_DELETED, Audit.String(customer)));
+            auditory.Register(Audit.Event(AuditEventType.Customer_Delete, request).Text(Res.Msg.MSG_CUSTOMER_DELETED, Audit.String(customer)));
             return new DeleteCustomerResponse();
 		}
 	}

@@ -83,7 +83,7 @@ public class SaveCustomerHandler : AutoCommitMessageHandler<SaveCustomerRequest>
         // Changed is called after both the customer and its special prices are written, so it
         // follows the full save.
         customer.Changed();
-        auditory.Register(CALVILIO.POS.Server.Services.Audit.Event(AuditEventType.CustomerSaved, request)
+        auditory.Register(CALVILIO.POS.Server.Services.Audit.Event(AuditEventType.Custom_Save, request)
             .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CUSTOMER_SAVED, CALVILIO.POS.Server.Services.Audit.String(customer))
             .Details(CALVILIO.POS.Server.Services.Audit.Details(customer)));
         return new SaveCustomerResponse

@@ -191,36 +191,36 @@ public class ValidateCustomerHandler : AutoCommitMessageHandler<ValidateCustomer
     private void ValidateSpanishDocumentId(IList<NotificationMessageDTO> messages, CustomerForEditionDTO dto)
     {
         if (!dto.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase) ||
-            dto.DocumentIdType == CustomerDocumentIdType.Passport ||
+            dto.DocumentIdType == CustomerDocumentIdType.Other ||
             string.IsNullOrEmpty(dto.Cif))
         {
             return;
         }
 
-        if (dto.DocumentIdType == CustomerDocumentIdType.NationalId && !SpanishIdValidator.IsValidDNI(dto.Cif))
+        if (dto.DocumentIdType == CustomerDocumentIdType.DNI && !SpanishIdValidator.IsValidDNI(dto.Cif))
         {
             messages.Add(new NotificationMessageDTO
             {
                 PropertyName = nameof(dto.Cif),
-                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.NationalId.GetDescription())
+                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.DNI.GetDescription())
             });
         }
 
-        if (dto.DocumentIdType == CustomerDocumentIdType.TaxId && !SpanishIdValidator.IsValidCIF(dto.Cif))
+        if (dto.DocumentIdType == CustomerDocumentIdType.CIF && !SpanishIdValidator.IsValidCIF(dto.Cif))
         {
             messages.Add(new NotificationMessageDTO
             {
                 PropertyName = nameof(dto.Cif),
-                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.TaxId.GetDescription())
+                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.CIF.GetDescription())
             });
         }
 
-        if (dto.DocumentIdType == CustomerDocumentIdType.ForeignerId && !SpanishIdValidator.IsValidNIE(dto.Cif))
+        if (dto.DocumentIdType == CustomerDocumentIdType.NIE && !SpanishIdValidator.IsValidNIE(dto.Cif))
         {
             messages.Add(new NotificationMessageDTO
             {
                 PropertyName = nameof(dto.Cif),
-                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.ForeignerId.GetDescription())
+                MessageText = Localize.Text(Msg.MSG_NOT_VALID_DOCUMENT_ID, CustomerDocumentIdType.NIE.GetDescription())
             });
         }
     }
@@ -242,7 +242,7 @@ public class ValidateCustomerHandler : AutoCommitMessageHandler<ValidateCustomer
             });
         }
 
-        if (string.IsNullOrEmpty(fiscalName) || dto.DocumentIdType != CustomerDocumentIdType.NationalId)
+        if (string.IsNullOrEmpty(fiscalName) || dto.DocumentIdType != CustomerDocumentIdType.DNI)
         {
             return;
         }

@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DeliveryNotes
                                              // because PdfFile is set just before GetPrintPreview
                                              // is called.
                                              var batch = batchFactory.Create("PDF", template, dn);
-                                             batch.PrintPreviewType = RdlPrintPreviewType.PdfFile;
+                                             batch.PrintPreviewType = RdlPrintPreviewType.Pdf;
                                              var preview = (PdfPrintPreview) batch.GetPrintPreview()[0];
                                              return new FileContentDTO
                                              {

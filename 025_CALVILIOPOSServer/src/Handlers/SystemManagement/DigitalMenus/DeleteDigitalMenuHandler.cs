@@ -28,7 +28,7 @@ public class DeleteDigitalMenuHandler : AutoCommitMessageHandler<DeleteDigitalMe
         repository.Delete(digitalMenu);
 
         // The audit text uses the menu loaded before deletion, so its name is still available.
-        auditory.Register(Event(Bus.Security.DTOs.AuditEventType.DigitalMenuDeleted, message)
+        auditory.Register(Event(Bus.Security.DTOs.AuditEventType.DigitalMenu_Delete, message)
             .Text(Res.Msg.MSG_DIGITAL_MENU_DELETED, String(digitalMenu)));
 
         return new DeleteDigitalMenuResponse();

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenus
             var entity = this.mapper.Map(request.Data);
             this.repository.Save(entity);
             // The audit entry is written in the same auto-committed unit as the save.
-            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SmartMenuSave, request).Text(Res.Msg.MSG_DIGITAL_MENU_SAVED, Audit.String(entity)).Details(Audit.Details(entity)));
+            this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DigitalMenu_Save, request).Text(Res.Msg.MSG_DIGITAL_MENU_SAVED, Audit.String(entity)).Details(Audit.Details(entity)));
             return new SavePredefinedNoteResponse();
         }
     }

@@ -55,7 +55,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenus
                     // entity was changed by SetOwner.
                     details.AppendLine(Localize.Text(Res.Msg.MSG_DIGITAL_MENU_OLD_OWNER, message.Data.OwnerMachineId));
                     details.AppendLine(Localize.Text(Res.Msg.MSG_DIGITAL_MENU_CURRENT_OWNER, entity.OwnerMachineId));
-                    this.auditory.Register(Audit.Event(AuditEventType.SmartMenuSetOwner, message).Text(Res.Msg.MSG_DIGITAL_MENU_SET_OWNER, Audit.Details(entity)).Details(details.ToString()));
+                    this.auditory.Register(Audit.Event(AuditEventType.DigitalMenu_SetOwner, message).Text(Res.Msg.MSG_DIGITAL_MENU_SET_OWNER, Audit.Details(entity)).Details(details.ToString()));
                     transaction.Commit();
                     return response;
                 }

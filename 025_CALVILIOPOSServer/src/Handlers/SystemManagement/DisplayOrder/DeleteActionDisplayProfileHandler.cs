@@ -31,7 +31,7 @@ public class DeleteActionDisplayProfileHandler : AutoCommitMessageHandler<Delete
         repository.Delete(domain);
         // The audit text is built from the loaded profile, which is still in memory after Delete,
         // so its description survives the removal.
-        audit.Register(CALVILIO.POS.Server.Services.Audit.Event(BusSecurity.DTOs.AuditEventType.DELETE_ACTION_DISPLAY_PROFILE, request).Text(Msg.MSG_ACTION_DISPLAY_PROFILE_DELETED, Audit.String(domain)));
+        audit.Register(CALVILIO.POS.Server.Services.Audit.Event(BusSecurity.DTOs.AuditEventType.ActionDisplayProfile_Delete, request).Text(Msg.MSG_ACTION_DISPLAY_PROFILE_DELETED, Audit.String(domain)));
         return new DeleteActionDisplayProfileResponse();
     }
 }

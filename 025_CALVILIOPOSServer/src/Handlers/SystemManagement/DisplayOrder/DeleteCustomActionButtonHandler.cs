@@ -39,7 +39,7 @@ public class DeleteCustomActionButtonHandler : AutoCommitMessageHandler<DeleteCu
     {
         var button = customActionButtonRepository.FindById(message.Id);
         DeleteCustomActionButton(button, customActionButtonRepository, customPermissionRepository);
-        auditory.Register(CALVILIO.POS.Server.Services.Audit.Event(BusSecurity.DTOs.AuditEventType.DELETE_BUTTON, message).Text(Msg.MSG_CUSTOM_ACTION_BUTTON_DELETED, Audit.String(button)));
+        auditory.Register(CALVILIO.POS.Server.Services.Audit.Event(BusSecurity.DTOs.AuditEventType.CustomActionButton_Delete, message).Text(Msg.MSG_CUSTOM_ACTION_BUTTON_DELETED, Audit.String(button)));
         return new DeleteCustomActionButtonResponse();
     }
 

@@ -47,26 +47,26 @@ public class GetAllActionButtonsHandler : AutoCommitMessageHandler<GetAllActionB
         // are left out of both lists.
         var factory = ActionButtonFactory.CreateFactory(serverSettings.GetEnabledModules().ToArray(), customActionButtons);
 
-        var buttonsForMainView = factory.CreateAll(request.PosType, ActionButtonVisibility.MainWindow)
+        var buttonsForMainView = factory.CreateAll(request.PosType, ActionButtonVisibility.MainView)
             .Select(x => new ActionButtonDefinitionDTO {
                 ActionId = x.ActionId,
                 PosTypes = x.PosTypes,
                 Text = x.Text,
                 LightImageAsBase64 = GetImage(x, "_Light"),
                 DarkImageAsBase64 = GetImage(x, "_Dark"),
-                Visibility = [ActionButtonVisibility.MainWindow],
+                Visibility = [ActionButtonVisibility.MainView],
             }).ToArray();
 
         // A button can appear in both lists if the factory yields it for both windows; each DTO
         // carries only the visibility of the list it is in.
-        var buttonsForSelectLocationView = factory.CreateAll(request.PosType, ActionButtonVisibility.SelectLocationWindow)
+        var buttonsForSelectLocationView = factory.CreateAll(request.PosType, ActionButtonVisibility.SelectLocationView)
             .Select(x => new ActionButtonDefinitionDTO {
                 ActionId = x.ActionId,
                 PosTypes = x.PosTypes,
                 Text = x.Text,
                 LightImageAsBase64 = GetImage(x, "_Light"),
                 DarkImageAsBase64 = GetImage(x, "_Dark"),
-                Visibility = [ActionButtonVisibility.SelectLocationWindow],
+                Visibility = [ActionButtonVisibility.SelectLocationView],
             }).ToArray();
 
         return new GetAllActionButtonsResponse {

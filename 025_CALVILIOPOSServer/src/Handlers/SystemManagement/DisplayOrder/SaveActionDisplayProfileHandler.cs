@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
             var profile = GetProfile(request.Data);
             // Saves before auditing so the audit text describes the profile as stored.
             repository.Save(profile);
-            audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ModifyActionDisplayProfile, request)
+            audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ActionDisplayProfile_Save, request)
                 .Text(Res.Msg.MSG_ACTION_DISPLAY_PROFILE_SAVED, Audit.String(profile)));
 
             return new SaveActionDisplayProfileResponse();
@@ -68,9 +68,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
         {
             switch (type)
             {
-                case PosType.Smartphone: return new SmartphoneActionDisplayProfile();
-                case PosType.Tablet: return new TabletActionDisplayProfile();
-                case PosType.WebPos: return new WebPosActionDisplayProfile();
+                case PosType.SMARTPHONE: return new SmartphoneActionDisplayProfile();
+                case PosType.TABLET: return new TabletActionDisplayProfile();
+                case PosType.POS: return new WebPosActionDisplayProfile();
                 // Only Smartphone, Tablet and WebPos profiles can be created; any other type
                 // throws.
                 default: throw new System.ArgumentOutOfRangeException("type");

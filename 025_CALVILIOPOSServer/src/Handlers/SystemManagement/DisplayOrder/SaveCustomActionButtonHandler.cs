@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
             // key is valid; the callback stores the trimmed text.
             translatableStringDAO.Save(DBTranslationKeys.CustomActionButtonText(button.Id), request.Data.Text, x => { button.Text = x.Trim(); });
 
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaveCustomActionButton, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.CustomActionButton_Save, request)
                 .Text(Res.Msg.MSG_CUSTOM_ACTION_BUTTON_SAVED, Audit.String(button))
                 .Details(Audit.Details(button)));
 
@@ -64,7 +64,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
 
             // A new button gets a new permission named after its default text; an existing button
             // keeps its permission.
-            var button = buttonRepository.FindById(dto.Id) ?? new CustomActionButton(dto.Text.DefaultValue, command, lightImage, darkImage, dto.ShowUrlInEmbeddedViewer, dto.ActionType, new CustomPermission(dto.Text.DefaultValue.Trim(), CALVILIO.POS.Common.Restaurant.CustomPermissionApplicationType.CustomActionButton));
+            var button = buttonRepository.FindById(dto.Id) ?? new CustomActionButton(dto.Text.DefaultValue, command, lightImage, darkImage, dto.ShowUrlInEmbeddedViewer, dto.ActionType, new CustomPermission(dto.Text.DefaultValue.Trim(), CALVILIO.POS.Common.Restaurant.CustomPermissionApplicationType.Pos));
 
             // Fields are applied to both new and loaded buttons so one path handles create and
             // update.

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
                 // entry never exists without the change.
                 displayOrderService.SetProductsOf(category, message.Products);
                 
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeCategoryOrderProducts, message)
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DisplayOrder_Category, message)
                     .Text(Msg.MSG_PRODUCTS_DISPLAY_ORDER_ESTABLISHED, Audit.String(category))
                     .Details(Audit.Details(message.Products)));
                 

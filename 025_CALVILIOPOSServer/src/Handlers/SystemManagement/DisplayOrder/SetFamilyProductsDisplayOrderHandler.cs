@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
 				// neither.
 				displayOrderService.SetProductsOf(family, message.Products);
 
-				auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeFamilyOrderProducts, message)
+				auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DisplayOrder_Family, message)
 					.Text(Msg.MSG_PRODUCTS_DISPLAY_ORDER_ESTABLISHED, Audit.String(family))
 					.Details(Audit.Details(message.Products)));
 

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DisplayOrder
 				// message's own list is still used for the audit details.
 				displayOrderService.SetProductGroups(message.PosGroupId, message.Groups.ToArray());
 
-				auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ChangeProductGroupDisplayOrder, message)
+				auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DisplayOrder_ProductGroups, message)
 					.Text(Msg.MSG_PRODUCT_GROUPS_DISPLAY_ORDER_STABLISHED)
 					.Details(Audit.Details(message.Groups)));
 

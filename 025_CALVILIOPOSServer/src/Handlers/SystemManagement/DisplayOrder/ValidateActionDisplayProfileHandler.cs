@@ -64,7 +64,7 @@ public class ValidateActionDisplayProfileHandler : AutoCommitMessageHandler<Vali
                 });
             }
         }
-        if (request.Data.Type == PosType.QuickServicesSimplified)
+        if (request.Data.Type == PosType.FastFood)
         {
             // Accepted range is 1 to 5 inclusive; zero is rejected.
             if (request.Data.NumberOfTicketLines < 1 || request.Data.NumberOfTicketLines > 5)

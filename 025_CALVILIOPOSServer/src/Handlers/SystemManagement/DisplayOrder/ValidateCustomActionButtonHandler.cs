@@ -53,7 +53,7 @@ public class ValidateCustomActionButtonHandler : AutoCommitMessageHandler<Valida
 
         // A command is required only when the action type is Command; other types may leave it
         // blank.
-        if (string.IsNullOrEmpty(dto.Command.Trim()) && dto.ActionType == CustomActionType.Command)
+        if (string.IsNullOrEmpty(dto.Command.Trim()) && dto.ActionType == CustomActionType.External)
         {
             messages.Add(new NotificationMessageDTO
             {
@@ -73,7 +73,7 @@ public class ValidateCustomActionButtonHandler : AutoCommitMessageHandler<Valida
             });
         }
 
-        if (dto.ActionType == CustomActionType.SaleOffer && dto.Offer.Id == 0)
+        if (dto.ActionType == CustomActionType.Offer && dto.Offer.Id == 0)
         {
             messages.Add(new NotificationMessageDTO
             {
@@ -81,7 +81,7 @@ public class ValidateCustomActionButtonHandler : AutoCommitMessageHandler<Valida
                 MessageText = Localize.Text(Res.Msg.MSG_VALUE_REQUIRED)
             });
         }
-        if (dto.ActionType == CustomActionType.PriceLists && dto.PriceList.Id == 0)
+        if (dto.ActionType == CustomActionType.PriceList && dto.PriceList.Id == 0)
         {
             messages.Add(new NotificationMessageDTO
             {
@@ -89,7 +89,7 @@ public class ValidateCustomActionButtonHandler : AutoCommitMessageHandler<Valida
                 MessageText = Localize.Text(Res.Msg.MSG_VALUE_REQUIRED)
             });
         }
-        if (dto.ActionType == CustomActionType.AddDiscount && dto.NamedDiscount.Id == 0)
+        if (dto.ActionType == CustomActionType.NamedDiscount && dto.NamedDiscount.Id == 0)
         {
             messages.Add(new NotificationMessageDTO
             {

@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Families
             familyRepository.Delete(family);
 
             auditory.Register(Audit
-                              .Event(AuditEventType.FamilyDeleted, message)
+                              .Event(AuditEventType.Family_Delete, message)
                               .Text(Res.Msg.MSG_FAMILY_DELETED, Audit.String(family)));
 
             return new DeleteFamilyResponse();

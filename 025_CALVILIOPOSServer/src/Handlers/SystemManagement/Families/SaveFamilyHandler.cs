@@ -78,7 +78,7 @@ public class SaveFamilyHandler : AbstractMessageHandler<SaveFamilyRequest>
 
             // The audit entry is registered before commit so it is stored with the same
             // transaction.
-            auditory.Register(Audit.Event(AuditEventType.FamilyEdited, message).Text(Res.Msg.MSG_FAMILY_SAVED, Audit.String(family)).Details(Audit.Details(family, products)));
+            auditory.Register(Audit.Event(AuditEventType.Family_Save, message).Text(Res.Msg.MSG_FAMILY_SAVED, Audit.String(family)).Details(Audit.Details(family, products)));
 
             tx.Commit();
         }

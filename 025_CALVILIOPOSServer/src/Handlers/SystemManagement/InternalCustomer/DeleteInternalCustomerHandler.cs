@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalCustomer
             // The audit text is built from the entity object loaded before the delete, so it still
             // describes the removed record.
             auditory.Register(Audit
-                              .Event(AuditEventType.InternalCustomerDeleted, request)
+                              .Event(AuditEventType.InternalCustomer_Delete, request)
                               .Text(Res.Msg.MSG_INTERNAL_CUSTOMER_DELETED, Audit.String(internalCustomer))
                               );
             

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalCustomer
             // entity as stored.
             repository.Save(internalCustomer);
             auditory.Register(Audit
-                              .Event(AuditEventType.InternalCustomerSaved, request)
+                              .Event(AuditEventType.InternalCustomer_Save, request)
                               .Text(Res.Msg.MSG_INTERNAL_CUSTOMER_SAVED, Audit.String(internalCustomer))
                               .Details(Audit.Details(internalCustomer)));
 

@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalCustomer
             var customer = customerRepository.FindById(message.Data.Customer.Id);
             // The null-conditional chain means a missing customer, price list or ticket type also
             // fails this rule; only a price list without VAT passes.
-            if (customer?.PriceList?.TicketType != TicketType.WithoutVAT)
+            if (customer?.PriceList?.TicketType != TicketType.VatNotIncluded)
             {
                 messages.Add(new NotificationMessageDTO()
                 {

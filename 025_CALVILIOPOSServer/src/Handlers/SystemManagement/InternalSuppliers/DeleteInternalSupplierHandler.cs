@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalSuppliers
 
 			// The audit text is built from the record already loaded before the delete, so it
 			// still describes what was removed.
-			this.auditory.Register(Audit.Event(AuditEventType.DELETED_INTERNAL_SUPPLIER, request)
+			this.auditory.Register(Audit.Event(AuditEventType.InternalSupplier_Delete, request)
 				.Text(MSG_INTERNAL_SUPPLIER_DELETED, Audit.String(internalSupplier)));
 
 			return new DeleteInternalSupplierResponse();

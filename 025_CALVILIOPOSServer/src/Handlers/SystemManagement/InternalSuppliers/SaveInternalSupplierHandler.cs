@@ -56,7 +56,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalSuppliers
 
 			this.repository.Save(internalSupplier);
 
-			this.auditory.Register(Event(AuditEventType.SAVED_INTERNAL_SUPPLIER, request)
+			this.auditory.Register(Event(AuditEventType.InternalSupplier_Save, request)
 				.Text(MSG_INTERNAL_SUPPLIER_SAVED, String(internalSupplier))
 				.Details(Details(internalSupplier)));
 

@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
                 var files = invoices.Select(invoice =>
                        {         
                            var printJob = batchFactory.Create("PDF", template, invoice);
-                           printJob.PrintPreviewType = RdlPrintPreviewType.Invoice;
+                           printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
                            var preview = (Domain.Printing.Rdl.PdfPrintPreview)printJob.GetPrintPreview()[0];
 
                            var file = new FileContentDTO

@@ -4,6 +4,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 {
@@ -43,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 
             // ***************   AUDITORIA   ********************************
 
-            auditory.Register(Services.Audit.Event(AuditEventType.KitchenDisplayDeleted, message)
+            auditory.Register(Services.Audit.Event(AuditEventType.KitchenDisplay_Delete, message)
                 .Text(Res.Msg.MSG_KITCHEND_DISPLAY_DELETED, Services.Audit.String(kitchenDisplay)));
 
             // ***************************************************************

@@ -12,6 +12,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 {
@@ -53,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 
             // ***************   AUDITORIA   ********************************
 
-            auditory.Register(Services.Audit.Event(AuditEventType.KitchenDisplaySaved, message)
+            auditory.Register(Services.Audit.Event(AuditEventType.KitchenDisplay_Save, message)
                 .Text(Res.Msg.MSG_KITCHEN_DISPLAY_SAVED, Services.Audit.String(kitchenDisplay))
                 .Details(Services.Audit.Details(kitchenDisplay)));
 
@@ -81,10 +82,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             kitchenDisplay.ConsolidateLinesOnScreen = dto.ConsolidateLinesOnScreen;
             // A single display never prints, whatever the client sent. Only the other display
             // types keep the requested print mode and line consolidation.
-            kitchenDisplay.PrintMode = dto.Type == KitchenDisplayType.SINGLE_DISPLAY
-                ? DisplayPreparationPrintMode.NEVER
+            kitchenDisplay.PrintMode = dto.Type == KitchenDisplayType.FastFood
+                ? DisplayPreparationPrintMode.Manual
                 : dto.PrintMode;
-            kitchenDisplay.ConsolidateLinesOnPrint = dto.Type == KitchenDisplayType.SINGLE_DISPLAY 
+            kitchenDisplay.ConsolidateLinesOnPrint = dto.Type == KitchenDisplayType.FastFood 
                 ? false
                 : dto.ConsolidateLinesOnPrint;
             kitchenDisplay.Rows = dto.Rows;
@@ -121,11 +122,11 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             kitchenDisplay.SetSaleCenters(saleCenters);
             // Single displays always get empty style rules; other types store the client's JSON as
             // given.
-            kitchenDisplay.SetJsonStyleRules(dto.Type == KitchenDisplayType.SINGLE_DISPLAY ? "" : dto.JsonStyleRules);
+            kitchenDisplay.SetJsonStyleRules(dto.Type == KitchenDisplayType.FastFood ? "" : dto.JsonStyleRules);
             // Secondary line statuses are kept only for multi displays; every other type stores an
             // empty secondary list.
             kitchenDisplay.SetLineStatuses(dto.MainLineStatuses,
-                dto.Type == KitchenDisplayType.MULTI_DISPLAY ? dto.SecondaryLineStatuses : []);
+                dto.Type == KitchenDisplayType.Restaurant ? dto.SecondaryLineStatuses : []);
             kitchenDisplay.SetCounterFilterStatuses(dto.CounterFilterStatuses);
 
             return kitchenDisplay;

@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             // Any type other than Standard needs a printer. The message is always worded for the
             // fast-food type.
             if (
-                kitchenDisplayDto.Type != POS.Common.Restaurant.KitchenDisplayType.Standard &&
+                kitchenDisplayDto.Type != POS.Common.Restaurant.KitchenDisplayType.Restaurant &&
                 string.IsNullOrEmpty(kitchenDisplayDto.PrinterName)
               )
             {

@@ -5,6 +5,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using Res = CALVILIO.POS.Common.Localization.Res;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenPrintTemplates
 {
@@ -33,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenPrintTemplates
 
             //Register Audit for kitchen print template deletion
             auditory.Register(Audit
-                .Event(AuditEventType.DeleteKitchenPrintTemplate, request)
+                .Event(AuditEventType.KitchenPrintTemplate_Delete, request)
                 .Text(Res.Msg.MSG_KITCHEN_PRINT_TEMPLATE_DELETE, template.Name));
 
             return new DeleteKitchenPrintTemplateResponse();

@@ -7,6 +7,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenPrintTemplates
 {
@@ -44,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenPrintTemplates
 
                 // The audit details are taken after the template is saved, so they describe the
                 // values just written rather than the previous ones.
-                auditory.Register(Services.Audit.Event(AuditEventType.KitchenPrintTemplateUpdated, message)
+                auditory.Register(Services.Audit.Event(AuditEventType.KitchenPrintTemplate_Save, message)
                     .Text(Res.Msg.MSG_KITCHEN_PRINT_TEMPLATE_PARAMS_UPDATED)
                     .Details(Services.Audit.Details(printTemplate)));
 

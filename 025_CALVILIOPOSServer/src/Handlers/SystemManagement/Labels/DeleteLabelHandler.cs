@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 
 using Res = CALVILIO.POS.Common.Localization.Res;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Labels
 {
@@ -32,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Labels
 
             //Register Audit for label deletion
             auditory.Register(Audit
-                .Event(AuditEventType.DeleteLabel, message)
+                .Event(AuditEventType.Label_Delete, message)
                 .Text(Res.Msg.MSG_LABEL_DELETED, Audit.String(template)));
             
             return new DeleteLabelResponse();

@@ -12,6 +12,7 @@ using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Server.Handlers.Common;
 
 using Res = CALVILIO.POS.Common.Localization.Res;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Labels
@@ -42,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Labels
 
                 //Register Audit for label saving
                 auditory.Register(Audit
-                    .Event(AuditEventType.CreateLabel, message)
+                    .Event(AuditEventType.Label_Save, message)
                     .Text(Res.Msg.MSG_LABEL_SAVED, Audit.String(template)));
 
                 transaction.Commit();

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.LineCancellationReasons
             // Audited after the delete, using the in-memory entity for its description, inside the
             // same auto-committed unit of work.
             auditory.Register(Services.Audit
-                            .Event(AuditEventType.LineCancellationReasonDeleted, message)
+                            .Event(AuditEventType.LineCancellationReason_Delete, message)
                             .Text(res.Msg.MSG_LINE_CANCELLATION_REASON_DELETED, Services.Audit.String(reason)));
 
             return new DeleteLineCancellationReasonResponse();

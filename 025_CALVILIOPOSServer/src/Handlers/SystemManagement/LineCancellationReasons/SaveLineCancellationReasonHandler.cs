@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.LineCancellationReasons
 
                 // Registered after the text callback so the audit entry shows the stored text.
                 auditory.Register(Services.Audit
-                            .Event(AuditEventType.LineCancellationReasonSaved, message)
+                            .Event(AuditEventType.LineCancellationReason_Save, message)
                             .Text(Res.Msg.MSG_PREDEFINED_NOTE_SAVED, Services.Audit.String(reason))
                             .Details(Services.Audit.Details(reason)));
 

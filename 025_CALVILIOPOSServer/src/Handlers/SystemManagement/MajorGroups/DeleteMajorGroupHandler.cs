@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MajorGroups
             majorGroupRepository.Delete(majorGroup);
             // The audit text is built from the entity after the delete, so the audit step runs
             // last.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.MajorGroupDeleted, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.MajorGroup_Delete, message)
                             .Text(Res.Msg.MSG_MAJOR_GROUP_DELETED, Audit.String(majorGroup)));
 
             return new DeleteMajorGroupResponse();

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MajorGroups
             {
                 majorGroup.Name = value.Trim();
             });
-            auditory.Register(Services.Audit.Event(AuditEventType.MajorGroupSaved, request)
+            auditory.Register(Services.Audit.Event(AuditEventType.MajorGroup_Save, request)
                     .Text(Res.Msg.MSG_MAJOR_GROUP_SAVED, Services.Audit.String(majorGroup))
                     .Details(Services.Audit.Details(majorGroup)));
 

@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Maps
             dao.Delete(request.Id);
 
             // The audit event is registered only after the delete call returns.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.MapDeleted, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Map_Delete, request)
                 .Text(Res.Msg.MSG_MAP_DELETED, Audit.String(map)));
 
             return new DeleteMapResponse();

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Maps
         {
             dao.Save(request.Data);
 
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.MapCreatedOrModified, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Map_Save, request)
                 .Text(Res.Msg.MSG_MAP_SAVED, Audit.String(request.Data))
                 .Details(Audit.Details(request.Data)));
 

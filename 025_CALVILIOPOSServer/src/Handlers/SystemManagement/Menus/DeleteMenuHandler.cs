@@ -45,7 +45,7 @@ public class
         saleFormatRepository.FindByProduct(menu)
         .Each(format => saleFormatRepository.Delete(format));
 
-        auditory.Register(Audit.Event(AuditEventType.MenuDeleted, message)
+        auditory.Register(Audit.Event(AuditEventType.Menu_Delete, message)
             .Text(Msg.MSG_MENU_DELETED, Audit.String(menu)));
 
         return new DeleteMenuResponse();

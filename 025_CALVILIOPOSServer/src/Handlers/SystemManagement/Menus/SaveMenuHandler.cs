@@ -83,7 +83,7 @@ public class
         // Translations run after UpdateMenu has replaced the groups, so the group array lines up
         // with the DTO groups.
         UpdateTranslations(baseFormat, request.Data);
-        auditory.Register(Audit.Event(AuditEventType.MenuSaved, request)
+        auditory.Register(Audit.Event(AuditEventType.Menu_Save, request)
             .Text(Msg.MSG_MENU_SAVED, Audit.String(baseFormat.Product))
             .Details(Audit.Details(baseFormat.Product.As<Menu>(), baseFormat)));
 

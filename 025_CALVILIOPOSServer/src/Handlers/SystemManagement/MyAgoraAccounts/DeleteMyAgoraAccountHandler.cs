@@ -7,6 +7,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using CALVILIO.POS.Domain.Security;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
+    using CALVILIO.POS.Bus.Security.DTOs;
 
     /// <summary>
     /// Deletes an account by Id and records the deletion in the audit log.
@@ -32,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
             // The audit text is built from the entity loaded before deletion, so it still
             // describes the removed account.
             this.auditory.Register(
-                Audit.Event(AuditEventType.DeleteMyAgoraAccount_Key, message)
+                Audit.Event(AuditEventType.MyAgoraAccount_Delete, message)
                     .Text(Msg.MSG_MY_AGORA_ACCOUNT_DELETED, Audit.String(account)));
 
             return new DeleteMyAgoraAccountResponse();

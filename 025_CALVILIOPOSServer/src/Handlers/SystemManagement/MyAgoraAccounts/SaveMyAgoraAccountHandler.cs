@@ -18,6 +18,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
     using CALVILIO.POS.Server.Services;
 
     using log4net;
+    using CALVILIO.POS.Bus.Security.DTOs;
 
     /// <summary>
     /// Registers the account with the remote portal before saving it locally, so a rejected
@@ -60,7 +61,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
             {
                 this.repository.Save(account);
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.EditMyAgoraAccount_Key, request)
+                    Audit.Event(AuditEventType.MyAgoraAccount_Save, request)
                         .Text(Msg.MSG_MY_AGORA_ACCOUNT_SAVED, Audit.String(account)));
 
                 return new SaveMyAgoraAccountResponse { HasError = false };
@@ -92,7 +93,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.MyAgoraAccounts
                 var registrationResult = new MyAgoraWebServiceProxy(this.serverSettingsStore.Load().MyAgoraServiceUrl).RegisterUser(encryptedUser);
 
                 // Only this result is treated as an error; any other result counts as success.
-                if (registrationResult == RegistrationResult.UserAlreadyExists)
+                if (registrationResult == RegistrationResult.UserUpdated)
                 {
                     return (true, Localize.Text(Msg.MSG_MY_AGORA_USER_ACCOUNT_ALREADY_EXISTS_BUT_PASSWORD_IS_INVALID, email));
                 }

@@ -23,7 +23,7 @@ public class CreateNamedDiscountHandler : AutoCommitMessageHandler<CreateNamedDi
     protected override AbstractMessage Process(CreateNamedDiscountRequest request)
     {
         // The entity is only mapped and never saved, so its id remains unassigned.
-        var data = mapper.Map(new NamedDiscount("", "", 0, new CustomPermission(), NamedDiscountType.Discount, DiscountMode.Percentage));
+        var data = mapper.Map(new NamedDiscount("", "", 0, new CustomPermission(), NamedDiscountType.Ticket, DiscountMode.Rate));
 
         return new CreateNamedDiscountResponse { Data = data };
     }

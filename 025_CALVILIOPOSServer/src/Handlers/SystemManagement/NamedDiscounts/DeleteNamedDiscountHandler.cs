@@ -52,7 +52,7 @@ public class DeleteNamedDiscountHandler : AutoCommitMessageHandler<DeleteNamedDi
            ;
 
         // The description is taken from the entity loaded before deletion.
-        this.auditory.Register(Audit.Event(AuditEventType.NamedDiscountDeleted, message)
+        this.auditory.Register(Audit.Event(AuditEventType.NamedDiscount_Delete, message)
                                    .Text(Msg.MSG_NAMED_DISCOUNT_DELETED, Audit.String(discount)));
 
         return new DeleteNamedDiscountResponse();

@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             var notifications = new List<NotificationMessageDTO>();
             var discounts = this.repository.FindAll();
 
-            if (dto.Mode == DiscountMode.Percentage)
+            if (dto.Mode == DiscountMode.Rate)
             {
                 // Both ends are inclusive, so 0 and 100 are accepted.
                 if (dto.PercentageOrCash < 0 || dto.PercentageOrCash > 100)
@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             }
 
             // Cash amounts only have a lower bound; there is no upper limit.
-            if (dto.Mode == DiscountMode.CashDiscountRate && dto.PercentageOrCash < 0)
+            if (dto.Mode == DiscountMode.Rate && dto.PercentageOrCash < 0)
             {
                 notifications.Add(new NotificationMessageDTO { PropertyName = "PercentageOrCash", MessageText = Localize.Text(Msg.MSG_DISCOUNT_CANNOT_BE_NEGATIVE) });
             }

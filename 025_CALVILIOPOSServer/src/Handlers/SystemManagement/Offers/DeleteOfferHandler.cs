@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Offers
             // Only OfferAll buttons pointing at this offer are removed. ToArray materializes the
             // list first so deleting buttons does not change the sequence being iterated.
             actionButtonRepository.FindAll()
-                                  .Where(button => button.ActionType == CustomActionType.OfferAll &&
+                                  .Where(button => button.ActionType == CustomActionType.Offer &&
                                                    button.ArgumentId == offer.Id)
                                   .ToArray()
                                   .Each(button => DeleteCustomActionButtonHandler.DeleteCustomActionButton(button, actionButtonRepository, customPermissionRepository));
@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Offers
             repository.RemoveFromCustomers(offer);
 
             // The audit text is built from the deleted offer instance.
-            audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.OfferDeleted, request)
+            audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.Offer_Delete, request)
                           .Text(Msg.MSG_OFFER_DELETED, Services.Audit.String(offer)));
 
             return new DeleteOfferResponse();

@@ -46,7 +46,7 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
 
         // Player-club offers are detached from customers after every save, not only when the mode
         // changes.
-        if (offer.ApplicationMode == OfferApplicationMode.PlayerClub)
+        if (offer.ApplicationMode == OfferApplicationMode.SelectedCustomerOrTickets)
         {
             this.repository.RemoveFromCustomers(offer);
         }
@@ -59,7 +59,7 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
 
         // The audit entry is written last so that it records the offer's final state, including
         // the translated name.
-        this.audit.Register(Audit.Event(AuditEventType.OfferSaved, request)
+        this.audit.Register(Audit.Event(AuditEventType.Offer_Save, request)
                                 .Text(Msg.MSG_OFFER_SAVED, Audit.String(offer))
                                 .Details(Audit.Details(offer)));
 
@@ -103,7 +103,7 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
 
         // Any type that is neither Discount nor FixedPrice gets a pack strategy, and the original
         // type is kept on that strategy.
-        if (data.Type == OfferType.Discount)
+        if (data.Type == OfferType.DirectDiscount)
         {
             offer.Strategy = CreateDiscountStrategy(data);
         }
@@ -121,7 +121,7 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
     {
         // Percentages arrive as whole numbers and are stored as fractions, so 15 becomes 0.15.
         // Cash amounts pass through unchanged.
-        var discount = data.DiscountMode == DiscountMode.Percentage
+        var discount = data.DiscountMode == DiscountMode.Rate
                            ? data.DiscountPercentageOrCash / 100
                            : data.DiscountPercentageOrCash;
 
@@ -144,7 +144,7 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
 
     private static IOfferStrategy CreatePackStrategy(Bus.SystemManagement.DTOs.OfferForEditionDTO data)
     {
-        var discount = data.DiscountMode == DiscountMode.Percentage
+        var discount = data.DiscountMode == DiscountMode.Rate
                            ? data.DiscountPercentageOrCash / 100
                            : data.DiscountPercentageOrCash;
 

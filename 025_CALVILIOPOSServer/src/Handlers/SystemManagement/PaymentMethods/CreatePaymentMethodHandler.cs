@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
         {
             AbstractMessage response;
 
-            using (IGenericTransaction transaction = Persistence.UnitOfWork.Current.BeginTransaction())
+            using (IGenericTransaction transaction = CALVILIO.Stack.Persistence.UnitOfWork.Current.BeginTransaction())
             {
                 var defaultDTO = mapper.Map(new PaymentMethod());                
                 transaction.Commit();
@@ -70,13 +70,13 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
             // Buttons linked to this method are PAY_AMOUNT actions whose ArgumentId equals its Id;
             // they are removed too so none points at a deleted method.
             var customActionButtonsLinked = this.actionButtonRepository.FindAll()
-                                                                       .Where(button => button.ActionType == CustomActionType.PAY_AMOUNT &&
+                                                                       .Where(button => button.ActionType == CustomActionType.DirectPayment &&
                                                                                         button.ArgumentId == paymentMethod.Id).ToArray();
             // Uses the shared button deletion so each button's custom permission is handled the
             // same way as a direct button delete.
             customActionButtonsLinked.Each(button => DeleteCustomActionButtonHandler.DeleteCustomActionButton(button, this.actionButtonRepository, this.customPermissionRepository));
 
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethod_Deleted, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethod_Delete, message)
                                    .Text(Msg.MSG_PAYMENT_METHOD_DELETED, Audit.String(paymentMethod)));
 
             return new DeletePaymentMethodResponse();
@@ -100,7 +100,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
         public override AbstractMessage Handle(DuplicatePaymentMethodRequest message)
         {
             AbstractMessage response;
-            using (IGenericTransaction transaction = Persistence.UnitOfWork.Current.BeginTransaction())
+            using (IGenericTransaction transaction = CALVILIO.Stack.Persistence.UnitOfWork.Current.BeginTransaction())
             {
                 var paymentMethod = this.repository.FindById(message.Id);
 
@@ -161,7 +161,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
         {
             AbstractMessage response;
 
-            using (IGenericTransaction transaction = Persistence.UnitOfWork.Current.BeginTransaction())
+            using (IGenericTransaction transaction = CALVILIO.Stack.Persistence.UnitOfWork.Current.BeginTransaction())
             {
                 // Deferred query; it is run by ToArray below while the transaction is still open.
                 var paymentMethods = this.repository.FindAll().Select(method => mapper.Map(method));

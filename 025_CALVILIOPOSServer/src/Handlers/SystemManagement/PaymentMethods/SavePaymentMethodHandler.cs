@@ -60,7 +60,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
                 // lets the DAO set the entity name.
                 translatableStringDAO.Save(DBTranslationKeys.PaymentMethodName(method.Id), message.Data.Name, x => method.Name = x);
 
-                auditory.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethodSaved, message)
+                auditory.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethod_Save, message)
                                 .Text(Msg.MSG_PAYMENT_METHOD_SAVED, Services.Audit.String(method))
                                 .Details(Services.Audit.Details(method)));
 

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointOfSales
             {
                 // The name starts as an empty string; the client is expected to fill it in before
                 // saving.
-                var posDTO = this.mapper.Map(factory.Create(string.Empty, PosType.Bartender));
+                var posDTO = this.mapper.Map(factory.Create(string.Empty, PosType.POS));
                 transaction.Commit();
 
                 return new CreatePosResponse

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointOfSales
             this.ValidatePosToDelete(allPosList, posToDelete);
 
             this.repository.Delete(posToDelete);
-            this.auditory.Register(Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PosDeleted, message)
+            this.auditory.Register(Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.POS_Delete, message)
                                                .Text(Res.Msg.MSG_POS_DELETED, Services.Audit.String(posToDelete)));
 
             return new DeletePosResponse();

@@ -57,12 +57,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointOfSales
 
             // The save and the audit registration share this transaction; if either throws before
             // Commit, neither is kept.
-            using (IGenericTransaction transaction = Persistence.UnitOfWork.Current.BeginTransaction())
+            using (IGenericTransaction transaction = CALVILIO.Stack.Persistence.UnitOfWork.Current.BeginTransaction())
             {
                 PosBase pos = GetPos(message.Data);
                 repository.Save(pos);
 
-                auditory.Register(Audit.Event(AuditEventType.POS_Saved, message)
+                auditory.Register(Audit.Event(AuditEventType.POS_Save, message)
                                        .Text(Msg.MSG_POS_SAVED, Audit.String(pos))
                                        .Details(Audit.Details(pos)));
                 transaction.Commit();
@@ -163,11 +163,11 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointOfSales
                                                     ? this.settingsFileRepository.FindById(dto.CardProcessorSettingsFile.Id)
                                                     : null;
             // Only REGULAR terminals keep a default location; other types get null.
-            DefaultLocation defaultLocation = dto.Type == PosType.REGULAR ? this.defaultLocationMapper.Map(dto.DefaultLocation) : null;
+            DefaultLocation defaultLocation = dto.Type == PosType.POS ? this.defaultLocationMapper.Map(dto.DefaultLocation) : null;
             pos.DefaultLocation = defaultLocation;
             // Without a default location, selecting a location can only show the location list, so
             // the requested action is ignored.
-            pos.OnSelectLocationAction = defaultLocation is null ? OnSelectLocationAction.SHOW_LOCATIONS : dto.OnSelectLocationAction;
+            pos.OnSelectLocationAction = defaultLocation is null ? OnSelectLocationAction.LoadOpenedOrCreateNewTicket : dto.OnSelectLocationAction;
             pos.CashControl.Enabled = dto.UseCashControl;
             // Blind opening is stored only when cash control itself is enabled.
             pos.CashControl.UseBlindOpening = dto.UseCashControlBlindOpening && dto.UseCashControl;
@@ -179,7 +179,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointOfSales
             pos.AutoCloseSession.Enabled = dto.EnableAutoCloseSession;
             pos.AutoCloseSession.Seconds = dto.SecondsToAutoCloseSession;
             // The fingerprint reader is only allowed on REGULAR terminals.
-            pos.UseFingerprintReader = dto.Type == PosType.REGULAR && dto.EnableFingerprintReader;
+            pos.UseFingerprintReader = dto.Type == PosType.POS && dto.EnableFingerprintReader;
             pos.SearchMode = dto.SearchMode.ToEnum<SearchMode>();
             // ScaleConfiguration and its PortConfig must be present even when the scale is
             // disabled, because the port fields are always copied.

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointsOfSaleGroups
 
             // posGroup is still held in memory after the delete, so it can be described in the
             // audit text.
-            auditory.Register(Audit.Event(AuditEventType.POS_GROUP_DELETED, message)
+            auditory.Register(Audit.Event(AuditEventType.PosGroup_Delete, message)
                     .Text(Msg.MSG_POS_GROUP_DELETED, Audit.String(posGroup)));
 
             return new DeletePosGroupResponse();

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PointsOfSaleGroups
             // reflects the final state.
             var group = GetGroup(request.Data);
 
-            this.auditory.Register(Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PosGroupSaved, request)
+            this.auditory.Register(Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PosGroup_Save, request)
                                             .Text(Res.Msg.MSG_POS_GROUP_SAVED, Services.Audit.String(group)));
 
             return new SavePosGroupResponse();

@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
             predefinedNoteRepository.Delete(predefinedNote);
 
             // Recorded after the delete, so only completed removals are audited.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PredefinedNoteDeleted, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PredefinedNote_Delete, message)
                 .Text(POS.Common.Localization.Res.Msg.MSG_PREDEFINED_NOTE_DELETED, Audit.String(predefinedNote)));
 
             return new DeletePredefinedNoteResponse();

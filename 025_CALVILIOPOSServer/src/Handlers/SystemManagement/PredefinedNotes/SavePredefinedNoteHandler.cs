@@ -50,7 +50,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
                 // Registered inside the transaction so the audit entry commits or rolls back
                 // together with the note.
                 auditory.Register(Audit
-                                    .Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PREDEFINED_NOTE_SAVED, message)
+                                    .Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.PredefinedNote_Save, message)
                                     .Text(Msg.MSG_PREDEFINED_NOTE_SAVED, Audit.String(predefinedNote))
                                     .Details(Audit.Details(predefinedNote)));
 

@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
 
             // Auditing comes after the delete, so only removals that reach this point are
             // recorded, using the already loaded entity.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PreparationOrderDeleted, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PreparationOrder_Delete, message)
                 .Text(POS.Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_DELETED, Audit.String(preparationOrder)));
 
             return new DeletePreparationOrderResponse();

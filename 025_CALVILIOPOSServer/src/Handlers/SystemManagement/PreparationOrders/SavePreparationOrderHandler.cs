@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
 
 
             // The audit entry is written after the name is updated, so it records the final state.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PreparationOrderSaved, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PreparationOrder_Save, request)
                 .Text(POS.Common.Localization.Res.Msg.MSG_PREPARATION_ORDER_SAVED, Audit.String(preparationType))
                 .Details(Audit.Details(preparationType)));
 

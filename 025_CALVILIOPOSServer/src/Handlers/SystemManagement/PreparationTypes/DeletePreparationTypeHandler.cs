@@ -5,6 +5,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 
@@ -29,7 +30,7 @@ public class DeletePreparationTypeHandler : AutoCommitMessageHandler<DeletePrepa
 		preparationTypeRepository.Delete(toDelete);
 		// The deleted entity is still in memory, so its text can still be written into the audit
 		// message after Delete.
-		auditory.Register(Audit.Event(AuditEventType.PreparationTypeDelete, message).Text(Msg.MSG_PREPARATION_TYPE_DELETED, Audit.String(toDelete)));
+		auditory.Register(Audit.Event(AuditEventType.PreparationType_Delete, message).Text(Msg.MSG_PREPARATION_TYPE_DELETED, Audit.String(toDelete)));
 		return new DeletePreparationTypeResponse();
 	}
 }

@@ -9,6 +9,7 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Localization;
 using System;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationTypes;
 /// <summary>
@@ -32,7 +33,7 @@ public class SavePreparationTypeHandler : AutoCommitMessageHandler<SavePreparati
 		repository.Save(preparationType);
 		// The callback lets the translation store assign the stored name back to the entity.
 		translatableStringDAO.Save(DBTranslationKeys.PreparationTypeName(preparationType.Id), request.Data.Name, x => preparationType.Name = x);
-		auditory.Register(Audit.Event(AuditEventType.PreparationTypeSave, request)
+		auditory.Register(Audit.Event(AuditEventType.PreparationType_Save, request)
 			.Text(Msg.MSG_PREPARATION_TYPE_SAVED, Audit.String(preparationType)).Details(Audit.Details(preparationType)));
 
 		return new SavePreparationTypeResponse();

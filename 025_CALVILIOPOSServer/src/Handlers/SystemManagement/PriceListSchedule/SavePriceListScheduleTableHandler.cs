@@ -10,6 +10,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using System.Linq;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceListSchedule;
 
@@ -46,7 +47,7 @@ public class SavePriceListScheduleTableHandler : AutoCommitMessageHandler<SavePr
 
 		// The audit details come from the scheduler after it is saved, so they record the table as
 		// stored.
-		auditory.Register(Audit.Event(AuditEventType.PriceListScheduleTableEdited, request)
+		auditory.Register(Audit.Event(AuditEventType.PriceList_SetScheduleTable, request)
 			.Text(Res.Msg.MSG_PRICE_LIST_SCHEDULE_TABLE_SAVED)
 			.Details(Audit.Details(priceListScheduler)));
 
@@ -76,10 +77,10 @@ public class SavePriceListScheduleTableHandler : AutoCommitMessageHandler<SavePr
 	/// </summary>
 	private static void SetDates(CALVILIO.POS.Domain.Restaurant.PriceListSchedule schedule, PriceListScheduleForEditionDTO dto) {
 		switch(dto.DateKind) {
-			case PriceListScheduleDateKind.AnyDate:
+			case PriceListScheduleDateKind.Always:
 				schedule.ValidOnAnyDate();
 				break;
-			case PriceListScheduleDateKind.Interval:
+			case PriceListScheduleDateKind.DateRange:
 				schedule.ValidOnlyBetween(dto.FromDate, dto.ToDate);
 				break;
 			case PriceListScheduleDateKind.SingleDay:

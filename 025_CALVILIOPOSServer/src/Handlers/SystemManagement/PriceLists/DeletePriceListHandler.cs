@@ -58,12 +58,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceLists
       // Only buttons of type PRICE_LIST whose argument is this list's Id are removed; ToArray
       // takes a snapshot before the buttons are deleted.
       actionButtonRepository.FindAll()
-                            .Where(button => button.ActionType == CustomActionType.PRICE_LIST && button.ArgumentId == priceList.Id)
+                            .Where(button => button.ActionType == CustomActionType.PriceList && button.ArgumentId == priceList.Id)
                             .ToArray()
                             .Each(button => DeleteCustomActionButtonHandler.DeleteCustomActionButton(button, actionButtonRepository, customPermissionRepository));
 
       // The audit text uses the entity still held in memory, so it works after deletion.
-      auditory.Register(Audit.Event(AuditEventType.PRICE_LIST_DELETED, message).Text(Msg.MSG_PRICE_LIST_DELETED, Audit.String(priceList)));
+      auditory.Register(Audit.Event(AuditEventType.SpecialPriceList_Delete, message).Text(Msg.MSG_PRICE_LIST_DELETED, Audit.String(priceList)));
 
       return new DeletePriceListResponse();
     }

@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceLists
       // overwrite the entity's name.
       translatableStringDAO.Save(DBTranslationKeys.PriceListName(priceList.Id), message.Data.Name, x => priceList.Name = x);
 
-      auditory.Register(Audit.Event(AuditEventType.PRICE_LIST_UPDATED, message).Text(Msg.MSG_PRICE_LIST_SAVED, Audit.String(priceList)).Details(Audit.Details(priceList)));
+      auditory.Register(Audit.Event(AuditEventType.SpecialPriceList_Save, message).Text(Msg.MSG_PRICE_LIST_SAVED, Audit.String(priceList)).Details(Audit.Details(priceList)));
 
       return new SavePriceListResponse();
     }

@@ -41,12 +41,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
                 // First throws if the stock service returned no cost price for this sale format
                 // id.
                 var costPrice = costPrices.First(x => x.SaleFormatId == margin.SaleFormatId).CostPrice;
-                priceList.SetPrice(margin.SaleFormatId, costPrice, GetPrices(margin, priceList), priceList.GetVatId(margin.SaleFormatId), ReferenceCostPriceUpdateMode.OnlyWithoutCostPriceMargin);
+                priceList.SetPrice(margin.SaleFormatId, costPrice, GetPrices(margin, priceList), priceList.GetVatId(margin.SaleFormatId), ReferenceCostPriceUpdateMode.OnPriceChanged);
             }
 
             // The event is registered only after every SetPrice call has returned, so a failure on
             // any row means nothing is audited.
-            auditory.Register(Audit.Event(AuditEventType.Business_ProductMarginsModified, request).Text(Res.Msg.MSG_PRODUCT_PRICES_MODIFIED));
+            auditory.Register(Audit.Event(AuditEventType.Product_ChangePricesByMargin, request).Text(Res.Msg.MSG_PRODUCT_PRICES_MODIFIED));
 
             return new SetProductMarginsResponse();
         }
@@ -58,14 +58,14 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
             // stored add-in price.
             var mainPrice = margin.NewMainPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.Main);
             var addinPrice = margin.NewAddinPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.Addin);
-            var menuItemPrice = margin.NewMenuItemPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.Menuitem);
+            var menuItemPrice = margin.NewMenuItemPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.MenuItem);
             return new Prices(mainPrice, addinPrice, menuItemPrice);
         }
 
         private decimal? GetOldPrice(PriceList priceList, int saleFormatId, SaleFormatRole role)
         {
             if (!priceList.HasPrice(saleFormatId, role))
-                return role == SaleFormatRole.Menuitem ? (decimal?)0 : null;
+                return role == SaleFormatRole.MenuItem ? (decimal?)0 : null;
 
             return priceList.GetPrice(saleFormatId, role);
         }

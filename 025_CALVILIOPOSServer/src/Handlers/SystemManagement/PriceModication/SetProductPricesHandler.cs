@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
             service.SetPrices(request.ProductPrices);
             // The event is registered only after SetPrices returns, so a failed update is not
             // audited. It reuses the margins handler's message text under its own event type.
-            auditory.Register(Audit.Event(AuditEventType.Business_ProductPricesModified, request).Text(Res.Msg.MSG_PRODUCT_PRICES_MODIFIED));                        
+            auditory.Register(Audit.Event(AuditEventType.Product_ChangePrices, request).Text(Res.Msg.MSG_PRODUCT_PRICES_MODIFIED));                        
             return new SetProductPricesResponse();
         }
     }

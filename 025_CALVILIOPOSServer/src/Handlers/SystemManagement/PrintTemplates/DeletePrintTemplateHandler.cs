@@ -11,6 +11,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PrintTemplates;
 
@@ -52,7 +53,7 @@ public class DeletePrintTemplateHandler : AutoCommitMessageHandler<DeletePrintTe
         // entity. The audit text below reads it after the delete.
         PrintTemplate template = templateRepository.FindById(request.Id);
         templateRepository.Delete(template);
-        auditory.Register(Audit.Event(AuditEventType.SystemManagement_DeletePrintTemplate, request).Text(Msg.MSG_TEMPLATE_DELETED, Audit.String(template)));
+        auditory.Register(Audit.Event(AuditEventType.CustomTemplate_Delete, request).Text(Msg.MSG_TEMPLATE_DELETED, Audit.String(template)));
         return new DeletePrintTemplateResponse();
     }
 

@@ -10,6 +10,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PrintTemplates;
 
@@ -41,7 +42,7 @@ public class SaveEscPosTemplateHandler : AbstractMessageHandler<SaveEscPosTempla
         
         // The audit is registered before the commit, so the save and its audit entry commit
         // together or not at all.
-        auditory.Register(Audit.Event(AuditEventType.SystemManagement_SavePrintTemplate, message).Text(Msg.MSG_TEMPLATE_SAVED, Audit.String(template)).Details(Audit.Details(template)));
+        auditory.Register(Audit.Event(AuditEventType.CustomTemplate_Save, message).Text(Msg.MSG_TEMPLATE_SAVED, Audit.String(template)).Details(Audit.Details(template)));
 
         transaction.Commit();
         return new SaveEscPosTemplateResponse();

@@ -10,6 +10,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.PrintTemplates;
 
@@ -39,7 +40,7 @@ public class SaveRdlTemplateHandler : AbstractMessageHandler<SaveRdlTemplateRequ
         
         // This is recorded inside the transaction so that a failed commit leaves no audit entry
         // for an unsaved template.
-        auditory.Register(Audit.Event(AuditEventType.SystemManagement_SavePrintTemplate, message).Text(Msg.MSG_TEMPLATE_SAVED, Audit.String(template)).Details(Audit.Details(template)));
+        auditory.Register(Audit.Event(AuditEventType.CustomTemplate_Save, message).Text(Msg.MSG_TEMPLATE_SAVED, Audit.String(template)).Details(Audit.Details(template)));
 
         transaction.Commit();
         // The response type is the ESC/POS one. Callers receive SaveEscPosTemplateResponse even

@@ -43,11 +43,11 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductPrice
                 
                 // Keeps the VAT already stored for the format and also updates the reference cost
                 // price.
-                priceList.SetPrice(product.SaleFormatId, costPrice, GetPrices(product, priceList), priceList.GetVatId(product.SaleFormatId), ReferenceCostPriceUpdateMode.UpdateReferenceCostPrice);
+                priceList.SetPrice(product.SaleFormatId, costPrice, GetPrices(product, priceList), priceList.GetVatId(product.SaleFormatId), ReferenceCostPriceUpdateMode.Always);
             }
 
 
-            auditory.Register(Audit.Event(AuditEventType.UpdateProductMargins, request)
+            auditory.Register(Audit.Event(AuditEventType.Product_ChangePricesByMargin, request)
                 .Text(Msg.MSG_PRODUCT_PRICES_MODIFIED));
             
             return new SetProductMarginsResponse();
@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductPrice
         {
             // A null new price keeps the price already stored in the list.
             decimal? mainPrice = margin.NewMainPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.Main);
-            decimal? addinPrice = margin.NewAddinPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.AdditionalItem);
+            decimal? addinPrice = margin.NewAddinPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.Addin);
             decimal? menuItemPrice = margin.NewMenuItemPrice ?? GetOldPrice(priceList, margin.SaleFormatId, SaleFormatRole.MenuItem);
 
             return new Prices(mainPrice, addinPrice, menuItemPrice);

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductPrice
 
             // Written only after SetPrices returns, so nothing is audited if it throws. One entry
             // covers the whole request.
-            auditory.Register(Audit.Event(AuditEventType.UpdateSalePrice, request)
+            auditory.Register(Audit.Event(AuditEventType.Product_ChangePrices, request)
                 .Text(Msg.MSG_PRODUCT_PRICES_MODIFIED));
             
             return new SetProductPricesResponse

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 
             auditory.Register(
                               Audit
-                                  .Event(Bus.Security.DTOs.AuditEventType.ProductTagDeleted, message)
+                                  .Event(Bus.Security.DTOs.AuditEventType.ProductTag_Delete, message)
                                   .Text(global::CALVILIO.POS.Common.Localization.Res.Msg.MSG_PRODUCT_TAG_DELETED, 
                                         Audit.String(productTag))
                              );

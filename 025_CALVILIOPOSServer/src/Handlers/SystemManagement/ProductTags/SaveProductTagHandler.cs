@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 
             auditory.Register(
                               Audit
-                                  .Event(Bus.Security.DTOs.AuditEventType.ProductTagSaved, request)
+                                  .Event(Bus.Security.DTOs.AuditEventType.ProductTag_Save, request)
                                   .Text(global::CALVILIO.POS.Common.Localization.Res.Msg.MSG_PRODUCT_TAG_SAVED, Audit.String(ProductTag))
                              );
 

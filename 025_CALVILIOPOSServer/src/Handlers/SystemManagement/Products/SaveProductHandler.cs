@@ -135,7 +135,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		RemoveAddinsFromOwners(currentFormats);
 
 		auditory.Register(
-			Audit.Event(AuditEventType.ProductSaved, message)
+			Audit.Event(AuditEventType.Product_Save, message)
 				.Text(Msg.MSG_PRODUCT_SAVED, Audit.String(product))
 				.Details(Audit.Details(product, currentFormats.ToArray(), dataSheet, data)));
 
@@ -244,7 +244,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		if (originalSystemUnits.Id != newSystemOfMeasurement.Id)
 		{
 			auditory.Register(
-				Audit.Event(AuditEventType.ProductStockUnitChanged, message)
+				Audit.Event(AuditEventType.Product_SystemOfMeasurementChanged, message)
 					.Text(Msg.MSG_PRODUCT_STOCK_UNIT_CHANGED, Audit.String(product), originalStockUnitDTO.Name, newStockUnitDTO.Name));
 		}
 	}
@@ -361,7 +361,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 			priceLists
 				.First(x => x.Id == price.PriceListId)
 				.SetPrice(format.Id, format.AvgCostPrice, new Prices(price.MainPrice, price.AddinPrice, price.MenuItemPrice), price.SpecificVat?.Id,
-					ReferenceCostPriceUpdateMode.Manual);
+					ReferenceCostPriceUpdateMode.OnPriceChanged);
 		}
 	}
 
@@ -406,9 +406,9 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		product.Vat = vatRepository.FindById(data.Vat.Id);
 		product.IsSoldByWeight = data.IsSoldByWeight;
 
-		product.PrintMode = data.DisablePrintIfPriceIsZero ? ProductPrintMode.DontPrintIfPriceIsZero : ProductPrintMode.Print;
+		product.PrintMode = data.DisablePrintIfPriceIsZero ? ProductPrintMode.IfHasPrice : ProductPrintMode.Always;
 		product.AskForPreparationNotes = data.AskForPreparationNotes;
-		product.OnQuantityChanged = data.AskBeforeNotifyQuantityChanged ? OnProductQuantityChanged.AskUser : OnProductQuantityChanged.Proceed;
+		product.OnQuantityChanged = data.AskBeforeNotifyQuantityChanged ? OnProductQuantityChanged.AskBeforeNotifyKitchenPrinters : OnProductQuantityChanged.AlwaysNotifyKitchenPrinters;
 
 		product.HasLotControl = data.HasLotControl;
 		// Lot options that depend on lot control are forced off when lot control is off.
@@ -454,7 +454,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 
 		UpdatePurchaseOptions(data, product);
 		// StockProduct is set only in Ingredient mode and cleared in every other mode.
-		product.StockProduct = data.StockControlMode == StockControlMode.Ingredient ? productRepository.FindProductById(data.StockProduct.Id) : null;
+		product.StockProduct = data.StockControlMode == StockControlMode.Yes ? productRepository.FindProductById(data.StockProduct.Id) : null;
 	}
 
 	Domain.Catalogue.StorageOptions[] GenerateDefaultSizeAndColorStorageOptions(IEnumerable<Domain.Warehouse.Warehouse> warehouses, Size[] sizes,

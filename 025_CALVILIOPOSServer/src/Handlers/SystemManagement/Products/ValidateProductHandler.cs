@@ -101,7 +101,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 
 		private void ValidateStockProduct(ProductForEditionDTO product, List<NotificationMessageDTO> messages)
 		{
-			if (product.StockControlMode == StockControlMode.AlternativeProduct && product.HasLotControl)
+			if (product.StockControlMode == StockControlMode.Alternative && product.HasLotControl)
 			{
 				messages.Add(new NotificationMessageDTO
 				{
@@ -110,7 +110,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 				}); ;
 			}
 
-			if (product.StockControlMode == StockControlMode.AlternativeProduct && product.Origin != ProductOrigin.Purchase)
+			if (product.StockControlMode == StockControlMode.Alternative && product.Origin != ProductOrigin.Purchase)
 			{
 				messages.Add(new NotificationMessageDTO
 				{
@@ -135,8 +135,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 
 			// Switching to AlternativeProduct is rejected while the product is an ingredient of
 			// another product's recipe.
-			if (eneitty != null && eneitty.StockControlMode != StockControlMode.AlternativeProduct
-			                    && product.StockControlMode == StockControlMode.AlternativeProduct 
+			if (eneitty != null && eneitty.StockControlMode != StockControlMode.Alternative
+			                    && product.StockControlMode == StockControlMode.Alternative 
 			                    && loader.FindParentsByIngredient(product.Id).Any())
 			{
 				messages.Add(new NotificationMessageDTO
@@ -153,7 +153,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			{
 				// A recipe may not use any ingredient whose stock is controlled through an
 				// alternative product.
-				if(loader.FindProductsByIds(product.Recipe.RecipeItems.Select(x => x.Ingredient.Id).ToArray(),false).Any(x => x.StockControlMode == StockControlMode.AlternativeProduct))
+				if(loader.FindProductsByIds(product.Recipe.RecipeItems.Select(x => x.Ingredient.Id).ToArray(),false).Any(x => x.StockControlMode == StockControlMode.Alternative))
 				{
 					messages.Add(new NotificationMessageDTO()
 					{
@@ -190,7 +190,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 		private void ValidateTraceability(ValidateProductRequest request, List<NotificationMessageDTO> messages)
 		{
 			// Lot control requires Normal stock control mode.
-			if (request.Data.HasLotControl && request.Data.StockControlMode != StockControlMode.Normal)
+			if (request.Data.HasLotControl && request.Data.StockControlMode != StockControlMode.Yes)
 			{
 				messages.Add(new NotificationMessageDTO
 				{
@@ -400,7 +400,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			// Max 3 is reported.
 			if (request.Data.Origin != ProductOrigin.Recipe)
 			{
-				if (request.Data.StockControlMode == StockControlMode.Normal)
+				if (request.Data.StockControlMode == StockControlMode.Yes)
 				{
 					if (request.Data.RegularStorageOptions.Any(x => x.MinStock < 0))
 					{

@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
                 .Each(display => display.SetSaleCenters(display.SaleCenters.Except(sc.AsList()).ToArray()));
 
             // The audit text uses the entity loaded before deletion.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaleCenterDelete, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaleCenter_Delete, message)
               .Text(Res.Msg.MSG_SALE_CENTER_DELETED, sc));
 
             return new DeleteSaleCenterResponse();

@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
                 // entity.
                 repository.Save(saleCenter);
 
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaleCenterModify, message)
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaleCenter_Save, message)
                 .Text(Res.Msg.MSG_SALE_CENTER_SAVED, Audit.String(saleCenter))
                 .Details(Audit.Details(saleCenter)));
 
@@ -123,7 +123,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
             saleCenter.AskForFriendlyName = dto.AskForFriendlyName;
             // Minimum companions is forced to 0 when the question is disabled, so a stale value is
             // not stored.
-            saleCenter.MinTableCompanionAmount = dto.AskForTableCompanions != WhenAskForTableCompanions.Disabled
+            saleCenter.MinTableCompanionAmount = dto.AskForTableCompanions != WhenAskForTableCompanions.Never
                     ? dto.MinTableCompanionAmount
                     : 0m;
             saleCenter.Warehouse = warehouseRepository.FindById(dto.Warehouse.Id);

@@ -260,7 +260,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
                 // guest fee's sale format. Only the first list lacking a price is named.
                 var notContainsPrice = priceListRepository.FindAll()
                     .Where(x => x.TicketType == data.DefaultPriceList.TicketType)
-                    .FirstOrDefault(x => !x.HasPrice(tableServiceProduct.FormatId, SaleFormatRole.Sale));
+                    .FirstOrDefault(x => !x.HasPrice(tableServiceProduct.FormatId, SaleFormatRole.Main));
 
                 if (notContainsPrice != null)
                 {

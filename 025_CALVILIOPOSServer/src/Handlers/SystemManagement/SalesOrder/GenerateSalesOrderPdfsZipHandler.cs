@@ -40,7 +40,7 @@ public class GenerateSalesOrderPdfsZipHandler : AutoCommitMessageHandler<Generat
 			var batch = this.batchFactory.Create("PDF", template, so);
 			// PdfOnly makes the first preview a PdfPrintPreview; the cast below depends on that
 			// and on at least one preview existing.
-			batch.PrintPreviewType = RdlPrintPreviewType.PdfOnly;
+			batch.PrintPreviewType = RdlPrintPreviewType.Pdf;
 			var pdfTicket = (CALVILIO.POS.Domain.Printing.Rdl.PdfPrintPreview)batch.GetPrintPreview()[0];
 
 			return new CALVILIO.POS.Bus.Reporting.DTOs.FileContentDTO

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ScaleCounters
       var scaleCounter = repository.FindById(request.Id);
       repository.Delete(scaleCounter);
 
-      auditory.Register(Event(AuditEventType.ScaleCounterDeleted, request)
+      auditory.Register(Event(AuditEventType.ScaleCounter_Delete, request)
         .Text(Res.Msg.MSG_SCALE_COUNTER_DELETED, String(scaleCounter)));
 
       return new DeleteScaleCounterResponse();

@@ -29,7 +29,7 @@ public class SendScaleSystemConfigurationHandler : AutoCommitMessageHandler<Send
 		// The audit event is registered only after ExportAll returns; if it throws, nothing is
 		// audited.
 		var summary = this.controller.ExportAll();
-		this.audit.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.ScaleCountersConfigurationExported,
+		this.audit.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.ScaleCounter_Export,
 			request)
 			.Text(Res.Msg.MSG_SCALE_COUNTERS_DATA_EXPORTED)
 			.Details(summary.Details));

@@ -20,7 +20,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Series
     {
       // The new serie is only mapped for the edit form, never added to the repository; it is
       // stored later by the save handler. The ticket type and name are just starting values.
-      var serie = new Serie(DocumentType.Ticket, "Nueva Serie");
+      var serie = new Serie(DocumentType.BasicInvoice, "Nueva Serie");
       var serieResponse = mapper.Map(serie);
       return new CreateSerieResponse { Data = serieResponse };
     }

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Series
       // deletion.
       repository.Delete(serie);
 
-      auditory.Register(Event(AuditEventType.SerieDeleted, request)
+      auditory.Register(Event(AuditEventType.Serie_Delete, request)
         .Text(Res.Msg.MSG_SERIE_DELETED, serie.Name));
 
       return new DeleteSerieResponse();

@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Series
 
       repository.Add(serie);
 
-      auditory.Register(Event(AuditEventType.SerieSaved, request)
+      auditory.Register(Event(AuditEventType.Serie_Save, request)
       .Text(Res.Msg.MSG_SERIE_SAVED, String(request.Data))
       .Details(Details(request.Data)));
 
@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Series
     {
       // Id 0 means a new serie, as set by the duplicate handler; any other Id edits the stored
       // serie. The type given here is overwritten two lines below.
-      var serie = dto.Id == 0 ? new Serie(DocumentType.Ticket, dto.Name) : repository.FindById(dto.Id);
+      var serie = dto.Id == 0 ? new Serie(DocumentType.BasicInvoice, dto.Name) : repository.FindById(dto.Id);
 
       // The name is stored trimmed, matching the trimmed comparison in the validate handler.
       serie.Name = dto.Name.Trim();

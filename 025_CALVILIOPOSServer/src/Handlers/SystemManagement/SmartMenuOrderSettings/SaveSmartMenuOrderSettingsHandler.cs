@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuOrderSettings
 
             repository.Save(settings);
 
-            auditory.Register(Audit.Event(AuditEventType.SaveSmartMenuOrderSettings, request)
+            auditory.Register(Audit.Event(AuditEventType.SmartMenuOrderSettings_Save, request)
                 .Text(Res.Msg.MSG_SMART_MENU_ORDER_SETTINGS_SAVED, Audit.String(settings))
                 .Details(Audit.Details(settings)));
 

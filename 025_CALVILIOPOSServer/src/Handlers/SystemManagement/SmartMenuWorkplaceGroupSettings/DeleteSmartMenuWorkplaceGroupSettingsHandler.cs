@@ -6,6 +6,7 @@ using CALVILIO.POS.Server.Mappers;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupSettings;
 
@@ -35,7 +36,7 @@ public class DeleteSmartMenuWorkplaceGroupSettingsHandler
         // The entity is used after Delete only to read its Name; a null Name is logged as an empty
         // string.
         audit.Register(Audit
-            .Event(AuditEventType.SmartMenuWorkplaceGroupSettings_Workplace_groups_deleted, request)
+            .Event(AuditEventType.SmartMenuWorkplaceGroupSettings_Delete, request)
             .Text(Msg.MSG_SMART_MENU_WORKPLACE_GROUP_SETTINGS_DELETED, entity.Name?? ""));
 
         return new DeleteSmartMenuWorkplaceGroupSettingsResponse();

@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
 using System.Linq;
 using static CALVILIO.POS.Common.Localization.Res;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupSettings;
 
@@ -50,7 +51,7 @@ public class SaveSmartMenuWorkplaceGroupSettingsHandler
         
         
         auditory.Register(Audit
-            .Event(AuditEventType.Workplace_saved, request)
+            .Event(AuditEventType.Workplace_Save, request)
             .Text(Msg.MSG_WORKPLACE_UPDATED, Audit.String(menuSetting))
             .Details(Audit.Details(menuSetting)));
 

@@ -12,6 +12,7 @@ using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Security.DTOs;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
 {
@@ -42,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
 
             repository.Save(supplier);
 
-            auditory.Register(Audit.Event(AuditEventType.Supplier_saved, request)
+            auditory.Register(Audit.Event(AuditEventType.Supplier_Save, request)
                 .Text(Msg.MSG_SUPPLIER_SAVED, Audit.String(supplier))
                 .Details(Audit.Details(supplier)));
 

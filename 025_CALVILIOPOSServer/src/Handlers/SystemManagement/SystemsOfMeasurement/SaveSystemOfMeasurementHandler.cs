@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SystemsOfMeasurement
 
                 // Registered before Commit so the audit entry and the saved system succeed or fail
                 // as one transaction.
-                auditory.Register(Audit.Event(AuditEventType.SystemOfMeasurementSave, message)
+                auditory.Register(Audit.Event(AuditEventType.SystemOfMeasurement_Save, message)
                     .Text(Msg.MSG_SYSTEM_OF_MEASUREMENT_SAVED, Audit.String(systemOfMeasurementToSave))
                     .Details(Audit.Details(systemOfMeasurementToSave)));
 

@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TablePaymentSettings
             // names, and the listening port value 2244, are kept as written in the template.
             var dto = this.mapper.Map(new SettingsFile
             {
-                Type = SettingsFileType.TablePayment,
+                Type = SettingsFileType.CardProcessorTablePayment,
                 Content = @"<table-payment>
 
 	<!-- Asignación de TPVs de Ágora a cada datáfono del procesador de pagos -->

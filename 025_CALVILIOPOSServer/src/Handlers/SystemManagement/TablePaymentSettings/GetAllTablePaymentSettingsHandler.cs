@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TablePaymentSettings
         {
             // The query is lazy; ToArray below maps every row while the handler's unit of work is
             // still open.
-            var all = repository.FindAll().Where(tablePaymentSettings => tablePaymentSettings.Type == SettingsFileType.TablePayment).Select(tablePaymentSettings => mapper.Map(tablePaymentSettings));
+            var all = repository.FindAll().Where(tablePaymentSettings => tablePaymentSettings.Type == SettingsFileType.CardProcessorTablePayment).Select(tablePaymentSettings => mapper.Map(tablePaymentSettings));
 
             return new GetAllTablePaymentSettingsResponse
             {

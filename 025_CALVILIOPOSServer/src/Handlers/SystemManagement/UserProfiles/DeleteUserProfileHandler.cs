@@ -54,7 +54,7 @@ public class DeleteUserProfileHandler
         // The audit text is built from the profile object already deleted in this session, so it
         // must stay loaded.
         auditory.Register(Audit
-            .Event(AuditEventType.UserProfileDeleted, request)
+            .Event(AuditEventType.UserProfile_Delete, request)
             .Text(Res.Msg.MSG_USER_PROFILE_DELETED, Audit.String(profile)));
 
         var response = new DeleteUserProfileResponse();

@@ -74,7 +74,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles
                 var permission = new CustomPermission
                     (
                     Localize.Text(Const.ENUM_PERMISSION_USER_CREATE_OR_MODIFY_FOR_PROFILE, profile.Name),
-                    CustomPermissionApplicationType.UserEdition
+                    CustomPermissionApplicationType.Admin
                     );
                 customPermissionRepository.Save(permission);
                 profile.UserEditionPermission = permission;
@@ -91,7 +91,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles
                 var permission = new CustomPermission
                     (
                     Localize.Text(Const.ENUM_PERMISSION_USER_DELETE_FOR_PROFILE, profile.Name),
-                    CustomPermissionApplicationType.UserEdition
+                    CustomPermissionApplicationType.Admin
                     );
                 customPermissionRepository.Save(permission);
                 profile.UserDeletionPermission = permission;

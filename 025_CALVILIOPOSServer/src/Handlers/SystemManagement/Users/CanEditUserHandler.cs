@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Users
 
         private CanEditUserResponse CanCreateAnyKindOfUser(User current)
         {
-            if (current.Profile.GetPermissions().Contains(Permission.EditCustomUser))
+            if (current.Profile.GetPermissions().Contains(Permission.User_CreateOrModify))
             {
                 return Allow();
             }

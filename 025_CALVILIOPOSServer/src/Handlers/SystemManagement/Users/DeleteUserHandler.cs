@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Users
                     current.CanDelete(user),
                     "Alguien ha intentado borrar un usuario que no debería");
             this.userRepository.Delete(user);
-            this.auditory.Register(Event(AuditEventType.UserDeleted, message)
+            this.auditory.Register(Event(AuditEventType.User_Delete, message)
                 .Text(Res.Msg.MSG_USER_DELETED, String(user)));
             this.userRepository.AssertExistsAtLeastOneAdminUser();
 

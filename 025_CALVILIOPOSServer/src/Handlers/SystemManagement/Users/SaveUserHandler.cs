@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Users
                     DBTranslationKeys.UserStyleText(toBeModified.Id),
                     request.Data.Style,
                     toBeModified.Style);
-            this.auditory.Register(Event(AuditEventType.UserModified, request)
+            this.auditory.Register(Event(AuditEventType.User_Save, request)
                 .Text(Res.Msg.MSG_USER_SAVED, String(toBeModified))
                 .Details(Details(toBeModified)));
             IUserRepositoryExtensions.AssertExistsAtLeastOneAdminUser(this.repository);

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Vat
         {
             var allVats = UpdateVats(message.Data);
             // The audit details hold the rates after the update, not the previous values.
-            auditory.Register(Audit.Event(AuditEventType.VatConfigurationChanged, message)
+            auditory.Register(Audit.Event(AuditEventType.Vats_Save, message)
                 .Text(Res.Msg.MSG_VATS_SAVED)
                 .Details(Audit.Details(allVats)));
             return new SaveVatResponse();

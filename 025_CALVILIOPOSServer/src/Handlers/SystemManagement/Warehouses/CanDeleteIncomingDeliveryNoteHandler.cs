@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
         private bool IsAnyInvoiced(Domain.Warehouse.IncomingDeliveryNote[] deliveryNotes)
         {
             // Only PARTIALLY_INVOICED counts here; other statuses return false.
-            return deliveryNotes.Any(d => d.Status == IncomingDeliveryNoteStatus.PARTIALLY_INVOICED);
+            return deliveryNotes.Any(d => d.Status == IncomingDeliveryNoteStatus.Invoiced);
         }
     }
 }

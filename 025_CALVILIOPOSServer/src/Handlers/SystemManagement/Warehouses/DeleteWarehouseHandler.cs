@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 
             // The warehouse is described after deletion from the loaded object, so its name is
             // still available for the audit text.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WarehouseDelete, message)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Warehouse_Delete, message)
                                    .Text(Msg.MSG_WAREHOUSE_DELETED, Audit.String(warehouse)));
 
             return new DeleteWarehouseResponse();

@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
             UpdateWarehouseCostPriceIfNeeded(request, warehouse);
 
             auditory.Register(Audit
-                                  .Event(Bus.Security.DTOs.AuditEventType.WarehouseSave, request)
+                                  .Event(Bus.Security.DTOs.AuditEventType.Warehouse_Save, request)
                                   .Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_WAREHOUSE_SAVED, Audit.String(warehouse))
                                   .Details(Audit.Details(warehouse)));
 

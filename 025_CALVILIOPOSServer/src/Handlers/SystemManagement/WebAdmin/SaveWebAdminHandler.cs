@@ -72,7 +72,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.WebAdmin
 
             // The audit entry is registered in the same handler call as the changes.
             auditory.Register(
-                Audit.Event(AuditEventType.WebAdminSettingsUpdate, request)
+                Audit.Event(AuditEventType.WebAdmin_Save, request)
                     .Text(Res.Msg.MSG_WEBADMIN_UPDATED));
             
             return new SaveWebAdminResponse();

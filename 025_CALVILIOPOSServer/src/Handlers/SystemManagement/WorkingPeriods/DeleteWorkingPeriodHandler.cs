@@ -26,7 +26,7 @@ public class DeleteWorkingPeriodHandler : AutoCommitMessageHandler<DeleteWorking
         var item = repository.FindById(request.Id);
         repository.Delete(item);
         // Auditing runs after Delete but reads the item already in memory.
-        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WORKING_PERIOD__DELETE, request).Text(Res.Msg.MSG_WORKING_PERIOD_DELETED, Audit.String(item.User)).Details(Audit.Details(item)));
+        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WorkingPeriod_Delete, request).Text(Res.Msg.MSG_WORKING_PERIOD_DELETED, Audit.String(item.User)).Details(Audit.Details(item)));
         return new DeleteWorkingPeriodResponse();
     }
 }

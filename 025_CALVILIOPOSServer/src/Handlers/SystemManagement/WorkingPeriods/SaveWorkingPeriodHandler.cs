@@ -36,7 +36,7 @@ public partial class SaveWorkingPeriodHandler : AutoCommitMessageHandler<SaveWor
         var item = repository.FindById(dto.Id) ?? CreateWorkingPeriod(request.Data);
         // User and POS are reloaded by id from the DTO instead of being trusted as sent.
         item.Update(request.Data.BusinessDay, userRepository.FindById(dto.User.Id), GetClockIn(dto), GetClockOut(dto));
-        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WORKING_PERIOD__UPDATE, request).Text(Res.Msg.MSG_WORKING_PERIOD_SAVED, Audit.String(item.User)).Details(Audit.Details(item)));
+        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WorkingPeriod_Save, request).Text(Res.Msg.MSG_WORKING_PERIOD_SAVED, Audit.String(item.User)).Details(Audit.Details(item)));
         return new SaveWorkingPeriodResponse();
     }
 

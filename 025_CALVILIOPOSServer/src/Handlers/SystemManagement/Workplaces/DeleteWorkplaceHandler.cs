@@ -22,7 +22,7 @@ public class DeleteWorkplaceHandler(IWorkplaceRepository workplaceRepository, IA
 
         // The name is read from the entity already deleted in this session, so the audit text
         // still shows it; FindById must have returned a row or this throws.
-        audit.Register(Services.Audit.Event(AuditEventType.WORKPLACE_DELETED, request).Text(Res.Msg.MSG_WORKPLACE_DELETED, $"{e.Name}"));
+        audit.Register(Services.Audit.Event(AuditEventType.Workplace_Delete, request).Text(Res.Msg.MSG_WORKPLACE_DELETED, $"{e.Name}"));
         return new DeleteWorkplaceResponse();
     }
 }

@@ -27,18 +27,18 @@ public class DuplicateWorkplaceHandler(IWorkplaceRepository workplaceRepository,
         // Every series selection is reset to Id 0 with its document type kept, so the copy gets no
         // numbering series of its own until one is chosen and never shares the source's document
         // numbering.
-        dto.SelectedSalesOrderSerie = new SerieInListDTO{ Id = 0, Type = DocumentType.SALES_ORDER };
-        dto.SelectedDeliveryNoteSerie = new SerieInListDTO { Id = 0, Type = DocumentType.DELIVERY_NOTE };
-        dto.SelectedBasicInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.SIMPLIFIED_INVOICE };
-        dto.SelectedStandardInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.STANDARD_INVOICE };
-        dto.SelectedBasicRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.SIMPLIFIED_REFUND };
-        dto.SelectedStandardRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.STANDARD_REFUND };
-        dto.WebDeliveryNoteSerie = new SerieInListDTO { Id = 0, Type = DocumentType.DELIVERY_NOTE };
-        dto.WebBasicInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.SIMPLIFIED_INVOICE };
-        dto.WebStandardInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.STANDARD_INVOICE };
-        dto.WebBasicRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.SIMPLIFIED_REFUND };
-        dto.WebStandardRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.STANDARD_REFUND };
-        dto.WebSalesOrderSerie = new SerieInListDTO { Id = 0, Type = DocumentType.WEB_SALES_ORDER };
+        dto.SelectedSalesOrderSerie = new SerieInListDTO{ Id = 0, Type = DocumentType.SalesOrder };
+        dto.SelectedDeliveryNoteSerie = new SerieInListDTO { Id = 0, Type = DocumentType.DeliveryNote };
+        dto.SelectedBasicInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.BasicInvoice };
+        dto.SelectedStandardInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.StandardInvoice };
+        dto.SelectedBasicRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.BasicRefund };
+        dto.SelectedStandardRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.StandardRefund };
+        dto.WebDeliveryNoteSerie = new SerieInListDTO { Id = 0, Type = DocumentType.DeliveryNote };
+        dto.WebBasicInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.BasicInvoice };
+        dto.WebStandardInvoiceSerie = new SerieInListDTO { Id = 0, Type = DocumentType.StandardInvoice };
+        dto.WebBasicRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.BasicRefund };
+        dto.WebStandardRefundSerie = new SerieInListDTO { Id = 0, Type = DocumentType.StandardRefund };
+        dto.WebSalesOrderSerie = new SerieInListDTO { Id = 0, Type = DocumentType.SalesOrder };
         // Tax-agency e-invoicing is switched off and its settings replaced with defaults, so the
         // copy never reports under the source's registration.
         dto.EnableTicketBAI = false;

@@ -109,7 +109,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces {
         protected override AbstractMessage Process(SaveWorkplaceRequest request) {
             var workplace = SaveWorkplace(request.Data);
 
-            auditory.Register(AuditEvent.Event(AuditEventType.UPDATE_WORKPLACE, request)
+            auditory.Register(AuditEvent.Event(AuditEventType.Workplace_Save, request)
                 .Text(Msg.MSG_WORKPLACE_UPDATED, AuditEvent.String(workplace))
                 .Details(AuditEvent.Details(workplace)));
 
@@ -140,7 +140,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces {
                 hubComms.Unlink();
 
                 auditory.Register(
-                    AuditEvent.Event(AuditEventType.WORKPLACE_UNLINK, request).Text(
+                    AuditEvent.Event(AuditEventType.Workplace_UnlinkFromMachine, request).Text(
                         Msg.MSG_WORKPLACE_UNLINKED_FROM_MACHINE_ID, AuditEvent.String(workplace),
                         previouslyLinkedMachineId));
             }
@@ -377,7 +377,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Workplaces {
 
             // Additional epigraphs apply only to the Bizkaia region. For any other region an empty
             // array is passed.
-            var additionalEpigraphs = data.TicketBAISettings.FiscalRegion == TicketBAIFiscalRegion.Bizkaia
+            var additionalEpigraphs = data.TicketBAISettings.FiscalRegion == TicketBAIFiscalRegion.Vizcaya
                 ? data.TicketBAISettings.AdditionalEpigraphs.Select(
                     x => new AdditionalEpigraph(categoryRepository.FindById(x.Category.Id),
                         x.Epigraph)).ToArray()

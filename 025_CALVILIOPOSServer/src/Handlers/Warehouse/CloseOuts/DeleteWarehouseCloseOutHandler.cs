@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.CloseOuts
             repository.Delete(entity);
             // The audit text reads the warehouse and date from the entity loaded before deletion,
             // so it must be fetched first.
-            auditory.Register(Audit.Event(AuditEventType.WarehouseCloseOutDeleted, message)
+            auditory.Register(Audit.Event(AuditEventType.WarehouseCloseOut_Delete, message)
                                   .Text(Msg.MSG_WAREHOUSE_CLOSE_OUT_DELETED, Audit.String(entity.Warehouse), entity.Date));
             return new DeleteWarehouseCloseOutResponse();
         }

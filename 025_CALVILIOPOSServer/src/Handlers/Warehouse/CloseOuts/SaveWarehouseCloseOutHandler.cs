@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.CloseOuts
             var warehouse = warehouseRepository.FindById(request.Data.Warehouse.Id);
             var warehouseCloseOut = factory.Create(request.Data.Date, warehouse);
             repository.Save(warehouseCloseOut);
-            auditory.Register(Audit.Event(AuditEventType.WarehouseCloseOutCreated, request)
+            auditory.Register(Audit.Event(AuditEventType.WarehouseCloseOut_Save, request)
                                   .Text(Msg.MSG_WAREHOUSE_CLOSE_OUT_SAVE, Audit.String(warehouse), request.Data.Date));
             return new SaveWarehouseCloseOutResponse();
         }

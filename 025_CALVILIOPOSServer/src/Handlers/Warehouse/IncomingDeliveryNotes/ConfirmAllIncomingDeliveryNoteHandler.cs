@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             warehouseCloseOutRepository.AssertWarehouseIsNotClosed(incomingDeliveryNote);
             incomingDeliveryNote.Confirm();
 
-            auditory.Register(Audit.Event(AuditEventType.PURCHASE_ORDER_CONFIRMED, request)
+            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Confirm, request)
                 .Text(Msg.MSG_PURCHASE_ORDER_CONFIRM, Audit.String(incomingDeliveryNote)));
 
         }
@@ -70,7 +70,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
                         service.AssertUserCanHandleIncomingDeliveryNote(message.Sender.UserId.Value, incomingDeliveryNote.Id);
 
                         // Notes that are not pending are skipped silently, without error.
-                        if (incomingDeliveryNote.Status == IncomingDeliveryNoteStatus.Pending)
+                        if (incomingDeliveryNote.Status == IncomingDeliveryNoteStatus.Confirmed)
                         {
                             Confirm(message, incomingDeliveryNote);
                         }

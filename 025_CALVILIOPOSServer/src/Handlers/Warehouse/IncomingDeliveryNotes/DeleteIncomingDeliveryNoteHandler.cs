@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             documentService.AssertUserCanHandleIncomingDeliveryNote(message.Sender.UserId.Value, message.Id);
             incomingDeliveryNoteRepository.Delete(deliveryNote);
             deliveryNote.Deleted();
-            auditory.Register(Audit.Event(AuditEventType.INCOMING_DELIVERY_NOTE_DELETED, message)
+            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Delete, message)
                 .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_DELETED, deliveryNote.String()));
             return new DeleteIncomingDeliveryNoteResponse();
         }

@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
                 incomingDeliveryNoteForEditionDuplicated.InvoiceId = default(int);
                 incomingDeliveryNoteForEditionDuplicated.InvoiceDocumentNumber = string.Empty;
                 incomingDeliveryNoteForEditionDuplicated.SerialNumber = new POS.Bus.Sales.Tickets.DTOs.SerialNumberDTO();
-                incomingDeliveryNoteForEditionDuplicated.Status = IncomingDeliveryNoteStatus.DRAFT;
+                incomingDeliveryNoteForEditionDuplicated.Status = IncomingDeliveryNoteStatus.Draft;
                 transaction.Commit();
                 return new DuplicateIncomingDeliveryNoteResponse
                 {

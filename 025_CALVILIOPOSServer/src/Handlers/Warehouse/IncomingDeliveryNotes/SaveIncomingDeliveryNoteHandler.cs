@@ -78,7 +78,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
         {
             // The audit text records both suppliers as "Id/FiscalName", for example "12/Foods SL"
             // changing to "30/Drinks SA".
-            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNoteUpdated, request)
+            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Save, request)
                                  .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CHANGED,
                                        Audit.String(originalNote),
                                        string.Format("{0}/{1}", originalNote.Supplier.Id, originalNote.Supplier.FiscalName),
@@ -100,7 +100,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
 
             // A null id and an id of 0 both count as "not linked to a purchase order line".
             bool anyPurchaseOrderLine = note.Lines.Any(l => l.PurchaseOrderLineId != null && l.PurchaseOrderLineId != 0);
-            if (note.Status == IncomingDeliveryNoteStatus.Closed || anyPurchaseOrderLine)
+            if (note.Status == IncomingDeliveryNoteStatus.Invoiced || anyPurchaseOrderLine)
             {
                 throw new DomainException(Localize.Text(Msg.MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CANNOT_BE_CHANGED));
             }

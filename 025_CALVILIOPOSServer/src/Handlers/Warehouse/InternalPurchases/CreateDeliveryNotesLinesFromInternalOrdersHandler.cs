@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.InternalPurchases
                 {
                     PosId = salesOrders.First().Pos.Id,
                     ExistingServeModes = Enum.GetValues(typeof(InternalOrderServeMode)).Cast<InternalOrderServeMode>().ToArray(),
-                    InternalOrderServeMode = InternalOrderServeMode.AsItIs,
+                    InternalOrderServeMode = InternalOrderServeMode.CreateNewOrder,
                     SalesOrders = salesOrders.Select(o => new RelatedOrderDTO
                     {
                         Id = o.Id,

@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 				somRepository: somRepository,
 				flush: () => UnitOfWork.CurrentSession.Flush());
 
-			auditory.Register(Audit.Event(AuditEventType.Id225_ConfirmInventory, request)
+			auditory.Register(Audit.Event(AuditEventType.Inventory_Confirm, request)
 				.Text(Res.Msg.MSG_INVENTORY_CONFIRMED, Audit.String(inventory))
 				.Details(Audit.Details(inventory)));
 

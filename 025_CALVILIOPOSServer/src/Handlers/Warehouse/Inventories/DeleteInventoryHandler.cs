@@ -21,7 +21,7 @@ public class DeleteInventoryHandler(
 
         inventoryRepository.Delete(inventory);
         inventory.Deleted();
-        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WarehouseInventoryDelete, message)
+        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Inventory_Delete, message)
             .Text(Res.Msg.MSG_INVENTORY_DELETED, [Audit.String(inventory)])
         );
 

@@ -16,7 +16,7 @@ public class ExportProductsForInventoryHandler(IProductLoader loader, IWarehouse
         var productsForInventory = loader.FindForStockControlToExport(request.FamilyIds, request.CategoryIds, request.WarehouseId, request.Format);
 
         var permissions = userRepository.FindById(request.Sender.UserId!.Value).Profile.GetPermissions();
-        var hasPermission = permissions.Contains(Permission.WarehouseInventoryExportColumnCostPrice);
+        var hasPermission = permissions.Contains(Permission.Inventory_ShowCostPrices);
 
         UnitOfWork.CurrentSession.Clear();
 

@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories;
 
@@ -26,7 +27,7 @@ public class SaveInventoryHandler(IInventoryRepository repository, IAuditEventDA
 
         UnitOfWork.Current.Flush();
 
-        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.WarehouseInventorySave, message)
+        auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Inventory_Save, message)
             .Text(Res.Msg.MSG_INVENTORY_SAVED, [Audit.String(inventory)])
             .Details(Audit.Details(inventory)));
 

@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
             inventory.UnConfirm();
             // The audit entry is built after UnConfirm so its text and details reflect the
             // unconfirmed state.
-            auditory.Register(Audit.Event(AuditEventType.INVENTORY_UNCONFIRMED, request)
+            auditory.Register(Audit.Event(AuditEventType.Inventory_UnConfirm, request)
                 .Text(Msg.MSG_INVENTORY_UNCONFIRMED, Audit.String(inventory))
                 .Details(Audit.Details(inventory)));
 

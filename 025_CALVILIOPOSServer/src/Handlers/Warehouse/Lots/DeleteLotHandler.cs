@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Lots
         {
             var lot = repository.FindById(request.Id);
             repository.Delete(lot);
-            audit.Register(Services.Audit.Event(AuditEventType.LotDeleted, request).Text(Res.Msg.MSG_LOT_DELETED, Services.Audit.String(lot)));
+            audit.Register(Services.Audit.Event(AuditEventType.Lot_Delete, request).Text(Res.Msg.MSG_LOT_DELETED, Services.Audit.String(lot)));
             return new DeleteLotResponse();
         }
     }

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Lots
                 repository.Add(lot);
             }
 
-            audit.Register(Audit.Event(AuditEventType.Id217_SaveLot, request)
+            audit.Register(Audit.Event(AuditEventType.Lot_Save, request)
                 .Text(Res.Msg.MSG_LOT_SAVED, Audit.String(lot))
                 .Details(Audit.Details(lot)));
 

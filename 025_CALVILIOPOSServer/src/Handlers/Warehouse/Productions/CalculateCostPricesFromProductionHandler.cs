@@ -25,13 +25,13 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
             // an ArgumentException, so adding a policy means adding a case here.
             switch (request.Policy)
             {
-                case ProductionCostPricePolicy.ProductionCosts:
+                case ProductionCostPricePolicy.ProductionCost:
                     return new CalculateCostPricesFromProductionResponse()
                     {
                         CostPrices = productionCostPriceCalculator.FromProductionPrice(request.Production)
                     };
 
-                case ProductionCostPricePolicy.WeightedAverage:
+                case ProductionCostPricePolicy.WeightedAvgCost:
                     return new CalculateCostPricesFromProductionResponse()
                     {
                         CostPrices = productionCostPriceCalculator.FromWeightedAvgPrice(request.Production)

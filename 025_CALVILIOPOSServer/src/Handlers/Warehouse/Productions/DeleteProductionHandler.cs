@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
             production.Deleted();
 
             auditory.Register(Audit
-                .Event(AuditEventType.ProductionDelete, request)
+                .Event(AuditEventType.Production_Delete, request)
                 .Text(POS.Common.Localization.Res.Msg.MSG_PRODUCTION_DELETED, Audit.String(production))
             );
 

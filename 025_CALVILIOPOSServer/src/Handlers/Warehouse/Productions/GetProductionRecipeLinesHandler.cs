@@ -10,6 +10,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
 {

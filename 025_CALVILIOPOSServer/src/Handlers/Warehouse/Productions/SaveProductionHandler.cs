@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
             UnitOfWork.CurrentSession.Flush();
             production.Completed();
 
-            auditory.Register(Services.Audit.Event(AuditEventType.ProductionSaved, request).Text(Res.Msg.MSG_PRODUCTION_SAVED, Services.Audit.String(production)).Details(Services.Audit.Details(production)));
+            auditory.Register(Services.Audit.Event(AuditEventType.Production_Save, request).Text(Res.Msg.MSG_PRODUCTION_SAVED, Services.Audit.String(production)).Details(Services.Audit.Details(production)));
 
             return new SaveProductionResponse { Data = stockService.CalculateLowStockWarnings(production).ToArray() };
         }

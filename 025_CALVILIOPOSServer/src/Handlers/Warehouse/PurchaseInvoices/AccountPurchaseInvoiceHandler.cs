@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 {
@@ -35,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 
             invoice.Account();
 
-            audit.Register(Audit.Event(AuditEventType.CONTABILIZAR_FACTURA_COMPRA, request)
+            audit.Register(Audit.Event(AuditEventType.PurchaseInvoice_Account, request)
                     .Text(Msg.MSG_PURCHASE_INVOICE_ACCOUNTED, Audit.String(invoice))
                     .Details(Audit.Details(invoice)));
 

@@ -4,6 +4,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 {
@@ -30,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
             var note = noteRepository.FindById(request.PurchaseInvoiceId);
 
             service.Remove(note, request.Attachment);
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.DESVINCULAR_DOCUMENTO_FACTURA_COMPRA, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoice_DeleteAttachedDocument, request)
                     .Text(Msg.MSG_PURCHASE_INVOICE_DELETE_ATTACHED_DOCUMENT, Audit.String(note)));
 
             return new DeletePurchaseInvoiceAttachmentResponse();

@@ -5,6 +5,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 {
@@ -34,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
             attachmentService.RemoveAll(invoice);
 
             invoiceRepository.Delete(invoice);
-            auditory.Register(Audit.Event(AuditEventType.ELIMINAR_FACTURA_COMPRA, message)
+            auditory.Register(Audit.Event(AuditEventType.PurchaseInvoice_Delete, message)
                     .Text(Msg.MSG_PURCHASE_INVOICE_DELETED, Audit.String(invoice)));
 
             return new DeletePurchaseInvoiceResponse();

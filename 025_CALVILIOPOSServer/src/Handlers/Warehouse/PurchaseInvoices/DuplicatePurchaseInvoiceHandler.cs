@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
                 dto.DeliveryNotes = new Bus.Warehouse.DTOs.IncomingDeliveryNoteInListDTO[0];
                 dto.Payments = new Bus.Warehouse.DTOs.PurchaseInvoicePaymentDTO[0];
                 dto.SerialNumber = new Bus.Sales.Tickets.DTOs.SerialNumberDTO();
-                dto.Status = PurchaseInvoiceStatus.Pending;
+                dto.Status = PurchaseInvoiceStatus.Unpaid;
                 transaction.Commit();
 
                 return new DuplicatePurchaseInvoiceResponse()

@@ -9,6 +9,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Common.Extensions;
 using System; 
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
 {
@@ -53,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
                 }
 
                 invoiceRepository.Save(invoice);
-                auditory.Register(Audit.Event(AuditEventType.EMITIR_FACTURA_COMPRA, request)
+                auditory.Register(Audit.Event(AuditEventType.PurchaseInvoice_Save, request)
                         .Text(Msg.MSG_PURCHASE_INVOICE_SAVED, Audit.String(invoice))
                         .Details(Audit.Details(invoice)));
             }

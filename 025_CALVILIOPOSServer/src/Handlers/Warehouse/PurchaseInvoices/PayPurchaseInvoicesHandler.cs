@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
                 invoice.AddPayments(payment.AsArray());
                 // One audit event is written per invoice, after its payment is added, so the
                 // details record the state that includes the new payment.
-                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoiceUpdate, request)
+                auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoice_Save, request)
                     .Text(Res.Msg.MSG_PURCHASE_INVOICE_SAVED, Audit.String(invoice))
                     .Details(Audit.Details(invoice)));
             }

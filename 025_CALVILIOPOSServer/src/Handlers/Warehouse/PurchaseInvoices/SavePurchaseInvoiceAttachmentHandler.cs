@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
             // after Set returns without throwing.
             service.Set(invoice, request.Attachment);
             auditory.Register(Audit
-                .Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoiceAttatchDocument, request)
+                .Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoice_AttachDocument, request)
                 .Text(Res.Msg.MSG_PURCHASE_INVOICE_ATTACH_DOCUMENT, Audit.String(invoice), request.Attachment.FileName));
 
             return new SavePurchaseInvoiceAttachmentResponse();

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
             // the undo.
             invoice.UndoAccount();
 
-            audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoiceUndoAccount, request)
+            audit.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoice_UndoAccount, request)
                 .Text(Res.Msg.MSG_PURCHASE_INVOICE_ACCOUNT_UNDONE, Audit.String(invoice))
                 .Details(Audit.Details(invoice)));
             

@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 		private void Confirm(ConfirmAllPurchaseOrderRequest request, PurchaseOrder purchaseOrder)
 		{
 			purchaseOrder.Confirm();
-			auditory.Register(Audit.Event(AuditEventType.WAREHOUSE_PURCHASEORDER_CONFIRMED, request).
+			auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Confirm, request).
 				Text(Res.Msg.MSG_PURCHASE_ORDER_CONFIRM, Audit.String(purchaseOrder)).Details(Audit.Details(purchaseOrder)));
 		}
 
@@ -80,7 +80,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 						service.AssertUserCanHandlePurchaseOrder(message.Sender.UserId.Value, purchaseOrder.Id);
 						// Orders that are not pending are not confirmed again, but an email can
 						// still be sent for them.
-						if (purchaseOrder.Status == PurchaseOrderStatus.PENDING)
+						if (purchaseOrder.Status == PurchaseOrderStatus.Draft)
 						{
 							Confirm(message, purchaseOrder);
 						}

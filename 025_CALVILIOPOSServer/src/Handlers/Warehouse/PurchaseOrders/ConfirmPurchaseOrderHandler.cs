@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 			// Unlike the bulk confirm, no status check is made here; Confirm itself decides what
 			// state it accepts.
 			purchaseOrder.Confirm();
-			auditory.Register(Audit.Event(AuditEventType.WAREHOUSE_PURCHASEORDER_CONFIRMED, request).
+			auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Confirm, request).
 				Text(Res.Msg.MSG_PURCHASE_ORDER_CONFIRM, Audit.String(purchaseOrder)).Details(Audit.Details(purchaseOrder)));
 			return new ConfirmPurchaseOrderResponse
 			{

@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
                 UnitOfWork.Current.Flush();
                 purchaseOrder.Updated();
                 auditory.Register(
-                    Audit.Event(AuditEventType.PURCHASE_ORDER_CREATION, request)
+                    Audit.Event(AuditEventType.PurchaseOrder_Save, request)
                         .Text(Msg.MSG_PURCHASE_ORDER_SAVED, Audit.String(purchaseOrder))
                         .Details(Audit.Details(purchaseOrder))
                 );       

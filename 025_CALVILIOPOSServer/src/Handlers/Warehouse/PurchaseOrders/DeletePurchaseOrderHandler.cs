@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             documentService.AssertUserCanHandlePurchaseOrder(message.Sender.UserId.Value, message.Id);
             purchaseOrderRepository.Delete(order);
             
-            auditory.Register(Audit.Event(AuditEventType.PURCHASE_ORDER_DELETION, message).Text(Msg.MSG_PURCHASE_ORDER_DELETED, Audit.String(order)));
+            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Delete, message).Text(Msg.MSG_PURCHASE_ORDER_DELETED, Audit.String(order)));
 
             return new DeletePurchaseOrderResponse();
         }

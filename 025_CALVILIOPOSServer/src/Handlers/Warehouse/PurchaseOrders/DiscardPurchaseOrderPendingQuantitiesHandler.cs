@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             service.AssertUserCanHandlePurchaseOrder(request.Sender.UserId.Value, request.PurchaseOrderId);
             var order = repository.GetForModification(request.PurchaseOrderId);
             order.DiscardPendingQuantities();
-            auditory.Register(Audit.Event(AuditEventType.PURCHASE_ORDER_DISCARD_OPERATION, request)
+            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_DiscardPendingQuantities, request)
                 .Text(Msg.MSG_PURCHASE_ORDER_DISCARD_PENDING_QUANTITIES, Audit.String(order)).Details(Audit.Details(order)));
 
             return new DiscardPurchaseOrderPendingQuantitiesResponse { Data = mapper.Map(order, request.Sender.UserId.Value) };

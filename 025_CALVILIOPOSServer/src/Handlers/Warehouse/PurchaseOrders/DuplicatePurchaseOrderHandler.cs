@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
                     x.DeliveredQuantityInPurchaseUnits = 0;
                 });
                 data.SerialNumber = new Bus.Sales.Tickets.DTOs.SerialNumberDTO();
-                data.Status = PurchaseOrderStatus.Pending;
+                data.Status = PurchaseOrderStatus.Draft;
                 transaction.Commit();
 
                 response = new DuplicatePurchaseOrderResponse {Data = data};

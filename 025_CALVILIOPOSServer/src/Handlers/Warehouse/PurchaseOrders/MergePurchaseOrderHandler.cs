@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             var orders = request.OrderIdsToMerge.Select(x => repository.GetForModification(x)).ToArray();
             Check.Require(orders.All(o => o.Supplier.Id == orders[0].Supplier.Id), "Todos los pedidos deben ser al mismo proveedor para realizar la fusión.");
             Check.Require(orders.All(o => o.Warehouse.Id == orders[0].Warehouse.Id), "Todos los pedidos deben hacerse contra el mismo almacén para realizar la fusión.");
-            Check.Require(orders.All(o => o.Status == PurchaseOrderStatus.Pending), "Todos los pedidos deben estar en estado borrador para realizar la fusión.");
+            Check.Require(orders.All(o => o.Status == PurchaseOrderStatus.Draft), "Todos los pedidos deben estar en estado borrador para realizar la fusión.");
 
             // The new order takes a fresh serial number from the warehouse series, while dates and
             // the supplier document number come from the request.

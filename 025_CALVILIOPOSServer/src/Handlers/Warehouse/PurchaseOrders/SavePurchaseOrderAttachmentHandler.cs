@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             service.Set(order, request.Attachment);
             // The audit text names the order and the attachment's file name, and is registered in
             // the same auto-committed unit as the attachment itself.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseOrder_Attach_Document, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseOrder_AttachDocument, request)
                 .Text(Msg.MSG_PURCHASE_ORDER_ATTACH_DOCUMENT, Audit.String(order), request.Attachment.FileName));
 
             return new SavePurchaseOrderAttachmentResponse();

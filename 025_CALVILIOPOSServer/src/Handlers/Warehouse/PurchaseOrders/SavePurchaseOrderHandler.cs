@@ -14,6 +14,7 @@ using CALVILIO.Common.Extensions;
 using System;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Localization;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {
@@ -67,7 +68,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
         private void AuditSupplierChange(PurchaseOrder originalOrder, PurchaseOrderForEditionDTO purchaseOrder
                                         , SavePurchaseOrderRequest request)
         {
-            auditory.Register(Audit.Event(AuditEventType.MODIFICAR_PROVEEDOR_PEDIDO, request)
+            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_SupplierChange, request)
                                     .Text(Msg.MSG_PURCHASE_ORDER_SUPPLIER_CHANGED, Audit.String(originalOrder),
                                             String.Format("{0}/{1}", originalOrder.Supplier.Id, originalOrder.Supplier.FiscalName),
                                             String.Format("{0}/{1}", purchaseOrder.Supplier.Id, purchaseOrder.Supplier.FiscalName)));
@@ -75,7 +76,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 
         public static void EnsureInconsistentPurchaseOrderIsPrevented(PurchaseOrder order, PurchaseOrderForEditionDTO dto)
         {
-            if(order.Status.IsIn(PurchaseOrderStatus.Closed, PurchaseOrderStatus.Confirmed) && order.Supplier.Id != dto.Supplier.Id)
+            if(order.Status.IsIn(PurchaseOrderStatus.Delivered, PurchaseOrderStatus.Confirmed) && order.Supplier.Id != dto.Supplier.Id)
                 throw new DomainException(Localize.Text(Msg.MSG_PURCHASE_ORDER_SUPPLIER_CANNOT_BE_CHANGED));
         }
 

@@ -7,6 +7,7 @@ using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {
@@ -34,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 
 			note.UndoConfirm();
 
-			auditory.Register(Audit.Event(AuditEventType.DESHACER_CONFIRMACION_ALBARAN_INGRESO, request)
+			auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_UndoConfirm, request)
 					.Text(Msg.MSG_INCOMING_DELIVERY_NOTE_UNDO_CONFIRM, Audit.String(note))
 					.Details(Audit.Details(note)));
 

@@ -6,6 +6,7 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 {
@@ -33,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 
             order.UndoConfirm();
 
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.ANULAR_CONFIRMACION_PEDIDO_PROVEEDOR, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseOrder_UndoConfirm, request)
                     .Text(Msg.MSG_PURCHASE_ORDER_UNDO_CONFIRM, Audit.String(order)).Details(Audit.Details(order)));
 
             return new UndoConfirmPurchaseOrderResponse

@@ -25,13 +25,13 @@ public class CalculateCostPricesFromStockChangeTransferHandler : AutoCommitMessa
     {
         switch (request.Policy)
         {
-            case TransferCostPricePolicy.TakeMasterWarehousePrice:
+            case TransferCostPricePolicy.OriginCostPrice:
                 return new CalculateCostPricesFromIncomingDeliveryNoteResponse
                 {
                     CostPrices = calculator.FromOrigin(request.StockChange)
                 };
 
-            case TransferCostPricePolicy.WeightedAvgPrice:
+            case TransferCostPricePolicy.WeightedAvgCostPrice:
                 return new CalculateCostPricesFromIncomingDeliveryNoteResponse
                 {
                     CostPrices = calculator.FromWeightedAvgPrice(request.StockChange)

@@ -47,7 +47,7 @@ public class DeleteStockChangeHandler : AutoCommitMessageHandler<DeleteStockChan
         // in memory.
         stockChange.Deleted();
 
-        auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.STOCK_CHANGE_DELETED, message).
+        auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.StockChange_Delete, message).
             Text(Res.Msg.MSG_STOCK_CHANGE_DELETED, String(stockChange))
             );
 

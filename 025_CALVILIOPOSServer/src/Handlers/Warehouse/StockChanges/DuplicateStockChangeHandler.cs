@@ -39,7 +39,7 @@ public class DuplicateStockChangeHandler : AbstractMessageHandler<DuplicateStock
             duplic.Reason = duplic.Reason.GetCopyOfText();
             // The copy restarts as unsent and unreceived, so it shows up again as a pending
             // transfer from its source warehouse.
-            duplic.TransferState = TransferState.Unknown;
+            duplic.TransferState = TransferState.Draft;
             duplic.ReceptionDate = null;
             transaction.Commit();
 

@@ -22,7 +22,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
             // The sender must carry a user id, because .Value throws when it is null.
             return new GetAllLossReponse()
             {
-                All = service.FindStockChanges(request.Sender.UserId.Value, new[] { StockChangeType.Losses })
+                All = service.FindStockChanges(request.Sender.UserId.Value, new[] { StockChangeType.Loss })
             };
         }
     }

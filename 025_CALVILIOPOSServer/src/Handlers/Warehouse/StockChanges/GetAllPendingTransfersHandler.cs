@@ -28,10 +28,10 @@ public class GetAllPendingTransfersHandler : AutoCommitMessageHandler<GetAllPend
     protected override AbstractMessage Process(GetAllPendingTransfersRequest request)
     {
         var warehouseIdsByUser = dataService.GetWarehousesBy(request.Sender.UserId.Value).Select(x => x.Id).ToArray();
-        var transfers = service.FindStockChanges(request.Sender.UserId.Value, StockChangeType.TransferOutput);
+        var transfers = service.FindStockChanges(request.Sender.UserId.Value, StockChangeType.Transfer);
         // Los pendientes son aquellos estan sin enviar y los que estan enviados
-        var pendings = transfers.Where(t => t.TransferState.IsIn(TransferState.Sent, TransferState.Unknown)).
-            Where(t => t.TransferState == TransferState.Unknown ? //SIN ENVIAR
+        var pendings = transfers.Where(t => t.TransferState.IsIn(TransferState.Sent, TransferState.Draft)).
+            Where(t => t.TransferState == TransferState.Draft ? //SIN ENVIAR
                 warehouseIdsByUser.Contains(t.FromWarehouseId) : //sale del depósito del usuario
                 warehouseIdsByUser.Contains(t.ToWarehouseId)).ToArray();//llega al depósito del usuario
 

@@ -61,7 +61,7 @@ public class ImportStockChangeHandler : AutoCommitMessageHandler<ImportStockChan
             // restaurant controlled are skipped silently, so the output can be shorter than the
             // input.
             if (product is null || product.IsMenu || product.Origin == ProductOrigin.MENU ||
-                product.StockControlMode != StockControlMode.MANUAL_OR_RESTAURANT)
+                product.StockControlMode != StockControlMode.Yes)
             {
                 continue;
             }

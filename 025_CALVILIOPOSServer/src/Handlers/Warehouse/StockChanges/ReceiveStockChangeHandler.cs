@@ -50,7 +50,7 @@ public class ReceiveStockChangeHandler : AutoCommitMessageHandler<ReceiveStockCh
         warehouseCloseOutRepository.AssertWarehouseIsNotClosed(stockChange);
         stockChange.Updated();
 
-        auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.STOCK_CHANGE_RECEIVE, request).
+        auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.StockChange_Receive, request).
           Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_STOCK_CHANGE_RECEIVE, String(stockChange), request.ReceptionDate).
           Details(Details(stockChange))
           );
@@ -62,7 +62,7 @@ public class ReceiveStockChangeHandler : AutoCommitMessageHandler<ReceiveStockCh
             repository.Save(each);
             UnitOfWork.Current.Flush();
             each.Updated();
-            auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.STOCK_CHANGE_LOSS_CREATED_SAVED, request).
+            auditory.Register(Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.StockChange_LossCreated, request).
             Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_STOCK_CHANGE_LOSS_CREATED_SAVED, String(each)).
             Details(Details(each))
             );

@@ -61,7 +61,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 			// The audit entry is skipped only when the caller sets DisableAudit.
 			if (!message.Data.DisableAudit)
 			{
-				auditory.Register(Audit.Event(AuditEventType.WAREHOUSE_STOCKCHANGE_SAVED, message).
+				auditory.Register(Audit.Event(AuditEventType.StockChange_Save, message).
 					Text(Res.Msg.MSG_STOCK_CHANGE_SAVED, Audit.String(stockChange)).
 					Details(Audit.Details(stockChange)));
 			}
@@ -113,7 +113,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 		/// </summary>
 		private TransferDetails GetTransferDetails(StockChangeForEditionDTO dto, StockChange stockChange)
 		{
-			if (dto.Type.IsIn(StockChangeType.INPUT, StockChangeType.OUTPUT))
+			if (dto.Type.IsIn(StockChangeType.Variation, StockChangeType.Variation))
 			{
 				return TransferDetails.Null;
 			}

@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 			stockChange.Updated();
 			// The audit is recorded only after a successful send; a failure earlier leaves no
 			// entry.
-			auditory.Register(Audit.Event(AuditEventType.WAREHOUSE_STOCKCHANGE_SENT, request).
+			auditory.Register(Audit.Event(AuditEventType.StockChange_Send, request).
 				Text(Res.Msg.MSG_STOCK_CHANGE_SEND, Audit.String(stockChange)).
 				Details(Audit.Details(stockChange)));
 			return new SendStockChangeResponse

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 			stockChange.UndoSend();
 			stockChange.Updated();
 			// The audit entry is written only when the undo succeeded.
-			auditory.Register(Audit.Event(AuditEventType.WAREHOUSE_STOCKCHANGE_UNDO_SEND, request).
+			auditory.Register(Audit.Event(AuditEventType.StockChange_UndoSend, request).
 				Text(Res.Msg.MSG_STOCK_CHANGE_UNDO_SEND, Audit.String(stockChange)).
 				Details(Audit.Details(stockChange)));
 			return new UndoSendStockChangeResponse
