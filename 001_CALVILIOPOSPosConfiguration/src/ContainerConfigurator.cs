@@ -25,6 +25,8 @@ using CALVILIO.Common.System.Impl;
 using CALVILIO.Common.System;
 using CALVILIO.Stack.Castle;
 using CALVILIO.Windows.Forms;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 
 namespace CALVILIO.POS.PosConfiguration
 {

@@ -20,6 +20,7 @@ using Msg = CALVILIO.POS.Common.Localization.Res.Msg;
 using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Exceptions;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 
 namespace CALVILIO.POS.PosConfiguration
 {

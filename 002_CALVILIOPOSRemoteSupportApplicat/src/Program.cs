@@ -9,6 +9,7 @@ using log4net.Config;
 using System;
 using System.IO;
 using System.Text;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 
 namespace CALVILIO.POS.RemoteSupportApplication
 {

@@ -60,7 +60,7 @@ namespace DataReset
             var serverSettingsStore = new ServerSettingsStore();
             var serverSettings = serverSettingsStore.Load();
 
-            if (serverSettings.InstallationType == InstallationType.Client)
+            if (serverSettings.InstallationType == InstallationType.HubClient)
             {
                 Log("No se puede ejecutar esta herramienta en un cliente de central");
                 return false;

@@ -20,6 +20,12 @@ namespace CALVILIO.POS.Common
         Server,
 
         // A kind the module activation screen tests for.
-        CashDrawerOrSlave
+        CashDrawerOrSlave,
+
+        // Kinds the server tests for.
+        None,
+        Trial,
+        Winpos,
+        Control
     }
 }

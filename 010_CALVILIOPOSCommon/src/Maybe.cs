@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Common
             return HasValue ? converter(value) : Maybe<TResult>.Empty;
         }
 
-        public T GetValueOr(T defaultValue)
+        public T GetValueOr(T defaultValue = default)
         {
             return HasValue ? value : defaultValue;
         }

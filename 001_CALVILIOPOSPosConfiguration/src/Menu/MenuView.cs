@@ -8,6 +8,8 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button;
+using Panel = System.Windows.Forms.Panel;
 
 namespace CALVILIO.POS.PosConfiguration.Menu
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using CALVILIO.POS.ApplicationCore.Presenters;
+using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
@@ -75,7 +76,7 @@ namespace CALVILIO.POS.PosConfiguration.PosConfiguration
                 // Only mobile POS entries are offered. A stored PosId belonging to another type
                 // matches none, leaving no POS selected. A duplicate Id makes SingleOrDefault
                 // throw, which the catch reports.
-                var localPosInMobileMode = facade.GetAllPos(settings.PosBusUrl).Where(p => p.Type == CALVILIO.POS.Common.Restaurant.PosType.MobilePOS).ToArray();
+                var localPosInMobileMode = facade.GetAllPos(settings.PosBusUrl).Where(p => p.Type == CALVILIO.POS.Common.Restaurant.PosType.POS).ToArray();
                 var skins = SkinManager.GetAllSkins();
 
                 // Falls back to the first skin when the saved name matches none. An empty skin

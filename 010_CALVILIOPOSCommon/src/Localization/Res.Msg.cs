@@ -94,6 +94,8 @@ public static partial class Res
         public static readonly LocalizableString MSG_AT_LEAST_ONE_USER_MUST_BE_ADMINISTRATOR = L(nameof(MSG_AT_LEAST_ONE_USER_MUST_BE_ADMINISTRATOR), "Al menos un usuario debe ser administrador");
         public static readonly LocalizableString MSG_AT_LEAST_ONE_VAT_MUST_BE_ENABLED = L(nameof(MSG_AT_LEAST_ONE_VAT_MUST_BE_ENABLED), "Debe haber al menos un IVA activo");
         public static readonly LocalizableString MSG_AT_LEAST_TWO_ORDER_DAYS_ARE_REQUIRED = L(nameof(MSG_AT_LEAST_TWO_ORDER_DAYS_ARE_REQUIRED), "Se necesitan al menos dos días de pedido");
+        public static readonly LocalizableString MSG_AUDIT_EVENT_WITHOUT_POS = L(nameof(MSG_AUDIT_EVENT_WITHOUT_POS), "Sin TPV");
+        public static readonly LocalizableString MSG_AUDIT_EVENT_WITHOUT_USER = L(nameof(MSG_AUDIT_EVENT_WITHOUT_USER), "Sin usuario");
         public static readonly LocalizableString MSG_AUDIT_QUERY_INVALID_CHARACTERS = L(nameof(MSG_AUDIT_QUERY_INVALID_CHARACTERS), "La consulta de auditoría contiene caracteres no válidos");
         public static readonly LocalizableString MSG_AUDIT_QUERY_NAME_CANNOT_BE_EMPTY = L(nameof(MSG_AUDIT_QUERY_NAME_CANNOT_BE_EMPTY), "El nombre de la consulta de auditoría no puede estar vacío");
         public static readonly LocalizableString MSG_AUDIT_QUERY_NAME_DUPLICATED = L(nameof(MSG_AUDIT_QUERY_NAME_DUPLICATED), "Ya existe una consulta de auditoría con ese nombre");
@@ -662,6 +664,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_COUNTRY_CODE = L(nameof(MSG_COUNTRY_CODE), "Código de país: {0}");
         public static readonly LocalizableString MSG_COUNTS = L(nameof(MSG_COUNTS), "Recuentos");
         public static readonly LocalizableString MSG_COUPON = L(nameof(MSG_COUPON), "Cupón");
+        public static readonly LocalizableString MSG_COUPONS_REPRINTED = L(nameof(MSG_COUPONS_REPRINTED), "Cupones reimpresos");
         public static readonly LocalizableString MSG_COUPON_CANNOT_HAVE_VALID_UNTIL_MIXED_WITH_VALID_FROM_AND_VALID_TO = L(nameof(MSG_COUPON_CANNOT_HAVE_VALID_UNTIL_MIXED_WITH_VALID_FROM_AND_VALID_TO), "El cupón {0} no puede tener a la vez fecha de validez máxima y fechas de inicio y fin");
         public static readonly LocalizableString MSG_COUPON_FORMAT_NOT_SALEABLE = L(nameof(MSG_COUPON_FORMAT_NOT_SALEABLE), "El formato del cupón {0} no se puede vender");
         public static readonly LocalizableString MSG_COUPON_INVALID_FROM_AND_VALID_TO = L(nameof(MSG_COUPON_INVALID_FROM_AND_VALID_TO), "El cupón {0} tiene fechas de inicio y fin no válidas");
@@ -831,7 +834,12 @@ public static partial class Res
         public static readonly LocalizableString MSG_DIGITAL_MENU_OLD_OWNER = L(nameof(MSG_DIGITAL_MENU_OLD_OWNER), "Propietario anterior: {0}");
         public static readonly LocalizableString MSG_DIGITAL_MENU_SAVED = L(nameof(MSG_DIGITAL_MENU_SAVED), "Carta digital guardada");
         public static readonly LocalizableString MSG_DIGITAL_MENU_SET_OWNER = L(nameof(MSG_DIGITAL_MENU_SET_OWNER), "Propietario de la carta digital asignado");
+        public static readonly LocalizableString MSG_DISCARD_CHANGE_PAYMENT_MESSAGE_BECAUSE_INVOICE_DOES_NOT_EXIST = L(nameof(MSG_DISCARD_CHANGE_PAYMENT_MESSAGE_BECAUSE_INVOICE_DOES_NOT_EXIST), "Se descarta el cambio de forma de pago porque la factura {0}-{1} no existe");
         public static readonly LocalizableString MSG_DISCARD_FROZEN_PAYMENT_MESSAGE = L(nameof(MSG_DISCARD_FROZEN_PAYMENT_MESSAGE), "¿Desea descartar el pago congelado?");
+        public static readonly LocalizableString MSG_DISCARD_MESSAGE_BECAUSE_CANCELLATION_ALREADY_EXISTS = L(nameof(MSG_DISCARD_MESSAGE_BECAUSE_CANCELLATION_ALREADY_EXISTS), "Se descarta el mensaje ({0}) porque la anulación ya existe");
+        public static readonly LocalizableString MSG_DISCARD_MESSAGE_BECAUSE_CATEGORY_HAS_BEEN_DELETED = L(nameof(MSG_DISCARD_MESSAGE_BECAUSE_CATEGORY_HAS_BEEN_DELETED), "Se descarta el mensaje porque la categoría {0} ha sido eliminada");
+        public static readonly LocalizableString MSG_DISCARD_MESSAGE_BECAUSE_INVOICE_ALREADY_EXISTS = L(nameof(MSG_DISCARD_MESSAGE_BECAUSE_INVOICE_ALREADY_EXISTS), "Se descarta el mensaje ({0}) porque la factura {1} ya existe");
+        public static readonly LocalizableString MSG_DISCARD_MESSAGE_BECAUSE_PRODUCT_HAS_BEEN_DELETED = L(nameof(MSG_DISCARD_MESSAGE_BECAUSE_PRODUCT_HAS_BEEN_DELETED), "Se descarta el mensaje porque el producto {0} ha sido eliminado");
         public static readonly LocalizableString MSG_DISCOUNT = L(nameof(MSG_DISCOUNT), "Descuento: {0}");
         public static readonly LocalizableString MSG_DISCOUNT_CANNOT_BE_NEGATIVE = L(nameof(MSG_DISCOUNT_CANNOT_BE_NEGATIVE), "El descuento no puede ser negativo");
         public static readonly LocalizableString MSG_DISCOUNT_PERCENTAGE = L(nameof(MSG_DISCOUNT_PERCENTAGE), "Porcentaje de descuento: {0}");
@@ -1241,6 +1249,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_SAVED = L(nameof(MSG_INCOMING_DELIVERY_NOTE_SAVED), "Albarán de entrada guardado");
         public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CANNOT_BE_CHANGED = L(nameof(MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CANNOT_BE_CHANGED), "No se puede cambiar el proveedor del albarán de entrada");
         public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CHANGED = L(nameof(MSG_INCOMING_DELIVERY_NOTE_SUPPLIER_CHANGED), "Proveedor del albarán de entrada cambiado");
+        public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_UNDO_CONFIRM = L(nameof(MSG_INCOMING_DELIVERY_NOTE_UNDO_CONFIRM), "Deshecha la confirmación del albarán de proveedor {0}");
         public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_WITH_INVALID_SUPPLIER = L(nameof(MSG_INCOMING_DELIVERY_NOTE_WITH_INVALID_SUPPLIER), "El proveedor {0} del albarán de entrada {1}-{2} no es válido");
         public static readonly LocalizableString MSG_INCOMING_DELIVERY_NOTE_WITH_INVALID_WAREHOUSE = L(nameof(MSG_INCOMING_DELIVERY_NOTE_WITH_INVALID_WAREHOUSE), "El almacén {0} del albarán de entrada {1}-{2} no es válido");
         public static readonly LocalizableString MSG_INCOMPATIBLE_HUB_CLIENT_VERSION = L(nameof(MSG_INCOMPATIBLE_HUB_CLIENT_VERSION), "La versión {0} del cliente de centralización no es compatible");
@@ -1314,8 +1323,10 @@ public static partial class Res
         public static readonly LocalizableString MSG_INTERNAL_SERVER_ERROR = L(nameof(MSG_INTERNAL_SERVER_ERROR), "Error interno del servidor: {0}");
         public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_CANNOT_BE_DELETED_AS_IT_IS_LINKED_TO_INTERNAL_ORDERS = L(nameof(MSG_INTERNAL_SUPPLIER_CANNOT_BE_DELETED_AS_IT_IS_LINKED_TO_INTERNAL_ORDERS), "No se puede eliminar el proveedor interno porque está vinculado a pedidos internos");
         public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_CANNOT_BE_EDITED_AS_IT_IS_LINKED_TO_INTERNAL_ORDERS = L(nameof(MSG_INTERNAL_SUPPLIER_CANNOT_BE_EDITED_AS_IT_IS_LINKED_TO_INTERNAL_ORDERS), "No se puede editar el proveedor interno porque está vinculado a pedidos internos");
+        public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_DELETED = L(nameof(MSG_INTERNAL_SUPPLIER_DELETED), "Proveedor interno {0} eliminado");
         public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_PRUCHASE_ORDER_CANNOT_APPLY_SURCHARGE = L(nameof(MSG_INTERNAL_SUPPLIER_PRUCHASE_ORDER_CANNOT_APPLY_SURCHARGE), "El pedido de compra a un proveedor interno no puede aplicar recargo");
         public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_PURCHASE_ORDER_MUST_HAVE_INTERNAL_CUSTOMER_ASSOCIATED_WAREHOUSE = L(nameof(MSG_INTERNAL_SUPPLIER_PURCHASE_ORDER_MUST_HAVE_INTERNAL_CUSTOMER_ASSOCIATED_WAREHOUSE), "El pedido de compra a un proveedor interno debe tener el almacén asociado al cliente interno");
+        public static readonly LocalizableString MSG_INTERNAL_SUPPLIER_SAVED = L(nameof(MSG_INTERNAL_SUPPLIER_SAVED), "Proveedor interno {0} guardado");
         public static readonly LocalizableString MSG_INVALID_ADDIN_ID = L(nameof(MSG_INVALID_ADDIN_ID), "El complemento {1} del producto {0} no es válido");
         public static readonly LocalizableString MSG_INVALID_ADDIN_ROLE_NAMES = L(nameof(MSG_INVALID_ADDIN_ROLE_NAMES), "Los nombres de los roles de complementos del producto {0} no son válidos");
         public static readonly LocalizableString MSG_INVALID_ADYEN_PAYMENT_CREDENTIALS = L(nameof(MSG_INVALID_ADYEN_PAYMENT_CREDENTIALS), "Las credenciales de pago de Adyen no son válidas: {0}");
@@ -1412,9 +1423,11 @@ public static partial class Res
         public static readonly LocalizableString MSG_INVENTORY_NOT_FOUND = L(nameof(MSG_INVENTORY_NOT_FOUND), "No se encuentra el inventario");
         public static readonly LocalizableString MSG_INVENTORY_SAVED = L(nameof(MSG_INVENTORY_SAVED), "Inventario guardado");
         public static readonly LocalizableString MSG_INVENTORY_UNCONFIRMED = L(nameof(MSG_INVENTORY_UNCONFIRMED), "Inventario sin confirmar");
+        public static readonly LocalizableString MSG_INVOICED_INCOMING_DELIVERY_NOTE_CANNOT_BE_DELETED = L(nameof(MSG_INVOICED_INCOMING_DELIVERY_NOTE_CANNOT_BE_DELETED), "No se puede eliminar un albarán de entrada facturado");
         public static readonly LocalizableString MSG_INVOICED_ORDER_STATUS = L(nameof(MSG_INVOICED_ORDER_STATUS), "Estado del pedido facturado: {0}");
         public static readonly LocalizableString MSG_INVOICE_CANNOT_BE_EMITED = L(nameof(MSG_INVOICE_CANNOT_BE_EMITED), "No se puede emitir la factura");
         public static readonly LocalizableString MSG_INVOICE_CONVERTED_TO_STANDARD = L(nameof(MSG_INVOICE_CONVERTED_TO_STANDARD), "Factura convertida en ordinaria");
+        public static readonly LocalizableString MSG_INVOICE_CUSTOMER_DATA_UPDATED = L(nameof(MSG_INVOICE_CUSTOMER_DATA_UPDATED), "Datos del cliente {1} actualizados en la factura {0}");
         public static readonly LocalizableString MSG_INVOICE_EMAIL_BODY = L(nameof(MSG_INVOICE_EMAIL_BODY), "Le enviamos adjunta la factura {0}.");
         public static readonly LocalizableString MSG_INVOICE_EMAIL_SUBJECT = L(nameof(MSG_INVOICE_EMAIL_SUBJECT), "Factura {0}");
         public static readonly LocalizableString MSG_INVOICE_HAS_BEEN_REFUNDED_OR_EMITED = L(nameof(MSG_INVOICE_HAS_BEEN_REFUNDED_OR_EMITED), "La factura ya ha sido devuelta o emitida");
@@ -1888,9 +1901,12 @@ public static partial class Res
         public static readonly LocalizableString MSG_PROGRESS_VIEW_RESTORING_DATABASE = L(nameof(MSG_PROGRESS_VIEW_RESTORING_DATABASE), "Recuperando la base de datos...");
         public static readonly LocalizableString MSG_PURCHASED_PRODUCTS_PRINTED = L(nameof(MSG_PURCHASED_PRODUCTS_PRINTED), "Productos comprados impresos");
         public static readonly LocalizableString MSG_PURCHASED_PRODUCT_LABELS_PRINTED = L(nameof(MSG_PURCHASED_PRODUCT_LABELS_PRINTED), "Etiquetas de productos comprados impresas");
+        public static readonly LocalizableString MSG_PURCHASE_INVOICE_ACCOUNTED = L(nameof(MSG_PURCHASE_INVOICE_ACCOUNTED), "Factura de compra {0} contabilizada");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_ACCOUNT_UNDONE = L(nameof(MSG_PURCHASE_INVOICE_ACCOUNT_UNDONE), "Contabilización de la factura de compra deshecha");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_ATTACH_DOCUMENT = L(nameof(MSG_PURCHASE_INVOICE_ATTACH_DOCUMENT), "Adjuntar documento a la factura de compra");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_CANNOT_BE_ACCOUNTED_IF_NOT_TOTALLY_PAID = L(nameof(MSG_PURCHASE_INVOICE_CANNOT_BE_ACCOUNTED_IF_NOT_TOTALLY_PAID), "No se puede contabilizar la factura de compra {0}-{1} si no está pagada del todo");
+        public static readonly LocalizableString MSG_PURCHASE_INVOICE_DELETED = L(nameof(MSG_PURCHASE_INVOICE_DELETED), "Factura de compra {0} eliminada");
+        public static readonly LocalizableString MSG_PURCHASE_INVOICE_DELETE_ATTACHED_DOCUMENT = L(nameof(MSG_PURCHASE_INVOICE_DELETE_ATTACHED_DOCUMENT), "Eliminado el documento adjunto de la factura de compra {0}");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_DELIVERY_NOTES_HAS_DIFFERENT_FISCAL_INFO = L(nameof(MSG_PURCHASE_INVOICE_DELIVERY_NOTES_HAS_DIFFERENT_FISCAL_INFO), "Los albaranes de la factura de compra {0}-{1} tienen datos fiscales distintos");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_DELIVERY_NOTES_HAS_DIFFERENT_SUPPLIER_INFO = L(nameof(MSG_PURCHASE_INVOICE_DELIVERY_NOTES_HAS_DIFFERENT_SUPPLIER_INFO), "Los albaranes de la factura de compra {0}-{1} tienen datos de proveedor distintos");
         public static readonly LocalizableString MSG_PURCHASE_INVOICE_SAVED = L(nameof(MSG_PURCHASE_INVOICE_SAVED), "Factura de compra guardada");
@@ -1908,6 +1924,9 @@ public static partial class Res
         public static readonly LocalizableString MSG_PURCHASE_ORDER_LINE_WITH_INVALID_VAT = L(nameof(MSG_PURCHASE_ORDER_LINE_WITH_INVALID_VAT), "La línea {0} del pedido de compra {1} tiene un IVA no válido");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_NOT_FOUND = L(nameof(MSG_PURCHASE_ORDER_NOT_FOUND), "No se encuentra el pedido de compra");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_SAVED = L(nameof(MSG_PURCHASE_ORDER_SAVED), "Pedido de compra guardado");
+        public static readonly LocalizableString MSG_PURCHASE_ORDER_SUPPLIER_CANNOT_BE_CHANGED = L(nameof(MSG_PURCHASE_ORDER_SUPPLIER_CANNOT_BE_CHANGED), "No se puede cambiar el proveedor del pedido de compra");
+        public static readonly LocalizableString MSG_PURCHASE_ORDER_SUPPLIER_CHANGED = L(nameof(MSG_PURCHASE_ORDER_SUPPLIER_CHANGED), "Proveedor del pedido de compra {0} cambiado de {1} a {2}");
+        public static readonly LocalizableString MSG_PURCHASE_ORDER_UNDO_CONFIRM = L(nameof(MSG_PURCHASE_ORDER_UNDO_CONFIRM), "Deshecha la confirmación del pedido de compra {0}");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_WITH_INVALID_SUPPLIER = L(nameof(MSG_PURCHASE_ORDER_WITH_INVALID_SUPPLIER), "El proveedor {0} del pedido de compra {1}-{2} no es válido");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_WITH_INVALID_WAREHOUSE = L(nameof(MSG_PURCHASE_ORDER_WITH_INVALID_WAREHOUSE), "El almacén {0} del pedido de compra {1}-{2} no es válido");
         public static readonly LocalizableString MSG_PURCHASE_UNIT = L(nameof(MSG_PURCHASE_UNIT), "Unidad de compra: {0}");
@@ -1995,6 +2014,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_SALELOCATION = L(nameof(MSG_SALELOCATION), "Ubicación: {0}");
         public static readonly LocalizableString MSG_SALES_ORDER_CANNOT_UNNASIGN_DELIVERY_PERSON = L(nameof(MSG_SALES_ORDER_CANNOT_UNNASIGN_DELIVERY_PERSON), "No se puede desasignar el repartidor del pedido de venta {0}-{1}: {2}");
         public static readonly LocalizableString MSG_SALES_ORDER_CUSTOMER_DOCUMENT_NUMBER_PRINT_LINE = L(nameof(MSG_SALES_ORDER_CUSTOMER_DOCUMENT_NUMBER_PRINT_LINE), "Nº de documento del cliente: {0}");
+        public static readonly LocalizableString MSG_SALES_ORDER_DELIVERY_ADDRRESS_UPDATED = L(nameof(MSG_SALES_ORDER_DELIVERY_ADDRRESS_UPDATED), "Dirección de entrega del pedido {0} actualizada a {1} ({2})");
         public static readonly LocalizableString MSG_SALES_ORDER_DESCRIPTION = L(nameof(MSG_SALES_ORDER_DESCRIPTION), "Pedido de venta");
         public static readonly LocalizableString MSG_SALES_ORDER_EMAIL_BODY = L(nameof(MSG_SALES_ORDER_EMAIL_BODY), "Le enviamos adjunto el pedido {0}.");
         public static readonly LocalizableString MSG_SALES_ORDER_EMAIL_SUBJECT = L(nameof(MSG_SALES_ORDER_EMAIL_SUBJECT), "Pedido {0}");
@@ -2212,6 +2232,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_SUPPLIER_DOCUMENT_NUMBER = L(nameof(MSG_SUPPLIER_DOCUMENT_NUMBER), "Nº de documento del proveedor");
         public static readonly LocalizableString MSG_SUPPLIER_PURCHASE_CONDITIONS = L(nameof(MSG_SUPPLIER_PURCHASE_CONDITIONS), "Condiciones de compra del proveedor");
         public static readonly LocalizableString MSG_SUPPLIER_REFERENCES = L(nameof(MSG_SUPPLIER_REFERENCES), "Referencias del proveedor");
+        public static readonly LocalizableString MSG_SUPPLIER_DELETED = L(nameof(MSG_SUPPLIER_DELETED), "Proveedor eliminado");
         public static readonly LocalizableString MSG_SUPPLIER_SAVED = L(nameof(MSG_SUPPLIER_SAVED), "Proveedor guardado");
         public static readonly LocalizableString MSG_SURCHARGE_CATEGORY_DOES_NOT_EXISTS = L(nameof(MSG_SURCHARGE_CATEGORY_DOES_NOT_EXISTS), "La categoría de recargo {0} no existe");
         public static readonly LocalizableString MSG_SURCHARGE_INVALID_IN_TOTALS = L(nameof(MSG_SURCHARGE_INVALID_IN_TOTALS), "El recargo {1} del IVA {0} en los totales del documento {2} no es válido");
@@ -2232,6 +2253,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_TABLE_PAYMENT_SETTINGS_FILE_CANNOT_BE_NULL = L(nameof(MSG_TABLE_PAYMENT_SETTINGS_FILE_CANNOT_BE_NULL), "El archivo de configuración del pago en mesa no puede estar vacío");
         public static readonly LocalizableString MSG_TABLE_SERVICE_PRODUCT_SHOULD_HAVE_PRICE = L(nameof(MSG_TABLE_SERVICE_PRODUCT_SHOULD_HAVE_PRICE), "El producto de servicio de mesa {0} debe tener precio");
         public static readonly LocalizableString MSG_TABLE_SERVICE_PRODUCT_SHOULD_NOT_HAVE_LOT_ON_SALE = L(nameof(MSG_TABLE_SERVICE_PRODUCT_SHOULD_NOT_HAVE_LOT_ON_SALE), "El producto de servicio de mesa no debe tener lote en la venta");
+        public static readonly LocalizableString MSG_TAKE_OUT_ORDER_STARTED = L(nameof(MSG_TAKE_OUT_ORDER_STARTED), "Pedido para llevar iniciado");
         public static readonly LocalizableString MSG_TBAI_DUPLICATED_DEFAULT_EPIGRAPH = L(nameof(MSG_TBAI_DUPLICATED_DEFAULT_EPIGRAPH), "El epígrafe predeterminado de TicketBAI está repetido");
         public static readonly LocalizableString MSG_TBAI_DUPLICATED_EPIGRAPHS = L(nameof(MSG_TBAI_DUPLICATED_EPIGRAPHS), "Hay epígrafes de TicketBAI repetidos");
         public static readonly LocalizableString MSG_TBAI_DUPLICATED_EPIGRAPH_CATEGORIES = L(nameof(MSG_TBAI_DUPLICATED_EPIGRAPH_CATEGORIES), "Hay categorías de epígrafes de TicketBAI repetidas");
@@ -2283,6 +2305,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_TICKET_BAI_FISCAL_NAME_CANNOT_BE_EMPTY = L(nameof(MSG_TICKET_BAI_FISCAL_NAME_CANNOT_BE_EMPTY), "La razón social de TicketBAI no puede estar vacía");
         public static readonly LocalizableString MSG_TICKET_BAI_INVALID_CIF = L(nameof(MSG_TICKET_BAI_INVALID_CIF), "El CIF de TicketBAI no es válido");
         public static readonly LocalizableString MSG_TICKET_BAI_SURCHARGE_CATEGORY_CANNOT_BE_EMPTY = L(nameof(MSG_TICKET_BAI_SURCHARGE_CATEGORY_CANNOT_BE_EMPTY), "La categoría de recargo de TicketBAI no puede estar vacía");
+        public static readonly LocalizableString MSG_TICKET_CANCELLED = L(nameof(MSG_TICKET_CANCELLED), "Ticket {0} cancelado: {1}");
         public static readonly LocalizableString MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING = L(nameof(MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING), "Cancelar el cierre parcial del ticket");
         public static readonly LocalizableString MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING_DETAILS = L(nameof(MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING_DETAILS), "Cierre parcial del ticket cancelado: {0}");
         public static readonly LocalizableString MSG_TICKET_CANNOT_BE_CREATED_FOR_POS_WITHOUT_BUSINESS_DAY = L(nameof(MSG_TICKET_CANNOT_BE_CREATED_FOR_POS_WITHOUT_BUSINESS_DAY), "No se puede crear un ticket en el TPV {0} sin día de negocio");
@@ -2336,6 +2359,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_TICKET_LINE_WITH_INVALID_SIZE_AND_COLOR = L(nameof(MSG_TICKET_LINE_WITH_INVALID_SIZE_AND_COLOR), "La línea {0} del ticket {1} tiene una talla y un color no válidos");
         public static readonly LocalizableString MSG_TICKET_LINE_WITH_INVALID_USER = L(nameof(MSG_TICKET_LINE_WITH_INVALID_USER), "La línea {0} del ticket {1} tiene un usuario no válido");
         public static readonly LocalizableString MSG_TICKET_LINE_WITH_INVALID_VAT = L(nameof(MSG_TICKET_LINE_WITH_INVALID_VAT), "La línea {0} del ticket {1} tiene un IVA no válido");
+        public static readonly LocalizableString MSG_TICKET_LOSS_CREATED = L(nameof(MSG_TICKET_LOSS_CREATED), "Merma creada del ticket {0}: {1}");
         public static readonly LocalizableString MSG_TICKET_MOVED = L(nameof(MSG_TICKET_MOVED), "Ticket movido");
         public static readonly LocalizableString MSG_TICKET_MOVED_NOTIFICATION = L(nameof(MSG_TICKET_MOVED_NOTIFICATION), "Se ha movido un ticket");
         public static readonly LocalizableString MSG_TICKET_NOT_FOUND = L(nameof(MSG_TICKET_NOT_FOUND), "No se encuentra el ticket");
@@ -2364,6 +2388,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_TICKET_TIPS_UPDATED = L(nameof(MSG_TICKET_TIPS_UPDATED), "Propinas del ticket actualizadas");
         public static readonly LocalizableString MSG_TICKET_TIP_WITH_INVALID_VAT = L(nameof(MSG_TICKET_TIP_WITH_INVALID_VAT), "La propina del ticket {0} tiene un IVA no válido");
         public static readonly LocalizableString MSG_TICKET_TYPE = L(nameof(MSG_TICKET_TYPE), "Tipo de ticket");
+        public static readonly LocalizableString MSG_TICKET_UNLOCKED_BY_POS = L(nameof(MSG_TICKET_UNLOCKED_BY_POS), "Ticket {0} desbloqueado por el TPV {1}");
         public static readonly LocalizableString MSG_TICKET_WITHOUT_DATE = L(nameof(MSG_TICKET_WITHOUT_DATE), "El ticket {0} no tiene fecha");
         public static readonly LocalizableString MSG_TICKET_WITH_GLOBAL_ID_NOT_FOUND = L(nameof(MSG_TICKET_WITH_GLOBAL_ID_NOT_FOUND), "No se encuentra el ticket con id global {0}");
         public static readonly LocalizableString MSG_TICKET_WITH_INVALID_CUSTOMER = L(nameof(MSG_TICKET_WITH_INVALID_CUSTOMER), "El ticket {0} tiene un cliente no válido");
@@ -2432,6 +2457,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_USER_CANNOT_DELETE_STOCK_CHANGE = L(nameof(MSG_USER_CANNOT_DELETE_STOCK_CHANGE), "El usuario no puede eliminar movimientos de stock");
         public static readonly LocalizableString MSG_USER_CANNOT_MANAGE_OTHER_USER_POS_GROUPS = L(nameof(MSG_USER_CANNOT_MANAGE_OTHER_USER_POS_GROUPS), "El usuario no puede gestionar los grupos de TPV de otro usuario");
         public static readonly LocalizableString MSG_USER_CAN_NOT_WRITE_TO_APP_LOCATION = L(nameof(MSG_USER_CAN_NOT_WRITE_TO_APP_LOCATION), "El usuario no puede escribir en la carpeta de la aplicación");
+        public static readonly LocalizableString MSG_USER_CLOCKED_IN = L(nameof(MSG_USER_CLOCKED_IN), "Entrada del usuario registrada");
         public static readonly LocalizableString MSG_USER_CLOCKED_OUT = L(nameof(MSG_USER_CLOCKED_OUT), "Salida del usuario registrada");
         public static readonly LocalizableString MSG_USER_CLOSER_DATA = L(nameof(MSG_USER_CLOSER_DATA), "Datos del usuario que cierra");
         public static readonly LocalizableString MSG_USER_DELETED = L(nameof(MSG_USER_DELETED), "Usuario eliminado");
@@ -2585,6 +2611,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_PREPARATION_PRIORITY_MUST_BE_GREATER_THAN_ZERO = L(nameof(MSG_PREPARATION_PRIORITY_MUST_BE_GREATER_THAN_ZERO), "La prioridad de preparación debe ser mayor que cero");
         public static readonly LocalizableString MSG_PRINT_MODE_CHANGED = L(nameof(MSG_PRINT_MODE_CHANGED), "Modo de impresión del TPV {0} cambiado a {1}");
         public static readonly LocalizableString MSG_PRODUCTION_DELETED = L(nameof(MSG_PRODUCTION_DELETED), "Producción {0} eliminada");
+        public static readonly LocalizableString MSG_PRODUCT_DELETED = L(nameof(MSG_PRODUCT_DELETED), "Producto eliminado");
         public static readonly LocalizableString MSG_PRODUCT_TAG_DELETED = L(nameof(MSG_PRODUCT_TAG_DELETED), "Etiqueta de producto {0} eliminada");
         public static readonly LocalizableString MSG_PRODUCT_TAG_SAVED = L(nameof(MSG_PRODUCT_TAG_SAVED), "Etiqueta de producto {0} guardada");
         public static readonly LocalizableString MSG_SALES_ORDER_CONTENT_REPLACED_ON_PRINT = L(nameof(MSG_SALES_ORDER_CONTENT_REPLACED_ON_PRINT), "Contenido del pedido {0} reemplazado al imprimir");

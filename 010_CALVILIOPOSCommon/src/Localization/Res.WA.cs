@@ -7,6 +7,7 @@ public static partial class Res
     /// </summary>
     public static class WA
     {
+        public static readonly LocalizableString WA_CANCELLATIONS_BY_USER_AND_TYPE_REPORT_UNASSIGNED = L(nameof(WA_CANCELLATIONS_BY_USER_AND_TYPE_REPORT_UNASSIGNED), "Sin asignar");
         public static readonly LocalizableString WA_CERTIFICATE_DETAILS_ERROR_MESSAGE = L(nameof(WA_CERTIFICATE_DETAILS_ERROR_MESSAGE), "Error al obtener los detalles del certificado: {0}");
         public static readonly LocalizableString WA_CERTIFICATE_DETAILS_MESSAGE_APPLICATION_POLICY_COUNT_LBL = L(nameof(WA_CERTIFICATE_DETAILS_MESSAGE_APPLICATION_POLICY_COUNT_LBL), "Número de directivas de aplicación: {0}");
         public static readonly LocalizableString WA_CERTIFICATE_DETAILS_MESSAGE_CERTIFICATE_POLICY_COUNT_LBL = L(nameof(WA_CERTIFICATE_DETAILS_MESSAGE_CERTIFICATE_POLICY_COUNT_LBL), "Número de directivas de certificado: {0}");

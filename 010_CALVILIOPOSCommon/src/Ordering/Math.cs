@@ -6,7 +6,7 @@ namespace CALVILIO.POS.Common.Ordering
     /// </summary>
     public static class Math
     {
-        public static decimal Round(decimal value, int decimalPlaces)
+        public static decimal Round(this decimal value, int decimalPlaces)
         {
             return decimal.Round(value, decimalPlaces, MidpointRounding.AwayFromZero);
         }

@@ -80,6 +80,9 @@ public enum TicketBAITaxRegime
     Surcharge = 51,
     [LocalizableDescription("ENUM_TICKET_BAI_SIMPLIFIED_TAX_REGIMEN")]
     Simplified = 52,
+    // Mixed regimes the Vizcaya submitter tells apart from the plain simplified one.
+    MixedSimplifiedInOtherEpigraphs = 53,
+    MixedSpecializedSimplifiedInOtherEpigraphs = 54,
 }
 
 public enum TicketBAIFiscalRegion

@@ -20,7 +20,9 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 			container.Register(
 				Component.For<ILocalizationParser>().ImplementedBy<LocalizationParser>(),
 				Component.For<ILanguageProvider>().ImplementedBy<LanguageProvider>(),
-				Component.For<ILocalizerFactory>().ImplementedBy<LocalizerFactory>());
+				Component.For<ILanguageNameConverter>().ImplementedBy<LanguageNameConverter>(),
+				Component.For<IDefaultApplicationLanguageStore>().ImplementedBy<DefaultApplicationLanguageStore>(),
+				Component.For<ILocalizerFactory>().ImplementedBy<LocalizerFactory>().OnlyNewServices());
 
 			Localize.Configure(container.Resolve<ILocalizerFactory>().GetCurrentThreadLocalizer);
 		}

@@ -7,6 +7,7 @@ namespace CALVILIO.POS.ApplicationCore.Wizard
 	public enum WizardPresenterMode
 	{
 		Normal,
-		FirstRun
+		FirstRun,
+		DatasourceOnly
 	}
 }

@@ -2,6 +2,7 @@ namespace CALVILIO.POS.Licensing.Impl
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Linq;
 	using System.Diagnostics.CodeAnalysis;
 	using System.Management;
 	using System.Runtime.InteropServices;
@@ -359,9 +360,10 @@ namespace CALVILIO.POS.Licensing.Impl
 			if (identifierCache.ContainsKey(cacheKey)) return identifierCache[cacheKey];
 			
 			var result = "";
-			var mc = new ManagementClass(wmiClass);
-			var moc = mc.GetInstances();
-
+			var moc = IsWindows ? new ManagementClass(wmiClass).GetInstances() : null;
+			if (!IsWindows)
+				result = UnixIdentifier(wmiClass, wmiProperty);
+			else
 			foreach (ManagementObject mo in moc)
 			{
 				// Only the first instance that has a readable property is used; a null property
@@ -447,13 +449,9 @@ namespace CALVILIO.POS.Licensing.Impl
 				select MACAddress 
 				from Win32_NetworkAdapter 
 				where AdapterType = 'Ethernet 802.3' and PNPDeviceID like 'PCI%'");
-			var netAdapters = new ManagementObjectSearcher(query);
 			var macs = new Dictionary<string, string>();
-			foreach (var mo in netAdapters.Get())
+			foreach (var macAddress in IsWindows ? WmiMacAddresses(query) : UnixMacAddresses())
 			{
-				// A null MACAddress makes ToString throw, and that exception is what triggers the
-				// retry in GenerateMachineId.
-				var macAddress = mo["MACAddress"].ToString();
 			    if (macAddress != string.Empty && !macs.ContainsKey(macAddress))
 			    {
 			        macs.Add(macAddress, macAddress);
@@ -469,6 +467,79 @@ namespace CALVILIO.POS.Licensing.Impl
 			logBuilder.AppendFormat("\tMAC Addresses: {0}\r\n", result);
             identifierCache[regKey] = result;
 			return result;
+		}
+
+		static IEnumerable<string> WmiMacAddresses(ObjectQuery qry)
+		{
+			ManagementObjectSearcher searcher = new ManagementObjectSearcher(qry);
+			foreach (ManagementObject item in searcher.Get())
+				yield return item["MACAddress"].ToString();
+		}
+
+		// WMI is Windows only: elsewhere (Mono on Linux) the same hardware facts are read from
+		// the kernel's DMI files, /proc/cpuinfo and the network interfaces. A fact that cannot be
+		// read (some DMI files are root-only) counts as empty, as an absent WMI value does.
+		static bool IsWindows
+		{
+			get { return Environment.OSVersion.Platform != PlatformID.Unix && Environment.OSVersion.Platform != PlatformID.MacOSX; }
+		}
+
+		static string UnixIdentifier(string wmiClass, string wmiProperty)
+		{
+			switch (wmiClass + "." + wmiProperty)
+			{
+				case "Win32_BaseBoard.SerialNumber": return ReadUnixFile("/sys/class/dmi/id/board_serial");
+				case "Win32_BaseBoard.Manufacturer": return ReadUnixFile("/sys/class/dmi/id/board_vendor");
+				case "Win32_BaseBoard.Name": return ReadUnixFile("/sys/class/dmi/id/board_name");
+				case "Win32_BIOS.Manufacturer": return ReadUnixFile("/sys/class/dmi/id/bios_vendor");
+				case "Win32_BIOS.SMBIOSBIOSVersion":
+				case "Win32_BIOS.Version": return ReadUnixFile("/sys/class/dmi/id/bios_version");
+				case "Win32_BIOS.SerialNumber": return ReadUnixFile("/sys/class/dmi/id/product_serial");
+				case "Win32_BIOS.ReleaseDate": return ReadUnixFile("/sys/class/dmi/id/bios_date");
+				case "Win32_Processor.Name": return CpuInfo("model name");
+				case "Win32_Processor.Manufacturer": return CpuInfo("vendor_id");
+				case "Win32_DiskDrive.Model": return FirstDiskInfo("model");
+				case "Win32_DiskDrive.Manufacturer": return FirstDiskInfo("vendor");
+				default: return "";
+			}
+		}
+
+		static string ReadUnixFile(string path)
+		{
+			try
+			{
+				return global::System.IO.File.Exists(path) ? global::System.IO.File.ReadAllText(path).Trim() : "";
+			}
+			catch (Exception)
+			{
+				return "";
+			}
+		}
+
+		static string CpuInfo(string field)
+		{
+			var line = ReadUnixFile("/proc/cpuinfo").Split('\n')
+				.FirstOrDefault(x => x.StartsWith(field, StringComparison.Ordinal) && x.Contains(":"));
+			return line == null ? "" : line.Substring(line.IndexOf(':') + 1).Trim();
+		}
+
+		static string FirstDiskInfo(string file)
+		{
+			const string blockDevices = "/sys/block";
+			if (!global::System.IO.Directory.Exists(blockDevices))
+				return "";
+			var disk = global::System.IO.Directory.GetDirectories(blockDevices)
+				.OrderBy(x => x, StringComparer.Ordinal)
+				.FirstOrDefault(x => global::System.IO.File.Exists(global::System.IO.Path.Combine(x, "device", file)));
+			return disk == null ? "" : ReadUnixFile(global::System.IO.Path.Combine(disk, "device", file));
+		}
+
+		static IEnumerable<string> UnixMacAddresses()
+		{
+			// Same format as WMI's MACAddress: upper-case hex pairs joined by ':'.
+			return global::System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+				.Where(x => x.NetworkInterfaceType == global::System.Net.NetworkInformation.NetworkInterfaceType.Ethernet)
+				.Select(x => string.Join(":", x.GetPhysicalAddress().GetAddressBytes().Select(b => b.ToString("X2")).ToArray()));
 		}
 
 		/// <summary>
