@@ -10,6 +10,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Domain;
 using Newtonsoft.Json.Linq;
+using global::System.Xml.Schema;
 
 namespace CALVILIO.POS.Server.Extensions
 {

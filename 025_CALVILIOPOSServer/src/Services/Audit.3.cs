@@ -68,7 +68,7 @@ namespace CALVILIO.POS.Server.Services {
             // kitchen printer lines; the cast relies on that type value always belonging to a Pos
             // instance, otherwise it throws InvalidCastException.
             if (pos.Type == PosType.POS) {
-                var p = (Pos)pos;
+                var p = (CALVILIO.POS.Domain.Restaurant.Pos)pos;
 
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_ENABLE_AUTOCLOSE_SESSION, String(p.AutoCloseSession.Enabled)));
                 if (p.AutoCloseSession.Enabled) {

@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Services
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PLU, product.PriceLookUpCode))
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_COST_PRICE, product.AvgCostPrice.ToCurrencyAndSymbolString()))
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SOLD_BY_WEIGHT, String(product.IsSoldByWeight)))
-                .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_HIDE_LINE_IF_PRICE_IS_ZERO, String(product.PrintMode == ProductPrintMode.Hidden)))
+                .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_HIDE_LINE_IF_PRICE_IS_ZERO, String(product.PrintMode == ProductPrintMode.IfHasPrice)))
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_STOCK_CONTROL, String(product.StockControlMode)))
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_COSTPRICE_MODE, String(product.CostPriceMode)))
                 .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PRODUCT_ORIGIN, String(product.Origin)))
@@ -62,10 +62,10 @@ namespace CALVILIO.POS.Server.Services
             // listed here adds nothing.
             switch (product.Origin)
             {
-                case ProductOrigin.Imported:
+                case ProductOrigin.Inventory:
                     res.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_STOCK_UNIT, product.StockUnit.Name));
                     break;
-                case ProductOrigin.Purchased:
+                case ProductOrigin.Purchase:
                     res.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PURCHASE_VAT, String(product.PurchaseVat)))
                         .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PURCHASE_UNIT, product.PurchaseUnit.Name));
 
@@ -74,12 +74,12 @@ namespace CALVILIO.POS.Server.Services
                     // text ends with.
                     foreach (var supplier in dto.Suppliers) res.AppendFormat("\t{0}", Details(supplier));
                     break;
-                case ProductOrigin.Cooked:
+                case ProductOrigin.RecipeAuto:
                     res.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_RECIPE_COMPOSITION, String(product.Recipe)))
                        .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_STOCK_UNIT, product.StockUnit.Name))
                        .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_ADJUST_INGREDIENTS, product.AdjustIngredientsOnSale));
                     break;
-                case ProductOrigin.Manual:
+                case ProductOrigin.RecipeManual:
                     res.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_RECIPE_MANUAL_COMPOSITION, String(product.Recipe)))
                        .AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PRODUCTION_UNIT, product.ProductionUnit.Name));
                     break;

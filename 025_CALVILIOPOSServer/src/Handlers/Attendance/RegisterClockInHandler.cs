@@ -1,4 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
@@ -30,6 +31,26 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
             this.userRepository = userRepository;
             this.posRepository = posRepository;
             this.auditory = auditory;
+        }
+
+        protected override AbstractMessage Process(RegisterClockInRequest request)
+        {
+            var user = this.userRepository.FindById(request.WorkingPeriodStatus.User.Id);
+            var pos = this.posRepository.FindById(request.Sender.PosId.Value);
+
+            WorkingPeriod.ClockIn(request.WorkingPeriodStatus.BusinessDay.Date, user, pos, request.WorkingPeriodStatus.ClockIn.Value, this.workingPeriodRepository.Add);
+
+            request.Sender.UserId = user.Id;
+            request.Sender.UserName = user.Name;
+            request.Sender.PosId = pos.Id;
+            request.Sender.PosName = pos.Name;
+
+            this.auditory.Register(Audit.Event(AuditEventType.Clocking_RegisterIn, request).Text(Msg.MSG_USER_CLOCKED_IN,
+                    user.Name,
+                    request.WorkingPeriodStatus.ClockIn.Value,
+                    request.WorkingPeriodStatus.BusinessDay));
+
+            return new RegisterClockInResponse();
         }
     }
 }

@@ -14,6 +14,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
+using CALVILIO.POS.Domain.Catalogue;
 
 namespace CALVILIO.POS.Server.Handlers.Common;
 
@@ -28,12 +29,12 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
         switch (pos.Type)
         {
             case PosType.POS:
-                return MachineType.AgoraPos;
+                return MachineType.Pos;
             case PosType.SMARTPHONE:
-                return MachineType.AgoraPosMobile;
+                return MachineType.SmartphoneOrTablet;
             // Tablets share the mobile machine type, but keep their own application name below.
             case PosType.TABLET:
-                return MachineType.AgoraPosMobile;
+                return MachineType.SmartphoneOrTablet;
             default:
                 // Any other terminal type cannot be configured here, so the whole request fails
                 // rather than answering with a partial setup.

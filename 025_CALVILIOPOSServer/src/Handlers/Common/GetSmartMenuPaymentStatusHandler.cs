@@ -65,7 +65,7 @@ public class GetSmartMenuPaymentStatusHandler : AutoCommitMessageHandler<Bus.Com
 	{
 		// When no Unzer settings are stored, an empty DTO is used instead of null, so callers can
 		// always test it with IsEmpty.
-		var uPaySettings = workplace.GetSmartMenuPlatformSettings(POS.Common.Restaurant.PaymentPlatformType.Unzer)
+		var uPaySettings = workplace.GetSmartMenuPlatformSettings(POS.Common.Restaurant.PaymentPlatformType.UPay)
 			.Convert(x => new Bus.Common.DTOs.UPaySettingsDTO()
 			{
 				Key = x.As<Domain.Restaurant.UPaySettings>().Key,
@@ -100,7 +100,7 @@ public class GetSmartMenuPaymentStatusHandler : AutoCommitMessageHandler<Bus.Com
 			Enabled = workplace.SmartMenuPaymentSettings.IsAnyEnabled,
 			UPaySettings = uPaySettings,
 			AdyenSettings = adyenSettings,
-			PlatformType = uPaySettings.IsEmpty() ? POS.Common.Restaurant.PaymentPlatformType.Adyen : POS.Common.Restaurant.PaymentPlatformType.Unzer,
+			PlatformType = uPaySettings.IsEmpty() ? POS.Common.Restaurant.PaymentPlatformType.Adyen : POS.Common.Restaurant.PaymentPlatformType.UPay,
 			Connected = status.IsConnected,
 			LastActivity = status.LastActivity,
 			RejectReason = status.RejectReason,

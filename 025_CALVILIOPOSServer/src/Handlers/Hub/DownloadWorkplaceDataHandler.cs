@@ -13,6 +13,7 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
 using System;
 using System.Linq;
+using CALVILIO.POS.Common.Hub;
 
 namespace CALVILIO.POS.Server.Handlers.Hub
 {
@@ -170,7 +171,7 @@ namespace CALVILIO.POS.Server.Handlers.Hub
                 workplaceUpdate.AlreadyUpdated();
             }
 
-            var applyUpdate = workplaceUpdate.Status != WorkplaceUpdateStatus.WITHOUT_UPDATE;
+            var applyUpdate = workplaceUpdate.Status != WorkplaceUpdateStatus.Ok;
             if (applyUpdate)
             {
                 workplaceUpdate.UpdateSent();

@@ -110,7 +110,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             // instead of the sender's machine id.
             string generatedMachineId = generator.Generate();
 
-            if ((machineType.IsIn(MachineType.POS, MachineType.Waiter)) && settings.EnableCoverManagerReservationModule)
+            if ((machineType.IsIn(MachineType.Pos, MachineType.SmartphoneOrTablet)) && settings.EnableCoverManagerReservationModule)
             {
                 yield return RequestLicense("CoverManager", generatedMachineId);
             }
@@ -122,7 +122,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
         {
             string generatedMachineId = generator.Generate();
 
-            if ((machineType.IsIn(MachineType.POS, MachineType.Waiter)) && settings.EnableEveveReservationModule)
+            if ((machineType.IsIn(MachineType.Pos, MachineType.SmartphoneOrTablet)) && settings.EnableEveveReservationModule)
             {
                 yield return RequestLicense("Eveve", generatedMachineId);
             }
@@ -134,7 +134,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             ServerSettings settings)
         {
             string generatedMachineId = generator.Generate();
-            bool requestLicense = machineType.IsIn(MachineType.POS, MachineType.Waiter);
+            bool requestLicense = machineType.IsIn(MachineType.Pos, MachineType.SmartphoneOrTablet);
             bool posNeedLicense = pos.CardProcessor.Enabled && pos.CardProcessor.SettingsFile.IsAgoraPay() == false;
             // In a multi-POS installation with table payment enabled, a card processor license is
             // requested even when this POS needs none.
@@ -150,12 +150,12 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
         {
             switch (machineType)
             {
-                case MachineType.POS:
+                case MachineType.Pos:
                     // A POS first tries the full or lite POS module, then WebPos, then Devices,
                     // and keeps the first one granted.
                     yield return RequestLicense(manager.IsLite ? "POSLite" : "POS", new [] { "WebPos", "Devices" }, machineId);
                     break;
-                case MachineType.Waiter:
+                case MachineType.SmartphoneOrTablet:
                     // Any machine type not listed here requests no regular license.
                     yield return RequestLicense("SmartphoneOrders", "Devices", machineId);
                     break;
@@ -172,7 +172,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
         {
             // Cash control licenses are tied to the sender's own machine id, unlike the
             // settings-driven modules.
-            if (machineType == MachineType.POS && pos.CashControl.Enabled)
+            if (machineType == MachineType.Pos && pos.CashControl.Enabled)
             {
                 var module = GetRequiredCashControlModule(pos);
 
@@ -183,7 +183,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
         private IEnumerable<GrantedLicenseDTO> RequestLoyaltyLicense(MachineType machineType, ServerSettings settings)
         {
             var generatedMachineId = generator.Generate();
-            if (machineType == MachineType.POS && settings.EnableIntegrationServicesModule && settings.EnableIntegrationServicesLoyalty)
+            if (machineType == MachineType.Pos && settings.EnableIntegrationServicesModule && settings.EnableIntegrationServicesLoyalty)
             {
                 yield return RequestLicense("IntegrationServices", generatedMachineId);
             }
@@ -196,7 +196,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
 
             switch (machineType)
             {
-                case MachineType.POS:
+                case MachineType.Pos:
                     if (settings.EnableDeliveryModule)
                     {
                         // Los repartidors deben poder hacer login más de una vez, por eso comprobamos si ya existe uno en la base de datos

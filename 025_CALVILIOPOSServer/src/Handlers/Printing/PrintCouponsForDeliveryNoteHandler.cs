@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
             // The audit is registered after printing. If a print throws, no audit is written and
             // the auto-commit base does not reach its commit.
-            auditory.Register(Event(COUPONS_REPRINTED, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
+            auditory.Register(Event(Coupon_Print, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
 
             return new PrintCouponsForDeliveryNoteResponse();
         }

@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
             // One event covers the whole batch, with per-coupon details taken from the same print
             // data.
-            auditory.Register(Event(COUPONS_REPRINTED, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
+            auditory.Register(Event(Coupon_Print, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
 
             return new PrintCouponsForInvoiceResponse();
         }

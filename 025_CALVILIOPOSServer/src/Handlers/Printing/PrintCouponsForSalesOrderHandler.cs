@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             
             // Written only after all coupons print, so an exception during printing skips the
             // audit.
-            auditory.Register(Event(COUPONS_REPRINTED, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
+            auditory.Register(Event(Coupon_Print, request).Text(MSG_COUPONS_REPRINTED, Details(printData)));
             
             return new PrintCouponsForSalesOrderResponse();
         }

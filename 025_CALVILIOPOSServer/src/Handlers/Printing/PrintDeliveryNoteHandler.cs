@@ -52,11 +52,11 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // After Printed(), a count of 1 means the first print and 2 or more means a reprint.
             if (deliveryNote.PrintCount > 1)
             {
-                auditory.Register(Event(DELIVERY_NOTE_REPRINTED, message, deliveryNote.TicketGlobalId).Text(MSG_DELIVERY_NOTE_REPRINTED, String(deliveryNote)));
+                auditory.Register(Event(DeliveryNote_Reprint, message, deliveryNote.TicketGlobalId).Text(MSG_DELIVERY_NOTE_REPRINTED, String(deliveryNote)));
             }
             else
             { 
-                auditory.Register(Event(DELIVERY_NOTE_PRINTED, message, deliveryNote.TicketGlobalId).Text(MSG_DELIVERY_NOTE_PRINTED, String(deliveryNote)));                
+                auditory.Register(Event(DeliveryNote_Print, message, deliveryNote.TicketGlobalId).Text(MSG_DELIVERY_NOTE_PRINTED, String(deliveryNote)));                
             }
 
             return new PrintDeliveryNoteResponse();

@@ -9,6 +9,8 @@ using Handlers.Common;
 using Server.Services;
 
 using System.Linq;
+using CALVILIO.Common.Extensions;
+using CALVILIO.POS.Common;
 
 public class GetProductPurchasesAndSalesReportHandler : AutoCommitMessageHandler<GetProductPurchasesAndSalesReportRequest>
 {

@@ -27,7 +27,7 @@ public class MarkAsDefaultReportViewHandler : AutoCommitMessageHandler<MarkAsDef
         dao.MarkAsDefault(request.ReportId, request.Name);
         // The audit text takes the view name first and the report id second, matching the
         // message's placeholders.
-        audit.Register(Audit.Event(REPORT_VIEW_SET_DEFAULT, request)
+        audit.Register(Audit.Event(ReportView_SetDefault, request)
             .Text(Res.Msg.MSG_REPORT_VIEW_SET_AS_DEFAULT, request.Name, request.ReportId));
         return new MarkAsDefaultReportViewResponse();
     }

@@ -65,7 +65,7 @@ public class PrintCashControlStatusHandler : AutoCommitMessageHandler<PrintCashC
         // Printing happens before the audit entry, so a printer failure leaves no record of a
         // print that never happened.
         printingService.PrintCashControlStatus(cashControlStatus, pos.BasicInvoiceOptions.PrinterName);
-        auditory.Register(Audit.Event(CASH_CONTROL_REPORT_PRINTED, request)
+        auditory.Register(Audit.Event(POS_PrintCashControlReport, request)
             .Text(Res.Msg.MSG_CASH_CONTROL_REPORT_PRINTED, Audit.String(pos))
             .Details(printingService.GetCashControlStatusPreview(cashControlStatus)));
 

@@ -53,7 +53,7 @@ public class PrintPartialBalanceReportHandler : AutoCommitMessageHandler<PrintPa
         // automatic commit.
         pos.LastPartialBalanceWasAt(SystemTime.Now());
         // The audit details hold the text preview of the same report that was printed.
-        dao.Register(Audit.Event(PARTIAL_BALANCE_REPORT_PRINTED, request)
+        dao.Register(Audit.Event(POS_PrintPartialBalance, request)
             .Text(Res.Msg.MSG_PARTIAL_BALANCE_PRINTED, Audit.String(pos))
             .Details(reportPrintingService.GetPartialBalancePrintPreview(report)));
 

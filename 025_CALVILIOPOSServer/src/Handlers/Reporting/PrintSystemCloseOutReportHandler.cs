@@ -56,7 +56,7 @@ public class PrintSystemCloseOutReportHandler : AutoCommitMessageHandler<PrintSy
         // saved preview.
         var report = generator.GenerateSystem(closeOut, user);
         printingService.PrintSystemCloseOutReport(report, pos.BasicInvoiceOptions.PrinterName);
-        audit.Register(Audit.Event(SALES_DAY_REPORT_PRINTED, request)
+        audit.Register(Audit.Event(System_PrintTotalBalance, request)
             .Text(Res.Msg.MSG_SYSTEM_REPORT_PRINTED, Audit.String(pos), report.Number)
             .Details(printingService.GetSystemCloseOutPreview(report)));
 

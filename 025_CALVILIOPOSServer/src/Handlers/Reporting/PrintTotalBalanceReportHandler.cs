@@ -43,7 +43,7 @@ public class PrintTotalBalanceReportHandler : AutoCommitMessageHandler<PrintTota
         reportPrintingService.PrintTotalBalance(report, pos.BasicInvoiceOptions.PrinterName);
 
         // Registered only after printing returns, so a failed print leaves no audit entry.
-        auditory.Register(Audit.Event(TOTAL_BALANCE_REPORT_PRINTED, request)
+        auditory.Register(Audit.Event(POS_PrintTotalBalance, request)
             .Text(Res.Msg.MSG_TOTAL_BALANCE_PRINTED, Audit.String(pos))
             .Details(reportPrintingService.GetTotalBalancePrintPreview(report)));
 

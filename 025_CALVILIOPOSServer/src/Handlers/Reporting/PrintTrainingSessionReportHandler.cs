@@ -38,7 +38,7 @@ public class PrintTrainingSessionReportHandler : AutoCommitMessageHandler<PrintT
         printingService.PrintTrainingSessionReport(report, pos.BasicInvoiceOptions.PrinterName);
 
         // The event type records the session as ended, while the text records that it was printed.
-        dao.Register(Audit.Event(TRAINING_SESSION_ENDED, request)
+        dao.Register(Audit.Event(POS_PrintTrainingSession, request)
             .Text(Res.Msg.MSG_TRAINING_SESSION_PRINTED, Audit.String(pos))
             .Details(printingService.GetTrainingSessionPreview(report)));
 

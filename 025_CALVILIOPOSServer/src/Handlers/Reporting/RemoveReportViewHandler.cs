@@ -26,7 +26,7 @@ public class RemoveReportViewHandler : AutoCommitMessageHandler<RemoveReportView
         // The audit entry is written after removal, so it is recorded only when the removal
         // returns without throwing.
         dao.Remove(request.ReportId, request.Name);
-        audit.Register(Audit.Event(REPORT_VIEW_REMOVED, request)
+        audit.Register(Audit.Event(ReportView_Remove, request)
             .Text(Res.Msg.MSG_REPORT_VIEW_REMOVED, request.Name, request.ReportId));
         return new RemoveReportViewResponse();
     }

@@ -45,7 +45,7 @@ public class SendDocumentByEmailHandler : AutoCommitMessageHandler<SendDocumentB
                 Convert.FromBase64String(request.Base64DocumentContent));
 
             // The audit entry is registered only after sending succeeds.
-            auditory.Register(Audit.Event(REPORT_SENDED_BY_EMAIL, request)
+            auditory.Register(Audit.Event(Report_SendByMail, request)
                 .Text(Res.Msg.MSG_REPORT_SEND_EMAIL, request.To, request.ReportFileName));
         }
         catch(Exception ex)

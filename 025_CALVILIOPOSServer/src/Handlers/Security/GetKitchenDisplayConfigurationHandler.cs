@@ -1,4 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.KDS.DTOs;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
@@ -27,6 +29,34 @@ namespace CALVILIO.POS.Server.Handlers.Security
             this.repository = repository;
             this.preparationTypeMapper = preparationTypeMapper;
             this.serverSettingsStore = serverSettingsStore;
+        }
+
+        protected override AbstractMessage Process(GetKitchenDisplayConfigurationRequest request)
+        {
+            var display = repository.FindById(request.DisplayId);
+            var settings = serverSettingsStore.Load();
+            return new GetKitchenDisplayConfigurationResponse
+            {
+                Configuration = new KitchenDisplayConfigurationDTO
+                {
+                    PreparationEntryDirection = display.PreparationEntryDirection,
+                    ConsolidateLinesOnScreen = display.ConsolidateLinesOnScreen,
+                    MainStatuses = display.MainLineStatuses.ToArray(),
+                    SecondaryStatuses = display.SecondaryLineStatuses.ToArray(),
+                    CounterFilterStatuses = display.CounterFilterStatuses.ToArray(),
+                    Type = display.Type,
+                    PreparationTypes = display.PreparationTypes.Select(x => preparationTypeMapper.Map(x)).ToArray(),
+                    VisualizationMode = display.VisualizationMode,
+                    Rows = display.Rows,
+                    EnableStartCookingButton = display.EnableStartCookingButton,
+                    EnableFinishCookingButton = display.EnableFinishCookingButton,
+                    EnableServePreparationButton = display.EnableServePreparationButton,
+                    EnablePrintOrderButton = display.EnablePrintOrderButton,
+                    JsonStyleRules = display.JsonStyleRules,
+                    // Displays reach the hub only on hub-client installations, as in the session.
+                    HubUrl = settings.InstallationType == InstallationType.HubClient ? settings.HubUrl : string.Empty
+                }
+            };
         }
     }
 }

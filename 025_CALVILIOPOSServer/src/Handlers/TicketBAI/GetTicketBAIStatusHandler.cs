@@ -12,6 +12,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Licensing;
 using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.Common;
+using CALVILIO.POS.Domain.Hub;
 
 namespace CALVILIO.POS.Server.Handlers.TicketBAI
 {

@@ -18,5 +18,20 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
         {
             this.repository = repository;
         }
+
+        protected override AbstractMessage Process(CanIncomingDeliveryNotesBeInvoicedTogetherRequest request)
+        {
+            var notes = repository.FindByIds(request.NoteIds).ToArray();
+            // The rules PurchaseInvoice.SetDeliveryNotes enforces: one supplier, warehouses with the
+            // same fiscal info and purchase invoice serie, and notes that are confirmed or already
+            // belong to the invoice they are being added to.
+            return new CanIncomingDeliveryNotesBeInvoicedTogetherResponse
+            {
+                CanBeInvoiced = notes.GroupBy(x => x.Supplier).Count() <= 1
+                    && PurchaseInvoice.AllWarehousesHasSameFiscalInfo(notes)
+                    && PurchaseInvoice.AllWarehousesHasSamePurchaseInvoiceSerie(notes)
+                    && notes.All(x => x.Status == IncomingDeliveryNoteStatus.Confirmed || (x.Invoice != null && x.Invoice.Id == request.InvoiceId))
+            };
+        }
     }
 }

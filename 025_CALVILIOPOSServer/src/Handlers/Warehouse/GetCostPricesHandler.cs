@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
         {
             // A recipe's cost is built from its ingredients per warehouse, not from its own stored
             // cost prices.
-            if (request.Product.Origin == ProductOrigin.Recipe)
+            if (request.Product.Origin == ProductOrigin.RecipeAuto)
             {
                 // For each warehouse the product is stored in, sums the ingredient costs in that
                 // warehouse.

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
             // Keeps this supplier's notes that are uninvoiced, plus invoiced notes already on this
             // invoice, so editing an invoice still lists its own notes.
             var notes = service
-                .FindIncomingDeliveryNotes(request.Sender.UserId.Value)
+                .FindIncomingDeliveryNotes(request.Sender.UserId.Value, false, null)
                     .Where(x => x.SupplierId == request.SupplierId)
                     .Where(x => !x.Invoiced || (x.Invoiced && currentNoteIds.Contains(x.Id)));
                 

@@ -152,7 +152,7 @@ public abstract class ApiHttpHandler : HttpHandler
                        LanguageCode = Language.DEFAULT.Code,
                        MachineId = string.Empty,
                        MachineName = environment.MachineName,
-                       MachineType = MachineType.NEW_API_CLIENT,
+                       MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType.Unknown,
                        PosId = null,
                        PosName = null,
                        UserId = null,

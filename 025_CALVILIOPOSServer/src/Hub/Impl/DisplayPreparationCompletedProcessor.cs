@@ -95,17 +95,17 @@ namespace CALVILIO.POS.Server.Hub.Impl
 
             if (row.GetNullableDate("CookingStartedAt").HasValue)
             {
-                row["Status"] = TicketLineStatus.Preparing;
+                row["Status"] = TicketLineStatus.Cooking;
                 return;
             }
 
             if (row.GetNullableDate("OrderedAt").HasValue)
             {
-                row["Status"] = TicketLineStatus.Ordered;
+                row["Status"] = TicketLineStatus.PendingPreparation;
                 return;
             }
 
-            row["Status"] = TicketLineStatus.Sent;
+            row["Status"] = TicketLineStatus.New;
         }
 
         private object Coalesce(params object[] values)

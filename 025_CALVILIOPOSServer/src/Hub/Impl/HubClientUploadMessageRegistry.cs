@@ -407,7 +407,7 @@ namespace CALVILIO.POS.Server.Hub.Impl
 					" where i.Id = {0}", invoice.Id));
 				// For sales-order invoices, the one ticket behind the invoice is sent as well.
 				// Single() throws unless the invoice has exactly one item.
-				if (invoice.ContentType == InvoiceContentType.SalesOrders)
+				if (invoice.ContentType == InvoiceContentType.SingleTicket)
 					exporter.Add("Ticket",F("select t.* from Ticket t where t.Id = {0}", invoice.Items.Single().TicketId));
 			});
 		}

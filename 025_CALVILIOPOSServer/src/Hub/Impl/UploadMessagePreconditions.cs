@@ -85,7 +85,7 @@ public class UploadMessagePreconditions(IInvoiceRepository invoiceRepository, IC
         {
             ApplicationName = "AgoraServer",
             ApplicationVersion = environment.ApplicationVersion,
-            MachineType = MachineType.POS
+            MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType.POS
         };
         var builder = Audit.Event(AuditEventType.Hub_DiscardOperation, sender)
             .Text(localizableString, args)

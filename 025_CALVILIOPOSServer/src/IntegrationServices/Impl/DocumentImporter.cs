@@ -434,15 +434,15 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
             {
                 case SoldProductType.Standard:
                     soldProduct = SoldProduct.Standard(product.SaleFormatId, product.SaleFormatName, product.SaleFormatRatio, product.ProductName, product.ProductPrice, 
-                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.AlternateContainer, soldLot, size, color);
+                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.Always, soldLot, size, color);
                     break;
                 case SoldProductType.MenuHeader:
                     soldProduct = SoldProduct.MenuHeader(product.SaleFormatId, product.SaleFormatName, product.SaleFormatRatio, product.ProductName, product.ProductPrice,
-                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.AlternateContainer);
+                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.Always);
                     break;
                 case SoldProductType.MenuItem:
                     soldProduct = SoldProduct.MenuItem(product.SaleFormatId, product.SaleFormatName, product.SaleFormatRatio, product.ProductName, product.ProductPrice,
-                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.AlternateContainer, menuGroup, soldLot, size, color);
+                        product.VatId, product.VatRate, product.SurchargeRate, preparationOptions, priceList.Id, ProductPrintMode.Always, menuGroup, soldLot, size, color);
                     break;
                 default:
                     throw new ArgumentException("No es un SoldProductType válido", "type");
@@ -525,7 +525,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
             // than being left untouched.
             if (xTicket.Guests.IsPresent)
             {
-                ticket.SetTableCompanions(xTicket.Guests.HasValue ? (int?)xTicket.Guests.Value : (int?)null, Maybe<SoldProduct>.Empty, null, null, minTableCompanionAmount: saleCenter.MinTableCompanionAmount);
+                ticket.SetTableCompanions(xTicket.Guests.HasValue ? (int?)xTicket.Guests.Value : (int?)null, Maybe<SoldProduct>.Empty, null, null, null, minTableCompanionAmount: saleCenter.MinTableCompanionAmount);
             }
             xTicket.GlobalId.IfPresent(globalId => ticket.SetGlobalIdFromIntegrationServices(globalId));
 
@@ -626,7 +626,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
 
                 }).ToArray() : new RemovedIngredient[] { };
 
-                var lastLine = ticket.AddLine(line.UserId, warehouseId, product, addins, line.Quantity, parentLine, notes, isIncludedInParent: false, serialNumber: "", removedIngredients: removedIngredients);
+                var lastLine = ticket.AddLine(line.UserId, warehouseId, product, addins, line.Quantity, parentLine, notes, compactLines: false, couponCode: "", removedIngredients: removedIngredients, seatNumber: null);
                 line.GlobalId.IfPresent(globalId => lastLine.SetGlobalIdFromIntegrationServices(globalId));
                 // A line without its own creation date takes the ticket date.
                 ticket.SetCreationDate(lastLine, line.CreationDate.IsPresent ? line.CreationDate.Value : xTicket.Date.Value);
@@ -846,8 +846,8 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 }
 
                 return new TaxDelta(vat.Id, vat.VatRate, vat.SurchargeRate,
-                    net: tax.NetAmount - calculatedTax.Gross,
-                    vat: tax.VatAmount - calculatedTax.Tax,
+                    gross: tax.NetAmount - calculatedTax.Gross,
+                    tax: tax.VatAmount - calculatedTax.Tax,
                     surcharge: surcharge);
 
             }).Where(x => x.Net != 0).ToArray();
@@ -1386,6 +1386,28 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
         /// Printing needs the option to be present. Always prints every time; OnlyIfNew prints only
         /// when no earlier import of the same document was replaced.
         /// </summary>
+        /// <summary>
+        /// A sales order whose preparation is scheduled is not prepared on import; the schedule does it later.
+        /// </summary>
+        private static XOptional<DocumentModelAutoPrepare> ShouldAutoPrepare(SalesOrderModel item)
+        {
+            return ShouldSchedulePreparation(item, null) ? XOptional<DocumentModelAutoPrepare>.NotFound("AutoPrepare") : item.AutoPrepare;
+        }
+
+        private static bool ShouldSchedulePreparation(SalesOrderModel item, Workplace workplace)
+        {
+            return item.ScheduledPreparation.IsPresent && item.ScheduledPreparation.Value && (workplace == null || workplace.EnableSchedulePreparation);
+        }
+
+        /// <summary>
+        /// Writes pending changes and empties the session, so a long import does not keep every document loaded.
+        /// </summary>
+        protected void FlushAndEvictAllDocuments()
+        {
+            UnitOfWork.CurrentSession.Flush();
+            UnitOfWork.CurrentSession.Clear();
+        }
+
         private static bool ShouldPrint(XOptional<DocumentModelAutoPrint> autoPrint, Boolean isReimport)
         {
             return autoPrint.IsPresent && (autoPrint.Value == DocumentModelAutoPrint.Always || (autoPrint.Value == DocumentModelAutoPrint.OnlyIfNew && !isReimport));

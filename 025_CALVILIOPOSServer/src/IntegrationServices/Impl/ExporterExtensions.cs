@@ -31,6 +31,7 @@ using CALVILIO.POS.Server.Extensions;
 using Address = CALVILIO.POS.Common.Restaurant.Address;
 using CALVILIO.POS.Domain.Loyalty;
 using Catalogue = CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Common.Restaurant;
 
 
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
@@ -419,7 +420,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 Guests = ticket.TableCompanions.AsFound("Guests"),
                 Pos = pos.ToModel(),
                 SaleCenter = ticket.ToSaleCenterModel(),
-                SuggestedTip = (ticket.TipSettingsMode == TipSettingsMode.Suggestion && ticket.TipSettings.TipRate != 0) ? new TicketSuggestedTipModel
+                SuggestedTip = (ticket.TipSettingsMode == TipSettingsMode.Suggested && ticket.TipSettings.TipRate != 0) ? new TicketSuggestedTipModel
                 {
                     VatId = ticket.TipSettings.TipVat.Id,
                     VatRate = ticket.TipSettings.TipVat.VatRate,
@@ -586,7 +587,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 CashDiscount = line.CashDiscount,
                 DeliveredOrder = GetDeliveredOrder(line, getPurchaseOrderByLineId),
                 DiscountRate = line.DiscountRate,
-                Index = Array.IndexOf(note.Lines.ToArray(), line),
+                Index = global::System.Array.IndexOf(note.Lines.ToArray(), line),
                 Price = line.PricePerPurchaseUnit,
                 Product = line.Product.ToModel(),
                 Quantity = line.QuantityInPurchaseUnit,
@@ -676,7 +677,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             
             return new PurchaseOrderLineReferenceModel
             {
-                LineIndex = Array.IndexOf(purchaseOrder.Lines.ToArray(), orderLine),
+                LineIndex = global::System.Array.IndexOf(purchaseOrder.Lines.ToArray(), orderLine),
                 Serie = purchaseOrder.SerialNumber.SerieName,
                 Number = purchaseOrder.SerialNumber.Number
             }.AsFound("DeliveredOrder");

@@ -45,12 +45,12 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                                                               {
                                                                   Id              = family.Id,
                                                                   Name            = family.Name,
-                                                                  ShowInPos       = family.ShowInPos.AsFound(name: "ShowInPos"),
-                                                                  ButtonText      = family.Style.Text.AsFound(name: "ButtonText"),
-                                                                  Color           = family.Style.BackColor.AsFound(name: "Color"),
-                                                                  ParentFamilyId  = family.ParentFamily == Domain.Catalogue.Family.Null ? XOptionalNullable<int>.NotFound(name: "ParentFamilyId") : family.ParentFamily.Id.AsFound(name: "ParentFamilyId"),
-                                                                  Order           = order.AsFound(name: "Order"),
-                                                                  DeletionDate    = family.DeletionDate.AsOptional(name: "DeletionDate"),
+                                                                  ShowInPos       = family.ShowInPos.AsFound(nodeOrAttribute: "ShowInPos"),
+                                                                  ButtonText      = family.Style.Text.AsFound(nodeOrAttribute: "ButtonText"),
+                                                                  Color           = family.Style.BackColor.AsFound(nodeOrAttribute: "Color"),
+                                                                  ParentFamilyId  = family.ParentFamily == Domain.Catalogue.Family.Null ? XOptionalNullable<int>.NotFound(nodeOrAttribute: "ParentFamilyId") : family.ParentFamily.Id.AsFound(nodeOrAttribute: "ParentFamilyId"),
+                                                                  Order           = order.AsFound(nodeOrAttribute: "Order"),
+                                                                  DeletionDate    = family.DeletionDate.AsOptional(nodeOrAttribute: "DeletionDate"),
                                                               }));
        }    
     }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Infrastructure.Configuration;
 namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {
     using CALVILIO.Common.Extensions;

@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     public static class JObjectSerializer
     {
         #region Deserialización
-        public static T Deserialize<T>(JObject token)
+        public static T Deserialize<T>(this JObject token)
         {
             return (T) Deserialize(token, typeof(T));
         }
@@ -206,7 +206,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             return JsonConvert.SerializeObject(jObject, jsonSerializerSettings);
         }
 
-        public static JObject Serialize(object value)
+        public static JObject Serialize(this object value)
         {
             return Serialize(value, value.GetType());
         }
@@ -618,14 +618,14 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         // y no hay que registrarlos en ninguna sitio más que en esta propia clase
         private static readonly ICustomConverter[] CUSTOM_CONVERTERS = typeof(JObjectSerializer).GetNestedTypes(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) // Obtiene todos las clases dentro de esta clase
             .Where(x => x.IsConcreteType()) // que no sean abstractas ni interfaces
-            .Where(x => x.IsAssignableTo<ICustomConverter>()) // y que implementen la interfaz ICustomConverter
+            .Where(x => CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ICustomConverter>(x)) // y que implementen la interfaz ICustomConverter
             .Select(Activator.CreateInstance) // crea una instancia
             .Cast<ICustomConverter>() // y las castea a ICustomConverter
             .ToArray(); // y las convierte a array 
 
         private static readonly ICustomSerializer[] CUSTOM_SERIALIZERS = typeof(JObjectSerializer).GetNestedTypes(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) // Obtiene todos las clases dentro de esta clase
             .Where(x => x.IsConcreteType()) // que no sean abstractas ni interfaces
-            .Where(x => x.IsAssignableTo<ICustomSerializer>()) // y que implementen la interfaz ICustomSerializer
+            .Where(x => CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ICustomSerializer>(x)) // y que implementen la interfaz ICustomSerializer
             .Select(Activator.CreateInstance) // crea una instancia
             .Cast<ICustomSerializer>() // y las castea a ICustomSerializer
             .ToArray(); // y las convierte a array 

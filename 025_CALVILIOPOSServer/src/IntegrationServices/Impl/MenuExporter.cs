@@ -68,7 +68,7 @@ public class MenuExporter<TDocument> : ProductBaseExporter<TDocument>
                           Name = group.Name,
                           MaxItems = group.MaxItems, 
                           PreparationOrderId = group.PreparationOrder.Id,
-                          Products = productRepository.FindSaleableAsMainByCategory(group.ItemsCategory.Id)
+                          Products = productRepository.FindSaleableAsMainByCategory(group.ItemsCategory.Id, 0)
                                                       .Select(x => x.Id)
                                                       .ToArray()
                       })

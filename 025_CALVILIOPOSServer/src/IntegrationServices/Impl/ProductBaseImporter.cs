@@ -105,7 +105,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
                 // The base format is replicated only after the product, because it refers to the
                 // product.
-                baseFormat = SaleFormat.Base(product, product.Name, true, true, new Style(model.Name));
+                baseFormat = SaleFormat.Base(product, product.Name, true, true, new Style(model.Name), new AddinRole[0]);
                 UpdateDeletionDate(baseFormat, model.DeletionDate);
                 baseFormat.SetIdFromIntegrationServices(model.BaseSaleFormatId.IsPresent ? model.BaseSaleFormatId.Value : model.Id);
 
@@ -925,7 +925,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                     r.MinAddins.IsPresent ? r.MinAddins.Value : 0,
                     r.MaxAddins.IsPresent ? r.MaxAddins.Value : 1,
                     r.UsePreparationType.IsPresent ? r.UsePreparationType.Value : UsePreparationType.FromMain,
-                    new Style(r.ButtonText.IsPresent ? r.ButtonText.Value : r.Name, r.Color.IsPresent ? r.Color.Value : Style.DefaultBackColor),
+                    new Style(r.ButtonText.IsPresent ? r.ButtonText.Value : r.Name, r.Color.IsPresent ? r.Color.Value : Style.DefaultBackColor, Guid.Empty),
                     GetAddins(sf.Name, r), r.AdditionMode.IsPresent ? r.AdditionMode.Value : AddinRoleAdditionMode.UseSameAddinForAll)).ToArray();
 
                 format.SetAddinRoles(addinRoles);

@@ -127,7 +127,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             var order = this.CreatePurchaseOrder(item, global);
 
-            this.purchaseOrderService.Add(sender, order, saveInDb: false);
+            this.purchaseOrderService.Add(sender, order, false);
         }
 
         protected override ImportResult AfterSaveItems(IEnumerable<PurchaseOrderModel> items, GlobalData global)
@@ -157,7 +157,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             var purchaseOrder = new PurchaseOrder(
                 serialNumber: new SerialNumber(item.Serie, item.Number),
-                date: item.Date,
+                orderDate: item.Date,
                 supplier: GetSupplierDetails(item.Supplier),
                 warehouse: warehouse,
                 supplierDocumentNumber: supplierDocumentNumber
@@ -194,11 +194,10 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
                 purchaseOrder.AddLine(
                     product: purchasedProduct,
-                    quantity: line.OrderedQuantity,
-                    unitPrice: line.Price,
+                    quantityInPurchaseUnit: line.OrderedQuantity,
+                    pricePerUnit: line.Price,
                     cashDiscount: line.CashDiscount,
                     discountRate: line.DiscountRate,
-                    fromTicket: false,
                     notes: notes
                 );
             });

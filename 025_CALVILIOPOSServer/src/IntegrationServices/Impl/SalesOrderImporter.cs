@@ -127,7 +127,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 					throw new InvalidOperationException($"No se ha podido completar el proceso de los pagos del pedido '{model.Serie}-{model.Number}': {processingPaymentsResult.ErrorMessage}");
 				}
 
-				this.SaveSalesOrder(model, global, model.AutoPrint);
+				this.SaveSalesOrder(model, global, model.AutoPrint, null);
 				this.FlushAndEvictAllDocuments();
 			}
 			catch (Exception ex)

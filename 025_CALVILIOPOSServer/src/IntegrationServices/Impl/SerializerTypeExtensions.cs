@@ -7,7 +7,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 {
 	public static class SerializerTypeExtensions
 	{
-		public static Type GetArrayElementType(Type arrayType)
+		public static Type GetArrayElementType(this Type arrayType)
 		{
 			return arrayType.GetElementType();
 		}

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 		{
 			// Series are exported only from a SaleCenter installation; any other type exports
 			// nothing.
-			if (this.settingsStore.Load().InstallationType != InstallationType.SaleCenter)
+			if (this.settingsStore.Load().InstallationType != InstallationType.Hub)
 			{
 				return Enumerable.Empty<SerieModel>();
 			}

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
       // If a type is found in this list, use the custom deserializer instead (allows for extra customization)
       private static readonly ICustomDeserializer[] CUSTOM_DESERIALIZERS = (
              from x in typeof(XElementSerializer).GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
-             where x.IsConcreteType() && x.IsAssignableTo<ICustomDeserializer>()
+             where x.IsConcreteType() && CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ICustomDeserializer>(x)
              select Activator.CreateInstance(x)
              ).Cast<ICustomDeserializer>()
               .ToArray();
@@ -50,7 +50,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
       // If a type is found in this list, use the custom serializer instead (allows for extra customization)
       private static readonly ICustomSerializer[] CUSTOM_SERIALIZERS = (
              from x in typeof(XElementSerializer).GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
-             where x.IsConcreteType() && x.IsAssignableTo<ICustomSerializer>()
+             where x.IsConcreteType() && CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ICustomSerializer>(x)
              select Activator.CreateInstance(x)
             ).Cast<ICustomSerializer>()
              .ToArray();
@@ -196,7 +196,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
          }
       }
 
-      public static T Deserialize<T>(XElement element)
+      public static T Deserialize<T>(this XElement element)
       {
          return (T)Deserialize(element, typeof(T));
       }

@@ -129,7 +129,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
             dto.RequiredSourceQuantity = strategy.RequiredQuantity;
             // A percentage rate is scaled to a percent, so 0.1 becomes 10; a cash amount is left
             // unchanged.
-            dto.DiscountPercentageOrCash = strategy.DiscountMode == DiscountMode.Percentage ? strategy.DiscountRateOrCash * 100 : strategy.DiscountRateOrCash;
+            dto.DiscountPercentageOrCash = strategy.DiscountMode == DiscountMode.Rate ? strategy.DiscountRateOrCash * 100 : strategy.DiscountRateOrCash;
             dto.DiscountMode = strategy.DiscountMode;
             dto.SourceSaleFormats = productLoader.FindSaleFormatsSaleableAsMainOrAddinByIds(strategy.SaleFormatIds);
             dto.ApplyBy = strategy.ApplyBy;
@@ -142,7 +142,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
         /// </summary>
         private void MapStrategy(PackStrategy strategy, OfferForEditionDTO dto)
         {
-            dto.DiscountPercentageOrCash = strategy.DiscountMode == DiscountMode.Percentage ? strategy.TargetDiscountRateOrCash * 100 : strategy.TargetDiscountRateOrCash;
+            dto.DiscountPercentageOrCash = strategy.DiscountMode == DiscountMode.Rate ? strategy.TargetDiscountRateOrCash * 100 : strategy.TargetDiscountRateOrCash;
             dto.DiscountMode = strategy.DiscountMode;
             dto.MaxTargetQuantity = strategy.MaxTargetQuantity;
             dto.RequiredSourceQuantity = strategy.RequiredSourceQuantity;

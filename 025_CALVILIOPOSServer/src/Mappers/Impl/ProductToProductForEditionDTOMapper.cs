@@ -170,7 +170,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 								SizingAndColorBarcodes          = source.GetSizingAndColorBarcodes().Select(productBarcodeMapper.Map).ToArray(),
 								PriceLookUpCode                 = source.PriceLookUpCode	   ,                                 
 								UseAsDirectSale                 = source.UseAsDirectSale       ,                                   
-								StockControlMode                = licenseContainer.LicenseType == LicenseType.Regular ? StockControlMode.CheckNone : source.StockControlMode, 
+								StockControlMode                = licenseContainer.LicenseType == LicenseType.Regular ? StockControlMode.No : source.StockControlMode, 
 								SystemOfMeasurement             = systemOfMeasurement          ,                                   
 								ProductionUnit                  = productionUnit               ,                                 
 								PurchaseUnit                    = purchaseUnit                 ,                                 
@@ -296,7 +296,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 			var sizes                     = source.Sizes;
 			var colors                    = source.Colors;
 			var warehouses                = warehouseRepository.FindAll();
-			var stocks                    = stockService.GetCurrentStock(ownerId:null, productIds:source.Id).Where(x => x.Size.Id != 0 && x.Color.Id != 0).ToArray();
+			var stocks                    = stockService.GetCurrentStock(null, source.Id).Where(x => x.Size.Id != 0 && x.Color.Id != 0).ToArray();
 
 			var result = warehouses.SelectMany(warehouse =>
 				sizes.SelectMany(size =>
@@ -336,7 +336,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 		private StorageOptionsDTO[] GetRegularStorageOptions(Product source)
 		{
 			var warehouses = warehouseRepository.FindAll();
-			var stocks     = stockService.GetCurrentStock(ownerId:null, productIds:source.Id).Where(x => x.Size.Id == 0 && x.Color.Id == 0).ToArray();
+			var stocks     = stockService.GetCurrentStock(null, source.Id).Where(x => x.Size.Id == 0 && x.Color.Id == 0).ToArray();
 			var result     = warehouses.Select(warehouse =>
 			{
 				var options      = source.GetStorageOptions(warehouse, Size.Null, Color.Null);

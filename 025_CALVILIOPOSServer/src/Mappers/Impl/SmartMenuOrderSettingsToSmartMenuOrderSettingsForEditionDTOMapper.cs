@@ -163,7 +163,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 
             result.EmailAccentColor = source.Is<TakeOutSettings>() ?
                 source.As<TakeOutSettings>().NotificationOptions.EmailFormat.AccentColor :
-                Color.Empty;
+                System.Drawing.Color.Empty;
 
             result.ExistingTypes = deliveryTypes;
 

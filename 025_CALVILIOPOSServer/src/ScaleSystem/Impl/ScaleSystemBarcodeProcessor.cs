@@ -13,6 +13,7 @@ using CALVILIO.POS.Domain.ScaleSystem;
 using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Services;
 using DBC = CALVILIO.Common.DBC;
+using CALVILIO.POS.Infrastructure.Configuration;
 
 namespace CALVILIO.POS.Server.ScaleSystem.Impl
 {

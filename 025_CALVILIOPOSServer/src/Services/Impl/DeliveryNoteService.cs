@@ -118,7 +118,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var ticket = ticketFactory.CreateFor(@params.Location, @params.Pos, @params.User, @params.BusinessDay);
             // Discounts are not applied when the customer is set, so the prices come from the
             // selected customer price list alone.
-            ticket.SetBuyerCustomer(@params.Customer, @params.CustomerPriceList, ticket.PriceList, applyDiscounts: false);
+            ticket.SetBuyerCustomer(@params.Customer, @params.CustomerPriceList, ticket.PriceList, applyCustomerDiscounts: false);
 
             var note = DeliveryNote.DeliverInternalOrders(@params, ticket, out var cancellations);
 
@@ -150,6 +150,15 @@ namespace CALVILIO.POS.Server.Services.Impl
             );
 
             return note;
+        }
+
+        /// <summary>
+        /// Training series are for trainee users only, and the other series for the rest.
+        /// </summary>
+        private void EnsureCanHandleSeries(User user, params string[] serieNames)
+        {
+            foreach (var serie in serieNames.Distinct().Select(serieRepository.FindByName).Where(x => x != null))
+                CALVILIO.Common.DBC.Check.Require(serie.IsForTraining == user.IsTrainee, string.Format("El usuario {0} no puede usar la serie {1}", user.Name, serie.Name));
         }
     }
 }

@@ -174,7 +174,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             // Product invoices have no sales order behind them. Other invoices must have exactly
             // one item, or Single() throws.
-            if (invoice.ContentType == InvoiceContentType.Products)
+            if (invoice.ContentType == InvoiceContentType.DeliveryNotes)
                 return null;
 
             var salesOrder = salesOrderRepository.GetByTicketId(invoice.Items.Single().TicketId);

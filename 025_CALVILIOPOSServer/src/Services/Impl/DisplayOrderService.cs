@@ -91,10 +91,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 		/// </summary>
 		private static string GetCommonTypeName(Type type)
 		{
-			if (type.IsAssignableTo<Family>() || type.IsAssignableTo<SubFamilyAsPricedProduct>()) return "Family";
-			if (type.IsAssignableTo<Category>() || type.IsAssignableTo<SubCategoryAsPricedProduct>()) return "Category";
-			if (type.IsAssignableTo<ProductForDirectSale>()) return "ProductForDirectSale";
-			if (type.IsAssignableTo<ProductBase>() || type.IsAssignableTo<PricedProduct>()) return "Product";
+			if (CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<Family>(type) || CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<SubFamilyAsPricedProduct>(type)) return "Family";
+			if (CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<Category>(type) || CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<SubCategoryAsPricedProduct>(type)) return "Category";
+			if (CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ProductForDirectSale>(type)) return "ProductForDirectSale";
+			if (CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<ProductBase>(type) || CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<PricedProduct>(type)) return "Product";
 			throw new ArgumentException($"El tipo {type.Name} no se puede estandarizar");
 		}
 

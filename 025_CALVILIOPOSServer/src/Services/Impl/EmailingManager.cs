@@ -104,7 +104,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 							// are served one after another, five mails at a time.
 							Domain.Mailing.Emailing pending = pendings.First();
 							log.DebugFormat("Enviando siguiente paquete del correo: {0}/{1}", pending.Id, pending.Subject);
-							pending.SendBatch(packageSize: 5); // mandamos los correos que tocan
+							pending.SendBatch(batchSize: 5); // mandamos los correos que tocan
 							stillPending = pending.PendingCount > 0;
 						}
 

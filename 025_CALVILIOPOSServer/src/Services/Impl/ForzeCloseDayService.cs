@@ -146,7 +146,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             return new SenderDTO
             {
-                MachineType = MachineType.Pos,
+                MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType.POS,
                 UserId = adminUser.Id,
                 UserName = adminUser.Name,
                 PosId = allPos.First().Id,

@@ -42,8 +42,8 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private static readonly HttpClient httpClient =
             HttpClientFactory.Create(
-                clientConfig: x => x.Timeout = TimeSpan.FromMinutes(5),
-                handlerConfig: x => x.AutomaticDecompression = DecompressionMethods.GZip);
+                configure: x => x.Timeout = TimeSpan.FromMinutes(5),
+                configureHandler: x => x.AutomaticDecompression = DecompressionMethods.GZip);
 
         public HubClientDownloadDataManager(
             ILog log,

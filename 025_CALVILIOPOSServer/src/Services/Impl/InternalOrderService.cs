@@ -114,7 +114,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
 
             var saleLocation = new TicketLocation(internalSupplier.Location.SaleCenterId, internalSupplier.Location.SaleCenterName,
-                                                internalSupplier.Location.SaleLocationName, (WhenAskForTableCompanions)0, (WhenAskForFriendlyName)0);
+                                                internalSupplier.Location.SaleLocationName, (WhenAskForTableCompanions)0, (WhenAskForFriendlyName)0, false);
 
             var buyerCustomer = new BuyerCustomer(ic.Customer.Id, ic.Customer.Cif, ic.Customer.FiscalName, ic.Customer.BusinessName,
                                                 ic.Customer.DiscountRate, ic.Customer.ApplySurcharge, ic.Customer.CountryCode, ic.Customer.Address);
@@ -130,7 +130,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // sale center's warehouse.
             var warehouse = internalSupplier.Pos.Warehouse.Equals(Warehouse.Null) ? saleCenter.Warehouse : internalSupplier.Pos.Warehouse;
 
-            newSalesOrderTicket.SetBuyerCustomer(buyerCustomer, ic.Customer.PriceList, saleCenter.PriceList, saveChanges: false, mandatory: false);
+            newSalesOrderTicket.SetBuyerCustomer(buyerCustomer, ic.Customer.PriceList, saleCenter.PriceList, applyCustomerDiscounts: false, reapplyOffers: false);
             newSalesOrderTicket.SetDiscountRate(purchaseOrder.DiscountRate, internalSupplier.User.Id);
             // Offers are turned off so that promotions at the supplying branch cannot change the
             // prices carried over from the purchase order.

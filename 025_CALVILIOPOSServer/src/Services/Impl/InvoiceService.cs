@@ -239,7 +239,7 @@ public partial class InvoiceService(
     /// </summary>
     private void EnsureCanBeCreatedFromAdmin(MachineType machineType, IEnumerable<CollectAmount> newPayments, IEnumerable<DocumentPayment> previousPayments)
     {
-        if (machineType != MachineType.Admin)
+        if (machineType != MachineType.WebAdmin)
         {
             return;
         }
@@ -345,5 +345,14 @@ public partial class InvoiceService(
         }
 
         return order;
+    }
+
+    /// <summary>
+    /// Training series are for trainee users only, and the other series for the rest.
+    /// </summary>
+    private void EnsureCanHandleSeries(User user, params string[] serieNames)
+    {
+        foreach (var serie in serieNames.Distinct().Select(serieRepository.FindByName).Where(x => x != null))
+            CALVILIO.Common.DBC.Check.Require(serie.IsForTraining == user.IsTrainee, string.Format("El usuario {0} no puede usar la serie {1}", user.Name, serie.Name));
     }
 }

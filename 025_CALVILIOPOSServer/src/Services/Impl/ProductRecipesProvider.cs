@@ -29,8 +29,8 @@ namespace CALVILIO.POS.Server.Services.Impl
                 .Select(id => repository.FindById(id))
                 .Where(x => x != null)
                 .Where(x => x.Product.Origin.IsIn(
-                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.Preparation,
-                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.Kit))
+                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.RecipeAuto,
+                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.RecipeManual))
                 .Select(x => new RecipeDetailsDTO
                 {
                     ProductId = x.Product.Id,
@@ -66,8 +66,8 @@ namespace CALVILIO.POS.Server.Services.Impl
                 .Select(id => repository.FindById(id))
                 .Where(x => x != null)
                 .Where(x => x.Product.Origin.IsIn(
-                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.Preparation,
-                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.Kit))
+                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.RecipeAuto,
+                    global::CALVILIO.POS.Common.Ordering.ProductOrigin.RecipeManual))
                 .Select(x => x.Id)
                 .ToArray();
         }

@@ -2,6 +2,7 @@ using CALVILIO.Common.Validation;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Extensions;
 using CALVILIO.POS.Common.Localization;
+using CALVILIO.Common.Extensions;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 

@@ -352,5 +352,14 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             return newTicket;
         }
+
+        /// <summary>
+        /// Training series are for trainee users only, and the other series for the rest.
+        /// </summary>
+        private void EnsureCanHandleSeries(User user, params string[] serieNames)
+        {
+            foreach (var serie in serieNames.Distinct().Select(serieRepository.FindByName).Where(x => x != null))
+                CALVILIO.Common.DBC.Check.Require(serie.IsForTraining == user.IsTrainee, string.Format("El usuario {0} no puede usar la serie {1}", user.Name, serie.Name));
+        }
     }
 }

@@ -171,7 +171,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 MasterPosId = pos.IsSlave ? pos.Master.Id : 0,
                 AdminHttpPort = settings.HttpAdminPort,
                 AdminHttpUseSsl = settings.EnableHttpAdminSSL,
-                HubUrl = settings.InstallationType == InstallationType.Distributable ? settings.HubUrl : string.Empty
+                HubUrl = settings.InstallationType == InstallationType.HubClient ? settings.HubUrl : string.Empty
             };
 
             return this.ApplyLiteRestrictions(sessionDto, false);
@@ -219,7 +219,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 MasterPosId = 0,
                 AdminHttpPort = settings.HttpAdminPort,
                 AdminHttpUseSsl = settings.EnableHttpAdminSSL,
-                HubUrl = settings.InstallationType == InstallationType.Distributable ? settings.HubUrl : string.Empty
+                HubUrl = settings.InstallationType == InstallationType.HubClient ? settings.HubUrl : string.Empty
             };
 
             // Passing true skips the Lite data-limit checks, so the back office stays reachable

@@ -12,6 +12,7 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Common.Ordering;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 
@@ -65,7 +66,7 @@ public class SplitTicketService : ISplitTicketService
 		using (DomainEvents.Mute())
 		{
 			// Applied offers are cleared before quantities change.
-			originalTicket.ResetAllAppliedOffers(raiseTicketChanged: false);
+			originalTicket.ResetAllAppliedOffers();
 
 			foreach (var line in originalTicket.Lines.Where(x => !x.IsCancelled))
 			{
@@ -121,7 +122,7 @@ public class SplitTicketService : ISplitTicketService
 
 		using (DomainEvents.Mute())
 		{
-			originalTicket.ResetAllAppliedOffers(raiseTicketChanged: false);
+			originalTicket.ResetAllAppliedOffers();
 
 			foreach (var line in originalTicket.Lines.Where(x => !x.IsCancelled))
 			{
@@ -175,7 +176,7 @@ public class SplitTicketService : ISplitTicketService
 		var allMenus = productRepository.FindSaleableMenus().Select(x => menuConfigurationMapper.Map(x)).ToArray();
 
 		var saleFormatNames = ticket.Lines
-									.Where(x => x.Type == SoldProductType.Menu)
+									.Where(x => x.Type == SoldProductType.MenuHeader)
 									.Select(x => new { x.Product.SaleFormatId, x.Product.SaleFormatName })
 									.Distinct()
 									.Select(l => new
@@ -187,7 +188,7 @@ public class SplitTicketService : ISplitTicketService
 
 		var notExistingSaleFormatNames = saleFormatNames.Where(x => x.Configuration == null).Select(x => x.SaleFormatName).ToArray();
 		if (notExistingSaleFormatNames.Any())
-			throw new DomainException(Res.Text(Res.Msg.MSG_FOLLOWING_PRODUCTS_NOT_EXIST, string.Join(", ", notExistingSaleFormatNames)));
+			throw new DomainException(Localize.Text(Res.Msg.MSG_FOLLOWING_PRODUCTS_NOT_EXIST, string.Join(", ", notExistingSaleFormatNames)));
 
 		return saleFormatNames.Select(x => x.Configuration).ToArray();
 	}
@@ -201,7 +202,7 @@ public class SplitTicketService : ISplitTicketService
 		var linesIdFromTicket = originalTicket.Lines.Select(l => l.Id).OrderBy(x => x).ToArray();
 		var linesIdFromClosingQuantities = closingQuantities.Select(c => c.TicketLineId).OrderBy(x => x).ToArray();
 
-		var exception = new TicketSynchronizationException(originalTicket.Id, Res.Text(Res.Msg.MSG_TICKET_HAS_BEEN_MODIFIED_WHEN_IT_WAS_BEING_SPLLITED));
+		var exception = new TicketSynchronizationException(originalTicket.Id, Localize.Text(Res.Msg.MSG_TICKET_HAS_BEEN_MODIFIED_WHEN_IT_WAS_BEING_SPLLITED));
 
 		if (linesIdFromTicket.Count() != linesIdFromClosingQuantities.Count())
 			throw exception;

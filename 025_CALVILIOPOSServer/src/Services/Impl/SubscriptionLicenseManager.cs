@@ -154,10 +154,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 			string[] requestMachineIds = machineIdGenerator.GetAllValidMachineIDs();
 			licenseFactory.CreateFrom(
-				licenseXmlContent: licenseXmlContent,
-				requestMachineIds: requestMachineIds,
-				installationDate: licenseContainer.InstallationDate,
-				now: SystemTime.Today.Invoke())
+				licenseXmlContent,
+				requestMachineIds,
+				licenseContainer.InstallationDate,
+				SystemTime.Today.Invoke())
 			.Each(l => licenseContainer.Add(l));
 		}
 	}

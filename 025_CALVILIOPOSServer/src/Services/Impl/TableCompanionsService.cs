@@ -56,8 +56,8 @@ namespace CALVILIO.POS.Server.Services.Impl
             SaleCenter saleCenter)
         {
             ticket.SetTableCompanions(
-                tableCompanions: tableCompanions,
-                supplement: supplement,
+                companions: tableCompanions,
+                supplementProduct: supplement,
                 user: user,
                 pos: pos,
                 warehouseId: warehouseId,
@@ -106,16 +106,16 @@ namespace CALVILIO.POS.Server.Services.Impl
                     saleFormatRatio: format.Ratio,
                     productName: format.Product.Name,
                     price: price,
-                    vat: vat.Id,
+                    vatId: vat.Id,
                     vatRate: vat.VatRate,
                     surchargeRate: vat.SurchargeRate,
                     preparationOptions: format.Product.PreparationOptions,
                     priceListId: priceList.Id,
                     printMode: format.Product.PrintMode,
                     //stocks
-                    soldLot: SoldLot.Null,
-                    soldSize: Size.Null,
-                    soldColor: Color.Null
+                    lot: SoldLot.Null,
+                    size: Size.Null,
+                    color: Color.Null
                     );
         }
 

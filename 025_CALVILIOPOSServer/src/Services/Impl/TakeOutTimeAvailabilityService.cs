@@ -5,6 +5,7 @@ using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Repositories;
+using CheckMode = CALVILIO.POS.Domain.Restaurant.Schedule.CheckMode;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 
@@ -93,8 +94,8 @@ public class TakeOutTimeAvailabilityService : ITakeOutTimeAvailabilityService
 
         while (time <= toTime)
         {
-            var takeAwayService = takeAwayServicesArray.LastOrDefault(x => x.Schedule.IsActiveOn(time, CheckMode.DateAndTime));
-            var deliveryService = deliveryServicesArray.LastOrDefault(x => x.Schedule.IsActiveOn(time, CheckMode.DateAndTime));
+            var takeAwayService = takeAwayServicesArray.LastOrDefault(x => x.Schedule.IsActiveOn(time, CheckMode.ClosedInverval));
+            var deliveryService = deliveryServicesArray.LastOrDefault(x => x.Schedule.IsActiveOn(time, CheckMode.ClosedInverval));
 
             if (takeAwayService is not null || deliveryService is not null)
             {

@@ -101,7 +101,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             if (string.IsNullOrEmpty(response.TOKEN) || response.TOKEN_RESULT.CODE != "000")
             {
-                throw new InvalidOperationException(StringExtensions.F("[{0}] {1}", response.TOKEN_RESULT.CODE, response.TOKEN_RESULT.DESCRIPTION));
+                throw new InvalidOperationException(CALVILIO.Common.Extensions.StringExtensions.F("[{0}] {1}", response.TOKEN_RESULT.CODE, response.TOKEN_RESULT.DESCRIPTION));
             }
         }
 
@@ -147,7 +147,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 // serialized into the message for diagnosis.
                 if (result.errorCode != "000" || result.refundCode != "000")
                 {
-                    throw new InvalidOperationException(StringExtensions.F("ERROR/REFUND CODE:\r\n{0}", JsonConvert.SerializeObject(result, Formatting.Indented)));
+                    throw new InvalidOperationException(CALVILIO.Common.Extensions.StringExtensions.F("ERROR/REFUND CODE:\r\n{0}", JsonConvert.SerializeObject(result, Formatting.Indented)));
                 }
 
                 // Copies the card and currency data from the original transaction. The operation,

@@ -69,7 +69,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 outputCustomer.ValidForAllPosGroups = true;
                 // Global installations take group validity from the workplace settings instead of
                 // making the customer valid for all groups.
-                if (settingsStore.Load().InstallationType == InstallationType.Global)
+                if (settingsStore.Load().InstallationType == InstallationType.Hub)
                 {
                     outputCustomer.ValidForAllPosGroups = workPlace.NewPosCustomerValidForAllPosGroups;
                     outputCustomer.AddPosGroups(workPlace.NewPosCustomerValidPosGroups);
@@ -110,7 +110,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             if (existingCustomer is null)
             {
                 outputCustomer.ValidForAllPosGroups = true;
-                if (settingsStore.Load().InstallationType == InstallationType.Global)
+                if (settingsStore.Load().InstallationType == InstallationType.Hub)
                 {
                     outputCustomer.ValidForAllPosGroups = workPlace.NewPosCustomerValidForAllPosGroups;
                     outputCustomer.AddPosGroups(workPlace.NewPosCustomerValidPosGroups);

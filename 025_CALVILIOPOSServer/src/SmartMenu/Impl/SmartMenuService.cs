@@ -333,7 +333,7 @@ public class SmartMenuService : ISmartMenuService
 
         var settings = settingsStore.Load();
         // The owner change is carried in the URL, and the body is empty.
-        using var request = CreateRequest(settings.GetSmartMenuSetDigitalMenuOwnerUrl(menu.GlobalId, menu.OwnerMachineId), "".ToUtf8ByteArray());
+        using var request = CreateRequest(settings.GetSmartMenuSetDigitalMenuOwnerUrl(menu.GlobalId, menu.OwnerMachineId), global::System.Text.Encoding.UTF8.GetBytes(""));
         ReadResponse(request);
     }
 
@@ -344,7 +344,7 @@ public class SmartMenuService : ISmartMenuService
         log.InfoFormat("Reasignando local a {0}", machineIdGenerator.Generate());
 
         var settings = settingsStore.Load();
-        using var request = CreateRequest(settings.GetSmartMenuSetWorkplaceOwnerUrl(workplace.GlobalId, machineIdGenerator.Generate()), "".ToUtf8ByteArray());
+        using var request = CreateRequest(settings.GetSmartMenuSetWorkplaceOwnerUrl(workplace.GlobalId, machineIdGenerator.Generate()), global::System.Text.Encoding.UTF8.GetBytes(""));
         ReadResponse(request);
     }
 
@@ -963,7 +963,7 @@ public class SmartMenuService : ISmartMenuService
             return [];
 
         // Si Es un list recorremos la lista para extraer recursivamente
-        if (source.GetType().IsAssignableTo<System.Collections.IEnumerable>())
+        if (CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo<System.Collections.IEnumerable>(source.GetType()))
         {
             return ((System.Collections.IEnumerable)source).Cast<object>().SelectMany(ExtractResourcesByReflection).ToArray();
         }

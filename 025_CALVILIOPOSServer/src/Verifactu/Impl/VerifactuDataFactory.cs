@@ -294,8 +294,8 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
 
         private Workplace GetWorkplaceToUse(Invoice invoice)
         {
-            if (serverSettings.InstallationType == InstallationType.MasterPos
-                || serverSettings.InstallationType == InstallationType.DependentPos)
+            if (serverSettings.InstallationType == InstallationType.Hub
+                || serverSettings.InstallationType == InstallationType.HubClient)
             {
                 return invoice.Pos.Workplace;
             }

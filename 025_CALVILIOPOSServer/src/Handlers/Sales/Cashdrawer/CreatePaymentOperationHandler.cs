@@ -5,6 +5,7 @@ using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using System.Linq;
+using CALVILIO.POS.Domain.Catalogue;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer;
 

@@ -6,6 +6,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 
 using System.Linq;
+using CALVILIO.POS.Domain.Catalogue;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
 {

@@ -70,7 +70,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue
         {
             // The argument order must match the PricedProduct constructor exactly; most of these
             // are positional flags, so a shift changes meaning without a compile error.
-            return new PricedProduct(0, String.Empty, "", 0, 0, String.Empty, 0m, false, new Style(), new Vat(1, "Exento", 0m, 0m), null, null, null, false, false, false, null, null, 0, false, ProductPrintMode.ProductFirst, false, false, false, true, false, "", false, false, false, ProductOrigin.Store, "");
+            return new PricedProduct(0, String.Empty, "", 0, 0, String.Empty, 0m, false, new Style(), new Vat(1, "Exento", 0m, 0m), null, null, null, false, false, false, null, null, 0, false, ProductPrintMode.Always, false, false, false, true, false, "", false, false, false, ProductOrigin.Inventory, "");
         }
     }
 }

@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             }
 
             // The audit event is written whether or not the address was actually added.
-            auditory.Register(Audit.Event(CustomerUpdateAction, request)
+            auditory.Register(Audit.Event(Custom_Save, request)
                 .Text(Res.Msg.MSG_DELIVERY_ADDRESS_ADDED, Audit.String(address))
                 .Details(Audit.Details(customer))
             );

@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             // auto-committed request.
             appointment.Changed();
 
-            auditory.Register(Audit.Event(AppointmentCancelAction, request)
+            auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Appointment_Cancelled, request)
                 .Text(Res.Msg.MSG_APPOINTMENT_CANCELLED, appointment.Date, Audit.String(appointment.Customer))
                 .Details(Audit.Details(appointment))
             );

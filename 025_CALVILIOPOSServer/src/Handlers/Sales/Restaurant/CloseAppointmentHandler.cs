@@ -75,7 +75,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             appointment.Close(user, pos);
             appointment.Changed();
 
-            auditory.Register(Audit.Event(AppointmentCloseAction, request)
+            auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Appointment_Closed, request)
                 .Text(Res.Msg.MSG_APPOINTMENT_CLOSED, appointment.Date, Audit.String(appointment.Customer))
                 .Details(Audit.Details(appointment))
             );

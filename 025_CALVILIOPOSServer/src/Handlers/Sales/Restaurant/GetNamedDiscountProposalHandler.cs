@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 				{
 					// Applying the discount to the loaded ticket is what computes the amounts read
 					// back below.
-					ticket.SetNamedDiscount(namedBD, message.Sender.UserId.Value);
+					ticket.SetNamedDiscount(namedBD, message.Sender.UserId.Value, null);
 					return new GetNamedDiscountProposalResponse()
 					{
 						Proposal = new NamedDiscountProposalDTO()

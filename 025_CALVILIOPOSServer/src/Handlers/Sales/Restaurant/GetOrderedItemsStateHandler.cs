@@ -1,3 +1,4 @@
+using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Domain.Ordering;
@@ -20,6 +21,19 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 		{
 			this.ticketRepository = ticketRepository;
 			this.mapper = mapper;
+		}
+
+		/// <summary>
+		/// One state per preparation order across all the tickets: requested only when every
+		/// ticket has requested it.
+		/// </summary>
+		protected override AbstractMessage Process(GetOrderedItemsStateRequest request)
+		{
+			var tickets = request.TicketIds.Select(id => ticketRepository.GetForReadOnly(id)).ToArray();
+			return new GetOrderedItemsStateResponse
+			{
+				OrdersState = Ticket.GetOrderedItemsState(tickets).Select(ToDTO).ToArray()
+			};
 		}
 
 		private OrderedItemsStateDTO ToDTO(OrderedItemsState state)

@@ -215,7 +215,7 @@ public class GetSmartMenuPaymentSettingsHandler : AutoCommitMessageHandler<GetSm
         var pos = posRepository.FindById(posId);
         // Now() is read twice, so the window's start and end could come from slightly different
         // instants. This only matters if the call spans midnight.
-        var offers = offerRepository.FindApplicableBetween(pos, SystemTime.Now().BegindOfDay(), SystemTime.Now());
+        var offers = offerRepository.FindApplicableBetween(pos, SystemTime.Now().BegindOfDay(), SystemTime.Now(), CALVILIO.POS.Common.Offers.OfferApplicationMode.AllTickets);
         return offers.Any();
     }
 

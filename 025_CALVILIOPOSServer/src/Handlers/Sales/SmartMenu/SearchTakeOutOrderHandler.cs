@@ -3,6 +3,7 @@ using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Bus.Sales.SmartMenu.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Factories;
@@ -38,6 +39,28 @@ namespace CALVILIO.POS.Server.Handlers.Sales.SmartMenu
             this.posRepository = posRepository;
             this.batchFactory = batchFactory;
             this.printMapper = printMapper;
+        }
+
+        /// <summary>
+        /// Finds the order by serie and number; when there is none the response keeps its empty
+        /// result. Previews are built for the calling terminal, or the ticket's opener when the
+        /// request comes from none.
+        /// </summary>
+        protected override AbstractMessage Process(SearchTakeOutOrderRequest request)
+        {
+            var salesOrder = salesOrderRepository.GetBySerialNumber(request.Serie, request.Number);
+            if (salesOrder == null)
+                return new SearchTakeOutOrderResponse();
+
+            var pos = request.Sender.PosId.HasValue ? posRepository.FindById(request.Sender.PosId.Value) : salesOrder.Ticket.OpenerPos;
+            return new SearchTakeOutOrderResponse
+            {
+                Result = new SearchTakeOutOrderResultDTO
+                {
+                    SalesOrder = GetOrderDTO(salesOrder),
+                    Previews = batchFactory.Create(pos, salesOrder).GetPrintPreview().Select(printMapper.Map).ToArray()
+                }
+            };
         }
 
         private SalesOrderDTO GetOrderDTO(SalesOrder salesOrder)

@@ -31,8 +31,8 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
         {
             using (IGenericTransaction tx = UnitOfWork.Current.BeginTransaction())
             {
-                var closingTicket = this.repository.GetForModification(message.ClosingTicketId, posId: message.Sender.PosId);
-                var originalTicket = this.repository.GetForModification(message.OriginalTicketId, posId: message.Sender.PosId);
+                var closingTicket = this.repository.GetForModification(message.ClosingTicketId, requesterPosId: message.Sender.PosId);
+                var originalTicket = this.repository.GetForModification(message.OriginalTicketId, requesterPosId: message.Sender.PosId);
 
                 // A frozen closing ticket aborts before anything is changed. Disposing the
                 // uncommitted transaction discards the two loads.
@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 // The reservation is moved to the original ticket before the closing ticket is
                 // deleted, so it never points at a removed ticket. Apply does nothing when no
                 // reservation exists.
-                this.onlineReservationRepository.FindByTicketId(closingTicket.Id).Apply(r => r.ChangeTicket(ticket: originalTicket));
+                this.onlineReservationRepository.FindByTicketId(closingTicket.Id).Apply(r => r.ChangeTicket(newTicket: originalTicket));
                 // Audited against the original ticket's id, with the closing ticket's lines as
                 // details. This runs before the delete, while those lines are still loaded.
                 this.auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_CancelPartialClosing, message, originalTicket.GlobalId).Text(Msg.MSG_TICKET_CANCEL_PARTIAL_TICKET_CLOSING, Audit.String(originalTicket))

@@ -37,7 +37,7 @@ public class CancelPrintedTicketLineHandler : AutoCommitMessageHandler<CancelPri
         // sender POS.
         var pos = this.posRepository.FindById(request.Sender.PosId!.Value);
         var user = this.userRepository.FindById(request.Sender.UserId!.Value);
-        var ticket = this.ticketRepository.GetForModification(request.TicketId, posId: request.Sender.PosId);
+        var ticket = this.ticketRepository.GetForModification(request.TicketId, requesterPosId: request.Sender.PosId);
         var line = ticket.GetLineById(request.TicketLineId);
 
         // Handlers must be registered before CancelPrintedLine, which raises the events they react
@@ -57,7 +57,7 @@ public class CancelPrintedTicketLineHandler : AutoCommitMessageHandler<CancelPri
     /// </summary>
     private void AuditTicketCancelledLines(CancelPrintedTicketLineRequest message, Ticket ticket, TicketLine line, TicketLinesCancelledEvent @event)
     {
-        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelPrintedLine, message, documentId: ticket.GlobalId)
+        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelPrintedLine, message, ticketGlobalId: ticket.GlobalId)
             .Text(Msg.MSG_CANCELLED_PRINTED_LINE, Audit.String(ticket), Audit.String(line), line.TotalAmount)
             .Details(Audit.Details(@event)));
     }

@@ -1,4 +1,6 @@
 using CALVILIO.Common.Extensions;
+using CALVILIO.Common.System;
+using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Bus.Common.Errors;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
@@ -46,6 +48,30 @@ public class CancelTicketHandler : AutoCommitMessageHandler<CancelTicketRequest>
         this.userRepository = userRepository;
         this.ticketRepository = ticketRepository;
         this.auditory = auditory;
+    }
+
+    /// <summary>
+    /// Cancels the whole ticket at the sender's terminal; the sales order or delivery note draft
+    /// started on it goes too.
+    /// </summary>
+    protected override AbstractMessage Process(CancelTicketRequest request)
+    {
+        var pos = posRepository.FindById(request.Sender.PosId!.Value);
+        var user = userRepository.FindById(request.Sender.UserId!.Value);
+        var ticket = ticketRepository.GetForModification(request.TicketId, request.Sender.PosId);
+
+        On<PrinterFailedEvent>(OnPrinterFailed);
+
+        salesOrderDraftRepository.DeleteByTicket(ticket);
+        deliveryNoteDraftRepository.DeleteByTicket(ticket);
+
+        var cancellation = Cancellation.Create(new CreateCancellationParams(pos, user, pos.GetBusinessDay(), SystemTime.NowTruncToSeconds(), request.Type, request.Reason)
+            .SaveUsing(cancellationRepository.Add), ticket);
+
+        auditory.Register(Audit.Event(AuditEventType.Ticket_Cancel, request, ticket.GlobalId)
+            .Text(Msg.MSG_TICKET_CANCELLED, Audit.String(ticket), cancellation.Reason));
+
+        return new CancelTicketResponse();
     }
 
     /// <summary>

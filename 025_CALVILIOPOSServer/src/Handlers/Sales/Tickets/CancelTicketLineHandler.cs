@@ -34,7 +34,7 @@ public class CancelTicketLineHandler : AutoCommitMessageHandler<CancelTicketLine
     {
         // The ticket is loaded for modification, scoped to the sender POS. A missing sender POS or
         // user id throws.
-        var ticket = this.ticketRepository.GetForModification(message.TicketId, posId: message.Sender.PosId);
+        var ticket = this.ticketRepository.GetForModification(message.TicketId, requesterPosId: message.Sender.PosId);
         var pos = this.posRepository.FindById(message.Sender.PosId!.Value);
         var user = this.userRepository.FindById(message.Sender.UserId!.Value);
         var line = ticket.GetLineById(message.TicketLineId);
@@ -57,7 +57,7 @@ public class CancelTicketLineHandler : AutoCommitMessageHandler<CancelTicketLine
     /// </summary>
     private void AuditTicketCancelledLine(CancelTicketLineRequest message, Ticket ticket, TicketLine line, TicketLinesCancelledEvent @event)
     {
-        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelLine, message, documentId: ticket.GlobalId)
+        this.auditory.Register(Audit.Event(AuditEventType.Ticket_CancelLine, message, ticketGlobalId: ticket.GlobalId)
             .Text(Msg.MSG_CANCELLED_LINE, Audit.String(ticket), Audit.String(line), line.TotalAmount)
             .Details(Audit.Details(@event)));
     }

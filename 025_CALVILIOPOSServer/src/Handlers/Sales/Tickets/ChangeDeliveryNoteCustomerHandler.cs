@@ -49,8 +49,8 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // customer, not the previous one.
             this.auditory.Register(
                 Services.Audit.Event(Bus.Security.DTOs.AuditEventType.DeliveryNote_ChangeCustomer, request, note.Ticket.GlobalId)
-                    .Text(Res.Msg.MSG_DELIVERY_NOTE_CUSTOMER_CHANGED, note.String(), note.Customer.String())
-                    .Details(note.Customer.Details())
+                    .Text(Res.Msg.MSG_DELIVERY_NOTE_CUSTOMER_CHANGED, Audit.String(note), Audit.String(note.Customer))
+                    .Details(Audit.Details(note.Customer))
             );
 
             return new ChangeDeliveryNoteCustomerResponse();

@@ -49,8 +49,8 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // rather than the previous one.
             this.auditory.Register(
                 Services.Audit.Event(Bus.Security.DTOs.AuditEventType.SaleOrder_ChangeCustomer, request, order.Ticket.GlobalId)
-                    .Text(Res.Msg.MSG_SALE_ORDER_CUSTOMER_CHANGED, order.String(), order.Customer.String())
-                    .Details(order.Customer.Details())
+                    .Text(Res.Msg.MSG_SALE_ORDER_CUSTOMER_CHANGED, Audit.String(order), Audit.String(order.Customer))
+                    .Details(Audit.Details(order.Customer))
             );
 
             return new ChangeSalesOrderCustomerResponse();

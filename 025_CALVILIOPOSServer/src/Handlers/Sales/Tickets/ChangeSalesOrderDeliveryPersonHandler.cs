@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 .Text(Res.Msg.MSG_CHANGE_SALES_ORDER_SET_DELIVERY_ORDER,
                     salesOrder.SerialNumber,
                     deliveryman.Name)
-                .Details(salesOrder.Details(false)));
+                .Details(Audit.Details(salesOrder, false)));
 
             return new ChangeSalesOrderDeliveryPersonResponse();
         }

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Read after the change, so the audit lists the line's add-ins as they now are.
             this.audit.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.Ticket_ChangeAddins, request, ticket.GlobalId)
                 .Text(Res.Msg.MSG_ADDINS_CHANGED,
-                    ticket.String(),
+                    Audit.String(ticket),
                     existing.Product.SaleFormatName,
                     string.Join(", ", existing.Addins.Select(x => x.SaleFormatName).ToArray())
                 )

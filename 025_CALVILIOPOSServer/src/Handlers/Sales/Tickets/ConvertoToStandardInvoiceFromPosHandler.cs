@@ -36,7 +36,7 @@ public class ConvertoToStandardInvoiceFromPosHandler : AutoCommitMessageHandler<
         
         // PosId and UserId are nullable; Value throws when the sender has none, so this request
         // needs a sender bound to a till and a user.
-        var receiveParams = paramsFactory.ConvertToStandardParamsFromPos(request.Params, posId: request.Sender.PosId.Value, userId: request.Sender.UserId.Value);
+        var receiveParams = paramsFactory.ConvertToStandardParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value);
 
         var invoice = invoiceService.ConvertToStandard(request.Sender, request.BasicInvoiceId, receiveParams);
 

@@ -23,7 +23,7 @@ public class CreateDeliveryNoteFromSalesOrderFromPosHandler : AutoCommitMessageH
     protected override AbstractMessage Process(CreateDeliveryNoteFromSalesOrderFromPosRequest request)
     {
         // Both PosId and UserId must be set on the sender, or Value throws.
-        var createDeliveryNoteParams = paramsFactory.DeliveryNoteParamsFromSalesOrdersFromPos(request.Params, posId: request.Sender.PosId.Value, userId: request.Sender.UserId.Value);
+        var createDeliveryNoteParams = paramsFactory.DeliveryNoteParamsFromSalesOrdersFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value);
 
         var deliveryNote = deliveryNoteService.Create(request.Sender, createDeliveryNoteParams);
 

@@ -33,7 +33,7 @@ public class CreateDeliveryNoteHandler : AutoCommitMessageHandler<CreateDelivery
         On<PrinterFailedEvent>(x => FailWith<CALVILIO.POS.Bus.Common.Errors.PrintError>(e => { e.Message = x.ErrorMessage; }));
         
         // Needs both PosId and UserId on the sender; Value throws otherwise.
-        var receiveParams = paramsFactory.DeliveryNoteParamsFromPos(request.Params, posId: request.Sender.PosId.Value, userId: request.Sender.UserId.Value);
+        var receiveParams = paramsFactory.DeliveryNoteParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value);
 
         // The ticket id comes from the request itself, not from the parameters.
         var receipt = service.Create(request.Sender, request.TicketId, receiveParams);

@@ -30,7 +30,7 @@ public class CreateDeliveryNotesInvoiceFromAdminHandler : AutoCommitMessageHandl
         On<PrinterFailedEvent>(x => FailWith<CALVILIO.POS.Bus.Common.Errors.PrintError>(e => { e.Message = x.ErrorMessage; }));
         
         // Only UserId is needed here; Value throws if it is missing.
-        var receiveParams = paramsFactory.InvoiceParamsFromAdmin(request.Params, userId: request.Sender.UserId.Value);
+        var receiveParams = paramsFactory.InvoiceParamsFromAdmin(request.Params, request.Sender.UserId.Value);
 
         _ = invoiceService.CreateFromNotes(request.Sender, request.DeliveryNoteIds, receiveParams);
 

@@ -34,7 +34,7 @@ public class CreateDeliveryNotesInvoiceFromPosHandler : AutoCommitMessageHandler
         On<PrinterFailedEvent>(x => FailWith<CALVILIO.POS.Bus.Common.Errors.PrintError>(e => { e.Message = x.ErrorMessage; }));
         
         // Both PosId and UserId must be present on the sender, or Value throws.
-        var receiveParams = paramsFactory.InvoiceParamsFromPos(request.Params, posId: request.Sender.PosId.Value, userId: request.Sender.UserId.Value);
+        var receiveParams = paramsFactory.InvoiceParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value);
 
         var invoice = invoiceService.CreateFromNotes(request.Sender, request.DeliveryNoteIds, receiveParams);
 

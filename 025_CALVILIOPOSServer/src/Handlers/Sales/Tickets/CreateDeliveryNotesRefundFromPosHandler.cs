@@ -36,8 +36,8 @@ public class CreateDeliveryNotesRefundFromPosHandler : AutoCommitMessageHandler<
 
         // The refund is marked as coming from the till. Both PosId and UserId must be set, or
         // Value throws.
-        var receiveParams = paramsFactory.RefundParamsFromPos(request.Params, posId: request.Sender.PosId.Value,
-            userId: request.Sender.UserId.Value, source: RefundSource.Ticket);
+        var receiveParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value,
+            request.Sender.UserId.Value, RefundSource.Ticket);
 
         var invoice = invoiceService.RefundFromNotes(request.Sender, request.DeliveryNoteIds, receiveParams);
 

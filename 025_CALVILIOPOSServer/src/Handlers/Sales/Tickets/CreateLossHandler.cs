@@ -1,4 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Domain.Warehouse;
+using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common;
@@ -51,5 +53,34 @@ public class CreateLossHandler : AutoCommitMessageHandler<CreateLossRequest>
         this.salesOrderDraftRepository = salesOrderDraftRepository;
         this.deliveryNoteDraftRepository = deliveryNoteDraftRepository;
         this.onlineReservationRepository = onlineReservationRepository;
+    }
+
+    /// <summary>
+    /// Turns the ticket's lines into a loss of the warehouse serving its sale center at the
+    /// sender's terminal, then removes the ticket with whatever still points at it: its drafts
+    /// and its online reservation.
+    /// </summary>
+    protected override AbstractMessage Process(CreateLossRequest request)
+    {
+        var ticket = ticketRepository.GetForModification(request.TicketId, request.Sender.PosId);
+        if (ticket.IsFrozen)
+            throw new FrozenTicketException(ticket.Id);
+
+        var warehouse = warehouseRepository.FindByPosAndSaleCenter(request.Sender.PosId!.Value, ticket.Location.SaleCenterId);
+        var loss = StockChange.LossFrom(saleFormatRepository.FindById, ticket.Lines.ToArray(), warehouse, request.Reason);
+        stockChangeRepository.Save(loss);
+        UnitOfWork.Current.Flush();
+        loss.Updated();
+
+        salesOrderDraftRepository.DeleteByTicket(ticket);
+        deliveryNoteDraftRepository.DeleteByTicket(ticket);
+        onlineReservationRepository.FindByTicketId(ticket.Id).Apply(onlineReservationRepository.Delete);
+        ticket.Deleted();
+        ticketRepository.Delete(ticket);
+
+        auditory.Register(Audit.Event(AuditEventType.Ticket_Loss, request, ticket.GlobalId)
+            .Text(Res.Msg.MSG_TICKET_LOSS_CREATED, Audit.String(ticket), request.Reason));
+
+        return new CreateLossResponse();
     }
 }

@@ -1,3 +1,4 @@
+using CALVILIO.POS.Domain.Catalogue;
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
 
     using CALVILIO.POS.Bus.Common.Messages;

@@ -82,14 +82,14 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
 
             // The table companion product is cleared; only the count and the per-diner minimum are
             // kept.
-            originalTicket.SetTableCompanions(originalTableCompanions, tableCompanionProduct: Maybe<SoldProduct>.Empty, tableCompanionProductUser: null, tableCompanionProductPos: null, tableCompanionProductTicketLine: null, minRequiredAmount: perDiner);
+            originalTicket.SetTableCompanions(originalTableCompanions, Maybe<SoldProduct>.Empty, null, null, null, perDiner);
 
             // When everything was closed, payments, customer, discounts and user price list are
             // reset, and the sale center's list takes over.
             if (closingTheWholeTicket) {
                 originalTicket.ClearAllPayments();
                 originalTicket.SetBuyerCustomer(Maybe<BuyerCustomer>.Empty, Maybe<PriceList>.Empty, saleCenterPriceList, true, true);
-                originalTicket.SetDiscountRate(decimal.Zero);
+                originalTicket.SetDiscountRate(decimal.Zero, null);
                 originalTicket.SetCashDiscount(decimal.Zero);
                 originalTicket.ClearUserPriceList(Maybe<PriceList>.Empty, saleCenterPriceList);
             }

@@ -125,7 +125,7 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
         // barcodes.
         var ticketDocument = new Document
         {
-            Ticket = ticket.ToModel(ticket.OpenerUser, ticket.OpenerPos, includeBarcodes: true)
+            Ticket = ticket.ToModel(ticket.OpenerUser, ticket.OpenerPos, false)
         };
 
         var ticketResponse = new GetDocumentByGlobalIdResponse

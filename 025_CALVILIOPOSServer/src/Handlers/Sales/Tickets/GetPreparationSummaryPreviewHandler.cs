@@ -50,11 +50,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             var tickets =
                 request.TicketIds.Select(id => this.ticketRepository.GetForReadOnly(id)).Select(
                     ticket =>
-                    new CALVILIO.POS.Domain.Events.PreparedTicket(
+                    new CALVILIO.POS.Domain.Ordering.PreparedTicket(
                         ticket,
                         from line in ticket.Lines
                         where line.Status == CALVILIO.POS.Common.Ordering.TicketLineStatus.New
-                        select CALVILIO.POS.Domain.Events.PreparedLine.All(line)));
+                        select CALVILIO.POS.Domain.Ordering.PreparedLine.All(line)));
 
             // No ticket ids gives an empty response rather than asking the factory for a summary
             // of nothing.

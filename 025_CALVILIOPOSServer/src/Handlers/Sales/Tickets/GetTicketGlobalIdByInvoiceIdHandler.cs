@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 return null;
             }
 
-            if (invoice.ContentType == CALVILIO.POS.Common.Documents.InvoiceContentType.MenusOnly)
+            if (invoice.ContentType == CALVILIO.POS.Common.Documents.InvoiceContentType.DeliveryNotes)
             {
                 return null;
             }

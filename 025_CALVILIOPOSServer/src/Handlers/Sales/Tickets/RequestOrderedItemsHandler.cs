@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             var preparationOrder = this.preparationOrderRepository.FindById(message.PreparationOrderId);
             // Every ticket is loaded for modification restricted to the sender's POS, so one
             // ticket that can't be loaded fails the whole request before anything is sent.
-            var tickets = message.TicketIds.Select(id => this.ticketRepository.GetForModification(id, localPosOnly: message.Sender.PosId)).ToArray();
+            var tickets = message.TicketIds.Select(id => this.ticketRepository.GetForModification(id, requesterPosId: message.Sender.PosId)).ToArray();
             // The request is rejected only when all tickets are empty; a mix of empty and
             // non-empty tickets goes through. An empty TicketIds list also passes this check,
             // since All is true on an empty sequence.

@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Sender.PosId and UserId are read with .Value, so a request without them fails here.
             var pos = this.posRepository.FindById(message.Sender.PosId.Value);
             var user = this.userRepository.FindById(message.Sender.UserId.Value);
-            var ticket = this.ticketRepository.GetForModification(message.TicketId, localPosOnly: message.Sender.PosId);
+            var ticket = this.ticketRepository.GetForModification(message.TicketId, requesterPosId: message.Sender.PosId);
 
             // An empty ticket is rejected before the line lookup, so an empty ticket reports the
             // empty-ticket error rather than a missing-line one.

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
         protected override AbstractMessage Process(SetBuyerCustomerRequest request)
         {
-            var ticket = this.ticketRepository.GetForModification(request.TicketId, localPosOnly: request.Sender.PosId);
+            var ticket = this.ticketRepository.GetForModification(request.TicketId, requesterPosId: request.Sender.PosId);
             // A customer id of 0 means the buyer customer is being removed, so no repository
             // lookup or mapping is done and both values stay null.
             var customer = request.Customer.Id == 0 ? null : customerRepository.FindById(request.Customer.Id);            

@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
         protected override AbstractMessage Process(SetMinTicketAmountRequest request)
         {
-            var ticket = this.ticketRepository.GetForModification(request.TicketId, localPosOnly: request.Sender.PosId);
+            var ticket = this.ticketRepository.GetForModification(request.TicketId, requesterPosId: request.Sender.PosId);
             // The amount is stored as given, with no range or sign check in this handler.
             ticket.MinRequiredAmount = request.MinAmount;
 

@@ -5,6 +5,7 @@ using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Domain.Ordering;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 {

@@ -1,4 +1,7 @@
+using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
+using CALVILIO.POS.Bus.Security.DTOs;
+using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -48,6 +51,26 @@ public class StartTakeOutOrderHandler : AutoCommitMessageHandler<StartTakeOutOrd
   }
 
   /// <summary>
+  /// Opens a ticket for the buyer customer and a take-out sales order draft for it, numbered in the
+  /// sender's sales order serie.
+  /// </summary>
+  protected override AbstractMessage Process(StartTakeOutOrderRequest request)
+  {
+    var pos = posRepository.FindById(request.Sender.PosId.Value);
+    var user = userRepository.FindById(request.Sender.UserId.Value);
+    var ticket = Create(pos, user, request);
+    ticket.ClaimedBy(user);
+
+    SalesOrderDraft.CreateTakeOutOrderDraft(new CreateTakeOutOrderDraftParams(request.Params.Type,
+        pos.GetSerieProvider(SerieOrigin.PointOfSale).GetSalesOrderSerie(user.IsTrainee).GenerateSerialNumber(),
+        ticket, request.Params.DeliveryDate, addressMapper.Map(request.Params.DeliveryAddress), salesOrderDraftRepository.Save));
+
+    audit.Register(Audit.Event(AuditEventType.SalesOrder_TakeOutStarted, request).Text(Res.Msg.MSG_TAKE_OUT_ORDER_STARTED, Audit.String(ticket)));
+
+    return new StartTakeOutOrderResponse { Ticket = mapper.Map(ticket) };
+  }
+
+  /// <summary>
   /// Builds a take-out ticket for the request's location and applies the request's buyer customer
   /// to it.
   /// </summary>
@@ -65,7 +88,7 @@ public class StartTakeOutOrderHandler : AutoCommitMessageHandler<StartTakeOutOrd
     Ticket ticket = ticketRepository.CreateNewTicket(location, user, pos);
     // The buyer customer comes from the request, but the price lists come from the stored customer
     // and the sale center, so both must exist.
-    ticket.SetBuyerCustomer(buyerCustomer, customer.PriceList, saleCenter.PriceList, applyDefaultDiscountRate: true, updateDefaultPriceList: true);
+    ticket.SetBuyerCustomer(buyerCustomer, customer.PriceList, saleCenter.PriceList, applyCustomerDiscounts: true);
 
     return ticket;
   }

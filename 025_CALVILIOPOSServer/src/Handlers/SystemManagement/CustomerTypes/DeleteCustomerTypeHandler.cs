@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CustomerTypes
             CustomerType customerType = customerTypeRepository.FindById(request.Id);
             customerTypeRepository.Delete(customerType);
 
-            auditory.Register(Audit.MENU.Event(request).Text(Res.Msg.MSG_CUSTOMER_TYPE_DELETED, Audit.String(customerType)));
+            auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.CustomerType_Deleted, request).Text(Res.Msg.MSG_CUSTOMER_TYPE_DELETED, Audit.String(customerType)));
             return new DeleteCustomerTypeResponse();
         }
     }

@@ -139,7 +139,7 @@ public class SaveCustomerHandler : AutoCommitMessageHandler<SaveCustomerRequest>
     {
         var settings = settingsStore.Load();
 
-        if (dto.Id == 0 && message.Sender.MachineType != MachineType.BackOffice && settings.InstallationType == InstallationType.MultiPOS)
+        if (dto.Id == 0 && message.Sender.MachineType != MachineType.WebAdmin && settings.InstallationType == InstallationType.Hub)
         {
             var workplace = workplaceRepository.Get();
             customer.ValidForAllPosGroups = workplace.NewPosCustomerValidForAllPosGroups;

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.DigitalMenuResources
             // Items must be aligned with Languages by index, as SetItems in the extensions
             // requires.
             resource.SetItems(request.Languages, request.Items);
-            auditory.Register(Audit.DEVICE.Event(request).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_DIGITAL_MENU_RESOURCES_UPDATED));
+            auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.DigitalMenuResources_Update, request).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_DIGITAL_MENU_RESOURCES_UPDATED));
             return new UpdateDigitalMenuResourcesResponse();
         }
     }

@@ -96,9 +96,8 @@ public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateS
         // request.
         var digitalMenu = digitalMenuRepository.FindById(serverSettings.MachineID);
         var workplace = workplaceRepository.FindById(message.WorkplaceId);
-        // Only table and room locations get a code; other location types are left out, so a centre
-        // without them gives an empty zip.
-        var files = saleCenter.Locations.Where(x => x.Type == SaleLocationType.Table || x.Type == SaleLocationType.Room)
+        // Every location of the centre gets a code.
+        var files = saleCenter.Locations
             .Select(location => new FileContentDTO()
             {
                 FileName = SanitizeFilename($"{saleCenter.Name}-{location.Name}.png"),
@@ -115,10 +114,7 @@ public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateS
 
         return new GenerateScanAndPayQRZipResponse
         {
-            Data = new()
-            {
-                ZipFile = files.WriteZippedFiles()
-            }
+            File = files.WriteZippedFiles()
         };
     }
 }

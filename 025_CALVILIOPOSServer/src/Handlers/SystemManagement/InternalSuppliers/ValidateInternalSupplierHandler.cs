@@ -101,8 +101,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalSuppliers
 			if(priceList?.ValidForAllPosGroups == false && priceList.ValidPosGroups.None(x => x.Workplace.Id == message.Data.Workplace.Id))
 				messages.Add(new NotificationMessageDTO { PropertyName = nameof(InternalSupplierForEditionDTO.PriceList), MessageText = Localize.Text(Msg.MSG_INTERNAL_SUPPLIER_PRICE_LIST_MUST_BE_VALID_FOR_WORKPLACE) });
 
-			// A missing price list also fails this check, because null differs from PriceMode.V.
-			if(priceList?.TicketType != PriceMode.V)
+			// A missing price list also fails this check, because null differs from TicketType.VatNotIncluded.
+			if(priceList?.TicketType != CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded)
 				messages.Add(new NotificationMessageDTO { PropertyName = nameof(InternalSupplierForEditionDTO.PriceList), MessageText = Localize.Text(Msg.MSG_INTERNAL_SUPPLIER_PRICE_LIST_MUST_BE_VAT_NOT_INCLUDED) });
 
 			var supplier = this.supplierRepository.FindById(message.Data.Supplier.Id);

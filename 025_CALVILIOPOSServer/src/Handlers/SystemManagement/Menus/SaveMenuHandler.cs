@@ -186,7 +186,7 @@ public class
     private void UpdateSaleFormat(SaleFormat baseFormat,
       Bus.SystemManagement.DTOs.MenuForEditionDTO dto) {
         baseFormat.SetName(dto.Name.DefaultValue)
-            .Saleable(dto.SaleableAsMain)
+            .Saleable(dto.SaleableAsMain, false)
             .SetPresentationText(dto.DocumentText.DefaultValue, 
                 dto.PreparationText.DefaultValue);
         styleService.Synchronize(SaleFormatStyleText(baseFormat.Id), dto.Style,

@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             this.translatableStringDAO.Save(DBTranslationKeys.NamedDiscountName(discount.Id), request.Data.Name, x => discount.Name = x);
 
             this.auditory.Register(
-                Audit.Event(Domain.Security.AuditEventType.EditNamedDiscount_Key, request)
+                Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.NamedDiscount_Save, request)
                     .Text(Msg.MSG_NAMED_DISCOUNT_SAVED, Audit.String(discount))
                     .Details(Audit.Details(discount)));
 

@@ -1,4 +1,6 @@
+using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
@@ -22,5 +24,18 @@ public class GetSaleCenterAvailablePriceListsHandler : AutoCommitMessageHandler<
 		this.saleCenterRepository = saleCenterRepository;
 		this.priceListRepository = priceListRepository;
 		this.priceListMapper = priceListMapper;
+	}
+
+	/// <summary>
+	/// A price list is available when it is valid in every POS group the sale center is valid in.
+	/// </summary>
+	protected override AbstractMessage Process(GetSaleCenterAvailablePriceListsRequest request) {
+		var saleCenter = saleCenterRepository.FindById(request.SaleCenterId);
+		return new GetSaleCenterAvailablePriceListsResponse {
+			AvailablePriceLists = priceListRepository.FindAll()
+				.Where(x => saleCenter.PosGroupsAreASubsetOf(x))
+				.Select(x => priceListMapper.Map(x))
+				.ToArray()
+		};
 	}
 }

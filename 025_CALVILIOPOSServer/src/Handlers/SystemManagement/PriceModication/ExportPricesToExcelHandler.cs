@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
         {
             var serverSettings = settingsStore.Load();
             // The module flag is passed on so the export follows whether sale formats are enabled.
-            var data = priceIntegrationService.ExportToExcel(serverSettings.EnableSaleFormatsModule);
+            var data = priceIntegrationService.ExportToExcel(serverSettings.EnableSaleFormatsModule, request.FamilyIds, request.CategoryIds);
 
             return new ExportPricesToExcelResponse
             {

@@ -20,7 +20,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
         /// </summary>
         protected override AbstractMessage Process(GetProductMarginsRequest request)
         {
-            var margins = productLoader.GetProductMarginsByPriceList(request.PriceListId);
+            var margins = productLoader.GetProductMarginsByPriceList(request.PriceListId, request.familyIds, request.categoryIds);
             return new GetProductMarginsResponse { Margins = margins };
         }
     }

@@ -10,6 +10,9 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using System.Linq;
+using CALVILIO.Common.Extensions;
+using CALVILIO.POS.Bus.Security.DTOs;
+using static CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 {
@@ -41,6 +44,25 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
             this.textualInfoRepository = textualInfoRepository;
             this.specialPriceRepository = specialPriceRepository;
             this.auditory = auditory;
+        }
+
+        protected override AbstractMessage Process(DeleteProductRequest request)
+        {
+            var product = productRepository.FindById(request.Id);
+            // Everything that refers to the product goes first: textual info, data sheet and
+            // regular suppliers; its sale formats follow the product itself, as menus do.
+            textualInfoRepository.DeleteBy(product);
+            var dataSheet = dataSheetRepository.FindByProduct(product.Id);
+            if (dataSheet != null)
+                dataSheetRepository.Delete(dataSheet);
+            regularSupplierRepository.FindByProductId(product.Id).Each(regularSupplierRepository.Delete);
+            productRepository.Delete(product);
+            saleFormatRepository.FindByProduct(product).ToArray().Each(DeleteFormat);
+
+            auditory.Register(Audit.Event(AuditEventType.Product_Delete, request)
+                .Text(Msg.MSG_PRODUCT_DELETED, Audit.String(product)));
+
+            return new DeleteProductResponse();
         }
 
         /// <summary>

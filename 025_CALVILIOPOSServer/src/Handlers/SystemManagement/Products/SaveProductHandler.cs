@@ -423,7 +423,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		product.AllowCustomNoteInDigitalMenu = data.AllowCustomNoteInDigitalMenu;
 
 		// Adjusting ingredients only makes sense for recipes, so other origins always store false.
-		product.AdjustIngredientsOnSale = data.Origin == ProductOrigin.Recipe && data.AdjustIngredientsOnSale;
+		product.AdjustIngredientsOnSale = data.Origin == ProductOrigin.RecipeAuto && data.AdjustIngredientsOnSale;
 
 		product.PreparationOptions =
 			new PreparationOptions(preparationTypeRepository.FindById(data.PreparationType.Id), preparationOrderRepository.FindById(data.PreparationOrder.Id));
@@ -445,7 +445,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		UpdateIngredients(data, product);
 		UpdateAllergens(data, product);
 		UpdateTags(data, product);
-		product.SetLabelLines(data.LabelLine1, data.LabelLine2, data.LabelLine3, data.LabelLine4, data.LabelLine5);
+		product.SetLabelLines(new[] { data.LabelLine1, data.LabelLine2, data.LabelLine3, data.LabelLine4, data.LabelLine5 });
 
 		UpdateCostPrices(data, product);
 
@@ -541,7 +541,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 
 	void UpdateCostPrices(ProductForEditionDTO data, Product product)
 	{
-		ICostPriceCalculator calculator = data.CostPriceMode == CostPriceMode.ByWarehouse ?
+		CALVILIO.POS.Domain.Warehouse.ICostPriceCalculator calculator = data.CostPriceMode == CostPriceMode.ByWarehouse ?
 			costPriceCalculatorFactory.CreateByWarehouse(product, data.CostPrices.Select(x => new CostPriceByWarehouse(x.WarehouseId, x.CostPrice)).ToArray()) :
 			costPriceCalculatorFactory.CreateGlobal(data.GlobalCostPrice);
 
@@ -625,7 +625,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 		product.ProductionUnit = null;
 		product.PurchaseVat = null;
 
-		if (data.Origin == ProductOrigin.Buy)
+		if (data.Origin == ProductOrigin.Purchase)
 		{
 			product.PurchaseVat = vatRepository.FindById(data.PurchaseVat.Id);
 			SystemOfMeasurement purchaseSystem = systemOfMeasurementRepository.GetSystemByUnit(data.PurchaseUnit.Id);
@@ -636,7 +636,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 			return;
 		}
 
-		if (data.Origin == ProductOrigin.Production)
+		if (data.Origin == ProductOrigin.RecipeManual)
 		{
 			SystemOfMeasurement productionSystem = systemOfMeasurementRepository.GetSystemByUnit(data.ProductionUnit.Id);
 			product.StockUnit = productionSystem.BaseUnit;

@@ -123,7 +123,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			// origin None, or into AlternativeProduct) is blocked when other products already
 			// depend on this one. A new product that is not found skips both checks.
 			var eneitty = repository.FindById(product.Id);
-			if (eneitty != null && eneitty.Origin == ProductOrigin.None && product.Origin != ProductOrigin.None &&
+			if (eneitty != null && eneitty.Origin == ProductOrigin.Inventory && product.Origin != ProductOrigin.Inventory &&
 			    loader.FindParentFromStockProduct(product.Id,false).Any())
 			{
 				messages.Add(new NotificationMessageDTO
@@ -175,7 +175,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 				}
 				var isValid = product.SystemOfMeasurement.Units.Any(x => x.Id == product.ProductionUnit.Id);
 
-				if (product.Origin == ProductOrigin.AssaiBox && !isValid)
+				if (product.Origin == ProductOrigin.RecipeManual && !isValid)
 				{
 					messages.Add(new NotificationMessageDTO
 					{
@@ -199,7 +199,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 				});
 			}
 
-			if (request.Data.Origin == ProductOrigin.Recipe && request.Data.HasLotControl)
+			if (request.Data.Origin == ProductOrigin.RecipeAuto && request.Data.HasLotControl)
 			{
 				messages.Add(new NotificationMessageDTO
 				{
@@ -208,7 +208,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 				});
 			}
 			// Automatic lot generation is only allowed for AssaiBox origin when lot control is on.
-			if (request.Data.HasLotControl && request.Data.GenerateAutomaticLot && request.Data.Origin != ProductOrigin.AssaiBox)
+			if (request.Data.HasLotControl && request.Data.GenerateAutomaticLot && request.Data.Origin != ProductOrigin.RecipeManual)
 			{
 				messages.Add(new NotificationMessageDTO
 				{
@@ -398,7 +398,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			// Recipe products skip the stock limit checks. For the others in Normal mode, MinStock
 			// must be at least 0 and MaxStock must be at least MinStock. For example, Min 5 with
 			// Max 3 is reported.
-			if (request.Data.Origin != ProductOrigin.Recipe)
+			if (request.Data.Origin != ProductOrigin.RecipeAuto)
 			{
 				if (request.Data.StockControlMode == StockControlMode.Yes)
 				{
@@ -425,7 +425,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 
 			// AssaiBox products enabled for internal orders need the same purchase unit and VAT as
 			// purchased products.
-			if (request.Data.Origin == ProductOrigin.AssaiBox && request.Data.IsEnabledForInternalOrders)
+			if (request.Data.Origin == ProductOrigin.RecipeManual && request.Data.IsEnabledForInternalOrders)
 			{
 				if (request.Data.PurchaseUnit == null || request.Data.PurchaseUnit.Id == 0)
 				{

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ScaleCounters
         Summary = new[]
         {
           new EntitySummaryDTO { Name = Localize.Text(Res.Doc.DATA_PRODUCTS), Items = formats.Select(x => $"{x.Id} / {x.Name}").ToArray() },
-          new EntitySummaryDTO { Name = Localize.Text(Res.Doc.DATA_ERRORS), Items = invalidFormats.Select(x => x.Type == InvalidFormatType.Plu
+          new EntitySummaryDTO { Name = Localize.Text(Res.Doc.DATA_ERRORS), Items = invalidFormats.Select(x => x.Type == InvalidFormatForScaleCounterType.InvalidPLU
             ? Localize.Text(Res.Msg.MSG_PRODUCT_WITHOUT_PLU, x.Format.Id, x.Format.Name) : Localize.Text(Res.Msg.MSG_PRODUCT_WITH_SIZE_AND_COLOR, x.Format.Id, x.Format.Name)).ToArray() }
         }
       };

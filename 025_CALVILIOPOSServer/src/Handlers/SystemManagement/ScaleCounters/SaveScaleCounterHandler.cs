@@ -77,7 +77,7 @@ public class SaveScaleCounterHandler : AutoCommitMessageHandler<SaveScaleCounter
 		// on with whatever FindById returned.
 		scaleCounter.SetSections(dto.Sections.Select(x => new ScaleSection(
 			family: familyRepository.FindById(x.Family.Id),
-			name: x.Section
+			section: x.Section
 		)));
 
 		scaleCounter.Category = categoryRepsitory.FindById(dto.Category.Id);

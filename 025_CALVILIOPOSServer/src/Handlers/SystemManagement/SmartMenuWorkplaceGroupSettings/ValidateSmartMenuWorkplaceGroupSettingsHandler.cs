@@ -13,6 +13,14 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuWorkplaceGroupS
         private readonly ISmartMenuWorkplaceGroupSettingsRepository repository = repository;
         private readonly IWorkplaceRepository workplaceRepository = workplaceRepository;
 
+        protected override Bus.Common.Messages.AbstractMessage Process(ValidateEditSmartMenuWorkplaceGroupSettingsRequest request)
+        {
+            return new ValidateEditSmartMenuWorkplaceGroupSettingsResopnse
+            {
+                Notification = Validate(request.Data, repository.FindAll().ToArray(), workplaceRepository.FindByGlobalId)
+            };
+        }
+
         /// <summary>
         /// Collects every problem instead of stopping at the first, so the editor can flag all
         /// fields at once; an empty message list means the data is valid.

@@ -1,4 +1,6 @@
+using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -27,6 +29,19 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
             this.supplierRepository = supplierRepository;
             this.auditory = auditory;
             this.regularSupplierRepository = regularSupplierRepository;
+        }
+
+        protected override AbstractMessage Process(DeleteSupplierRequest request)
+        {
+            var supplier = supplierRepository.FindById(request.Id);
+            // Products no longer list the deleted supplier as their regular one.
+            regularSupplierRepository.FindBySupplierId(supplier.Id).Each(regularSupplierRepository.Delete);
+            supplierRepository.Delete(supplier);
+
+            auditory.Register(Audit.Event(AuditEventType.Supplier_Delete, request)
+                .Text(Msg.MSG_SUPPLIER_DELETED, Audit.String(supplier)));
+
+            return new DeleteSupplierResponse();
         }
     }
 }

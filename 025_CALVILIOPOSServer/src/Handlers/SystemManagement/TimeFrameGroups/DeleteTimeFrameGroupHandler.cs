@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TimeFrameGroups
             var group = repository.FindById(request.Id);
             repository.Delete(group);
             auditory.Register(
-                Services.Audit.Event(BusAudit.TYPE.TIME_FRAME_GROUP_DELETED, request)
+                Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.TimeFrameGroup_Deleted, request)
                 .Text(Res.Msg.MSG_TIME_FRAME_GROUP_DELETED, Services.Audit.String(group))
                 );
             return new DeleteTimeFrameGroupResponse();

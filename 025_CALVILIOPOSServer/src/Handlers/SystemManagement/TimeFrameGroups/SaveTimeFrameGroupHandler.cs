@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TimeFrameGroups
 
             repository.Save(group);
             auditory.Register(
-                Services.Audit.Event(BusAudit.TYPE.TIME_FRAME_GROUP_SAVED, request)
+                Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.TimeFrameGroup_Save, request)
                 .Text(Res.Msg.MSG_TIME_FRAME_GROUP_SAVED, Services.Audit.String(group))
                 );
             return new SaveTimeFrameGroupResponse();

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TrainingSettings
         {
             repository.DeleteAll(request.Ids);
             audit.Register(
-                Services.Audit.Event(BusAudit.TYPE.TRAINING_SESSIONS_DELETED, request)
+                Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Training_Delete_All, request)
                 .Text(Res.Msg.MSG_DELETED_TRAINING_SESSIONS, request.Ids.Length)
                 );
             return new DeleteTrainingSessionsResponse();

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TrainingSettings
                     user.IsTrainee = request.Settings.TrainingUsers.Any(x => x.Id == user.Id);
                 });
             audit.Register(
-                Services.Audit.Event(BusAudit.TYPE.TRAINING_CONFIGURE, request)
+                Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Training_Configure_Settings, request)
                 .Text(Res.Msg.MSG_TRAINING_CONFIGURE)
                 .Details(Services.Audit.Details(request.Settings))
                 );

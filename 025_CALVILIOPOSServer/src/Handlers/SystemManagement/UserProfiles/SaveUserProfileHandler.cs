@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles
         {
             var profile = GetUserProfile(request.Data);
             repository.Save(profile);
-            auditory.Register(Services.Audit.Event(BusAudit.TYPE.USER_PROFILE_SAVED, request).Text(Msg.MSG_USER_PROFILE_SAVED, Services.Audit.String(profile)).Details(Services.Audit.Details(profile)));
+            auditory.Register(Services.Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.UserProfile_Save, request).Text(Msg.MSG_USER_PROFILE_SAVED, Services.Audit.String(profile)).Details(Services.Audit.Details(profile)));
             return new SaveUserProfileResponse();
         }
 

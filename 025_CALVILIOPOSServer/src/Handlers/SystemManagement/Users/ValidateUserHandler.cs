@@ -224,7 +224,7 @@ public class ValidateUserHandler
 
         User user = this.userMapper.Map(dto);
 
-        if (!currentUser.CanManageProfile(user.Profile, CustomPermissions.Name.UserEdition, p => p.UserEditionPermission, out string message))
+        if (!currentUser.CanManageProfile(user.Profile, Permission.User_CreateOrModify, p => p.UserEditionPermission, out string message))
         {
             messages.Add(new()
             {

@@ -4,6 +4,7 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Documents;
+using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
@@ -33,6 +34,27 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
         }
 
         #endregion
+
+        protected override AbstractMessage Process(CanDeleteIncomingDeliveryNoteRequest request)
+        {
+            var deliveryNotes = incomingDeliveryNoteRepository.FindByIds(request.Ids).ToArray();
+            if (IsAnyInvoiced(deliveryNotes))
+                return new CanDeleteIncomingDeliveryNoteResponse { Reason = Localize.Text(Res.Msg.MSG_INVOICED_INCOMING_DELIVERY_NOTE_CANNOT_BE_DELETED) };
+
+            // A note inside a closed warehouse period cannot be deleted; the close-out check's
+            // message is the reason.
+            try
+            {
+                foreach (var deliveryNote in deliveryNotes)
+                    closeOutRepository.AssertWarehouseIsNotClosed(deliveryNote);
+            }
+            catch (DomainException exception)
+            {
+                return new CanDeleteIncomingDeliveryNoteResponse { Reason = exception.Message };
+            }
+
+            return new CanDeleteIncomingDeliveryNoteResponse { CanBeDeleted = true };
+        }
 
         private bool IsAnyInvoiced(Domain.Warehouse.IncomingDeliveryNote[] deliveryNotes)
         {

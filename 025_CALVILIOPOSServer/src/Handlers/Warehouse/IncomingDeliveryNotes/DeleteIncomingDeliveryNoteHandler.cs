@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             incomingDeliveryNoteRepository.Delete(deliveryNote);
             deliveryNote.Deleted();
             auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Delete, message)
-                .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_DELETED, deliveryNote.String()));
+                .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_DELETED, Audit.String(deliveryNote)));
             return new DeleteIncomingDeliveryNoteResponse();
         }
     }

@@ -1,4 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Extensions;
@@ -23,6 +24,17 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             this.localizer = localizer;
             this.supplierRepository = supplierRepository;
             this.contactMapper = contactMapper;
+        }
+
+        protected override AbstractMessage Process(GetIncomingDeliveryNoteAsPdfRequest request)
+        {
+            var note = request.IncomingDeliveryNote;
+            var contact = supplierRepository.FindById(note.Supplier.Id).GetContactPersonBy(note.Warehouse.Id)
+                .Convert(x => contactMapper.Map(x)).GetValueOr(new ContactPersonDTO());
+            return new GetIncomingDeliveryNoteAsPdfResponse
+            {
+                Pdf = new WarehouseDocumentReportBuilder(localizer.Localize).ExportTo(ReportFileType.PDF, WarehouseDocumentReport.FromIncomingDeliveryNote(note, contact))
+            };
         }
     }
 }

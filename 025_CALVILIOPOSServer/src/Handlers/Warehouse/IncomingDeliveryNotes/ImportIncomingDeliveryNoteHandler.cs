@@ -45,6 +45,16 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             this.productRepository = productRepository;
         }
 
+        protected override AbstractMessage Process(ImportIncomingDeliveryNoteRequest request)
+        {
+            var fileLines = parser.ParsePurchase(request.Format, request.FileContent);
+            return new ImportIncomingDeliveryNoteResponse
+            {
+                Lines = GetLines(fileLines, productRepository.FindByBarcodeOrId, unitOfMeasurementMapper.Map, sizeMapper.Map, colorMapper.Map,
+                    lotRepository.GetOrCreate, product => GetRegularSupplierReference(product, request.SupplierId))
+            };
+        }
+
         private string GetRegularSupplierReference(Product product, int supplierId)
         {
             var regularSupplier = regularSupplierRepository
@@ -71,7 +81,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             foreach (var fileLine in fileLines)
             {
                 var product = findProductByBarcodeOrId.Invoke(fileLine.Barcode, fileLine.ProductId);
-                if (product == null || product.IsMenu || product.Origin != ProductOrigin.STOCK)
+                if (product == null || product.IsMenu || product.Origin != ProductOrigin.Purchase)
                     continue;
                 var size = Size.Null;
                 var color = Color.Null;

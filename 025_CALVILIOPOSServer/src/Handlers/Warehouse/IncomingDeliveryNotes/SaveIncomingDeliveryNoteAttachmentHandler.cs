@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             var note = noteRepository.GetForModification(request.IncomingDeliveryNoteId);
             service.Set(note, request.Attachment);
             auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_AttachDocument, request)
-                .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_ATTACH_DOCUMENT, note.String(), request.Attachment.FileName));
+                .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_ATTACH_DOCUMENT, Audit.String(note), request.Attachment.FileName));
             return new SaveIncomingDeliveryNoteAttachmentResponse();
         }
     }

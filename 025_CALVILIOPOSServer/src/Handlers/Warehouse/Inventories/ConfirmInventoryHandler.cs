@@ -57,10 +57,10 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 			// Confirmation receives a flush callback so it can push pending changes to the session
 			// mid-process.
 			inventory.Confirm(
-				movementDAO: movementDAO,
+				dao: movementDAO,
 				costPriceProvider: costPriceProvider,
 				somRepository: somRepository,
-				flush: () => UnitOfWork.CurrentSession.Flush());
+				afterLinesAdded: () => UnitOfWork.CurrentSession.Flush());
 
 			auditory.Register(Audit.Event(AuditEventType.Inventory_Confirm, request)
 				.Text(Res.Msg.MSG_INVENTORY_CONFIRMED, Audit.String(inventory))

@@ -1,4 +1,6 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
+using CALVILIO.POS.Common.Security;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Repositories;
@@ -23,6 +25,15 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Productions
         {
             this.localizer = localizer;
             this.userRepository = userRepository;
+        }
+
+        protected override AbstractMessage Process(GetProductionAsPdfRequest request)
+        {
+            var showCostPrices = userRepository.FindById(request.Sender.UserId!.Value).Profile.GetPermissions().Contains(Permission.Production_ShowCostPrices);
+            return new GetProductionAsPdfResponse
+            {
+                Pdf = new ProductionDocumentReportBuilder(localizer.Localize, showCostPrices).ExportTo(ReportFileType.PDF, ProductionDocumentReport.FromProduction(request.Production))
+            };
         }
     }
 }

@@ -1,4 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Repositories;
@@ -29,6 +30,16 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
             this.localizer = localizer;
             this.noteRepository = noteRepository;
             this.noteMapper = noteMapper;
+        }
+
+        protected override AbstractMessage Process(GetPurchaseInvoiceAsPdfRequest request)
+        {
+            var notes = noteRepository.FindByIds(request.PurchaseInvoice.DeliveryNotes.Select(x => x.Id).ToArray())
+                .Select(x => noteMapper.Map(x, request.Sender.UserId!.Value)).ToArray();
+            return new GetPurchaseInvoiceAsPdfResponse
+            {
+                Pdf = new WarehouseDocumentReportBuilder(localizer.Localize).ExportTo(ReportFileType.PDF, WarehouseDocumentReport.FromPurchaseInvoice(request.PurchaseInvoice, notes))
+            };
         }
     }
 }

@@ -43,6 +43,26 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             this.colorRepository = colorRepository;
         }
 
+        /// <summary>
+        /// One purchase order per regular supplier of the proposed lines, saved and audited in one
+        /// transaction.
+        /// </summary>
+        public override AbstractMessage Handle(CreatePurchaseOrdersFromProposalsByWarehouseRequest request)
+        {
+            using (var transaction = UnitOfWork.Current.BeginTransaction())
+            {
+                var warehouse = warehouseRepository.FindById(request.WarehouseId);
+                // Sizes and colors are loaded once and looked up for every proposed line.
+                var sizes = sizeRepository.FindAll().ToArray();
+                var colors = colorRepository.FindAll().ToArray();
+                var orders = CreatePurchaseOrders(request.Proposal, request.Date, warehouse, supplierRepository.FindById, product => BuildProduct(product, sizes, colors));
+                SaveAndAudit(orders, request);
+                transaction.Commit();
+
+                return new CreatePurchaseOrdersFromProposalsByWarehouseResponse { CreatedOrders = orders.Select(purchaseOrderMapper.Map).ToArray() };
+            }
+        }
+
         private void SaveAndAudit(PurchaseOrder[] orders, AbstractMessage request)
         {
             orders.Each(purchaseOrder =>
@@ -70,7 +90,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
         }
         private static PurchaseOrder CreateOrder(IEnumerable<OrderLineProposalDTO> itemGroup, DateTime date, Supplier supplier, Domain.Warehouse.Warehouse warehouse, Func<PurchasedProductDTO, PurchasedProduct> BuildProduct)
         {
-            string serialNumber = warehouse.PurchaseOrderSerie.GenerateSerialNumber();
+            var serialNumber = warehouse.PurchaseOrderSerie.GenerateSerialNumber();
             var details = supplier.ToSupplierDetails();
             
             var order = new PurchaseOrder(serialNumber, date.Date, details, warehouse, string.Empty) {Supplier =details, Warehouse = warehouse};

@@ -1,5 +1,7 @@
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Domain.Repositories;
@@ -33,6 +35,19 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             this.contactPersonMapper = contactPersonMapper;
             this.supplierRepository = supplierRepository;
             this.warehouseRepository = warehouseRepository;
+        }
+
+        protected override AbstractMessage Process(GetPurchaseOrderAsPdfRequest request)
+        {
+            var order = request.PurchaseOrder;
+            var supplier = supplierRepository.FindById(order.Supplier.Id);
+            var contact = supplier.GetContactPersonBy(order.Warehouse.Id).Convert(x => contactPersonMapper.Map(x)).GetValueOr(new ContactPersonDTO());
+            // The warehouse's note for this supplier, or its general note when it has none for it.
+            var notes = warehouseRepository.FindById(order.Warehouse.Id).GetNotes(supplier.ToSupplierDetails());
+            return new GetPurchaseOrderAsPdfResponse
+            {
+                Pdf = new WarehouseDocumentReportBuilder(localizer.Localize).ExportTo(ReportFileType.PDF, WarehouseDocumentReport.FromPurchaseOrder(order, contact, notes, request.HidePrices))
+            };
         }
     }
 }

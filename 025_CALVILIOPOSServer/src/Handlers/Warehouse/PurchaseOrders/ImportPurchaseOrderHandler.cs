@@ -38,6 +38,16 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
             this.colorMapper = colorMapper;
         }
 
+        protected override AbstractMessage Process(ImportPurchaseOrderRequest request)
+        {
+            var fileLines = parser.ParsePurchase(request.Format, request.FileContent);
+            return new ImportPurchaseOrderResponse
+            {
+                Lines = GetLines(fileLines, productRepository.FindByBarcodeOrId, unitMapper.Map, sizeMapper.Map, colorMapper.Map,
+                    product => regularSupplierRepository.FindBy(product.Id, request.SupplierId)?.GetReference(product.PurchaseUnit.Id)?.Reference ?? string.Empty)
+            };
+        }
+
         /// <summary>
         /// Static with every lookup and mapping passed in as a delegate, so it can be called
         /// without a handler instance.
@@ -50,7 +60,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
                 var product = findProductByBarcodeOrId(fileLine.Barcode, fileLine.ProductId);
                 // File lines are dropped silently when no product is found, the product is a menu,
                 // or its origin is not Own; the result can be shorter than the input, or empty.
-                if(product != null && !product.IsMenu && product.Origin == ProductOrigin.Own)
+                if(product != null && !product.IsMenu && product.Origin == ProductOrigin.Purchase)
                 { 
                     // Products not sold by size and colour keep the null size and colour.
                     var size = Size.Null;

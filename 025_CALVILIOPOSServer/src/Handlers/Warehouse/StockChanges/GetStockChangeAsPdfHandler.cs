@@ -1,4 +1,7 @@
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Reporting.DTOs;
+using CALVILIO.POS.Common.Security;
+using CALVILIO.POS.Reports;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
@@ -21,5 +24,14 @@ public class GetStockChangeAsPdfHandler : AutoCommitMessageHandler<GetStockChang
     {
         this.localizer = localizer;
         this.userRepository = userRepository;
+    }
+
+    protected override AbstractMessage Process(GetStockChangeAsPdfRequest request)
+    {
+        var showCostPrices = userRepository.FindById(request.Sender.UserId!.Value).Profile.GetPermissions().Contains(Permission.StockChange_ShowCostPrices);
+        return new GetStockChangeAsPdfResponse
+        {
+            Pdf = new StockChangeDocumentReportBuilder(localizer.Localize, showCostPrices).ExportTo(ReportFileType.PDF, StockChangeDocumentReport.Create(request.StockChange))
+        };
     }
 }

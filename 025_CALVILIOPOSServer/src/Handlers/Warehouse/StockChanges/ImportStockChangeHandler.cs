@@ -44,6 +44,15 @@ public class ImportStockChangeHandler : AutoCommitMessageHandler<ImportStockChan
         this.colorMapper = colorMapper;
     }
 
+    protected override AbstractMessage Process(ImportStockChangeRequest request)
+    {
+        var fileLines = parser.ParseStockChange(request.Format, request.FileContent);
+        return new ImportStockChangeResponse
+        {
+            Lines = GetLines(request.WarehouseId, fileLines, productRepository.FindByBarcodeOrId, unitMapper.Map, sizeMapper.Map, colorMapper.Map, lotRepository.GetOrCreate)
+        };
+    }
+
     /// <summary>
     /// Static so it can be called with plain delegates instead of the injected repositories and
     /// mappers.
@@ -60,7 +69,7 @@ public class ImportStockChangeHandler : AutoCommitMessageHandler<ImportStockChan
             // Lines whose product is missing, is a menu, or whose stock is not manually or
             // restaurant controlled are skipped silently, so the output can be shorter than the
             // input.
-            if (product is null || product.IsMenu || product.Origin == ProductOrigin.MENU ||
+            if (product is null || product.IsMenu || product.Origin == ProductOrigin.RecipeAuto ||
                 product.StockControlMode != StockControlMode.Yes)
             {
                 continue;
