@@ -13,6 +13,8 @@ namespace CALVILIO.POS.Common{
             this.builder = builder;
             initialized = false;
         }
+        public bool IsValueCreated => initialized;
+
         public T Value
         {
             get

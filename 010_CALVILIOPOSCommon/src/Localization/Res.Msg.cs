@@ -929,6 +929,8 @@ public static partial class Res
         public static readonly LocalizableString MSG_ERROR_WHILE_IMPORTING_SIZE = L(nameof(MSG_ERROR_WHILE_IMPORTING_SIZE), "Error al importar la talla {0} ({1})");
         public static readonly LocalizableString MSG_ERROR_WHILE_IMPORTING_SPECIAL_PRICE_LIST = L(nameof(MSG_ERROR_WHILE_IMPORTING_SPECIAL_PRICE_LIST), "Error al importar la tarifa especial {0} ({1})");
         public static readonly LocalizableString MSG_ERROR_WHILE_IMPORTING_SUPPLIER = L(nameof(MSG_ERROR_WHILE_IMPORTING_SUPPLIER), "Error al importar el proveedor {0} ({1})");
+        public static readonly LocalizableString MSG_ERROR_WHILE_IMPORTING_USER = L(nameof(MSG_ERROR_WHILE_IMPORTING_USER), "Error al importar el usuario {0} ({1})");
+        public static readonly LocalizableString MSG_ERROR_WHILE_IMPORTING_VAT = L(nameof(MSG_ERROR_WHILE_IMPORTING_VAT), "Error al importar el impuesto {0} ({1})");
         public static readonly LocalizableString MSG_ERROR_WHILE_PARSING_ITEMS = L(nameof(MSG_ERROR_WHILE_PARSING_ITEMS), "Error al leer los elementos de {0}");
         public static readonly LocalizableString MSG_ESTABLISHED_SCHEDULES = L(nameof(MSG_ESTABLISHED_SCHEDULES), "Horarios establecidos");
         public static readonly LocalizableString MSG_ESTABLISHING_SKIN = L(nameof(MSG_ESTABLISHING_SKIN), "Aplicando el aspecto gráfico");
@@ -1917,6 +1919,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_PURCHASE_ORDER_DELETED = L(nameof(MSG_PURCHASE_ORDER_DELETED), "Pedido de compra eliminado");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_DELETE_ATTACHED_DOCUMENT = L(nameof(MSG_PURCHASE_ORDER_DELETE_ATTACHED_DOCUMENT), "Eliminar documento adjunto del pedido de compra");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_DISCARD_PENDING_QUANTITIES = L(nameof(MSG_PURCHASE_ORDER_DISCARD_PENDING_QUANTITIES), "Descartar cantidades pendientes del pedido de compra");
+        public static readonly LocalizableString MSG_PURCHASE_ORDER_EMAIL = L(nameof(MSG_PURCHASE_ORDER_EMAIL), "Pedido de compra {0}");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_LINE_WITH_INVALID_COLOR = L(nameof(MSG_PURCHASE_ORDER_LINE_WITH_INVALID_COLOR), "La línea {0} del pedido de compra {1} tiene un color no válido");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_LINE_WITH_INVALID_SIZE = L(nameof(MSG_PURCHASE_ORDER_LINE_WITH_INVALID_SIZE), "La línea {0} del pedido de compra {1} tiene una talla no válida");
         public static readonly LocalizableString MSG_PURCHASE_ORDER_LINE_WITH_INVALID_SIZE_AND_COLOR = L(nameof(MSG_PURCHASE_ORDER_LINE_WITH_INVALID_SIZE_AND_COLOR), "La línea {0} del pedido de compra {1} tiene una talla y un color no válidos");

@@ -144,7 +144,7 @@ namespace CALVILIO.POS.Domain.Catalogue {
     }
     
     /// <summary> Indica si este elemento es válido para el posgrupo indicado </summary>
-    public static bool IsValidForPosGroup(bool validForAll, IEnumerable<int> validPosGroups, int posGroupId) {
+    public static bool IsValidForPosGroup(this bool validForAll, IEnumerable<int> validPosGroups, int posGroupId) {
       return validForAll || validPosGroups.Contains(posGroupId);
     }
 
@@ -154,7 +154,7 @@ namespace CALVILIO.POS.Domain.Catalogue {
 		}
 
 		/// <summary> Indica si los posgrupos del elemento de origen son un subconjunto de los grupos del de destino </summary>
-		public static bool IsPosGroupSubset(bool leftValidForAll, IEnumerable<int> leftPosGroups, bool rightValidForAll, IEnumerable<int> rightPosGroups) {
+		public static bool IsPosGroupSubset(this bool leftValidForAll, IEnumerable<int> leftPosGroups, bool rightValidForAll, IEnumerable<int> rightPosGroups) {
 			// Valid-for-all on the left is only a subset when the right is also valid for all.
 			if (leftValidForAll && rightValidForAll) {
 				return true;

@@ -20,7 +20,7 @@ namespace CALVILIO.POS.Domain.Catalogue
     /// <summary>
     /// Clase abstracta base de la que heredan los productos y los menús
     /// </summary>
-    public abstract class ProductBase : LogicalDeletionEntity<ProductBase>, IDigitalMenuItem, IWithCostPrices
+    public abstract class ProductBase : LogicalDeletionEntity<ProductBase>, IDigitalMenuItem, IWithCostPrices, CALVILIO.Common.IWithIdentity
     {
         private Family family;
         private string name;

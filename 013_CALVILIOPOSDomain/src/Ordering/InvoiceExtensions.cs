@@ -18,7 +18,7 @@ namespace CALVILIO.POS.Domain.Ordering
         /// Conversion is refused as soon as any refund of the invoice exists. The message is empty
         /// on success.
         /// </summary>
-        public static (bool,string) CanConvertToStandard(this Invoice invoice, IInvoiceRepository invoiceRepository) {
+        public static (bool canConvert, string reason) CanConvertToStandard(this Invoice invoice, IInvoiceRepository invoiceRepository) {
             var refunds = invoiceRepository.FindRefundsOf(invoice.Id);
             if (refunds.Any())
                 return (false, Localize.Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_INVOICE_HAS_BEEN_REFUNDED_OR_EMITED));

@@ -13,8 +13,8 @@ namespace CALVILIO.POS.Domain.Repositories
         /// <summary>
         /// The requesting POS, if given, marks which terminal edits the ticket.
         /// </summary>
-        Ticket GetForModification(Int32 id, Int32? requesterPosId);
-        Ticket GetForModification(Guid globalId, Int32? requesterPosId);
+        Ticket GetForModification(Int32 id, Int32? requesterPosId = null);
+        Ticket GetForModification(Guid globalId, Int32? requesterPosId = null);
         Ticket GetForReadOnly(int id);
         Ticket GetForReadOnly(Guid globalId);
         void Save(Ticket entity);

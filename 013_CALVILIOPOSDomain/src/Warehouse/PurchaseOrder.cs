@@ -296,6 +296,18 @@ namespace CALVILIO.POS.Domain.Warehouse
             DomainEvents.Raise(new PurchaseOrderUpdatedEvent(this));            
         }
 
+        /// <summary>
+        /// Computed from the ordered quantities, as an incoming delivery note's amount is from its lines.
+        /// </summary>
+        public AbstractAmount Amount => new DynamicAmount(() =>
+        {
+            var taxTable = new CALVILIO.POS.Common.Accounting.TaxTable(false, ApplySurcharge);
+            foreach (var line in Lines)
+                taxTable.Accumulate(line.Product.VatId, line.Product.VatRate, line.Product.SurchargeRate, line.PricePerPurchaseUnit, line.OrderedQuantityInPurchaseUnit, line.DiscountRate, line.CashDiscountRate);
+            taxTable.ApplyDiscounts(DiscountRate, taxTable.GetCashDiscountRateIfWereApplied(DiscountRate, CashDiscount));
+            return taxTable;
+        });
+
         public override string ToString()
         {
             return String.Format("Pedido a Proveedor/{0}: {1}", Id, SupplierDocumentNumber);

@@ -4,6 +4,14 @@ namespace CALVILIO.POS.Server.Extensions
 {
     public static class XOptionalExtensions
     {
+        /// <summary>
+        /// Null when the field is absent or empty.
+        /// </summary>
+        public static T? AsNullable<T>(this XOptionalNullable<T> value) where T : struct
+        {
+            return value.IsPresent && value.HasValue ? value.Value : (T?)null;
+        }
+
         public static XOptional<T> AsFound<T>(this T value, string nodeOrAttribute)
         {
             return XOptionalNullable<T>.Found(nodeOrAttribute, value);

@@ -8,5 +8,7 @@ namespace CALVILIO.POS.Bus.Common.DTOs
         POS,
         Server,
         Unknown,
+        // The web administration, which the server tells apart from the terminals.
+        WebAdmin,
     }
 }

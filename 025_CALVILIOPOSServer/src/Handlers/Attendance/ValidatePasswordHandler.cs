@@ -3,6 +3,7 @@ using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Bus.Attendance.Messages;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Attendance
 {
@@ -18,7 +19,7 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
         protected override AbstractMessage Process(ValidatePasswordRequest request)
         {
             var user = this.userRepository.FindById(request.UserId);
-            var passwordOfMachineType = user?.GetPasswordFor(request.Sender.MachineType);
+            var passwordOfMachineType = user?.GetPasswordFor(request.Sender.MachineType.ToCommon());
 
             var response = new ValidatePasswordResponse
             {

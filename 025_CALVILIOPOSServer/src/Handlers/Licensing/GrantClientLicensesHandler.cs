@@ -14,6 +14,7 @@ using CALVILIO.POS.Licensing;
 using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.POS.Server.Handlers.Common;
 using SenderDTO = CALVILIO.POS.Bus.Common.DTOs.SenderDTO;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Licensing
 {
@@ -49,7 +50,7 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
         protected override AbstractMessage Process(GrantClientLicensesRequest request)
         {
             // Rejects a machine type the enum does not define before any license is consumed.
-            CALVILIO.Common.DBC.Check.Require(Enum.IsDefined(typeof(MachineType), request.Sender.MachineType), "MachineType desconocido. Revisa si alguna aplicación web lo están enviando mal");
+            CALVILIO.Common.DBC.Check.Require(Enum.IsDefined(typeof(MachineType), request.Sender.MachineType.ToCommon()), "MachineType desconocido. Revisa si alguna aplicación web lo están enviando mal");
             var settings = settingsStore.Load();
             
             CheckHubMode(request, settings);
@@ -79,25 +80,25 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             var licenses = new List<GrantedLicenseDTO>();
 
             // Consume licencias regulares POS y KDS
-            licenses.AddRange(RequestRegularLicense(sender.MachineType, machineId));
+            licenses.AddRange(RequestRegularLicense(sender.MachineType.ToCommon(), machineId));
 
             // Licencia de control de efectivo
-            licenses.AddRange(RequestCashControlLicense(sender.MachineType, pos, machineId));
+            licenses.AddRange(RequestCashControlLicense(sender.MachineType.ToCommon(), pos, machineId));
 
             // Licencia de fidelización
-            licenses.AddRange(RequestLoyaltyLicense(sender.MachineType, settings));
+            licenses.AddRange(RequestLoyaltyLicense(sender.MachineType.ToCommon(), settings));
 
             // Licencia de plataforma de reparto
-            licenses.AddRange(RequestDeliveryPlatformLicense(sender.MachineType, settings));
+            licenses.AddRange(RequestDeliveryPlatformLicense(sender.MachineType.ToCommon(), settings));
 
             //cover
-            licenses.AddRange(RequestCoverManagerLicense(sender.MachineType, settings));
+            licenses.AddRange(RequestCoverManagerLicense(sender.MachineType.ToCommon(), settings));
 
             //eveve
-            licenses.AddRange(RequestEveveLicense(sender.MachineType, settings));
+            licenses.AddRange(RequestEveveLicense(sender.MachineType.ToCommon(), settings));
 
             // Licencia TPV virtual
-            licenses.AddRange(RequestCardProcessorLicense(pos, sender.MachineType, settings));
+            licenses.AddRange(RequestCardProcessorLicense(pos, sender.MachineType.ToCommon(), settings));
 
             return licenses.ToArray();
         }
@@ -144,6 +145,15 @@ namespace CALVILIO.POS.Server.Handlers.Licensing
             {
                 yield return RequestLicense("CardProcessor", generatedMachineId);
             }
+        }
+
+        /// <summary>
+        /// A hub client cannot work with a lite licence, so no licence is granted to its terminals.
+        /// </summary>
+        private void CheckHubMode(GrantClientLicensesRequest request, ServerSettings settings)
+        {
+            if (settings.InstallationType == InstallationType.HubClient && manager.IsLite)
+                throw new CALVILIO.POS.Common.Exceptions.DomainException(CALVILIO.POS.Common.Localization.Localize.Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CANNOT_COMMUNICATE_HUB_CLIENT_IN_LITE));
         }
 
         private IEnumerable<GrantedLicenseDTO> RequestRegularLicense(MachineType machineType, string machineId)

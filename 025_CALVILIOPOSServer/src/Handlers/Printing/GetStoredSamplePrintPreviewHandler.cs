@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // server settings.
             var datas = printDataFactory.CreateFor(
                 SampleDocuments.CreateInvoice(serverSettings.EnableTicketBAIModule),
-                template);
+                template, false, true);
 
             // Single() requires the factory to yield exactly one print data item for the sample.
             // Zero or several items throw. Empty name and one copy are passed as they stand.

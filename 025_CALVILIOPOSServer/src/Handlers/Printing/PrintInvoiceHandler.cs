@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing {
             var pos = posRepository.FindById(request.Sender.PosId!.Value);
             var invoice = this.invoiceRepository.FindById(request.InvoiceId);
 
-            this.batchFactory.Create(pos, invoice).Print();
+            this.batchFactory.Create(pos, invoice, false).Print();
             // Marking comes after a successful print and before the branch, so a PrintCount above
             // 1 means this was a reprint.
             invoice.Printed();

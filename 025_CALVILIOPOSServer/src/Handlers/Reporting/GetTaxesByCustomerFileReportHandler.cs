@@ -5,6 +5,7 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace CALVILIO.POS.Server.Handlers.Reporting
 {
@@ -38,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         /// </summary>
         private TaxesByCustomerReportDTO ApplyFiltersToReport(TaxesByCustomerReportDTO report, GetTaxesByCustomerReportRequest request)
         {
-            var taxesFiltered = report.Taxes;
+            IEnumerable<TaxByCustomerDTO> taxesFiltered = report.Taxes;
 
             // CustomerFilterText must not be null, because Trim throws on null. Whitespace-only
             // text trims to empty and applies no filter.

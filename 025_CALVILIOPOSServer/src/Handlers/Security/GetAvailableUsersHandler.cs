@@ -12,6 +12,7 @@ using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Common;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Security
 {
@@ -46,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Security
 
                 var response = new GetAvailableUsersResponse
                 {
-                    Users = users.Select(x => userMapper.Map(x, message.Sender.MachineType)).ToArray()
+                    Users = users.Select(x => userMapper.Map(x, message.Sender.MachineType.ToCommon())).ToArray()
                 };
 
                 trans.Commit();

@@ -3,6 +3,7 @@ using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Security
 {
@@ -21,7 +22,7 @@ namespace CALVILIO.POS.Server.Handlers.Security
             var user = userRepository.FindByCardNumber(request.CardNumber);
             return new GetUserByCardNumberResponse
             {
-                User = mapper.Map(user ?? new Domain.Restaurant.User(), request.Sender.MachineType)
+                User = mapper.Map(user ?? new Domain.Restaurant.User(), request.Sender.MachineType.ToCommon())
             };
         }
     }

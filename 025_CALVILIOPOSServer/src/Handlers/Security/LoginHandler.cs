@@ -3,6 +3,7 @@ using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Security
 {
@@ -37,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Security
                     return null;
                 }
 
-                var storedPassword = user.GetPasswordFor(request.Sender.MachineType);
+                var storedPassword = user.GetPasswordFor(request.Sender.MachineType.ToCommon());
                 if (request.UserPassword != storedPassword)
                 {
                     return null;

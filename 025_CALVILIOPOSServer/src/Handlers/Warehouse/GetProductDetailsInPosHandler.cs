@@ -9,6 +9,10 @@ using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Mappers;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
+using CALVILIO.POS.Common;
+using CALVILIO.POS.Common.Exceptions;
+using CALVILIO.POS.Common.Localization;
 
 namespace CALVILIO.POS.Server.Handlers.Warehouse
 {
@@ -77,102 +81,31 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
 
         protected override AbstractMessage Process(GetProductDetailsInPosRequest request)
         {
-            string stockCurrentWarehouseName;
-            decimal stockCurrentCountQuantity;
-            bool stockCurrentCountQuantityOnlyUnknown;
-            decimal stockCurrentQuantity;
+            // With licences present but none of them valid any more, the details are refused.
+            if (licenseContainer.GetAllLicenses().Any() && !licenseContainer.GetValidLicenses().Any())
+                throw new DomainException(Localize.Text(Res.Msg.MSG_EXPIRED_LICENSES));
 
-            // The license is refreshed before any data is read. Not_Updated still answers normally
-            // with only IsLicenseExpired set; Expired and any other result fail the request.
-            var resultLicenseUpdate = licenseContainer.Update();
-            switch (resultLicenseUpdate)
-            {
-                case UpdateLicenseResult.Ok:
-                    break;
-                case UpdateLicenseResult.Not_Updated:
-                    return new GetProductDetailsInPosResponse()
-                    {
-                        IsLicenseExpired = true
-                    };
-                case UpdateLicenseResult.Expired:
-                    throw new UnexpectedException(UnexpectedErrorCode.ExpiredLicense);
-                default:
-                    throw new UnexpectedException(UnexpectedErrorCode.RequireLicense);
-            }
+            var saleFormat = saleFormatRepository.FindById(request.SaleFormatId);
+            var product = saleFormat.Product;
+            var warehouseId = saleCenterRepository.FindById(request.SaleCenterId).Warehouse.Id;
 
-            var product = posRepository.FindProductById(request.ProductId);
+            // Stock is read only for products under stock control; the sale centre's warehouse is
+            // told apart from the others.
+            var stock = product.StockControlMode == CALVILIO.POS.Common.Restaurant.StockControlMode.No
+                ? new CurrentStockDTO[0]
+                : stockProvider.GetStock(product.Id, Maybe<int>.Empty).ToArray();
 
-            // Only catalogue Products carry stock control; for any other kind, stock fields stay
-            // at null or zero and UnknownStock stays false.
-            if (product is Domain.Catalogue.Product productInStock)
-            {
-                stockCurrentWarehouseName = productInStock.StockControl.WarehouseName;
-                
-                // Stock actual (cantidad que se informa en el ultimo recuento, o desconocida si no fue contabilizado y todavia no llego a la primer revision
+            var result = new GetProductDetailsInPosResponse();
+            result.Details.ProductId = product.Id;
+            result.Details.ProductName = product.Name;
+            result.Details.StockControlMode = product.StockControlMode;
+            result.Details.DataSheet = productDataSheetProvider.GetDataSheet(product.Id) ?? new ProductDataSheetDTO();
+            result.Details.CurrentStock = stock.Where(x => x.WarehouseId == warehouseId).ToArray();
+            result.Details.StockInOtherWarehouses = stock.Where(x => x.WarehouseId != warehouseId).ToArray();
+            result.Details.Prices = GetPrices(saleFormat);
+            result.Details.Tags = product.Tags.Select(x => tagMapper.Map(x)).ToArray();
+            result.Details.Allergens = product.Allergens.Select(x => allergenMapper.Map(x)).ToArray();
 
-                var currentCounting = stockProvider.GetCurrentCountStock(request.ProductId);
-                
-                // Quantity from the last count; UnknownStock tells the client the product has not
-                // been counted yet, so Quantity alone is not the real stock.
-                stockCurrentCountQuantity = currentCounting.Quantity;
-                stockCurrentCountQuantityOnlyUnknown = currentCounting.UnknownStock;
-
-                // Stock diferencial (incremento o decremento por documentos de almacena que se registraron despues
-
-                var quantities = stockProvider.GetCurrentDifference(request.WarehouseId, request.ProductId);
-                stockCurrentQuantity = quantities.CurrentQuantity;
-            }
-            else
-            {
-                stockCurrentWarehouseName = null;
-                stockCurrentCountQuantity = 0;
-                stockCurrentCountQuantityOnlyUnknown = false;
-                stockCurrentQuantity = 0;
-            }
-            
-            // Barcodes and data sheet are read for every product kind, not only stock products.
-            var barcodes = posRepository.FindProductBarcodes(request.ProductId);
-            var dataSheet = productDataSheetProvider.GetByProduct(request.ProductId);
-
-            // Without a data sheet both texts are empty strings, so the DTO is always present.
-            var dataSheetText = string.Empty;
-            var monographText = string.Empty;
-
-            if (dataSheet != null)
-            {
-                dataSheetText = dataSheet.Text;
-                monographText = dataSheet.Monograph;
-            }
-            
-            // Product is used below without a null check, so an unknown ProductId fails here.
-            Domain.Catalogue.ProductTag[] tags = product.Tags;
-            Domain.Catalogue.Allergen[] allergens = product.Allergens;
-
-            var saleFormat = product.GetSaleFormat();
-
-            var result = new GetProductDetailsInPosResponse
-            {
-                Product = product.MapTo<ProductInPosDTO>(),
-                IsLicenseExpired = false,
-                UserQuantity = 0,
-                StockCurrentWarehouseName = stockCurrentWarehouseName,
-                StockCurrentCountQuantity = stockCurrentCountQuantity,
-                StockCurrentCountQuantityOnlyUnknown = stockCurrentCountQuantityOnlyUnknown,
-                StockCurrentQuantity = stockCurrentQuantity,
-                Barcodes = barcodes,
-                DataSheet = new ProductDataSheetDTO()
-                {
-                    Text = dataSheetText,
-                    Monograph = monographText
-                },
-                Tags = tags.Select(x => tagMapper.Map(x)).ToArray(),
-                Allergens = allergens.Select(x => allergenMapper.Map(x)).ToArray(),
-                SaleFormat = saleFormat.MapTo<SaleFormatDTO>()
-            };
-
-            // Prices are computed for the product's current sale format only.
-            result.SaleFormatPrice = GetPrices(saleFormat);
-            
             return result;
         }
     }

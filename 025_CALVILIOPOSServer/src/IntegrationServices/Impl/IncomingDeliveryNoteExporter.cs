@@ -11,14 +11,17 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     {
         private readonly IIncomingDeliveryNoteRepository repository;
         private readonly IPurchaseOrderRepository orderRepository;
+        private readonly ISupplierRepository supplierRepository;
 
         public IncomingDeliveryNoteExporter(IModelWriter<TDocument> writer,
                                             IIncomingDeliveryNoteRepository repository,
-                                            IPurchaseOrderRepository orderRepository)
+                                            IPurchaseOrderRepository orderRepository,
+                                            ISupplierRepository supplierRepository)
             : base(writer)
         {
             this.repository = repository;
             this.orderRepository = orderRepository;
+            this.supplierRepository = supplierRepository;
         }
 
         protected override string ElementName
@@ -32,12 +35,11 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         /// </summary>
         protected override IEnumerable<IncomingDeliveryNoteModel> GetItemsToExport(ExportDataParamsDTO @params)
         {
-            // The order repository is not used in this query.
             return repository.FindByDate(@params.BusinessDay, @params.WorkplaceIds, @params.IncludeProcessed)
                 .OrderBy(x => x.SerialNumber.SerieName)
                 .ThenBy(x => x.SerialNumber.Number)
                 .ThenBy(x => x.Id)
-                .Select(x => x.ToModel());
+                .Select(x => x.ToModel(supplierRepository.FindById, orderRepository.FindByLineId));
         }
     }
 } // namespace CALVILIO.POS.Server.IntegrationServices.Impl

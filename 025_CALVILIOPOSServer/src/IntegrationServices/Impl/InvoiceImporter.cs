@@ -26,6 +26,7 @@ using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.ApplicationCore.Services;
 using NHibernate.Criterion;
 using static CALVILIO.Stack.Persistence.UnitOfWork;
+using CALVILIO.POS.Common.Documents;
 
 namespace CALVILIO.POS.Server.IntegrationServices.Impl {
 	public class InvoiceImporter<TDocument>: DocumentImporter<TDocument, InvoiceModel> {

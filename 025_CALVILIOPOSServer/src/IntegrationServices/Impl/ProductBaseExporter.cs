@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         protected override IEnumerable<ProductModel> GetItemsToExport(ExportMasterDataParamsDTO @params)
         {
             // The discriminator "M" selects the Menu entity. Any other value queries Product.
-            var hql = F("select p.Id from {0} p", ProductTypeDiscriminator == "M" ? "Menu" : "Product");
+            var hql = string.Format("select p.Id from {0} p", ProductTypeDiscriminator == "M" ? "Menu" : "Product");
 
             // Por algún motivo, esta consulta sólo devuelve una instancia por cada SaleFormat base. Los 
             // formatos adicionales no lo devuelve. Es un bug de EF seguramente. Para poder obtener acceso 

@@ -233,8 +233,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 // add-in price.
                 var avgDirectSalePrice = priceList.HasPrice(baseFormat.Id, SaleFormatRole.Main) ? priceList.GetPrice(baseFormat.Id, SaleFormatRole.Main) : 0m;
 
-                var prices = new Prices(x.MainPrice,
-                    !model.IsMenu ? x.AddinPrice : null, x.MenuItemPrice.IsPresent ? x.MenuItemPrice : avgDirectSalePrice);
+                var prices = new Prices(x.MainPrice.AsNullable(),
+                    !model.IsMenu ? x.AddinPrice.AsNullable() : null, x.MenuItemPrice.IsPresent ? x.MenuItemPrice.AsNullable() : avgDirectSalePrice);
 
                 // The VAT id is read back from the price list, so importing a price never changes
                 // its VAT.
@@ -446,8 +446,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                             throw new ArgumentException(Localize.Text(Res.Msg.MSG_INVALID_SALE_CENTER_OR_SPECIAL_PRICELIST_ID, formatModel.Name, priceModel.PriceListId));
                         }
                         var avgDirectSalePrice = priceList.HasPrice(formatModel.Id, SaleFormatRole.Main) ? priceList.GetPrice(formatModel.Id, SaleFormatRole.Main) : 0m;
-                        var prices = new Prices(priceModel.MainPrice, priceModel.AddinPrice,
-                            priceModel.MenuItemPrice.IsPresent ? priceModel.MenuItemPrice : avgDirectSalePrice);
+                        var prices = new Prices(priceModel.MainPrice.AsNullable(), priceModel.AddinPrice.AsNullable(),
+                            priceModel.MenuItemPrice.IsPresent ? priceModel.MenuItemPrice.AsNullable() : avgDirectSalePrice);
 
                         priceList.SetPrice(format.Id,
                                             format.AvgCostPrice,

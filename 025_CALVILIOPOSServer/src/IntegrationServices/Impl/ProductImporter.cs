@@ -298,15 +298,18 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
     {
         private readonly CALVILIO.POS.Domain.Repositories.IPurchaseInvoiceRepository repository;
         private readonly CALVILIO.POS.Domain.Repositories.IPurchaseOrderRepository orderRepository;
+        private readonly CALVILIO.POS.Domain.Repositories.ISupplierRepository supplierRepository;
 
         public PurchaseInvoiceExporter(
             IModelWriter<TDocument> writer,
             CALVILIO.POS.Domain.Repositories.IPurchaseInvoiceRepository repository,
-            CALVILIO.POS.Domain.Repositories.IPurchaseOrderRepository orderRepository)
+            CALVILIO.POS.Domain.Repositories.IPurchaseOrderRepository orderRepository,
+            CALVILIO.POS.Domain.Repositories.ISupplierRepository supplierRepository)
             : base(writer)
         {
             this.repository = repository;
             this.orderRepository = orderRepository;
+            this.supplierRepository = supplierRepository;
         }
 
         protected override string ElementName => "PurchaseInvoices";
@@ -320,7 +323,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 .OrderBy(x => x.SerialNumber.SerieName)
                 .ThenBy(x => x.SerialNumber.Number)
                 .ThenBy(x => x.Id)
-                .Select(x => ToModel(x, supplierId => Repository.Standard.Supplier.FindById(supplierId), purchaseOrderLineId => orderRepository.FindByLineId(purchaseOrderLineId)));
+                .Select(x => ToModel(x, supplierId => supplierRepository.FindById(supplierId), purchaseOrderLineId => orderRepository.FindByLineId(purchaseOrderLineId)));
         }
 
         /// <summary>

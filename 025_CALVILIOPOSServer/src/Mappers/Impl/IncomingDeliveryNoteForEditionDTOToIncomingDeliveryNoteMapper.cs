@@ -72,7 +72,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 Size size = sizes.SingleOrDefault(s => s.Id == x.Product.Size.Id) ?? Size.Null;
                 // The unit is resolved through its measurement system so the line keeps a unit
                 // from that system.
-                ISystemOfMeasurement som = somRepository.GetSystemByUnit(x.Product.Unit.Id);
+                var som = somRepository.GetSystemByUnit(x.Product.Unit.Id);
 
                 incomingDeliveryNote.AddLine(new PurchasedProduct(x.Product.Id, x.Product.Name, x.Product.VatId, 
                         x.Product.VatRate, x.Product.SurchargeRate, som.GetUnit(x.Product.Unit.Id),

@@ -49,9 +49,9 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                 return null;
 
             // SingleOrDefault throws if two VATs share the same id.
-            return vats.SingleOrDefault(x => x.Id == price.Convert(p => p.SpecificVatId))
+            return vats.SingleOrDefault(x => x.Id == price.Value.SpecificVatId)
                                 .ToMaybe()
-                                .Convert(vatMapper.Map)
+                                .Convert(x => vatMapper.Map(x))
                                 .GetValueOr((VatDTO)null);
         }
 

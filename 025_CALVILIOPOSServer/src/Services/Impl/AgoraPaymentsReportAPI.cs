@@ -15,6 +15,7 @@ using CALVILIO.POS.Infrastructure.CardProcessor.Adyen;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Infrastructure.Http;
 using System.Net.Http;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Services.Impl;
 
@@ -118,7 +119,7 @@ public class AgoraPaymentsReportAPI(
         }
         catch (HttpRequestException ex)
         {
-            if (ex.StatusCode != HttpStatusCode.BadRequest || string.IsNullOrEmpty(responseBody))
+            if (ex.StatusCode() != HttpStatusCode.BadRequest || string.IsNullOrEmpty(responseBody))
             {
                 throw;
             }

@@ -17,6 +17,7 @@ using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Security.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common;
+using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {
@@ -80,6 +81,29 @@ namespace CALVILIO.POS.Server.Services.Impl
         }
 
         #region *** Fichar automático fuera de caja ***
+
+        /// <summary>
+        /// Runs on the timer: closes the opened periods that went past the workplace's or the
+        /// user's limit. A failure is logged and the next tick tries again.
+        /// </summary>
+        private void DoClockingOutIfNeeded()
+        {
+            try
+            {
+                using (UnitOfWork.Start())
+                using (var tx = UnitOfWork.Current.BeginTransaction())
+                {
+                    var openedPeriods = workingPeriodRepository.GetOpened(workplaceRepository.FindAll().ToArray());
+                    CloseOpenedPeriods(openedPeriods, closeOutRepository.GetLast(),
+                        (user, workplace, businessDay) => workingPeriodRepository.GetForUserByBusinessDay(user, workplace, businessDay).Where(x => x.Completed).ToArray());
+                    tx.Commit();
+                }
+            }
+            catch (Exception e)
+            {
+                log.Error("No se ha podido cerrar los fichajes abiertos", e);
+            }
+        }
 
         public void CloseOpenedPeriods(WorkingPeriod[] openedPeriods, SystemCloseOut lastCloseOut, Func<User, Workplace, DateTime, WorkingPeriod[]> getWorkingPeriods)
         {

@@ -128,13 +128,13 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 if (@params.ServeMode == InternalOrderServeMode.CreateNewOrder)
                 {
-                    audit.Register(Audit.Event(AuditEventType.SalesOrder_Cancel, sender, x.Cancelled.Ticket.GlobalId)
-                        .Text(Res.Msg.MSG_CANCEL_PENDING_SALES_ORDER, x.Cancelled.SerialNumber, Audit.String(x.Cancellation.SerialNumber)));
+                    audit.Register(Audit.Event(AuditEventType.SalesOrder_Cancel, sender, x.originOrder.Ticket.GlobalId)
+                        .Text(Res.Msg.MSG_CANCEL_PENDING_SALES_ORDER, x.originOrder.SerialNumber, Audit.String(x.pending.SerialNumber)));
                     return;
                 }
 
-                audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, x.Cancelled.Ticket.GlobalId)
-                    .Text(Res.Msg.MSG_CREATE_PENDING_SALES_ORDER, x.Cancelled.SerialNumber, Audit.String(x.Cancellation.SerialNumber)));
+                audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, x.originOrder.Ticket.GlobalId)
+                    .Text(Res.Msg.MSG_CREATE_PENDING_SALES_ORDER, x.originOrder.SerialNumber, Audit.String(x.pending.SerialNumber)));
             });
 
             // For example, orders "A-12", "A-13" and "A-14" give "A-12, A-13, A-14" (16

@@ -99,15 +99,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 		}
 
 		/// <summary>
-		/// The position index is ignored; only the DTO's own priority is stored, and a null
-		/// priority becomes 0.
+		/// Each DTO's position in the list is stored as its priority, under its type name.
 		/// </summary>
 		public virtual IList<DisplayOrderDTO> BuildIndexes<T>(IEnumerable<T> entities) where T : ISortableDTO =>
-			entities.Select((x, i) => new DisplayOrderDTO
-			{
-				EntityId = x.Id,
-				Priority = x.Priority.GetValueOrDefault(),
-			}).ToList();
+			entities.Select((x, i) => new DisplayOrderDTO(x.TypeName, x.Id, i)).ToList();
 
 		/// <summary>
 		/// Orders by stored priority, then id, then common type, so the result is deterministic

@@ -14,6 +14,7 @@ using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {
@@ -96,7 +97,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 				log.Warn("No se puede conectar con el sistema externo al crear documento", ex);
 				// Includes the HTTP status and the response body read before
 				// EnsureSuccessStatusCode, if any.
-				throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_CONNECT_TO_EXTERNA_DOCUMENT_INFO_SYSTEM, $"HTTP (${ex.StatusCode}). {ex.Message}.\r\n{response}"));
+				throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_CONNECT_TO_EXTERNA_DOCUMENT_INFO_SYSTEM, $"HTTP (${ex.StatusCode()}). {ex.Message}.\r\n{response}"));
 			}
 			catch (Exception ex)
 			{

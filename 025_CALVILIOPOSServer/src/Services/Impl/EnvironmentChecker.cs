@@ -125,8 +125,8 @@ namespace CALVILIO.POS.Server.Services.Impl
 			// empty.
 			string appName = assembly == null ? "" : assembly.GetName().Name;
             GetServerStateRequest getServerState = new GetServerStateRequest();
-			getServerState.Sender = new Bus.Common.DTOs.SenderDTO {
-				MachineType = MachineType.Server,
+			getServerState.Sender = new CALVILIO.POS.Bus.Common.DTOs.SenderDTO {
+				MachineType = CALVILIO.POS.Bus.Common.DTOs.MachineType.Server,
 				ApplicationName = appName,
 				ApplicationVersion = Application.ProductVersion
 			};

@@ -19,6 +19,7 @@ using CALVILIO.Stack.Persistence;
 using log4net;
 using System.Net.Http;
 using CALVILIO.POS.Common.Localization;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Services.Impl
 {
@@ -310,7 +311,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
             catch (HttpRequestException ex)
             {
-                this.log.Warn($"No ha sido posible actualizar la aplicación. Http ({ex.StatusCode}). {ex.Message}", ex);
+                this.log.Warn($"No ha sido posible actualizar la aplicación. Http ({ex.StatusCode()}). {ex.Message}", ex);
                 return false;
             }
             catch (Exception ex)

@@ -146,6 +146,24 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
         }
 
+        private void RegisterStats()
+        {
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                try
+                {
+                    this.registry.RegisterOccupancyStats();
+                    tx.Commit();
+                }
+                catch (Exception exception)
+                {
+                    this.log.ErrorFormat("No ha sido posible registrar las estadísticas de ocupación: {0}", exception.Message);
+                    tx.Rollback();
+                }
+            }
+        }
+
         private void RegisterPreparationCompleted()
         {
             using (UnitOfWork.Start())

@@ -98,7 +98,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             @params.Sender.UserName = user.Name;
 			
             // Every machine type except WebAdmin takes the terminal path.
-            if(@params.Sender.MachineType != MachineType.WebAdmin)
+            if(@params.Sender.MachineType != CALVILIO.POS.Bus.Common.DTOs.MachineType.WebAdmin)
             {
                 return CreateForPos(@params.Sender, user, pos, @params.Sender.LanguageCode, @params.RestorePreviousSession, @params.NotificationToken, out errorMessage);
             }

@@ -17,6 +17,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.IntegrationServices.Impl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using CALVILIO.POS.Server.Extensions;
 
 /// <summary>
 /// Client for the external loyalty service: looks up members with their rewards and posts invoices.
@@ -95,7 +96,7 @@ public class LoyaltyAPI : ILoyaltyAPI
         {
             // The not-found exception is thrown without the inner exception; only the connection
             // message carries the cause.
-            if (e is HttpRequestException httpEx && httpEx.StatusCode == System.Net.HttpStatusCode.NotFound)
+            if (e is HttpRequestException httpEx && httpEx.StatusCode() == System.Net.HttpStatusCode.NotFound)
             {
                 throw new DomainException(Localize.Text(Msg.MSG_CANNOT_FIND_LOYALTY_PROGRAM_MEMBER));
             }
@@ -164,7 +165,7 @@ public class LoyaltyAPI : ILoyaltyAPI
         {
             // HTTP errors include the status code in the message, for example "Http
             // (InternalServerError). ...".
-            throw new DomainException(Localize.Text(Msg.MSG_CANNOT_CONNECT_TO_LOYALTY_PROGRAM_SYSTEM, $"Http ({httpEx.StatusCode}). {httpEx.Message}"), httpEx);
+            throw new DomainException(Localize.Text(Msg.MSG_CANNOT_CONNECT_TO_LOYALTY_PROGRAM_SYSTEM, $"Http ({httpEx.StatusCode()}). {httpEx.Message}"), httpEx);
         }
         catch (Exception e)
         {

@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 DateTime date = request.Date ?? SystemTime.NowTruncToSeconds();
                 // Only invoices are looked up here; a series and number that is not an invoice is
                 // reported as not found.
-                request.Documents.Each(doc => Process(doc, invoiceRepository.FindBySerieAndNumber, date));
+                request.Documents.Each(doc => Process(doc, invoiceRepository.FindBySerialNumber, date));
                 return new ProcessDocumentsResponse { Success = true };
             }
             catch (Exception ex)

@@ -677,7 +677,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     // Only an exact empty string is replaced with the localized "unassigned"
                     // caption; a null Reason is left as is. The by-product report below uses the
                     // same query without this relabelling.
-                    x.Reason = x.Reason == "" ? CALVILIO.POS.Common.Localization.Res.WA.WA_CANCELLATIONS_BY_USER_AND_TYPE_REPORT_UNASSIGNED.Value : x.Reason;
+                    x.Reason = x.Reason == "" ? CALVILIO.POS.Common.Localization.Localize.Text(CALVILIO.POS.Common.Localization.Res.WA.WA_CANCELLATIONS_BY_USER_AND_TYPE_REPORT_UNASSIGNED) : x.Reason;
                 });
 
             CompanyInfo companyInfo = this.GetCompanyInfo(posGroupsIds);
@@ -973,6 +973,14 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             // Uses Enumerable.All, which returns true for an empty workplace array.
             return selectedWorkplaces.All(w => IsCompleted(w, allPosGroups, selectedPosGroups));
+        }
+
+        /// <summary>
+        /// True when every group of the workplace is among the selected ones.
+        /// </summary>
+        private static bool IsCompleted(Workplace workplace, PosGroup[] allPosGroups, PosGroup[] selectedPosGroups)
+        {
+            return allPosGroups.Where(x => Equals(x.Workplace, workplace)).All(selectedPosGroups.Contains);
         }
 
         private static bool OnlyOneWorkplaceIsSelected(Workplace[] selectedWorkplaces)

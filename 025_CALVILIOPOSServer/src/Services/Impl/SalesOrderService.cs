@@ -212,7 +212,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
 
             var saleCenter = this.saleCenterRepository.FindById(reopenedTicket.Location.SaleCenterId);
-            var tableCompanions = Math.Max(originalTableCompanions.Value, order.TableCompanions.Value);
+            var tableCompanions = global::System.Math.Max(originalTableCompanions.Value, order.TableCompanions.Value);
 
             reopenedTicket.SetTableCompanions(
                 tableCompanions,
@@ -319,6 +319,18 @@ namespace CALVILIO.POS.Server.Services.Impl
                     order.SerialNumber,
                     order.DeliveryStatus.GetDescription()
                 ).Details(Audit.Details(order)));
+        }
+
+        /// <summary>
+        /// Saves the order's cancellation; without a business day or creation date it takes those a
+        /// cancellation from the origin POS would have.
+        /// </summary>
+        private void DoCancel(PosBase originPos, User user, SalesOrder order, DateTime? businessDay = null, DateTime? creationDate = null)
+        {
+            var fromPos = CancelSalesOrderParams.FromPos(originPos);
+            Cancellation.Create(new CreateCancellationParams(originPos, user, businessDay ?? fromPos.BusinessDay, creationDate ?? fromPos.CreationDate, CancellationType.UnPaid, string.Empty)
+                .SaveUsing(cancellationRepository.Add), order);
+            ApplyDeliverySettingsToCancelledOrder(order);
         }
 
         private void ApplyDeliverySettingsToCancelledOrder(SalesOrder order)

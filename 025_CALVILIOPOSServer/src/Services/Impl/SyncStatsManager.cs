@@ -105,6 +105,11 @@ namespace CALVILIO.POS.Server.Services.Impl
 			}
 		}
 
+		private void SendStatsToTelemetry()
+		{
+			WithSyncStats(telemetry.SystemStats);
+		}
+
 		private void SendAnalyticsToLicenseServer()
 		{
 			WithSyncStats(stats =>

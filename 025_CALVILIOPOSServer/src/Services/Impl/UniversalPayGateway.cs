@@ -107,7 +107,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         protected override CardTransactionType CardTransactionType
         {
-            get { return CardTransactionType.Virtual; }
+            get { return CardTransactionType.UniversalPay; }
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 };
 
                 // The refund operation id becomes the id of the new card transaction.
-                return new CardTransaction(resultData.PaymentOperation, resultData.ToXml(), CardTransactionType.Virtual);
+                return new CardTransaction(resultData.PaymentOperation, resultData.ToXml(), CardTransactionType.UniversalPay);
             }
             catch (Exception exception)
             {

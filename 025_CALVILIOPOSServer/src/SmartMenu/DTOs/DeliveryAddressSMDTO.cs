@@ -14,5 +14,7 @@ namespace CALVILIO.POS.Server.SmartMenu.DTOs
         public string ZipCode { get; set; }
 
         public GeolocationSMDTO Geolocation { get; set; }
+
+        public int? AreaId { get; set; }
     }
 }

@@ -379,16 +379,16 @@ public class SmartMenuService : ISmartMenuService
                                            , sender
                                            , productTags
                                            , allergens
-                                           , saleFormatRepository.FindForDigitalMenu(m)
+                                           , saleFormatRepository.FindByDigitalMenu(m).ToArray()
                                            , predefinedNotes
                                            , resources
-                                           , categoryId => categoryRepository.FindSubCategories(categoryId)
-                                           , (groupId, items) => displayService.Sort(groupId, items)
-                                           , dataSheetProvider.GetByProductIds
-                                           , textualInfoRepository.FindByCategories
-                                           , textualInfoRepository.FindByProducts
-                                           , textualInfoRepository.FindByMenus
-                                           , categoryDataSheetProvider.GetByIds))
+                                           , categoryId => categoryRepository.FindChildren(categoryId)
+                                           , (groupId, items) => displayService.SortCategoryProducts(groupId, items)
+                                           , dataSheetProvider.GetDataSheets
+                                           , ids => textualInfoRepository.FindAllBy<CALVILIO.POS.Domain.Catalogue.Category>(ids)
+                                           , ids => textualInfoRepository.FindAllBy<CALVILIO.POS.Domain.Catalogue.Product>(ids)
+                                           , ids => textualInfoRepository.FindAllBy<CALVILIO.POS.Domain.Catalogue.Menu>(ids)
+                                           , categoryDataSheetProvider.GetDataSheets))
               .ToArray();
     }
 
@@ -690,7 +690,7 @@ public class SmartMenuService : ISmartMenuService
 
     private static PredefinedNoteSMDTO[] CreateNotes(IEnumerable<ProductBaseSMDTO> allProducts, PredefinedNote[] predefinedNotes)
     {
-        var noteIds = allProducts.Where(x => x.Is<ProductSMDTO>()).SelectMany(x => x.As<ProductSMDTO>().NoteIds).Distinct().ToArray();
+        var noteIds = allProducts.Where(x => x is ProductSMDTO).SelectMany(x => x.As<ProductSMDTO>().NoteIds).Distinct().ToArray();
 
         return predefinedNotes
               .Where(x => x.Id.IsIn(noteIds))
@@ -793,7 +793,7 @@ public class SmartMenuService : ISmartMenuService
             // Empty extra info keeps the current value instead of blanking it.
             productOrMenu.Name = string.IsNullOrEmpty(productName) ? productOrMenu.Name : productName;
             productOrMenu.Description = string.IsNullOrEmpty(productDescription) ? productOrMenu.Description : productDescription;
-            if (productOrMenu.Is<ProductSMDTO>())
+            if (productOrMenu is ProductSMDTO)
             {
                 // The base format takes the product's final name, so the base format shows the
                 // translated product name.

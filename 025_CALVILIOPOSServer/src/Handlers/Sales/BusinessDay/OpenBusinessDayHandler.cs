@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.BusinessDay
                 .ToMaybe()
                 .Convert(x => x.BusinessDay);
 
-            var expectedBusinessDay = message.ExpectedSystemBusinessDay.ToMaybe();
+            var expectedBusinessDay = message.ExpectedSystemBusinessDay.ToMaybe().Convert(x => x.Value);
 
             if (actualBusinessDay != expectedBusinessDay)
             {

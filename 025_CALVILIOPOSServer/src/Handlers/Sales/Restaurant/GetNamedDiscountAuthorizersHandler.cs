@@ -4,6 +4,7 @@ using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
+using CALVILIO.POS.Server.Extensions;
 
 namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 {
@@ -34,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 			return new GetNamedDiscountAuthorizersResponse
 			{
 				Users = users
-				.Select(x => userMapper.Map(x, request.Sender.MachineType))
+				.Select(x => userMapper.Map(x, request.Sender.MachineType.ToCommon()))
 				.ToArray()
 			};
 		}

@@ -58,7 +58,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 					// Only LINE discounts are applied to the line; any other non-ticket type
 					// reports the line's current amounts untouched.
 					if (namedBD.Type == NamedDiscountType.Line)
-						ticket.SetNamedDiscount(ticketLine, namedBD, message.Sender.UserId.Value);
+						ticket.SetNamedDiscount(ticketLine, namedBD, message.Sender.UserId.Value, null);
 					var dto = new NamedDiscountProposalDTO
 					{
 						DiscountName = namedBD.Name,

@@ -30,7 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
             {
                 Series = pos.Group.Workplace.GetSerieProvider().GetAll()
                     .Where(x => x.IsForTraining == request.IsTrainingMode)
-                    .Where(x => !x.Locked).Select(x => mapper.Map(x)).ToArray()
+                    .Select(x => mapper.Map(x)).ToArray()
             };
         }
     }

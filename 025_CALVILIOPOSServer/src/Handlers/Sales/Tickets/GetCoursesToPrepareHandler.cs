@@ -41,12 +41,15 @@ public class GetCoursesToPrepareHandler : AutoCommitMessageHandler<GetCoursesToP
     {
         // The filter keeps only lines in Selling status that have at least one preparation type;
         // lines without one never reach the kitchen list.
-        var courses = ticketRepository.GetOpenedIdsInLocation(request.SaleCenterId, request.SaleLocationName)
+        var lines = request.TicketIds
             .Select(id => GetTicket(id)).ToList()
             .SelectMany(x => x.Lines)
             .Where(x => x.Status == TicketLineStatus.New && x.PreparationTypes.Any())
-            .Aggregate(new DomainCoursesBuilder(), (acc, line) => 
-                acc.Add(PreparedLine.All(line))).Build()
+            .ToArray();
+        var printDetails = printDetailDAO.GetBySaleFormatIds(request.Sender.LanguageCode, lines.Select(x => x.Product.SaleFormatId).Distinct().ToArray());
+        var courses = lines
+            .Aggregate(new DomainCoursesBuilder(CALVILIO.POS.Common.KitchenDisplays.KitchenTemplateLineMode.AsTicket, false, false, printDetails, menuTagProvider.Get), (acc, line) => 
+                acc.Add(PreparedLine.All(line))).GetCourses()
             .OrderBy(x => x.PreparationOrder.Priority);
 
         return new GetCoursesToPrepareResponse()

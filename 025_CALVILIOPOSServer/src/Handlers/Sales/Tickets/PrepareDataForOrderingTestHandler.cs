@@ -37,6 +37,11 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             return new PrepareDataForOrderingTestResponse();
         }
 
+        private static void DeleteAll<T>()
+        {
+            UnitOfWork.CurrentSession.Delete("from " + typeof(T).Name);
+        }
+
         private void CheckIfDataCanBeDeleted()
         {
             var invoices = (int)UnitOfWork.CurrentSession.CreateSQLQuery("select count(Id) from Invoice").UniqueResult();

@@ -68,6 +68,26 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 		}
 
 		/// <summary>
+		/// A ticket whose lines were all cancelled is kept as a cancellation; any other one is
+		/// deleted. Its drafts go first.
+		/// </summary>
+		private void DeleteOrCancelTicket(ReleaseTicketRequest message, Ticket ticket)
+		{
+			salesOrderDraftRepository.DeleteByTicket(ticket);
+			deliveryNoteDraftRepository.DeleteByTicket(ticket);
+			if (!AllLinesAreCancelled(ticket))
+			{
+				ticketRepository.Delete(ticket);
+				return;
+			}
+
+			var pos = posRepository.FindById(message.Sender.PosId.Value);
+			var user = userRepository.FindById(message.Sender.UserId.Value);
+			CALVILIO.POS.Domain.Documents.Cancellation.Create(new CALVILIO.POS.Domain.Documents.CreateCancellationParams(pos, user, pos.GetBusinessDay(), CALVILIO.Common.System.SystemTime.NowTruncToSeconds(), CALVILIO.POS.Common.Ordering.CancellationType.Error, string.Empty)
+				.SaveUsing(cancellationRepository.Add), ticket);
+		}
+
+		/// <summary>
 		/// True only when lines existed and every one was cancelled. A ticket that never had lines
 		/// gives false.
 		/// </summary>

@@ -41,7 +41,7 @@ public class SaveColorsHandler : AutoCommitMessageHandler<SaveColorsRequest>
     {
         var existingColors = this.colorRepository.FindAll();
 
-        Update(request.Colors, existingColors);
+        Update(request.Data.Colors, existingColors);
 
         return new SaveColorsResponse();
     }

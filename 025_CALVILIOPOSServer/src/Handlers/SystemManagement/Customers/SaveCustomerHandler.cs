@@ -97,7 +97,7 @@ public class SaveCustomerHandler : AutoCommitMessageHandler<SaveCustomerRequest>
         // Id 0 marks a new customer, whose Id is taken from the next-id source for the sending
         // till rather than from the incoming DTO.
         var customer = dto.Id == 0
-            ? new Customer().SetIdFromIntegrationServices(repository.GetNextId(message.Sender.PosId.ToMaybe()))
+            ? new Customer().SetIdFromIntegrationServices(repository.GetNextId(message.Sender.PosId.ToMaybe().Convert(x => x.Value)))
             : repository.FindById(dto.Id);
         customer.BusinessName = dto.BusinessName.Trim();
         customer.Cif = dto.Cif.Trim();
@@ -139,7 +139,7 @@ public class SaveCustomerHandler : AutoCommitMessageHandler<SaveCustomerRequest>
     {
         var settings = settingsStore.Load();
 
-        if (dto.Id == 0 && message.Sender.MachineType != MachineType.WebAdmin && settings.InstallationType == InstallationType.Hub)
+        if (dto.Id == 0 && message.Sender.MachineType != CALVILIO.POS.Bus.Common.DTOs.MachineType.WebAdmin && settings.InstallationType == InstallationType.Hub)
         {
             var workplace = workplaceRepository.Get();
             customer.ValidForAllPosGroups = workplace.NewPosCustomerValidForAllPosGroups;

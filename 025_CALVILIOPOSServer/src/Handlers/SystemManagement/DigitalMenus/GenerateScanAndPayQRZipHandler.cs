@@ -92,9 +92,7 @@ public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateS
     {
         var saleCenter = saleCenterRepository.FindById(message.SaleCenterId);
         var serverSettings = settingsStore.Load();
-        // The digital menu is looked up by the server's machine id, not by anything in the
-        // request.
-        var digitalMenu = digitalMenuRepository.FindById(serverSettings.MachineID);
+        var digitalMenu = digitalMenuRepository.FindById(message.DigitalMenuId);
         var workplace = workplaceRepository.FindById(message.WorkplaceId);
         // Every location of the centre gets a code.
         var files = saleCenter.Locations
@@ -114,7 +112,7 @@ public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateS
 
         return new GenerateScanAndPayQRZipResponse
         {
-            File = files.WriteZippedFiles()
+            File = files.ToZip()
         };
     }
 }

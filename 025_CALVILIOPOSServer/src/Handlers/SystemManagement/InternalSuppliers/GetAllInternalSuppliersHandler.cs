@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.InternalSuppliers
 
 		protected override AbstractMessage Process(GetAllInternalSuppliersRequest request)
 		{
-			InternalSupplier[] internalSuppliers = this.repository.FindAll();
+			InternalSupplier[] internalSuppliers = this.repository.FindAll().ToArray();
 
 			return new GetAllInternalSuppliersResponse
 			{

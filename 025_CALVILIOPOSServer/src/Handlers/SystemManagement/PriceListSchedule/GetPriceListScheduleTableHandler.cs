@@ -57,7 +57,6 @@ public class GetPriceListScheduleTableHandler : AutoCommitMessageHandler<GetPric
 		// The dao holds the whole schedule table as one object; every row comes from that single
 		// load.
 		return dao.Load().Schedules.Select(x => new PriceListScheduleForEditionDTO {
-			Id = x.Id,
 			PriceList = new PriceListInListDTO {
 				Id = x.PriceList.Id,
 				Name = x.PriceList.Name

@@ -21,7 +21,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PriceModication
         {
             // ToArray enumerates the service result inside the handler, so the response carries a
             // fixed array and not a deferred sequence.
-            return new GetProductPricesResponse { ProductPrices = service.GetPrices().ToArray() };
+            return new GetProductPricesResponse { ProductPrices = service.GetProductsPricesByFamilyAndCategoryIds(request.FamilyIds, request.CategoryIds).ToArray() };
         }
     }
 }

@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products {
         protected override AbstractMessage Process(SearchProductsForStockByCategoryIdRequest request) {
             // ExcludeRecipeAuto is passed straight through, so leaving out automatic recipe items
             // is decided by the loader.
-            List<Product> products   =  loader.SearchForStockControlByCategoryId( request.CategoryId, request.ExcludeRecipeAuto);
+            var products   =  loader.SearchForStockControlByCategoryId( request.CategoryId, request.ExcludeRecipeAuto);
 
             SearchProductsForStockByCategoryIdResponse response = new() {
                 Products = products

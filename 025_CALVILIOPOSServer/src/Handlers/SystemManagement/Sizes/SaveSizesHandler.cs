@@ -60,8 +60,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Sizes
             });
 
             // One audit event covers both the saved and the deleted sizes.
-            audit.AddAuditEvent(modifiedSizes.UnionWith(deletedSizes));
-            return new MessageResponse();
+            audit.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.Size_Save, request)
+                .Text(Res.Msg.MSG_SIZES)
+                .Details(string.Join(", ", modifiedSizes.Concat(deletedSizes).Select(x => x.Name))));
+            return new SaveSizesResponse();
         }
     }
 }

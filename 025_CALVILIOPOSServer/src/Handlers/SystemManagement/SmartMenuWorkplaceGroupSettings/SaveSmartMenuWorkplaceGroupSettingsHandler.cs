@@ -33,7 +33,7 @@ public class SaveSmartMenuWorkplaceGroupSettingsHandler
         // An Id with no stored entity, including 0 from create or duplicate, produces a new
         // entity.
         var menuSetting = repository.FindById(settingsDto.Id) ??
-                          new SmartMenuWorkplaceGroupSettings(settingsDto.Name);
+                          new CALVILIO.POS.Domain.Restaurant.SmartMenuWorkplaceGroupSettings(settingsDto.Name);
         
         menuSetting.BaseDigitalMenuId = settingsDto.BaseDigitalMenu.GlobalId;
         

@@ -54,8 +54,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles
             // The name is trimmed before it is stored and before it goes into the permission names
             // built below.
             profile.Name = dto.Name.Trim();
-            profile.SetPermissions(GetPermissions(dto));
-            profile.SetCustomPermissions(GetCustomPermissions(dto));
+            ((CustomProfile) profile).SetPermissions(GetPermissions(dto));
+            ((CustomProfile) profile).SetCustomPermissions(GetCustomPermissions(dto));
             // These run after the name is set so the permission names use the new name; on a new
             // profile each call creates and saves its permission.
             AddOrUpdateUserEditionPermission(dto, (CustomProfile) profile);

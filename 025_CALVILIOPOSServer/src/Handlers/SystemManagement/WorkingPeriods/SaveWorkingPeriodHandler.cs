@@ -40,6 +40,15 @@ public partial class SaveWorkingPeriodHandler : AutoCommitMessageHandler<SaveWor
         return new SaveWorkingPeriodResponse();
     }
 
+    /// <summary>
+    /// Clocks the DTO's user in with the DTO's clock-in and stores the new period.
+    /// </summary>
+    private WorkingPeriod CreateWorkingPeriod(WorkingPeriodForEditionDTO dto)
+    {
+        var clockIn = GetClockIn(dto);
+        return WorkingPeriod.ClockIn(dto.BusinessDay, userRepository.FindById(dto.User.Id), clockIn.Pos, clockIn.When, repository.Add);
+    }
+
     private Clocking GetClockIn(WorkingPeriodForEditionDTO dto)
     {
         return new Clocking(posRepository.FindById(dto.In.Pos.Id), GetDate(dto.In));

@@ -19,7 +19,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 
         protected override Bus.Common.Messages.AbstractMessage Process(GetProductsDetailsForProductionRequest request)
         {
-            var products = loader.FindDetailsForProduction(request.WarehouseId);
+            var products = loader.SearchDetailsForStockProduction(request.WarehouseId, string.Empty);
 
             return new GetProductsDetailsForProductionResponse
             {

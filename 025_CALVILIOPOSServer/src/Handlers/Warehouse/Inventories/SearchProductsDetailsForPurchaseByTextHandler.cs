@@ -13,7 +13,7 @@ public class SearchProductsDetailsForPurchaseByTextHandler(IProductLoader produc
     {
         return new SearchProductsDetailsForPurchaseByTextResponse
         {
-            Products = productLoader.SearchDetailsForPurchase(request.Text, request.SupplierId.ToMaybe())
+            Products = productLoader.SearchDetailsForPurchase(request.Text, request.SupplierId.ToMaybe().Convert(x => x.Value))
         };
     }
 }

@@ -13,7 +13,7 @@ public class SearchProductsForPurchaseByTextHandler(IProductLoader productLoader
     {
         return new SearchProductsForPurchaseByTextResponse
         {
-            Products = productLoader.SearchForPurchase(request.Text, request.SupplierId.ToMaybe(), request.FilterBySupplier)
+            Products = productLoader.SearchForPurchase(request.Text, request.SupplierId.ToMaybe().Convert(x => x.Value), request.FilterBySupplier)
         };
     }
 }

@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
             // The mapping is lazy. ToArray below runs it once, before SetCountLines receives the
             // lines.
             var countLines = message.ProductLines.Select(countLineMapper.Map);
-            inventory.SetCountLines(message.CountId, countLines.ToArray());
+            inventory.UpdateCount(message.CountId, inventory.Counts.FirstOrDefault(c => c.Id == message.CountId)?.Name, countLines.ToArray());
 
             // Flushed before the response is built, so the changes are written within this unit of
             // work first.

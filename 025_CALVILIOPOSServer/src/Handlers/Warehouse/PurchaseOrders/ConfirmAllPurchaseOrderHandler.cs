@@ -59,6 +59,21 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
 		}
 
 		/// <summary>
+		/// Sends the order as a PDF to the supplier's address for its warehouse, from the
+		/// warehouse's email account.
+		/// </summary>
+		private void SendEmail(ConfirmAllPurchaseOrderRequest request, PurchaseOrder purchaseOrder)
+		{
+			var supplier = supplierRepository.FindById(purchaseOrder.Supplier.Id);
+			var contact = supplier.GetContactPersonBy(purchaseOrder.Warehouse.Id).Convert(x => contactPersonMapper.Map(x)).GetValueOr(new ContactPersonDTO());
+			var notes = purchaseOrder.Warehouse.GetNotes(supplier.ToSupplierDetails());
+			var report = CALVILIO.POS.Reports.WarehouseDocumentReport.FromPurchaseOrder(orderMapper.Map(purchaseOrder, request.Sender.UserId.Value), contact, notes, false);
+			var pdf = new CALVILIO.POS.Reports.WarehouseDocumentReportBuilder(localizer.Localize).ExportTo(CALVILIO.POS.Bus.Reporting.DTOs.ReportFileType.PDF, report);
+			var subject = Localize.Text(Res.Msg.MSG_PURCHASE_ORDER_EMAIL, purchaseOrder.SerialNumber);
+			purchaseOrder.Warehouse.EmailAccount.Send(supplier.GetEmailBy(purchaseOrder.Warehouse.Id), subject, subject, $"{purchaseOrder.SerialNumber}.pdf", pdf);
+		}
+
+		/// <summary>
 		/// Confirms every requested order in one transaction, all or nothing: a single failure
 		/// rolls back every confirmation and audit entry, and the response lists each failure.
 		/// </summary>

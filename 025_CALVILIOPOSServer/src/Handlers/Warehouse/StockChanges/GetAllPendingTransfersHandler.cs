@@ -28,7 +28,7 @@ public class GetAllPendingTransfersHandler : AutoCommitMessageHandler<GetAllPend
     protected override AbstractMessage Process(GetAllPendingTransfersRequest request)
     {
         var warehouseIdsByUser = dataService.GetWarehousesBy(request.Sender.UserId.Value).Select(x => x.Id).ToArray();
-        var transfers = service.FindStockChanges(request.Sender.UserId.Value, StockChangeType.Transfer);
+        var transfers = service.FindStockChanges(request.Sender.UserId.Value, new[] { StockChangeType.Transfer });
         // Los pendientes son aquellos estan sin enviar y los que estan enviados
         var pendings = transfers.Where(t => t.TransferState.IsIn(TransferState.Sent, TransferState.Draft)).
             Where(t => t.TransferState == TransferState.Draft ? //SIN ENVIAR

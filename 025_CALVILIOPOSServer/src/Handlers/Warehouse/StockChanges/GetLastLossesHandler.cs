@@ -21,7 +21,7 @@ public class GetLastLossesHandler : AutoCommitMessageHandler<GetLastLossesReques
 
     protected override AbstractMessage Process(GetLastLossesRequest request)
     {
-        var losses = service.FindStockChanges(request.Sender.UserId.Value, StockChangeType.Loss);
+        var losses = service.FindStockChanges(request.Sender.UserId.Value, new[] { StockChangeType.Loss });
         // Fewer than 25 losses returns them all; none returns an empty array.
         var last25Losses = losses.OrderByDescending(x => x.Id).Take(25).ToArray();
         return new GetLastLossesResponse() { All = last25Losses };
