@@ -123,9 +123,9 @@ namespace CALVILIO.POS.DistributorDataImporter
                 case "nunca":
                     return WhenAskForTableCompanions.Never;
                 case "al abrir":
-                    return WhenAskForTableCompanions.StartsTicket;
+                    return WhenAskForTableCompanions.OnOpenDocument;
                 case "al cerrar":
-                    return WhenAskForTableCompanions.FinishesTicket;
+                    return WhenAskForTableCompanions.OnCloseDocument;
             }
 
             // The message is in Spanish because it is shown to the user as a row error.
@@ -143,9 +143,9 @@ namespace CALVILIO.POS.DistributorDataImporter
                 case "nunca":
                     return WhenAskForFriendlyName.Never;
                 case "al abrir ticket":
-                    return WhenAskForFriendlyName.StartsTicket;
+                    return WhenAskForFriendlyName.OnOpenTicket;
                 case "al cerrar ticket":
-                    return WhenAskForFriendlyName.FinishesTicket;
+                    return WhenAskForFriendlyName.OnCloseTicket;
             
             }
 

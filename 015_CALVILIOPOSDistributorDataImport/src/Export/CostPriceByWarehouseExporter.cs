@@ -28,7 +28,7 @@ public class CostPriceByWarehouseExporter : ITableExporter
         var allSaleFormats = saleFormatRepository.FindAll()
             .Where(x => !x.Product.Origin.IsRecipe()
                         && !x.Product.IsMenu
-                        && x.Product.CostPriceMode == CostPriceMode.Manual)
+                        && x.Product.CostPriceMode == CostPriceMode.ByWarehouse)
             .OrderBy(x => x.Product.Family.Name)
             .ThenBy(x => x.Product.Name)
             .ThenByDescending(x => x.IsBase)

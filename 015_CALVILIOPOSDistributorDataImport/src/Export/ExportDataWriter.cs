@@ -70,7 +70,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Export
         {
             // Under the lite licence, exporters marked NotInLite are skipped; every other licence
             // exports all.
-            if (licenseContainer.LicenseType != LicenseType.CALVILIOLite) return true;
+            if (licenseContainer.LicenseType != LicenseType.Lite) return true;
             return type.GetCustomAttributes(typeof(NotInLiteAttribute), false).Length == 0;
         }
     }

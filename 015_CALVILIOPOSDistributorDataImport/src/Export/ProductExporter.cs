@@ -4,7 +4,6 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Licensing;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Common.Restaurant.Services;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
@@ -80,9 +79,9 @@ public class ProductExporter : ITableExporter
         saleFormat.IsBase? saleFormat.Product.PriceLookUpCode : "",
         saleFormat.IsBase? (decimal?)saleFormat.Product.AvgCostPrice : null,
         saleFormat.IsBase? saleFormat.Product.Vat.VatPercentage : null,
-        saleFormat.IsBase && saleFormat.Product.Origin == ProductOrigin.MustPurchase? saleFormat.Product.PurchaseVat.VatPercentage : null,
-        (saleFormat.IsBase && saleFormat.Product.Origin == ProductOrigin.MustPurchase)? saleFormat.Product.PurchaseUnit.Name : null,
-        (saleFormat.IsBase && saleFormat.Product.StockControlMode == StockControlMode.OnReception ? "Sí" : "No"),
+        saleFormat.IsBase && saleFormat.Product.Origin == ProductOrigin.Purchase? saleFormat.Product.PurchaseVat.VatPercentage : null,
+        (saleFormat.IsBase && saleFormat.Product.Origin == ProductOrigin.Purchase)? saleFormat.Product.PurchaseUnit.Name : null,
+        (saleFormat.IsBase && saleFormat.Product.StockControlMode == StockControlMode.Yes ? "Sí" : "No"),
         (saleFormat.IsBase && saleFormat.Product.Is<Product>() && saleFormat.Product.As<Product>().StockUnit != null) ? saleFormat.Product.As<Product>().StockUnit.Name : null,
         (saleFormat.SaleableAsMain ? "Sí" : "No"),
         (saleFormat.SaleableAsAddin ? "Sí" : "No"),
@@ -104,12 +103,12 @@ public class ProductExporter : ITableExporter
       // order as the columns; two lists with two roles each give four price columns.
       foreach (PriceList priceList in priceLists)
       {
-        row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.Basic));
-        row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.AddedAsPreferential));
+        row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.Main));
+        row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.Addin));
 
         if (settings.EnableSaleFormatsModule)
         {
-          row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.InMenu));
+          row.Add(GetPrice(priceList, saleFormat, SaleFormatRole.MenuItem));
         }
       }
       products.Rows.Add(row.ToArray());

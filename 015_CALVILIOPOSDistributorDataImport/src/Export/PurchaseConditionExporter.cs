@@ -2,6 +2,7 @@ using System.Data;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Ordering;
+using Math = CALVILIO.POS.Common.Ordering.Math;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Configuration;

@@ -31,7 +31,7 @@ public class RecipeExporter : ITableExporter
         {
           product.Name,
           product.Recipe.Unit.Name,
-          product.Origin == ProductOrigin.ComesFromScale ? "" : product.ProductionUnit.Name,
+          product.Origin == ProductOrigin.RecipeAuto ? "" : product.ProductionUnit.Name,
           item.Product.Name,
           item.QuantityInSaleUnits,
           item.ShrinkRate * 100

@@ -40,11 +40,11 @@ public class SaleCenterExporter : ITableExporter
           askForTableCompanions = "Nunca";
           break;
 
-        case CALVILIO.POS.Common.Restaurant.WhenAskForTableCompanions.OnOpeningTicket:
+        case CALVILIO.POS.Common.Restaurant.WhenAskForTableCompanions.OnOpenDocument:
           askForTableCompanions = "Al Abrir";
           break;
 
-        case CALVILIO.POS.Common.Restaurant.WhenAskForTableCompanions.OnCloseTicket:
+        case CALVILIO.POS.Common.Restaurant.WhenAskForTableCompanions.OnCloseDocument:
           askForTableCompanions = "Al Cerrar";
           break;
 
@@ -61,11 +61,11 @@ public class SaleCenterExporter : ITableExporter
           askForFriendlyName = "Nunca";
           break;
 
-        case CALVILIO.POS.Common.Restaurant.WhenAskForFriendlyName.OnOpeningTicket:
+        case CALVILIO.POS.Common.Restaurant.WhenAskForFriendlyName.OnOpenTicket:
           askForFriendlyName = "Al Abrir Ticket";
           break;
 
-        case CALVILIO.POS.Common.Restaurant.WhenAskForFriendlyName.OnClosingTicket:
+        case CALVILIO.POS.Common.Restaurant.WhenAskForFriendlyName.OnCloseTicket:
           askForFriendlyName = "Al Cerrar Ticket";
           break;
 

@@ -1,7 +1,6 @@
 using System.Data;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.DistributorDataImporter.Model;
-using CALVILIO.POS.Domain.Extensions;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Infrastructure.Configuration;
 

@@ -70,7 +70,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
 				ValidateSpanishDocumentId(customer);
 				customer.FiscalName = row.FiscalName.Trim();
 				// Name rules apply only to domestic customers identified with a NIF.
-				if (customer.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase) && customer.DocumentIdType == CustomerDocumentIdType.NIF)
+				if (customer.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase) && customer.DocumentIdType == CustomerDocumentIdType.DNI)
 				{
 					ValidFiscalName(customer.FiscalName);
 				}
@@ -192,11 +192,11 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
 		{
 			// Only domestic customers with a document number are checked; passports and foreign
 			// customers skip validation.
-			if (!customer.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase) || customer.DocumentIdType == CustomerDocumentIdType.Passport || string.IsNullOrEmpty(customer.Cif))
+			if (!customer.CountryCode.Equals(Customer.DEFAULT_COUNTRY_CODE, StringComparison.InvariantCultureIgnoreCase) || customer.DocumentIdType == CustomerDocumentIdType.Other || string.IsNullOrEmpty(customer.Cif))
 			{
 				return;
 			}
-			if (customer.DocumentIdType == CustomerDocumentIdType.NIF)
+			if (customer.DocumentIdType == CustomerDocumentIdType.DNI)
 			{
 				if (!SpanishIdValidator.IsValidDNI(customer.Cif))
 				{

@@ -62,7 +62,7 @@ public class ImportDataLoader : IImportDataLoader
     private ITableLoader[] CreateLoaders()
     {
         var loaderType = typeof(ITableLoader);
-        var types = loaderType.Assembly.GetTypes().Where(x => x.IsConcreteType() && x.IsAssignableTo(loaderType));
+        var types = loaderType.Assembly.GetTypes().Where(x => x.IsConcreteType() && CALVILIO.Common.Extensions.ReflectionExtensions.IsAssignableTo(x, loaderType));
         var instances = types.Select(type => kernel.Resolve(type)).ToArray();
         return instances.Cast<ITableLoader>().ToArray();
     }

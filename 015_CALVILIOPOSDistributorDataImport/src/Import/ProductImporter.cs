@@ -5,9 +5,7 @@ using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Domain;
 using CALVILIO.POS.Common.Localization;
-using CALVILIO.POS.Common.NHibernate;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.DistributorDataImporter.Model;
 using CALVILIO.POS.Domain.Accounting;
@@ -111,7 +109,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
 
             // This runs for each price list while it is still attached to the session, just before
             // it is evicted. Its return value is ignored.
-            priceLists.Each(x => x.HasFormat(TicketType.Dinner));
+            priceLists.Each(x => x.HasFormat(0));
             // Price lists are detached here so the per-row flushes inside the loop never write
             // them. Prices set on them while importing rows are saved once, by the SaveOrUpdate
             // after the loop.
@@ -216,7 +214,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
             foreach (PriceList entity in
                 priceLists
                     .Where(x => !existingPriceLists.Any(y => y.Name.IsSqlEqualTo(x)))
-                    .Select(x => new PriceList(x, TicketType.Dinner))
+                    .Select(x => new PriceList(x, TicketType.VatIncluded))
                     .ToArray())
             {
                 tracker.DescribeCurrentItemInProgress("Tarifa: {0}", entity.Name);
@@ -340,7 +338,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
                 {
                     Name = item.ProductName,
                     Vat = GetVat(item.ProductName, item.VatPercentage, vats),
-                    StockControlMode = StockControlMode.UnitsControl
+                    StockControlMode = StockControlMode.Yes
                 };
 
                 this.productRepository.Save(product);
@@ -473,7 +471,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
                 return ProductOrigin.Purchase;
             }
 
-            return format.Product.Origin == ProductOrigin.Purchase ? ProductOrigin.Production : format.Product.Origin;
+            return format.Product.Origin == ProductOrigin.Purchase ? ProductOrigin.Inventory : format.Product.Origin;
         }
 
         private PreparationOrder GetOrCreatePreparationOrder(string name, ICollection<PreparationOrder> preparationOrders)
@@ -536,8 +534,8 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
                 // An existing menu price is kept unless the row defines one, and a format with no
                 // price yet gets 0. For example, an existing menu price of 4.50 with no menu price
                 // in the row stays 4.50.
-                decimal? menuFormatPrice = priceList.HasPrice(saleFormat.Id, SaleFormatRole.Saleable)
-                    ? priceList.GetPrice(saleFormat.Id, SaleFormatRole.Saleable)
+                decimal? menuFormatPrice = priceList.HasPrice(saleFormat.Id, SaleFormatRole.MenuItem)
+                    ? priceList.GetPrice(saleFormat.Id, SaleFormatRole.MenuItem)
                     : (decimal?)Decimal.Zero;
                 if (priceItem.IsMenuItemPriceDefined)
                 {
@@ -549,7 +547,7 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
                     saleFormat.AvgCostPrice,
                     new Prices(priceItem.MainPrice, priceItem.AddinPrice, menuFormatPrice),
                     priceList.GetVatId(saleFormat.Id),
-                    ReferenceCostPriceUpdateMode.Manual);
+                    ReferenceCostPriceUpdateMode.OnPriceChanged);
             }
 
             // Because ?? binds looser than ||, an explicit SaleableAsMain always wins. Only when

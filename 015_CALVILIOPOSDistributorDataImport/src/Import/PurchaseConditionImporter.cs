@@ -5,7 +5,6 @@ using CALVILIO.POS.DistributorDataImporter.Model;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Server.Warehouse;
 using CALVILIO.Stack.Persistence;
 
 namespace CALVILIO.POS.DistributorDataImporter.Import;
@@ -31,7 +30,7 @@ public class PurchaseConditionImporter(
         {
             tracker.DescribeCurrentItemInProgress("Condiciones comerciales : {0} - {1}", condition.SupplierName, condition.ProductName);
             var product = GetProduct(condition.ProductName);
-            if (product.Origin != ProductOrigin.Supplier)
+            if (product.Origin != ProductOrigin.Purchase)
             {
                 throw new ArgumentException("El producto '" + product.Name + "' no está configurado como Compra a Proveedor por lo que no se puede  configurar en las Condiciones Comerciales");
             }

@@ -66,8 +66,8 @@ public class RecipeImporter : IImporter
                 throw new ArgumentException("La receta del producto '{0}' debe tener la misma unidad de receta en todos sus ingredientes".F(recipe.Key));
             }
 
-            product.Origin = recipe.First().HasProductionUnit ? ProductOrigin.RecipeWithProductionUnit : ProductOrigin.Recipe;
-            product.CostPriceMode = CostPriceMode.Manual;
+            product.Origin = recipe.First().HasProductionUnit ? ProductOrigin.RecipeManual : ProductOrigin.RecipeAuto;
+            ((IWithCostPrices)product).CostPriceMode = CostPriceMode.Global;
             product.As<Product>().ProductionUnit = GetProductionUnit(product.As<Product>(), recipe.First(), soms);
             product.Recipe.Unit = GetRecipeUnit(product.As<Product>(), recipe.First(), soms);
             recipe.Each(item =>

@@ -25,7 +25,7 @@ public class RegularSupplierImporter(IRegularSupplierRepository regularSupplierR
             tracker.DescribeCurrentItemInProgress("Proveedor habitual : {0} - {1}", regularSupplier.SupplierName, regularSupplier.ProductName);
             var product = GetProductByName(regularSupplier.ProductName);
             // Only products bought from a supplier can have regular suppliers.
-            if (product.Origin != ProductOrigin.Supplier)
+            if (product.Origin != ProductOrigin.Purchase)
             {
                 throw new ArgumentException("El producto '" + product.Name + "' no está configurado como Compra a Proveedor por lo que no se puede  configurar en los Proveedores Habituales");
             }

@@ -1,6 +1,3 @@
-using AI.Utils;
-using CALVILIO.Stack.Implementation.Excel;
-using CALVILIO.POS.DistributorDataImporter.Configuration;
 
 namespace CALVILIO.POS.DistributorDataImporter.Model
 {

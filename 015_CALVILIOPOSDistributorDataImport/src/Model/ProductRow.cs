@@ -4,9 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using AI.Utils;
-using CALVILIO.Stack.Implementation.Excel;
-using CALVILIO.POS.DistributorDataImporter.Configuration;
 
 namespace CALVILIO.POS.DistributorDataImporter.Model
 {

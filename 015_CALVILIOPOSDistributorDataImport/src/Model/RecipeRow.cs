@@ -1,8 +1,5 @@
 using System.Data;
 using System.Text;
-using AI.Utils;
-using CALVILIO.Stack.Implementation.Excel;
-using CALVILIO.POS.DistributorDataImporter.Configuration;
 
 namespace CALVILIO.POS.DistributorDataImporter.Model
 {

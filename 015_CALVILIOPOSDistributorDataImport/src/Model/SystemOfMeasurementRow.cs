@@ -1,5 +1,4 @@
 using CALVILIO.Common.Extensions;
-using CALVILIO.POS.Common.Utils.Extensions;
 
 namespace CALVILIO.POS.DistributorDataImporter.Model
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using CALVILIO.POS.DistributorDataImporter.Utils;
-using CALVILIO.POS.Common.Utils.Extensions;
 
 namespace CALVILIO.POS.DistributorDataImporter.Model
 {

@@ -13,19 +13,19 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.BarcodeBySizeAndColor
         public bool Validate(DataTable table, List<string> errors)
         {
             List<string> newSetErrors = new List<string>();
-            if (!table.Columns.Contains(BarcodeBySizeAndColorRow.Columns.Product))
+            if (!table.Columns.Contains(BarcodeBySizeAndColorColumn.PRODUCT_NAME))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el nombre del producto");
             }
-            if (!table.Columns.Contains(BarcodeBySizeAndColorRow.Columns.Size))
+            if (!table.Columns.Contains(BarcodeBySizeAndColorColumn.SIZE_NAME))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el nombre de la talla");
             }
-            if (!table.Columns.Contains(BarcodeBySizeAndColorRow.Columns.Color))
+            if (!table.Columns.Contains(BarcodeBySizeAndColorColumn.COLOR_NAME))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el nombre del color");
             }
-            if (!table.Columns.Contains(BarcodeBySizeAndColorRow.Columns.Barcode))
+            if (!table.Columns.Contains(BarcodeBySizeAndColorColumn.BARCODE))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el código de barras");
             }

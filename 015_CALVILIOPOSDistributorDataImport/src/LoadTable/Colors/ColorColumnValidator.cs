@@ -16,13 +16,13 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Colors
         public bool Validate(DataTable table, List<string> errors)
         {
             List<string> newSetErrors = new List<string>();
-            if (!table.Columns.Contains(ColorRow.Columns.Name))
+            if (!table.Columns.Contains(ColorColumn.NAME))
             {
-                newSetErrors.Add("La lista de colores debe incluir la columna {0}.".F(ColorRow.Columns.Name));
+                newSetErrors.Add("La lista de colores debe incluir la columna {0}.".F(ColorColumn.NAME));
             }
-            if (!table.Columns.Contains(ColorRow.Columns.Value))
+            if (!table.Columns.Contains(ColorColumn.VALUE))
             {
-                newSetErrors.Add("La lista de colores debe incluir la columna {0}.".F(ColorRow.Columns.Value));
+                newSetErrors.Add("La lista de colores debe incluir la columna {0}.".F(ColorColumn.VALUE));
             }
 
             errors.AddRange(newSetErrors);

@@ -19,8 +19,8 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Colors
         public bool Validate(ColorRow row, List<string> allErrors)
         {
             List<string> newSetErrors = new List<string>();
-            Unique(ColorRow.Columns.Name, row.Name, names, newSetErrors);
-            NonEmpty(ColorRow.Columns.Name, row.Name, row.RowIndex, newSetErrors);
+            Unique(ColorColumn.NAME, row.Name, names, newSetErrors);
+            NonEmpty(ColorColumn.NAME, row.Name, row.RowIndex, newSetErrors);
             ValidateColor(row.Value, newSetErrors, row.RowIndex);
             // The name is added after the checks, so the first occurrence passes and later ones
             // are flagged.

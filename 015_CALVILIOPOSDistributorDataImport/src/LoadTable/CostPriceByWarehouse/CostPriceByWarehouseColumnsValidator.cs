@@ -14,23 +14,23 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.CostPriceByWarehouse
         public bool Validate(DataTable table, List<string> errors)
         {
             var newSetErrors = new List<string>();
-            if (!table.Columns.Contains(CostPriceByWarehouseRow.Columns.Product))
+            if (!table.Columns.Contains(CostPriceByWarehouseColumn.PRODUCT))
             {
                 newSetErrors.Add("La lista de precios de coste debe incluir la columna Producto");
             }
-            if (!table.Columns.Contains(CostPriceByWarehouseRow.Columns.WarehouseColumn))
+            if (!table.Columns.Contains(CostPriceByWarehouseColumn.WAREHOUSE))
             {
                 newSetErrors.Add("La lista de precios de coste debe incluir la columna Almacén");
             }
-            if (!table.Columns.Contains(CostPriceByWarehouseRow.Columns.CostPriceColumn))
+            if (!table.Columns.Contains(CostPriceByWarehouseColumn.COST_PRICE))
             {
                 newSetErrors.Add("La lista de precios de coste debe incluir la columna Precio Coste");
             }
            
             // The type is checked only when the column exists, so a missing column produces a
             // single error.
-            if (table.Columns.Contains(CostPriceByWarehouseRow.Columns.CostPriceColumn) 
-                && !table.Columns[CostPriceByWarehouseRow.Columns.CostPriceColumn].IsTypeCompatibleWith<double>())
+            if (table.Columns.Contains(CostPriceByWarehouseColumn.COST_PRICE) 
+                && !table.Columns[CostPriceByWarehouseColumn.COST_PRICE].IsTypeCompatibleWith<double>())
             {
                 newSetErrors.Add("La lista de precios de coste debe contener valores numéricos para el Precio de Coste");
             }

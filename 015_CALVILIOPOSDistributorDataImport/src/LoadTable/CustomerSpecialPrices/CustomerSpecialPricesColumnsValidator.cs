@@ -14,39 +14,39 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.CustomerSpecialPrices
         public bool Validate(DataTable table, List<string> errors)
         {
             var newSetErrors = new List<string>();
-            if (!table.Columns.Contains(CustomerSpecialPriceRow.Columns.SaleFormat))
+            if (!table.Columns.Contains(CustomerSpecialPriceColumn.SALEFORMAT_NAME))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el nombre del formato");
             }
-            if (!table.Columns.Contains(CustomerSpecialPriceRow.Columns.Customer))
+            if (!table.Columns.Contains(CustomerSpecialPriceColumn.CUSTOMER_NAME))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el nombre del cliente");
             }
-            if (!table.Columns.Contains(CustomerSpecialPriceRow.Columns.Main))
+            if (!table.Columns.Contains(CustomerSpecialPriceColumn.MAIN))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el precio");
             }
             // This indexes the column without checking that it exists first, unlike the cost price
             // validator.
-            if (!table.Columns[CustomerSpecialPriceRow.Columns.Main].IsTypeCompatibleWith<double>())
+            if (!table.Columns[CustomerSpecialPriceColumn.MAIN].IsTypeCompatibleWith<double>())
             {
-                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceRow.Columns.Main));
+                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceColumn.MAIN));
             }
-            if (!table.Columns.Contains(CustomerSpecialPriceRow.Columns.Addin))
+            if (!table.Columns.Contains(CustomerSpecialPriceColumn.ADDIN))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el precio añadido");
             }
-            if (!table.Columns[CustomerSpecialPriceRow.Columns.Addin].IsTypeCompatibleWith<double>())
+            if (!table.Columns[CustomerSpecialPriceColumn.ADDIN].IsTypeCompatibleWith<double>())
             {
-                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceRow.Columns.Addin));
+                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceColumn.ADDIN));
             }
-            if (!table.Columns.Contains(CustomerSpecialPriceRow.Columns.MenuItem))
+            if (!table.Columns.Contains(CustomerSpecialPriceColumn.MENUITEM))
             {
                 newSetErrors.Add("El fichero no contiene una columna con el precio de menú");
             }
-            if (!table.Columns[CustomerSpecialPriceRow.Columns.MenuItem].IsTypeCompatibleWith<double>())
+            if (!table.Columns[CustomerSpecialPriceColumn.MENUITEM].IsTypeCompatibleWith<double>())
             {
-                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceRow.Columns.MenuItem));
+                newSetErrors.Add("La columna '{0}' debe contener valores numéricos".F(CustomerSpecialPriceColumn.MENUITEM));
             }
             
             errors.AddRange(newSetErrors);

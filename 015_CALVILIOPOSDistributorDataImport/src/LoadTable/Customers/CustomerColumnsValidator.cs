@@ -14,19 +14,19 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Customers
         public bool Validate(DataTable table, List<string> errors)
         {
             List<string> newSetErrors = new List<string>();
-            if (!table.Columns.Contains(CustomerRow.Columns.FiscalName))
+            if (!table.Columns.Contains(CustomerColumn.FISCAL_NAME))
             {
-                newSetErrors.Add("La lista de Clientes debe incluir la columna {0}.".F(CustomerRow.Columns.FiscalName));
+                newSetErrors.Add("La lista de Clientes debe incluir la columna {0}.".F(CustomerColumn.FISCAL_NAME));
             }
-            if (!table.Columns.Contains(CustomerRow.Columns.Cif))
+            if (!table.Columns.Contains(CustomerColumn.CIF))
             {
-                newSetErrors.Add("La lista de Clientes debe incluir la columna {0}.".F(CustomerRow.Columns.Cif));
+                newSetErrors.Add("La lista de Clientes debe incluir la columna {0}.".F(CustomerColumn.CIF));
             }
             // The discount type is checked only when the column exists, so a sheet without
             // discounts still passes.
-            if (table.Columns.Contains(CustomerRow.Columns.DiscountPercentage) && !table.Columns[CustomerRow.Columns.DiscountPercentage].IsTypeCompatibleWith<double>())
+            if (table.Columns.Contains(CustomerColumn.DISCOUNT_PERCENTAGE) && !table.Columns[CustomerColumn.DISCOUNT_PERCENTAGE].IsTypeCompatibleWith<double>())
             {
-                newSetErrors.Add("La columna {0} de la lista de Clientes debe contener valores numéricos.".F(CustomerRow.Columns.DiscountPercentage));
+                newSetErrors.Add("La columna {0} de la lista de Clientes debe contener valores numéricos.".F(CustomerColumn.DISCOUNT_PERCENTAGE));
             }
 
             errors.AddRange(newSetErrors);

@@ -20,14 +20,14 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Customers
         public bool Validate(CustomerRow row, List<string> allErrors)
         {
             List<string> newSetErrors = new List<string>();
-            NonEmpty(CustomerRow.Columns.FiscalName, row.FiscalName, row.RowIndex, newSetErrors);
+            NonEmpty(CustomerColumn.FISCAL_NAME, row.FiscalName, row.RowIndex, newSetErrors);
             // The check runs before the name is added, so only the second and later copies of a
             // fiscal name are reported.
-            Unique(CustomerRow.Columns.FiscalName,row.FiscalName, fiscalNames, newSetErrors);
+            Unique(CustomerColumn.FISCAL_NAME,row.FiscalName, fiscalNames, newSetErrors);
             fiscalNames.Add(row.FiscalName);
             // A blank card number is never added to the set, so many customers can have no card
             // without being flagged as repeats.
-            Unique(CustomerRow.Columns.CardNumber, row.CardNumber, cardNumbers, newSetErrors);
+            Unique(CustomerColumn.CARD_NUMBER, row.CardNumber, cardNumbers, newSetErrors);
             if (row.CardNumber != string.Empty)
                 cardNumbers.Add(row.CardNumber);
             ValidateRequireIdentification(row, newSetErrors);

@@ -18,9 +18,9 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.DigitalMenuItemCategori
             List<string> newSetErrors = new List<string>();
             // All three checks run so that every missing column is reported at once, not just the
             // first one.
-            if (!table.Columns.Contains(DigitalMenuCategoryExtraInfoRow.Columns.Category))
+            if (!table.Columns.Contains(DigitalMenuCategoryExtraInfoColumn.CATEGORY_NAME))
             {
-                newSetErrors.Add("La lista de categorias en carta digital debe incluir la columna {0}".F(DigitalMenuCategoryExtraInfoRow.Columns.Category));
+                newSetErrors.Add("La lista de categorias en carta digital debe incluir la columna {0}".F(DigitalMenuCategoryExtraInfoColumn.CATEGORY_NAME));
             }
             if (!table.Columns.Contains("Nombre en carta digital"))
             {

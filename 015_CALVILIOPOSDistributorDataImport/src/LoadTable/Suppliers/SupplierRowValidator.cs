@@ -3,7 +3,6 @@ using CALVILIO.POS.DistributorDataImporter.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVILIO.POS.Common.Utils.Extensions;
 
 namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Suppliers
 {

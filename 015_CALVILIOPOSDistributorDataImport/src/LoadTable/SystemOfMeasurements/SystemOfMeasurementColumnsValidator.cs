@@ -1,6 +1,5 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.DistributorDataImporter.Model;
-using CALVILIO.POS.Common.Utils.Extensions;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

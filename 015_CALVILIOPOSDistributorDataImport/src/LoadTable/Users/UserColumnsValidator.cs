@@ -2,7 +2,6 @@ using CALVILIO.POS.DistributorDataImporter.Model;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CALVILIO.POS.Common.Utils.Extensions;
 using CALVILIO.Common.Extensions;
 
 namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Users

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using CALVILIO.POS.Common.Utils.Extensions;
 
 namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Users
 {
@@ -77,6 +76,19 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Users
             if (allValues.Any(x => x.IsSqlEqualTo(row.Name)))
             {
                 errors.Add("El nombre de usuario '{0}' se encuentra repetido".F(row.Name));
+            }
+        }
+
+        /// <summary>
+        /// A blank language is allowed; a given one must name, in the current language, one of the
+        /// languages available.
+        /// </summary>
+        private void ValidateLanguageCode(UserRow row, ICollection<string> errors)
+        {
+            if (!string.IsNullOrEmpty(row.Language) &&
+                !row.ExistsLanguage(languageProvider.GetAvailableLanguageCodes(), languageNameConverter.GetCode))
+            {
+                errors.Add("El usuario '{0}' tiene el idioma '{1}' que no es válido".F(row.Name, row.Language));
             }
         }
 
