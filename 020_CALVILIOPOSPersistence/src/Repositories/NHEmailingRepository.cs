@@ -1,5 +1,6 @@
 using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Domain.Mailing;
+using CALVILIO.POS.Common.Mailing;
 using CALVILIO.POS.Domain.Repositories;
 using NHibernate.Criterion;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ using CALVILIO.POS.Infrastructure.NHUtils;
 using CALVILIO.POS.Common.Extensions;
 using NHibernate;
 using CALVILIO.POS.Common;
+using CALVILIO.POS.Common.Documents;
 
 namespace CALVILIO.POS.Persistence.Repositories;
 
@@ -76,7 +77,7 @@ public class NHInvoiceRepository : IInvoiceRepository
     public IEnumerable<Invoice> FindRefundsOf(int ownerInvoiceId)
     {
         return UnitOfWork.CurrentSession.QueryOver<Invoice>()
-            .Where(x => x.RelatedInvoice.Id == ownerInvoiceId && (x.Type == InvoiceType.RefundReceipt || x.Type == InvoiceType.RefundTicket))
+            .Where(x => x.RelatedInvoice.Id == ownerInvoiceId && (x.Type == DocumentType.BasicRefund || x.Type == DocumentType.StandardRefund))
             .TransformUsing(Transformers.DistinctRootEntity)
             .List();
     }

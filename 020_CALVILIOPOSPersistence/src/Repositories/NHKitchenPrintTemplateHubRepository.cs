@@ -26,6 +26,12 @@ public class NHKitchenPrintTemplateHubRepository : IKitchenPrintTemplateReposito
         return inner.FindById(id);
     }
 
+    public KitchenPrintTemplate Get()
+    {
+        // The first undeleted template; null when none is left.
+        return inner.FindAll().FirstOrDefault();
+    }
+
     public IList<KitchenPrintTemplate> FindAll()
     {
         return inner.FindAll();

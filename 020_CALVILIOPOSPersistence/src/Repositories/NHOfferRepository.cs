@@ -87,7 +87,7 @@ where
                 x.Code == code &&
                 x.DeletionDate == null &&
                 (int)x.ApplicationMode ==
-                (int)OfferApplicationMode.Manual
+                (int)OfferApplicationMode.SelectedCustomerOrTickets
               )
         .OrderBy(x => x.Id).Desc
         .TransformUsing(new DistinctRootEntityResultTransformer())

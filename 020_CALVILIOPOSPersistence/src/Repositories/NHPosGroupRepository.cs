@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Configuration;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.Stack.Persistence;
 using NHibernate;

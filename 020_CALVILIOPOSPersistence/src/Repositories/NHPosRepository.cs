@@ -4,7 +4,6 @@ namespace CALVILIO.POS.Persistence.Repositories
 	using System.Linq;
 
 	using CALVILIO.Common.Extensions;
-	using CALVILIO.POS.Domain.Configuration;
 	using CALVILIO.POS.Domain.Ordering;
 	using CALVILIO.POS.Domain.Repositories;
 	using CALVILIO.POS.Domain.Restaurant;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common.Extensions;
-using CALVILIO.POS.Common.Enums;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Warehouse;
@@ -12,13 +11,11 @@ using CALVILIO.POS.Persistence.Queries;
 using CALVILIO.POS.Persistence.Queries.Impl;
 using CALVILIO.POS.Persistence.Services;
 using CALVILIO.POS.Persistence.Services.Impl;
-using CALVILIO.Stack.Logging;
 using CALVILIO.Stack.Persistence;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 using IQueryProvider = CALVILIO.POS.Persistence.Services.IQueryProvider;
-using CALVILIO.POS.Domain.Common;
 
 namespace CALVILIO.POS.Persistence.Repositories
 {
@@ -210,17 +207,14 @@ WHERE p.CostPriceMode = 1 AND p.DeletionDate IS NULL AND w.DeletionDate IS NULL
 
 		public ProductBase FindByBarcode(string barcode)
 		{
-			ProductBarcode productBarcode = null;
-			ProductBase product = null;
-
 			// Only live products whose barcode equals the value exactly; SingleOrDefault fails if
-			// two products match.
+			// two products match. Barcodes is not public, so the join is named by its path.
 			return
-				UnitOfWork.CurrentSession.QueryOver(() => product)
-				  .Where(Restrictions.IsNull("DeletionDate"))
-				  .JoinQueryOver(p => p.Barcodes, () => productBarcode)
-					 .Where(Restrictions.Eq("Value", barcode))
-				   .SingleOrDefault();
+				UnitOfWork.CurrentSession.CreateCriteria<ProductBase>()
+				  .Add(Restrictions.IsNull("DeletionDate"))
+				  .CreateCriteria("Barcodes")
+					 .Add(Restrictions.Eq("Value", barcode))
+				   .UniqueResult<ProductBase>();
 		}
 
 		public IList<PricedProduct> FindSaleableAsMainByFamily(int familyId, int ticketId)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Common;
+using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Repositories;
@@ -110,7 +111,7 @@ namespace CALVILIO.POS.Persistence.Repositories
             var query = UnitOfWork
                     .CurrentSession
                     .Query<PurchaseOrder>()
-                    .Where(x => x.Status != POStatus.Delivered && x.Status != POStatus.NonRecordable);
+                    .Where(x => x.Status != PurchaseOrderStatus.Delivered);
 
 	        supplier.Apply(sup =>
 	        {

@@ -83,7 +83,6 @@ public class NHSalesOrderRepository : ISalesOrderRepository {
         return UnitOfWork.CurrentSession
                          .Query<SalesOrder>()
                          .Where(x => x.DeliveryDate <= dueDate && x.ScheduledPreparation)
-                         .Where(x => x.Type == SalesOrderType.RestaurantOrder || (x.DeliveryStatus != SalesOrderDeliveryStatus.Deducted && x.DeliveryStatus != SalesOrderDeliveryStatus.PendingWaiterCollection))
                          .OrderBy(x => x.DeliveryDate)
                          .FirstOrDefault();
     }

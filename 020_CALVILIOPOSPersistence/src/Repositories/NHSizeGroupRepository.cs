@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CALVILIO.POS.Account;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Repositories;

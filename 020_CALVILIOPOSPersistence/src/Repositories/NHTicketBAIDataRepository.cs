@@ -1,4 +1,5 @@
 using System.Linq;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Documents;
 using CALVILIO.Stack.Persistence;
@@ -13,7 +14,7 @@ namespace CALVILIO.POS.Persistence.Repositories
             // Returns the oldest pending or failed-to-connect submission by Id, so submissions are
             // sent in creation order; null when none remain.
             return UnitOfWork.CurrentSession.Query<TicketBAIData>()
-                .Where(x => x.Status == TicketBAIStatus.Pending || x.Status == TicketBAIStatus.WithConnectionErrors)
+                .Where(x => x.Status == TicketBAIDataSubmissionStatus.Pending || x.Status == TicketBAIDataSubmissionStatus.TransientError)
                 .OrderBy(x => x.Id).Take(1).SingleOrDefault();
         }
     }

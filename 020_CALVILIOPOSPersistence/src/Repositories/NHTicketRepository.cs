@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CALVILIO.Common.DBC;
-using CALVILIO.Common.ExtensionMethods;
 using CALVILIO.POS.Common;
+using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Factories;
@@ -223,7 +223,7 @@ where
         public IList<Ticket> FindOpenedUsingPriceListFrom(int saleCenterId, bool lockTickets)
         {
             var openedTickets = UnitOfWork.CurrentSession.QueryOver<Ticket>()
-                .Where(x => x.FrozenDate == null && x.UsePriceList == UsePriceList.PriceList && x.Location.SaleCenterId == saleCenterId)
+                .Where(x => x.FrozenDate == null && x.UsePriceList == UsePriceList.FromSaleCenter && x.Location.SaleCenterId == saleCenterId)
                 .SetLockMode(lockTickets ? NHibernate.LockMode.Upgrade : NHibernate.LockMode.None)
                 .List();
 

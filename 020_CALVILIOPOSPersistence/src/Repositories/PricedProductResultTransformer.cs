@@ -10,6 +10,7 @@ using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain;
 using System.Collections;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using CALVILIO.POS.Infrastructure;
 using log4net;
 using CALVILIO.POS.Domain.Catalogue;
@@ -84,7 +85,7 @@ namespace CALVILIO.POS.Persistence.Repositories
 
                 // Every VAT built here is marked VatType.Standard, whatever row it came from.
                 vat = new Vat(vatId.Value,
-                    vatName, vatRate, surchargeRate, enabled, VatType.Standard);
+                    vatName, vatRate, surchargeRate, enabled, VatType.IVA);
             }
 
             // Prices stay nullable so a missing price is kept apart from a price of zero.

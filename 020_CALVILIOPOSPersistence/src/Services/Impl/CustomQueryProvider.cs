@@ -116,7 +116,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
         /// </summary>
         public IEnumerable<CustomQueryDTO> GetAll()
         {
-            if (settings.InstallationType == InstallationType.Office)
+            if (settings.InstallationType == InstallationType.Hub)
             {
                 queries.Each(query => query.ShowInAdmin = false);
             }
@@ -157,7 +157,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
         {
             // Office installations keep no query permissions. GetAll also hides every query from
             // admin for this installation type.
-            if (settings.InstallationType == InstallationType.Office)
+            if (settings.InstallationType == InstallationType.Hub)
                 return;
 
             var existingPermissions = permissionRepository
@@ -187,7 +187,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             // in case share one permission.
             validQueries
                 .Where(x => IsNotIncluded(GetPermissionName(x.Name), currentPermissionNames))
-                .Select(x => new CustomPermission(GetPermissionName(x.Name), CustomPermissionApplicationType.PointOfSale))
+                .Select(x => new CustomPermission(GetPermissionName(x.Name), CustomPermissionApplicationType.Pos))
                 .ToList()
                 .ForEach(permissionRepository.Save);
         }
@@ -386,7 +386,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             // throw.
             if ("all".Equals(attributeValue))
             {
-                return new[] {InstallationType.Stand, InstallationType.Series, InstallationType.Office};
+                return new[] {InstallationType.Standalone, InstallationType.HubClient, InstallationType.Hub};
             }
             return attributeValue.Split('|').Select(v => (InstallationType) Enum.Parse(typeof (InstallationType), v, true)).ToArray();
         }

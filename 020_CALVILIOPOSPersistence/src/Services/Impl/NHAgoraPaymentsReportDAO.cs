@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Domain.Repositories;
-using CALVILIO.POS.Persistence.Helpers;
 using CALVILIO.POS.Server.Services;
 using NHibernate.Transform;
 namespace CALVILIO.POS.Persistence.Services.Impl
@@ -66,7 +65,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
                 .UniqueResult<AgoraPaymentsTransactionSummaryFromAgora>();
         }
 
-        public (string Serie, int Number, Guid TicketGlobalId) GetDocument(string psp)
+        public (string ticketNumber, int ticketSerieNumber, Guid ticketId) GetDocument(string psp)
         {
             var ticketGlobalId = GetTicketGlobalId(psp);
             return GetDocument(ticketGlobalId);
@@ -84,7 +83,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             return ticketGlobalId ?? Guid.Empty;
         }
 
-        public (string Serie, int Number, Guid TicketGlobalId) GetDocument(Guid ticketGlobalId)
+        public (string ticketNumber, int ticketSerieNumber, Guid ticketId) GetDocument(Guid ticketGlobalId)
         {
             // Returned when the ticket is missing or no document is linked to it, with the ticket
             // id kept so callers can still tell which ticket was looked up.

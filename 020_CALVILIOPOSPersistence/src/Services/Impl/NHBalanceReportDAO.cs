@@ -336,7 +336,7 @@ where
                 .SetParameter("from", beginDate)
                 .SetParameter("to", endDate)
                 .SetParameter("posId", master.Id)
-                .SetParameterList("invoiceTypes", new[] { DocumentType.Default, DocumentType.SimplifiedReceipt })
+                .SetParameterList("invoiceTypes", new[] { DocumentType.StandardInvoice, DocumentType.BasicInvoice })
                 .SetResultTransformer(Transformers.AliasToBeanConstructor(constructor))
                 .UniqueResult<AccountEntry>();
         }
@@ -360,7 +360,7 @@ where
                 .SetParameter("from", beginDate)
                 .SetParameter("to", endDate)
                 .SetParameter("posId", master.Id)
-                .SetParameterList("invoiceTypes", new[] { DocumentType.SimplifiedReceiptRefund, DocumentType.RefundOrReceiptRefund })
+                .SetParameterList("invoiceTypes", new[] { DocumentType.BasicRefund, DocumentType.StandardRefund })
                 .SetResultTransformer(Transformers.AliasToBeanConstructor(constructor))
                 .UniqueResult<AccountEntry>();
         }
@@ -604,7 +604,7 @@ ORDER BY
             // Only rows from direct invoice payments are kept here. The other PaymentOrigin values
             // are reported by their own methods. IsCash is read from the first row of each group.
             var result = userPayments
-                 .Where(x => x.PaymentOrigin == PaymentOrigin.Payment)
+                 .Where(x => x.PaymentOrigin == PaymentOrigin.Invoice)
                  .GroupBy(x => x.PaymentMethod)
                  .Select(x => new PaymentAccountEntry(x.Key, x.Sum(y => y.Amount), x.FirstOrDefault().IsCash, x.Count()))
                  .ToList();
@@ -635,7 +635,7 @@ ORDER BY
 
             // PreInvoice payments are the payments on sales orders.
             var result = userPayments
-                 .Where(x => x.PaymentOrigin == PaymentOrigin.PreInvoice)
+                 .Where(x => x.PaymentOrigin == PaymentOrigin.SalesOrder)
                  .GroupBy(x => x.PaymentMethod)
                  .Select(x => new PaymentAccountEntry(x.Key, x.Sum(y => y.Amount), x.FirstOrDefault().IsCash, x.Count()))
                  .ToList();

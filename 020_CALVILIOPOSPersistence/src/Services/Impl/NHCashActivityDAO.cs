@@ -20,6 +20,7 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using Msg = CALVILIO.POS.Common.Localization.Res.Msg;
+using ICostPriceCalculator = CALVILIO.POS.Domain.Warehouse.ICostPriceCalculator;
 
 namespace CALVILIO.POS.Persistence.Services.Impl
 {
@@ -64,7 +65,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 			var costPricesByWarehouse = from warehouseId in GetAllWarehouseIds()
 										select prices.SingleOrDefault(x => x.WarehouseId == warehouseId) ?? new CostPriceByWarehouse(warehouseId, product.GetCostPrice(warehouseId, Array.Empty<RemovedIngredient>(), false));
 
-			return new CostPriceCalculator(productRepository, CostPriceMode.Warehouse, costPricesByWarehouse.ToDictionary(x => x.WarehouseId, x => x.CostPrice));
+			return new CostPriceCalculator(productRepository, CostPriceMode.ByWarehouse, costPricesByWarehouse.ToDictionary(x => x.WarehouseId, x => x.CostPrice));
 		}
 
 		public ICostPriceCalculator CreateGlobal(decimal costPrice)
@@ -110,7 +111,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 				// ingredients, so the 0m passed for parents never becomes their price. The value
 				// is rounded to five decimals before comparing, so differences beyond that
 				// precision do not count as a change.
-				var newCostPrice = (product.Origin == ProductOrigin.Recipe ? product.GetCostPrice(warehouseId, Array.Empty<RemovedIngredient>(), false) : newCostPriceForNonRecipeProducts).Round(5);
+				var newCostPrice = (product.Origin == ProductOrigin.RecipeAuto ? product.GetCostPrice(warehouseId, Array.Empty<RemovedIngredient>(), false) : newCostPriceForNonRecipeProducts).Round(5);
 				// The comparison is taken before SetCostPrice overwrites the stored value;
 				// reversing the order would always see no change and stop propagation.
 				var changed = product.GetCostPrice(warehouseId, Array.Empty<RemovedIngredient>(), true) != newCostPrice;
@@ -135,7 +136,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 					// exactly Recipe are recalculated.
 					Check.Ensure(parentOfChangedProduct.Origin.IsRecipe(), "Se supone que debería haber encontrado sólo productos con escandallo");
 
-					if (parentOfChangedProduct.Origin == ProductOrigin.Recipe)
+					if (parentOfChangedProduct.Origin == ProductOrigin.RecipeAuto)
 						UpdateCostPrice(parentOfChangedProduct, warehouseId, 0m);
 				}
 			}

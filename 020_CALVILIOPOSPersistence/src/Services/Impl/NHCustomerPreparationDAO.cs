@@ -108,7 +108,7 @@ group by
 	so.Serie,
 	so.Number 
 order by MAX(coalesce(tl.CookingFinishedAt, tl.ServedAt)) desc")
-				.SetParameterList("preparationStatuses", includeServedOrders ? new[] { TicketLineStatus.Finished, TicketLineStatus.Served } : TicketLineStatus.Finished.AsArray())
+				.SetParameterList("preparationStatuses", includeServedOrders ? new[] { TicketLineStatus.ReadyToServe, TicketLineStatus.Served } : TicketLineStatus.ReadyToServe.AsArray())
 				.SetResultTransformer(new CustomerPreparationTransformer());
 			return query.List<CustomerPreparationDTO>().ToArray();
 		}

@@ -1,6 +1,4 @@
 using NHibernate;
-using AgoraAdmin.POS.Server.Services;
-using CALVILIO.POS.Persistence.Datasources;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
 namespace CALVILIO.POS.Persistence.Services.Impl

@@ -3,7 +3,6 @@ using System.Linq;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Catalogue;
 using NHibernate.Criterion;
-using AgoraAdmin.POS.Server.Services;
 using CALVILIO.POS.Persistence.DBOs;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;

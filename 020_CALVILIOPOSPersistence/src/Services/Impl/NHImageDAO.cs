@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using CALVILIO.POS.Bus.Common.DTOs;
-using AgoraAdmin.POS.Server.Services;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
 using System.Drawing;

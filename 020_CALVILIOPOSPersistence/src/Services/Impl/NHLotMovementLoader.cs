@@ -1,5 +1,4 @@
 using System.Linq;
-using AgoraAdmin.POS.Server.Services;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;

@@ -1,7 +1,5 @@
 using System.Linq;
 using CALVILIO.Common.System;
-using AgoraAdmin.POS.Server.Services;
-using CALVILIO.POS.Domain.Notification;
 using CALVILIO.POS.Infrastructure.Proxies;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;

@@ -83,7 +83,7 @@ group by ProductId, isnull(SizeId, 0), isnull(ColorId, 0)
             // Every requested id gets an entry: products with no movements map to an empty Stock,
             // so callers can index by any requested id without a key check. Duplicate ids in
             // productIds make ToDictionary throw.
-            return productIds.ToDictionary(id => id, id => stocks.ContainsKey(id) ? stocks[id] : new Stock());
+            return productIds.ToDictionary(id => id, id => stocks.ContainsKey(id) ? stocks[id] : new Stock(new (int, int, decimal)[0]));
         }
 
         public IEnumerable<StockByWarehouse> GetStocksByWarehouses(int productId)

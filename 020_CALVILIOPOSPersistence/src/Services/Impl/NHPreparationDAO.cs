@@ -7,7 +7,6 @@ using CALVILIO.POS.Domain.Kitchen.Displays;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Server.Services;
-using CALVILIO.Stack.Exceptions;
 using CALVILIO.Stack.Persistence;
 using NHibernate;
 using NHibernate.Transform;
@@ -15,7 +14,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CALVILIO.POS.Bus.Sales.Restaurant;
 using StringSplitOptions = System.StringSplitOptions;
 
 namespace CALVILIO.POS.Persistence.Services.Impl

@@ -106,7 +106,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 		public ProductInListDTO[] FindAllRecipes(bool includePrices)
 		{
 			// Only products of origin Recipe or Combo, with type "P".
-			var @params = new FindAllParams { Discriminator = "P", Origins = new[] { ProductOrigin.Recipe, ProductOrigin.Combo }, IncludePrices = includePrices };
+			var @params = new FindAllParams { Discriminator = "P", Origins = new[] { ProductOrigin.RecipeAuto, ProductOrigin.RecipeManual }, IncludePrices = includePrices };
 			var products = FindAll(@params);
 
 			return products;
@@ -145,7 +145,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 			var stocks = stockService.GetCurrentStock(warehouseId, products.Select(p => p.Id).ToArray());
 
 			foreach (var dto in products)
-				dto.CurrentStock = stocks.Where(s => dto.Id == s.ProductId && dto.ColorId == s.Color.Id && dto.SizeId == s.Size.Id).Select(x => x.Stock).SelectFirstOrDefault();
+				dto.CurrentStock = stocks.Where(s => dto.Id == s.ProductId && dto.ColorId == s.Color.Id && dto.SizeId == s.Size.Id).SelectFirstOrDefault(x => x.Stock);
 
 			return products.ToArray();
 		}
@@ -974,7 +974,7 @@ where
 					.QueryOver<Product>()
 					.WhereRestrictionOn(x => x.Id).IsIn(productIds)
 					.And(Restrictions.IsNull("DeletionDate"))
-					.And(Restrictions.Not(Restrictions.Eq("StockControlMode", StockControlMode.NotRequired)))
+					.And(Restrictions.Not(Restrictions.Eq("StockControlMode", StockControlMode.No)))
 					.And(Restrictions.Not(Restrictions.Eq("IsSoldBySizeAndColor", true)))
 					.TransformUsing(Transformers.DistinctRootEntity)
 					.List();

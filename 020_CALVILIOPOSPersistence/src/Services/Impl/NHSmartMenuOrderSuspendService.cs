@@ -7,8 +7,6 @@ using CALVILIO.POS.Domain.Services;
 using NHibernate;
 using NHibernate.Transform;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Domain;
-using CALVILIO.POS.Common.Logging;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.Stack.Persistence;
 using CALVILIO.Common.Extensions;

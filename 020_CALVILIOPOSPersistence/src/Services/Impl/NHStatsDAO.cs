@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using CALVILIO.Common.System;
-using CALVILIO.POS.Common.Entities;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;

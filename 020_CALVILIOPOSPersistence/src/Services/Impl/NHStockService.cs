@@ -6,7 +6,6 @@ namespace CALVILIO.POS.Persistence.Services.Impl
     using System.Globalization;
     using System;
     using System.Linq;
-    using Commands;
     using CALVILIO.Common.System;
     using Domain.Catalogue;
     using Domain.Factories;
@@ -27,6 +26,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
     using CALVILIO.Common.Extensions;
     using Bus.SystemManagement.DTOs;
     using NHibernate.Type;
+    using IQueryProvider = CALVILIO.POS.Persistence.Services.IQueryProvider;
 
     public class NHStockService : IStockService
     {

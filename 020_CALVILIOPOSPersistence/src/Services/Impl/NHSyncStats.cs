@@ -18,6 +18,8 @@ using CALVILIO.POS.Licensing;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.Stack.Persistence;
 using Environment = System.Environment;
+using Math = System.Math;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.Persistence.Services.Impl
 {
@@ -82,7 +84,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             this.serverSettings.GetEnabledModules().Each(m => Add(stats, "Installation.Module", m));
             // An online reservation type other than Disabled is reported as one more
             // Installation.Module entry, named after the enum value.
-            if (this.serverSettings.OnlineReservationType != OnlineReservationType.Disabled)
+            if (this.serverSettings.OnlineReservationType != OnlineReservationType.None)
             {
                 Add(stats, "Installation.Module", this.serverSettings.OnlineReservationType.ToString());
             }

@@ -1,4 +1,5 @@
 using System.Linq;
+using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Services;

@@ -1,5 +1,7 @@
 using CALVILIO.POS.Bus.Sales.Restaurant.DTOs;
 using CALVILIO.POS.Common;
+using CALVILIO.POS.Common.Ordering;
+using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.Stack.Persistence;
 using NHibernate;
@@ -39,8 +41,8 @@ public class NHTakeOutOrdersDAO : Server.Services.ITakeOutOrdersDAO
         // Counts only delivery and take-out orders still waiting to be delivered; other order
         // types are never counted.
         return UnitOfWork.CurrentSession.QueryOver<SalesOrder>()
-            .Where(x => x.Type == SalesOrderType.Delivery || x.Type == SalesOrderType.TakeOut)
-            .Where(x => x.DeliveryStatus == OrderDeliveryStatus.ToDeliver).RowCount();
+            .Where(x => x.Type == SalesOrderType.Delivery || x.Type == SalesOrderType.TakeAway)
+            .Where(x => x.DeliveryStatus == DeliveryStatus.New).RowCount();
     }
 
     private int[] GetAllPosIds()

@@ -3,7 +3,6 @@ using CALVILIO.POS.Bus;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Accounting;
-using CALVILIO.POS.Domain.Persistence;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Services;
 using CALVILIO.POS.Infrastructure.NHUtils;
@@ -135,7 +134,7 @@ group by
         if (posIds.Length == 0) {
             // With no ids a zero entry is returned, matching what the aggregate query yields for
             // no rows.
-            return new DocumentAccountEntry(Common.Documents.DocumentType.SaleOrder, 0, 0, 0, 0, 0);
+            return new DocumentAccountEntry(Common.Documents.DocumentType.SalesOrder, 0, 0, 0, 0, 0);
         }
 
         var resultConstructor = typeof(DocumentAccountEntry).GetConstructors().Single(x => x.GetParameters().Length == 6);
@@ -160,7 +159,7 @@ where
 .SetParameter("from", fromDate)
 .SetParameter("to", toDate)
 .SetParameterList("posIds", posIds)
-.SetParameter("documentType", Common.Documents.DocumentType.SaleOrder)
+.SetParameter("documentType", Common.Documents.DocumentType.SalesOrder)
 .SetResultTransformer(Transformers.AliasToBeanConstructor(resultConstructor))
 .UniqueResult<DocumentAccountEntry>();
     }
@@ -259,7 +258,7 @@ where
     .SetParameter("from", fromDate)
     .SetParameter("to", toDate)
     .SetParameter("posId", pos.Id)
-    .SetParameter("documentName", Common.Documents.DocumentType.SaleOrder.GetDescription())
+    .SetParameter("documentName", Common.Documents.DocumentType.SalesOrder.GetDescription())
     .SetResultTransformer(Transformers.AliasToBeanConstructor(resultConstructor))
     .List<PaymentAccountEntry>();
     }

@@ -7,8 +7,6 @@ using NHibernate.Transform;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVILIO.Stack;
-using CALVILIO.Stack.Persistence.NHibernate;
 
 namespace CALVILIO.POS.Persistence.Services.Impl;
 

@@ -133,7 +133,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 
             // Adjustments touch only the destination warehouse. A transfer passes if the user can
             // handle either its source or its destination.
-            if (stockChange.Type == StockChangeType.AutomaticAdjust || stockChange.Type == StockChangeType.Adjust)
+            if (stockChange.Type != StockChangeType.Transfer)
                 user.AssertCanHandle(stockChange.ToWarehouse);
             else
                 user.AssertCanHandleAny(stockChange.ToWarehouse, stockChange.TransferDetails.FromWarehouse);
@@ -145,7 +145,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             var user = userRepository.FindById(userId);
 
             // Duplicating a transfer needs rights on the source warehouse only.
-            if (stockChange.Type == StockChangeType.AutomaticAdjust || stockChange.Type == StockChangeType.Adjust)
+            if (stockChange.Type != StockChangeType.Transfer)
                 user.AssertCanHandle(stockChange.ToWarehouse);
             else
                 user.AssertCanHandle(stockChange.TransferDetails.FromWarehouse);
@@ -157,7 +157,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             var user = userRepository.FindById(userId);
 
             // Deleting a transfer needs rights on the source warehouse, as duplicating does.
-            if (stockChange.Type == StockChangeType.AutomaticAdjust || stockChange.Type == StockChangeType.Adjust)
+            if (stockChange.Type != StockChangeType.Transfer)
                 user.AssertCanHandle(stockChange.ToWarehouse);
             else
                 user.AssertCanHandle(stockChange.TransferDetails.FromWarehouse);
