@@ -1,19 +1,17 @@
 using System.Linq;
-using CALVILIO.POS.Domain;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.Stack.Persistence;
-using NHibernate;
-using NHibernate.Criterion;
-using NHibernate.Transform;
+using CALVILIO.POS.Persistence.Repositories;
+using CALVILIO.POS.Persistence.Services.Impl;
 using Xunit;
 
 namespace CALVILIO.POS.Database.Tests
 {
     /// <summary>
-    /// Saves and reads back a family, a product and its sale format through NHRepository, which the
-    /// repositories of 020 (NHFamilyRepository, NHSaleFormatRepository, ...) hand their work on to
-    /// (020's own classes are not in the build yet).
+    /// Saves a family, a product and its sale format through 020's repositories (NHVatRepository,
+    /// NHFamilyRepository, NHProductRepository, NHSaleFormatRepository) and the family's display order
+    /// (NHDisplayOrderDAO), and reads them back there.
     /// </summary>
     [Collection(DatabaseCollection.Name)]
     public class CatalogueTests
@@ -21,33 +19,33 @@ namespace CALVILIO.POS.Database.Tests
         [Fact]
         public void A_product_with_its_family_vat_and_sale_format_is_saved_and_read_back()
         {
-            var formatId = Persist.InUnitOfWork(() =>
+            var products = new NHProductRepository(new QueryProvider());
+            var formats = new NHSaleFormatRepository();
+            var displayOrder = new NHDisplayOrderDAO();
+            var ids = Persist.InUnitOfWork(() =>
             {
                 var vat = new Vat(1, "IVA 10", 0.10m, 0m);
-                new NHRepository<Vat>().Save(vat);
+                new NHVatRepository().SaveNew(vat);
                 var family = new Family("Bebidas");
-                new NHRepository<Family>().Save(family);
+                new NHFamilyRepository().Save(family);
                 var product = new Product("Agua") { Family = family, Vat = vat };
-                new NHRepository<ProductBase>().Save(product);
+                products.Save(product);
                 var format = SaleFormat.Base(product);
-                new NHRepository<SaleFormat>().Save(format);
-                return format.Id;
+                formats.Save(format);
+                displayOrder.SetFamilyItems(family.Id, new[] { new DisplayOrderDTO("Product", product.Id, 1) });
+                return new[] { product.Id, format.Id, family.Id };
             });
 
             Persist.InUnitOfWork(() =>
             {
-                // The criteria of NHSaleFormatRepository.FindAll, as written there.
-                var formats = new NHRepository<SaleFormat>().FindByCriteria(DetachedCriteria.For<SaleFormat>()
-                    .Add(Restrictions.IsNull("DeletionDate"))
-                    .Fetch(SelectMode.Fetch, "Product")
-                    .Fetch(SelectMode.Fetch, "Product.Categories")
-                    .Fetch(SelectMode.Fetch, "Product.Family")
-                    .SetResultTransformer(Transformers.DistinctRootEntity));
-                var format = formats.Single(x => x.Id == formatId);
+                Assert.Equal("Bebidas", new NHFamilyRepository().FindById(products.FindById(ids[0]).Family.Id).Name);
+                var format = formats.FindAll().Single(x => x.Id == ids[1]);
                 Assert.True(format.IsBase);
                 Assert.Equal("Agua", format.Product.Name);
                 Assert.Equal("Bebidas", format.Product.Family.Name);
                 Assert.Equal(0.10m, format.Product.Vat.VatRate);
+                Assert.Equal(format, formats.FindBaseByProduct(ids[0]).Single());
+                Assert.Equal(new DisplayOrderDTO("Product", ids[0], 1), displayOrder.GetFamilyItems(ids[2]).Single());
                 return 0;
             });
         }

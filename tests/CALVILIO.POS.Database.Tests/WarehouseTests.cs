@@ -1,18 +1,23 @@
 using System;
 using System.Linq;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Warehouse;
+using CALVILIO.POS.Persistence.Repositories;
+using CALVILIO.POS.Persistence.Services.Impl;
 using CALVILIO.Stack.Persistence;
 using Xunit;
 
 namespace CALVILIO.POS.Database.Tests
 {
     /// <summary>
-    /// Saves and reads back a warehouse, a supplier and a stock change with its line through
-    /// NHRepository (what 020's NHWarehouseRepository / NHStockChangeRepository use), and runs a raw
-    /// query of 020 as written.
+    /// Saves a warehouse, a supplier, a system of measurement and a stock change with its line
+    /// through 020's repositories (NHWarehouseRepository built with its POS and sale center
+    /// repositories, NHSupplierRepository, NHSystemOfMeasurementRepository, NHStockChangeRepository) and a purchase order with an
+    /// attachment (NHPurchaseOrderRepository, NHAttachmentService), reads them back there, and runs a raw query of 020 as written.
     /// </summary>
     [Collection(DatabaseCollection.Name)]
     public class WarehouseTests
@@ -20,18 +25,26 @@ namespace CALVILIO.POS.Database.Tests
         [Fact]
         public void A_stock_change_of_a_warehouse_and_a_supplier_are_saved_and_read_back()
         {
+            var warehouses = new NHWarehouseRepository(new NHPosRepository(), new NHSaleCenterRepository());
+            var suppliers = new NHSupplierRepository();
+            var changes = new NHStockChangeRepository();
+            var orders = new NHPurchaseOrderRepository();
+            var attachments = new NHAttachmentService();
             var ids = Persist.InUnitOfWork(() =>
             {
                 var warehouse = new Warehouse("Central", new Address()) { RestockSupplierSearchMode = SupplierSearchMode.BestLastPurchasePrice };
-                new NHRepository<Warehouse>().Save(warehouse);
+                warehouses.Save(warehouse);
                 var supplier = new Supplier("B12345678", "Aguas del Norte SL", "Aguas del Norte", "", "", "", false, new Address());
-                new NHRepository<Supplier>().Save(supplier);
+                suppliers.Save(supplier);
                 var unit = UnitOfMeasurement.Base("Litro");
-                new NHRepository<UnitOfMeasurement>().Save(unit);
+                new NHSystemOfMeasurementRepository().Save(new SystemOfMeasurement("Volumen", unit));
                 var change = StockChange.Variation(warehouse, new DateTime(2024, 5, 1, 10, 30, 0), "Recuento");
                 change.AddLine(new StockedProduct(7, "Agua", 0.25m, false, unit, Size.Null, Color.Null), 12m);
-                new NHRepository<StockChange>().Save(change);
-                return new[] { warehouse.Id, supplier.Id, change.Id };
+                changes.Save(change);
+                var order = new PurchaseOrder(new SerialNumber("P", 1), new DateTime(2024, 5, 2), supplier.ToSupplierDetails(), warehouse, "A-17");
+                orders.Save(order);
+                attachments.Set(order, new AttachmentDTO { FileName = "pedido.pdf", BinaryData = new byte[] { 1, 2, 3 } });
+                return new[] { warehouse.Id, supplier.Id, change.Id, order.Id };
             });
 
             Persist.InUnitOfWork(() =>
@@ -42,14 +55,18 @@ namespace CALVILIO.POS.Database.Tests
                     .UniqueResult<SupplierSearchMode>();
                 Assert.Equal(SupplierSearchMode.BestLastPurchasePrice, searchMode);
 
-                Assert.Equal("Aguas del Norte SL", new NHRepository<Supplier>().Get(ids[1]).FiscalName);
-                var change = new NHRepository<StockChange>().Get(ids[2]);
+                Assert.Equal("Central", warehouses.FindById(ids[0]).Name);
+                Assert.Equal("Aguas del Norte SL", suppliers.FindById(ids[1]).FiscalName);
+                var change = changes.FindById(ids[2]);
                 Assert.Equal("Central", change.ToWarehouse.Name);
                 Assert.Equal(new DateTime(2024, 5, 1, 10, 30, 0), change.Date);
                 var line = change.Lines.Single();
                 Assert.Equal(12m, line.Quantity);
                 Assert.Equal("Agua", line.Product.Name);
                 Assert.Equal("Litro", line.Product.Unit.Name);
+                var order = orders.FindById(ids[3]);
+                Assert.Equal("A-17", order.SupplierDocumentNumber);
+                Assert.Equal(new byte[] { 1, 2, 3 }, attachments.Get(order).Single(x => x.FileName == "pedido.pdf").BinaryData);
                 return 0;
             });
         }
