@@ -13,6 +13,7 @@ namespace CALVILIO.POS.Wizard
     using System.Linq;
     using System.Text;
     using System.Windows.Forms;
+    using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 
     static class Program
     {

@@ -29,7 +29,7 @@ namespace CALVILIO.POS.ServerCfgApplication
         /// With no arguments, CommandName stays empty and both file paths keep their store
         /// defaults.
         /// </summary>
-        public CommandLineArgs(string[] args)
+        public CommandLineArgs(params string[] args)
         {
             var systemEnvironment = new SystemEnvironment();
             this.SettingsFile = ServerSettingsStore.DefaultSettingsFile;

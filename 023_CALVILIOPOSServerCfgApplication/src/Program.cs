@@ -10,6 +10,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 
 namespace CALVILIO.POS.ServerCfgApplication
 {

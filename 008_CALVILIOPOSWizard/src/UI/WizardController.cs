@@ -1,11 +1,9 @@
-using CALVILIO.POS.ApplicationCore.BusinessLogic.Printing;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Wizard.UI.Pages;
 using CALVILIO.POS.Wizard.ViewModel;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.Common;
-using CALVILIO.Common.Logging;
 
 namespace CALVILIO.POS.Wizard.UI {
     /// <summary>

@@ -12,7 +12,7 @@ namespace CALVILIO.POS.Wizard.ViewModel
     {
         private ProductInfo[] products;
 
-        public FamilyInfo(string majorGroup, string name, string imageIndex, Color backColor, ProductInfo[] products)
+        public FamilyInfo(string majorGroup, string name, string imageIndex, Color backColor, params ProductInfo[] products)
         {
             Check.Require(!string.IsNullOrEmpty(name), "El nombre no puede ser nulo o vacío.");
 

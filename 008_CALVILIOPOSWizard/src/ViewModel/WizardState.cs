@@ -6,9 +6,9 @@ using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.UI.SkinnableControls;
-using CALVILIO.POS.ApplicationCore.BusinessLogic.Printing;
 using System.IO;
 using CALVILIO.Common;
+using DBC = CALVILIO.Common.DBC;
 
 namespace CALVILIO.POS.Wizard.ViewModel {
     /// <summary>
@@ -161,7 +161,7 @@ namespace CALVILIO.POS.Wizard.ViewModel {
             this.MyAgoraPassword = "";
             this.MyAgoraPasswordConfirmation = "";
 
-            this.SelectedPrinterType = PrintTemplateType.Ticket;
+            this.SelectedPrinterType = PrintTemplateType.EscPos;
             // Every value of PrintTemplateType is offered. A new enum member shows up here without
             // any change to this class.
             this.ExistingPrinterTypes = (PrintTemplateType[])Enum.GetValues(typeof(PrintTemplateType));

@@ -1,6 +1,7 @@
 using CALVILIO.Common.Extensions;
 using CALVILIO.Common.System;
 using Castle.MicroKernel;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -18,7 +19,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 				.Register(Classes
 					.FromAssemblyContaining<IFileSystem>()
 					.Where(t => t.NamespaceEndsWith(".Impl"))
-					.WithService.FirstInterface()
+					.WithService.Select(Service.FirstInterface)
 					);
 		}
 	}

@@ -1,4 +1,5 @@
 using Castle.MicroKernel;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -17,7 +18,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 				.Register(Classes
 					.FromAssembly(typeof(IErrorProvider).Assembly)
 					.Pick()
-					.WithService.FirstInterface()
+					.WithService.Select(Service.FirstInterface)
 					);
 		}
 	}

@@ -1,3 +1,4 @@
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -12,7 +13,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers {
             container.Register(
                 Classes.FromAssemblyNamed("CALVILIO.POS.Infrastructure")
                     .InNamespace("CALVILIO.POS.Infrastructure.CardProcessor", true)
-                    .WithService.FirstInterface());
+                    .WithService.Select(Service.FirstInterface));
         }
     }
 }

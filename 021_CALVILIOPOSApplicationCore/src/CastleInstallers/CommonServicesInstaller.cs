@@ -1,3 +1,4 @@
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -14,7 +15,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers {
             container.Register(
                 Classes.FromAssemblyContaining<Localizer>()
                     .Where(t => t.NamespaceEndsWith(".Impl"))
-                    .WithService.FirstInterface());
+                    .WithService.Select(Service.FirstInterface));
         }
     }
 }

@@ -1,4 +1,5 @@
 using CALVILIO.POS.ApplicationCore.Services.Impl;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.MicroKernel.SubSystems.Configuration;
@@ -13,7 +14,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers {
         public void Install(IWindsorContainer container, IConfigurationStore store) {
             container.Register(Classes.FromAssemblyContaining<MessageFactory>()
                 .Where(t => t.NamespaceEndsWith(".Impl"))
-                .WithService.FirstInterface());
+                .WithService.Select(Service.FirstInterface));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.MicroKernel.SubSystems.Configuration;
@@ -22,7 +23,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers {
             // Registers the remaining types under their first interface; the types already
             // registered above are registered a second time here.
             container.Register(
-                Classes.FromAssembly(assembly).Pick().WithService.FirstInterface());
+                Classes.FromAssembly(assembly).Pick().WithService.Select(Service.FirstInterface));
         }
     }
 }

@@ -50,7 +50,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssembly(server)
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.HttpServer.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 					);
 		}
 	}

@@ -20,7 +20,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.Hub.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

@@ -48,7 +48,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.IntegrationServices.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

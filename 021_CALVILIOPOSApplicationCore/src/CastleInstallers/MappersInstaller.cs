@@ -18,7 +18,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.Mappers.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

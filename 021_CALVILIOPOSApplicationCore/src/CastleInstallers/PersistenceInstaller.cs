@@ -21,7 +21,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("CALVILIO.POS.Persistence")
 					.Where(t => t.NamespaceEndsWith(".Impl") || t.NamespaceEndsWith(".Repositories"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

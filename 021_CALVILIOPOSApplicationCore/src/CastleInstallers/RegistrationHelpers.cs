@@ -34,6 +34,21 @@ namespace CALVILIO.Stack.Castle
         {
             return (type, baseTypes) => type.GetInterfaces().Where(x => x.IsUnderNamespace(@namespace));
         }
+
+        /// <summary>
+        /// The interface that .NET lists first for the type (Windsor's FirstInterface): the base
+        /// class's first one, else the first of its own that no other of its own extends. Mono
+        /// lists an interface's bases before it, so FirstInterface would pick IRepository&lt;T&gt;
+        /// instead of the repository's own interface there.
+        /// </summary>
+        public static IEnumerable<Type> FirstInterface(Type type, Type[] baseTypes)
+        {
+            if (type.BaseType != null && type.BaseType.GetInterfaces().Length > 0)
+                return FirstInterface(type.BaseType, baseTypes);
+
+            var own = type.GetInterfaces();
+            return own.Where(i => !own.Any(o => o != i && i.IsAssignableFrom(o))).Take(1);
+        }
     }
 
     public static class WindsorContainerRegistrationExtensions

@@ -18,7 +18,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.ScaleSystem.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

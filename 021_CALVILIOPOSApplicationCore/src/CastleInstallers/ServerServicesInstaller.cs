@@ -21,7 +21,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(Implementation.IsInNamespace("CALVILIO.POS.Server.Services.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 			
 			//UniversalPay Gateway

@@ -39,7 +39,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssembly(server)
 					.Where(t => t.IsInNamespace("CALVILIO.POS.Server.SmartMenu.Impl") && !t.Name.EndsWith("Operation"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 
 			// Install smart menu operations

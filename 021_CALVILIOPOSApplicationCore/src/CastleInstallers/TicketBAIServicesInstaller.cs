@@ -3,6 +3,7 @@ using CALVILIO.POS.Common.Restaurant;
 using System.Reflection;
 
 using Castle.MicroKernel;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -29,7 +30,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 				.FromAssembly(server)
 				.Where(t => t.IsInNamespace("CALVILIO.POS.Server.TBAI.Impl") && !t.Name.EndsWith("Submitter"))
 				.WithService
-				.FirstInterface()
+				.Select(Service.FirstInterface)
 			);
 
 			// Each TicketBAIFiscalRegion name must match exactly one submitter class name, or

@@ -1,4 +1,5 @@
 using Castle.MicroKernel;
+using CALVILIO.Stack.Castle;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
@@ -18,7 +19,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 					.FromAssemblyNamed("AgoraServer")
 					.Where(t => t.IsInNamespace("CALVILIO.POS.Server.Verifactu.Impl"))
 					.WithService
-					.FirstInterface()
+					.Select(Service.FirstInterface)
 				);
 		}
 	}

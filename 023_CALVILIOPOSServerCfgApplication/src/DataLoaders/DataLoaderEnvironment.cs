@@ -8,6 +8,8 @@ using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Factories;
 using CALVILIO.POS.Domain.Factories.Impl;
 using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.NHUtils;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Infrastructure.System.Impl;
 using CALVILIO.POS.Persistence.Repositories;
@@ -91,6 +93,26 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 		public IPrintTemplateRepository PrintTemplateRepository => container.Resolve<IPrintTemplateRepository>();
 		public IEscPosTemplateConfigurationRepository TemplateConfigurationRepository => container.Resolve<IEscPosTemplateConfigurationRepository>();
 		public IMapDAO MapDAO => container.Resolve<IMapDAO>();
+		public ITicketFactory TicketFactory => container.Resolve<ITicketFactory>();
+
+		/// <summary>
+		/// Builds the repositories over a unit-of-work factory for the given database (mappings of
+		/// CALVILIO.POS.Persistence, as the server uses them) and points Localize at this
+		/// container's localizer until Dispose.
+		/// </summary>
+		public DataLoaderEnvironment(HibernateSettings hibernateSettings)
+		{
+			originalLocalizerStore = Localize.LocalizerStore;
+			container = CreateContainer();
+
+			var cfg = new NHibernate.Cfg.Configuration()
+				.SetProperty("connection.driver_class", hibernateSettings.DriverClass)
+				.SetProperty("dialect", hibernateSettings.Dialect)
+				.SetProperty("connection.connection_string", hibernateSettings.ConnectionString)
+				.SetProperty("connection.provider", hibernateSettings.ConnectionProvider)
+				.AddAssembly("CALVILIO.POS.Persistence");
+			new UnitOfWorkConfigurator().Configure(cfg);
+		}
 
 		/// <summary>
 		/// Properties resolved after this point would come from a disposed container.
@@ -113,7 +135,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 			container.Kernel.Resolver.AddSubResolver(new LogResolver());
 
 			// No lifestyle is given, so every component is a container-wide singleton.
-			container.Register(Component.For<IQueryProvider>().ImplementedBy<QueryProvider>());
+			container.Register(Component.For<CALVILIO.POS.Persistence.Services.IQueryProvider>().ImplementedBy<QueryProvider>());
 			container.Register(Component.For<IFileSystem>().ImplementedBy<FileSystem>());
 			container.Register(Component.For<ISystemEnvironment>().ImplementedBy<SystemEnvironment>());
 			container.Register(Component.For<ICategoryRepository>().ImplementedBy<NHCategoryRepository>());

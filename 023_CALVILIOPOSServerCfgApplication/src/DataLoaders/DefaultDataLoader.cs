@@ -7,7 +7,6 @@ using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Security;
-using CALVILIO.POS.Common.Server.Extensions;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
@@ -23,7 +22,6 @@ using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.NHUtils;
 using CALVILIO.POS.ServerCfgApplication.Services;
-using CALVILIO.POS.Server.Configuration;
 using CALVILIO.POS.Server.IntegrationServices;
 using CALVILIO.Stack.Persistence;
 using log4net;
@@ -212,12 +210,12 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             var doQuickPaymentActionName = Localize.Text(Web.DO_QUICK_PAYMENT_ACTION_BTN);
             // The permission takes its name from the action name, and it must be saved before the
             // button and the profiles that refer to it.
-            var permission = new CustomPermission(Localize.Text(Msg.MSG_ACTION_BUTTON_PERMISSION_NAME, doQuickPaymentActionName), CustomPermissionApplicationType.PointOfSale);
+            var permission = new CustomPermission(Localize.Text(Msg.MSG_ACTION_BUTTON_PERMISSION_NAME, doQuickPaymentActionName), CustomPermissionApplicationType.Pos);
             Session.Save(permission);
 
             // The command performs a direct payment. The two images are decoded from the base64
             // constants above, one light and one dark version.
-            var doQuickPaymentAction = new CustomActionButton(doQuickPaymentActionName, CustomActionButton.BuildCommandForDirectPayment(1, false), Convert.FromBase64String(QUICK_PAYMENT_LIGHT_IMAGE), Convert.FromBase64String(QUICK_PAYMENT_DARK_IMAGE), false, CustomActionType.Order, permission);
+            var doQuickPaymentAction = new CustomActionButton(doQuickPaymentActionName, CustomActionButton.BuildCommandForDirectPayment(1, false), Convert.FromBase64String(QUICK_PAYMENT_LIGHT_IMAGE), Convert.FromBase64String(QUICK_PAYMENT_DARK_IMAGE), false, CustomActionType.DirectPayment, permission);
             // Reflection sets ActionId to a fixed Guid so every new database gives this button the
             // same identifier. Renaming the ActionId property will make this line fail at run
             // time.
@@ -235,16 +233,16 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             var powerUserProfile = new CustomProfile(Localize.Text(Msg.MSG_POWER_USER_PROFILE));
             // Each custom profile gets its own create/modify and delete permissions, named after
             // the profile.
-            powerUserProfile.UserEditionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_CREATE_OR_MODIFY_FOR_PROFILE, powerUserProfile.Name), CustomPermissionApplicationType.WarehouseManagement);
-            powerUserProfile.UserDeletionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_DELETE_FOR_PROFILE, powerUserProfile.Name), CustomPermissionApplicationType.WarehouseManagement);
+            powerUserProfile.UserEditionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_CREATE_OR_MODIFY_FOR_PROFILE, powerUserProfile.Name), CustomPermissionApplicationType.Admin);
+            powerUserProfile.UserDeletionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_DELETE_FOR_PROFILE, powerUserProfile.Name), CustomPermissionApplicationType.Admin);
             powerUserProfile.SetPermissions(PermissionHelper.GetPowerUserPermissions());
             powerUserProfile.SetCustomPermissions(doQuickPaymentPermission.AsArray());
             // The two permissions are saved before the profile that refers to them.
             Session.SaveAll(powerUserProfile.UserDeletionPermission, powerUserProfile.UserEditionPermission, powerUserProfile);
 
             var regularUserProfile = new CustomProfile(Localize.Text(Msg.MSG_REGULAR_USER_PROFILE));
-            regularUserProfile.UserEditionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_CREATE_OR_MODIFY_FOR_PROFILE, regularUserProfile.Name), CustomPermissionApplicationType.WarehouseManagement);
-            regularUserProfile.UserDeletionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_DELETE_FOR_PROFILE, regularUserProfile.Name), CustomPermissionApplicationType.WarehouseManagement);
+            regularUserProfile.UserEditionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_CREATE_OR_MODIFY_FOR_PROFILE, regularUserProfile.Name), CustomPermissionApplicationType.Admin);
+            regularUserProfile.UserDeletionPermission = new CustomPermission(Localize.Text(Const.ENUM_PERMISSION_USER_DELETE_FOR_PROFILE, regularUserProfile.Name), CustomPermissionApplicationType.Admin);
             regularUserProfile.SetPermissions(PermissionHelper.GetRegularUserPermissions());
             regularUserProfile.SetCustomPermissions(doQuickPaymentPermission.AsArray());
             Session.SaveAll(regularUserProfile.UserDeletionPermission, regularUserProfile.UserEditionPermission, regularUserProfile);
@@ -281,7 +279,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                 TrainingSalesOrderSerie = new Serie(DocumentType.SalesOrder, "LP") { IsForTraining = true },
 
                 KitchenPrintTemplate = kitchenPrintTemplate,
-                ServiceChargeSettings = new ServiceChargeSettings(0, serviceChargeVat, TicketType.FastFood, false),
+                ServiceChargeSettings = new ServiceChargeSettings(0, serviceChargeVat, TicketType.VatIncluded, false),
                 SmartMenuPaymentSettings = new SmartMenuPaymentSettings(null, null, null, null, null, null)
             };
 
@@ -407,9 +405,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                 ShowOrderId = false,
                 ShowPLUCodes = false,
                 SortProductsByFamily = false,
-                SplitMode = KitchenTemplateSplitPreparationMode.ByPreparation,
-                LineMode = KitchenTemplateLineMode.ProductDescription,
-                Width = KitchenTemplateWidth.DeviceSettings
+                SplitMode = KitchenTemplateSplitPreparationMode.ByDefault,
+                LineMode = KitchenTemplateLineMode.AsTicket,
+                Width = KitchenTemplateWidth.Columns42
             };
 
             Session.Save(kitchenTemplate);

@@ -4,12 +4,9 @@ using System.Linq;
 using System.Reflection;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.EntityProcessor;
-using CALVILIO.POS.Common.Fiscal;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Ordering;
-using CALVILIO.POS.Common.Payment;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Accounting;
@@ -19,15 +16,14 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Security;
-using CALVILIO.POS.Domain.Tax;
 using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Infrastructure.Environment.Res;
 using CALVILIO.POS.Infrastructure.NHUtils;
-using CALVILIO.POS.Infrastructure.NHUtils.Persistence;
 using CALVILIO.POS.ServerCfgApplication.DataLoaders;
 using CALVILIO.POS.ServerCfgApplication.Services;
 using log4net;
 using NHibernate;
+using Math = System.Math;
+using Pos = CALVILIO.POS.Domain.Restaurant.Pos;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {
@@ -163,7 +159,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 			{
 				var product = new Product(string.Format("Producto{0}", i + 1)) {Vat = productVat, StockUnit = unit};
 				products.Add(product);
-				var saleFormat = SaleFormat.Base(product, product.Name, true, true, new POS.Domain.Style(product.Name));
+				var saleFormat = SaleFormat.Base(product, product.Name, true, true, new POS.Domain.Style(product.Name), new AddinRole[0]);
 				saleFormats.Add(saleFormat);
 			}
 		}
@@ -186,7 +182,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 		{
 			// Requires exactly one ESC/POS print template in the repository.
 			var template = Environment.PrintTemplateRepository.FindAll<EscPosTemplate>().Single();
-			var display = Session.List<ActionDisplayProfile>().First(x => x.Type == PosType.Pos);
+			var display = Session.List<ActionDisplayProfile>().First(x => x.Type == PosType.Computer);
 			var posGroup = new PosGroup(Localize.Text(POS.Common.Localization.Res.Const.DEFAULT_DATA_LOADER_POS_GROUP), Session.Get<Workplace>(1));
 			var pos = new Pos(Localize.Text(POS.Common.Localization.Res.Const.DEFAULT_DATA_LOADER_POS_NAME))
 						{
@@ -202,7 +198,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 							{PrinterName = "PR80",PrintTemplate = template},
 							CashdrawerPrinter = "PR80",
 							CouponPrinter = "PR80",
-							SearchMode = SearchMode.Texts
+							SearchMode = SearchMode.Text
 						};
 
 			Session.SaveAll(posGroup, pos);
@@ -235,7 +231,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 			defaultPriceList = new PriceList
 								{
 									Name = "Tarifa Ejemplo",
-									TicketType = TicketType.DineInTable
+									TicketType = TicketType.VatIncluded
 								};
 			Session.Save(defaultPriceList);
 		}
@@ -331,7 +327,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 					continue;
 				}
 
-				saleFormat.SetAddinRoles(new AddinRole("Default", 1, 2, UsePreparationType.Required, new POS.Domain.Style("Default"), addins.ToArray(), AddinRoleAdditionMode.CombineAllQuantities));
+				saleFormat.SetAddinRoles(new AddinRole("Default", 1, 2, UsePreparationType.FromMain, new POS.Domain.Style("Default"), addins.ToArray(), AddinRoleAdditionMode.UseSameAddinForAll));
 			}
 		}
 
@@ -348,7 +344,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 					// CreateSaleCenters. Each centre therefore rewrites the same prices.
 					saleCenter.PriceList.SetPrice(product.Id,
 						product.AvgCostPrice,
-						new Prices(PURCHASE_COST, MARGIN));
+						new Prices(PURCHASE_COST, MARGIN), null);
 				}
 			}
 

@@ -1,12 +1,7 @@
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Catalogue.Generic;
 using CALVILIO.POS.Infrastructure;
-using CALVILIO.POS.Infrastructure.Cache;
-using CALVILIO.POS.Infrastructure.Exceptions;
-using CALVILIO.POS.Infrastructure.MetadataCatalogueLoaders;
-using CALVILIO.POS.Infrastructure.Repository;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders {
     public partial class RestaurantDataLoader : DefaultDataLoader {

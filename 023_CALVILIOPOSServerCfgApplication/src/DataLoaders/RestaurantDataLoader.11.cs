@@ -49,11 +49,11 @@ public partial class RestaurantDataLoader : DefaultDataLoader
             Casbega.SetContactPersons(new ContactPerson("Marta Ruiz",
                                                         string.Empty,
                                                         string.Empty,
-                                                        new Address()).AsArray());
+                                                        new Address(), new int[0]).AsArray());
             Mahou.SetContactPersons(new ContactPerson("Jorge Navas",
                                                       string.Empty,
                                                       string.Empty,
-                                                      new Address()).AsArray());
+                                                      new Address(), new int[0]).AsArray());
         }
     }
     /// <summary>
@@ -76,7 +76,7 @@ public partial class RestaurantDataLoader : DefaultDataLoader
             Email = Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUSTOMER1_EMAIL),
             DiscountRate = 0.005m,
             SendMailing = true
-        }.SetIdFromIntegrationServices(idCustomer: 2);
+        }.SetIdFromIntegrationServices(2);
 
         public readonly Customer LucasGrijander = new Customer(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUSTOMER2_NAME),
                                                               Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUSTOMER2_CIF),
@@ -91,7 +91,7 @@ public partial class RestaurantDataLoader : DefaultDataLoader
             Email = Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUSTOMER2_EMAIL),
             AccountCode = "431000002",
             SendMailing = true
-        }.SetIdFromIntegrationServices(idCustomer: 3);
+        }.SetIdFromIntegrationServices(3);
     }
     private class Users
     {
@@ -111,19 +111,19 @@ public partial class RestaurantDataLoader : DefaultDataLoader
     private class SaleCenters
     {
         public readonly SaleCenter Barra = new(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER1),
-                                                       new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER1), TicketType.Comanda),
+                                                       new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER1), TicketType.VatIncluded),
                                                        new InactivityConfiguration());
 
         public readonly SaleCenter Terraza = new(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER2),
-                                                         new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER2), TicketType.Comanda),
+                                                         new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER2), TicketType.VatIncluded),
                                                          new InactivityConfiguration());
 
         /// <summary>
-        /// Unlike the other two areas, this price list uses TicketType.Simple rather than
-        /// TicketType.Comanda.
+        /// Unlike the other two areas, this price list uses TicketType.VatNotIncluded rather than
+        /// TicketType.VatIncluded.
         /// </summary>
         public readonly SaleCenter Salon = new(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER3),
-                                                       new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER3), TicketType.Simple),
+                                                       new PriceList(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SALE_CENTER3), TicketType.VatNotIncluded),
                                                        new InactivityConfiguration());
     }
     /// <summary>

@@ -7,6 +7,7 @@ using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Display;
+using CALVILIO.POS.Domain.Kitchen.Displays;
 using CALVILIO.POS.Domain.Kitchen.Printers;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
@@ -23,19 +24,19 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // filled with the discount's own name, so access can be granted per discount.
             var employeePermission = new CustomPermission(
                 Localize.Text(Msg.MSG_TICKET_DISCOUNT_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_EMPLOYEE_TICKET_DISCOUNT)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             var birthdayPermission = new CustomPermission(
                 Localize.Text(Msg.MSG_TICKET_DISCOUNT_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_HAPPY_BIRTHDAY_TICKET_DISCOUNT)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             var monthlyProductPermission = new CustomPermission(
                 Localize.Text(Msg.MSG_TICKET_LINE_DISCOUNT_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_MONTHLY_PRODUCT_TICKET_LINE_DISCOUNT)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             var friendlyProductPermission = new CustomPermission(
                 Localize.Text(Msg.MSG_TICKET_LINE_DISCOUNT_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_FRIENDLY_TICKET_LINE_DISCOUNT)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             // Permissions are saved before the discounts that reference them, so each discount
             // points at a persisted permission.
@@ -46,11 +47,11 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 
             // Discounts that pass no type or mode use the constructor's defaults; the birthday and
             // friendly discounts set Percent explicitly.
-            var employee = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_EMPLOYEE_TICKET_DISCOUNT), "EMP", 0.50m, employeePermission);
-            var birthday = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_HAPPY_BIRTHDAY_TICKET_DISCOUNT), "HAPP", 3m, birthdayPermission, NamedDiscountType.Global, DiscountMode.Percent);
+            var employee = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_EMPLOYEE_TICKET_DISCOUNT), "EMP", 0.50m, employeePermission, NamedDiscountType.Ticket, DiscountMode.Rate);
+            var birthday = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_HAPPY_BIRTHDAY_TICKET_DISCOUNT), "HAPP", 3m, birthdayPermission, NamedDiscountType.Ticket, DiscountMode.Rate);
             // LineItem discounts apply to a single ticket line rather than the whole ticket.
-            var monthlyProduct = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_MONTHLY_PRODUCT_TICKET_LINE_DISCOUNT), "PMON", 0.50m, monthlyProductPermission, NamedDiscountType.LineItem);
-            var friendlyProduct = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_FRIENDLY_TICKET_LINE_DISCOUNT), "FRIE", 1.5m, friendlyProductPermission, NamedDiscountType.LineItem, DiscountMode.Percent);
+            var monthlyProduct = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_MONTHLY_PRODUCT_TICKET_LINE_DISCOUNT), "PMON", 0.50m, monthlyProductPermission, NamedDiscountType.Line, DiscountMode.Rate);
+            var friendlyProduct = new NamedDiscount(Localize.Text(Const.RESTAURANT_DATA_LOADER_FRIENDLY_TICKET_LINE_DISCOUNT), "FRIE", 1.5m, friendlyProductPermission, NamedDiscountType.Line, DiscountMode.Rate);
 
             Session.SaveAll(new[]
             {
@@ -63,11 +64,11 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         {
             var promoPermission = new CustomPermission(
                 Localize.Text(Msg.MSG_ACTION_BUTTON_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_CALC_BUTTON)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             var wikiPermission = new CustomPermission(
                 Localize.Text(Msg.MSG_ACTION_BUTTON_PERMISSION_NAME, Localize.Text(Const.RESTAURANT_DATA_LOADER_WIKIPEDIA_BUTTON)),
-                CustomPermissionApplicationType.Restaurant);
+                CustomPermissionApplicationType.Pos);
 
             // Saved first so the buttons below reference persisted permissions.
             Session.SaveAll(new[]
@@ -78,8 +79,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // The calculator button starts a local program while the wiki button opens a link; the
             // boolean differs between them. Icons are decoded from base64 with separate light and
             // dark variants.
-            var calc = new CustomActionButton(Localize.Text(Const.RESTAURANT_DATA_LOADER_CALC_BUTTON), "calc.exe", Convert.FromBase64String(LIGHT_CALC_ICON), Convert.FromBase64String(DARK_CALC_ICON), false, CustomActionType.Small, promoPermission);
-            var wiki = new CustomActionButton(Localize.Text(Const.RESTAURANT_DATA_LOADER_WIKIPEDIA_BUTTON), "http://www.wikipedia.com", Convert.FromBase64String(LIGHT_WIKIPEDIA_ICON), Convert.FromBase64String(DARK_WIKIPEDIA_ICON), true, CustomActionType.Small, wikiPermission);
+            var calc = new CustomActionButton(Localize.Text(Const.RESTAURANT_DATA_LOADER_CALC_BUTTON), "calc.exe", Convert.FromBase64String(LIGHT_CALC_ICON), Convert.FromBase64String(DARK_CALC_ICON), false, CustomActionType.External, promoPermission);
+            var wiki = new CustomActionButton(Localize.Text(Const.RESTAURANT_DATA_LOADER_WIKIPEDIA_BUTTON), "http://www.wikipedia.com", Convert.FromBase64String(LIGHT_WIKIPEDIA_ICON), Convert.FromBase64String(DARK_WIKIPEDIA_ICON), true, CustomActionType.External, wikiPermission);
 
             Session.SaveAll(new[]
             {
@@ -124,6 +125,18 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // the other loaders, nothing here is saved explicitly, so they rely on change tracking
             // of entities already in the session.
             Session.Flush();
+        }
+
+        /// <summary>
+        /// One kitchen screen, showing the orders of every sale centre for the kitchen
+        /// preparation type (the last one, as for the kitchen printer). Sale centres must be saved.
+        /// </summary>
+        private void LoadKitchenDisplays()
+        {
+            var display = new KitchenDisplay(Localize.Text(Const.DEFAULT_DATA_LOADER_PREPARATION_TYPE_KITCHEN), KitchenDisplayType.Restaurant);
+            display.SetSaleCenters(GetAll<SaleCenter>(saleCenters));
+            display.SetPreparationTypes(Session.List<PreparationType>().Last());
+            Session.Save(display);
         }
     }
 }

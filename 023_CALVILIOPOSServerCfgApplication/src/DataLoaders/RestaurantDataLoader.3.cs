@@ -1,7 +1,5 @@
-using CALVILIO.POS.Common.ConfigurationKeys;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Identity;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Warehouse;
@@ -13,6 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Const = CALVILIO.POS.Common.Localization.Res.Const;
+using Color = System.Drawing.Color;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {
@@ -294,20 +293,20 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // Ids are read only after the saves above; before saving, the sale formats carry no
             // assigned id. Each centre gets the same pair of prices: 11 for the standard menu and
             // 15 for the special one.
-            saleCenters.Barra.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(menu.Id, menu.AvgCostPrice, new Prices(11, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(especialMenu.Id, especialMenu.AvgCostPrice, new Prices(15, null, 0), null);
 
             // The same Prices value, with a null first argument, is set for every dish in all
             // three centres, so dish prices never differ by centre.
             foreach (var saleFormat in products)
             {
-                saleCenters.Barra.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0));
-                saleCenters.Salon.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0));
-                saleCenters.Terraza.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0));
+                saleCenters.Barra.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0), null);
+                saleCenters.Salon.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0), null);
+                saleCenters.Terraza.PriceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(null, null, 0), null);
             }
 
             #endregion Precios por centro de venta

@@ -214,7 +214,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 			saleCenters.Salon.Warehouse = warehouse;
 			// Only Salon asks for table companions, and only when no friendly name is given. It
 			// also never asks for a friendly name.
-			saleCenters.Salon.AskForTableCompanions = WhenAskForTableCompanions.WithoutFriendlyName;
+			saleCenters.Salon.AskForTableCompanions = WhenAskForTableCompanions.OnOpenDocument;
 			saleCenters.Salon.AskForFriendlyName = WhenAskForFriendlyName.Never;
 			saleCenters.Salon.Style.BackColor = System.Drawing.Color.LightGreen;
 			saleCenters.Salon.AddLocation(new SaleLocation("S1"));

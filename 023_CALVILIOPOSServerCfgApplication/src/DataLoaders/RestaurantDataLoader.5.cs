@@ -9,7 +9,6 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Selling;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.NHUtils;
 using AccVat = CALVILIO.POS.Domain.Accounting.Vat;
@@ -148,7 +147,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             {
                 var barcodeIndex = 0;
                 // set storage settings
-                GetAll(saleFormats).Each(x =>
+                GetAll<SaleFormat>(saleFormats).Each(x =>
                 {
                     // Runs once for each sale format, so a product shared by two formats gets its
                     // settings set twice and keeps the barcode of the last one.
@@ -169,7 +168,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                     // Passing empty size, colour and storage arrays leaves each product with no
                     // variants, so its only barcode is the one built above.
                     product.
-                        SetStorageAndBarcodeSettings(new StorageAndBarcodeSettings(sizes, colors, storageOptions, barcodes), false);
+                        SetStorageAndBarcodeSettings(new StorageAndBarcodeSettings(sizes, colors, storageOptions, barcodes, false));
 
                     // The "as" cast skips any product that is not a Product, leaving its stock
                     // unit unset instead of throwing. The explicit casts further down throw if a
@@ -188,8 +187,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // Products are saved before the sale formats that point to them, so NHibernate does
             // not meet a sale format whose product is still transient. Keep this order if more
             // entities are added here.
-            NHExtensions.SaveAll(Session, GetAll(saleFormats).Select(x => x.Product).ToArray());
-            NHExtensions.SaveAll(Session, GetAll(saleFormats).ToArray());
+            NHExtensions.SaveAll(Session, GetAll<SaleFormat>(saleFormats).Select(x => x.Product).ToArray());
+            NHExtensions.SaveAll(Session, GetAll<SaleFormat>(saleFormats).ToArray());
 
             // stocked sale formats
             #region stocked sale formats
@@ -206,12 +205,12 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Coke.Saleable(true, true);
             saleFormats.Coke.Product.Vat = vat;
             saleFormats.Coke.Product.PurchaseVat = vat;
-            saleFormats.Coke.Product.Origin = ProductOrigin.Production;
+            saleFormats.Coke.Product.Origin = ProductOrigin.Purchase;
             // Drinks are bought by the box of 24 and stocked by the single unit.
             saleFormats.Coke.Product.PurchaseUnit = unit24;
             ((Product)saleFormats.Coke.Product).StockUnit = unit;
             // Every stocked drink uses the same stock control mode, St1.
-            saleFormats.Coke.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Coke.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Coke.Product.AddCategory(categories.Drinks);
             saleFormats.Coke.Product.AddCategory(categories.Tops);
             saleFormats.Coke.Style.ImageId = Images.ForProduct("coca_cola");
@@ -220,10 +219,10 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Lemon.Saleable(true, true);
             saleFormats.Lemon.Product.Vat = vat;
             saleFormats.Lemon.Product.PurchaseVat = vat;
-            saleFormats.Lemon.Product.Origin = ProductOrigin.Production;
+            saleFormats.Lemon.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Lemon.Product.PurchaseUnit = unit24;
             saleFormats.Lemon.Product.PurchaseUnit = unit;
-            saleFormats.Lemon.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Lemon.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Lemon.Product.AddCategory(categories.Drinks);
             saleFormats.Lemon.Style.ImageId = Images.ForProduct("limon");
 
@@ -231,10 +230,10 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Sprite.Saleable(true, true);
             saleFormats.Sprite.Product.Vat = vat;
             saleFormats.Sprite.Product.PurchaseVat = vat;
-            saleFormats.Sprite.Product.Origin = ProductOrigin.Production;
+            saleFormats.Sprite.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Sprite.Product.PurchaseUnit = unit24;
             saleFormats.Sprite.Product.PurchaseUnit = unit;
-            saleFormats.Sprite.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Sprite.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Sprite.Product.AddCategory(categories.Drinks);
             saleFormats.Sprite.Style.ImageId = Images.ForProduct("sprite");
 
@@ -242,10 +241,10 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Orange.Saleable(true, true);
             saleFormats.Orange.Product.Vat = vat;
             saleFormats.Orange.Product.PurchaseVat = vat;
-            saleFormats.Orange.Product.Origin = ProductOrigin.Production;
+            saleFormats.Orange.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Orange.Product.PurchaseUnit = unit24;
             saleFormats.Orange.Product.PurchaseUnit = unit;
-            saleFormats.Orange.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Orange.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Orange.Product.AddCategory(categories.Drinks);
             saleFormats.Orange.Style.ImageId = Images.ForProduct("fanta");
 
@@ -253,10 +252,10 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.DietCoke.Saleable(true, true);
             saleFormats.DietCoke.Product.Vat = vat;
             saleFormats.DietCoke.Product.PurchaseVat = vat;
-            saleFormats.DietCoke.Product.Origin = ProductOrigin.Production;
+            saleFormats.DietCoke.Product.Origin = ProductOrigin.Purchase;
             saleFormats.DietCoke.Product.PurchaseUnit = unit24;
             saleFormats.DietCoke.Product.PurchaseUnit = unit;
-            saleFormats.DietCoke.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.DietCoke.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.DietCoke.Product.AddCategory(categories.Drinks);
             saleFormats.DietCoke.Style.ImageId = Images.ForProduct("cocacola_light");
 
@@ -265,10 +264,10 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.ZeroCoke.Saleable(true, true);
             saleFormats.ZeroCoke.Product.Vat = vat;
             saleFormats.ZeroCoke.Product.PurchaseVat = vat;
-            saleFormats.ZeroCoke.Product.Origin = ProductOrigin.Production;
+            saleFormats.ZeroCoke.Product.Origin = ProductOrigin.Purchase;
             saleFormats.ZeroCoke.Product.PurchaseUnit = unit24;
             saleFormats.ZeroCoke.Product.PurchaseUnit = unit;
-            saleFormats.ZeroCoke.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.ZeroCoke.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.ZeroCoke.Style.BackColor = System.Drawing.Color.Black;
             saleFormats.ZeroCoke.Product.AddCategory(categories.Drinks);
             saleFormats.ZeroCoke.Product.AddCategory(categories.Tops);
@@ -278,19 +277,19 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Duff.Product.Family = families.Beers;
             saleFormats.Duff.Product.Vat = vat;
             saleFormats.Duff.Product.PurchaseVat = vat;
-            saleFormats.Duff.Product.Origin = ProductOrigin.Production;
+            saleFormats.Duff.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Duff.Product.PurchaseUnit = unit24;
             saleFormats.Duff.Product.PurchaseUnit = unit;
-            saleFormats.Duff.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Duff.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Duff.Product.AddCategory(categories.Drinks);
             saleFormats.Duff.Style.ImageId = Images.ForProduct("cerveza3");
 
             saleFormats.Mahou.Product.Family = families.Beers;
             saleFormats.Mahou.Product.Vat = vat;
             saleFormats.Mahou.Product.PurchaseVat = vat;
-            saleFormats.Mahou.Product.Origin = ProductOrigin.Production;
+            saleFormats.Mahou.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Mahou.Product.PurchaseUnit = unit;
-            saleFormats.Mahou.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Mahou.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Mahou.Product.AddCategory(categories.Drinks);
             saleFormats.Mahou.Product.AddCategory(categories.Tops);
             saleFormats.Mahou.Style.ImageId = Images.ForProduct("cerveza1");
@@ -298,9 +297,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.GarrapataRoja.Product.Family = families.Beers;
             saleFormats.GarrapataRoja.Product.Vat = vat;
             saleFormats.GarrapataRoja.Product.PurchaseVat = vat;
-            saleFormats.GarrapataRoja.Product.Origin = ProductOrigin.Production;
+            saleFormats.GarrapataRoja.Product.Origin = ProductOrigin.Purchase;
             saleFormats.GarrapataRoja.Product.PurchaseUnit = unit24;
-            saleFormats.GarrapataRoja.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.GarrapataRoja.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.GarrapataRoja.Product.AddCategory(categories.Drinks);
             saleFormats.GarrapataRoja.Style.ImageId = Images.ForProduct("cerveza2");
 
@@ -308,9 +307,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.JackDaniels.Saleable(true, true);
             saleFormats.JackDaniels.Product.Vat = vat2;
             saleFormats.JackDaniels.Product.PurchaseVat = vat2;
-            saleFormats.JackDaniels.Product.Origin = ProductOrigin.Production;
+            saleFormats.JackDaniels.Product.Origin = ProductOrigin.Purchase;
             saleFormats.JackDaniels.Product.PurchaseUnit = unit24;
-            saleFormats.JackDaniels.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.JackDaniels.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.JackDaniels.Product.AddCategory(categories.Drinks);
             saleFormats.JackDaniels.Style.ImageId = Images.ForProduct("whisky1");
             // Coke and Sprite are offered as add-ins for this whisky. Both already have their
@@ -321,9 +320,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.JB.Saleable(true, true);
             saleFormats.JB.Product.Vat = vat2;
             saleFormats.JB.Product.PurchaseVat = vat2;
-            saleFormats.JB.Product.Origin = ProductOrigin.Production;
+            saleFormats.JB.Product.Origin = ProductOrigin.Purchase;
             saleFormats.JB.Product.PurchaseUnit = unit24;
-            saleFormats.JB.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.JB.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.JB.Product.AddCategory(categories.Drinks);
             saleFormats.JB.Product.AddCategory(categories.Tops);
             saleFormats.JB.Style.ImageId = Images.ForProduct("whisky2");
@@ -333,9 +332,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             saleFormats.Talisker.Product.Family = families.Whiskies;
             saleFormats.Talisker.Saleable(true, true);
             saleFormats.Talisker.Product.Vat = vat2;
-            saleFormats.Talisker.Product.StockControlMode = StockControlMode.St1;
+            saleFormats.Talisker.Product.StockControlMode = StockControlMode.Yes;
             saleFormats.Talisker.Product.PurchaseVat = vat2;
-            saleFormats.Talisker.Product.Origin = ProductOrigin.Production;
+            saleFormats.Talisker.Product.Origin = ProductOrigin.Purchase;
             saleFormats.Talisker.Product.PurchaseUnit = unit24;
             saleFormats.Talisker.Product.AddCategory(categories.Drinks);
             saleFormats.Talisker.Style.ImageId = Images.ForProduct("whisky3");

@@ -4,6 +4,7 @@ using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Offers;
+using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.Common.System;
@@ -38,15 +39,15 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             Session.Save(new Offer(SystemTime.Today(), SystemTime.Today().AddMonths(1),
                 Localize.Text(Res.Const.DEFAULT_DATA_LOADER_PACK_2X1_OFFER), "2x1",
                 new PackStrategy(candidatesForStrategy1.ToArray(), decimal.One, candidatesForStrategy1.ToArray(),
-                    decimal.One, decimal.One)
+                    decimal.One, decimal.One, DiscountMode.Rate, OfferCandidates.Cheapest)
                 {
-                    Type = OfferType.Gift
+                    Type = OfferType.BuyOneGetOneFree
                 }));
 
             // Offer 50%
             Session.Save(new Offer(SystemTime.Today(), SystemTime.Today().AddMonths(1),
                 Localize.Text(Res.Const.DEFAULT_DATA_LOADER_DISCOUNT_50_OFFER), "50%",
-                new DiscountStrategy(candidatesForStrategy2.ToArray(), decimal.One, 50*decimal.One/100)));
+                new DiscountStrategy(candidatesForStrategy2.ToArray(), decimal.One, 50*decimal.One/100, DiscountMode.Rate, DiscountStrategyApplyBy.Units, OfferCandidates.Cheapest)));
         }
     }
 }

@@ -3,13 +3,13 @@ using CALVILIO.Common;
 using CALVILIO.Common.DBC;
 using CALVILIO.POS.Domain;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Manufacturing;
 using CALVILIO.POS.Domain.Mailing;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Common.Ordering;
 using System.Drawing;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Localization;
+using Color = System.Drawing.Color;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {
@@ -24,74 +24,74 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // Each extra serving takes a fraction of the base Mahou product through its ratio:
             // 0.2, 0.35 and 0.5 here, so five small servings use one base unit and two large ones
             // do.
-            SaleFormat mahouSmall = SaleFormat.Additional(saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_MAHOU_PRODUCT), 1).SetRatio(0.2M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Cana")));
-            SaleFormat mahouMedium = SaleFormat.Additional(saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_MAHOU_PRODUCT), 2).SetRatio(0.35M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Doble")));
-            SaleFormat mahouLarge = SaleFormat.Additional(saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_MAHOU_PRODUCT), 3).SetRatio(0.5M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Jarra")));
+            SaleFormat mahouSmall = SaleFormat.Additional((Product)saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_MAHOU_PRODUCT), 1).SetRatio(0.2M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Cana")));
+            SaleFormat mahouMedium = SaleFormat.Additional((Product)saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_MAHOU_PRODUCT), 2).SetRatio(0.35M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Doble")));
+            SaleFormat mahouLarge = SaleFormat.Additional((Product)saleFormats.Mahou.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_MAHOU_PRODUCT), 3).SetRatio(0.5M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_MAHOU_PRODUCT_STYLE), Color.White, Images.ForProduct("Jarra")));
             // Saving comes before the price lines because each price entry is keyed on the
             // format's Id, which is read right after the save.
             Session.SaveAll(mahouSmall, mahouMedium, mahouLarge);
             // Every new format needs a price in each of the three sale centers, and the same price
             // can differ per center: a small beer costs 1.3 at Barra but 1.5 in Salon and Terraza.
-            saleCenters.Barra.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.3M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.5M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.5M, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.25M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.75M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.75M, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.3M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.5M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(mahouSmall.Id, mahouSmall.AvgCostPrice, new Prices(1.5M, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.25M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.75M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(mahouMedium.Id, mahouMedium.AvgCostPrice, new Prices(2.75M, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(mahouLarge.Id, mahouLarge.AvgCostPrice, new Prices(3.5M, null, 0), null);
 
             // JACK DANIELS
             saleFormats.JackDaniels.Saleable(false, false); // only special products
-            SaleFormat jackDanielsShot = SaleFormat.Additional(saleFormats.JackDaniels.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SHOT_JACK_DANIELS_PRODUCT), 1).SetRatio(0.08M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SHOT_JACK_DANIELS_PRODUCT_STYLE), Color.White));
-            SaleFormat jackDanielsCup = SaleFormat.Additional(saleFormats.JackDaniels.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUP_JACK_DANIELS_PRODUCT), 2).SetRatio(0.1M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUP_JACK_DANIELS_PRODUCT_STYLE), Color.White));
+            SaleFormat jackDanielsShot = SaleFormat.Additional((Product)saleFormats.JackDaniels.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SHOT_JACK_DANIELS_PRODUCT), 1).SetRatio(0.08M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SHOT_JACK_DANIELS_PRODUCT_STYLE), Color.White, Guid.Empty));
+            SaleFormat jackDanielsCup = SaleFormat.Additional((Product)saleFormats.JackDaniels.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUP_JACK_DANIELS_PRODUCT), 2).SetRatio(0.1M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_CUP_JACK_DANIELS_PRODUCT_STYLE), Color.White, Guid.Empty));
             // The addins go onto the cup before it is saved. Through the short overload, the cup
             // accepts zero or one mixer from the five listed.
             SetAddins(jackDanielsCup, saleFormats.Coke, saleFormats.ZeroCoke, saleFormats.Orange, saleFormats.Lemon, saleFormats.Sprite);
             Session.SaveAll(jackDanielsShot, jackDanielsCup);
-            saleCenters.Barra.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(1.5M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(2M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(2.5M, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(4.5M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(5.75M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(6M, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(1.5M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(2M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(jackDanielsShot.Id, jackDanielsShot.AvgCostPrice, new Prices(2.5M, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(4.5M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(5.75M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(jackDanielsCup.Id, jackDanielsCup.AvgCostPrice, new Prices(6M, null, 0), null);
             
             // AQUARIUS
             saleFormats.Aquarius.Saleable(false, false); // only special products
-            SaleFormat large = SaleFormat.Additional(saleFormats.Aquarius.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_AQUARIUS_PRODUCT), 1).SetRatio(0.5M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_AQUARIUS_PRODUCT_STYLE)));
+            SaleFormat large = SaleFormat.Additional((Product)saleFormats.Aquarius.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_AQUARIUS_PRODUCT), 1).SetRatio(0.5M).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_AQUARIUS_PRODUCT_STYLE)));
             Session.SaveAll(large);
-            saleCenters.Barra.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(8.8M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(9.9M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(15, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(8.8M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(9.9M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(large.Id, large.AvgCostPrice, new Prices(15, null, 0), null);
             
             // ENSAIMADAS
             saleFormats.Ensaimada.Saleable(false, false); // only special products
             // Unlike the base ensaimada, the half portion is made saleable, with a ratio of 0.5 of
             // the base product.
-            SaleFormat ensaimada = SaleFormat.Additional(saleFormats.Ensaimada.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_HALF_ENSAIMADA_PRODUCT), 1).SetRatio(0.5M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_HALF_ENSAIMADA_PRODUCT_STYLE)));
+            SaleFormat ensaimada = SaleFormat.Additional((Product)saleFormats.Ensaimada.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_HALF_ENSAIMADA_PRODUCT), 1).SetRatio(0.5M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_HALF_ENSAIMADA_PRODUCT_STYLE)));
             Session.SaveAll(ensaimada);
-            saleCenters.Barra.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(0.5M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(0.85M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(1, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(0.5M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(0.85M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(ensaimada.Id, ensaimada.AvgCostPrice, new Prices(1, null, 0), null);
 
             // PIZZAS
             saleFormats.Pizza_Al_Gusto.Saleable(false, false); // only special products
             // All three pizza sizes are marked saleable. Their ratios of 0.5, 0.75 and 1 tie each
             // size to the full base pizza.
-            SaleFormat pizzaSmall = SaleFormat.Additional(saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_PIZZA_PRODUCT), 1).SetRatio(0.5M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_PIZZA_PRODUCT_STYLE), Color.White));
-            SaleFormat pizzaMedium = SaleFormat.Additional(saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_PIZZA_PRODUCT), 2).SetRatio(0.75M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_PIZZA_PRODUCT_STYLE), Color.White));
-            SaleFormat pizzaLarge = SaleFormat.Additional(saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_PIZZA_PRODUCT), 3).SetRatio(1).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_PIZZA_PRODUCT_STYLE), Color.White));
+            SaleFormat pizzaSmall = SaleFormat.Additional((Product)saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_PIZZA_PRODUCT), 1).SetRatio(0.5M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMALL_PIZZA_PRODUCT_STYLE), Color.White, Guid.Empty));
+            SaleFormat pizzaMedium = SaleFormat.Additional((Product)saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_PIZZA_PRODUCT), 2).SetRatio(0.75M).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_MEDIUM_PIZZA_PRODUCT_STYLE), Color.White, Guid.Empty));
+            SaleFormat pizzaLarge = SaleFormat.Additional((Product)saleFormats.Pizza_Al_Gusto.Product, Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_PIZZA_PRODUCT), 3).SetRatio(1).Saleable(true, false).SetStyle(new Style(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_LARGE_PIZZA_PRODUCT_STYLE), Color.White, Guid.Empty));
             Session.SaveAll(pizzaSmall, pizzaMedium, pizzaLarge);
-            saleCenters.Barra.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4.5M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4.5M, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5.5M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5.5M, null, 0));
-            saleCenters.Barra.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6M, null, 0));
-            saleCenters.Salon.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6.5M, null, 0));
-            saleCenters.Terraza.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6.5M, null, 0));
+            saleCenters.Barra.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4.5M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(pizzaSmall.Id, pizzaSmall.AvgCostPrice, new Prices(4.5M, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5.5M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(pizzaMedium.Id, pizzaMedium.AvgCostPrice, new Prices(5.5M, null, 0), null);
+            saleCenters.Barra.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6M, null, 0), null);
+            saleCenters.Salon.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6.5M, null, 0), null);
+            saleCenters.Terraza.PriceList.SetPrice(pizzaLarge.Id, pizzaLarge.AvgCostPrice, new Prices(6.5M, null, 0), null);
             // The same topping, dough and sauce arrays are shared by all three sizes, so editing
             // one list changes every size.
             SaleFormat[] pizzaToppins = { saleFormats.Mozarella, saleFormats.Aceitunas, saleFormats.Cebolla, saleFormats.Peperoni, saleFormats.Jamon_Serrano, saleFormats.Anchoas, saleFormats.Bacon, saleFormats.Pollo, saleFormats.Pimiento, saleFormats.Piña, saleFormats.Ternera };
@@ -122,7 +122,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             Logger.Info("Cargando notas...");
             // Every note gathered in notes is persisted in one call. Nothing is saved if the
             // collection is empty.
-            Session.SaveAll(GetAll(notes));
+            Session.SaveAll(GetAll<PredefinedNote>(notes));
         }
 
         private void LoadSampleEmailing()
@@ -196,7 +196,7 @@ Y como siempre:
             // This sets the format's addin roles to one new array holding a single role under the
             // default localized name. Its addins are added in Separate mode and use no preparation
             // type.
-            main.SetAddinRoles(new[] { new AddinRole(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), min, max, UsePreparationType.No, new Style(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME)), addins, AddinRoleAdditionMode.Separate) });
+            main.SetAddinRoles(new[] { new AddinRole(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), min, max, UsePreparationType.FromMain, new Style(Localize.Text(Res.Msg.MSG_DEFAULT_ADDIN_ROLE_NAME)), addins, AddinRoleAdditionMode.ChooseDifferentAddinPerUnit) });
         }
     }
 }

@@ -5,13 +5,10 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain;
-using CALVILIO.POS.Domain.Alarms;
 using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Customers;
-using CALVILIO.POS.Domain.Customers.Subscriptions;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.ServerCfgApplication.Common;
 using FontStyle = System.Drawing.FontStyle;
+using Color = System.Drawing.Color;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {
@@ -27,8 +24,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         /// </summary>
         private static AddinRole AddinRole(string name, int min, int max, Guid image, params SaleFormat[] addins)
         {
-            return new AddinRole(name, min, max, UsePreparationType.Always, new Style(name, Color.White, image),
-                addins, AddinRoleAdditionMode.AnyTime);
+            return new AddinRole(name, min, max, UsePreparationType.FromAddin, new Style(name, Color.White, image),
+                addins, AddinRoleAdditionMode.UseSameAddinForAll);
         }
 
         /// <summary>

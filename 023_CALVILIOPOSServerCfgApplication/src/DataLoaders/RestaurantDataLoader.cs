@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using CALVILIO.Common.Extensions;
-using CALVILIO.Extensions;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
@@ -14,11 +13,11 @@ using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Infrastructure.NHUtils;
-using CALVILIO.POS.ServerCfgApplication.Components;
 using log4net;
 using NHibernate;
 using NHibernate.Transform;
 using Res = CALVILIO.POS.Common.Localization.Res;
+using Color = System.Drawing.Color;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 {
@@ -127,7 +126,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // already exist in the session.
             var sal = Session
                       .List<ActionDisplayProfile>()
-                      .First(x => x.Type == PosType.LocalPos);
+                      .First(x => x.Type == PosType.Computer);
 
             // Workplace 1 is assumed to have been created by the base loader. LoadSmartphone
             // reuses this group's workplace for its own group.
@@ -158,7 +157,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                           },
                           CashdrawerPrinter = "PR80",
                           CouponPrinter = "PR80",
-                          SearchMode = SearchMode.ProductsAndFamilies
+                          SearchMode = SearchMode.ProductGroup
                       };
 
             Session.SaveAll(grupo, pos);
@@ -248,8 +247,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                                        MinOrderAmount = 0,
                                        NewCustomerType = CustomerType.Null,
                                        NewOrderLocation = new DefaultLocation(centroVenta.Id, centroVenta.Name, centroVenta.Locations.First().Name),
-                                       NewPaidOrderStatus = DeliveryStatus.PreparingOrder,
-                                       NewUnpaidOrderStatus = DeliveryStatus.PendingPayment,
+                                       NewPaidOrderStatus = DeliveryStatus.Preparing,
+                                       NewUnpaidOrderStatus = DeliveryStatus.New,
                                        NotificationOptions = new TakeOutNotificationOptions
                                                              {
                                                              },
@@ -297,8 +296,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                                        InvoicedOrderStatus = null,
                                        NewCustomerType = CustomerType.Null,
                                        NewOrderLocation = new DefaultLocation(centroVenta.Id, centroVenta.Name, centroVenta.Locations.First().Name),
-                                       NewPaidOrderStatus = DeliveryStatus.PreparingOrder,
-                                       NewUnpaidOrderStatus = DeliveryStatus.PendingPayment,
+                                       NewPaidOrderStatus = DeliveryStatus.Preparing,
+                                       NewUnpaidOrderStatus = DeliveryStatus.New,
                                        NotificationOptions = new TakeOutNotificationOptions
                                                              {
                                                              },
@@ -357,7 +356,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         {
             var sal = Session
                       .List<ActionDisplayProfile>()
-                      .Single(x => x.Type == PosType.Tablet);
+                      .Single(x => x.Type == PosType.TABLET);
             var tablet = new Tablet(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_TABLET))
                          {
                              AllowCashTransactions = true,
@@ -382,7 +381,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 
             var sal2 = Session
                        .List<ActionDisplayProfile>()
-                       .Single(x => x.Type == PosType.Smartmobile);
+                       .Single(x => x.Type == PosType.SMARTPHONE);
 
             var tsmart = new Smartphone(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMARTPHONE))
                          {

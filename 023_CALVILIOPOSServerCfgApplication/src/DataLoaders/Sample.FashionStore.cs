@@ -11,7 +11,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         /// <summary>
         /// The description shown for this catalogue comes from this localisation constant.
         /// </summary>
-        [LocalizableDescription(Const.FASHIONSTORE_DATA_BUILDER)]
+        [LocalizableDescription(nameof(Const.FASHIONSTORE_DATA_BUILDER))]
         public static SampleData FashionStore
         {
             // A fresh instance is built on every read, so the per-product size and colour

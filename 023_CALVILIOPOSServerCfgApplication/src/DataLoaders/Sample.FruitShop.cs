@@ -9,7 +9,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         /// <summary>
         /// The description shown for this catalogue comes from this localisation constant.
         /// </summary>
-        [LocalizableDescription(Const.FRUITSHOP_DATA_BUILDER)]
+        [LocalizableDescription(nameof(Const.FRUITSHOP_DATA_BUILDER))]
         public static SampleData FruitShop
         {
             // A fresh instance is built on every read of the property.

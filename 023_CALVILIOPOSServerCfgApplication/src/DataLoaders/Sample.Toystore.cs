@@ -9,7 +9,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         /// <summary>
         /// The description shown for this catalogue comes from this localisation constant.
         /// </summary>
-        [LocalizableDescription(Const.TOYSTORE_DATA_BUILDER)]
+        [LocalizableDescription(nameof(Const.TOYSTORE_DATA_BUILDER))]
         public static SampleData Toystore
         {
             // Every read rebuilds the full catalogue.

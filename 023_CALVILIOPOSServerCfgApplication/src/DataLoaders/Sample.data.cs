@@ -10,7 +10,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         /// The description shown for this catalogue is looked up from the localisation constant, so
         /// renaming the key means the matching resource entry must be renamed too.
         /// </summary>
-        [LocalizableDescription(Const.DRUGSTORE_DATA_BUILDER)]
+        [LocalizableDescription(nameof(Const.DRUGSTORE_DATA_BUILDER))]
         public static SampleData DrugStore
         {
             // Every read of this property builds a fresh SampleData. Changes a caller makes to one

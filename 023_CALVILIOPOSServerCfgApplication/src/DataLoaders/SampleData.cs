@@ -1,5 +1,4 @@
 using CALVILIO.POS.Domain;
-using CALVILIO.POS.Domain.Products;
 using Accounting = CALVILIO.POS.Domain.Accounting;
 
 namespace CALVILIO.POS.ServerCfgApplication.DataLoaders

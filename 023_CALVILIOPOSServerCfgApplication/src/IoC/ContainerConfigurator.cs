@@ -1,10 +1,8 @@
 using Castle.Core;
-using Castle.Facilities.FactorySupport;
 using Castle.Facilities.TypedFactory;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
-using CALVILIO.POS.ApplicationCore.CastleFacilities;
 using CALVILIO.POS.ApplicationCore.CastleInstallers;
 using CALVILIO.POS.ApplicationCore.Services;
 using CALVILIO.POS.ApplicationCore.Services.Impl;
@@ -15,7 +13,8 @@ using CALVILIO.POS.Infrastructure.Extensions;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.ServerCfgApplication.Services;
 using CALVILIO.POS.ServerCfgApplication.Services.Impl;
-using CALVILIO.Stack.Castle.IoC;
+using CALVILIO.Stack.Castle;
+using ContainerManager = CALVILIO.Stack.Castle.IoC;
 
 namespace CALVILIO.POS.ServerCfgApplication.IoC
 {

@@ -6,6 +6,7 @@ using CALVILIO.Common.Extensions;
 using CALVILIO.POS.ApplicationCore.Backup;
 using CALVILIO.POS.Bus.Licensing.Messages;
 using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.OnlineReservations.Impl;
 using CALVILIO.POS.Persistence.Services.Impl;
 using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.ServerCfgApplication.Commands;
@@ -21,16 +22,17 @@ namespace CALVILIO.POS.ServerCfgApplication.IoC
             container.Register(Component.For<IImageDAO>().ImplementedBy<NHImageDAO>());
             container.Register(Component.For<GetLicenseContainerRequest>());
             container.Register(Component.For<GetEnabledModulesRequest>());
+            container.Register(Component.For<SevenRoomsAPI>());
             container.Register(Component.For<IRestoreHubClientBackupView>().ImplementedBy<RestoreHubClientBackupView>());
 
             // Scans every type in the assembly that declares ICommand.
             var types = typeof (ICommand).Assembly.GetTypes();
 
             // Every concrete ICommand and IDataLoader is registered as itself.
-            types.Where(type => type.IsConcreteType() && type.IsAssignableTo<ICommand>())
+            types.Where(type => type.IsConcreteType() && ReflectionExtensions.IsAssignableTo<ICommand>(type))
                  .Each(type => container.Register(Component.For(type)));
 
-            types.Where(type => type.IsConcreteType() && type.IsAssignableTo<IDataLoader>())
+            types.Where(type => type.IsConcreteType() && ReflectionExtensions.IsAssignableTo<IDataLoader>(type))
                 .Each(type => container.Register(Component.For(type)));
 
             // Pairs every interface in the assembly with every concrete type implementing it. Each
@@ -38,7 +40,7 @@ namespace CALVILIO.POS.ServerCfgApplication.IoC
             // register as two distinct components.
             types.Where(service => service.IsInterface)
                 .SelectMany(service => types, (service, component) => new { service, component })
-                .Where(a => a.component.IsConcreteType() && a.component.IsAssignableTo(a.service))
+                .Where(a => a.component.IsConcreteType() && ReflectionExtensions.IsAssignableTo(a.component, a.service))
                 .Select(a => new { a.service, implementation = a.component })
                 .Each(reg => container.Register(Component.For(reg.service).ImplementedBy(reg.implementation).Named("{0}_{1}".FormatWith(reg.service, reg.implementation))));
 

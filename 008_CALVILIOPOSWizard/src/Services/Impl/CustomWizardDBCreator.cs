@@ -31,6 +31,7 @@ using CALVILIO.Stack.Persistence;
 using NHibernate;
 using System;
 using System.Linq;
+using Pos = CALVILIO.POS.Domain.Restaurant.Pos;
 
 namespace CALVILIO.POS.Wizard.Services.Impl
 {
@@ -214,7 +215,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                     StockUnit = som.BaseUnit,
                 };
 
-                var saleFormat = SaleFormat.Base(product, p.Name, p.SaleableAsMain, p.SaleableAsAddin, new Style(p.Name, p.BackColor, imageIdProvider.ForProduct(p.ImageIndex)));
+                var saleFormat = SaleFormat.Base(product, p.Name, p.SaleableAsMain, p.SaleableAsAddin, new Style(p.Name, p.BackColor, imageIdProvider.ForProduct(p.ImageIndex)), new AddinRole[0]);
 
                 productRepository.Save(product);
                 saleFormatRepository.Save(saleFormat);
@@ -240,9 +241,9 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                 // Every product gets a single role with 0 and 1 as its numeric arguments and the
                 // same localized name.
                 var role = new AddinRole(
-                    Localize.Text(Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), 0, 1, UsePreparationType.KitchenAndBar, new Style(
+                    Localize.Text(Msg.MSG_DEFAULT_ADDIN_ROLE_NAME), 0, 1, UsePreparationType.FromMain, new Style(
                     Localize.Text(Msg.MSG_DEFAULT_ADDIN_ROLE_NAME)),
-                    addinsSaleFormats);
+                    addinsSaleFormats, AddinRoleAdditionMode.UseSameAddinForAll);
                 // This replaces any roles the format already had with the single new one.
                 saleFormat.SetAddinRoles(new AddinRole[] { role });
             }
@@ -309,7 +310,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                 }
 
                 var saleCenter = new SaleCenter(info.Name,
-                    new PriceList(info.Name, TicketType.Ticket),
+                    new PriceList(info.Name, TicketType.VatIncluded),
                     new InactivityConfiguration()) { Warehouse = warehouse };
 
                 for (var i = 0; i < info.NumberOfLocations; i++) {
@@ -327,7 +328,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
 
         private void SaveSaleCenterForRetail(Warehouse warehouse)
         {
-            var priceList = new PriceList(Localize.Text(Const.RETAIL_DATA_LOADER_SHOP), TicketType.Ticket);
+            var priceList = new PriceList(Localize.Text(Const.RETAIL_DATA_LOADER_SHOP), TicketType.VatIncluded);
             var saleCenter = new SaleCenter(Localize.Text(Const.RETAIL_DATA_LOADER_SHOP), priceList, new InactivityConfiguration()) {
                 Warehouse = warehouse,
                 Style = { BackColor = System.Drawing.Color.LightYellow }
@@ -393,11 +394,11 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                 // The retail sale centre and its first location come from SaveSaleCenters, which
                 // must have run first.
                 var saleCenter = saleCenterRepository.FindAll().First();
-                pos.OnSelectLocationAction = OnSelectLocationAction.SetSaleCenter;
+                pos.OnSelectLocationAction = OnSelectLocationAction.AlwaysCreateNewTicket;
                 pos.DefaultLocation = new DefaultLocation(saleCenter.Id, saleCenter.Name, saleCenter.Locations.First().Name);
                 // Self-service tills keep the search mode they were built with.
-                if (pos.Type != PosType.SelfService) {
-                    pos.SearchMode = SearchMode.Simultaneous;
+                if (pos.Type != PosType.Autoservicio) {
+                    pos.SearchMode = SearchMode.Text;
                 }
             }
 
@@ -432,7 +433,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                 },
                 CashdrawerPrinter = state.SelectedTicketPrinter,
                 CouponPrinter = state.SelectedTicketPrinter,
-                SearchMode = state.AgoraProduct == AgoraProductType.Restaurant ? SearchMode.Sequential : SearchMode.Simultaneous
+                SearchMode = state.AgoraProduct == AgoraProductType.Restaurant ? SearchMode.ProductGroup : SearchMode.Text
             };
             // The group is saved together with the till.
             UnitOfWork.CurrentSession.SaveAll(posGroup, pos);
@@ -512,7 +513,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
         {
             var priceList = new PriceList {
                 Name = priceListName,
-                TicketType = TicketType.Ticket
+                TicketType = TicketType.VatIncluded
             };
 
             priceListRepository.Save(priceList);

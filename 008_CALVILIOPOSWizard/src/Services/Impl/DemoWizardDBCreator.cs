@@ -3,18 +3,14 @@ using System.Linq;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Domain.Mailing;
-using CALVILIO.POS.Domain.Operations;
 using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Hotel;
 using CALVILIO.POS.Domain.Ordering;
-using CALVILIO.POS.Domain.Reporting;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.DB;
 using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.ServerCfgApplication.DataLoaders;
 using CALVILIO.POS.Wizard.ViewModel;
-using CALVILIO.UI.Skins;
 using CALVILIO.POS.Common.Localization;
 using static CALVILIO.POS.Common.Localization.Res;
 using CALVILIO.POS.Domain.Warehouse;
@@ -45,6 +41,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
         private readonly IEmailingRepository emailingRepository;
         private readonly ICustomerSpecialPriceRepository customerSpecialPriceRepository;
         private readonly RetailDataLoader retailDataLoader;
+        private const int MAX_SALE_CENTERS_IN_LITE = 2;
 
         private readonly IMyAgoraAccountRepository myAgoraAccountRepository;
 
@@ -252,6 +249,24 @@ namespace CALVILIO.POS.Wizard.Services.Impl
             serverSettings.UseDemoAsLite = wizardState.IsLite;
 
             this.serverSettingsStore.Save(serverSettings);
+        }
+
+        /// <summary>
+        /// A Lite installation refuses till sessions over its limits, so the sample data is cut
+        /// down to them: the first two sale centres stay (with their price lists, so at most two)
+        /// and customer special prices go.
+        /// </summary>
+        private void ApplyLiteRestrictions(WizardState state)
+        {
+            if (!state.IsLite)
+            {
+                return;
+            }
+
+            var keptSaleCenters = this.saleCenterRepository.FindAll().OrderBy(x => x.Id).Take(MAX_SALE_CENTERS_IN_LITE).ToList();
+            this.saleCenterRepository.FindAll().Except(keptSaleCenters).ToList().Each(x => this.saleCenterRepository.Delete(x));
+            this.priceListRepository.FindAll().Where(x => keptSaleCenters.All(c => c.PriceList.Id != x.Id)).ToList().Each(x => this.priceListRepository.Delete(x));
+            this.customerSpecialPriceRepository.FindAll().ToList().Each(x => this.customerSpecialPriceRepository.Delete(x));
         }
     }
 }

@@ -43,7 +43,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Commands.Impl
         {
             // Resolving through the container lets each command receive its presenters, stores and
             // loaders as constructor dependencies.
-            return (ICommand)IoC.Resolve(GetCommandType(commandName));
+            return (ICommand)CALVILIO.Stack.Castle.IoC.Resolve(GetCommandType(commandName));
         }
     }
 }

@@ -30,10 +30,10 @@ namespace CALVILIO.POS.ServerCfgApplication.Commands.Impl
                 PosName = string.Empty,
                 UserId = 0,
                 UserName = string.Empty,
-                TicketWhenPrint = Common.Restaurant.WhenPrint.AfterPayment
+                TicketWhenPrint = Common.Restaurant.WhenPrint.Always
             };
 
-            IoC.Resolve<ISessionStore>().Current = session;
+            CALVILIO.Stack.Castle.IoC.Resolve<ISessionStore>().Current = session;
         }        
 
         public void Execute(CommandLineArgs args)

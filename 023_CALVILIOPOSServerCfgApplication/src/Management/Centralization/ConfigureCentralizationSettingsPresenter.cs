@@ -17,6 +17,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.ServerCfgApplication.Commands;
 using CALVILIO.POS.ServerCfgApplication.Services;
 using log4net;
+using ILicensingFacade = CALVILIO.POS.ServerCfgApplication.Services.ILicensingFacade;
 
 #endregion
 
@@ -330,7 +331,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
             string[] productsInLicense;
             if (licensingFacade.IsProbablyBundle(out productsInLicense))
             {
-                return WorkplaceLicenseType.Bundle20;
+                return WorkplaceLicenseType.Bundle;
             }
 
             if (licensingFacade.IsProbablyDemo())
@@ -338,7 +339,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
                 return WorkplaceLicenseType.Demo;
             }
 
-            return WorkplaceLicenseType.Full;
+            return WorkplaceLicenseType.Classic;
         }
 
         /// <summary>
@@ -348,7 +349,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
         private void SaveAndCloseView(ServerSettings settings)
         {
             settingsStore.Save(settings);
-            SetCompleted(NextAction.Redisplay);
+            SetCompleted(NextAction.None);
             this.view.DialogResult = DialogResult.OK;
         }
 

@@ -16,7 +16,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
     /// checked means Client and unchecked means Store. The URL and token are bound through the
     /// ScreenBinder.
     /// </summary>
-    public class ConfigureCentralizationSettingsView : AdminBaseForm, IConfigureCentralizationSettingsView
+    public partial class ConfigureCentralizationSettingsView : AdminBaseForm, IConfigureCentralizationSettingsView
     {
         #region Attributes
 
@@ -93,15 +93,15 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
                 .And.The(this).HasIcon(SkinManager.CurrentSkin.Icons.ApplicationIcon);
 
             Configure.The(binder)
-                .And.BindProperty<ServerSettings>(x => x.HubConnectionToken).To(txtHubConnectionToken)
-                .And.BindProperty<ServerSettings>(x => x.HubUrl).To(txtHubUrl)
+                .And.BindProperty(x => x.HubConnectionToken).To(txtHubConnectionToken)
+                .And.BindProperty(x => x.HubUrl).To(txtHubUrl)
                 .And.ValidateWith(validator);
 
             // Writes InstallationType straight into the bound model, outside the binder's property
             // bindings, then enables or disables the hub fields to match.
             chkEnableHubConnection.CheckedChanged += (x, y) =>
             {
-                binder.GetModel().InstallationType = chkEnableHubConnection.Checked ? InstallationType.Client : InstallationType.Store;
+                binder.GetModel().InstallationType = chkEnableHubConnection.Checked ? InstallationType.HubClient : InstallationType.Standalone;
                 UpdateView();
             };
         }
@@ -128,7 +128,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
             var settings = binder.GetModel();
             // With the link switched off, the token and URL are blanked, so the saved settings
             // keep no hub connection data.
-            if (settings.InstallationType != InstallationType.Client)
+            if (settings.InstallationType != InstallationType.HubClient)
             {
                 settings.HubConnectionToken = "";
                 settings.HubUrl = "";
@@ -153,7 +153,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
             binder.BindTo(settings);
             // CheckedChanged fires only when the value changes, so UpdateView is called explicitly
             // for the case where the box stays unchecked.
-            chkEnableHubConnection.Checked = settings.InstallationType == InstallationType.Client;
+            chkEnableHubConnection.Checked = settings.InstallationType == InstallationType.HubClient;
             UpdateView();
         }
 

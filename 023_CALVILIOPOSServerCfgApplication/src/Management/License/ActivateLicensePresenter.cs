@@ -14,6 +14,7 @@ using CALVILIO.POS.ServerCfgApplication.Services;
 using CALVILIO.Windows.Forms;
 using log4net;
 using System.Text.RegularExpressions;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.ServerCfgApplication.Management.License
 {
@@ -94,7 +95,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.License
             // The typed owner is kept on screen only when everything was reactivated. Otherwise
             // the owner is read again from the local licenses.
             RefreshLicenses(string.Empty, success ? owner : null);
-            SetCompleted(NextAction.Refresh);
+            SetCompleted(NextAction.None);
         }
 
         public void Activate(bool isNewOwner, string serial, LicenseOwner owner)
@@ -130,7 +131,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.License
 
                 this.facade.ActivateLicense(serial, owner);
                 MessageBox.Show(Localize.Text(Res.Msg.MSG_ACTIVATION_WITH_SUCCESS), Localize.Text(Res.Common.WARNING), MessageBoxIcon.Warning);
-                this.SetCompleted(NextAction.Refresh);
+                this.SetCompleted(NextAction.None);
             }
             catch (Exception e)
             {

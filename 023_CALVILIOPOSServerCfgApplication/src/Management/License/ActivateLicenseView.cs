@@ -15,11 +15,14 @@ using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.POS.ApplicationCore.UI.Controls;
 using CALVILIO.Windows.Forms;
 using CALVILIO.Windows.Forms.Configuration;
-using CALVILIO.Windows.Forms.Input;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Licensing;
 using UI.SkinnableControls;
+using CALVILIO.POS.Infrastructure.Configuration;
+using License = CALVILIO.POS.Licensing.License;
+using Button = System.Windows.Forms.Button;
+using Panel = System.Windows.Forms.Panel;
 
 /// <summary>
 /// Licence activation window. The presenter drives it through BindTo and receives the owner data
@@ -345,19 +348,19 @@ public class ActivateLicenseView : AdminBaseForm, IActivateLicenseView
                 // valid (black). BindTo also hides the status column in this case.
                 if (this.container == Maybe<LicenseContainerDTO>.Empty)
                 {
-                    return LicenseStatus.Valid;
+                    return LicenseStatus.OK;
                 }
 
                 // A demo serial counts as valid only while the container reports a Demo type. A
                 // missing type falls back to Client, which makes the row Expired.
                 if (License.IsSerialDemo(this.content.Serial))
                 {
-                    return this.container.Convert(x => x.Type).GetValueOr(LicenseType.Client) == LicenseType.Demo ? LicenseStatus.Valid : LicenseStatus.Expired;
+                    return this.container.Convert(x => x.Type).GetValueOr(LicenseType.Regular) == LicenseType.Demo ? LicenseStatus.OK : LicenseStatus.Error;
                 }
 
                 // A non-demo serial takes its status from the matching entry in the container. If
                 // no entry matches, the row shows as Unlicensed.
-                return this.GetLicenseFromServer().Convert(x => x.Status).GetValueOr(LicenseStatus.Unlicensed);
+                return this.GetLicenseFromServer().Convert(x => x.Status).GetValueOr(LicenseStatus.Warning);
             }
         }
 
@@ -373,7 +376,7 @@ public class ActivateLicenseView : AdminBaseForm, IActivateLicenseView
 
                 if (License.IsSerialDemo(this.content.Serial))
                 {
-                    var isNotExpired = this.container.Convert(x => x.Type).GetValueOr(LicenseType.Client) == LicenseType.Demo;
+                    var isNotExpired = this.container.Convert(x => x.Type).GetValueOr(LicenseType.Regular) == LicenseType.Demo;
                     return isNotExpired ? Localize.Text(Res.Msg.MSG_LICENSE_STATUS_VALID_DEMO) : Localize.Text(Res.Msg.MSG_LICENSE_STATUS_EXPIRED_DEMO);
                 }
 
@@ -422,13 +425,13 @@ public class ActivateLicenseView : AdminBaseForm, IActivateLicenseView
     {
         switch (license.Status)
         {
-            case LicenseStatus.Valid:
+            case LicenseStatus.OK:
                 style.ForeColor = Color.Black;
                 break;
-            case LicenseStatus.Unlicensed:
+            case LicenseStatus.Warning:
                 style.ForeColor = Color.FromArgb(255, 128, 0);
                 break;
-            case LicenseStatus.Expired:
+            case LicenseStatus.Error:
                 style.ForeColor = Color.FromArgb(200, 0, 0);
                 break;
             default:

@@ -11,6 +11,8 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.UI.SkinnableControls;
+using Button = System.Windows.Forms.Button;
+using Panel = System.Windows.Forms.Panel;
 using CALVILIO.Windows.Forms;
 using CALVILIO.Windows.Forms.Configuration;
 using CALVILIO.Windows.Forms.DataBinding;
@@ -394,7 +396,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // Matches on the combo's display text, so the comparisons depend on the items being
             // shown by their enum descriptions. All provider panels sit at the same place in the
             // layout. At most one should be visible, and a type with no panel hides them all.
-            pnlCoverManagerConfiguration.Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Covermanager.GetDescription();
+            pnlCoverManagerConfiguration.Visible = cmbOnlineReservationsType.Text == OnlineReservationType.CoverManager.GetDescription();
             pnlSpotlinker.Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Spotlinker.GetDescription();
             pnlEveve.Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Eveve.GetDescription();
             pnlRestoo.Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Restoo.GetDescription();
@@ -441,7 +443,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             var scaleType = Enum.GetValues(typeof(ScaleType)).Cast<ScaleType>().ToArray()[cmbScaleType.SelectedIndex];
             // The exporter path row shows only for the Check type. The PC-scale option below shows
             // only for Dibal. Any other type hides both.
-            lblScaleExporterPath.Visible = txtScaleSystemExporterPath.Visible = btnBrowseExe.Visible = scaleType == ScaleType.Check;
+            lblScaleExporterPath.Visible = txtScaleSystemExporterPath.Visible = btnBrowseExe.Visible = scaleType == ScaleType.TableExported;
 
             chkScaleSystemDibalUsePCScale.Visible = scaleType == ScaleType.Dibal;
         }

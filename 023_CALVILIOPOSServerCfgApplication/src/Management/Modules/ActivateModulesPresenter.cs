@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CALVILIO.CCTV.Common;
-using CALVILIO.Common.Forms;
-using CALVILIO.KitchenManagement.Common;
 using CALVILIO.POS.ApplicationCore.Presenters;
-using CALVILIO.POS.Bus.Authentication;
 using CALVILIO.POS.Common;
-using CALVILIO.POS.Common.Forms;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Infrastructure;
 using CALVILIO.POS.Infrastructure.Configuration;
@@ -17,19 +12,11 @@ using CALVILIO.POS.Infrastructure.GStock;
 using CALVILIO.POS.ServerCfgApplication.Services;
 using CALVILIO.POS.Infrastructure.OnlineReservations;
 using CALVILIO.POS.Infrastructure.OnlineReservations.Impl;
-using CALVILIO.POS.NHibernate;
 using CALVILIO.POS.Persistence;
-using CALVILIO.POS.Persistence.Entities;
-using CALVILIO.POS.ApplicationCore.Providers;
-using CALVILIO.POS.ServerCfgApplication.Management.Dashboard;
-using CALVILIO.POS.Common.GTech;
 using CALVILIO.Common;
 using CALVILIO.Common.System;
-using CALVILIO.DataTransfer;
 using CALVILIO.POS.Domain;
-using CALVILIO.POS.Bus.Services;
 using CALVILIO.POS.Bus;
-using CALVILIO.POS.Integration.SmartphoneOrders.Common;
 
 namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
 {
@@ -108,7 +95,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // the save, so a failing save leaves the dialog open.
             settingsStore.Save(settings);
 
-            Result = POS.ApplicationCore.Presenters.Result<POS.ApplicationCore.Presenters.NextAction>.Completed(POS.ApplicationCore.Presenters.NextAction.Continue);
+            Result = POS.ApplicationCore.Presenters.Result<POS.ApplicationCore.Presenters.NextAction>.Completed(POS.ApplicationCore.Presenters.NextAction.None);
             view.DialogResult = DialogResult.OK;
         }
 

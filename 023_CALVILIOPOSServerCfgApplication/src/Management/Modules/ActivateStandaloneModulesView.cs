@@ -435,7 +435,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // throws. The lookup relies on the combo items being filled in the same order as
             // Enum.GetValues, which the binder's FillWith does with the same sequence.
             var tyupe = scaleTypes[cmbScaleType.SelectedIndex];
-            var isExporterTypeScale = tyupe == ScaleType.Exporter;
+            var isExporterTypeScale = tyupe == ScaleType.TableExported;
             // The exporter path label, text box and browse button only show for the Exporter scale
             // type. The working-folder controls show for every type.
             lblScaleExporterPath.Visible = txtScaleSystemExporterPath.Visible = btnBrowseExe.Visible = isExporterTypeScale;

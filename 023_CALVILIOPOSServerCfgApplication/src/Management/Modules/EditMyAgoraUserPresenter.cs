@@ -14,6 +14,8 @@ using CommonRes = CALVILIO.POS.Common.Localization.Res.Common;
 
 namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
 {
+    using RegistrationResult = CALVILIO.POS.Infrastructure.Proxies.RegistrationResult;
+
     public class EditMyAgoraUserPresenter : PresenterWithContext<MyAgoraUser>, IEditMyAgoraUserPresenter
     {
         private readonly IAgoraCryptoServiceProvider cryptoProvider;
@@ -85,13 +87,13 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
                 {
                     MessageBox.Show(Localize.Text(Msg.MSG_MY_AGORA_USER_CREATED_SUCCESSFULLY), Localize.Text(CommonRes.WARNING), MessageBoxIcon.Warning);
                 }
-                if (status == RegistrationResult.AccountAlreadyExistsAndPasswordIsInvalid)
+                if (status == RegistrationResult.InvalidPassword)
                 {
                     MessageBox.Show(Localize.Text(Msg.MSG_MY_AGORA_USER_ACCOUNT_ALREADY_EXISTS_BUT_PASSWORD_IS_INVALID, model.Email), Localize.Text(CommonRes.WARNING), MessageBoxIcon.Warning);
                 }
                 // PrivilegesModified closes with OK but shows no message. A wrong password on an
                 // existing account, or any other status, leaves the dialog open to try again.
-                if (status.IsIn(RegistrationResult.UserCreated, RegistrationResult.PrivilegesModified))
+                if (status.IsIn(RegistrationResult.UserCreated, RegistrationResult.UserUpdated))
                 {
                     SetCompleted();
                     view.DialogResult = DialogResult.OK;

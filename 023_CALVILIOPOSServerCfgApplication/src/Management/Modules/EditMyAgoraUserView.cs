@@ -6,6 +6,7 @@ using CALVILIO.Common.Validation;
 using CALVILIO.POS.ApplicationCore.UI;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.UI.SkinnableControls;
+using Button = System.Windows.Forms.Button;
 using CALVILIO.Windows.Forms;
 using CALVILIO.Windows.Forms.Configuration;
 using CALVILIO.Windows.Forms.DataBinding;

@@ -9,9 +9,9 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Monitor
     using CALVILIO.POS.Common;
     using CALVILIO.POS.Common.Localization;
     using CALVILIO.UI.SkinnableControls;
+    using Panel = System.Windows.Forms.Panel;
     using CALVILIO.Windows.Forms;
     using CALVILIO.Windows.Forms.Configuration;
-    using CALVILIO.Windows.Forms.Theme;
 
     /// <summary>
     /// Tray-resident status window. Closing it hides it, and only Exit, Task Manager or a Windows

@@ -138,8 +138,8 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Server
       // compares the new values against what is currently persisted; after saving, both sides
       // would match and no restart would ever be requested.
       var nextAction = ServiceMustBeRestarted(nhSettings, serverSettings, defaultLanguage)
-                         ? NextAction.RestartCurrentProcess
-                         : NextAction.Continue;
+                         ? NextAction.RestartService
+                         : NextAction.None;
 
       Result = Result<NextAction>.Completed(nextAction);
 

@@ -12,6 +12,7 @@ using CALVILIO.POS.Bus.Licensing.DTOs;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Licensing;
 using CALVILIO.POS.Common.Localization;
+using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.ServerCfgApplication.Services;
 using CALVILIO.UI.SkinnableControls;
 

@@ -25,9 +25,9 @@ namespace CALVILIO.POS.ServerCfgApplication.Services.Impl
             var serverSettings = this.settingsStore.Load();
             switch (serverSettings.InstallationType)
             {
-                case InstallationType.HUB_SERVER: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateHubModulesView>();
-                case InstallationType.HUB_CLIENT: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateHubClientModulesView>();
-                case InstallationType.STANDALONE: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateStandaloneModulesView>();
+                case InstallationType.Hub: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateHubModulesView>();
+                case InstallationType.HubClient: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateHubClientModulesView>();
+                case InstallationType.Standalone: return CALVILIO.Stack.Castle.IoC.Resolve<IActivateStandaloneModulesView>();
             }
 
             // Reached for any installation type not listed above, including values added to the

@@ -17,8 +17,8 @@ namespace CALVILIO.POS.ServerCfgApplication.Services.Impl
         public Notification Validate(ServerSettings entity)
         {
             var notifications = new Notification();
-            Check.Require(entity.InstallationType != InstallationType.HUB_SERVER, "La instalación debe ser de tipo HubClient o Standalone");
-            if (entity.InstallationType == InstallationType.STANDALONE)
+            Check.Require(entity.InstallationType != InstallationType.Hub, "La instalación debe ser de tipo HubClient o Standalone");
+            if (entity.InstallationType == InstallationType.Standalone)
             {
                 // Standalone installations need no hub settings, so an empty notification is
                 // returned.

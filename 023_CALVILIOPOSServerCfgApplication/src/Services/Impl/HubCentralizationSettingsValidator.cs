@@ -11,7 +11,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Services.Impl
     {
         public Notification Validate(ServerSettings entity)
         {
-            Check.Require(entity.InstallationType == InstallationType.HUB_SERVER, "La instalación debe ser de tipo Hub");
+            Check.Require(entity.InstallationType == InstallationType.Hub, "La instalación debe ser de tipo Hub");
 
             var notifications = new Notification();
 

@@ -6,6 +6,7 @@ using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Licensing;
 using System.Collections.Generic;
 using System.Linq;
+using ILicenseActivationService = CALVILIO.POS.Licensing.ILicenseActivationService;
 
 namespace CALVILIO.POS.ServerCfgApplication.Services.Impl
 {

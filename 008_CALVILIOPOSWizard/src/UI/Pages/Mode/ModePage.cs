@@ -70,7 +70,7 @@ public class ModePage : WizardInnerPage, IModePage
         base.BindTo(state);
         // The Lite choice is offered only for client installations not forced to Lite; when
         // hidden, the box keeps whatever value it held.
-        chkIsLite.Visible = !Binder.GetModel().ForceLite && state.InstallationType == InstallationType.Client;
+        chkIsLite.Visible = !Binder.GetModel().ForceLite && state.InstallationType == InstallationType.HubClient;
     }
 
     #region Dispose Methods

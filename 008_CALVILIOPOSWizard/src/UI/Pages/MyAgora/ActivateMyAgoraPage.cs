@@ -12,6 +12,8 @@ using CALVILIO.Windows.Forms.Configuration;
 
 namespace CALVILIO.POS.Wizard.UI.Pages.MyAgora;
 
+using RegistrationResult = CALVILIO.POS.Infrastructure.Proxies.RegistrationResult;
+
 /// <summary>
 /// Wizard page that decides whether the business is linked to a My Ágora account and collects the
 /// account email, password and company name for the later registration.
@@ -90,7 +92,7 @@ public class ActivateMyAgoraPage : WizardInnerPage, IActivateMyAgoraPage
     {
         base.BindTo(state);
         // In assisted mode the company name cannot be edited here.
-        txtBusinessName.Enabled = state.Mode != WizardMode.Assisted;
+        txtBusinessName.Enabled = state.Mode != WizardMode.Custom;
         // Re-syncs the panel after binding, because the loaded state may set the checkbox without
         // the handler having hidden or shown the panel yet.
         pnlMyAgoraModule.Visible = chkEnableMyAgora.Checked;
@@ -283,12 +285,12 @@ public class ActivateMyAgoraPagePresenter : WizardPagePresenter, IActivateMyAgor
 
             // A wrong password for an existing account gets its own warning; other failing results
             // return false with no message.
-            if (result == RegistrationResult.UserAccountAlreadyExistsButPasswordIsInvalid)
+            if (result == RegistrationResult.InvalidPassword)
             {
                 MessageBox.Show(Localize.Text(Res.Msg.MSG_MY_AGORA_USER_ACCOUNT_ALREADY_EXISTS_BUT_PASSWORD_IS_INVALID, state.MyAgoraUser), Localize.Text(Res.Common.WARNING), MessageBoxIcon.Warning);
             }
 
-            return result.IsIn(RegistrationResult.Ok, RegistrationResult.UserAccountAlreadyExistsAndPasswordIsValid);
+            return result.IsIn(RegistrationResult.UserCreated, RegistrationResult.UserUpdated);
         }
         catch (Exception ex)
         {

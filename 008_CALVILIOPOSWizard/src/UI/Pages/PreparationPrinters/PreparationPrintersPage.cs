@@ -180,9 +180,9 @@ namespace CALVILIO.POS.Wizard.UI.Pages.PreparationPrinters
                             new CALVILIO.POS.Domain.Kitchen.Printers.KitchenPrinter("Bebidas", printerName, preparationType.AsArray()),
                             new CALVILIO.POS.Domain.Kitchen.Printers.Course[]
                             {
-                                new CALVILIO.POS.Domain.Kitchen.Printers.Course(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_FAMILY1_SAMPLE), product( Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT1_SAMPLE)), new CALVILIO.POS.Domain.Kitchen.CoursePreparedProduct[0], "", 2, preparationOrder),
-                                new CALVILIO.POS.Domain.Kitchen.Printers.Course(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_FAMILY2_SAMPLE), product( Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT2_SAMPLE)), new [] {product(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT2_ADDIN_SAMPLE))}, "", 3, preparationOrder)
-                            }).First()).Each(data => printService.PrintOrder(data, printerName));
+                                new CALVILIO.POS.Domain.Kitchen.Printers.Course(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_FAMILY1_SAMPLE), product( Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT1_SAMPLE)), new CALVILIO.POS.Domain.Kitchen.CoursePreparedProduct[0], "", 2, preparationOrder, false, "", new CALVILIO.POS.Domain.Kitchen.CourseRemovedIngredient[0], null),
+                                new CALVILIO.POS.Domain.Kitchen.Printers.Course(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_FAMILY2_SAMPLE), product( Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT2_SAMPLE)), new [] {product(Localize.Text(Res.Cfg.PREPARATION_PRINTERS_PRODUCT2_ADDIN_SAMPLE))}, "", 3, preparationOrder, false, "", new CALVILIO.POS.Domain.Kitchen.CourseRemovedIngredient[0], null)
+                            }, false).First()).Each(data => printService.PrintOrder(data, printerName));
                     
                     tx.Commit();
                 }

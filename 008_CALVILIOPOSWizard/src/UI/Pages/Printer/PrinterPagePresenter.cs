@@ -60,7 +60,7 @@ namespace CALVILIO.POS.Wizard.UI.Pages.Printer
                         : GetRdlDefaultTemplate(languageCode)as PrintTemplate;
                     // The sample invoice is built in memory; Single below requires the factory to
                     // yield exactly one print-data item for it, otherwise it throws.
-                    IEnumerable<DocumentPrintData> printData = dataFactory.CreateFor(SampleDocuments.CreateInvoice(), printTemplate);
+                    IEnumerable<DocumentPrintData> printData = dataFactory.CreateFor(SampleDocuments.CreateInvoice(), printTemplate, false);
 
                     printTemplate.CreatePrintJob(printerName, printData.Single(), 1, executor).Print();
 
@@ -89,7 +89,7 @@ namespace CALVILIO.POS.Wizard.UI.Pages.Printer
             {
                 Body =
                     rdlBodyRepository.FindAll().First(
-                        x => x.PaperType == RdlPaperType.LANDSCAPE_80MM),
+                        x => x.PaperType == RdlPaperType.A4),
                 Name = Localize.Text(Res.Cfg.PRINTER_PAGE_SAMPLE_TEMPLATE_NAME),
                 LanguageCode = languageCode
             };

@@ -4,6 +4,7 @@ using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Wizard.Services;
 using CALVILIO.POS.Wizard.ViewModel;
 using CALVILIO.Windows.Forms;
+using Configuration = CALVILIO.Windows.Forms.Configuration;
 
 namespace CALVILIO.POS.Wizard.UI.Pages.SaleCenter
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Wizard.ViewModel;
 using CALVILIO.Windows.Forms;
+using Configuration = CALVILIO.Windows.Forms.Configuration;
 
 namespace CALVILIO.POS.Wizard.UI.Pages.SaleFormats
 {

@@ -120,7 +120,7 @@ namespace CALVILIO.POS.Wizard.UI.Pages.SaveChanges
                             // The export happens only for a new database when the user asked for
                             // it. It runs before commit, so a failure that escapes ExportToExcel
                             // prevents the commit.
-                            if (state.Mode == WizardMode.NewDataBase && state.CreateExcelFile)
+                            if (state.Mode == WizardMode.Custom && state.CreateExcelFile)
                                 ExportToExcel(state);
 
                             languageStore.SetDefaultLanguageCode(state.LanguageCode);

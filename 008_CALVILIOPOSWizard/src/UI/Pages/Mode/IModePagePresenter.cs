@@ -1,0 +1,9 @@
+namespace CALVILIO.POS.Wizard.UI.Pages.Mode
+{
+    /// <summary>
+    /// Presenter of the setup type page.
+    /// </summary>
+    public interface IModePagePresenter : IWizardPagePresenter
+    {
+    }
+}

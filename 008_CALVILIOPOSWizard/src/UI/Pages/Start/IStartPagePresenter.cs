@@ -1,0 +1,9 @@
+namespace CALVILIO.POS.Wizard.UI.Pages.Start
+{
+    /// <summary>
+    /// Presenter of the opening page.
+    /// </summary>
+    public interface IStartPagePresenter : IWizardPagePresenter
+    {
+    }
+}
