@@ -56,9 +56,11 @@ namespace CALVILIO.POS.Server
 
 			// log4net requires ActivateOptions after the mappings are set, otherwise the colours
 			// are not applied.
-			consoleAppender.ActivateOptions();
+			// The coloured appender calls the Windows console API; other systems get the plain one.
+			var appender = Environment.OSVersion.Platform == PlatformID.Win32NT ? consoleAppender : (AppenderSkeleton)new ConsoleAppender { Layout = layout };
+			appender.ActivateOptions();
 
-			((log4net.Repository.Hierarchy.Hierarchy)LogManager.GetRepository()).Root.AddAppender(consoleAppender);
+			((log4net.Repository.Hierarchy.Hierarchy)LogManager.GetRepository()).Root.AddAppender(appender);
 
 			if (verbose)
 			{

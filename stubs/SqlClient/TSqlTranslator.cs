@@ -457,6 +457,16 @@ namespace Microsoft.Data.SqlClient
                         return AlterTable(t, w, stmt);
                     }
                     break;
+                case "disable":
+                case "enable":
+                    // DISABLE / ENABLE TRIGGER x ON t: as with NOCHECK above, the session stops (and
+                    // starts again) firing the triggers
+                    if (W(1) == "trigger")
+                    {
+                        stmt.Sql = "set session_replication_role = " + (W(0) == "disable" ? "replica" : "default");
+                        return stmt;
+                    }
+                    break;
                 case "backup":
                 case "restore":
                 {

@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Infrastructure.Licensing.Impl
     /// issuer's signature over its details and name this machine (or ANY); otherwise it grants
     /// nothing. The demo runs <see cref="License.DEMO_DAYS"/> days from the installation date.
     /// </summary>
-    public class LicenseFactory : ILicenseFactory
+    public class LicenseFactory : ILicenseFactory, CALVILIO.POS.Licensing.ILicenseFactory
     {
         private const string Details = "/authorization/details/";
 

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using CALVILIO.POS.Common.Licensing;
+using CALVILIO.POS.Licensing;
 
 namespace CALVILIO.POS.Infrastructure.Licensing.Impl
 {
     /// <summary>
     /// Grants are held in memory per module for the lifetime of this instance.
     /// </summary>
-    public class LicenseManager : ILicenseManager
+    public class LicenseManager : CALVILIO.POS.Licensing.ILicenseManager
     {
         private readonly IDictionary<string, ISet<string>> licensesToGrantedMachines;
 		private readonly LicenseContainer licenseContainer;
@@ -34,24 +35,28 @@ namespace CALVILIO.POS.Infrastructure.Licensing.Impl
         	return licenseContainer.LicenseType == LicenseType.Demo ? int.MaxValue : licenseContainer.GetCount(module);
         }
 
-        public LicenseType RequestLicense(string module, string machineId)
+        public bool RequestLicense(string module, string machineId)
         {
             // Checked first, so a repeat request from the same machine never uses another slot.
-            if (IsAlreadyGranted(module, machineId)) return LicenseType.Full;
+            if (IsAlreadyGranted(module, machineId)) return true;
 
             // In demo mode every new machine gets Demo and nothing is recorded.
-            if (licenseContainer.LicenseType == LicenseType.Demo) return LicenseType.Demo;
+            if (IsDemo) return true;
 
 			var grantedMachines = GetGrantedMachines(module);
             var totalLicenses = GetTotalLicenses(module);
 
 			// With 3 licences and 3 machines granted, a fourth machine gets NoPoss. A module with
 			// no licences counts 0, so every new machine is refused.
-			if (totalLicenses <= ((ICollection<string>)grantedMachines).Count) return LicenseType.NoPoss;
+			if (totalLicenses <= ((ICollection<string>)grantedMachines).Count) return false;
 
             grantedMachines.Add(machineId);
-			return LicenseType.Full;
+			return true;
         }
+
+        public bool IsLite => licenseContainer.LicenseType == LicenseType.Lite;
+
+        public bool IsDemo => licenseContainer.LicenseType == LicenseType.Demo;
 
     	private bool IsAlreadyGranted(string module, string machineId)
         {

@@ -18,9 +18,9 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 
         public void Configure(int httpPort, bool requireSSL)
         {
-            // netsh http urlacl exists only from Windows major version 6 onward. Older systems are
-            // left unchanged.
-            if (environment.OSVersion < 6)
+            // netsh http urlacl exists only from Windows major version 6 onward. Older systems, and
+            // those that are not Windows (no URL reservations there), are left unchanged.
+            if (environment.OSVersion < 6 || global::System.Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 return;
             }
