@@ -1934,6 +1934,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_PURCHASE_ORDER_WITH_INVALID_WAREHOUSE = L(nameof(MSG_PURCHASE_ORDER_WITH_INVALID_WAREHOUSE), "El almacén {0} del pedido de compra {1}-{2} no es válido");
         public static readonly LocalizableString MSG_PURCHASE_UNIT = L(nameof(MSG_PURCHASE_UNIT), "Unidad de compra: {0}");
         public static readonly LocalizableString MSG_PURCHASE_VAT = L(nameof(MSG_PURCHASE_VAT), "IVA de compra: {0}");
+        public static readonly LocalizableString MSG_QUERY_PERMISSION_PREFIX = L(nameof(MSG_QUERY_PERMISSION_PREFIX), "Consulta: ");
         public static readonly LocalizableString MSG_QUANTITY = L(nameof(MSG_QUANTITY), "Cantidad");
         public static readonly LocalizableString MSG_QUANTITY_IN_PRODUCTION_UNIT = L(nameof(MSG_QUANTITY_IN_PRODUCTION_UNIT), "Cantidad en unidad de producción");
         public static readonly LocalizableString MSG_QUANTITY_IN_PURCHASE_UNIT = L(nameof(MSG_QUANTITY_IN_PURCHASE_UNIT), "Cantidad en unidad de compra");
