@@ -57,9 +57,6 @@ namespace CALVILIO.POS.Server
 			// Starts before the checks below, so generation is already running even when the
 			// service stops early.
 			MachineIdGenerator.BeginBackgroundGeneration();
-			// The infrastructure's own generator (telemetry, Zapper, licence activation) keeps its
-			// ids apart and is started too.
-			CALVILIO.POS.Infrastructure.System.Impl.MachineIdGenerator.BeginBackgroundGeneration();
 
 			if (!IsCurrentUserInAdminRole)
 			{

@@ -39,7 +39,6 @@ namespace CALVILIO.POS.Server.Tests
             BasicConfigurator.Configure(log);
             // As the hosted service does before it starts the controller.
             CALVILIO.POS.Licensing.Impl.MachineIdGenerator.BeginBackgroundGeneration();
-            CALVILIO.POS.Infrastructure.System.Impl.MachineIdGenerator.BeginBackgroundGeneration();
         }
 
         public void Dispose()

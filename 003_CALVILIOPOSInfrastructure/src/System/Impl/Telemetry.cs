@@ -337,7 +337,7 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
         public static readonly ITelemetry Null = new NullTelemetry();
 
         private readonly log4net.ILog log;
-        private readonly IMachineIdGenerator machineIdGenerator;
+        private readonly CALVILIO.POS.Licensing.IMachineIdGenerator machineIdGenerator;
         private readonly ISystemEnvironment systemEnvironment;
         private readonly CALVILIO.POS.Licensing.LicenseContainer licenseContainer;
         private readonly Timer updateSettingsTimer;
@@ -359,7 +359,7 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 
         #region Methods
 
-        public Telemetry(log4net.ILog log, IMachineIdGenerator machineIdGenerator, ISystemEnvironment systemEnvironment, CALVILIO.POS.Licensing.LicenseContainer licenseContainer)
+        public Telemetry(log4net.ILog log, CALVILIO.POS.Licensing.IMachineIdGenerator machineIdGenerator, ISystemEnvironment systemEnvironment, CALVILIO.POS.Licensing.LicenseContainer licenseContainer)
         {
             this.log = log;
             this.machineIdGenerator = machineIdGenerator;

@@ -5,6 +5,7 @@ using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.Crypto;
 using CALVILIO.POS.Infrastructure.Licensing;
 using CALVILIO.POS.Infrastructure.System;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 using CALVILIO.Common.System;
 using log4net;
 using Newtonsoft.Json;

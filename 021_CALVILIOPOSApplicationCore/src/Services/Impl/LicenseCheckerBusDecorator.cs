@@ -6,6 +6,7 @@ using CALVILIO.POS.Bus.Licensing.DTOs;
 using CALVILIO.POS.Bus.Licensing.Messages;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.System;
+using IMachineIdGenerator = CALVILIO.POS.Licensing.IMachineIdGenerator;
 
 namespace CALVILIO.POS.ApplicationCore.Services.Impl
 {
