@@ -2,6 +2,7 @@ using System.Linq;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Coupons;
 using CALVILIO.POS.Persistence.Repositories;
 using CALVILIO.POS.Persistence.Services.Impl;
 using Xunit;
@@ -46,6 +47,36 @@ namespace CALVILIO.POS.Database.Tests
                 Assert.Equal(0.10m, format.Product.Vat.VatRate);
                 Assert.Equal(format, formats.FindBaseByProduct(ids[0]).Single());
                 Assert.Equal(new DisplayOrderDTO("Product", ids[0], 1), displayOrder.GetFamilyItems(ids[2]).Single());
+                return 0;
+            });
+        }
+
+        /// <summary>The priced-product queries: a format that a live coupon setting consumes asks for a coupon code.</summary>
+        [Fact]
+        public void A_sale_format_consumed_by_a_coupon_setting_requires_a_coupon_code()
+        {
+            var products = new NHProductRepository(new QueryProvider());
+            var ids = Persist.InUnitOfWork(() =>
+            {
+                var vat = new Vat(6, "IVA 4", 0.04m, 0m);
+                new NHVatRepository().SaveNew(vat);
+                var consumed = new Product("Menú regalo") { Vat = vat };
+                var other = new Product("Pan") { Vat = vat };
+                products.Save(consumed);
+                products.Save(other);
+                var format = SaleFormat.Base(consumed);
+                new NHSaleFormatRepository().Save(format);
+                new NHSaleFormatRepository().Save(SaleFormat.Base(other));
+                var template = new CouponPrintTemplate { Name = "Vale" };
+                new NHCouponPrintTemplateRepository().Save(template);
+                new NHCouponSettingsRepository().Save(new CouponSettings("Regalo", template, consumedBy: format));
+                return new[] { consumed.Id, other.Id };
+            });
+
+            Persist.InUnitOfWork(() =>
+            {
+                Assert.True(products.FindById(ids[0], 0).RequiresCouponCode);
+                Assert.False(products.FindById(ids[1], 0).RequiresCouponCode);
                 return 0;
             });
         }

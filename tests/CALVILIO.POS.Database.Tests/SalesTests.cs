@@ -28,9 +28,7 @@ namespace CALVILIO.POS.Database.Tests
         [Fact]
         public void A_ticket_with_lines_and_its_invoice_are_saved_and_read_back()
         {
-            // No class implements IPriceListRepository; the factory reads it only for tickets
-            // opened with a customer's price list.
-            var tickets = new NHTicketRepository(new TicketFactory(new NHSaleCenterRepository(), null));
+            var tickets = new NHTicketRepository(new TicketFactory(new NHSaleCenterRepository(), new NHPriceListRepository()));
             var invoices = new NHInvoiceRepository();
             var ids = Persist.InUnitOfWork(() =>
             {
@@ -47,9 +45,8 @@ namespace CALVILIO.POS.Database.Tests
                     var pos = new Pos("TPV") { Group = group };
                     pos.OpenDay(user, DateTime.Today, 0m);
                     new NHPosRepository().Save(pos);
-                    // No repository of 020 saves price lists.
                     var priceList = new PriceList("Sala", TicketType.VatIncluded);
-                    new NHRepository<PriceList>().Save(priceList);
+                    new NHPriceListRepository().Save(priceList);
                     var saleCenter = new SaleCenter("Sala", priceList, new InactivityConfiguration());
                     new NHSaleCenterRepository().Save(saleCenter);
                     var cash = new PaymentMethod("Efectivo") { GiveChange = true };
