@@ -58,7 +58,19 @@ namespace CALVILIO.POS.Wizard
         private static void EnsureAgoraServiceIsInstalled()
         {
             var windowsServiceManager = new ServiceControlManager();            
-            if(!windowsServiceManager.IsInstalled("Ágora"))
+            bool isInstalled;
+            try
+            {
+                isInstalled = windowsServiceManager.IsInstalled("Ágora");
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no Windows service control manager to ask (ServiceController throws
+                // NotImplementedException there), so the check cannot be made; RestartServer
+                // reports the service it cannot restart at the end.
+                return;
+            }
+            if(!isInstalled)
             {
                 throw new InvalidOperationException(Localize.Text(Msg.MSG_AGORA_SERVICE_IS_NOT_INSTALLED, "Ágora"));
             }
