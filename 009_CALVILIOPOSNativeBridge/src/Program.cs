@@ -14,7 +14,7 @@ using CALVILIO.POS.Infrastructure.System.Impl;
 using System.Threading;
 using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.POS.Licensing.Impl;
-using MachineIdGenerator = CALVILIO.POS.Infrastructure.System.Impl.MachineIdGenerator;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 using System.Text;
 using CALVILIO.POS.NativeBridge.Handlers;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.Services;
@@ -49,12 +49,13 @@ namespace CALVILIO.POS.NativeBridge
         /// </summary>
         private class InvisibleForm : Form
         {
-            private readonly System.Windows.Forms.Timer timer;
+            // A thread timer handing Close to the UI thread: Mono ticks a WinForms timer only once
+            // the main form has loaded, which this never-shown form never does.
+            private readonly System.Threading.Timer timer;
 
             public InvisibleForm()
             {
-                timer = new System.Windows.Forms.Timer { Site = null, Tag = null, Enabled = false, Interval = CLOSE_DELAY };
-                timer.Tick += (x, y) => Close();
+                timer = new System.Threading.Timer(_ => BeginInvoke(new Action(Close)));
             }
 
             protected override void SetVisibleCore(bool value)
@@ -76,7 +77,7 @@ namespace CALVILIO.POS.NativeBridge
             /// </summary>
             public void StartClosing()
             {
-                timer.Enabled = true;
+                timer.Change(CLOSE_DELAY, Timeout.Infinite);
             }
         }
 
@@ -199,7 +200,7 @@ namespace CALVILIO.POS.NativeBridge
                 {
                     // Blocks on the result; any failure, such as nothing listening, is only
                     // logged.
-                    var response = httpClient.PostAsync($"http://localhost:{port}/system/close", new StringContent(""));
+                    var response = httpClient.PostAsync($"http://localhost:{port}/environment/close", new StringContent(""));
                     response.Wait();
 
                     // Gives the old instance 5000 ms to shut down after it accepts the close
