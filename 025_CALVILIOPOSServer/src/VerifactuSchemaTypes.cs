@@ -384,6 +384,12 @@ public class PersonaFisicaJuridicaType {
 [DebuggerStepThroughAttribute()]
 [XmlTypeAttribute(Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/SuministroInformacion.xsd")]
 public class PersonaFisicaJuridicaESType {
+
+    [XmlElementAttribute(Order=0)]
+    public string NombreRazon { get; set; }
+
+    [XmlElementAttribute(Order=1)]
+    public string NIF { get; set; }
 }
 
 [GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
@@ -472,8 +478,8 @@ public class RegistroFacturaType {
     
     private object itemField;
 
-    [XmlElementAttribute("RegistroAlta", typeof(RegistroFacturacionAltaType), Order=0)]
-    [XmlElementAttribute("RegistroAnulacion", typeof(RegistroFacturacionAnulacionType), Order=0)]
+    [XmlElementAttribute("RegistroAlta", typeof(RegistroFacturacionAltaType), Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/SuministroInformacion.xsd", Order=0)]
+    [XmlElementAttribute("RegistroAnulacion", typeof(RegistroFacturacionAnulacionType), Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/SuministroInformacion.xsd", Order=0)]
     public object Item {
         get {
             return this.itemField;
@@ -489,12 +495,24 @@ public class RegistroFacturaType {
 [XmlTypeAttribute(AnonymousType=true, Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/SuministroLR.xsd")]
 [XmlRootAttribute(Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/SuministroLR.xsd", IsNullable=false)]
 public class RegFactuSistemaFacturacion {
+
+    [XmlElementAttribute(Order=0)]
+    public Server.TicketBai.SuministroInformacion.CabeceraType Cabecera { get; set; }
+
+    [XmlElementAttribute("RegistroFactura", Order=1)]
+    public RegistroFacturaType[] RegistroFactura { get; set; }
 }
 
+// The root names the body element for Mono, whose message formatter takes it from the type
+// rather than from the message contract's member.
 [GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
 [DebuggerStepThroughAttribute()]
 [XmlTypeAttribute(Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/RespuestaSuministro.xsd")]
+[XmlRootAttribute("RespuestaRegFactuSistemaFacturacion", Namespace="https://www2.agenciatributaria.gob.es/static_files/common/internet/dep/aplicaciones/es/aeat/tike/cont/ws/RespuestaSuministro.xsd")]
 public class RespuestaRegFactuSistemaFacturacionType : RespuestaBaseType {
+
+    [XmlElementAttribute("RespuestaLinea", Order=0)]
+    public RespuestaExpedidaType[] RespuestaLinea { get; set; }
 }
 
 [GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]

@@ -36,5 +36,16 @@ namespace CALVILIO.POS.Infrastructure.Tests
                 File.Delete(mapFile);
             }
         }
+
+        [Fact]
+        public void An_EscPos_document_turns_into_the_printer_commands_of_its_tags_and_text()
+        {
+            var settings = new PrinterSettingsProvider(new FileSystem(), new SystemEnvironment(), LogManager.GetLogger(typeof(PrintingTests)));
+            var printer = new EscPosPrinter(new EscPosDocumentConverter(settings, new ImageCommandBuilder()), new RawPrinter(settings, LogManager.GetLogger(typeof(PrintingTests))));
+
+            var bytes = printer.GetBytes("escpos-test-printer", "<b>Caña</b><cut/>");
+
+            Assert.Equal(new byte[] { 0x1B, (byte)'@', 0x1B, (byte)'t', 19, 0x1B, (byte)'!', 8, (byte)'C', (byte)'a', 0xA4, (byte)'a', 0x1B, (byte)'!', 0, 0x1D, (byte)'V', 0 }, bytes);
+        }
     }
 }

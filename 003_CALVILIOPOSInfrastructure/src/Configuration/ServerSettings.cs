@@ -123,6 +123,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             TicketBAIEnvironment = TicketBAIEnvironment.None;
             // Verifactu
             VerifactuEnvironment = VerifactuEnvironment.None;
+            VerifactuServiceUrl = "";
             //Delivery
             EnableDeliveryModule = false;
             // Increases the number of thread running when the ThreadPool executes tasks
@@ -325,6 +326,10 @@ namespace CALVILIO.POS.Infrastructure.Configuration
 
         public TicketBAIEnvironment TicketBAIEnvironment { get; set; }
         public VerifactuEnvironment VerifactuEnvironment { get; set; }
+        /// <summary>
+        /// Address of the tax agency's Verifactu web service that the records are sent to.
+        /// </summary>
+        public string VerifactuServiceUrl { get; set; }
 
         public bool EnableEveveReservationModule { get; set; }
         public string EveveBaseUrl { get; set; }

@@ -206,12 +206,12 @@ namespace CALVILIO.POS.Server.Verifactu
             }
 
             /// <summary>
-            /// Always claims support, so the channel factory is built without checking the inner
-            /// elements.
+            /// Supports the channel shapes of the elements below it: a factory that picks the shape
+            /// by asking (as Mono's does, duplex first) must get the transport's request channel.
             /// </summary>
             public override bool CanBuildChannelFactory<TChannel>(BindingContext context)
             {
-                return true;
+                return context.CanBuildInnerChannelFactory<TChannel>();
             }
         }
 
