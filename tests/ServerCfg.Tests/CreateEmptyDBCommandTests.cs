@@ -13,6 +13,7 @@ namespace ServerCfg.Tests
     /// Runs "--empty" as the program does (container from the arguments, command from the factory)
     /// against a database of its own on the local PostgreSQL (bash .ci/postgres).
     /// </summary>
+    [Collection("Database")]
     public class CreateEmptyDBCommandTests
     {
         [Fact]

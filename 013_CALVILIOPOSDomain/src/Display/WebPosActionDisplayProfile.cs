@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Domain.Display
 
         public override PosType Type
         {
-            get { return PosType.Computer; }
+            get { return PosType.POS; }
         }
 
         private int GetCommonActionsRequiredLength()

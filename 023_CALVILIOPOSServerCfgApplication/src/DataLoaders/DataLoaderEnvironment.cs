@@ -156,6 +156,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 			container.Register(Component.For<IPrintTemplateRepository>().ImplementedBy<NHPrintTemplateRepository>());
 			container.Register(Component.For<IEscPosTemplateConfigurationRepository>().ImplementedBy<XmlEscPosTemplateConfigurationRepository>());
 			container.Register(Component.For<IRdlBodyRepository>().ImplementedBy<RdlBodyRepository>());
+			container.Register(Component.For<IPriceListRepository>().ImplementedBy<NHPriceListRepository>());
 			container.Register(Component.For<ITicketFactory>().ImplementedBy<TicketFactory>());
 			container.Register(Component.For<ICustomerRepository>().ImplementedBy<NHCustomerRepository>());
 			container.Register(Component.For<IEmailingRepository>().ImplementedBy<NHEmailingRepository>());

@@ -182,7 +182,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 		{
 			// Requires exactly one ESC/POS print template in the repository.
 			var template = Environment.PrintTemplateRepository.FindAll<EscPosTemplate>().Single();
-			var display = Session.List<ActionDisplayProfile>().First(x => x.Type == PosType.Computer);
+			var display = Session.List<ActionDisplayProfile>().First(x => x.Type == PosType.POS);
 			var posGroup = new PosGroup(Localize.Text(POS.Common.Localization.Res.Const.DEFAULT_DATA_LOADER_POS_GROUP), Session.Get<Workplace>(1));
 			var pos = new Pos(Localize.Text(POS.Common.Localization.Res.Const.DEFAULT_DATA_LOADER_POS_NAME))
 						{
@@ -327,7 +327,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
 					continue;
 				}
 
-				saleFormat.SetAddinRoles(new AddinRole("Default", 1, 2, UsePreparationType.FromMain, new POS.Domain.Style("Default"), addins.ToArray(), AddinRoleAdditionMode.UseSameAddinForAll));
+				saleFormat.SetAddinRoles(new AddinRole("Default", 1, 2, UsePreparationType.FromMain, new POS.Domain.Style("Default"), addins.ToArray(), AddinRoleAdditionMode.ChooseDifferentAddinPerUnit));
 			}
 		}
 

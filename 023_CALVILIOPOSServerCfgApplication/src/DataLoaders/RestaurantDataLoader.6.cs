@@ -23,7 +23,9 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             var candidatesForStrategy2 = new List<int>();
 
             // Both queries run eagerly with ToList so the ids are read before either offer is
-            // saved.
+            // saved. The families were set on products already saved, so flush them first: the
+            // session only flushes on commit.
+            Session.Flush();
             var coffeesFamilyCandidates = Session.Query<SaleFormat>()
                 .Where(x => x.Product.Family.Id == families.Coffees.Id).ToList();
 

@@ -25,7 +25,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         private static AddinRole AddinRole(string name, int min, int max, Guid image, params SaleFormat[] addins)
         {
             return new AddinRole(name, min, max, UsePreparationType.FromAddin, new Style(name, Color.White, image),
-                addins, AddinRoleAdditionMode.UseSameAddinForAll);
+                addins, AddinRoleAdditionMode.ChooseDifferentAddinPerUnit);
         }
 
         /// <summary>

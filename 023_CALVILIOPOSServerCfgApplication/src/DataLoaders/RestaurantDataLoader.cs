@@ -126,7 +126,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // already exist in the session.
             var sal = Session
                       .List<ActionDisplayProfile>()
-                      .First(x => x.Type == PosType.Computer);
+                      .First(x => x.Type == PosType.POS);
 
             // Workplace 1 is assumed to have been created by the base loader. LoadSmartphone
             // reuses this group's workplace for its own group.
