@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Server.EventListeners {
     
     public void Notify(InvoiceCreatedEvent args) {
       EnsureDataIsPersisted(args.Invoice);
-      if(args.Invoice.ContentType == InvoiceContentType.SingleTicket) {
+      if(args.Invoice.ContentType == InvoiceContentType.DeliveryNotes) {
         // Related delivery notes are exported only for Normal content. The Cast throws
         // InvalidCastException if any item is not a DeliveryNote, which aborts the invoice export
         // as well.
