@@ -1452,5 +1452,9 @@ namespace CALVILIO.POS.Common.Security
         My_Agora_Account_CreateOrModify = 18101,
         [LocalizableDescription("ENUM_PERMISSION_DELETE_MY_AGORA_ACCOUNT")]
         My_Agora_Account_Delete = 18102,
+        // Members the code names that this enum lacked.
+        ManageAllUsers = 176005,
+        DeleteAllUsers = 176006,
+        EditCustomUser = 176007,
     }
 }

@@ -59,7 +59,7 @@ namespace CALVILIO.POS.Domain.Ordering {
 
             var ticketNetTotal = serviceCharge.IgnoreTicketDiscounts ? serviceChargeTableWithNoDiscounts.GetNetAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) - serviceChargeTableWithNoDiscounts.GetSurchargeAmount(decimal.Zero) : ticketTaxTable.GetNetAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) - ticketTaxTable.GetSurchargeAmount(decimal.Zero);
             var ticketGrossTotal = (serviceCharge.IgnoreTicketDiscounts ? serviceChargeTableWithNoDiscounts.GetGrossAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero) : ticketTaxTable.GetGrossAmount(decimal.Zero, decimal.Zero, decimal.Zero, decimal.Zero));
-            var baseAmount = serviceCharge.ApplyTo == TicketType.VatIncluded ? ticketNetTotal : ticketGrossTotal;
+            var baseAmount = serviceCharge.ApplyTo == TicketType.VatNotIncluded ? ticketNetTotal : ticketGrossTotal;
             // Rounded to 2 decimals before it is accumulated into the tax table.
             return Math.Round(baseAmount * serviceCharge.Rate, 2);
         }

@@ -371,7 +371,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             // groups returns false with an empty reason.
             return CanManageProfile(
                 otherUser.Profile,
-                Permission.User_CreateOrModify,
+                Permission.ManageAllUsers,
                 cp => cp.UserEditionPermission,
                 out reason)
                 && otherUser.PosGroupsAreASubsetOf(this);
@@ -411,7 +411,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             // the reason empty.
             return CanManageProfile(
                 otherUser.profile,
-                Permission.User_Delete,
+                Permission.DeleteAllUsers,
                 cp => cp.UserDeletionPermission,
                 out reason)
                 && otherUser.PosGroupsAreASubsetOf(this);

@@ -42,10 +42,10 @@ public class FixedTipPrintData
     /// </summary>
     private static decimal GetBaseAmountToCalculateSuggestedTip(Ticket ticket, FixedTipSettings settings)
     {
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Net;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && !settings.IgnoreTicketDiscounts) return ticket.Amount.Net;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Gross;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && !settings.IgnoreTicketDiscounts) return ticket.Amount.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && !settings.IgnoreTicketDiscounts) return ticket.Amount.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && settings.IgnoreTicketDiscounts) return ticket.AmountWithoutDiscounts.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && !settings.IgnoreTicketDiscounts) return ticket.Amount.Gross;
         throw new ArgumentOutOfRangeException();
     }
 
@@ -82,10 +82,10 @@ public class FixedTipPrintData
     /// </summary>
     private static decimal GetTotalAmountToCalculateRegisteredTip(Documents.Invoice invoice, FixedTipSettings settings)
     {
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && !settings.IgnoreTicketDiscounts) return invoice.Amount.Net;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Net;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && !settings.IgnoreTicketDiscounts) return invoice.Amount.Gross;
-        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && !settings.IgnoreTicketDiscounts) return invoice.Amount.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatNotIncluded && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Net;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && !settings.IgnoreTicketDiscounts) return invoice.Amount.Gross;
+        if (settings.ApplyTo == CALVILIO.POS.Common.Restaurant.TicketType.VatIncluded && settings.IgnoreTicketDiscounts) return invoice.AmountWithoutDiscounts.Gross;
         throw new ArgumentOutOfRangeException();
     }
 }

@@ -56,7 +56,7 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
         private void ValidateTraceabilityModule(ServerSettings entity, Notification notification)
         {
             // Si la trazabilidad está activada, entonces el módulo de stock tiene que estar activado.
-            if (entity.EnableTraceabilityModule && !entity.EnableStockModule && entity.InstallationType != InstallationType.Hub)
+            if (entity.EnableTraceabilityModule && !entity.EnableStockModule && entity.InstallationType != InstallationType.Server)
             {
                 notification.AddMessage("EnableTraceabilityModule", Localize.Text(Res.Msg.MSG_STOCK_MODULE_MUST_BE_ACTIVATED));
             }

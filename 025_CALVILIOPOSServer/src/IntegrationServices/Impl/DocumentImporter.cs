@@ -537,7 +537,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 {
                     // A tip VatId of zero selects Vat.Null instead of looking up a tax.
                     Vat vat = tip.VatId == 0 ? Vat.Null : AssertValidVat(tip.VatId, global, Localize.Text(Res.Msg.MSG_TICKET_TIP_WITH_INVALID_VAT, xTicket.DocumentReference));
-                    ticket.SetTipSettings(new FixedTipSettings(tip.Percentage / 100, vat, tip.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatIncluded, tip.IgnoreTicketDiscounts));
+                    ticket.SetTipSettings(new FixedTipSettings(tip.Percentage / 100, vat, tip.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatNotIncluded, tip.IgnoreTicketDiscounts));
                 }
             });
 
@@ -547,7 +547,7 @@ from SaleFormat where ProductId = :productId and IsBase = 1")
                 // AppliedServiceCharge.Null. This explicitly clears any service charge rather than
                 // leaving the previous one in place.
                 Vat vat = serviceCharge.Rate == 0 ? Vat.Null : AssertValidVat(serviceCharge.VatId, global, Localize.Text(Res.Msg.MSG_TICKET_SERVICECHARGE_WITH_INVALID_VAT, xTicket.DocumentReference));
-                AppliedServiceCharge appliedServiceCharge = serviceCharge.Rate == 0 ? AppliedServiceCharge.Null : new AppliedServiceCharge(serviceCharge.Rate, vat.Id, serviceCharge.VatRate, serviceCharge.SurchargeRate, serviceCharge.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatIncluded, serviceCharge.IgnoreTicketDiscounts);
+                AppliedServiceCharge appliedServiceCharge = serviceCharge.Rate == 0 ? AppliedServiceCharge.Null : new AppliedServiceCharge(serviceCharge.Rate, vat.Id, serviceCharge.VatRate, serviceCharge.SurchargeRate, serviceCharge.ApplyToVatIncluded ? TicketType.VatIncluded : TicketType.VatNotIncluded, serviceCharge.IgnoreTicketDiscounts);
                 ticket.ApplyServiceCharge(appliedServiceCharge);
             });
 

@@ -70,7 +70,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
                         service.AssertUserCanHandleIncomingDeliveryNote(message.Sender.UserId.Value, incomingDeliveryNote.Id);
 
                         // Notes that are not pending are skipped silently, without error.
-                        if (incomingDeliveryNote.Status == IncomingDeliveryNoteStatus.Confirmed)
+                        if (incomingDeliveryNote.Status == IncomingDeliveryNoteStatus.Draft)
                         {
                             Confirm(message, incomingDeliveryNote);
                         }
