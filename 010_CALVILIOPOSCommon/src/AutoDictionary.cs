@@ -3,7 +3,7 @@ namespace CALVILIO.POS.Common
     /// <summary>
     /// A dictionary that creates the value of a missing key with its factory on first read.
     /// </summary>
-    public class AutoDictionary<TKey, TValue> : Dictionary<TKey, TValue>
+    public class AutoDictionary<TKey, TValue> : Dictionary<TKey, TValue>, IDictionary<TKey, TValue>
     {
         private readonly Func<TKey, TValue> factory;
 
@@ -25,5 +25,8 @@ namespace CALVILIO.POS.Common
             }
             set => base[key] = value;
         }
+
+        // Callers holding it as an IDictionary read through the same indexer.
+        TValue IDictionary<TKey, TValue>.this[TKey key] { get => this[key]; set => base[key] = value; }
     }
 }
