@@ -8,7 +8,7 @@ namespace Microsoft.Data.SqlClient
 {
     internal static class PostgreSqlCompat
     {
-        private const int Version = 7;
+        private const int Version = 8;
 
         private static readonly ConcurrentDictionary<string, bool> done = new ConcurrentDictionary<string, bool>();
 
@@ -209,6 +209,12 @@ create or replace function sys.bool_eq_int(a boolean, b integer) returns boolean
 create or replace function sys.int_eq_bool(a integer, b boolean) returns boolean language sql immutable as $$ select (a <> 0) = b $$;
 create or replace function sys.bool_ne_int(a boolean, b integer) returns boolean language sql immutable as $$ select a <> (b <> 0) $$;
 create or replace function sys.int_ne_bool(a integer, b boolean) returns boolean language sql immutable as $$ select (a <> 0) <> b $$;
+-- '' set into a column of another type, which SQL Server converts (0 for a number): the empty value of the column's type
+create or replace function sys.empty_like(x integer) returns integer language sql immutable as $$ select 0 $$;
+create or replace function sys.empty_like(x bigint) returns bigint language sql immutable as $$ select 0::bigint $$;
+create or replace function sys.empty_like(x numeric) returns numeric language sql immutable as $$ select 0::numeric $$;
+create or replace function sys.empty_like(x boolean) returns boolean language sql immutable as $$ select false $$;
+create or replace function sys.empty_like(x text) returns text language sql immutable as $$ select ''::text $$;
 do $$
 begin
   if not exists (select 1 from pg_operator where oprname = '=' and oprleft = 'boolean'::regtype and oprright = 'integer'::regtype) then

@@ -431,7 +431,7 @@ namespace Microsoft.Data.SqlClient
                         stmt.Sql = "analyze " + Identifier(w[2], false);
                         return stmt;
                     }
-                    t = AliasTarget(t, w, 1);
+                    t = EmptyStringAssignments(AliasTarget(t, w, 1));
                     break;
                 case "delete":
                     t = AliasTarget(t, w, 1);
@@ -591,6 +591,36 @@ namespace Microsoft.Data.SqlClient
         /// T-SQL's "update a set ... from T a where ..." and "delete a from T a where ..." name the
         /// table in the FROM; PostgreSQL's "update T a set ... where ..." / "delete from T a where ...".
         /// </summary>
+        /// <summary>
+        /// UPDATE ... SET col = '': SQL Server converts the empty string to the column's type (0 for a
+        /// number), PostgreSQL refuses it, so the value becomes sys.empty_like(col), the empty value of
+        /// the column's type.
+        /// </summary>
+        private static List<Tok> EmptyStringAssignments(List<Tok> t)
+        {
+            var result = new List<Tok>();
+            var depth = 0;
+            var inSet = false;
+            for (var i = 0; i < t.Count; i++)
+            {
+                var tok = t[i];
+                if (tok.IsSym("(")) depth++;
+                else if (tok.IsSym(")")) depth--;
+                else if (depth == 0 && tok.Is("set")) inSet = true;
+                else if (depth == 0 && (tok.Is("where") || tok.Is("from") || tok.Is("output"))) inSet = false;
+                var previous = result.Where(x => x.Significant).Reverse().Take(2).ToList();
+                if (inSet && depth == 0 && tok.Kind == TokKind.String && tok.Text == "''" && previous.Count == 2 && previous[0].IsSym("=")
+                    && (previous[1].Kind == TokKind.Word || previous[1].Kind == TokKind.QuotedId))
+                {
+                    result.AddRange(new[] { new Tok(TokKind.Word, "sys"), new Tok(TokKind.Symbol, "."), new Tok(TokKind.Word, "empty_like"),
+                        new Tok(TokKind.Symbol, "("), previous[1], new Tok(TokKind.Symbol, ")") });
+                    continue;
+                }
+                result.Add(tok);
+            }
+            return result;
+        }
+
         private static List<Tok> AliasTarget(List<Tok> t, List<Tok> w, int aliasIdx)
         {
             if (w.Count < aliasIdx + 4 || w[aliasIdx].Is("from") || w[aliasIdx].Kind != TokKind.Word)

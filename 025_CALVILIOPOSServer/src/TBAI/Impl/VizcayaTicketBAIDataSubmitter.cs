@@ -66,7 +66,9 @@ namespace CALVILIO.POS.Server.TBAI.Impl
     public SubmitResult Submit(Invoice invoice)
     {
       var tbaiDataParams = paramsFactory.Create(invoice.TBAISettings);
-      var certificate = X509CertificateLoader.LoadPkcs12(invoice.TBAISettings.CertFileContent, invoice.TBAISettings.CertPassword);
+      // Loaded by the certificate's constructor: the PKCS#12 that X509CertificateLoader rebuilds
+      // is not read by Mono.
+      var certificate = new X509Certificate2(invoice.TBAISettings.CertFileContent, invoice.TBAISettings.CertPassword);
       // CreateBody validates against the schemas and throws before anything is sent if the filing
       // is invalid.
       var body = CreateBody(invoice, tbaiDataParams, invoice.TicketBAIData).ToString();

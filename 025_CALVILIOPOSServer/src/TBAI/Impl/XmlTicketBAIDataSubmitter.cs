@@ -34,7 +34,9 @@ namespace CALVILIO.POS.Server.TBAI.Impl
 
     public SubmitResult Submit(Invoice invoice)
     {
-      var certificate = X509CertificateLoader.LoadPkcs12(invoice.TBAISettings.CertFileContent, invoice.TBAISettings.CertPassword);
+      // Loaded by the certificate's constructor: the PKCS#12 that X509CertificateLoader rebuilds
+      // is not read by Mono.
+      var certificate = new X509Certificate2(invoice.TBAISettings.CertFileContent, invoice.TBAISettings.CertPassword);
       var client = HttpClientFactory.GetOrCreateForCertificate(certificate);
       var url = invoice.TBAISettings.FiscalRegion.GetTicketBAIUploadInvoiceUrl(settings.TicketBAIEnvironment);
 
