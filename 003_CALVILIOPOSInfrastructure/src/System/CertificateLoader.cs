@@ -19,8 +19,9 @@ public static class CertificateLoader {
         cachedCertificate?.Dispose();
 
 
-        cachedCertificate = X509CertificateLoader.LoadPkcs12(
-            data: certBytes,
+        // Mono reads the PKCS#12 only through the certificate's constructor.
+        cachedCertificate = new X509Certificate2(
+            rawData: certBytes,
             password: certPassword,
             keyStorageFlags: X509KeyStorageFlags.DefaultKeySet
         );

@@ -21,7 +21,8 @@ namespace CALVILIO.POS.Server.Handlers.Common
 			{
 				// A wrong password or malformed file throws here and is reported through the catch
 				// below instead of failing the request.
-				var cert = X509CertificateLoader.LoadPkcs12(request.CertFile.Data, request.CertPassword, X509KeyStorageFlags.DefaultKeySet);
+				// Mono reads the PKCS#12 only through the certificate's constructor.
+				var cert = new X509Certificate2(request.CertFile.Data, request.CertPassword, X509KeyStorageFlags.DefaultKeySet);
 				var chain = new X509Chain();
 				// The result of Build is not checked; chain status and per-element status are
 				// listed in the report instead.

@@ -23,7 +23,8 @@ namespace CALVILIO.POS.Server.Handlers.Common
         {
             try
             {
-                var cert = X509CertificateLoader.LoadPkcs12(
+                // Mono reads the PKCS#12 only through the certificate's constructor.
+                var cert = new X509Certificate2(
                     request.CertFile.Data,
                     request.CertPassword,
                     X509KeyStorageFlags.DefaultKeySet);

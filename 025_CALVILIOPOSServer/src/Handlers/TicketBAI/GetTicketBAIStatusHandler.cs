@@ -81,8 +81,9 @@ namespace CALVILIO.POS.Server.Handlers.TicketBAI
         private CertificateInfoDTO CreateCertInfo(Workplace workplace, ServerSettings serverSettings)
         {
             TicketBAISettings ticketBaiSettings = workplace.TicketBAISettings;
-            var cert = System.Security.Cryptography.X509Certificates.X509CertificateLoader.LoadPkcs12(ticketBaiSettings.CertFileContent, ticketBaiSettings.CertPassword,
-                                                                                                     System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.DefaultKeySet, null);
+            // Mono reads the PKCS#12 only through the certificate's constructor.
+            var cert = new System.Security.Cryptography.X509Certificates.X509Certificate2(ticketBaiSettings.CertFileContent, ticketBaiSettings.CertPassword,
+                                                                                                     System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.DefaultKeySet);
 
             return new CertificateInfoDTO
             {

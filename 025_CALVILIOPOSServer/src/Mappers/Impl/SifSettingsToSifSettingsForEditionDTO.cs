@@ -53,7 +53,8 @@ namespace CALVILIO.POS.Server.Mappers.Impl
 
             // Any other combination is loaded as PKCS#12. A wrong password or bad content throws,
             // which stops the whole mapping.
-            var certificate = X509CertificateLoader.LoadPkcs12(sifSettings.CertFileContent, sifSettings.CertPassword, X509KeyStorageFlags.DefaultKeySet);
+            // Mono reads the PKCS#12 only through the certificate's constructor.
+            var certificate = new X509Certificate2(sifSettings.CertFileContent, sifSettings.CertPassword, X509KeyStorageFlags.DefaultKeySet);
             return new CertificateInfoDTO
             { 
                 Subject = certificate.GetNameInfo(X509NameType.SimpleName, false),

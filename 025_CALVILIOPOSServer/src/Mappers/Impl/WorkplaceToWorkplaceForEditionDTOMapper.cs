@@ -460,7 +460,8 @@ public class WorkplaceToWorkplaceForEditionDTOMapper : IMapper<Workplace, Workpl
         var cfg = workplace.TicketBAISettings;
         // The stored bytes are read as a PKCS#12 file using the stored password. If the content or
         // the password is wrong, the loader throws, and nothing here catches the error.
-        var certificate = System.Security.Cryptography.X509Certificates.X509CertificateLoader.LoadPkcs12(cfg.CertFileContent, cfg.CertPassword, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.DefaultKeySet, null);
+        // Mono reads the PKCS#12 only through the certificate's constructor.
+        var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(cfg.CertFileContent, cfg.CertPassword, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.DefaultKeySet);
 
         // Subject and Issuer take the simple name of each side of the certificate. The validity
         // dates and the thumbprint are passed on as given so the form can show them.
