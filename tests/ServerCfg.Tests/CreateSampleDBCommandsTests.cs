@@ -12,13 +12,24 @@ using Xunit;
 namespace ServerCfg.Tests
 {
     /// <summary>
-    /// Runs the sample-data commands as the program does (container from the arguments, command
+    /// Runs the database commands as the program does (container from the arguments, command
     /// from the factory), each against a database of its own on the local PostgreSQL, and closes
-    /// the message box each shows when it is done.
+    /// the message box a sample command shows when it is done.
     /// </summary>
     [Collection("Database")]
     public class CreateSampleDBCommandsTests
     {
+        [Fact]
+        public void EmptyCreatesTheDatabaseWithTheDefaultCompanyWorkplaceAndPaymentMethods()
+        {
+            RunOnNewDatabase(connection =>
+            {
+                Assert.Equal(1, Count(connection, "Company"));
+                Assert.Equal(1, Count(connection, "Workplace"));
+                Assert.Equal(2, Count(connection, "PaymentMethod"));
+            }, "--empty");
+        }
+
         [Fact]
         public void RetailCreatesTheStoreWithItsTillOnTheWebPosProfile()
         {

@@ -1455,6 +1455,5 @@ namespace CALVILIO.POS.Common.Security
         // Members the code names that this enum lacked.
         ManageAllUsers = 176005,
         DeleteAllUsers = 176006,
-        EditCustomUser = 176007,
     }
 }
