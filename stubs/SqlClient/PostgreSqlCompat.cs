@@ -8,7 +8,7 @@ namespace Microsoft.Data.SqlClient
 {
     internal static class PostgreSqlCompat
     {
-        private const int Version = 8;
+        private const int Version = 9;
 
         private static readonly ConcurrentDictionary<string, bool> done = new ConcurrentDictionary<string, bool>();
 
@@ -198,7 +198,7 @@ begin
   end if;
 end $$;
 
--- 'a' + 'b' joins strings; a bit (boolean) compares with 1 and 0
+-- 'a' + 'b' joins strings; a bit (boolean) compares with 1 and 0, and ~ inverts it
 do $$
 begin
   if not exists (select 1 from pg_operator where oprname = '+' and oprleft = 'text'::regtype and oprright = 'text'::regtype) then
@@ -209,6 +209,10 @@ create or replace function sys.bool_eq_int(a boolean, b integer) returns boolean
 create or replace function sys.int_eq_bool(a integer, b boolean) returns boolean language sql immutable as $$ select (a <> 0) = b $$;
 create or replace function sys.bool_ne_int(a boolean, b integer) returns boolean language sql immutable as $$ select a <> (b <> 0) $$;
 create or replace function sys.int_ne_bool(a integer, b boolean) returns boolean language sql immutable as $$ select (a <> 0) <> b $$;
+create or replace function sys.bool_not(a boolean) returns boolean language sql immutable as $$ select not a $$;
+-- isnull(x, 0 or 1): a bit (boolean) gives SQL Server's int, any other type its own
+create or replace function sys.isnull(a boolean, b integer) returns integer language sql immutable as $$ select coalesce(a::integer, b) $$;
+create or replace function sys.isnull(a anycompatible, b anycompatible) returns anycompatible language sql immutable as $$ select coalesce(a, b) $$;
 -- '' set into a column of another type, which SQL Server converts (0 for a number): the empty value of the column's type
 create or replace function sys.empty_like(x integer) returns integer language sql immutable as $$ select 0 $$;
 create or replace function sys.empty_like(x bigint) returns bigint language sql immutable as $$ select 0::bigint $$;
@@ -222,6 +226,9 @@ begin
     create operator sys.= (leftarg = integer, rightarg = boolean, function = sys.int_eq_bool);
     create operator sys.<> (leftarg = boolean, rightarg = integer, function = sys.bool_ne_int);
     create operator sys.<> (leftarg = integer, rightarg = boolean, function = sys.int_ne_bool);
+  end if;
+  if not exists (select 1 from pg_operator where oprname = '~' and oprleft = 0 and oprright = 'boolean'::regtype) then
+    create operator sys.~ (rightarg = boolean, function = sys.bool_not);
   end if;
 end $$;
 -- 1 and 0 may be stored in a bit (boolean) column, as in SQL Server

@@ -1020,6 +1020,13 @@ namespace Microsoft.Data.SqlClient
                         i = close;
                         continue;
                     }
+                    if ((lower == "isnull" || lower == "coalesce") && args.Count == 2 && Trim(args[1]) is var other && other.Count == 1 && (other[0].Text == "0" || other[0].Text == "1"))
+                    {
+                        // a bit (boolean) or a number, with 0 or 1 in its place, as SQL Server's coalesce(bit, 1) gives
+                        output.Add(new Tok(TokKind.Word, "sys.isnull(" + JoinArgs(args, ctx) + ")"));
+                        i = close;
+                        continue;
+                    }
                     if (renamedFunctions.TryGetValue(lower, out var renamed) && !PreviousIsDot(output))
                     {
                         output.Add(new Tok(TokKind.Word, renamed));
