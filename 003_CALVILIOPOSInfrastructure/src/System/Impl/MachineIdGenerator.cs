@@ -156,25 +156,20 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 				return identifierCache[key];
 
 			string result = "";
-			if (!IsWindows)
-				result = UnixIdentifier(wmiClass, wmiProperty);
-			else
+			ManagementClass mc = new ManagementClass(wmiClass);
+			ManagementObjectCollection moc = mc.GetInstances();
+			foreach (ManagementObject mo in moc)
 			{
-				ManagementClass mc = new ManagementClass(wmiClass);
-				ManagementObjectCollection moc = mc.GetInstances();
-				foreach (ManagementObject mo in moc)
+				if (result == "")
 				{
-					if (result == "")
+					// Only get the first one
+					try
 					{
-						// Only get the first one
-						try
-						{
-							result = mo[wmiProperty].ToString();
-							break;
-						}
-						catch
-						{
-						}
+						result = mo[wmiProperty].ToString();
+						break;
+					}
+					catch
+					{
 					}
 				}
 			}
@@ -246,9 +241,11 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 			if (identifierCache.ContainsKey(cacheKey))
 				return identifierCache[cacheKey];
 
+			ManagementObjectSearcher searcher = new ManagementObjectSearcher(new ObjectQuery(qry));
 			Dictionary<string, string> macDictionary = new Dictionary<string, string>();
-			foreach (string macAddress in IsWindows ? WmiMacAddresses(qry) : UnixMacAddresses())
+			foreach (ManagementObject item in searcher.Get())
 			{
+				string macAddress = item["MACAddress"].ToString();
 				if (macAddress != string.Empty && !macDictionary.ContainsKey(macAddress))
 					macDictionary.Add(macAddress, macAddress);
 			}
@@ -260,79 +257,6 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 			identifierCache[cacheKey] = macs;
 			return macs;
 		}
-		static IEnumerable<string> WmiMacAddresses(string qry)
-		{
-			ManagementObjectSearcher searcher = new ManagementObjectSearcher(new ObjectQuery(qry));
-			foreach (ManagementObject item in searcher.Get())
-				yield return item["MACAddress"].ToString();
-		}
-
-		// WMI is Windows only: elsewhere (Mono on Linux) the same hardware facts are read from
-		// the kernel's DMI files, /proc/cpuinfo and the network interfaces. A fact that cannot be
-		// read (some DMI files are root-only) counts as empty, as an absent WMI value does.
-		static bool IsWindows
-		{
-			get { return Environment.OSVersion.Platform != PlatformID.Unix && Environment.OSVersion.Platform != PlatformID.MacOSX; }
-		}
-
-		static string UnixIdentifier(string wmiClass, string wmiProperty)
-		{
-			switch (wmiClass + "." + wmiProperty)
-			{
-				case "Win32_BaseBoard.SerialNumber": return ReadUnixFile("/sys/class/dmi/id/board_serial");
-				case "Win32_BaseBoard.Manufacturer": return ReadUnixFile("/sys/class/dmi/id/board_vendor");
-				case "Win32_BaseBoard.Name": return ReadUnixFile("/sys/class/dmi/id/board_name");
-				case "Win32_BIOS.Manufacturer": return ReadUnixFile("/sys/class/dmi/id/bios_vendor");
-				case "Win32_BIOS.SMBIOSBIOSVersion":
-				case "Win32_BIOS.Version": return ReadUnixFile("/sys/class/dmi/id/bios_version");
-				case "Win32_BIOS.SerialNumber": return ReadUnixFile("/sys/class/dmi/id/product_serial");
-				case "Win32_BIOS.ReleaseDate": return ReadUnixFile("/sys/class/dmi/id/bios_date");
-				case "Win32_Processor.Name": return CpuInfo("model name");
-				case "Win32_Processor.Manufacturer": return CpuInfo("vendor_id");
-				case "Win32_DiskDrive.Model": return FirstDiskInfo("model");
-				case "Win32_DiskDrive.Manufacturer": return FirstDiskInfo("vendor");
-				default: return "";
-			}
-		}
-
-		static string ReadUnixFile(string path)
-		{
-			try
-			{
-				return global::System.IO.File.Exists(path) ? global::System.IO.File.ReadAllText(path).Trim() : "";
-			}
-			catch (Exception)
-			{
-				return "";
-			}
-		}
-
-		static string CpuInfo(string field)
-		{
-			var line = ReadUnixFile("/proc/cpuinfo").Split('\n')
-				.FirstOrDefault(x => x.StartsWith(field, StringComparison.Ordinal) && x.Contains(":"));
-			return line == null ? "" : line.Substring(line.IndexOf(':') + 1).Trim();
-		}
-
-		static string FirstDiskInfo(string file)
-		{
-			const string blockDevices = "/sys/block";
-			if (!global::System.IO.Directory.Exists(blockDevices))
-				return "";
-			var disk = global::System.IO.Directory.GetDirectories(blockDevices)
-				.OrderBy(x => x, StringComparer.Ordinal)
-				.FirstOrDefault(x => global::System.IO.File.Exists(global::System.IO.Path.Combine(x, "device", file)));
-			return disk == null ? "" : ReadUnixFile(global::System.IO.Path.Combine(disk, "device", file));
-		}
-
-		static IEnumerable<string> UnixMacAddresses()
-		{
-			// Same format as WMI's MACAddress: upper-case hex pairs joined by ':'.
-			return global::System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
-				.Where(x => x.NetworkInterfaceType == global::System.Net.NetworkInformation.NetworkInterfaceType.Ethernet)
-				.Select(x => string.Join(":", x.GetPhysicalAddress().GetAddressBytes().Select(b => b.ToString("X2")).ToArray()));
-		}
-
 		#endregion GeneracionInternaMachineId
 	}
 }
