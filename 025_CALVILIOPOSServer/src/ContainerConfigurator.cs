@@ -58,6 +58,7 @@ namespace CALVILIO.POS.Server
 				container.Install(new DomainServicesInstaller());
 				container.Install(new HandlersInstaller());
 				container.Install(new ServerServicesInstaller());
+				container.Register(Component.For<IWorkplaceLicenseChecker>().ImplementedBy<WorkplaceLicenseChecker>());
 				container.Install(new HubServicesInstaller());
 				container.Install(new MappersInstaller());
 				container.Install(new HttpServerInstaller());

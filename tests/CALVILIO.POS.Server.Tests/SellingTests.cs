@@ -10,6 +10,7 @@ using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
+using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Common.Exceptions;
@@ -29,67 +30,15 @@ using CALVILIO.Stack.Persistence;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
-// The server tests start the server's HTTP hosts on the ports of its settings and share the
-// static container: they run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace CALVILIO.POS.Server.Tests
 {
     /// <summary>
     /// A sale as a till makes it, over HTTP to the server's bus (the ordering host): open the day,
     /// open a ticket at a location, read a product from the catalogue, add it, close the ticket
     /// paid in cash.
-    /// The database is made by ServerCfg --empty; the shop (sale centre, till, product) is saved
-    /// through the domain, as the retail loader saves it.
     /// </summary>
-    public class SellingTests : IDisposable
+    public class SellingTests : ServerOverHttp
     {
-        private readonly HibernateSettings settings;
-        private readonly string hibernateFile;
-        private readonly IServerHost[] hosts;
-        private readonly HttpClient client = HttpClientFactory.Create();
-        private readonly string busUrl;
-        private readonly SenderDTO till;
-        private int saleCenterId, saleFormatId;
-
-        public SellingTests()
-        {
-            settings = new HibernateSettingsStore().Load();
-            settings.DBName = "p025s_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            hibernateFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.DBName + ".cfg.xml");
-            File.Copy(HibernateSettingsStore.DefaultNHibernateConfigurationFile, hibernateFile);
-            new HibernateSettingsStore(hibernateFile).Save(settings);
-            RunServerCfg("--hibernate-file", hibernateFile, "--empty");
-
-            // As the hosted service does before it starts the controller.
-            CALVILIO.POS.Licensing.Impl.MachineIdGenerator.BeginBackgroundGeneration();
-            var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile });
-            new EnvironmentChecker(args, new WindsorContainer()).CheckInitialEnvironment(_ => { });
-            till = new SenderDTO { MachineType = Bus.Common.DTOs.MachineType.POS, UserId = 1, PosId = LoadShop(), LanguageCode = "es" };
-
-            hosts = IoC.Container.ResolveAll<IServerHost>();
-            foreach (var host in hosts) host.Start();
-            var url = "http://127.0.0.1:" + new ServerSettingsStore().Load().HttpPort;
-            busUrl = url + "/bus/";
-            // The web till reads the server's version from this script and sends it with every message.
-            till.ApplicationVersion = Regex.Match(client.GetStringAsync(url + "/version/").Result, "AGORA_VERSION = '([^']*)'").Groups[1].Value;
-        }
-
-        public void Dispose()
-        {
-            foreach (var host in hosts ?? new IServerHost[0]) host.Stop();
-            client.Dispose();
-            UnitOfWork.DisposeUnitOfWorkFactory();
-            File.Delete(hibernateFile);
-            SqlConnection.ClearAllPools();
-            using (var conn = new SqlConnection(settings.GetMasterDBConnectionString()))
-            {
-                conn.Open();
-                using (var cmd = new SqlCommand("drop database [" + settings.DBName + "]", conn))
-                    cmd.ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void A_till_opens_a_ticket_adds_a_product_and_closes_it_paid_into_a_simplified_invoice()
         {
@@ -136,6 +85,15 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Empty(Query("select Id from Invoice"));
         }
 
+        [Fact]
+        public void A_phone_no_customer_has_gives_a_blank_customer_form_with_the_country_codes()
+        {
+            var customer = Send<GetCustomerByPhoneResponse>(new GetCustomerByPhoneRequest { Phone = "600000000" }).Customer;
+
+            Assert.Equal(0, customer.Id);
+            Assert.Contains("ES", customer.ExistingCountryCodes);
+        }
+
         private TicketDTO OpenDayAndTicket()
         {
             Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
@@ -145,89 +103,5 @@ namespace CALVILIO.POS.Server.Tests
             }).Ticket;
         }
 
-        private T Send<T>(AbstractMessage request) where T : AbstractMessage
-        {
-            request.Sender = till;
-            return (T)request.Post(client, busUrl);
-        }
-
-        /// <summary>
-        /// A sale centre with its price list and location, a till selling there and one product
-        /// (1.50 with the first VAT), saved as the retail loader saves them.
-        /// </summary>
-        private int LoadShop()
-        {
-            using (UnitOfWork.Start())
-            using (var tx = UnitOfWork.Current.BeginTransaction())
-            {
-                var session = UnitOfWork.CurrentSession;
-                var priceList = new PriceList("Tienda", TicketType.VatIncluded);
-                var saleCenter = new SaleCenter("Tienda", priceList, new InactivityConfiguration())
-                {
-                    Warehouse = session.QueryOver<Warehouse>().List().First()
-                };
-                saleCenter.AddLocation(new SaleLocation("Mostrador"));
-                session.Save(priceList);
-                session.Save(saleCenter);
-
-                var group = new PosGroup("Tpvs", session.Get<Workplace>(1));
-                var pos = new Pos("Caja")
-                {
-                    Group = group,
-                    DefaultLocation = new DefaultLocation(saleCenter.Id, saleCenter.Name, "Mostrador")
-                };
-                session.Save(group);
-                session.Save(pos);
-
-                var units = session.QueryOver<SystemOfMeasurement>().List().First();
-                var family = new Family("Fruta");
-                var apple = new Product("Manzana") { Family = family, Vat = session.Get<Vat>(1), StockUnit = units.BaseUnit, PurchaseUnit = units.BaseUnit };
-                var saleFormat = SaleFormat.Base(apple);
-                session.Save(family);
-                session.Save(apple);
-                session.Save(saleFormat);
-                priceList.SetPrice(saleFormat.Id, saleFormat.AvgCostPrice, new Prices(1.5m, null, 0), null);
-                tx.Commit();
-
-                saleCenterId = saleCenter.Id;
-                saleFormatId = saleFormat.Id;
-                return pos.Id;
-            }
-        }
-
-        private string[] Query(string sql)
-        {
-            using (var conn = new SqlConnection(settings.ConnectionString))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                conn.Open();
-                using (var reader = cmd.ExecuteReader())
-                {
-                    var rows = new System.Collections.Generic.List<string>();
-                    while (reader.Read()) rows.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => Convert.ToString(reader.GetValue(i), System.Globalization.CultureInfo.InvariantCulture))));
-                    return rows.ToArray();
-                }
-            }
-        }
-
-        /// <summary>
-        /// ServerCfg as a user runs it (023's build, beside the repository's parts).
-        /// </summary>
-        private static void RunServerCfg(params string[] args)
-        {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "023_CALVILIOPOSServerCfgApplication"))) dir = dir.Parent;
-            var exe = Path.Combine(dir.FullName, "023_CALVILIOPOSServerCfgApplication", "bin", "Debug", "ServerCfg.exe");
-            var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-            {
-                UseShellExecute = false,
-                WorkingDirectory = Path.GetDirectoryName(exe)
-            };
-            using (var process = Process.Start(start))
-            {
-                Assert.True(process.WaitForExit(300000), "ServerCfg did not end");
-                Assert.Equal(0, process.ExitCode);
-            }
-        }
     }
 }

@@ -4,6 +4,7 @@ using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Localization.Impl;
+using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Infrastructure.Localization;
 using CALVILIO.POS.Infrastructure.Localization.Impl;
 
@@ -21,6 +22,7 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 				Component.For<ILocalizationParser>().ImplementedBy<LocalizationParser>(),
 				Component.For<ILanguageProvider>().ImplementedBy<LanguageProvider>(),
 				Component.For<ILanguageNameConverter>().ImplementedBy<LanguageNameConverter>(),
+				Component.For<ICountryNameConverter>().ImplementedBy<CountryNameConverter>(),
 				Component.For<IDefaultApplicationLanguageStore>().ImplementedBy<DefaultApplicationLanguageStore>(),
 				Component.For<ILocalizerFactory>().ImplementedBy<LocalizerFactory>().OnlyNewServices());
 
