@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 				.ToList();
 		}
 
-		private static Version GetDowngradeVersionFromApplicationVersion(string applicationVersion)
+		internal static Version GetDowngradeVersionFromApplicationVersion(string applicationVersion)
 		{
 			var parts = applicationVersion.Split('.');
 			Check.Require(parts.Length == 3, "El número de la versión debe ser del tipo x.y.z");
