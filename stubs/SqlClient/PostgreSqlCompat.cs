@@ -8,7 +8,7 @@ namespace Microsoft.Data.SqlClient
 {
     internal static class PostgreSqlCompat
     {
-        private const int Version = 9;
+        private const int Version = 10;
 
         private static readonly ConcurrentDictionary<string, bool> done = new ConcurrentDictionary<string, bool>();
 
@@ -121,6 +121,7 @@ create or replace function sys.datetimefromparts(y integer, m integer, d integer
   select make_timestamp(y, m, d, h, mi, sec + ms / 1000.0)
 $$;
 create or replace function sys.charindex(needle text, haystack text) returns integer language sql immutable as $$ select strpos(haystack, needle) $$;
+create or replace function sys.formatmessage(fmt text, arg bigint) returns text language sql immutable as $$ select replace(fmt, '%i', arg::text) $$;
 create or replace function sys.serverproperty(name text) returns text language sql stable as $$
   select case lower(name) when 'productversion' then split_part(current_setting('server_version'), ' ', 1) when 'edition' then 'PostgreSQL'
     when 'productlevel' then '' when 'machinename' then 'localhost' when 'servername' then 'localhost' end

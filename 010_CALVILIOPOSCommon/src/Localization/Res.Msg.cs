@@ -2582,7 +2582,7 @@ public static partial class Res
         public static readonly LocalizableString MSG_CATEGORY_PARENT_CAN_NOT_BE_CHILD = L(nameof(MSG_CATEGORY_PARENT_CAN_NOT_BE_CHILD), "La categoría padre no puede ser una de sus subcategorías");
         public static readonly LocalizableString MSG_CATEGORY_PARENT_CAN_NOT_HAVE_CHILDREN = L(nameof(MSG_CATEGORY_PARENT_CAN_NOT_HAVE_CHILDREN), "Una categoría con subcategorías no puede tener categoría padre");
         public static readonly LocalizableString MSG_CSV_PURCHASED_PRODUCTS_PRINTED = L(nameof(MSG_CSV_PURCHASED_PRODUCTS_PRINTED), "Impreso el CSV de productos comprados {0}");
-        public static readonly LocalizableString MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED = L(nameof(MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED), "Impresas en CSV las etiquetas de productos comprados {0}");
+        public static readonly LocalizableString MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED = L(nameof(MSG_CSV_PURCHASED_PRODUCT_LABELS_PRINTED), "Impresas en CSV las etiquetas de productos comprados");
         public static readonly LocalizableString MSG_CUSTOMER_SAVED = L(nameof(MSG_CUSTOMER_SAVED), "Cliente {0} guardado");
         public static readonly LocalizableString MSG_DELIVERY_NOTE_SEND_EMAIL = L(nameof(MSG_DELIVERY_NOTE_SEND_EMAIL), "Albarán {0} enviado por correo a {1}");
         public static readonly LocalizableString MSG_DIGITAL_MENU_RESOURCES_UPDATED = L(nameof(MSG_DIGITAL_MENU_RESOURCES_UPDATED), "Textos de la carta digital actualizados");
