@@ -1,11 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text.RegularExpressions;
-using Castle.Windsor;
-using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
@@ -15,19 +9,6 @@ using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Documents;
-using CALVILIO.POS.Common.Restaurant;
-using CALVILIO.POS.Domain.Accounting;
-using CALVILIO.POS.Domain.Catalogue;
-using CALVILIO.POS.Domain.Restaurant;
-using CALVILIO.POS.Domain.Warehouse;
-using CALVILIO.POS.Infrastructure.Configuration;
-using CALVILIO.POS.Infrastructure.Configuration.Impl;
-using CALVILIO.POS.Infrastructure.Extensions;
-using CALVILIO.POS.Infrastructure.Http;
-using CALVILIO.POS.Server.Services;
-using CALVILIO.POS.Server.Services.Impl;
-using CALVILIO.Stack.Persistence;
-using Microsoft.Data.SqlClient;
 using Xunit;
 
 namespace CALVILIO.POS.Server.Tests
