@@ -1,17 +1,12 @@
-using System;
 using System.Linq;
-using CALVILIO.POS.Bus.Common.DTOs;
+using CALVILIO.POS.Bus.Printing.DTOs;
 using CALVILIO.POS.Bus.Printing.Messages;
-using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
-using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
-using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
-using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
-using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Printing;
 using CALVILIO.POS.Common.Restaurant;
+using CALVILIO.POS.Domain.Printing;
+using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Printing.Rdl;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.Stack.Persistence;
@@ -49,46 +44,42 @@ namespace CALVILIO.POS.Server.Tests
         [Fact]
         public void A_closed_ticket_previews_as_its_simplified_invoice()
         {
-            Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
-            var ticket = Send<CreateNewTicketForLocationResponse>(new CreateNewTicketForLocationRequest
-            {
-                Location = { SaleCenterId = saleCenterId, SaleCenterName = "Tienda", SaleLocationName = "Mostrador" }
-            }).Ticket;
-            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
-            Send<AddTicketLineResponse>(new AddTicketLineRequest
-            {
-                TicketId = ticket.Id,
-                Quantity = 2,
-                Product = new SoldProductDTO
-                {
-                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
-                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PrintMode = product.PrintMode,
-                    SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId, SaleFormatName = product.SaleFormatName,
-                    SaleFormatRatio = product.SaleFormatRatio
-                }
-            });
-            Send<CloseTicketFromPosResponse>(new CloseTicketFromPosRequest
-            {
-                TicketId = ticket.Id,
-                Params = { InvoiceType = DocumentType.BasicInvoice, Payments = new[] { new PaymentDTO { MethodId = 1, IsCash = true, GiveChange = true, Amount = 10m } } }
-            });
+            var preview = PreviewOfASaleWhoseInvoicesPrintWith<RdlTemplate>();
 
-            // The till prints simplified invoices with the RDL template that ServerCfg --empty makes.
+            // The ticket is frozen, so only its invoice can be previewed: a ticket preview would be refused.
+            Assert.Equal(PrintTemplateType.Rdl, preview.TemplateType);
+            Assert.NotEmpty(preview.RdlBase64Images);
+        }
+
+        [Fact]
+        public void A_closed_ticket_previews_as_its_receipt_with_the_escpos_template()
+        {
+            var preview = PreviewOfASaleWhoseInvoicesPrintWith<EscPosTemplate>();
+
+            // The default template uses the 48-column receipt configuration and always ends with a partial cut.
+            Assert.Equal(PrintTemplateType.EscPos, preview.TemplateType);
+            Assert.Equal(48, preview.EscPosNumberOfColumns);
+            Assert.StartsWith("<cpp10>", preview.EscPosPreview);
+            Assert.EndsWith("<pcut/>", preview.EscPosPreview);
+        }
+
+        /// <summary>
+        /// A sale closed into a simplified invoice, with the till's simplified invoices set to the
+        /// template of that kind that ServerCfg --empty makes; its only preview.
+        /// </summary>
+        private PrintPreviewDTO PreviewOfASaleWhoseInvoicesPrintWith<TTemplate>() where TTemplate : PrintTemplate
+        {
+            var ticket = SellTwoApplesAndClose();
             using (UnitOfWork.Start())
             using (var tx = UnitOfWork.Current.BeginTransaction())
             {
                 var session = UnitOfWork.CurrentSession;
                 session.QueryOver<Pos>().Where(x => x.Name == "Caja").List().Single().BasicInvoiceOptions =
-                    new DocumentOptions { PrinterName = "Caja", PrintTemplate = session.QueryOver<RdlTemplate>().List().First() };
+                    new DocumentOptions { PrinterName = "Caja", PrintTemplate = session.QueryOver<TTemplate>().List().First() };
                 tx.Commit();
             }
 
-            var previews = Send<GetDocumentPreviewResponse>(new GetDocumentPreviewRequest { TicketGlobalId = ticket.GlobalId }).Previews;
-
-            // The ticket is frozen, so only its invoice can be previewed: a ticket preview would be refused.
-            var preview = Assert.Single(previews);
-            Assert.Equal(PrintTemplateType.Rdl, preview.TemplateType);
-            Assert.NotEmpty(preview.RdlBase64Images);
+            return Assert.Single(Send<GetDocumentPreviewResponse>(new GetDocumentPreviewRequest { TicketGlobalId = ticket.GlobalId }).Previews);
         }
     }
 }

@@ -23,28 +23,7 @@ namespace CALVILIO.POS.Server.Tests
         [Fact]
         public void A_till_opens_a_ticket_adds_a_product_and_closes_it_paid_into_a_simplified_invoice()
         {
-            var ticket = OpenDayAndTicket();
-
-            // The till shows the catalogue's product and sends back what it read.
-            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
-            ticket = Send<AddTicketLineResponse>(new AddTicketLineRequest
-            {
-                TicketId = ticket.Id,
-                Quantity = 2,
-                Product = new SoldProductDTO
-                {
-                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
-                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PrintMode = product.PrintMode,
-                    SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId, SaleFormatName = product.SaleFormatName,
-                    SaleFormatRatio = product.SaleFormatRatio
-                }
-            }).Ticket;
-
-            Send<CloseTicketFromPosResponse>(new CloseTicketFromPosRequest
-            {
-                TicketId = ticket.Id,
-                Params = { InvoiceType = DocumentType.BasicInvoice, Payments = new[] { new PaymentDTO { MethodId = 1, IsCash = true, GiveChange = true, Amount = 10m } } }
-            });
+            SellTwoApplesAndClose();
 
             Assert.Equal(new[] { "T|1|3.000|Manzana|2.000|1.500|10.000|7.000" }, Query(
                 "select i.Serie, i.Number, i.Net, l.ProductName, l.Quantity, l.ProductPrice, p.PaidAmount, p.ChangeAmount" +
@@ -74,15 +53,5 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Equal(0, customer.Id);
             Assert.Contains("ES", customer.ExistingCountryCodes);
         }
-
-        private TicketDTO OpenDayAndTicket()
-        {
-            Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
-            return Send<CreateNewTicketForLocationResponse>(new CreateNewTicketForLocationRequest
-            {
-                Location = { SaleCenterId = saleCenterId, SaleCenterName = "Tienda", SaleLocationName = "Mostrador" }
-            }).Ticket;
-        }
-
     }
 }

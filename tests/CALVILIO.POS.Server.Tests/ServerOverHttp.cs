@@ -88,6 +88,43 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
+        /// <summary>The sale the tills make: two apples on a new ticket, closed paid in cash into a simplified invoice.</summary>
+        protected TicketDTO SellTwoApplesAndClose()
+        {
+            var ticket = OpenDayAndTicket();
+
+            // The till shows the catalogue's product and sends back what it read.
+            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
+            ticket = Send<AddTicketLineResponse>(new AddTicketLineRequest
+            {
+                TicketId = ticket.Id,
+                Quantity = 2,
+                Product = new SoldProductDTO
+                {
+                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
+                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PrintMode = product.PrintMode,
+                    SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId, SaleFormatName = product.SaleFormatName,
+                    SaleFormatRatio = product.SaleFormatRatio
+                }
+            }).Ticket;
+
+            Send<CloseTicketFromPosResponse>(new CloseTicketFromPosRequest
+            {
+                TicketId = ticket.Id,
+                Params = { InvoiceType = DocumentType.BasicInvoice, Payments = new[] { new PaymentDTO { MethodId = 1, IsCash = true, GiveChange = true, Amount = 10m } } }
+            });
+            return ticket;
+        }
+
+        protected TicketDTO OpenDayAndTicket()
+        {
+            Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
+            return Send<CreateNewTicketForLocationResponse>(new CreateNewTicketForLocationRequest
+            {
+                Location = { SaleCenterId = saleCenterId, SaleCenterName = "Tienda", SaleLocationName = "Mostrador" }
+            }).Ticket;
+        }
+
         protected T Send<T>(AbstractMessage request) where T : AbstractMessage
         {
             request.Sender = till;
