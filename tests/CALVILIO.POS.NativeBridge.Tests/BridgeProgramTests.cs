@@ -77,9 +77,13 @@ namespace CALVILIO.POS.NativeBridge.Tests
             {
                 WorkingDirectory = directory,
                 UseShellExecute = false,
+                RedirectStandardError = true,
             };
             start.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(directory, "libserialline.so");
             bridge = Process.Start(start);
+            var errors = new StringBuilder();
+            bridge.ErrorDataReceived += (sender, e) => errors.AppendLine(e.Data);
+            bridge.BeginErrorReadLine();
 
             // The bridge answers once its devices have started and its server listens.
             for (var tries = 0; tries < 120 && !bridge.HasExited; tries++)
@@ -95,7 +99,7 @@ namespace CALVILIO.POS.NativeBridge.Tests
                 }
             }
 
-            Assert.Fail("The bridge did not start");
+            Assert.Fail("The bridge did not start" + (bridge.HasExited ? $" (exit code {bridge.ExitCode}): {errors}" : ""));
         }
 
         private HttpStatusCode Post(string path, string body)
