@@ -56,11 +56,13 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
-        public void Start_checks_backup_folder_then_database_available_and_updated_then_builds_the_container_and_the_bus_answers_over_http()
+        public void Start_checks_backup_folder_then_database_available_and_updated_then_builds_the_container_the_bus_answers_and_the_background_services_start()
         {
             var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile, CommandLineArgs.DEBUG });
 
-            new ApplicationController(new EnvironmentChecker(args, new WindsorContainer())).Start();
+            var controller = new ApplicationController(new EnvironmentChecker(args, new WindsorContainer()));
+            controller.Start();
+            controller.Stop("Servidor detenido");
 
             var messages = log.GetEvents()
                 .Where(e => e.LoggerName == typeof(EnvironmentChecker).FullName)
@@ -81,6 +83,13 @@ namespace CALVILIO.POS.Server.Tests
                 string.Join(Environment.NewLine, log.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject?.Message)));
             // The database of this test was there and up to date: neither check failed.
             Assert.DoesNotContain(messages, m => m.StartsWith("El servidor no se puede conectar") || m.StartsWith("El servidor no se iniciará porque no es posible actualizar"));
+
+            // Then the background services (backups, day close, mailing, hub sync, Verifactu, …) started
+            // and the controller reported the server as working, with no error on the way.
+            var reported = log.GetEvents().Where(e => e.LoggerName == typeof(ApplicationController).FullName).Select(e => e.RenderedMessage).ToList();
+            Assert.True(reported.Contains("El servidor funciona correctamente"),
+                string.Join(Environment.NewLine, log.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject?.Message)));
+            Assert.DoesNotContain(reported, m => m.StartsWith("Error en el servidor"));
         }
     }
 }
