@@ -1,6 +1,7 @@
 // Part of the ReportViewer stand-in (see LocalReport.cs): writes a laid-out report as an .xlsx
-// workbook through EPPlus, one sheet with the parameters as name/value rows, then each dataset as
-// a title row, a bold header row and one row per data row; numbers stay numbers.
+// workbook through EPPlus, one sheet with the parameters as name/value rows, then, each after an
+// empty row, a text box's text as a row or a dataset as a title row, a bold header row and one row
+// per data row; numbers stay numbers.
 
 using OfficeOpenXml;
 
@@ -20,9 +21,15 @@ namespace Microsoft.Reporting.WinForms
                     sheet.Cells[row, 2].Value = parameter.Value;
                     row++;
                 }
-                foreach(var table in layout.Tables)
+                foreach(var item in layout.Items)
                 {
                     row++;
+                    var table = item as ReportTable;
+                    if(table == null)
+                    {
+                        sheet.Cells[row++, 1].Value = item;
+                        continue;
+                    }
                     sheet.Cells[row++, 1].Value = table.Title;
                     for(var column = 0; column < table.Columns.Length; column++)
                         sheet.Cells[row, column + 1].Value = table.Columns[column];

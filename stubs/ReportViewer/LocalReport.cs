@@ -1,11 +1,11 @@
 // Stands in for Microsoft.Reporting.WinForms.LocalReport of the ReportViewer local-report renderer,
 // which no registry serves for net48 (the renderer is a host that is not rebuilt here). It holds
 // what the callers hand to it (the report definition and subreport definitions, the parameters and
-// the datasets) and its Render lays out the parameters and the rows of each dataset, subreports'
-// included, in the format asked for: "PDF" gives a plain PDF document of text lines (PdfLayout),
-// "EXCELOPENXML" an .xlsx workbook written with EPPlus (ExcelLayout). It does not draw the layout the
-// definition describes: where the definition is RDL and declares a dataset's fields, those fields
-// are the dataset's columns; otherwise every public property of the rows is a column.
+// the datasets) and its Render lays out the parameters, then what the definition holds: the text of
+// its text boxes and, for each of its data sets, the rows of the data source given under that name
+// (the data set's fields are the columns), and the same for each subreport the definition places.
+// "PDF" gives a plain PDF document of text lines (PdfLayout), "EXCELOPENXML" an .xlsx workbook
+// written with EPPlus (ExcelLayout). It draws no positions, styles, images or expressions.
 
 using System.Xml.Linq;
 
@@ -32,8 +32,7 @@ namespace Microsoft.Reporting.WinForms
         public event SubreportProcessingEventHandler SubreportProcessing;
 
         /// <summary>
-        /// Reads the definition at once, so the caller may dispose the stream afterwards. A null
-        /// stream (no layout) leaves the report with none.
+        /// Reads the definition at once, so the caller may dispose the stream afterwards.
         /// </summary>
         public void LoadReportDefinition(Stream reportDefinition)
         {
@@ -59,16 +58,23 @@ namespace Microsoft.Reporting.WinForms
 
         public byte[] Render(string format)
         {
+            if(reportDefinition == null)
+                throw new InvalidOperationException("The report definition for report '' has not been specified.");
             var layout = new ReportLayout();
             layout.Parameters.AddRange(parameters.Select(p => new KeyValuePair<string, string>(p.Name, p.Value ?? "")));
-            layout.Tables.AddRange(DataSources.Select(ds => ReportTable.Create(ds.Name, ds, reportDefinition)));
+            layout.Add(reportDefinition, DataSources, "");
 
-            // Each subreport asks its caller for its datasets, as it does when the layout reaches it.
-            foreach(var subreport in subreportDefinitions)
+            // Each subreport that the layout places asks its caller for its datasets, as it does
+            // when the layout reaches it.
+            var ns = reportDefinition.Root.Name.Namespace;
+            foreach(var name in reportDefinition.Descendants(ns + "Subreport").Select(s => (string)s.Element(ns + "ReportName")))
             {
-                var args = new SubreportProcessingEventArgs(subreport.Key);
+                var subreport = subreportDefinitions.LastOrDefault(s => s.Key == name).Value;
+                if(subreport == null)
+                    continue;
+                var args = new SubreportProcessingEventArgs(name);
                 SubreportProcessing?.Invoke(this, args);
-                layout.Tables.AddRange(args.DataSources.Select(ds => ReportTable.Create(subreport.Key + " / " + ds.Name, ds, subreport.Value)));
+                layout.Add(subreport, args.DataSources, name + " / ");
             }
 
             switch((format ?? "").ToUpperInvariant())

@@ -1,8 +1,8 @@
 // Part of the ReportViewer stand-in (see LocalReport.cs): writes a laid-out report as a minimal
 // PDF 1.4 document: A4 pages of text lines in the standard Helvetica font (WinAnsi encoding:
 // Latin-1 and the euro sign, other characters shown as '?'), uncompressed, with the parameters as
-// "name: value" lines and each dataset as a title line, a header line and one line per row, the
-// columns joined by " | ".
+// "name: value" lines, then, each after an empty line, a text box's text as its lines or a dataset as
+// a title line, a header line and one line per row, the columns joined by " | ".
 
 using System.Globalization;
 using System.Text;
@@ -71,9 +71,15 @@ namespace Microsoft.Reporting.WinForms
         {
             foreach(var parameter in layout.Parameters)
                 yield return parameter.Key + ": " + parameter.Value;
-            foreach(var table in layout.Tables)
+            foreach(var item in layout.Items)
             {
                 yield return "";
+                var table = item as ReportTable;
+                if(table == null)
+                {
+                    yield return (string)item;
+                    continue;
+                }
                 yield return table.Title;
                 yield return string.Join(" | ", table.Columns);
                 foreach(var row in table.Rows)

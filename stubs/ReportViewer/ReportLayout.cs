@@ -1,5 +1,6 @@
 // Part of the ReportViewer stand-in (see LocalReport.cs): what a render lays out, namely the
-// report's parameters and one table per dataset, before it is written as PDF or as a workbook.
+// report's parameters, then the texts of the text boxes and one table per data set of the report
+// and of its subreports, in that order, before it is written as PDF or as a workbook.
 
 using System.Collections;
 using System.Globalization;
@@ -11,7 +12,37 @@ namespace Microsoft.Reporting.WinForms
     internal class ReportLayout
     {
         public readonly List<KeyValuePair<string, string>> Parameters = new List<KeyValuePair<string, string>>();
-        public readonly List<ReportTable> Tables = new List<ReportTable>();
+
+        /// <summary>
+        /// The text of a text box (a string) or the rows of a data set (a ReportTable).
+        /// </summary>
+        public readonly List<object> Items = new List<object>();
+
+        /// <summary>
+        /// Adds what a report definition holds: the text of each text box (its paragraphs one a
+        /// line; values that are expressions are left out, as the stand-in evaluates none) and, for
+        /// each data set, a table titled with its name after the prefix, of the rows of the data
+        /// source given under that name; as the renderer does, it refuses a data set with none.
+        /// </summary>
+        public void Add(XDocument definition, IEnumerable<ReportDataSource> dataSources, string titlePrefix)
+        {
+            var ns = definition.Root.Name.Namespace;
+            foreach(var textbox in definition.Descendants(ns + "Textbox"))
+            {
+                var text = string.Join("\n", textbox.Descendants(ns + "Paragraph")
+                    .Select(p => string.Concat(p.Descendants(ns + "Value").Select(v => v.Value).Where(v => !v.TrimStart().StartsWith("=")))));
+                if(text.Trim().Length > 0)
+                    Items.Add(text);
+            }
+            foreach(var dataSet in definition.Descendants(ns + "DataSet"))
+            {
+                var name = (string)dataSet.Attribute("Name");
+                var dataSource = dataSources.LastOrDefault(ds => ds.Name == name);
+                if(dataSource == null)
+                    throw new InvalidOperationException("A data source instance has not been supplied for the data source '" + name + "'.");
+                Items.Add(ReportTable.Create(titlePrefix + name, dataSource, dataSet));
+            }
+        }
     }
 
     internal class ReportTable
@@ -21,38 +52,21 @@ namespace Microsoft.Reporting.WinForms
         public List<object[]> Rows { get; private set; }
 
         /// <summary>
-        /// Reads the dataset's rows. The columns are the fields that the definition declares for a
-        /// dataset of that name, or else the readable public properties of the first row.
+        /// Reads the data source's rows; the columns are the fields that the data set declares.
         /// </summary>
-        public static ReportTable Create(string title, ReportDataSource dataSource, XDocument definition)
+        public static ReportTable Create(string title, ReportDataSource dataSource, XElement dataSet)
         {
-            var rows = dataSource.GetRows().ToList();
-            var columns = DeclaredFields(definition, dataSource.Name);
-            if(columns.Length == 0 && rows.Count > 0)
-                columns = IsPlainValue(rows[0])
-                    ? new[] { dataSource.Name }
-                    : rows[0].GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                        .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
-                        .Select(p => p.Name).ToArray();
+            var ns = dataSet.Name.Namespace;
+            var columns = dataSet.Elements(ns + "Fields").Elements(ns + "Field")
+                .Select(f => (string)f.Element(ns + "DataField") ?? (string)f.Attribute("Name"))
+                .ToArray();
 
             return new ReportTable
             {
                 Title = title,
                 Columns = columns,
-                Rows = rows.Select(row => columns.Select(column => ValueOf(row, column, dataSource.Name)).ToArray()).ToList()
+                Rows = dataSource.GetRows().Select(row => columns.Select(column => ValueOf(row, column, dataSource.Name)).ToArray()).ToList()
             };
-        }
-
-        private static string[] DeclaredFields(XDocument definition, string dataSetName)
-        {
-            if(definition == null || definition.Root == null)
-                return new string[0];
-            var ns = definition.Root.Name.Namespace;
-            return definition.Descendants(ns + "DataSet")
-                .Where(ds => (string)ds.Attribute("Name") == dataSetName)
-                .Elements(ns + "Fields").Elements(ns + "Field")
-                .Select(f => (string)f.Element(ns + "DataField") ?? (string)f.Attribute("Name"))
-                .ToArray();
         }
 
         private static object ValueOf(object row, string column, string dataSourceName)

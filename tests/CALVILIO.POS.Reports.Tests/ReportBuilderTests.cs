@@ -1,8 +1,12 @@
 using System.Text;
 using System.Text.RegularExpressions;
+using Castle.MicroKernel.Registration;
+using Castle.Windsor;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common.Localization;
+using CALVILIO.POS.Common.Localization.Impl;
+using CALVILIO.POS.Infrastructure.Localization.Impl;
 using OfficeOpenXml;
 using Xunit;
 
@@ -10,8 +14,11 @@ namespace CALVILIO.POS.Reports.Tests
 {
     public class ReportBuilderTests
     {
-        // The part ships no layouts, so the definition stream is null and is handed on as it is.
-        private static readonly Func<Stream, string, Stream> NoLocalization = (definition, language) => definition;
+        // The server's report localizer, translating the layouts through the languages of the lang folder.
+        private static readonly Func<Stream, string, Stream> LocalizeReport = new ReportLocalizer(new LocalizerFactory(
+            new WindsorContainer().Register(
+                Component.For<ILocalizationParser>().ImplementedBy<LocalizationParser>(),
+                Component.For<ILanguageProvider>().ImplementedBy<LanguageProvider>()).Kernel)).Localize;
 
         private static GlobalSalesReportDTO GlobalSales()
         {
@@ -32,10 +39,12 @@ namespace CALVILIO.POS.Reports.Tests
         [Fact]
         public void ExportTo_pdf_lays_out_the_report_parameters_and_its_sales_rows()
         {
-            var pdf = new GlobalSalesReportBuilder(NoLocalization).ExportTo(ReportFileType.PDF, GlobalSales());
+            var pdf = new GlobalSalesReportBuilder(LocalizeReport).ExportTo(ReportFileType.PDF, GlobalSales());
 
             Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(pdf, 0, 5));
             var lines = PdfLines(pdf);
+            // The embedded layout's title, translated by its localization key.
+            Assert.Contains("Ventas Totales", lines);
             Assert.Contains("CompanyDescription: Bar La Plaza", lines);
             Assert.Contains("RPT_NUMBER_OF_TICKETS: " + Localize.Text(Res.Doc.RPT_NUMBER_OF_TICKETS), lines);
             var sales = Table(lines, "GlobalSalesDTO");
@@ -68,12 +77,16 @@ namespace CALVILIO.POS.Reports.Tests
                 }
             };
 
-            var xlsx = new PurchaseDetailsBySupplierReportBuilder(NoLocalization, new[] { central }, supplier).ExportTo(ReportFileType.Excel, report);
+            var xlsx = new PurchaseDetailsBySupplierReportBuilder(LocalizeReport, new[] { central }, supplier).ExportTo(ReportFileType.Excel, report);
 
             using(var package = new ExcelPackage(new MemoryStream(xlsx)))
             {
                 var sheet = package.Workbook.Worksheets.Single();
                 Assert.Equal("Bebidas Norte SL", Parameter(sheet, "SupplierFiscalName"));
+                // The titles of the embedded layout and of its subreport, translated by their keys.
+                var firstColumn = Enumerable.Range(1, sheet.Dimension.End.Row).Select(r => sheet.Cells[r, 1].Value as string).ToList();
+                Assert.Contains("Facturas de Proveedor", firstColumn);
+                Assert.Contains("Resumen", firstColumn);
                 Assert.Equal("False", Parameter(sheet, "ShowTotalSummary"));
                 Assert.Equal(3, Table(sheet, "Purchases").Count);
                 var totals = Table(sheet, "PurchaseDetailsBySupplierTotalsSubreport / Totals").Single();
