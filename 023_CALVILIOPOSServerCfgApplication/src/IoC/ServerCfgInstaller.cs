@@ -4,6 +4,7 @@ using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.ApplicationCore.Backup;
+using CALVILIO.POS.ApplicationCore.Services.Impl;
 using CALVILIO.POS.Bus.Licensing.Messages;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.Infrastructure.OnlineReservations.Impl;
@@ -24,6 +25,10 @@ namespace CALVILIO.POS.ServerCfgApplication.IoC
             container.Register(Component.For<GetEnabledModulesRequest>());
             container.Register(Component.For<SevenRoomsAPI>());
             container.Register(Component.For<IRestoreHubClientBackupView>().ImplementedBy<RestoreHubClientBackupView>());
+            // The licensing facade takes the licensing part's activation service, which
+            // ApplicationCore's LicenseActivationService implements beside its own interface (the
+            // core installer registers it under its first interface only).
+            container.Register(Component.For<CALVILIO.POS.Licensing.ILicenseActivationService>().ImplementedBy<LicenseActivationService>().Named("LicensingActivationService"));
 
             // Scans every type in the assembly that declares ICommand.
             var types = typeof (ICommand).Assembly.GetTypes();

@@ -63,7 +63,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             var result = default(T);
             // The result is captured by the closure, so a retried call overwrites it with the last
             // successful read.
-            SafeIO(() => result = func());
+            SafeIO(() => { result = func(); });
             return result;
         }
 
