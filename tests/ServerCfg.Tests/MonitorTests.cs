@@ -20,6 +20,7 @@ using CALVILIO.POS.ServerCfgApplication.Services;
 using CALVILIO.POS.ServerCfgApplication.Services.Impl;
 using CALVILIO.Stack.Castle;
 using LicenceServer;
+using MachineIdGenerator = CALVILIO.POS.Licensing.Impl.MachineIdGenerator;
 using Xunit;
 
 namespace ServerCfg.Tests
@@ -79,6 +80,8 @@ namespace ServerCfg.Tests
                 new ServerSettingsStore(settingsFile).Save(new ServerSettings { AgoraCenter = server.BaseUrl });
                 try
                 {
+                    // As the program does when it starts.
+                    MachineIdGenerator.BeginBackgroundGeneration();
                     new ContainerConfigurator().ConfigureContainer(new CommandLineArgs("--server-settings-file", settingsFile));
                     var facade = IoC.Resolve<ILicensingFacade>();
                     var owner = new LicenseOwner("Bar Prueba SL", "Bar Prueba", "B12345674", new Address("Calle Mayor 1", "Madrid", "Madrid", "28001"), "Ana", "600000000", "bar@example.com", "", "Bar");
