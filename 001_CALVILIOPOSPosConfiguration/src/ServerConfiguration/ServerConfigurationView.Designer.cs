@@ -103,9 +103,9 @@ namespace CALVILIO.POS.PosConfiguration.ServerConfiguration {
             // 
             // chkAdminSSL
             // 
-            this.chkAdminSSL.Location = new Point(228, 52);
+            this.chkAdminSSL.Location = new Point(240, 52);
             this.chkAdminSSL.Name = "chkAdminSSL";
-            this.chkAdminSSL.Size = new Size(140, 20);
+            this.chkAdminSSL.Size = new Size(132, 20);
             this.chkAdminSSL.TabIndex = 2;
             this.chkAdminSSL.Text = "Requiere SSL";
             // 
@@ -127,9 +127,9 @@ namespace CALVILIO.POS.PosConfiguration.ServerConfiguration {
             // 
             // chkWebPosSSL
             // 
-            this.chkWebPosSSL.Location = new Point(228, 80);
+            this.chkWebPosSSL.Location = new Point(240, 80);
             this.chkWebPosSSL.Name = "chkWebPosSSL";
-            this.chkWebPosSSL.Size = new Size(140, 20);
+            this.chkWebPosSSL.Size = new Size(132, 20);
             this.chkWebPosSSL.TabIndex = 4;
             this.chkWebPosSSL.Text = "Requiere SSL";
             // 
