@@ -2,24 +2,45 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using CALVILIO.POS.Common.Localization;
+using CALVILIO.POS.Common.Localization.Impl;
 using Microsoft.CodeAnalysis;
-using LocalizableString = CALVILIO.POS.Common.Localization.LocalizableString;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Syntax;
+using LocalizableString = CALVILIO.POS.Common.Localization.LocalizableString;
 using Xunit;
 
 namespace CALVILIO.POS.Common.Tests
 {
     /// <summary>
-    /// The default texts of the Msg keys against the calls of the built sources: a text carries
-    /// {0}..{n-1} where its calls format it with n values, and no placeholder where they show it
-    /// as it is (a label appended, a message). Where calls of one key give different counts, the
-    /// fewest count, so that no call throws.
+    /// The default texts (Res) against the parts' built sources: each enum member's description
+    /// key has a text; a Msg text carries {0}..{n-1} where its calls format it with n values, and
+    /// no placeholder where they show it as it is (a label appended, a message). Where calls of one
+    /// key give different counts, the fewest count, so that no call throws.
     /// </summary>
-    public class MsgTextsTests
+    public class DefaultTextsTests
     {
         // Calls that format the text given them with the values after it.
         private static readonly HashSet<string> FORMAT_CALLS = new HashSet<string> { "AppendFormat", "Format", "Report", "Details" };
+
+        private static readonly Lazy<List<SyntaxTree>> TREES = new Lazy<List<SyntaxTree>>(() =>
+            BuiltSources().Select(f => CSharpSyntaxTree.ParseText(File.ReadAllText(f), path: f)).ToList());
+
+        [Fact]
+        public void Each_enum_description_key_has_a_text()
+        {
+            var keys = TREES.Value.SelectMany(t => t.GetRoot().DescendantNodes().OfType<AttributeSyntax>())
+                .Where(a => a.Name.ToString() == "LocalizableDescription")
+                .Select(a => a.ArgumentList.Arguments[0].Expression)
+                // "ENUM_…", or nameof(Const.KEY)
+                .Select(e => e is LiteralExpressionSyntax literal ? literal.Token.ValueText
+                    : ((InvocationExpressionSyntax)e).ArgumentList.Arguments[0].ToString().Split('.').Last())
+                .Distinct().ToList();
+
+            var missing = keys.Where(k => Localize.TextByResName(k) == Localizer.RESOURCE_NOT_FOUND).ToList();
+
+            Assert.True(keys.Count > 1000, $"only {keys.Count} keys found");
+            Assert.True(missing.Count == 0, $"{missing.Count} enum keys without a text: " + string.Join(" ", missing));
+        }
 
         [Fact]
         public void Each_Msg_text_has_the_placeholders_its_calls_fill()
@@ -27,7 +48,7 @@ namespace CALVILIO.POS.Common.Tests
             var texts = typeof(Res.Msg).GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Where(f => f.FieldType == typeof(LocalizableString))
                 .ToDictionary(f => f.Name, f => ((LocalizableString)f.GetValue(null)).DefaultValue);
-            var trees = BuiltSources().Select(f => CSharpSyntaxTree.ParseText(File.ReadAllText(f), path: f)).ToList();
+            var trees = TREES.Value;
 
             // Methods that take a LocalizableString and then the values to format it with.
             var localizingCalls = new HashSet<string>(trees.SelectMany(t => t.GetRoot().DescendantNodes().OfType<MethodDeclarationSyntax>())
