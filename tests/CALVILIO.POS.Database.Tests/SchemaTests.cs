@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Database.Tests
             cfg.BuildMappings();
             var tables = cfg.ClassMappings.Select(x => x.Table.Name)
                 .Concat(cfg.CollectionMappings.Where(x => x.CollectionTable != null).Select(x => x.CollectionTable.Name))
-                .Concat(new[] { "ProductAvailability", "DeliveryPersonBalance", "TranslatableString", "CategoryWorkplaces", "FamilyWorkplaces", "ProductWorkplaces", "LastDiscardTicketNotification", "LastRegisteredAuditEvent", "OccupancyStats", "SuspendedSmartMenuOrderType", "TableOrderSaleCenterStatus" })
+                .Concat(new[] { "ProductAvailability", "DeliveryPersonBalance", "TranslatableString", "CategoryWorkplaces", "FamilyWorkplaces", "ProductWorkplaces", "LastDiscardTicketNotification", "LastRegisteredAuditEvent", "OccupancyStats", "SuspendedSmartMenuOrderType", "TableOrderSaleCenterStatus", "AddressLocation", "PushNotificationToken", "ReportView" })
                 .Select(x => x.Trim('`')).Distinct().ToArray();
             Assert.True(tables.Length > 100, tables.Length.ToString());
             new StandardDBGateway(db.ConnectionString).Execute(ctx =>
