@@ -61,6 +61,10 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Equal(48, preview.EscPosNumberOfColumns);
             Assert.StartsWith("<cpp10>", preview.EscPosPreview);
             Assert.EndsWith("<pcut/>", preview.EscPosPreview);
+            // Its fragments print each line, the total and each payment.
+            Assert.Contains("2 Manzana ", preview.EscPosPreview);
+            Assert.Contains("TOTAL 3.00\n", preview.EscPosPreview);
+            Assert.Contains("Efectivo 10.00\n", preview.EscPosPreview);
         }
 
         /// <summary>

@@ -89,9 +89,9 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         /// <summary>The sale the tills make: two apples on a new ticket, closed paid in cash into a simplified invoice.</summary>
-        protected TicketDTO SellTwoApplesAndClose()
+        protected TicketDTO SellTwoApplesAndClose(bool openDay = true)
         {
-            var ticket = OpenDayAndTicket();
+            var ticket = OpenDayAndTicket(openDay);
 
             // The till shows the catalogue's product and sends back what it read.
             var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
@@ -116,9 +116,9 @@ namespace CALVILIO.POS.Server.Tests
             return ticket;
         }
 
-        protected TicketDTO OpenDayAndTicket()
+        protected TicketDTO OpenDayAndTicket(bool openDay = true)
         {
-            Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
+            if (openDay) Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
             return Send<CreateNewTicketForLocationResponse>(new CreateNewTicketForLocationRequest
             {
                 Location = { SaleCenterId = saleCenterId, SaleCenterName = "Tienda", SaleLocationName = "Mostrador" }
