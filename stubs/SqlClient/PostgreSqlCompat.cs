@@ -8,7 +8,7 @@ namespace Microsoft.Data.SqlClient
 {
     internal static class PostgreSqlCompat
     {
-        private const int Version = 10;
+        private const int Version = 11;
 
         private static readonly ConcurrentDictionary<string, bool> done = new ConcurrentDictionary<string, bool>();
 
@@ -214,12 +214,16 @@ create or replace function sys.bool_not(a boolean) returns boolean language sql 
 -- isnull(x, 0 or 1): a bit (boolean) gives SQL Server's int, any other type its own
 create or replace function sys.isnull(a boolean, b integer) returns integer language sql immutable as $$ select coalesce(a::integer, b) $$;
 create or replace function sys.isnull(a anycompatible, b anycompatible) returns anycompatible language sql immutable as $$ select coalesce(a, b) $$;
--- '' set into a column of another type, which SQL Server converts (0 for a number): the empty value of the column's type
+-- '' set into a column of another type, or in place of one (isnull(x, '')), which SQL Server converts (0 for a
+-- number, 1900-01-01 for a date): the empty value of that type
 create or replace function sys.empty_like(x integer) returns integer language sql immutable as $$ select 0 $$;
 create or replace function sys.empty_like(x bigint) returns bigint language sql immutable as $$ select 0::bigint $$;
 create or replace function sys.empty_like(x numeric) returns numeric language sql immutable as $$ select 0::numeric $$;
 create or replace function sys.empty_like(x boolean) returns boolean language sql immutable as $$ select false $$;
 create or replace function sys.empty_like(x text) returns text language sql immutable as $$ select ''::text $$;
+create or replace function sys.empty_like(x smallint) returns smallint language sql immutable as $$ select 0::smallint $$;
+create or replace function sys.empty_like(x double precision) returns double precision language sql immutable as $$ select 0::double precision $$;
+create or replace function sys.empty_like(x timestamp) returns timestamp language sql immutable as $$ select timestamp '1900-01-01' $$;
 do $$
 begin
   if not exists (select 1 from pg_operator where oprname = '=' and oprleft = 'boolean'::regtype and oprright = 'integer'::regtype) then
@@ -299,7 +303,7 @@ create or replace view sys.information_schema_key_column_usage as select * from 
 create or replace view sys.information_schema_referential_constraints as select * from information_schema.referential_constraints where constraint_schema = 'public';
 create or replace view sys.spt_values as select g as number, 'P'::text as type from generate_series(0, 2047) g;
 
-comment on schema sys is 'calvilio compat 7';
+comment on schema sys is 'calvilio compat 11';
 ";
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.Data.SqlClient.SqlDataReader (SQL Server over PostgreSQL): reads the
 // Npgsql results, converting where SQL Server and PostgreSQL types differ (a bigint read as int,
-// an int read as bit, ...), and reports PostgreSQL errors as SqlException.
+// an int read as bit, ...), naming the columns as the SQL text writes them, and reports PostgreSQL
+// errors as SqlException.
 using System.Collections;
 using System.Data;
 using System.Data.Common;
@@ -15,14 +16,16 @@ namespace Microsoft.Data.SqlClient
         private readonly NpgsqlBatch batch;
         private readonly int earlierRecords;
         private readonly Action onClose;
+        private readonly Dictionary<string, string> names;
         private bool closed;
 
-        internal SqlDataReader(NpgsqlDataReader inner, NpgsqlBatch batch, int earlierRecords, Action onClose)
+        internal SqlDataReader(NpgsqlDataReader inner, NpgsqlBatch batch, int earlierRecords, Action onClose, Dictionary<string, string> names)
         {
             this.inner = inner;
             this.batch = batch;
             this.earlierRecords = earlierRecords;
             this.onClose = onClose;
+            this.names = names;
         }
 
         private SqlDataReader(int earlierRecords)
@@ -98,7 +101,7 @@ namespace Microsoft.Data.SqlClient
 
         public override DataTable GetSchemaTable() => inner?.GetSchemaTable();
 
-        public override string GetName(int ordinal) => inner.GetName(ordinal);
+        public override string GetName(int ordinal) => names.TryGetValue(inner.GetName(ordinal), out var written) ? written : inner.GetName(ordinal);
 
         public override int GetOrdinal(string name) => inner.GetOrdinal(name);
 

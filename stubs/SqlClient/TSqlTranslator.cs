@@ -42,6 +42,8 @@ namespace Microsoft.Data.SqlClient
         public List<string> AssignTo;
         /// <summary>The temporary table that stands for a table variable (DECLARE @t TABLE).</summary>
         public string TempTable;
+        /// <summary>The result's column names as the SQL text writes them, by PostgreSQL's lower-case names.</summary>
+        public Dictionary<string, string> ColumnNames;
 
         /// <summary>
         /// BACKUP / RESTORE DATABASE and RESTORE FILELISTONLY: done by PostgreSQL's own programs
@@ -294,7 +296,7 @@ namespace Microsoft.Data.SqlClient
                     if (tok.Is("end") && cases > 0)
                         cases--;
                     else if (tok.Is("else") && cases > 0) { }
-                    else if (StartsNewStatement(stmt, tok))
+                    else if (StartsNewStatement(stmt, t, pos))
                         break;
                 }
                 stmt.Add(tok);
@@ -314,10 +316,19 @@ namespace Microsoft.Data.SqlClient
             return false;
         }
 
-        private static bool StartsNewStatement(List<Tok> stmt, Tok tok)
+        /// <summary>Objects that CREATE, ALTER and DROP name; the first five hold statements of their own (a body).</summary>
+        private static readonly string[] objectKinds =
         {
+            "procedure", "proc", "function", "trigger", "view", "table", "index", "database", "sequence", "type", "schema", "statistics",
+        };
+
+        private static bool StartsNewStatement(List<Tok> stmt, List<Tok> t, int pos)
+        {
+            var tok = t[pos];
             var first = stmt.First(x => x.Significant);
             var previous = stmt.LastOrDefault(x => x.Significant);
+            // the body of CREATE / ALTER PROCEDURE, FUNCTION, TRIGGER or VIEW holds statements of its own
+            var body = (first.Is("create") || first.Is("alter")) && stmt.Where(x => x.Significant).Skip(1).Take(3).Any(x => objectKinds.Take(5).Any(x.Is));
             // DROP TABLE / VIEW IF EXISTS ..., ALTER TABLE t DROP COLUMN IF EXISTS ...: the IF is the statement's own
             if (tok.Is("if") && new[] { "table", "view", "index", "sequence", "column", "constraint" }.Any(previous.Is))
                 return false;
@@ -326,9 +337,15 @@ namespace Microsoft.Data.SqlClient
             if (previous != null && (previous.Is("on") || previous.Is("for") || previous.Is("then") || previous.Is("instead") || previous.Is("of") || previous.Is("not")))
                 return false;
             if (tok.Is("insert") || tok.Is("update") || tok.Is("delete") || tok.Is("truncate") || tok.Is("merge"))
-                return !(first.Is("create") || first.Is("alter") || first.Is("grant") || first.Is("revoke"));
+                return !(body || first.Is("grant") || first.Is("revoke"));
             if (tok.Is("create") || tok.Is("alter") || tok.Is("drop"))
-                return !(first.Is("create") || first.Is("alter"));
+            {
+                if (body || !(first.Is("create") || first.Is("alter")))
+                    return !body;
+                // after CREATE / ALTER TABLE, INDEX, ...: a new statement, but for ALTER TABLE's own ALTER COLUMN and DROP [COLUMN | CONSTRAINT] x
+                var next = NextSignificant(t, pos);
+                return tok.Is("create") || next < 0 || (tok.Is("alter") ? !t[next].Is("column") : objectKinds.Any(t[next].Is));
+            }
             if (tok.Is("select"))
             {
                 // a second query at the outer level, unless joined by UNION / EXCEPT / INTERSECT or after AS (create view v as select ...)
@@ -505,6 +522,7 @@ namespace Microsoft.Data.SqlClient
 
             var ddl = W(0) == "create" && (W(1) == "table" || W(1) == "view" || W(1) == "function" || W(1) == "procedure") || W(0) == "declare";
             stmt.Sql = Join(Rewrite(t, new Context(stmt, ddl, CatalogFolding(t))));
+            stmt.ColumnNames = WrittenColumnNames(t);
             return stmt;
         }
 
@@ -970,7 +988,7 @@ namespace Microsoft.Data.SqlClient
 
                     if (lower == "convert" && args.Count >= 2)
                     {
-                        output.Add(new Tok(TokKind.Word, "cast(" + Join(Rewrite(Trim(args[1]), ctx)) + " as " + MapType(Trim(args[0])) + ")"));
+                        output.Add(new Tok(TokKind.Word, Cast(Join(Rewrite(Trim(args[1]), ctx)), MapType(Trim(args[0])))));
                         i = close;
                         continue;
                     }
@@ -980,8 +998,7 @@ namespace Microsoft.Data.SqlClient
                         var asIdx = inner.FindLastIndex(x => x.Is("as"));
                         if (asIdx > 0)
                         {
-                            output.Add(new Tok(TokKind.Word, "cast(" + Join(Rewrite(Trim(inner.Take(asIdx).ToList()), ctx)) + " as " +
-                                                             MapType(Trim(inner.Skip(asIdx + 1).ToList())) + ")"));
+                            output.Add(new Tok(TokKind.Word, Cast(Join(Rewrite(Trim(inner.Take(asIdx).ToList()), ctx)), MapType(Trim(inner.Skip(asIdx + 1).ToList())))));
                             i = close;
                             continue;
                         }
@@ -1024,6 +1041,14 @@ namespace Microsoft.Data.SqlClient
                     {
                         // a bit (boolean) or a number, with 0 or 1 in its place, as SQL Server's coalesce(bit, 1) gives
                         output.Add(new Tok(TokKind.Word, "sys.isnull(" + JoinArgs(args, ctx) + ")"));
+                        i = close;
+                        continue;
+                    }
+                    if ((lower == "isnull" || lower == "coalesce") && args.Count == 2 && Trim(args[1]) is var empty && empty.Count == 1 && empty[0].Text == "''")
+                    {
+                        // '' in place of another type, which SQL Server converts (0 for a number): the empty value of the first one's type
+                        var value = Join(Rewrite(Trim(args[0]), ctx));
+                        output.Add(new Tok(TokKind.Word, "coalesce(" + value + ", sys.empty_like(" + value + "))"));
                         i = close;
                         continue;
                     }
@@ -1134,7 +1159,7 @@ namespace Microsoft.Data.SqlClient
             var valueSql = Join(Rewrite(valueExpr, ctx));
             var pivotSql = Join(Rewrite(pivotCol, ctx));
 
-            var others = OutputColumns(subquery).Where(x => x != valueName && x != pivotName).ToList();
+            var others = OutputColumns(subquery).Select(x => x.Text.Trim('"').ToLowerInvariant()).Where(x => x != valueName && x != pivotName).ToList();
             var columns = others.Select(Quote).ToList();
             foreach (var v in values)
             {
@@ -1148,14 +1173,14 @@ namespace Microsoft.Data.SqlClient
             return true;
         }
 
-        /// <summary>The names of a query's output columns: the last name of each item of its first select list.</summary>
-        private static List<string> OutputColumns(List<Tok> query)
+        /// <summary>The token naming each output column of a query's first select list: its alias (SELECT alias = expr) or its last name.</summary>
+        private static List<Tok> OutputColumns(List<Tok> query)
         {
-            var names = new List<string>();
+            var names = new List<Tok>();
             var depth = 0;
             var inList = false;
             var item = new List<Tok>();
-            foreach (var tok in query)
+            foreach (var tok in query.Append(new Tok(TokKind.Word, "from")))
             {
                 if (tok.IsSym("(")) depth++;
                 if (tok.IsSym(")")) depth--;
@@ -1166,17 +1191,35 @@ namespace Microsoft.Data.SqlClient
                 }
                 if (!inList)
                     continue;
-                if (depth == 0 && (tok.IsSym(",") || tok.Is("from")))
+                var end = tok.Is("from") || tok.Is("into") || tok.Is("union") || tok.Is("except") || tok.Is("intersect");
+                if (depth == 0 && (tok.IsSym(",") || end))
                 {
-                    var last = item.LastOrDefault(x => x.Significant);
-                    if (last != null)
-                        names.Add(last.Text.Trim('"').ToLowerInvariant());
+                    var sig = item.Where(x => x.Significant).ToList();
+                    if (sig.Count > 0)
+                        names.Add(sig.Count > 2 && sig[0].Kind == TokKind.Word && sig[1].IsSym("=") ? sig[0] : sig[sig.Count - 1]);
                     item.Clear();
-                    if (tok.Is("from"))
+                    if (end)
                         break;
                     continue;
                 }
                 item.Add(tok);
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// SQL Server names each result column as the query writes it (its alias or column, with its
+        /// case), where PostgreSQL folds the names to lower case: the written names, by that lower case.
+        /// The select list's names come first, then every name the text writes (the columns of a "*").
+        /// </summary>
+        private static Dictionary<string, string> WrittenColumnNames(List<Tok> query)
+        {
+            var names = new Dictionary<string, string>();
+            foreach (var tok in OutputColumns(query).Concat(query.Where(x => x.Kind == TokKind.Word || x.Kind == TokKind.QuotedId)))
+            {
+                var name = tok.Kind == TokKind.String ? tok.Text.Substring(1, tok.Text.Length - 2).Replace("''", "'") : tok.Text;
+                if ((tok.Kind == TokKind.Word || tok.Kind == TokKind.QuotedId || tok.Kind == TokKind.String) && !names.ContainsKey(name.ToLowerInvariant()))
+                    names.Add(name.ToLowerInvariant(), name);
             }
             return names;
         }
@@ -1326,6 +1369,10 @@ namespace Microsoft.Data.SqlClient
             }
             return "$" + (index + 1);
         }
+
+        /// <summary>A bit (boolean) casts to int but not to smallint (nor tinyint) in PostgreSQL: such a cast goes through int.</summary>
+        private static string Cast(string value, string type) =>
+            "cast(" + (type == "smallint" ? "cast(" + value + " as integer)" : value) + " as " + type + ")";
 
         private static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
 

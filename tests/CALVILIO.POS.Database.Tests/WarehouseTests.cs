@@ -70,5 +70,35 @@ namespace CALVILIO.POS.Database.Tests
                 return 0;
             });
         }
+
+        /// <summary>
+        /// NHStockService.GetUpcomingDeliveries, as a product's edition shows them with the stock
+        /// module on: a line without size or colour gives id 0 and an empty name for both.
+        /// </summary>
+        [Fact]
+        public void A_confirmed_order_line_not_fully_delivered_is_an_upcoming_delivery()
+        {
+            Persist.InUnitOfWork(() =>
+            {
+                var warehouse = new Warehouse("Norte", new Address());
+                new NHWarehouseRepository(new NHPosRepository(), new NHSaleCenterRepository()).Save(warehouse);
+                var supplier = new Supplier("B87654321", "Frutas del Sur SL", "Frutas del Sur", "", "", "", false, new Address());
+                new NHSupplierRepository().Save(supplier);
+                var unit = UnitOfMeasurement.Base("Caja");
+                new NHSystemOfMeasurementRepository().Save(new SystemOfMeasurement("Cajas", unit));
+                var order = new PurchaseOrder(new SerialNumber("P", 2), new DateTime(2024, 6, 3), supplier.ToSupplierDetails(), warehouse, "B-4");
+                order.AddLine(new PurchasedProduct(31, "Naranjas", 1, 0.10m, 0m, unit, "", Size.Null, Color.Null), 5m, 2m, 2m, 0m, 0m, false, "");
+                order.Confirm();
+                new NHPurchaseOrderRepository().Save(order);
+                return 0;
+            });
+
+            var delivery = Persist.InUnitOfWork(() => new NHStockService(new QueryProvider(), null, null).GetUpcomingDeliveries(31).Single());
+
+            Assert.Equal("Norte", delivery.Warehouse);
+            Assert.Equal(3m, delivery.Quantity);
+            Assert.Equal(0, delivery.ColorId);
+            Assert.Equal("", delivery.ColorName);
+        }
     }
 }

@@ -61,5 +61,20 @@ namespace CALVILIO.POS.Server.Tests
             var sheets = Send<GetProductDataSheetsResponse>(new GetProductDataSheetsRequest { ProductIds = new[] { productId, productId + 100 } }).DataSheets;
             Assert.Equal("Manzana golden", Assert.Single(sheets).Text);
         }
+
+        [Fact]
+        public void The_prices_of_a_familys_products_are_given_per_price_list()
+        {
+            int familyId;
+            using (UnitOfWork.Start())
+                familyId = UnitOfWork.CurrentSession.Get<SaleFormat>(saleFormatId).Product.Family.Id;
+
+            var prices = Send<GetProductPricesResponse>(new GetProductPricesRequest { FamilyIds = new[] { familyId }, CategoryIds = new[] { 0 } }).ProductPrices;
+
+            var price = Assert.Single(prices);
+            Assert.Equal(saleFormatId, price.SaleFormatId);
+            Assert.Equal("Fruta", price.Family);
+            Assert.Equal(1.5m, price.Prices.Single(x => x.PriceListName == "Tienda").MainPrice);
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using log4net;
@@ -58,11 +60,29 @@ namespace DataMaintenance.Tests
         public void The_plan_runs_on_the_database_only_after_the_user_confirms()
         {
             Assert.Contains("Operación cancelada", Run("n\n", dryRun: false));
+            var files = IndexFiles();
 
             var output = Run("s\n", dryRun: false);
 
             Assert.Contains("Plan finalizado con éxito", output);
             Assert.DoesNotContain("No se pudo ejecutar", output);
+            // each index of the plan (one statement a line) is rebuilt: PostgreSQL writes it to a new file
+            Assert.Equal(2, files.Length);
+            Assert.Empty(IndexFiles().Intersect(files));
+        }
+
+        private string[] IndexFiles()
+        {
+            using (var conn = new SqlConnection(Server + ";Initial Catalog=" + DBName))
+            using (var cmd = new SqlCommand("select relname || ' ' || relfilenode from pg_class where relname in ('ix_item_name', 'item_pkey')", conn))
+            {
+                conn.Open();
+                var files = new List<string>();
+                using (var reader = cmd.ExecuteReader())
+                    while (reader.Read())
+                        files.Add(reader.GetString(0));
+                return files.ToArray();
+            }
         }
 
         private static string Run(string input, bool dryRun)
