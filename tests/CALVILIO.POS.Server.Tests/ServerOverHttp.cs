@@ -43,14 +43,18 @@ namespace CALVILIO.POS.Server.Tests
     public abstract class ServerOverHttp : IDisposable
     {
         private readonly HibernateSettings settings;
-        private readonly string hibernateFile;
+        private readonly string hibernateFile, serverSettingsFile;
         private readonly IServerHost[] hosts;
         private readonly HttpClient client = HttpClientFactory.Create();
         private readonly string busUrl;
         private readonly SenderDTO till;
         protected int saleCenterId, saleFormatId;
+        protected readonly ServerSettings serverSettings = new ServerSettingsStore().Load();
 
-        protected ServerOverHttp()
+        protected ServerOverHttp() : this(_ => { }) { }
+
+        /// <summary>The server started with the shipped settings as <paramref name="configure"/> changes them.</summary>
+        protected ServerOverHttp(Action<ServerSettings> configure)
         {
             settings = new HibernateSettingsStore().Load();
             settings.DBName = "p025s_" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -58,16 +62,19 @@ namespace CALVILIO.POS.Server.Tests
             File.Copy(HibernateSettingsStore.DefaultNHibernateConfigurationFile, hibernateFile);
             new HibernateSettingsStore(hibernateFile).Save(settings);
             RunServerCfg("--hibernate-file", hibernateFile, "--empty");
+            configure(serverSettings);
+            serverSettingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.DBName + ".settings.xml");
+            new ServerSettingsStore(serverSettingsFile).Save(serverSettings);
 
             // As the hosted service does before it starts the controller.
             CALVILIO.POS.Licensing.Impl.MachineIdGenerator.BeginBackgroundGeneration();
-            var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile });
+            var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile, CommandLineArgs.SERVER_SETTINGS_FILE, serverSettingsFile });
             new EnvironmentChecker(args, new WindsorContainer()).CheckInitialEnvironment(_ => { });
             till = new SenderDTO { MachineType = Bus.Common.DTOs.MachineType.POS, UserId = 1, PosId = LoadShop(), LanguageCode = "es" };
 
             hosts = IoC.Container.ResolveAll<IServerHost>();
             foreach (var host in hosts) host.Start();
-            var url = "http://127.0.0.1:" + new ServerSettingsStore().Load().HttpPort;
+            var url = "http://127.0.0.1:" + serverSettings.HttpPort;
             busUrl = url + "/bus/";
             // The web till reads the server's version from this script and sends it with every message.
             till.ApplicationVersion = Regex.Match(client.GetStringAsync(url + "/version/").Result, "AGORA_VERSION = '([^']*)'").Groups[1].Value;
@@ -79,6 +86,7 @@ namespace CALVILIO.POS.Server.Tests
             client.Dispose();
             UnitOfWork.DisposeUnitOfWorkFactory();
             File.Delete(hibernateFile);
+            File.Delete(serverSettingsFile);
             SqlConnection.ClearAllPools();
             using (var conn = new SqlConnection(settings.GetMasterDBConnectionString()))
             {
@@ -114,6 +122,13 @@ namespace CALVILIO.POS.Server.Tests
                 Params = { InvoiceType = DocumentType.BasicInvoice, Payments = new[] { new PaymentDTO { MethodId = 1, IsCash = true, GiveChange = true, Amount = 10m } } }
             });
             return ticket;
+        }
+
+        /// <summary>As IntegrationServices sends: to the administration host's bus, without logging in.</summary>
+        protected T SendToAdmin<T>(AbstractMessage request) where T : AbstractMessage
+        {
+            request.Sender = till;
+            return (T)request.Post(client, "http://127.0.0.1:" + serverSettings.HttpAdminPort + "/bus/");
         }
 
         protected TicketDTO OpenDayAndTicket()

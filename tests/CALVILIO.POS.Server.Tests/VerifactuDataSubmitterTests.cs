@@ -91,7 +91,7 @@ namespace CALVILIO.POS.Server.Tests
         /// <summary>
         /// Takes one HTTPS request, answers it with the given SOAP body and returns the request body.
         /// </summary>
-        private static string Serve(TcpListener listener, X509Certificate2 certificate, string answer)
+        internal static string Serve(TcpListener listener, X509Certificate2 certificate, string answer)
         {
             using (var client = listener.AcceptTcpClient())
             using (var ssl = new SslStream(client.GetStream(), false, (sender, cert, chain, errors) => true))

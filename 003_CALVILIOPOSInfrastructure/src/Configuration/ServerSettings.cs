@@ -121,6 +121,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             EnableTicketBAIModule = false;
             TicketBAIConnectIntervalInSeconds = 60;
             TicketBAIEnvironment = TicketBAIEnvironment.None;
+            TicketBAIServiceUrl = "";
             // Verifactu
             VerifactuEnvironment = VerifactuEnvironment.None;
             VerifactuServiceUrl = "";
@@ -325,6 +326,11 @@ namespace CALVILIO.POS.Infrastructure.Configuration
         public string SpotlinkerBaseUrl { get; set; }
 
         public TicketBAIEnvironment TicketBAIEnvironment { get; set; }
+        /// <summary>
+        /// Address that the TicketBAI records are sent to in place of the territory's service
+        /// (empty: the territory's service of the TicketBAI environment).
+        /// </summary>
+        public string TicketBAIServiceUrl { get; set; }
         public VerifactuEnvironment VerifactuEnvironment { get; set; }
         /// <summary>
         /// Address of the tax agency's Verifactu web service that the records are sent to.

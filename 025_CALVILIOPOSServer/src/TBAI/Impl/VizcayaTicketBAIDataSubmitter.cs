@@ -76,8 +76,11 @@ namespace CALVILIO.POS.Server.TBAI.Impl
       
       var client = HttpClientFactory.GetOrCreateForCertificate(certificate);
 
-      // The target URL depends on both the invoice's fiscal region and the configured environment.
-      var url = invoice.TBAISettings.FiscalRegion.GetTicketBAIUploadInvoiceUrl(settings.TicketBAIEnvironment);
+      // The target URL depends on both the invoice's fiscal region and the configured environment,
+      // unless the settings give one.
+      var url = string.IsNullOrEmpty(settings.TicketBAIServiceUrl)
+        ? invoice.TBAISettings.FiscalRegion.GetTicketBAIUploadInvoiceUrl(settings.TicketBAIEnvironment)
+        : settings.TicketBAIServiceUrl;
 
       using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, url))
       {

@@ -38,7 +38,9 @@ namespace CALVILIO.POS.Server.TBAI.Impl
       // is not read by Mono.
       var certificate = new X509Certificate2(invoice.TBAISettings.CertFileContent, invoice.TBAISettings.CertPassword);
       var client = HttpClientFactory.GetOrCreateForCertificate(certificate);
-      var url = invoice.TBAISettings.FiscalRegion.GetTicketBAIUploadInvoiceUrl(settings.TicketBAIEnvironment);
+      var url = string.IsNullOrEmpty(settings.TicketBAIServiceUrl)
+        ? invoice.TBAISettings.FiscalRegion.GetTicketBAIUploadInvoiceUrl(settings.TicketBAIEnvironment)
+        : settings.TicketBAIServiceUrl;
 
       using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, url))
       {

@@ -4,6 +4,8 @@ using System.Threading;
 using Castle.MicroKernel;
 using CALVILIO.POS.Common;
 using CALVILIO.POS.Domain.Repositories;
+using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.System;
 using CALVILIO.POS.Server.Hub;
 using CALVILIO.Stack.Persistence;
 using log4net;
@@ -24,17 +26,19 @@ public class VerifactuSystemManager : IVerifactuSystemManager
     private readonly IInvoiceRepository invoiceRepository;
     private readonly IUploadMessageRegistry uploadMessageRegistry;
     private readonly IKernel kernel;
+    private readonly IObjectPersister<ServerSettings> settingsStore;
     private readonly ILog log;
     private DateTime nextSubmission = DateTime.MinValue;
 
     public VerifactuSystemManager(IWorkplaceRepository workplaceRepository, IVerifactuDataRepository verifactuDataRepository,
-        IInvoiceRepository invoiceRepository, IUploadMessageRegistry uploadMessageRegistry, IKernel kernel, ILog log)
+        IInvoiceRepository invoiceRepository, IUploadMessageRegistry uploadMessageRegistry, IKernel kernel, IObjectPersister<ServerSettings> settingsStore, ILog log)
     {
         this.workplaceRepository = workplaceRepository;
         this.verifactuDataRepository = verifactuDataRepository;
         this.invoiceRepository = invoiceRepository;
         this.uploadMessageRegistry = uploadMessageRegistry;
         this.kernel = kernel;
+        this.settingsStore = settingsStore;
         this.log = log;
         this.timer = new Timer(x => this.SubmitPendingData());
     }
@@ -57,9 +61,12 @@ public class VerifactuSystemManager : IVerifactuSystemManager
             using (UnitOfWork.Start())
             using (var transaction = UnitOfWork.Current.BeginTransaction())
             {
+                // The records carry their workplace on a hub and its clients only, as VerifactuDataFactory writes them.
+                var installation = this.settingsStore.Load().InstallationType;
+                var perWorkplace = installation == InstallationType.Hub || installation == InstallationType.HubClient;
                 foreach (var workplace in this.workplaceRepository.FindAll().Where(w => w.EnableVerifactu && w.SifSettings != null))
                 {
-                    var data = this.verifactuDataRepository.GetNextBatchToSend(workplace.SifSettings.Id, workplace.Id, BATCH_SIZE);
+                    var data = this.verifactuDataRepository.GetNextBatchToSend(workplace.SifSettings.Id, perWorkplace ? workplace.Id : (int?)null, BATCH_SIZE);
                     if (data.Length == 0) continue;
 
                     this.log.DebugFormat("Enviando {0} registros Verifactu de {1}", data.Length, workplace);
