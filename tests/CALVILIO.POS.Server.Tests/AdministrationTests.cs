@@ -1,12 +1,21 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Distributor;
 using CALVILIO.POS.Bus.Hub.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Bus.Warehouse.Messages;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Exceptions;
+using CALVILIO.POS.DistributorDataImporter.Import;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.POS.Infrastructure.Configuration;
+using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using CALVILIO.Stack.Persistence;
 using Xunit;
 
@@ -14,7 +23,8 @@ namespace CALVILIO.POS.Server.Tests
 {
     /// <summary>
     /// The administration's requests over HTTP to the server's bus: the print templates that
-    /// ServerCfg --empty creates, a workplace connecting to the hub, and a product's data sheet.
+    /// ServerCfg --empty creates, a workplace connecting to the hub, a product's data sheet, sizes
+    /// and colours, the reseller's settings, the price checker and the distributor's workbook.
     /// </summary>
     public class AdministrationTests : ServerOverHttp
     {
@@ -61,5 +71,76 @@ namespace CALVILIO.POS.Server.Tests
             var sheets = Send<GetProductDataSheetsResponse>(new GetProductDataSheetsRequest { ProductIds = new[] { productId, productId + 100 } }).DataSheets;
             Assert.Equal("Manzana golden", Assert.Single(sheets).Text);
         }
+
+        [Fact]
+        public void Two_sizes_and_two_colours_are_saved_and_read_back_in_their_order()
+        {
+            Send<SaveSizesResponse>(new SaveSizesRequest { Data = { Sizes = new[] { SizeNamed("S"), SizeNamed("M") } } });
+            Send<SaveColorsResponse>(new SaveColorsRequest { Data = { Colors = new[] { ColourNamed("Rojo", System.Drawing.Color.Red), ColourNamed("Azul", System.Drawing.Color.Blue) } } });
+
+            Assert.Equal(new[] { "S", "M" }, Send<EditSizesResponse>(new EditSizesRequest()).Data.Sizes.Select(x => x.Name.DefaultValue));
+            var colours = Send<EditColorsResponse>(new EditColorsRequest()).Data.Colors;
+            Assert.Equal(new[] { "Rojo", "Azul" }, colours.Select(x => x.Name.DefaultValue));
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), colours[1].Value.ToArgb());
+        }
+
+        [Fact]
+        public void The_resellers_admin_script_and_tools_password_are_served_from_its_settings_beside_the_server()
+        {
+            var script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reseller-admin.js");
+            File.WriteAllText(script, "window.reseller = 1;");
+            new ResellerSettingsStore().Save(new ResellerSettings { IsResellerModeEnabled = true, AdminScript = script, ToolsPassword = "1234" });
+            try
+            {
+                using (var client = new HttpClient())
+                    Assert.Equal("window.reseller = 1;", client.GetStringAsync(AdminUrl + "/reseller/").Result);
+                Assert.True(Send<ValidatePasswordForDistributorToolsResponse>(new ValidatePasswordForDistributorToolsRequest { Password = "1234" }).IsValid);
+                Assert.False(Send<ValidatePasswordForDistributorToolsResponse>(new ValidatePasswordForDistributorToolsRequest { Password = "" }).IsValid);
+            }
+            finally
+            {
+                File.Delete(ResellerSettingsStore.DefaultSettingsFile);
+                File.Delete(script);
+            }
+        }
+
+        [Fact]
+        public void The_price_checker_shows_a_products_name_and_price_by_its_barcode()
+        {
+            int priceListId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                UnitOfWork.CurrentSession.Get<SaleFormat>(saleFormatId).Product.SetStorageAndBarcodeSettings(
+                    new StorageAndBarcodeSettings(new Size[0], new Color[0], new StorageOptions[0], new[] { new ProductBarcode("8412345678905") }, false));
+                priceListId = UnitOfWork.CurrentSession.Get<SaleCenter>(saleCenterId).PriceList.Id;
+                tx.Commit();
+            }
+
+            string page;
+            using (var client = new HttpClient())
+                page = client.GetStringAsync(AdminUrl + "/price-checker/?barcode=8412345678905&priceListId=" + priceListId).Result;
+
+            Assert.Contains("Manzana", page);
+            Assert.Contains(WebUtility.HtmlEncode(1.5m.ToCurrencyAndSymbolString()), page);
+            Assert.DoesNotContain("###", page);
+        }
+
+        [Fact]
+        public void The_distributors_workbook_is_exported_and_the_import_reads_it_back()
+        {
+            var workbook = Send<ExportDataToExcelResponse>(new ExportDataToExcelRequest()).ExcelBytes;
+
+            // Read back as the distributor import reads a workbook before it saves anything.
+            var data = IoC.Container.Resolve<IImportDataLoader>().Load(workbook);
+            Assert.False(data.HasErrors, string.Join("\n", data.GetAllErrors()));
+            Assert.Contains("Manzana", data.GetProducts().Select(x => x.ProductName));
+        }
+
+        private string AdminUrl => "http://127.0.0.1:" + serverSettings.HttpAdminPort;
+
+        private static SizeForEditionDTO SizeNamed(string name) => new SizeForEditionDTO { Name = { DefaultValue = name } };
+
+        private static ColorForEditionDTO ColourNamed(string name, System.Drawing.Color value) => new ColorForEditionDTO { Name = { DefaultValue = name }, Value = value };
     }
 }

@@ -56,13 +56,15 @@ public class SaveColorsHandler : AutoCommitMessageHandler<SaveColorsRequest>
         var updatedColors = colors.Select((s, index) =>
         {
             var color = existingColors.SingleOrDefault(x => x.Id == s.Id) ?? new Color(s.Name.DefaultValue.Trim(), index, s.Value);
+            // Saved before the translations, so that a new color has the Id of its translation key.
+            this.colorRepository.Save(color);
 
             this.translatableStringDAO.Save(DBTranslationKeys.ColorName(color.Id), s.Name, x => color.Name = x.Trim());
             color.Priority = index;
             color.Value = s.Value;
 
             return color;
-        });
+        }).ToArray();
 
         existingColors.Where(d => !updatedColors.Contains(d))
                      .Each(x =>

@@ -46,6 +46,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Sizes
                 // priority is set to its position, for example the third entry gets 2.
                 var size = allSizes.SingleOrDefault(x => x.Id == s.Id) ?? new Size(s.Name.DefaultValue.Trim(), index);
                 size.Priority = index;
+                // Saved before the translations, so that a new size has the Id of its translation key.
+                sizeRepository.Save(size);
                 // Saving the translations also sets the size's own Name from them, trimmed.
                 translatableStringDAO.Save(DBTranslationKeys.SizeName(size.Id), s.Name, x => size.Name = x.Trim());
                 return size;
