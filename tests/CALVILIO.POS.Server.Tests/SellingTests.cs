@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
@@ -9,6 +11,9 @@ using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Documents;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
 using Xunit;
 
 namespace CALVILIO.POS.Server.Tests
@@ -52,6 +57,30 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.Equal(0, customer.Id);
             Assert.Contains("ES", customer.ExistingCountryCodes);
+        }
+
+        [Fact]
+        public void The_web_tills_log_lines_are_written_to_its_own_file_beside_the_servers_log()
+        {
+            // The server's logging, as Program.Main reads it beside the program.
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log4net.config")));
+            var tillLog = Path.Combine(Path.GetDirectoryName(LogManager.GetRepository().GetAppenders().OfType<RollingFileAppender>().Single().File), "client.7.log.txt");
+            try
+            {
+                using (var client = new HttpClient())
+                {
+                    var lines = new StringContent("{\"LogId\":\"7\",\"Lines\":[{\"Date\":\"2026-12-01T10:00:00\",\"Level\":1,\"Message\":\"Ticket abierto\"}]}");
+                    var response = client.PostAsync("http://127.0.0.1:" + serverSettings.HttpPort + "/log/", lines).Result;
+                    Assert.True(response.IsSuccessStatusCode, response.Content.ReadAsStringAsync().Result);
+                }
+
+                Assert.Contains("INFO  : Ticket abierto", File.ReadAllText(tillLog));
+            }
+            finally
+            {
+                LogManager.ResetConfiguration();
+                File.Delete(tillLog);
+            }
         }
     }
 }

@@ -27,6 +27,7 @@ public class AuthBusHttpHandler : BusHttpHandler
         typeof(ImportDataRequest),
         typeof(ExportDataRequest),
         typeof(ExportMasterDataRequest),
+        typeof(ValidateDataRequest),
         typeof(GetVerifactuIssuesRequest),
         typeof(GetTelemetrySettingsRequest)
     ];
