@@ -157,5 +157,16 @@ namespace CALVILIO.POS.Server.Tests
         private static SizeForEditionDTO SizeNamed(string name) => new SizeForEditionDTO { Name = { DefaultValue = name } };
 
         private static ColorForEditionDTO ColourNamed(string name, System.Drawing.Color value) => new ColorForEditionDTO { Name = { DefaultValue = name }, Value = value };
+
+        [Fact]
+        public void The_products_are_listed_with_their_prices()
+        {
+            var products = Send<GetAllProductsResponse>(new GetAllProductsRequest { MaxProducts = 10, IncludePrices = true }).All;
+
+            var apple = Assert.Single(products);
+            Assert.Equal("Manzana", apple.Name);
+            Assert.True(apple.SaleableAsMain);
+            Assert.Equal(1.5m, Assert.Single(apple.Prices).MainPrice);
+        }
     }
 }
