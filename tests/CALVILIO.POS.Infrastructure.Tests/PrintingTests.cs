@@ -1,3 +1,6 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using CALVILIO.Common.System.Impl;
 using CALVILIO.POS.Infrastructure.Printing.Impl;
@@ -34,6 +37,49 @@ namespace CALVILIO.POS.Infrastructure.Tests
             finally
             {
                 File.Delete(mapFile);
+            }
+        }
+
+        /// <summary>
+        /// Printing to a named printer through the spooler (stubs/Winspool over CUPS): a raw queue
+        /// whose device is a socket this test listens on receives the bytes unchanged.
+        /// </summary>
+        [Fact]
+        public void Bytes_printed_raw_to_a_named_printer_reach_its_device_unchanged()
+        {
+            var device = new TcpListener(IPAddress.Loopback, 0);
+            device.Start();
+            var queue = "raw-test-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Lpadmin($"-p {queue} -E -v socket://127.0.0.1:{((IPEndPoint)device.LocalEndpoint).Port}");
+            try
+            {
+                var settings = new PrinterSettingsProvider(new FileSystem(), new SystemEnvironment(), LogManager.GetLogger(typeof(PrintingTests)));
+                var document = new byte[] { 0x1B, (byte)'@', (byte)'C', (byte)'a', 0xA4, (byte)'a', 0x00, 0xFF, 0x1D, (byte)'V', 0 };
+
+                new RawPrinter(settings, LogManager.GetLogger(typeof(PrintingTests))).Print(queue, document);
+
+                var connection = device.AcceptTcpClientAsync();
+                Assert.True(connection.Wait(60000), "the queue sent nothing to its device");
+                using (var stream = connection.Result.GetStream())
+                using (var received = new MemoryStream())
+                {
+                    stream.CopyTo(received);
+                    Assert.Equal(document, received.ToArray());
+                }
+            }
+            finally
+            {
+                Lpadmin("-x " + queue);
+                device.Stop();
+            }
+        }
+
+        private static void Lpadmin(string arguments)
+        {
+            using (var process = Process.Start(new ProcessStartInfo("lpadmin", arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
             }
         }
 
