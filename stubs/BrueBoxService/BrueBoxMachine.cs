@@ -3,7 +3,10 @@
 // loopback. It holds the pieces per denomination (in cents) that its caller gives it and answers
 // the operations the point of sale sends: status, clock, event registration, inventory, reset,
 // cash-out, collect, cash-in, change, their cancellations and unlocking a unit. Every answer
-// carries result 0 and the machine stays idle (status code 1).
+// carries result 0 (but a change it cannot pay: 10; a cancelled one: 1) and the machine stays idle
+// (status code 1). A change of a positive amount waits, as the machine does, until the pieces put
+// in (Insert) reach the amount, then pays out the difference; a negative amount is paid out. Its
+// answer lists what was put in (Cash type 1) and what was paid out (type 2).
 
 using System;
 using System.Collections.Generic;
@@ -25,7 +28,8 @@ namespace BrueBoxService
         private readonly SortedDictionary<int, int> pieces;
         private readonly object sync = new object();
         private readonly Thread thread;
-        private int cashIn;
+        private readonly Dictionary<int, int> putIn = new Dictionary<int, int>();
+        private bool changeCancelled;
 
         /// <summary>Serves on the given loopback port, holding the given pieces per denomination in cents.</summary>
         public BrueBoxMachine(int port, IDictionary<int, int> piecesByCents)
@@ -54,13 +58,14 @@ namespace BrueBoxService
             }
         }
 
-        /// <summary>A customer puts a piece into the machine during a cash-in.</summary>
+        /// <summary>A customer puts a piece into the machine during a cash-in or a change.</summary>
         public void Insert(int cents)
         {
             lock (sync)
             {
                 pieces[cents] = PiecesOf(cents) + 1;
-                cashIn += cents;
+                putIn[cents] = (putIn.TryGetValue(cents, out var n) ? n : 0) + 1;
+                Monitor.PulseAll(sync);
             }
         }
 
@@ -82,28 +87,34 @@ namespace BrueBoxService
                 {
                     return;
                 }
-
-                try
-                {
-                    string body;
-                    using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                    {
-                        body = reader.ReadToEnd();
-                    }
-                    var request = XDocument.Parse(body).Root.Element(SOAP + "Body").Elements().First();
-                    var answer = new XDocument(new XElement(SOAP + "Envelope", new XElement(SOAP + "Body", Answer(request))));
-                    var bytes = Encoding.UTF8.GetBytes(answer.ToString(SaveOptions.DisableFormatting));
-                    context.Response.ContentType = "text/xml; charset=utf-8";
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                }
-                catch (Exception e)
-                {
-                    context.Response.StatusCode = 500;
-                    var bytes = Encoding.UTF8.GetBytes(e.Message);
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                }
-                context.Response.Close();
+                // One at a time would keep a change's cancellation waiting behind the change.
+                new Thread(() => Handle(context)) { IsBackground = true }.Start();
             }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            try
+            {
+                string body;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                {
+                    body = reader.ReadToEnd();
+                }
+                var request = XDocument.Parse(body).Root.Element(SOAP + "Body").Elements().First();
+                var answer = new XDocument(new XElement(SOAP + "Envelope", new XElement(SOAP + "Body", Answer(request))));
+                var bytes = Encoding.UTF8.GetBytes(answer.ToString(SaveOptions.DisableFormatting));
+                context.Response.ContentType = "text/xml; charset=utf-8";
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception e)
+            {
+                context.Response.StatusCode = 500;
+                var bytes = Encoding.UTF8.GetBytes(e.Message);
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+            context.Response.Close();
         }
 
         private XElement Answer(XElement request)
@@ -161,19 +172,60 @@ namespace BrueBoxService
                         }
                         break;
                     case "StartCashin":
-                        cashIn = 0;
+                        putIn.Clear();
                         break;
                     case "EndCashin":
                     case "CashinCancel":
                         response.Add(new XElement(BB + "ManualDeposit", ""));
-                        cashIn = 0;
+                        putIn.Clear();
                         break;
                     case "Change":
-                        response.Add(new XElement(BB + "Amount", request.Element(BB + "Amount")?.Value), new XElement(BB + "ManualDeposit", ""), Status());
+                        var amount = int.Parse(request.Element(BB + "Amount").Value);
+                        changeCancelled = false;
+                        while (amount > 0 && putIn.Sum(d => d.Key * d.Value) < amount && !changeCancelled)
+                        {
+                            Monitor.Wait(sync);
+                        }
+                        var deposited = new Dictionary<int, int>(putIn);
+                        putIn.Clear();
+                        // Cancelled, the pieces put in go back; a payment gets back what it put in over the amount.
+                        var owed = changeCancelled ? deposited.Sum(d => d.Key * d.Value) : amount > 0 ? deposited.Sum(d => d.Key * d.Value) - amount : -amount;
+                        var paidOut = PayOut(owed);
+                        response.Attribute(BB + "result").Value = paidOut == null ? "10" : changeCancelled ? "1" : "0";
+                        response.Add(new XElement(BB + "Amount", amount), new XElement(BB + "ManualDeposit", ""), Status(),
+                            Cash("1", deposited), Cash("2", paidOut ?? new Dictionary<int, int>()));
+                        break;
+                    case "ChangeCancel":
+                        changeCancelled = true;
+                        Monitor.PulseAll(sync);
                         break;
                 }
                 return response;
             }
+        }
+
+        /// <summary>Takes the pieces for the amount out, the largest first; null (and nothing taken) when they cannot make it.</summary>
+        private Dictionary<int, int> PayOut(int cents)
+        {
+            var paid = new Dictionary<int, int>();
+            foreach (var d in pieces.Keys.Reverse())
+            {
+                var n = Math.Min(cents / d, pieces[d]);
+                if (n > 0)
+                {
+                    paid[d] = n;
+                    cents -= n * d;
+                }
+            }
+            if (cents != 0)
+            {
+                return null;
+            }
+            foreach (var d in paid)
+            {
+                pieces[d.Key] -= d.Value;
+            }
+            return paid;
         }
 
         private static XElement Status()

@@ -8,7 +8,10 @@ using System.Net.Http;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
+using BrueBoxService;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CALVILIO.POS.NativeBridge.Tests
@@ -52,6 +55,35 @@ namespace CALVILIO.POS.NativeBridge.Tests
             {
                 close(display);
             }
+        }
+
+        [Fact]
+        public void A_CashInfinity_machine_gives_its_amount_and_pays_out_the_change_of_a_cash_payment()
+        {
+            var machinePort = FreePort();
+            using var machine = new BrueBoxMachine(machinePort, new Dictionary<int, int> { [50] = 10, [200] = 3, [500] = 4, [2000] = 1 });
+            Start(new
+            {
+                UseCashControl = true,
+                XmlCashControlSettings = "<settings><cash-control>" +
+                    "<add name=\"type\" value=\"cashinfinity\" />" +
+                    "<add name=\"cashinfinity.ip\" value=\"127.0.0.1:" + machinePort + "\" />" +
+                    "<add name=\"cashinfinity.pos-ip\" value=\"127.0.0.1\" />" +
+                    "<add name=\"cashinfinity.pos-port\" value=\"" + FreePort() + "\" />" +
+                    "<add name=\"cashinfinity.model\" value=\"ci10\" />" +
+                    "</cash-control></settings>"
+            });
+
+            Assert.Equal(51.00m, Ask("/cash-control/current-amount", "{}")["amount"].Value<decimal>());
+
+            var payment = Task.Factory.StartNew(() => Ask("/cash-control/transaction", "{\"AmountToPay\":12.50}"), TaskCreationOptions.LongRunning);
+            for (var tries = 0; tries < 100 && !machine.Received.Contains("Change"); tries++)
+                Thread.Sleep(100);
+            machine.Insert(2000);
+
+            Assert.True(payment.Wait(30000));
+            Assert.Equal((true, 20m, 7.50m), (payment.Result["ok"].Value<bool>(), payment.Result["paid"].Value<decimal>(), payment.Result["change"].Value<decimal>()));
+            Assert.Equal(new[] { 9, 2, 3, 2 }, new[] { 50, 200, 500, 2000 }.Select(machine.PiecesOf));
         }
 
         [Fact]
@@ -100,6 +132,17 @@ namespace CALVILIO.POS.NativeBridge.Tests
             }
 
             Assert.Fail("The bridge did not start" + (bridge.HasExited ? $" (exit code {bridge.ExitCode}): {errors}" : ""));
+        }
+
+        private JObject Ask(string path, string body)
+        {
+            using (var client = new HttpClient())
+            {
+                var response = client.PostAsync($"http://127.0.0.1:{port}{path}", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+                var text = response.Content.ReadAsStringAsync().Result;
+                Assert.True(response.IsSuccessStatusCode, text);
+                return JObject.Parse(text);
+            }
         }
 
         private HttpStatusCode Post(string path, string body)

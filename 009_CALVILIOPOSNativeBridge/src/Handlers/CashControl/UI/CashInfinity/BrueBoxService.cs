@@ -2,6 +2,7 @@ using NativeBridge.Networking;
 using Services.Cash;
 using System;
 using System.ServiceModel;
+using System.Threading;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;
 using System.ServiceModel.Channels;
@@ -55,46 +56,63 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
             return new BrueBoxSoapClient(binding, endpoint);
         }
 
+        // Mono's WCF client, called on a thread whose synchronization context is WinForms' (the UI
+        // thread, where the bridge's handlers run), now and then never returns from a call that
+        // has had its answer; without a context it always does. So each call runs without one.
+        private T Call<T>(Func<BrueBoxSoapClient, T> operation)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return operation(EnsureClient());
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         public AdjustTimeResponseType AdjustTimeOperation(AdjustTimeRequestType req)
-            => EnsureClient().AdjustTimeOperation(req);
+            => Call(c => c.AdjustTimeOperation(req));
 
         public ChangeResponseType ChangeOperation(ChangeRequestType req)
-            => EnsureClient().ChangeOperation(req);
+            => Call(c => c.ChangeOperation(req));
 
         public ChangeCancelResponseType ChangeCancelOperation(ChangeCancelRequestType req)
-            => EnsureClient().ChangeCancelOperation(req);
+            => Call(c => c.ChangeCancelOperation(req));
 
         public StartCashinResponseType StartCashinOperation(StartCashinRequestType req)
-            => EnsureClient().StartCashinOperation(req);
+            => Call(c => c.StartCashinOperation(req));
 
         public EndCashinResponseType EndCashinOperation(EndCashinRequestType req)
-            => EnsureClient().EndCashinOperation(req);
+            => Call(c => c.EndCashinOperation(req));
 
         public CashinCancelResponseType CashinCancelOperation(CashinCancelRequestType req)
-            => EnsureClient().CashinCancelOperation(req);
+            => Call(c => c.CashinCancelOperation(req));
 
         public InventoryResponseType InventoryOperation(InventoryRequestType req)
-            => EnsureClient().InventoryOperation(req);
+            => Call(c => c.InventoryOperation(req));
 
         public ResetResponseType ResetOperation(ResetRequestType req)
-            => EnsureClient().ResetOperation(req);
+            => Call(c => c.ResetOperation(req));
 
         public CashoutResponseType CashoutOperation(CashoutRequestType req)
-            => EnsureClient().CashoutOperation(req);
+            => Call(c => c.CashoutOperation(req));
 
         public RegisterEventResponseType RegisterEventOperation(RegisterEventRequestType req)
-            => EnsureClient().RegisterEventOperation(req);
+            => Call(c => c.RegisterEventOperation(req));
 
         public UnRegisterEventResponseType UnRegisterEventOperation(UnRegisterEventRequestType req)
-            => EnsureClient().UnRegisterEventOperation(req);
+            => Call(c => c.UnRegisterEventOperation(req));
 
         public CollectResponseType CollectOperation(CollectRequestType req)
-            => EnsureClient().CollectOperation(req);
+            => Call(c => c.CollectOperation(req));
 
         public UnLockUnitResponseType UnLockUnitOperation(UnLockUnitRequestType req)
-            => EnsureClient().UnLockUnitOperation(req);
+            => Call(c => c.UnLockUnitOperation(req));
 
         public StatusResponseType GetStatus(StatusRequestType req)
-            => EnsureClient().GetStatus(req);
+            => Call(c => c.GetStatus(req));
     }
 }

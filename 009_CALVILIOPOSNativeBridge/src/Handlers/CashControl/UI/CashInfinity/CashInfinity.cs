@@ -431,7 +431,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 		private T Execute<T>(Func<T> func)
 		{
 			var result = default(T);
-			Execute(() => result = func());
+			Execute(() => { result = func(); });
 			return result;
 		}
 
