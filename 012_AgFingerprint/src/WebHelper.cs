@@ -13,7 +13,7 @@ namespace AgFingerprint
 
             var uri = $"{scheme}://{@params.Hostname}:{@params.Port}/register/fingerprint/";
 
-            var content = JsonSerializer.Serialize(new { registrationId = @params.RegistrationId, fingerPrint = @params.FingerPrint });
+            var content = JsonSerializer.Serialize(new { Guid = @params.RegistrationId, Data = @params.FingerPrint });
 
             using var requestMessage = new HttpRequestMessage(HttpMethod.Post, uri);
             requestMessage.Content = new StringContent(content, System.Text.Encoding.UTF8, "application/json");

@@ -64,8 +64,9 @@ namespace AgFingerprint.Tests
             Assert.True(received.Wait(TimeSpan.FromSeconds(10)));
             Assert.Equal("registered", result);
             Assert.Equal("POST", received.Result.HttpMethod);
-            Assert.Contains("\"registrationId\":\"reg-42\"", received.Result.body);
-            Assert.Contains("\"fingerPrint\":\"" + Convert.ToBase64String(enrolled).Replace("+", "\\u002B") + "\"", received.Result.body);
+            // The names the server's FingerprintHttpHandler reads.
+            Assert.Contains("\"Guid\":\"reg-42\"", received.Result.body);
+            Assert.Contains("\"Data\":\"" + Convert.ToBase64String(enrolled).Replace("+", "\\u002B") + "\"", received.Result.body);
         }
 
         [Fact]
