@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CALVILIO.POS.ApplicationCore.RemoteSupport;
@@ -28,6 +31,44 @@ namespace CALVILIO.POS.RemoteSupportApplication.Tests
 
             Assert.Equal(nameof(RemoteSupportView), shown);
             Assert.False(result.IsCompleted);
+        }
+
+        [Fact]
+        public void Activar_starts_the_remote_support_tool_beside_the_program_and_closes_the_support_screen()
+        {
+            new ContainerConfigurator().Configure();
+            var presenter = IoC.Resolve<IRemoteSupportPresenter>();
+            var clicked = false;
+            var errorShown = false;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (!clicked)
+                {
+                    clicked = true;
+                    // Clicked after this tick, which would not come again while a box it opened is shown.
+                    form.BeginInvoke(new Action(((Button)form.Controls.Find("btnConnect", true).Single()).PerformClick));
+                }
+                else if (form != null && !(form is RemoteSupportView))
+                {
+                    // The error box shown when the tool does not start.
+                    errorShown = true;
+                    form.Close();
+                }
+            };
+            timer.Start();
+
+            var result = presenter.Run();
+            timer.Stop();
+
+            Assert.False(errorShown, "an error box was shown instead of the tool");
+            Assert.True(result.IsCompleted);
+            var tool = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InstantSupport.exe");
+            var running = Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(d => d.All(char.IsDigit))
+                .FirstOrDefault(pid => { try { return File.ReadAllText("/proc/" + pid + "/cmdline").Contains(tool); } catch (IOException) { return false; } });
+            Assert.NotNull(running);
+            Process.GetProcessById(int.Parse(running)).Kill();
         }
     }
 }
