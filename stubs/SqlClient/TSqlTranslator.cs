@@ -742,6 +742,13 @@ namespace Microsoft.Data.SqlClient
             return stmt;
         }
 
+        /// <summary>SQL Server's compatibility catalog views, named without the sys schema (not tables such as SystemOfMeasurement).</summary>
+        private static readonly HashSet<string> LegacyCatalogViews = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "sysobjects", "syscolumns", "sysindexes", "sysindexkeys", "systypes", "sysusers", "sysconstraints",
+            "sysforeignkeys", "syscomments", "sysdatabases", "sysfiles", "sysprocesses", "sysreferences"
+        };
+
         /// <summary>
         /// Catalog look-ups compare names as SQL Server does, without case: the string literals
         /// compared with a *_name or name column are folded to lower case, as the names are.
@@ -749,7 +756,7 @@ namespace Microsoft.Data.SqlClient
         private static bool CatalogFolding(List<Tok> t)
         {
             var catalog = t.Any(x => x.Kind == TokKind.Word && (x.Text.StartsWith("information_schema", StringComparison.OrdinalIgnoreCase) ||
-                                                                x.Is("sys") || x.Text.StartsWith("sys", StringComparison.OrdinalIgnoreCase) && x.Text.Length > 3 && !x.Text.Contains("_")));
+                                                                x.Is("sys") || LegacyCatalogViews.Contains(x.Text)));
             var databases = t.Any(x => x.Is("databases") || x.Is("sysdatabases"));
             return catalog && !databases;
         }

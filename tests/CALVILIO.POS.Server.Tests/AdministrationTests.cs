@@ -142,14 +142,16 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
-        public void The_distributors_workbook_is_exported_and_the_import_reads_it_back()
+        public void The_distributors_workbook_is_exported_and_imported_back()
         {
             var workbook = Send<ExportDataToExcelResponse>(new ExportDataToExcelRequest()).ExcelBytes;
 
-            // Read back as the distributor import reads a workbook before it saves anything.
             var data = IoC.Container.Resolve<IImportDataLoader>().Load(workbook);
             Assert.False(data.HasErrors, string.Join("\n", data.GetAllErrors()));
             Assert.Contains("Manzana", data.GetProducts().Select(x => x.ProductName));
+            // The import finds the units, families and products the workbook names, and saves it.
+            var imported = Send<ImportDataFromExcelResponse>(new ImportDataFromExcelRequest { ExcelContent = workbook });
+            Assert.True(imported.Success, imported.ErrorMessage);
         }
 
         private string AdminUrl => "http://127.0.0.1:" + serverSettings.HttpAdminPort;
