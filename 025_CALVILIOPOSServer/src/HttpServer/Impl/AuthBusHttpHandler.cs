@@ -25,6 +25,7 @@ public class AuthBusHttpHandler : BusHttpHandler
         typeof(GetLicenseContainerRequest),
         typeof(GetServerStateRequest),
         typeof(ImportDataRequest),
+        typeof(ValidateDataRequest),
         typeof(ExportDataRequest),
         typeof(ExportMasterDataRequest),
         typeof(GetVerifactuIssuesRequest),
