@@ -22,9 +22,9 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
         {
             if (!isSqlServer.HasValue)
             {
-                // The check is cached after the first session, based on the dialect's type name
-                // containing "mssql".
-                isSqlServer = session.GetSessionImplementation().Factory.Dialect.GetType().Name.ToLowerInvariant().Contains("mssql");
+                // The check is cached after the first session, based on the connection being SQL
+                // Server's (the stand-in's, whatever NHibernate's dialect), which takes the T-SQL below.
+                isSqlServer = session.Connection is Microsoft.Data.SqlClient.SqlConnection;
             }
 
             return isSqlServer.Value;
@@ -42,9 +42,10 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
             // database assigns the id as usual.
             if (IsSqlServer(@event.Session) && persister != null && persister.IsIdentifierAssignedByInsert && @event.Id != null)
             {
-                // The table name is used unquoted, so it must be a valid SQL identifier.
+                // The table name is used unquoted, so it must be a valid SQL identifier. No flush before
+                // the statement: the session is in the middle of one, or of a save.
                 @event.Session.CreateSQLQuery(string.Format("SET IDENTITY_INSERT {0} ON", persister.TableName))
-                    .ExecuteUpdate();
+                    .SetFlushMode(FlushMode.Manual).ExecuteUpdate();
 
                 var postInsertListeners = new List<IPostInsertEventListener>(
                     @event.Session.Listeners.PostInsertEventListeners);
@@ -80,7 +81,7 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
                 try
                 {
                     @event.Session.CreateSQLQuery(string.Format("SET IDENTITY_INSERT {0} OFF", tableName))
-                        .ExecuteUpdate();
+                        .SetFlushMode(FlushMode.Manual).ExecuteUpdate();
                 }
                 finally
                 {

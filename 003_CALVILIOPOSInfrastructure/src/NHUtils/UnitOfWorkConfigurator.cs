@@ -38,8 +38,8 @@ public partial class UnitOfWorkConfigurator
     }
 
     /// <summary>
-    /// Adds the given post-load listeners, the identity-insert listener and the offer strategy
-    /// listener to the configuration, then hands the session factory to the unit of work.
+    /// Adds the given post-load listeners, the identity-insert and id-keeping replicate listeners and
+    /// the offer strategy listener to the configuration, then hands the session factory to the unit of work.
     /// </summary>
     public void Configure(NHibernate.Cfg.Configuration cfg, params IPostLoadEventListener[] postLoadListeners)
     {
@@ -48,6 +48,7 @@ public partial class UnitOfWorkConfigurator
         var listeners = cfg.EventListeners;
         listeners.PostLoadEventListeners = listeners.PostLoadEventListeners.Concat(postLoadListeners).ToArray();
         listeners.PreInsertEventListeners = listeners.PreInsertEventListeners.Concat(new IPreInsertEventListener[] { new EnableIdentityInsertIfRequiredListener() }).ToArray();
+        listeners.ReplicateEventListeners = new IReplicateEventListener[] { new KeepIdReplicateEventListener() };
         var offerListener = new PostCommitUpdateAndDeleteOfferListener();
         listeners.PostCommitUpdateEventListeners = listeners.PostCommitUpdateEventListeners.Concat(new IPostUpdateEventListener[] { offerListener }).ToArray();
         listeners.PostCommitDeleteEventListeners = listeners.PostCommitDeleteEventListeners.Concat(new IPostDeleteEventListener[] { offerListener }).ToArray();
