@@ -44,13 +44,19 @@ namespace CALVILIO.POS.Server.Tests
     {
         private readonly HibernateSettings settings;
         private readonly string hibernateFile;
+        private readonly string serverSettingsFile;
         private readonly IServerHost[] hosts;
         private readonly HttpClient client = HttpClientFactory.Create();
         private readonly string busUrl;
         private readonly SenderDTO till;
         protected int saleCenterId, saleFormatId;
 
-        protected ServerOverHttp()
+        protected ServerOverHttp() : this(null)
+        {
+        }
+
+        /// <param name="configure">Changes to the shipped server settings, which the server then reads from a copy.</param>
+        protected ServerOverHttp(Action<ServerSettings> configure)
         {
             settings = new HibernateSettingsStore().Load();
             settings.DBName = "p025s_" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -61,7 +67,16 @@ namespace CALVILIO.POS.Server.Tests
 
             // As the hosted service does before it starts the controller.
             CALVILIO.POS.Licensing.Impl.MachineIdGenerator.BeginBackgroundGeneration();
-            var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile });
+            var argv = new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile };
+            if (configure != null)
+            {
+                serverSettingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.DBName + ".settings.xml");
+                var serverSettings = new ServerSettingsStore().Load();
+                configure(serverSettings);
+                new ServerSettingsStore(serverSettingsFile).Save(serverSettings);
+                argv = argv.Concat(new[] { CommandLineArgs.SERVER_SETTINGS_FILE, serverSettingsFile }).ToArray();
+            }
+            var args = new CommandLineArgs(argv);
             new EnvironmentChecker(args, new WindsorContainer()).CheckInitialEnvironment(_ => { });
             till = new SenderDTO { MachineType = Bus.Common.DTOs.MachineType.POS, UserId = 1, PosId = LoadShop(), LanguageCode = "es" };
 
@@ -73,12 +88,13 @@ namespace CALVILIO.POS.Server.Tests
             till.ApplicationVersion = Regex.Match(client.GetStringAsync(url + "/version/").Result, "AGORA_VERSION = '([^']*)'").Groups[1].Value;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (var host in hosts ?? new IServerHost[0]) host.Stop();
             client.Dispose();
             UnitOfWork.DisposeUnitOfWorkFactory();
             File.Delete(hibernateFile);
+            if (serverSettingsFile != null) File.Delete(serverSettingsFile);
             SqlConnection.ClearAllPools();
             using (var conn = new SqlConnection(settings.GetMasterDBConnectionString()))
             {
