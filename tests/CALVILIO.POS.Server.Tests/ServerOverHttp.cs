@@ -80,7 +80,7 @@ namespace CALVILIO.POS.Server.Tests
             till.ApplicationVersion = Regex.Match(client.GetStringAsync(url + "/version/").Result, "AGORA_VERSION = '([^']*)'").Groups[1].Value;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (var host in hosts ?? new IServerHost[0]) host.Stop();
             client.Dispose();
