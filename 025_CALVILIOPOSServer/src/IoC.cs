@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server
 				new EscPosTemplatePostLoadListener(configuredContainer.Resolve<IEscPosTemplateConfigurationRepository>()),
 				new RdlTemplatePostLoadListener(configuredContainer.Resolve<IRdlBodyRepository>()),
 				new AdminProfilePostLoadListener(configuredContainer.Resolve<ICustomPermissionRepository>()),
-				new WorkplacePostLoadListener(configuredContainer.Resolve<ICompanyRepository>(), configuredContainer.Resolve<IObjectPersister<ServerSettings>>().Load().InstallationType == InstallationType.Server)
+				new WorkplacePostLoadListener(configuredContainer.Resolve<ICompanyRepository>(), configuredContainer.Resolve<IObjectPersister<ServerSettings>>().Load().InstallationType == InstallationType.Standalone)
 				), args);
 		}
 

@@ -19,9 +19,9 @@ public class ScaleSystemHandlerSelector : IHandlerSelector
 
     public IHandler SelectHandler(string key, Type service, IHandler[] handlers)
     {
-        // Undefined falls back to the Dibal implementation and every other value selects Epelsa,
-        // so scale types are not told apart beyond that.
-        if (ScaleType == ScaleType.Undefined)
+        // Dibal selects the Dibal implementation and every other value selects Epelsa, so scale
+        // types are not told apart beyond that.
+        if (ScaleType == ScaleType.Dibal)
         {
             // FirstOrDefault returns null when no class name matches, which leaves the choice to
             // Castle's default.

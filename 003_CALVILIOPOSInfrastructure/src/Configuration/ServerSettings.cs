@@ -135,7 +135,7 @@ namespace CALVILIO.POS.Infrastructure.Configuration
             ScaleSystemWorkingFolder = "";
             ScaleSystemExporterPath = "";
             ScaleSystemDibalUsePCScale = false;
-            ScaleType = ScaleType.Ethernet;
+            ScaleType = ScaleType.Dibal;
             // Size And Color
             EnableSizeAndColorModule = false;
             // SevenRooms

@@ -13,10 +13,6 @@ public enum ScaleType
     [LocalizableDescription("ENUM_SCALE_SYSTEM_TYPE_EPELSA")]
     Epelsa,
 
-    Undefined,
-
-    Ethernet,
-
     // Scales that read a price table exported by a program at ScaleSystemExporterPath.
     TableExported,
 }

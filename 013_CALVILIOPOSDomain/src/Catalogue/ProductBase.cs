@@ -284,7 +284,7 @@ namespace CALVILIO.POS.Domain.Catalogue
         /// </summary>
         public virtual bool CanBePurchased
         {
-            get { return Origin == ProductOrigin.Inventory || (Origin == ProductOrigin.RecipeManual && IsEnabledForInternalOrders); }
+            get { return Origin == ProductOrigin.Purchase || (Origin == ProductOrigin.RecipeManual && IsEnabledForInternalOrders); }
             set { }
         }
 

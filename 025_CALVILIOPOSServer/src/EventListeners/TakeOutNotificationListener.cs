@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.EventListeners
                 // The map ties each delivery status to its notification flag.
                 var notificationConditions = new Dictionary<DeliveryStatus, bool>()
                 {
-                    { DeliveryStatus.Accepted, settings.NotificationOptions.OnReceived },
+                    { DeliveryStatus.New, settings.NotificationOptions.OnReceived },
                     { DeliveryStatus.Accepted, settings.NotificationOptions.OnAccepted },
                     { DeliveryStatus.Preparing, settings.NotificationOptions.OnPreparing },
                     { DeliveryStatus.Prepared, settings.NotificationOptions.OnPrepared },

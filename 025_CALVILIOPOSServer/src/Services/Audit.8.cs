@@ -61,10 +61,10 @@ public static partial class Audit
         foreach (PriceListSchedule schedule in scheduler.Schedules)
         {
             schedulerDetails.Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SCHEDULE_DATE_KIND, schedule.DateKind.GetDescription(DEFAULT_LANGUAGE_CODE)));
-            // Range prints only the start date while DateTimeRange prints start and end; both add
+            // SingleDay prints only the start date while DateRange prints start and end; both add
             // a line break, so other kinds leave the date-kind text on the same line as the
             // schedule description.
-            if (schedule.DateKind == PriceListScheduleDateKind.DateRange)
+            if (schedule.DateKind == PriceListScheduleDateKind.SingleDay)
             {
                 schedulerDetails.AppendFormat(" ({0:dd/MM})", schedule.FromDate).AppendLine();
             }

@@ -58,7 +58,7 @@ public class KitchenDisplayForEditionDTO : IWithIdentity
         this.ExistingSaleCenters = [];
         this.ExistingPreparationTypes = [];
         this.ExistingTypes = [];
-        this.Type = KitchenDisplayType.FastFood;
+        this.Type = KitchenDisplayType.Restaurant;
         this.PreparationTypes = [];
         this.SaleCenters = [];
         this.ExistingPrinters = [];
@@ -69,7 +69,7 @@ public class KitchenDisplayForEditionDTO : IWithIdentity
         this.ConsolidateLinesOnPrint = false;
         this.ExistingPreparationOrders = [];
         this.PreparationOrders = [];
-        this.PrintMode = DisplayPreparationPrintMode.Manual;
+        this.PrintMode = DisplayPreparationPrintMode.OnComplete;
         this.ExistingPrintModes = [];
         this.MainLineStatuses = [];
         this.SecondaryLineStatuses = [];

@@ -277,9 +277,9 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 
         private void UpdateMovements(Invoice invoice)
         {
-            // Only invoices whose content is not Invoice are handled here. For those, Items must
+            // Invoices of delivery notes are skipped: the notes carry their own movements. The others
             // hold exactly one Ticket, otherwise Cast or Single throws.
-            if (invoice.ContentType == InvoiceContentType.SingleTicket)
+            if (invoice.ContentType == InvoiceContentType.DeliveryNotes)
                 return;
 
             warehouseCloseOutRepository.AssertCanUpdateMovements(invoice);

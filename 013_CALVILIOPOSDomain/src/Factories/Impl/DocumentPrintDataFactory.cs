@@ -263,7 +263,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
 
         private Maybe<SalesOrder> GetSalesOrderFrom(Documents.Invoice incvoice)
         {
-            if (incvoice.ContentType != InvoiceContentType.DeliveryNotes)
+            if (incvoice.ContentType != InvoiceContentType.SingleTicket)
                 return Maybe<SalesOrder>.Empty;
             // A sales-order invoice is looked up through its first item's ticket; this assumes
             // such invoices have at least one item, otherwise First throws.

@@ -35,7 +35,7 @@ public class SuspendOrResumeTableOrderCommsHandler : AutoCommitMessageHandler<Bu
 		// The audit always uses the suspended text, even when every sale center is being resumed;
 		// the details carry the per-center states.
 		audit.Register(Services.Audit
-				.Event(AuditEventType.SystemSettings_Save, request)
+				.Event(AuditEventType.SmartMenuOrderComms_Suspend, request)
 				.Text(POS.Common.Localization.Res.Msg.MSG_SMART_MENU_ORDER_COMMS_SUSPENDED, SmartMenuOrderType.Table)
 				.Details(Services.Audit.Details(statuses)));
 

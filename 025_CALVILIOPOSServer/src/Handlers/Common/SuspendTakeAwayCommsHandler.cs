@@ -41,7 +41,7 @@ public class SuspendTakeAwayCommsHandler : AutoCommitMessageHandler<Bus.Common.M
 		// Suspension is audited as SettingsChange, unlike resume, which has its own event type.
 		audit.Register(
 				Services.Audit
-					.Event(AuditEventType.SystemSettings_Save, request)
+					.Event(AuditEventType.SmartMenuOrderComms_Suspend, request)
 					.Text(POS.Common.Localization.Res.Msg.MSG_SMART_MENU_ORDER_COMMS_SUSPENDED, SmartMenuOrderType.TakeAway)
 			);
 

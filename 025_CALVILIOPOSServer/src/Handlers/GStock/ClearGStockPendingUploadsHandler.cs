@@ -26,7 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.GStock
         {
             // The audit is written even when the queue was already empty.
             queue.ClearAll();
-            audit.Register(Audit.Event(AuditEventType.GStock_ClearUpload, request)
+            audit.Register(Audit.Event(AuditEventType.GStock_ClearUploads, request)
                                 .Text(Res.Msg.MSG_GSTOCK_CLEAR_PENDING));
             return new ClearGStockPendingUploadsResponse();
         }

@@ -96,12 +96,12 @@ namespace CALVILIO.POS.Server.Handlers.KDS
             // True only once every line of the order on the ticket is served, including lines
             // served by earlier requests.
             var shouldPrintMode = displayOrder.All(x => x.Status == TicketLineStatus.Served);
-            // DONE prints just the lines served now; other modes print the whole order.
-            var printingLines = display.PrintMode == DisplayPreparationPrintMode.OnComplete ? servedLines : displayOrder;
-            // DONE prints on every serve; PENDING_SERVICE_AND_SERVED waits until the order is
-            // fully served. Nothing prints without a printer name, and other modes never print
+            // OnCompleteLine prints just the lines served now; other modes print the whole order.
+            var printingLines = display.PrintMode == DisplayPreparationPrintMode.OnCompleteLine ? servedLines : displayOrder;
+            // OnCompleteLine prints on every serve; OnComplete waits until the order is fully
+            // served. Nothing prints without a printer name, and other modes never print
             // here.
-            if ((display.PrintMode == DisplayPreparationPrintMode.OnComplete || (display.PrintMode == DisplayPreparationPrintMode.OnComplete && shouldPrintMode)) && !string.IsNullOrEmpty(display.PrinterName))
+            if ((display.PrintMode == DisplayPreparationPrintMode.OnCompleteLine || (display.PrintMode == DisplayPreparationPrintMode.OnComplete && shouldPrintMode)) && !string.IsNullOrEmpty(display.PrinterName))
             {
                 PrintPreparationHandler.PrintPreparationIfNeeded(printerService, printDetailsDAO, auditory, menuTagProvider, sender, display, ticket, printingLines);
             }

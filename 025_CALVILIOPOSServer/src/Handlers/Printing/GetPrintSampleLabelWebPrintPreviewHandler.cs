@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             {
                 Result = new Bus.Printing.DTOs.WebPrintResultDTO()
                 {
-                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.EscPos,
+                    DocumentType = CALVILIO.POS.Common.Printing.WebPrintResultType.Label,
                     Data = guid.ToString()
                 }
             };

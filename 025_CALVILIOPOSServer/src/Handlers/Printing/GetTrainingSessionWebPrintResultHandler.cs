@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             {
                 Result = new WebPrintResultDTO()
                 {
-                    DocumentType = WebPrintResultType.Label,
+                    DocumentType = WebPrintResultType.EscPos,
                     Data = $"{id}",
                     Filename = string.Empty
                 }

@@ -430,11 +430,11 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             public object ToModel(JObject element, PropertyInfo property)
             {
-                // The JSON field is a boolean, where true means Invoice and anything false means
-                // Ticket; this mirrors TicketTypeSerializer.
+                // The JSON field is a boolean, where true means VatIncluded and anything false means
+                // VatNotIncluded; this mirrors TicketTypeSerializer.
                 return Convert.ToBoolean(element.Property(property.Name).ToObject(property.PropertyType), CultureInfo.InvariantCulture)
                     ? TicketType.VatIncluded
-                    : TicketType.VatIncluded;
+                    : TicketType.VatNotIncluded;
             }
         }
 

@@ -185,7 +185,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                     });
 
             model.AskForPreparationNotes.IfPresent(ask => product.AskForPreparationNotes = ask);
-            model.PrintWhenPriceIsZero.IfPresent(printWhenPriceIsZero => product.PrintMode = printWhenPriceIsZero ? ProductPrintMode.Always : ProductPrintMode.Always);
+            model.PrintWhenPriceIsZero.IfPresent(printWhenPriceIsZero => product.PrintMode = printWhenPriceIsZero ? ProductPrintMode.Always : ProductPrintMode.IfHasPrice);
 
             SetFamily(model, global.Families, product);
 

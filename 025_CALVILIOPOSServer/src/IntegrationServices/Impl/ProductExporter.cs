@@ -35,7 +35,7 @@ public class ProductExporter<TDocument> : ProductBaseExporter<TDocument>
     {
         model.IsSoldByWeight = saleFormat.Product.IsSoldByWeight
                                     .AsFound(nameof(model.IsSoldByWeight));
-        model.PrintWhenPriceIsZero = (saleFormat.Product.PrintMode == ProductPrintMode.IfHasPrice)
+        model.PrintWhenPriceIsZero = (saleFormat.Product.PrintMode == ProductPrintMode.Always)
                                     .AsFound(nameof(model.PrintWhenPriceIsZero));
         model.SaleableAsAddin = saleFormat.SaleableAsAddin
                                     .AsFound(nameof(model.SaleableAsAddin));

@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                     Color = center.Style.BackColor.AsFound("Color"),
                     PriceListId = center.DefaultPriceList.Id,
                     CurrentPriceListId = center.PriceList.Id.AsFound("CurrentPriceListId"),
-                    AskForGuests = center.AskForTableCompanions.IsIn(WhenAskForTableCompanions.OnOpenDocument, WhenAskForTableCompanions.OnOpenDocument) ? true.AsFound("AskForGuests") : false.AsFound("AskForGuests"),
+                    AskForGuests = center.AskForTableCompanions.IsIn(WhenAskForTableCompanions.OnOpenDocument, WhenAskForTableCompanions.OnCloseDocument) ? true.AsFound("AskForGuests") : false.AsFound("AskForGuests"),
                     WhenAskForGuests = center.AskForTableCompanions.AsFound("WhenAskForGuests"),
                     WhenAskForFriendlyName = center.AskForFriendlyName.AsFound("WhenAskForFriendlyName"),
                     GuestProductId = center.GuestFee.ToMaybe().Convert(x => (int?)x.Id).GetValueOr((int?)null).AsFound("GuestProductId"),

@@ -63,9 +63,9 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
          public object Deserialize(XElement element, PropertyInfo property)
          {
-            // The attribute holds a boolean: "true" maps to Ordered, anything parsed as false maps
-            // to Common. A missing attribute throws on .Value.
-            return Convert.ToBoolean(element.Attribute(property.Name).Value, CultureInfo.InvariantCulture) ? TicketType.VatIncluded : TicketType.VatIncluded;
+            // The attribute holds a boolean: "true" maps to VatIncluded, anything parsed as false
+            // maps to VatNotIncluded. A missing attribute throws on .Value.
+            return Convert.ToBoolean(element.Attribute(property.Name).Value, CultureInfo.InvariantCulture) ? TicketType.VatIncluded : TicketType.VatNotIncluded;
          }
       }
 
@@ -160,7 +160,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
          public void Serialize(XElement element, PropertyInfo property, object value)
          {
             TicketType ticketType = (TicketType)property.GetValue(value, null);
-            // Written as a boolean attribute, true only for Ordered, to mirror
+            // Written as a boolean attribute, true only for VatIncluded, to mirror
             // TicketTypeDeserializer.
             element.Add(new XAttribute(property.Name, ticketType == TicketType.VatIncluded));
          }

@@ -84,7 +84,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                                               ? SalesOrderStatus.Completed
                                               : cancellation != null
                                                     ? SalesOrderStatus.Cancelled
-                                                    : SalesOrderStatus.Completed,
+                                                    : SalesOrderStatus.Pending,
                                  CompletionPos = credit != null ? credit.Pos.Name : cancellation != null ? cancellation.Pos.Name : deliveryNote != null ? deliveryNote.Pos.Name : "",
                                  CompletionUser = credit != null ? credit.User.Name : cancellation != null ? cancellation.User.Name : deliveryNote != null? deliveryNote.User.Name : "",
                                  CompletionDate =

@@ -108,7 +108,7 @@ public class TicketToTicketDTOMapper : IMapper<Domain.Ordering.Ticket, TicketDTO
             AppliedDiscountCode = source.AppliedNamedDiscount.Code,
             AppliedDiscountMode = source.AppliedNamedDiscount != Domain.Offers.AppliedNamedDiscount.Null ? source.AppliedNamedDiscount.Mode : null,
             HasLoyaltyInfo = source.HasLoyaltyInfo,
-            HasPhoneOrder = salesOrderDraft != null && salesOrderDraft.Type != SalesOrderType.Standard && salesOrderDraft.Type != SalesOrderType.Standard,
+            HasPhoneOrder = salesOrderDraft != null && salesOrderDraft.Type != SalesOrderType.Standard && salesOrderDraft.Type != SalesOrderType.Table,
             MinRequiredAmount = source.MinRequiredAmount
         };
     }

@@ -52,9 +52,9 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
 
         protected virtual int GetMaxPLULength()
         {
-            // A Dymo scale allows PLUs of up to 4 characters, any other type up to 6, so "12345"
-            // is valid only for non-Dymo scales.
-            return this.settingsStore.Load().ScaleType == ScaleType.Undefined ? 4 : 6;
+            // An Epelsa scale allows PLUs of up to 4 characters (its sale lines carry four), any
+            // other type up to 6, so "12345" is valid only for non-Epelsa scales.
+            return this.settingsStore.Load().ScaleType == ScaleType.Epelsa ? 4 : 6;
         }
 
         protected virtual IEnumerable<SaleFormat> GetMainFormatsByCategory(Category category)

@@ -64,7 +64,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
         private void LaunchExportProcess()
         {
             var serverSettings = settingsStore.Load();
-            if (serverSettings.ScaleType == ScaleType.Undefined) return;
+            if (!serverSettings.EnableScaleSystemModule) return;
             var fileName = serverSettings.ScaleSystemExporterPath;
             var processName = Path.GetFileNameWithoutExtension(fileName);
             if (Process.GetProcesses().Any(x => x.ProcessName == processName)) return;

@@ -126,7 +126,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // serve mode only decides which audit event and message are written.
             cancellations.Each(x =>
             {
-                if (@params.ServeMode == InternalOrderServeMode.CreateNewOrder)
+                if (@params.ServeMode == InternalOrderServeMode.CancelPending)
                 {
                     audit.Register(Audit.Event(AuditEventType.SalesOrder_Cancel, sender, x.originOrder.Ticket.GlobalId)
                         .Text(Res.Msg.MSG_CANCEL_PENDING_SALES_ORDER, x.originOrder.SerialNumber, Audit.String(x.pending.SerialNumber)));

@@ -432,7 +432,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 
 			// URL and FILE screen savers both take their source from ScreenSaverUrl.
 			if ((customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.ImageURL
-			     || customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.DBImage)
+			     || customerDisplayConfiguration.ScreenSaverType == ScreenSaverType.VideoURL)
 			    && customerDisplayConfiguration.ScreenSaverUrl == string.Empty)
 			{
 				notification.AddMessage("CustomerDisplayConfiguration.ScreenSaverUrl",

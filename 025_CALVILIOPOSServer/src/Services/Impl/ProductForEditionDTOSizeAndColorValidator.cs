@@ -154,7 +154,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
       // Only classic stock control is allowed. Advanced and None are reported with separate
       // messages.
-      if (entity.StockControlMode == StockControlMode.Yes)
+      if (entity.StockControlMode == StockControlMode.Alternative)
       {
         notification.AddMessage("IsSoldBySizeAndColor", Localize.Text(Res.Msg.MSG_PRODUCT_MUST_HAVE_CLASIC_STOCK_CONTROL_FOR_SIZE_AND_COLOR_CONTROL, entity.Name.DefaultValue));
       }

@@ -248,7 +248,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     // Checks the status again after SetStatus, which may not have applied the
                     // requested one, so kitchen preparation is sent only when the order really is
                     // for immediate serve.
-                    if (newStatus == DeliveryStatus.Prepared && order.DeliveryStatus == DeliveryStatus.Prepared)
+                    if (newStatus == DeliveryStatus.Preparing && order.DeliveryStatus == DeliveryStatus.Preparing)
                     {
                         Ticket.Prepare(originPos, order.User, order.Ticket.AsArray());
                     }
@@ -356,7 +356,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             // Two audit entries: one against the order's original ticket and one against the
             // ticket it was reopened into.
-            this.audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, order.Ticket.GlobalId)
+            this.audit.Register(Audit.Event(AuditEventType.Ticket_Reopen, sender, order.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_SALES_ORDER_REOPENED, order.SerialNumber, newTicket.Location.FullDescription));
 
             this.audit.Register(Audit.Event(AuditEventType.Ticket_FromSalesOrder, sender, newTicket.GlobalId)

@@ -329,14 +329,14 @@ public class SmartMenuOrderTicketService(
         var ticketItem = BuildSoldProductFromSaleFormat(
             line.SaleFormatId,
             priceList,
-            line.OwnerIndex.HasValue ? SaleFormatRole.Addin : SaleFormatRole.Main,
+            line.OwnerIndex.HasValue ? SaleFormatRole.MenuItem : SaleFormatRole.Main,
             menuGroup);
 
         var addins = line.AddinSaleFormatIds.Select(
             saleFormatId => BuildSoldProductFromSaleFormat(
                                       saleFormatId,
                                       priceList,
-                                      line.OwnerIndex.HasValue ? SaleFormatRole.Addin : SaleFormatRole.Addin,
+                                      line.OwnerIndex.HasValue ? SaleFormatRole.MenuItem : SaleFormatRole.Addin,
                                       menuGroup))
                          .ToArray();
 
@@ -369,17 +369,17 @@ public class SmartMenuOrderTicketService(
     {
         // Menu items must belong to a menu group, because the group name is stored on the sold
         // product and the group's preparation order replaces the product's own.
-        Check.Require(role != SaleFormatRole.Addin || menuGroup != null, "Cualquier línea de menú debería estar en un menuGroup");
+        Check.Require(role != SaleFormatRole.MenuItem || menuGroup != null, "Cualquier línea de menú debería estar en un menuGroup");
         var saleFormat = GetSaleFormat(saleFormatId);
         var options = menuGroup != null ? new PreparationOptions(saleFormat.Product.PreparationOptions.Type, menuGroup.PreparationOrder) : saleFormat.Product.PreparationOptions;
 
-        return role == SaleFormatRole.Addin
+        return role == SaleFormatRole.MenuItem
                ? SoldProduct.MenuItem(
                    saleFormat.Id,
                    saleFormat.Name,
                    saleFormat.Ratio,
                    saleFormat.Product.Name,
-                   priceList.GetPrice(saleFormat.Id, SaleFormatRole.Addin),
+                   priceList.GetPrice(saleFormat.Id, SaleFormatRole.MenuItem),
                    saleFormat.Product.Vat.Id,
                    saleFormat.Product.Vat.VatRate,
                    saleFormat.Product.Vat.SurchargeRate,

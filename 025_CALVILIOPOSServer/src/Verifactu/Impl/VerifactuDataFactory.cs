@@ -158,14 +158,14 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
         private ImpuestoType ToImpuestoType(VatType vatType)
         {
             // Mapping:
-            // 1: Item01 - No aplica
-            // 2: Item02 - IVA
-            // 3: Item03 - IPSI
-            // 4: Item05 - Otros
+            // Item01 - IVA
+            // Item02 - IPSI
+            // Item03 - IGIC
+            // Item05 - Otros
 
-            if (vatType == VatType.Others) return ImpuestoType.Item01;
-            if (vatType == VatType.IVA) return ImpuestoType.Item02;
-            if (vatType == VatType.IVA) return ImpuestoType.Item03;
+            if (vatType == VatType.IVA) return ImpuestoType.Item01;
+            if (vatType == VatType.IPSI) return ImpuestoType.Item02;
+            if (vatType == VatType.IGIC) return ImpuestoType.Item03;
             if (vatType == VatType.Others) return ImpuestoType.Item05;
 
             throw new DomainException(Localize.Text(Res.Msg.MSG_VERIFACTU_UNKNOWN_TAX_TYPE));
@@ -196,8 +196,8 @@ namespace CALVILIO.POS.Server.Verifactu.Impl
                         Impuesto = ToImpuestoType(taxType),
                         ImpuestoSpecified = true,
                         Item = CalificacionOperacionType.S1,
-                        ClaveRegimen = invoice.Customer != null && invoice.Customer.ApplySurcharge && taxType == VatType.Others ? IdOperacionesTrascendenciaTributariaType.Item18 : IdOperacionesTrascendenciaTributariaType.Item01,
-                        ClaveRegimenSpecified = taxType == VatType.Others || taxType == VatType.IVA,
+                        ClaveRegimen = invoice.Customer != null && invoice.Customer.ApplySurcharge && taxType == VatType.IVA ? IdOperacionesTrascendenciaTributariaType.Item18 : IdOperacionesTrascendenciaTributariaType.Item01,
+                        ClaveRegimenSpecified = taxType == VatType.IVA || taxType == VatType.IGIC,
                         TipoImpositivo = Math.Round(tax.VatRate * 100, 2).ToString(CultureInfo.InvariantCulture),
                         BaseImponibleOimporteNoSujeto = tax.Gross.ToString(CultureInfo.InvariantCulture),
                         CuotaRepercutida = tax.Tax.ToString(CultureInfo.InvariantCulture),

@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue {
 
       // The audit text is built from the product and the category, so both must be resolvable when
       // the event is registered.
-      auditory.Register(Audit.Event(AuditEventType.Category_Save, request)
+      auditory.Register(Audit.Event(AuditEventType.Menu_AddProductToCategory, request)
         .Text(Res.Msg.MSG_ADDED_PRODUCT_TO_CATEGORY, Audit.String(product), Audit.String(cat)));
       return new AddProductToCategoryResponse();
     }

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 			var ticket = ticketRepository.GetForReadOnly(request.TicketId);
 			// Today is passed as both range ends, so only offers valid on the current date
 			// qualify.
-			return new GetOffersResponse() { Offers = offerRepository.FindApplicableBetween(ticket.OpenerPos, SystemTime.Today(), SystemTime.Today(), OfferApplicationMode.AllTickets).Select(x => mapper.Map(x)).ToArray() };
+			return new GetOffersResponse() { Offers = offerRepository.FindApplicableBetween(ticket.OpenerPos, SystemTime.Today(), SystemTime.Today(), OfferApplicationMode.SelectedCustomerOrTickets).Select(x => mapper.Map(x)).ToArray() };
 		}
 	}
 }

@@ -96,7 +96,7 @@ public class ConvertoToStandardInvoiceFromSmartMenuHandler : AutoCommitMessageHa
         return new ConvertToStandardInvoiceFromSmartMenuResponse
         {
             Success = true,
-            TicketGlobalId = invoice.ContentType == InvoiceContentType.DeliveryNotes
+            TicketGlobalId = invoice.ContentType == InvoiceContentType.SingleTicket
                 ? invoice.Items.Cast<Ticket>()
                     .Single().GlobalId
                 : invoice.Items.Cast<DeliveryNote>().Last().TicketGlobalId

@@ -37,7 +37,7 @@ public class CreateDeliveryNotesRefundFromPosHandler : AutoCommitMessageHandler<
         // The refund is marked as coming from the till. Both PosId and UserId must be set, or
         // Value throws.
         var receiveParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value,
-            request.Sender.UserId.Value, RefundSource.Ticket);
+            request.Sender.UserId.Value, RefundSource.DeliveryNotes);
 
         var invoice = invoiceService.RefundFromNotes(request.Sender, request.DeliveryNoteIds, receiveParams);
 

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets {
 
                 // The audit text records the cut-off day as dd/MM/yyyy.
                 this.auditory.Register(Audit
-                    .Event(AuditEventType.SystemSettings_Save, message)
+                    .Event(AuditEventType.Management_DeleteCashActivity, message)
                     .Text(Res.Msg.MSG_TICKETS_AND_MOVEMENTS_DELETED, message.BeforeBusinessDay.ToString("dd/MM/yyyy")));
 
                 // If anything throws before this commit, disposing the transaction leaves both the

@@ -28,8 +28,8 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 		{
 			On<PrinterFailedEvent>(x => FailWith<Bus.Common.Errors.PrintError>(e => e.Message = x.ErrorMessage));
 			// A partial refund of an invoice goes through its ticket, so the source records
-			// REFUND_FROM_INVOICE_TICKET instead of a plain ticket refund.
-			var refundParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, request.IsInvoicePartialRefund ? RefundSource.Ticket : RefundSource.Ticket);
+			// InvoiceLines instead of a plain ticket refund.
+			var refundParams = paramsFactory.RefundParamsFromPos(request.Params, request.Sender.PosId.Value, request.Sender.UserId.Value, request.IsInvoicePartialRefund ? RefundSource.InvoiceLines : RefundSource.Ticket);
 			var refund = invoiceService.RefundFromTicket(request.Sender, request.TicketId, refundParams);
 
 			return new RefundTicketFromPosResponse { Sale = saleMapper.Map(refund) };

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
 
             // Any other content type is read as delivery notes, and the invoice must hold exactly
             // one item; Single throws on zero items or on more than one.
-            var ticket = invoice.ContentType == InvoiceContentType.DeliveryNotes ? (Ticket)invoice.Items.Single() : 
+            var ticket = invoice.ContentType == InvoiceContentType.SingleTicket ? (Ticket)invoice.Items.Single() : 
                                                                              ((DeliveryNote)invoice.Items.Single()).Ticket;
             
             // When the request has no sending POS, the ticket's opener POS is used instead.

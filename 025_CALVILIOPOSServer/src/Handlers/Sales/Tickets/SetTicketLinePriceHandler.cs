@@ -41,14 +41,14 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 if (line.IsChangedIntoFreeAfter(() => ticket.SetNewPrice(line, message.Price)))
                 {
                     this.auditory.Register(
-                        Audit.Event(AuditEventType.Ticket_SetLinePrice, message, ticket.GlobalId)
+                        Audit.Event(AuditEventType.Ticket_AddFreeLine, message, ticket.GlobalId)
                             .Text(Msg.MSG_TICKET_LINE_WAS_ON_THE_HOUSE, Audit.String(ticket), Audit.String(line)));
                 }
 
-                // The price change is always audited, even when a PriceReduced event was already
+                // The price change is always audited, even when a free-line event was already
                 // recorded above.
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.Product_ChangePrices, message, ticket.GlobalId)
+                    Audit.Event(AuditEventType.Ticket_SetLinePrice, message, ticket.GlobalId)
                         .Text(Msg.MSG_TICKET_LINE_PRICE_ESTABLISHED, Audit.String(ticket), message.Price, Audit.String(line)));
 
                 // Commit comes after both audit registrations, so a failed registration leaves the

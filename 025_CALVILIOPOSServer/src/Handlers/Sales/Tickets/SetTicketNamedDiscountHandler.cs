@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                 // Cash discounts show as currency. Rate discounts are stored as fractions, so 0.15
                 // shows as "15.00 %".
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.Ticket_SetDiscountRate, request, ticket.GlobalId)
+                    Audit.Event(AuditEventType.Ticket_SetTicketNamedDiscount, request, ticket.GlobalId)
                         .Text(
                             Msg.MSG_TICKET_AUTHORIZED_DISCOUNT_ESTABLISHED,
                             Audit.String(ticket),
@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             else
             {
                 this.auditory.Register(
-                    Audit.Event(AuditEventType.Ticket_SetDiscountRate, request, ticket.GlobalId)
+                    Audit.Event(AuditEventType.Ticket_SetTicketNamedDiscount, request, ticket.GlobalId)
                         .Text(
                             Msg.MSG_TICKET_DISCOUNT_ESTABLISHED,
                             Audit.String(ticket),

@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
                     ShouldAsk =
                         this.saleFormatRepository.FindByIds(line.Product.AsArray().Concat(line.Addins).Select(x => x.SaleFormatId))
                             .Select(x => x.Product)
-                            .Any(x => x.As<ProductBase>().OnQuantityChanged == OnProductQuantityChanged.AlwaysNotifyKitchenPrinters)
+                            .Any(x => x.As<ProductBase>().OnQuantityChanged == OnProductQuantityChanged.AskBeforeNotifyKitchenPrinters)
                 };
         }
     }

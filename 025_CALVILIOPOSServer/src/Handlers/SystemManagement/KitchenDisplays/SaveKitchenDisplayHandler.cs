@@ -82,10 +82,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             kitchenDisplay.ConsolidateLinesOnScreen = dto.ConsolidateLinesOnScreen;
             // A single display never prints, whatever the client sent. Only the other display
             // types keep the requested print mode and line consolidation.
-            kitchenDisplay.PrintMode = dto.Type == KitchenDisplayType.FastFood
+            kitchenDisplay.PrintMode = dto.Type == KitchenDisplayType.Restaurant
                 ? DisplayPreparationPrintMode.Manual
                 : dto.PrintMode;
-            kitchenDisplay.ConsolidateLinesOnPrint = dto.Type == KitchenDisplayType.FastFood 
+            kitchenDisplay.ConsolidateLinesOnPrint = dto.Type == KitchenDisplayType.Restaurant 
                 ? false
                 : dto.ConsolidateLinesOnPrint;
             kitchenDisplay.Rows = dto.Rows;
@@ -122,11 +122,11 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             kitchenDisplay.SetSaleCenters(saleCenters);
             // Single displays always get empty style rules; other types store the client's JSON as
             // given.
-            kitchenDisplay.SetJsonStyleRules(dto.Type == KitchenDisplayType.FastFood ? "" : dto.JsonStyleRules);
+            kitchenDisplay.SetJsonStyleRules(dto.Type == KitchenDisplayType.Restaurant ? "" : dto.JsonStyleRules);
             // Secondary line statuses are kept only for multi displays; every other type stores an
             // empty secondary list.
             kitchenDisplay.SetLineStatuses(dto.MainLineStatuses,
-                dto.Type == KitchenDisplayType.Restaurant ? dto.SecondaryLineStatuses : []);
+                dto.Type == KitchenDisplayType.FastFood ? dto.SecondaryLineStatuses : []);
             kitchenDisplay.SetCounterFilterStatuses(dto.CounterFilterStatuses);
 
             return kitchenDisplay;

@@ -65,14 +65,14 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
         {
             // In cash mode the value is kept as entered; otherwise it is a percentage stored as a
             // fraction, so 15 becomes 0.15.
-            var ratePercentage = dto.Mode == POS.Common.Restaurant.DiscountMode.Rate ? dto.PercentageOrCash : dto.PercentageOrCash / 100;
+            var ratePercentage = dto.Mode == POS.Common.Restaurant.DiscountMode.Cash ? dto.PercentageOrCash : dto.PercentageOrCash / 100;
             // A missing Id creates a new discount; the fields below are reassigned either way, so
             // an edit and a creation end in the same state.
             var discount = this.discountRepository.FindById(dto.Id) ?? new Domain.Security.NamedDiscount(
                                dto.Name.DefaultValue,
                                dto.Code,
                                ratePercentage,
-                               new Domain.Security.CustomPermission(dto.Name.DefaultValue.Trim(), POS.Common.Restaurant.CustomPermissionApplicationType.Admin),
+                               new Domain.Security.CustomPermission(dto.Name.DefaultValue.Trim(), POS.Common.Restaurant.CustomPermissionApplicationType.Pos),
                                dto.Type,
                                dto.Mode);
             discount.Name = dto.Name.DefaultValue.Trim();

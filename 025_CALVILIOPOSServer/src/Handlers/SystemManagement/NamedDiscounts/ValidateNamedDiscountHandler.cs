@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             }
 
             // Cash amounts only have a lower bound; there is no upper limit.
-            if (dto.Mode == DiscountMode.Rate && dto.PercentageOrCash < 0)
+            if (dto.Mode == DiscountMode.Cash && dto.PercentageOrCash < 0)
             {
                 notifications.Add(new NotificationMessageDTO { PropertyName = "PercentageOrCash", MessageText = Localize.Text(Msg.MSG_DISCOUNT_CANNOT_BE_NEGATIVE) });
             }

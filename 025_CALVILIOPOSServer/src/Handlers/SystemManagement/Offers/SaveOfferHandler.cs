@@ -44,9 +44,9 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
         // Saving first gives a new offer its id, which the translation key built below depends on.
         this.repository.Save(offer);
 
-        // Player-club offers are detached from customers after every save, not only when the mode
-        // changes.
-        if (offer.ApplicationMode == OfferApplicationMode.SelectedCustomerOrTickets)
+        // Offers for all tickets are detached from customers (who hold only offers for selected
+        // customers) after every save, not only when the mode changes.
+        if (offer.ApplicationMode == OfferApplicationMode.AllTickets)
         {
             this.repository.RemoveFromCustomers(offer);
         }

@@ -454,7 +454,7 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 
 		UpdatePurchaseOptions(data, product);
 		// StockProduct is set only in Ingredient mode and cleared in every other mode.
-		product.StockProduct = data.StockControlMode == StockControlMode.Yes ? productRepository.FindProductById(data.StockProduct.Id) : null;
+		product.StockProduct = data.StockControlMode == StockControlMode.Alternative ? productRepository.FindProductById(data.StockProduct.Id) : null;
 	}
 
 	Domain.Catalogue.StorageOptions[] GenerateDefaultSizeAndColorStorageOptions(IEnumerable<Domain.Warehouse.Warehouse> warehouses, Size[] sizes,

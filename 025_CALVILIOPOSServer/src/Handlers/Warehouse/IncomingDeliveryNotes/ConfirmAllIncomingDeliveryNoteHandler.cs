@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             warehouseCloseOutRepository.AssertWarehouseIsNotClosed(incomingDeliveryNote);
             incomingDeliveryNote.Confirm();
 
-            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Confirm, request)
+            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Confirm, request)
                 .Text(Msg.MSG_PURCHASE_ORDER_CONFIRM, Audit.String(incomingDeliveryNote)));
 
         }

@@ -40,7 +40,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             warehouseCloseOutRepository.AssertWarehouseIsNotClosed(incomingDeliveryNote);
             incomingDeliveryNote.Confirm();
 
-            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Confirm, request)
+            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_Confirm, request)
                 .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_CONFIRM, Audit.String(incomingDeliveryNote))
                 .Details(Audit.Details(incomingDeliveryNote)));
 

@@ -32,7 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             attachmentRepository.Remove(note, request.Attachment);
 
             // The audit entry names the note but not the removed attachment.
-            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_DeleteAttachedDocument, request)
+            auditory.Register(Audit.Event(AuditEventType.IncomingDeliveryNote_DeleteAttachedDocument, request)
                 .Text(Msg.MSG_INCOMING_DELIVERY_NOTE_DELETE_ATTACHED_DOCUMENT, Audit.String(note)));
 
             return new DeleteIncomingDeliveryNoteAttachmentResponse();

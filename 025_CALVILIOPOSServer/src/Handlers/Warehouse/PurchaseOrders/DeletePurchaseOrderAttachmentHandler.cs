@@ -29,7 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseOrders
         {
             var order = this.repository.GetForModification(request.PurchaseOrderId);
             service.Remove(order, request.Attachment);
-            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_Save, request).Text(Msg.MSG_PURCHASE_ORDER_DELETE_ATTACHED_DOCUMENT, Audit.String(order)));    
+            auditory.Register(Audit.Event(AuditEventType.PurchaseOrder_DeleteAttachedDocument, request).Text(Msg.MSG_PURCHASE_ORDER_DELETE_ATTACHED_DOCUMENT, Audit.String(order)));    
             
             
             return new DeletePurchaseOrderAttachmentResponse();

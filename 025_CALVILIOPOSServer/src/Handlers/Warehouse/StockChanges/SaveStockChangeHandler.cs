@@ -113,7 +113,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.StockChanges
 		/// </summary>
 		private TransferDetails GetTransferDetails(StockChangeForEditionDTO dto, StockChange stockChange)
 		{
-			if (dto.Type.IsIn(StockChangeType.Variation, StockChangeType.Variation))
+			if (dto.Type.IsIn(StockChangeType.Variation, StockChangeType.Loss))
 			{
 				return TransferDetails.Null;
 			}
