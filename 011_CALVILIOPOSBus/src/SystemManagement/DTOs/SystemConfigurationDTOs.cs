@@ -911,7 +911,7 @@ public class WarehouseForEditionDTO : IWithIdentity, IAssignableDTOToPosGroups
         // Target-typed new creates an empty EmailAccountInListDTO, so EmailAccount is never null
         // after construction.
         EmailAccount = new();
-        TransferCostPricePolicy = TransferCostPricePolicy.OriginCostPrice;
+        TransferCostPricePolicy = TransferCostPricePolicy.WeightedAvgCostPrice;
         ProductionCostPricePolicy = ProductionCostPricePolicy.ProductionCost;
         RestockSupplierSearchMode = SupplierSearchMode.Default;
         Notes = string.Empty;

@@ -463,7 +463,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         }
         /// <summary>
         /// Value is sent only for percentage and fixed-amount rewards, and Code only for
-        /// free-product and sale-center offer rewards. Any other reward type sends neither.
+        /// offer and named-discount rewards. Any other reward type sends neither.
         /// </summary>
         private static RewardModel ToModel(Reward reward)
         {
@@ -473,7 +473,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 : XOptionalNullable<decimal>.NotFound("Value");
 
             // Code Only exists in some RewardTypes
-            var code = (reward.Type == RewardType.Offer || reward.Type == RewardType.Offer)
+            var code = (reward.Type == RewardType.Offer || reward.Type == RewardType.NamedDiscount)
                 ? XOptionalNullable<string>.Found("Code", reward.Code)
                 : XOptionalNullable<string>.NotFound("Code");
             

@@ -360,7 +360,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 					                      {
 						                      TransactionId = CardProcessorTransactionId.Create(20),
 						                      XmlDetails = XmlSerializer<ClearOneTransactionData>.Serialize(payment.TransacionData),
-											  TransactionType = CardTransactionType.Adyen
+											  TransactionType = CardTransactionType.ClearOne
 					                      }
 				                      : new CardTransactionDTO();
 

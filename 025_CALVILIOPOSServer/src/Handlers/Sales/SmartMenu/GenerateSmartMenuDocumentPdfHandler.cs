@@ -72,7 +72,7 @@ public class GenerateSmartMenuDocumentPdfHandler : AbstractMessageHandler<Genera
     private PdfPrintPreview GetInvoicePdf(RdlTemplate template, Invoice invoice)
     {
         PrintJobBatch printJob = batchFactory.Create("PDF", template, invoice);
-        printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
+        printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
         // Only the first preview page is returned, cast to a PDF preview.
         return (PdfPrintPreview)printJob.GetPrintPreview()[0];
     }
@@ -80,7 +80,7 @@ public class GenerateSmartMenuDocumentPdfHandler : AbstractMessageHandler<Genera
     private PdfPrintPreview GetTicketPdf(RdlTemplate template, Ticket ticket)
     {
         PrintJobBatch printJob = batchFactory.Create("PDF", template, ticket, false);
-        printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
+        printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
         return (PdfPrintPreview)printJob.GetPrintPreview()[0];
     }
 }

@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
                    {    
                        // Each invoice gets its own PDF print job from the same template.
                        var printJob = batchFactory.Create("PDF", template, invoice);
-                       printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
+                       printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
                        // Only the first preview is used. The cast assumes a "PDF" job yields a
                        // PdfPrintPreview first and throws otherwise.
                        var preview = (Domain.Printing.Rdl.PdfPrintPreview)printJob.GetPrintPreview()[0];

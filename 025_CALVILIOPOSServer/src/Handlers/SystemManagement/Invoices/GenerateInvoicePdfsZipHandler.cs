@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
                 var files = invoices.Select(invoice =>
                        {         
                            var printJob = batchFactory.Create("PDF", template, invoice);
-                           printJob.PrintPreviewType = RdlPrintPreviewType.Rdl;
+                           printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
                            var preview = (Domain.Printing.Rdl.PdfPrintPreview)printJob.GetPrintPreview()[0];
 
                            var file = new FileContentDTO
