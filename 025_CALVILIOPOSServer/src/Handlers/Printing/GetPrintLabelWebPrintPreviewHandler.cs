@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
             // The audit text carries the total quantity and the product names joined by ", ". Two
             // lines with quantities 3 and 2 give 5.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.POS_PrintCashControlReport, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Label_Print, request)
                 .Text(Msg.MSG_LABELS_PRINTED, request.Labels.Sum(x => x.Quantity), String
                     .Join(", ", request.Labels.Select(x => x.ProductName).ToArray())));
 

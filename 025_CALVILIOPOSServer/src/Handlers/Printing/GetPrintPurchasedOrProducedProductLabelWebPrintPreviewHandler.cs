@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
 
             // Unlike the product label handler, the quantity is not in the audit text. The names
             // are joined by "," with no space.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.POS_PrintCashControlReport, request)
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Label_Print, request)
                .Text(Msg.MSG_PURCHASED_PRODUCT_LABELS_PRINTED)
                .Details(Msg.MSG_PURCHASED_PRODUCTS_PRINTED, String
                     .Join(",", request.Products.Select(x => x.ProductName).ToArray())));

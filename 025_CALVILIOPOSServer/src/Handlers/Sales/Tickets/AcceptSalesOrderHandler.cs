@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // The audit text reads the status back from the order after SetStatus, so it logs the
             // status the order actually holds.
             audit.Register(Audit
-                .Event(Bus.Security.DTOs.AuditEventType.SalesOrder_Deliver, request, order.Ticket.GlobalId)
+                .Event(Bus.Security.DTOs.AuditEventType.SalesOrder_Accept, request, order.Ticket.GlobalId)
                 .Text(Res.Msg.MSG_CHANGE_SALES_ORDER_DELIVERY_STATUS, order.SerialNumber, order.DeliveryStatus.GetDescription())
                 .Details(Audit.Details(order)));
 

@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // Only a positive delta counts as an addition. Zero is logged as a subtraction. The
             // amount is logged as an absolute value, so the event type carries the sign: a delta
             // of -20 is logged as "subtract 20".
-            auditory.Register(Audit.Event(request.Delta > 0 ? Bus.Security.DTOs.AuditEventType.Pos_AddPendingTip : Bus.Security.DTOs.AuditEventType.Pos_ExtractPendingTip, request).Text(
+            auditory.Register(Audit.Event(request.Delta > 0 ? Bus.Security.DTOs.AuditEventType.DeliveryPerson_AddBalanceDelta : Bus.Security.DTOs.AuditEventType.DeliveryPerson_SubstractBalanceDelta, request).Text(
                 request.Delta > 0 ? Res.Msg.MSG_ADD_DELIVERY_PERSON_BALANCE_DELTA : Res.Msg.MSG_SUBSTRACT_DELIVERY_PERSON_BALANCE_DELTA, deliveryPerson.Name,
                 Math.Abs(request.Delta), newBalance,
                 string.IsNullOrEmpty(request.Reason) ? Localize.Text(Res.Msg.MSG_DELIVERY_PERSON_BALANCE_DELTA_EMPTY_REASON) : request.Reason));

@@ -91,7 +91,7 @@ public class SaveScaleCounterHandler : AutoCommitMessageHandler<SaveScaleCounter
 		repository.Save(scaleCounter);
 		// The event is registered under the price list management type with the price list saved
 		// message text.
-		auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.SpecialPriceList_Save, request)
+		auditory.Register(Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.ScaleCounter_Save, request)
 			.Text(Res.Msg.MSG_PRICE_LIST_SAVED, Audit.String(scaleCounter))
 			.Details(Audit.Details(scaleCounter)));
 		return new SaveScaleCounterResponse();

@@ -21,7 +21,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SmartMenuOrderSettings
             repository.Delete(model);
 
             // The audit entry is written after the delete, inside the same auto-committed handler.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethod_Delete, message).Text(Msg.MSG_SMART_MENU_ORDER_SETTINGS_DELETED, Audit.String(model)));
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SmartMenuOrderSettings_Delete, message).Text(Msg.MSG_SMART_MENU_ORDER_SETTINGS_DELETED, Audit.String(model)));
 
             return new DeleteSmartMenuOrderSettingsResponse();
         }

@@ -36,7 +36,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SystemsOfMeasurement
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_DELETE_SYSTEM_OF_MEASUREMENT_BECAUSE_IT_HAS_USES, entity.Name));
             }
             this.systemOfMeasurementRepository.Delete(entity);
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Management_DeleteCashActivity, message).Text(Res.Msg.MSG_SYSTEM_OF_MEASUREMENT_DELETED, Audit.String(entity)));
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SystemOfMeasurement_Delete, message).Text(Res.Msg.MSG_SYSTEM_OF_MEASUREMENT_DELETED, Audit.String(entity)));
             return new DeleteSystemOfMeasurementResponse();
         }
     }

@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TablePaymentSettings
             settingsFileRepository.Delete(entity);
             // The audit is registered after the delete in the same auto-committed unit, so a
             // failed delete leaves no audit record.
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.Management_DeleteCashActivity, message).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CARD_PROCESSOR_TABLE_PAYMENT_SETTINGS_DELETED, Audit.String(entity)));
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.CardProcessorTablePaymentSettings_Delete, message).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CARD_PROCESSOR_TABLE_PAYMENT_SETTINGS_DELETED, Audit.String(entity)));
             return new DeleteTablePaymentSettingsResponse(); ;
         }
     }

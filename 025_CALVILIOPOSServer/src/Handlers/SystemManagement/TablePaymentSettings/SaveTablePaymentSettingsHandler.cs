@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TablePaymentSettings
         {
             var entity = GetTablePaymentSettings(request.Data);
             repository.Save(entity);
-            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SystemSettings_Save, request).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CARD_PROCESSOR_TABLE_PAYMENT_SETTINGS_SAVED, Audit.String(entity)));
+            auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.CardProcessorTablePaymentSettings_Save, request).Text(CALVILIO.POS.Common.Localization.Res.Msg.MSG_CARD_PROCESSOR_TABLE_PAYMENT_SETTINGS_SAVED, Audit.String(entity)));
             return new SaveTablePaymentSettingsResponse();
         }
 
