@@ -44,7 +44,7 @@ public static class SampleDocuments
             // POS can read them.
             var workplace = new Workplace
             {
-                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Guipuzcoa, TicketBAICertType.PhysicalPerson, string.Empty, TicketBAITaxRegime.General, null, false, false),
+                TicketBAISettings = new TicketBAISettings("00000000A", "EJEMPLO SISTEMAS", "cert.p12", "", [], TicketBAIFiscalRegion.Guipuzcoa, TicketBAICertType.LegalPerson, string.Empty, TicketBAITaxRegime.General, null, false, false),
                 SmartMenuPaymentSettings = new SmartMenuPaymentSettings(platformSettings: null, new ScanAndPaySettings(), tableOrderSettings: null, deliverySettings: null, takeAwaySettings: null, downloadInvoiceTemplateId: 1)
             };
             // Fixed tip of 0.1 under an exempt VAT, for fast-food tickets.
