@@ -6,13 +6,16 @@
 // carries result 0 (but a change it cannot pay: 10; a cancelled one: 1) and the machine stays idle
 // (status code 1). A change of a positive amount waits, as the machine does, until the pieces put
 // in (Insert) reach the amount, then pays out the difference; a negative amount is paid out. Its
-// answer lists what was put in (Cash type 1) and what was paid out (type 2).
+// answer lists what was put in (Cash type 1) and what was paid out (type 2). Once events are
+// registered it connects to the given address and sends a heartbeat event at once and every 20 s
+// (the interval the point of sale expects), each event ended by a zero byte, until unregistered.
 
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -30,6 +33,7 @@ namespace BrueBoxService
         private readonly Thread thread;
         private readonly Dictionary<int, int> putIn = new Dictionary<int, int>();
         private bool changeCancelled;
+        private TcpClient events;
 
         /// <summary>Serves on the given loopback port, holding the given pieces per denomination in cents.</summary>
         public BrueBoxMachine(int port, IDictionary<int, int> piecesByCents)
@@ -72,6 +76,24 @@ namespace BrueBoxService
         public void Dispose()
         {
             listener.Close();
+            events?.Close();
+        }
+
+        /// <summary>Sends a heartbeat at once and every 20 s, until the events connection is closed.</summary>
+        private static void HeartBeats(object client)
+        {
+            var beat = Encoding.ASCII.GetBytes(new XElement("HeartBeatEvent") + "\0");
+            try
+            {
+                for (var stream = ((TcpClient)client).GetStream(); ; Thread.Sleep(TimeSpan.FromSeconds(20)))
+                {
+                    stream.Write(beat, 0, beat.Length);
+                }
+            }
+            catch (Exception)
+            {
+                // Unregistered, or the machine stopped.
+            }
         }
 
         private void Serve()
@@ -139,9 +161,14 @@ namespace BrueBoxService
                         break;
                     case "RegisterEvent":
                         EventsAddress = request.Element(BB + "Url")?.Value + ":" + request.Element(BB + "Port")?.Value;
+                        events?.Close();
+                        events = new TcpClient(request.Element(BB + "Url").Value, int.Parse(request.Element(BB + "Port").Value));
+                        new Thread(HeartBeats) { IsBackground = true, Name = "BrueBox heartbeats" }.Start(events);
                         break;
                     case "UnRegisterEvent":
                         EventsAddress = null;
+                        events?.Close();
+                        events = null;
                         break;
                     case "Inventory":
                         // Type 3: all the pieces; type 4: those that can be paid out (all of them here).
