@@ -121,11 +121,11 @@ namespace CALVILIO.POS.Server.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "scales-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            var store = new ServerSettingsStore();
-            var original = File.ReadAllText(ServerSettingsStore.DefaultSettingsFile);
+            // The settings the server reads (its own copy, given on its command line).
+            var store = IoC.Container.Resolve<CALVILIO.POS.Infrastructure.System.IObjectPersister<CALVILIO.POS.Infrastructure.Configuration.ServerSettings>>();
+            var settings = store.Load();
             try
             {
-                var settings = store.Load();
                 settings.EnableScaleSystemModule = true;
                 settings.ScaleType = ScaleType.Dibal;
                 settings.ScaleSystemWorkingFolder = folder;
@@ -158,7 +158,6 @@ namespace CALVILIO.POS.Server.Tests
             }
             finally
             {
-                File.WriteAllText(ServerSettingsStore.DefaultSettingsFile, original);
                 Directory.Delete(folder, true);
             }
         }
