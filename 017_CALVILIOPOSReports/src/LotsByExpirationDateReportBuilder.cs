@@ -45,7 +45,7 @@ namespace CALVILIO.POS.Reports
 			yield return new ReportParameter("FiscalName",
 				report.FiscalName, false );
 			yield return new ReportParameter("From",
-				report.To.ToShortDateString(), false );
+				report.From.ToShortDateString(), false );
 			yield return new ReportParameter("To",
 				report.To.ToShortDateString(), false );
         }
