@@ -67,4 +67,13 @@ public class Address
         result = (result * 397) ^ this.zipCode.GetHashCode();
         return result;
     }
+
+    /// <summary>
+    /// The address on one line, as the order mails and logs print it: street, zip code and city,
+    /// region; empty parts are left out.
+    /// </summary>
+    public override string ToString()
+    {
+        return string.Join(", ", new[] { this.street, (this.zipCode + " " + this.city).Trim(), this.region }.Where(x => x.Length > 0));
+    }
 }
