@@ -17,6 +17,7 @@ using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Display;
 using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.POS.Infrastructure.Configuration;
@@ -166,12 +167,15 @@ namespace CALVILIO.POS.Server.Tests
                 session.Save(saleCenter);
 
                 var group = new PosGroup("Tpvs", session.Get<Workplace>(1));
+                var profile = DefaultDisplayProfiles.CreateWebPosForRetail();
                 var pos = new Pos("Caja")
                 {
                     Group = group,
+                    ActionDisplayProfile = profile,
                     DefaultLocation = new DefaultLocation(saleCenter.Id, saleCenter.Name, "Mostrador")
                 };
                 session.Save(group);
+                session.Save(profile);
                 session.Save(pos);
 
                 var units = session.QueryOver<SystemOfMeasurement>().List().First();
