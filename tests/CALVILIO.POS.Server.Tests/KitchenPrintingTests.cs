@@ -93,19 +93,7 @@ namespace CALVILIO.POS.Server.Tests
         private (int ticketId, int lineId) TwoApplesSentToTheKitchen()
         {
             var ticket = OpenDayAndTicket();
-            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
-            ticket = Send<AddTicketLineResponse>(new AddTicketLineRequest
-            {
-                TicketId = ticket.Id,
-                Quantity = 2,
-                Product = new SoldProductDTO
-                {
-                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
-                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PreparationOrderId = product.PreparationOrderId,
-                    PrintMode = product.PrintMode, SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId,
-                    SaleFormatName = product.SaleFormatName, SaleFormatRatio = product.SaleFormatRatio
-                }
-            }).Ticket;
+            ticket = AddApples(ticket.Id, 2);
             Send<PrepareTicketResponse>(new PrepareTicketRequest { TicketIds = new[] { ticket.Id } });
             return (ticket.Id, ticket.Lines.Single().Id);
         }

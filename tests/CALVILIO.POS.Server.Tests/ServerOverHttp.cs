@@ -28,6 +28,11 @@ using CALVILIO.POS.Server.Services;
 using CALVILIO.POS.Server.Services.Impl;
 using CALVILIO.Stack.Persistence;
 using Microsoft.Data.SqlClient;
+using CALVILIO.POS.Bus.Mailing.Messages;
+using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Bus.SystemManagement.Messages;
+using CALVILIO.POS.Common.Delivery;
+using CALVILIO.POS.Common.Ordering;
 using Xunit;
 
 // The server tests start the server's HTTP hosts on the ports of its settings and share the
@@ -102,20 +107,7 @@ namespace CALVILIO.POS.Server.Tests
         {
             var ticket = OpenDayAndTicket(openDay);
 
-            // The till shows the catalogue's product and sends back what it read.
-            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
-            ticket = Send<AddTicketLineResponse>(new AddTicketLineRequest
-            {
-                TicketId = ticket.Id,
-                Quantity = 2,
-                Product = new SoldProductDTO
-                {
-                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
-                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PrintMode = product.PrintMode,
-                    SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId, SaleFormatName = product.SaleFormatName,
-                    SaleFormatRatio = product.SaleFormatRatio
-                }
-            }).Ticket;
+            ticket = AddApples(ticket.Id, 2);
 
             Send<CloseTicketFromPosResponse>(new CloseTicketFromPosRequest
             {
@@ -126,6 +118,86 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         /// <summary>As IntegrationServices sends: to the administration host's bus, without logging in.</summary>
+        /// <summary>The product as the till reads it from the catalogue and sends it back, added to the ticket.</summary>
+        protected TicketDTO AddApples(int ticketId, decimal quantity)
+        {
+            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticketId }).Product;
+            return Send<AddTicketLineResponse>(new AddTicketLineRequest
+            {
+                TicketId = ticketId,
+                Quantity = quantity,
+                Product = new SoldProductDTO
+                {
+                    ProductName = product.Name, Price = product.Price.Value, VatId = product.VatId, VatRate = product.VatRate,
+                    PriceListId = product.PriceListId, PreparationTypeId = product.PreparationTypeId, PreparationOrderId = product.PreparationOrderId,
+                    PrintMode = product.PrintMode, SurchargeRate = product.SurchargeRate, SaleFormatId = product.SaleFormatId,
+                    SaleFormatName = product.SaleFormatName, SaleFormatRatio = product.SaleFormatRatio
+                }
+            }).Ticket;
+        }
+
+        /// <summary>
+        /// A take-away order of three apples for a customer with an e-mail address, ended at the till once the
+        /// workplace has take-away settings that notify the customer of its states through the SMTP server on
+        /// <paramref name="smtpPort"/>.
+        /// </summary>
+        protected (int orderId, int customerId) EndTakeAwayOrderOfThreeApples(int smtpPort)
+        {
+            var account = Send<CreateEmailAccountResponse>(new CreateEmailAccountRequest()).Data;
+            account.Name = "Tienda";
+            account.Address = "tienda@example.com";
+            account.Smtp = "127.0.0.1";
+            account.Port = smtpPort;
+            account.User = "tienda";
+            account.Password = "clave";
+            Send<SaveEmailAccountResponse>(new SaveEmailAccountRequest { Data = account });
+
+            var settings = Send<CreateSmartMenuOrderSettingsResponse>(new CreateSmartMenuOrderSettingsRequest()).Data;
+            settings.Name = "Para llevar";
+            settings.Type = SmartMenuOrderSettingsType.TakeAway;
+            settings.EmailAccount = settings.ExistingEmailAccounts.Single();
+            settings.NewOrderLocation = settings.ExistingLocations.First();
+            settings.Pos = settings.ExistingPos.First();
+            settings.User = settings.ExistingUsers.First();
+            settings.PaymentMethod = settings.ExistingPaymentMethods.First();
+            settings.PriceList = settings.ExistingPriceLists.First();
+            settings.NotifyOnReceived = settings.NotifyOnAccepted = settings.NotifyOnDelivered = true;
+            settings.Services = new[]
+            {
+                new TakeOutServiceDTO
+                {
+                    Name = "Todo el día", StartTime = DateTime.Today, EndTime = DateTime.Today.AddHours(23).AddMinutes(45), MaxOrdersPerInterval = 10,
+                    Monday = true, Tuesday = true, Wednesday = true, Thursday = true, Friday = true, Saturday = true, Sunday = true
+                }
+            };
+            Send<SaveSmartMenuOrderSettingsResponse>(new SaveSmartMenuOrderSettingsRequest { Data = settings });
+            var workplace = Send<EditWorkplaceResponse>(new EditWorkplaceRequest { Id = 1 }).Data;
+            workplace.SmartMenuPaymentSettings.TakeAwaySettings = workplace.ExistingSmartMenuOrderSettings.Single();
+            Send<SaveWorkplaceResponse>(new SaveWorkplaceRequest { Data = workplace });
+
+            var customer = Send<CreateCustomerResponse>(new CreateCustomerRequest()).Data;
+            customer.FiscalName = "Ana Pérez";
+            customer.Email = "ana@example.com";
+            customer.CountryCode = "ES";
+            customer.ValidForAllPosGroups = true;
+            Send<SaveCustomerResponse>(new SaveCustomerRequest { Data = customer });
+            var customerId = int.Parse(Query("select Id from Customer where Email = 'ana@example.com'").Single());
+
+            Send<OpenBusinessDayResponse>(new OpenBusinessDayRequest { BusinessDay = DateTime.Today, InitialAmount = 0 });
+            var ticket = Send<StartTakeOutOrderResponse>(new StartTakeOutOrderRequest
+            {
+                Location = new TicketLocationDTO { SaleCenterId = saleCenterId, SaleCenterName = "Tienda", SaleLocationName = "Mostrador" },
+                Params = { Type = SalesOrderType.TakeAway, Customer = new BuyerCustomerDTO { Id = customerId, FiscalName = "Ana Pérez", CountryCode = "ES" }, DeliveryDate = DateTime.Now.AddHours(1) }
+            }).Ticket;
+            AddApples(ticket.Id, 3);
+            var orderId = Send<EndTakeOutOrderResponse>(new EndTakeOutOrderRequest
+            {
+                TicketId = ticket.Id,
+                Params = { Type = SalesOrderType.TakeAway, DeliveryDate = DateTime.Now.AddHours(1) }
+            }).Sale.DocumentId;
+            return (orderId, customerId);
+        }
+
         protected T SendToAdmin<T>(AbstractMessage request) where T : AbstractMessage
         {
             request.Sender = till;
