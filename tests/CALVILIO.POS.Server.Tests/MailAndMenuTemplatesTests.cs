@@ -5,17 +5,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Mailing.Messages;
-using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
-using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
-using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
-using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Delivery;
-using CALVILIO.POS.Common.Ordering;
 using MimeKit;
 using Xunit;
 

@@ -1,15 +1,4 @@
-using System;
-using System.Linq;
-using CALVILIO.POS.Bus.Common.Messages;
-using CALVILIO.POS.Bus.Mailing.Messages;
-using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
-using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
-using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
-using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
-using CALVILIO.POS.Bus.SystemManagement.DTOs;
-using CALVILIO.POS.Bus.SystemManagement.Messages;
-using CALVILIO.POS.Common.Delivery;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using Xunit;
