@@ -549,9 +549,10 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
         public void HubClientMessageError(UploadMessageDTO message, Exception exception)
         {
             TrackMetric("Server:HubClientMessage:Error", message.Type, 1);
+            // By type and message: under Mono the text of an exception from the hub proxy's generic Process<T> throws.
             TrackEvent("Server:HubClientMessage:Error", message.Type, new Dictionary<string, string>
             {
-                { "Details", exception.ToString() },
+                { "Details", exception.GetType() + ": " + exception.Message },
             });
         }
 

@@ -26,7 +26,7 @@ public class AppointmentChangedProcessor : UploadMessageProcessor
 
         RewriteAppointmentId(dbWriter, table);
 
-        var operations = new SqlOperations(table);
+        var operations = new SqlOperations(table, false);
 
         table.GetRows().Each(row =>
         {
@@ -46,7 +46,7 @@ public class AppointmentChangedProcessor : UploadMessageProcessor
         table.Columns["Id"]!.ReadOnly = false;
 
         // ExecuteScalar gives null or DBNull when no row matches, and Convert.ToInt32 turns that
-        // into 0, so a new appointment gets Id 0 before the insert.
+        // into 0, so a new appointment gets Id 0 before the insert, which leaves the Id out.
         table.GetRows().Each(row => row["Id"] = GetAppointmentId(writer, row));
 
         // The key is set only after the Ids are rewritten; setting it earlier would let duplicate

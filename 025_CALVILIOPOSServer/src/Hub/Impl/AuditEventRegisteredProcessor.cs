@@ -21,7 +21,7 @@ public class AuditEventRegisteredProcessor : UploadMessageProcessor
     protected override void Process(IDBWriter dbWriter, Workplace workplace, DataSet data)
     {
         var table = data.Tables["AuditEvent"]!;
-        var operations = new SqlOperations(table);
+        var operations = new SqlOperations(table, false);
 
         // Rows are only inserted and never checked for existence, so a resent message adds
         // duplicate audit events.

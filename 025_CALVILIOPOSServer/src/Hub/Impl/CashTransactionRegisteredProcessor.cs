@@ -31,7 +31,7 @@ public class CashTransactionRegisteredProcessor : UploadMessageProcessor
         // Exactly one transaction per message, because the new Id is read back for a single row.
         Check.Ensure(table.GetRows().Count() == 1);
 
-        var id = new SqlOperations(table).InsertAndGetId<int>(dbWriter, table.Rows[0]);
+        var id = new SqlOperations(table, false).InsertAndGetId<int>(dbWriter, table.Rows[0]);
 
         // The event is raised with the row read back under its new Id, so handlers see the stored
         // values.

@@ -53,7 +53,7 @@ namespace CALVILIO.POS.Server.Hub.Impl
             var table = data.Tables["DeliveryNote"];
             // The message must carry exactly one note; all later steps address Rows[0].
             Check.Ensure(table.GetRows().Count() == 1);
-            var operations = new SqlOperations(table);
+            var operations = new SqlOperations(table, false);
             
             // Ticket and related-note ids from the till are rewritten to server ids before the
             // insert, because the row is written as it stands.

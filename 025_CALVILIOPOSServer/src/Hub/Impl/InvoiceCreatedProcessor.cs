@@ -135,7 +135,7 @@ public class InvoiceCreatedProcessor : UploadMessageProcessor
     if (ticketBAIDataId.HasValue) invoiceTable.Rows[0]["TicketBAIDataId"] = ticketBAIDataId.Value;
     if (verifactuDataId.HasValue) invoiceTable.Rows[0]["VerifactuDataId"] = verifactuDataId.Value;
     if (documentExternalInfoId.HasValue) invoiceTable.Rows[0]["DocumentExternalInfoId"] = documentExternalInfoId.Value;
-    var operations = new SqlOperations(invoiceTable);
+    var operations = new SqlOperations(invoiceTable, false);
     var invoiceId = operations.InsertAndGetId<int>(dbWriter, invoiceTable.Rows[0]);
     // The series row is updated after the invoice insert so both land in the same write.
     UpdateSerie(dbWriter, data.Tables["Serie"]);
@@ -193,7 +193,7 @@ public class InvoiceCreatedProcessor : UploadMessageProcessor
     if (!table.GetRows().Any()) return null;
 
     Check.Ensure(table.GetRows().Count() == 1);
-    var operations = new SqlOperations(table);
+    var operations = new SqlOperations(table, false);
     return operations.InsertAndGetId<int>(dbWriter, table.Rows[0]);
   }
 
@@ -203,7 +203,7 @@ public class InvoiceCreatedProcessor : UploadMessageProcessor
     if (!table.GetRows().Any()) return null;
 
     Check.Ensure(table.GetRows().Count() == 1);
-    var operations = new SqlOperations(table);
+    var operations = new SqlOperations(table, false);
     return operations.InsertAndGetId<int>(dbWriter, table.Rows[0]);
   }
 }

@@ -160,10 +160,13 @@ namespace CALVILIO.POS.Server.Services.Impl
                 }
                 catch (Exception e)
                 {
-                    if (lastLoggedException != e.ToString() || log.IsDebugEnabled)
+                    // Under Mono an exception thrown through the logging proxy of the hub proxy's generic
+                    // Process<T> has no text (its ToString throws): it is logged by type and message.
+                    var error = e.GetType() + ": " + e.Message;
+                    if (lastLoggedException != error || log.IsDebugEnabled)
                     {
-                        lastLoggedException = e.ToString();
-                        log.Error("No ha sido posible enviar el mensaje {0}/{1} a la central".F(msg.Type, msg.Id), e);
+                        lastLoggedException = error;
+                        log.Error("No ha sido posible enviar el mensaje {0}/{1} a la central: {2}".F(msg.Type, msg.Id, error));
                     }
                     else
                     {
