@@ -96,9 +96,7 @@ namespace CALVILIO.POS.Server.Tests
         /// <summary>IntegrationServices.exe as a user runs it (024's build); its exit code and what it printed.</summary>
         private static Tuple<int, string> RunIntegrationServices(params string[] args)
         {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "024_IntegrationServices"))) dir = dir.Parent;
-            var exe = Path.Combine(dir.FullName, "024_IntegrationServices", "bin", "Debug", "IntegrationServices.exe");
+            var exe = PartProgram("024_IntegrationServices", "IntegrationServices.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,

@@ -52,7 +52,8 @@ namespace CALVILIO.POS.Server.Tests
         private readonly string hibernateFile, serverSettingsFile;
         private readonly IServerHost[] hosts;
         private readonly HttpClient client = HttpClientFactory.Create();
-        private readonly string busUrl;
+        /// <summary>Where <see cref="Send{T}"/> posts: this server's bus, unless a test points it at another server's.</summary>
+        protected string busUrl;
         private readonly SenderDTO till;
         protected int saleCenterId, saleFormatId;
         protected readonly ServerSettings serverSettings = new ServerSettingsStore().Load();
@@ -62,11 +63,7 @@ namespace CALVILIO.POS.Server.Tests
         /// <summary>The server started with the shipped settings as <paramref name="configure"/> changes them.</summary>
         protected ServerOverHttp(Action<ServerSettings> configure)
         {
-            settings = new HibernateSettingsStore().Load();
-            settings.DBName = "p025s_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            hibernateFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.DBName + ".cfg.xml");
-            File.Copy(HibernateSettingsStore.DefaultNHibernateConfigurationFile, hibernateFile);
-            new HibernateSettingsStore(hibernateFile).Save(settings);
+            settings = NewDatabase("p025s_", out hibernateFile);
             RunServerCfg("--hibernate-file", hibernateFile, "--empty");
             configure(serverSettings);
             serverSettingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.DBName + ".settings.xml");
@@ -91,13 +88,29 @@ namespace CALVILIO.POS.Server.Tests
             foreach (var host in hosts ?? new IServerHost[0]) host.Stop();
             client.Dispose();
             UnitOfWork.DisposeUnitOfWorkFactory();
-            File.Delete(hibernateFile);
             File.Delete(serverSettingsFile);
+            DropDatabase(settings, hibernateFile);
+        }
+
+        /// <summary>The settings of a database of its own (the shipped ones with a new name), written to <paramref name="hibernateFile"/> for ServerCfg to make it.</summary>
+        protected static HibernateSettings NewDatabase(string prefix, out string hibernateFile)
+        {
+            var db = new HibernateSettingsStore().Load();
+            db.DBName = prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
+            hibernateFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, db.DBName + ".cfg.xml");
+            File.Copy(HibernateSettingsStore.DefaultNHibernateConfigurationFile, hibernateFile);
+            new HibernateSettingsStore(hibernateFile).Save(db);
+            return db;
+        }
+
+        protected static void DropDatabase(HibernateSettings db, string hibernateFile)
+        {
+            File.Delete(hibernateFile);
             SqlConnection.ClearAllPools();
-            using (var conn = new SqlConnection(settings.GetMasterDBConnectionString()))
+            using (var conn = new SqlConnection(db.GetMasterDBConnectionString()))
             {
                 conn.Open();
-                using (var cmd = new SqlCommand("drop database [" + settings.DBName + "]", conn))
+                using (var cmd = new SqlCommand("drop database [" + db.DBName + "]", conn))
                     cmd.ExecuteNonQuery();
             }
         }
@@ -266,9 +279,9 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
-        protected string[] Query(string sql)
+        protected string[] Query(string sql, HibernateSettings db = null)
         {
-            using (var conn = new SqlConnection(settings.ConnectionString))
+            using (var conn = new SqlConnection((db ?? settings).ConnectionString))
             using (var cmd = new SqlCommand(sql, conn))
             {
                 conn.Open();
@@ -281,14 +294,20 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
+        /// <summary>A program of the repository's parts as its build leaves it (<c>bin/Debug</c> of the part).</summary>
+        protected static string PartProgram(string part, string exe)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, part))) dir = dir.Parent;
+            return Path.Combine(dir.FullName, part, "bin", "Debug", exe);
+        }
+
         /// <summary>
         /// ServerCfg as a user runs it (023's build, beside the repository's parts).
         /// </summary>
         private static void RunServerCfg(params string[] args)
         {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "023_CALVILIOPOSServerCfgApplication"))) dir = dir.Parent;
-            var exe = Path.Combine(dir.FullName, "023_CALVILIOPOSServerCfgApplication", "bin", "Debug", "ServerCfg.exe");
+            var exe = PartProgram("023_CALVILIOPOSServerCfgApplication", "ServerCfg.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
