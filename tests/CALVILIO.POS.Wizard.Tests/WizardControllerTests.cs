@@ -92,7 +92,7 @@ namespace CALVILIO.POS.Wizard.Tests
             return new WizardWorkFlow(kernel);
         }
 
-        private static WizardState State(WizardMode mode, AgoraProductType product)
+        internal static WizardState State(WizardMode mode, AgoraProductType product)
         {
             var families = new List<FamilyInfo> { new FamilyInfo("Bebidas", "Refrescos", "", System.Drawing.Color.White, new ProductInfo("Agua", "", true, false, System.Drawing.Color.White, 3)) };
             return new WizardState(new[] { "PR80" }, families, new List<SkinInfo> { new SkinInfo("Default", null) }, "es", new[] { "es" },

@@ -144,10 +144,10 @@ namespace CALVILIO.POS.Wizard.UI.Pages.SaveChanges
         {
             try
             {
-                // The ids of every current family and category are passed, so the export covers
-                // the whole catalogue.
-                var currentFamiliesIds = familyRepository.FindAll().Select(x => x.Id).ToArray();
-                var currentCategoriesIds = categoryRepository.FindAll().Select(x => x.Id).ToArray();
+                // The ids of every current family and category, and 0 for products without a
+                // family or without categories, are passed, so the export covers the whole catalogue.
+                var currentFamiliesIds = familyRepository.FindAll().Select(x => x.Id).Concat(new[] { 0 }).ToArray();
+                var currentCategoriesIds = categoryRepository.FindAll().Select(x => x.Id).Concat(new[] { 0 }).ToArray();
 
                 var content = excelPriceService.ExportToExcel(state.EnableSaleFormats, currentFamiliesIds, currentCategoriesIds);
 
