@@ -9,8 +9,10 @@ using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
 using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
+using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Documents;
+using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -80,6 +82,27 @@ namespace CALVILIO.POS.Server.Tests
             {
                 LogManager.ResetConfiguration();
                 File.Delete(tillLog);
+            }
+        }
+
+        [Fact]
+        public void The_servers_log_is_in_the_zip_of_the_server_logs_the_administration_downloads()
+        {
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log4net.config")));
+            try
+            {
+                var line = "Registro " + Guid.NewGuid();
+                LogManager.GetLogger(typeof(SellingTests)).Info(line);
+
+                var response = Send<GetServerLogsResponse>(new GetServerLogsRequest());
+
+                using var zip = new ZipFile(new MemoryStream(response.ZipContent));
+                var log = zip.Cast<ZipEntry>().Single(e => e.Name.EndsWith("AgoraServer.log.txt"));
+                Assert.Contains(line, new StreamReader(zip.GetInputStream(log)).ReadToEnd());
+            }
+            finally
+            {
+                LogManager.ResetConfiguration();
             }
         }
     }
