@@ -1,7 +1,7 @@
 // Stand-in for Microsoft.Data.SqlClient.SqlDataReader (SQL Server over PostgreSQL): reads the
 // Npgsql results, converting where SQL Server and PostgreSQL types differ (a bigint read as int,
-// an int read as bit, ...), naming the columns as the SQL text writes them, and reports PostgreSQL
-// errors as SqlException.
+// an int read as bit, ...), naming the columns as the SQL text writes them (those of a "*" as the
+// table declares them), and reports PostgreSQL errors as SqlException.
 using System.Collections;
 using System.Data;
 using System.Data.Common;

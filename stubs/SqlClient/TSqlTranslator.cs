@@ -42,8 +42,12 @@ namespace Microsoft.Data.SqlClient
         public List<string> AssignTo;
         /// <summary>The temporary table that stands for a table variable (DECLARE @t TABLE).</summary>
         public string TempTable;
-        /// <summary>The result's column names as the SQL text writes them, by PostgreSQL's lower-case names.</summary>
+        /// <summary>The result's column names as the select list writes them, by PostgreSQL's lower-case names.</summary>
         public Dictionary<string, string> ColumnNames;
+        /// <summary>Every name the text writes, for the columns of a "*" after the names its tables declare.</summary>
+        public Dictionary<string, string> TextNames;
+        /// <summary>For a "*": the text's names, among which its tables.</summary>
+        public string[] StarTables;
 
         /// <summary>
         /// BACKUP / RESTORE DATABASE and RESTORE FILELISTONLY: done by PostgreSQL's own programs
@@ -303,7 +307,32 @@ namespace Microsoft.Data.SqlClient
                 pos++;
             }
             var translated = TranslateStatement(stmt);
-            return translated == null ? new List<BatchNode>() : new List<BatchNode> { new StatementNode { Statement = translated } };
+            return translated == null ? new List<BatchNode>() : new[] { translated }.Concat(DeclaredNames(stmt)).Select(x => new StatementNode { Statement = x }).ToList<BatchNode>();
+        }
+
+        private static readonly HashSet<string> notColumnDefinitions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "constraint", "primary", "foreign", "unique", "check", "index",
+        };
+
+        /// <summary>
+        /// CREATE TABLE and ALTER TABLE ... ADD: SQL Server names the columns of a "*" as the table
+        /// declares them, which PostgreSQL folds to lower case; each declared name is kept as its
+        /// column's comment, in the database, for SqlCommand to read back.
+        /// </summary>
+        private static IEnumerable<PgStatement> DeclaredNames(List<Tok> t)
+        {
+            var w = t.Where(x => x.Significant).ToList();
+            var open = w.FindIndex(x => x.IsSym("(") || x.Is("add"));
+            if (open < 3 || !w[1].Is("table") || !(w[open - 2].Is("table") || w[open - 2].IsSym(".")) || w[open - 1].Text.StartsWith("#") ||
+                !(w[0].Is("create") ? w[open].IsSym("(") : w[0].Is("alter") && w[open].Is("add")))
+                yield break;
+            var definitions = SplitArgs(w[open].Is("add") ? t.Skip(t.IndexOf(w[open]) + 1).ToList() : InsideParens(t, t.IndexOf(w[open])));
+            foreach (var column in definitions.Select(x => x.FirstOrDefault(y => y.Significant)))
+            {
+                if (column != null && (column.Kind == TokKind.Word || column.Kind == TokKind.QuotedId) && !notColumnDefinitions.Contains(column.Text))
+                    yield return new PgStatement { Sql = "comment on column " + Identifier(w[open - 1], false) + "." + Identifier(column, false) + " is " + NameLiteral(column, true) };
+            }
         }
 
         private static bool NextWordIs(List<Tok> t, int pos, params string[] words)
@@ -522,7 +551,10 @@ namespace Microsoft.Data.SqlClient
 
             var ddl = W(0) == "create" && (W(1) == "table" || W(1) == "view" || W(1) == "function" || W(1) == "procedure") || W(0) == "declare";
             stmt.Sql = Join(Rewrite(t, new Context(stmt, ddl, CatalogFolding(t))));
-            stmt.ColumnNames = WrittenColumnNames(t);
+            stmt.ColumnNames = WrittenColumnNames(OutputColumns(t));
+            stmt.TextNames = WrittenColumnNames(t.Where(x => x.Kind == TokKind.Word || x.Kind == TokKind.QuotedId));
+            if (W(0) == "select" && OutputColumns(t).Any(x => x.IsSym("*")))
+                stmt.StarTables = stmt.TextNames.Keys.ToArray();
             return stmt;
         }
 
@@ -1217,12 +1249,11 @@ namespace Microsoft.Data.SqlClient
         /// <summary>
         /// SQL Server names each result column as the query writes it (its alias or column, with its
         /// case), where PostgreSQL folds the names to lower case: the written names, by that lower case.
-        /// The select list's names come first, then every name the text writes (the columns of a "*").
         /// </summary>
-        private static Dictionary<string, string> WrittenColumnNames(List<Tok> query)
+        private static Dictionary<string, string> WrittenColumnNames(IEnumerable<Tok> written)
         {
             var names = new Dictionary<string, string>();
-            foreach (var tok in OutputColumns(query).Concat(query.Where(x => x.Kind == TokKind.Word || x.Kind == TokKind.QuotedId)))
+            foreach (var tok in written)
             {
                 var name = tok.Kind == TokKind.String ? tok.Text.Substring(1, tok.Text.Length - 2).Replace("''", "'") : tok.Text;
                 if ((tok.Kind == TokKind.Word || tok.Kind == TokKind.QuotedId || tok.Kind == TokKind.String) && !names.ContainsKey(name.ToLowerInvariant()))
