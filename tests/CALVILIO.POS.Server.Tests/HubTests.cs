@@ -49,6 +49,8 @@ namespace CALVILIO.POS.Server.Tests
         [Fact]
         public void A_workplace_made_from_the_hubs_data_takes_its_price_change_and_uploads_its_sale_and_audit_events()
         {
+            // A row of a link table (all its columns are its key), which the workplace's first download finds already there.
+            Query("insert into FamilyPosGroups (FamilyId, PosGroupId) select f.Id, g.Id from Family f, PosGroup g");
             Send<GenerateWorkplaceDataResponse>(new GenerateWorkplaceDataRequest { WorkplaceIds = new[] { 1 } });
             var xml = Query("select PendingDataXmlContent from HubComms where WorkplaceId = 1").Single();
             var workplace = NewDatabase("p025c_", out var workplaceCfg);
@@ -106,15 +108,16 @@ namespace CALVILIO.POS.Server.Tests
                     busUrl = "http://127.0.0.1:" + settings.HttpPort + "/bus/";
                     WaitFor(() => Send<GetProductPricesResponse>(new GetProductPricesRequest { FamilyIds = familyIds, CategoryIds = new[] { 0 } })
                         .ProductPrices.Single().Prices.Single().MainPrice == 3.15m, "The workplace did not take the hub's price");
-                    var ticket = SellTwoApplesAndClose();
+                    SellTwoApplesAndClose();
 
                     // The workplace queues its new audit events for the hub once a minute.
-                    WaitFor(() => Query("select count(*) from UploadMessage", workplace).Single() == "0"
-                        && int.Parse(Query($"select count(*) from AuditEvent where TicketGlobalId = '{ticket.GlobalId}'").Single()) > 0, "The workplace's sale and audit events did not reach the hub");
-                    Assert.Equal(Query("select Serie, Number, Gross from Invoice", workplace).Single() + "|6.300",
-                        Query($"select i.Serie, i.Number, i.Gross, p.PaidAmount - p.ChangeAmount from Ticket t join InvoiceItem ii on ii.TicketId = t.Id join Invoice i on i.Id = ii.InvoiceId join DocumentPayment p on p.InvoiceId = i.Id where t.GlobalId = '{ticket.GlobalId}'").Single());
-                    Assert.Equal(Query($"select Action from AuditEvent where TicketGlobalId = '{ticket.GlobalId}' order by Id", workplace),
-                        Query($"select Action from AuditEvent where TicketGlobalId = '{ticket.GlobalId}' order by Id"));
+                    const string sale = "select t.GlobalId, i.Serie, i.Number, i.Gross, p.PaidAmount - p.ChangeAmount from Ticket t join InvoiceItem ii on ii.TicketId = t.Id join Invoice i on i.Id = ii.InvoiceId join DocumentPayment p on p.InvoiceId = i.Id";
+                    const string ticketEvents = "select Action from AuditEvent where TicketGlobalId is not null order by Id";
+                    WaitFor(() => Query("select count(*) from UploadMessage", workplace).Single() == "0" && Query(ticketEvents).Length > 0
+                        && Query(ticketEvents).SequenceEqual(Query(ticketEvents, workplace)), "The workplace's sale and audit events did not reach the hub");
+                    var sold = Query(sale, workplace).Single();
+                    Assert.EndsWith("|6.300", sold);
+                    Assert.Equal(sold, Query(sale).Single());
                 }
                 finally
                 {

@@ -37,6 +37,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub
 
         public int Update(IDBWriter writer, DataRow row)
         {
+            // A row whose columns are all its key (a link table's) has nothing to set: it is as it is.
+            if (table.PrimaryKey.Length == table.Columns.Count)
+                return 0;
             return writer.ExecuteNonQuery(updateCommand.Value, row);
         }
 
