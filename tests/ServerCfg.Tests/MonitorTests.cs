@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using CALVILIO.Common.System.Impl;
 using CALVILIO.POS.ApplicationCore.Backup;
@@ -27,7 +29,8 @@ namespace ServerCfg.Tests
 {
     /// <summary>
     /// The server monitor (ServerCfg with no command): finding a monitor already open on the display
-    /// (xvfb-run), its status reading, the screens its menus open and the licence activation.
+    /// (xvfb-run), its status reading, the screens its menus open, the restart's wizard check and the
+    /// licence activation.
     /// </summary>
     public class MonitorTests
     {
@@ -69,6 +72,30 @@ namespace ServerCfg.Tests
             Assert.NotNull(IoC.Resolve<IActivateModulesPresenter>());
             Assert.NotNull(IoC.Resolve<IConfigureIntegrationServicesPresenter>());
             Assert.NotNull(IoC.Resolve<IActivateLicensePresenter>());
+        }
+
+        [Fact]
+        public void TheRestartsWizardCheckDoesNotFailWhenOtherProcessesEndDuringIt()
+        {
+            var presenter = new RestartServicePresenter(null, null, null, null);
+            var stop = false;
+            var shortProcesses = new Thread(() =>
+            {
+                while (!stop)
+                    using (var process = Process.Start(new ProcessStartInfo("/bin/true") { UseShellExecute = false }))
+                        process.WaitForExit();
+            });
+            shortProcesses.Start();
+            try
+            {
+                for (var i = 0; i < 300; i++)
+                    Assert.False(presenter.IsWizardRunning());
+            }
+            finally
+            {
+                stop = true;
+                shortProcesses.Join();
+            }
         }
 
         [Fact]

@@ -104,7 +104,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Service
         {
             // Enumerates all processes on the machine, so the check costs one full process
             // listing.
-            return Process.GetProcesses().Any(p => p.ProcessName.ToLower() == "wizard");
+            return Process.GetProcessesByName("wizard").Any();
         }
     }
 }
