@@ -129,7 +129,7 @@ namespace CALVILIO.POS.PosConfiguration.PosConfiguration
             }
             catch (Exception ex)
             {
-                this.messageBox.Show(Localize.Text(Res.Msg.MSG_POS_CANNOT_BE_ASSIGNED, model.SelectedPos.Name, ex.Message), Localize.Text(Res.Common.WARNING), System.Windows.Forms.MessageBoxIcon.Information);
+                this.messageBox.Show(Localize.Text(Res.Msg.MSG_POS_CANNOT_BE_ASSIGNED, model.SelectedPos != null ? model.SelectedPos.Name : string.Empty, ex.Message), Localize.Text(Res.Common.WARNING), System.Windows.Forms.MessageBoxIcon.Information);
                 Result = Result.Failure();
             }
         }
