@@ -104,10 +104,17 @@ namespace CALVILIO.POS.PosConfiguration.Services.Impl
                 {
                     // Settings are reloaded on every pass so saved changes are picked up without
                     // restarting.
-                    var posSettings = posSettingsStore.Load();
+                    try
+                    {
+                        var posSettings = posSettingsStore.Load();
 
-                    CheckBackupState(posSettings);
-                    ShowStatus(posSettings);
+                        CheckBackupState(posSettings);
+                        ShowStatus(posSettings);
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.Warn("No se ha podido cargar la configuración del TPV", ex);
+                    }
                 }
                 // Waits up to 15 seconds, or less if Resume or Stop sets the event.
                 waitEvent.WaitOne(TimeSpan.FromSeconds(15), false);
