@@ -158,7 +158,7 @@ namespace CALVILIO.POS.Infrastructure.Attendance.Impl
 					.Select(wp =>
 						string.Format("{0:HH:mm} - {1:HH:mm}",
 							wp.In.When,
-							wp.Out.GetValueOrCreateWith(() => null).When)
+							wp.Out.GetValueOrCreateWith(() => null)?.When)
 					).ToArray()
 			);
 			worksheet.Cells[DAY_PLACEHOLDER_ROW + row, 2].Value = clockings;
