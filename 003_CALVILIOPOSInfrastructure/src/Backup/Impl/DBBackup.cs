@@ -90,7 +90,7 @@ BACKUP DATABASE [{EscapeIdentifier(agoraBuilder.InitialCatalog)}]
 			{
 				// ROLLBACK IMMEDIATE rolls back and disconnects other sessions so the restore can
 				// take the database. REPLACE lets it overwrite the existing one.
-				Execute(agoraBuilder.ConnectionString, $@"
+				Execute(new SqlConnectionStringBuilder(connectionString) { InitialCatalog = "master" }.ConnectionString, $@"
 ALTER DATABASE [{EscapeIdentifier(agoraBuilder.InitialCatalog)}] SET OFFLINE WITH ROLLBACK IMMEDIATE;
 RESTORE DATABASE [{EscapeIdentifier(agoraBuilder.InitialCatalog)}] 
 FROM DISK = N'{EscapeLiteral(backupFileName)}' 
@@ -153,7 +153,7 @@ REPLACE");
         {
             try
             {
-                Execute(agoraBuilder.ConnectionString, $"alter database [{EscapeIdentifier(agoraBuilder.InitialCatalog)}] set online");
+                Execute(new SqlConnectionStringBuilder(agoraBuilder.ConnectionString) { InitialCatalog = "master" }.ConnectionString, $"alter database [{EscapeIdentifier(agoraBuilder.InitialCatalog)}] set online");
             }
             catch (Exception ex)
             {
