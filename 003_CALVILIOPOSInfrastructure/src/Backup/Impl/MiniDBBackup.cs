@@ -51,7 +51,7 @@ namespace CALVILIO.POS.Infrastructure.Backup.Impl {
 			// the database.
 			FbConnection.ClearAllPools();
 			var recovery = new FbRestore {
-				ConnectionString = connectionString,
+				ConnectionString = GetConnectionStringWithFullPath(connectionString),
 				Verbose = true,
 				Options = FbRestoreFlags.Create | FbRestoreFlags.Replace
 			};
