@@ -181,6 +181,9 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen
                 }
             }
 
+            if (actualStroke.Any())
+                strokes.Add(actualStroke.ToArray());
+
             return strokes;
         }
     }
