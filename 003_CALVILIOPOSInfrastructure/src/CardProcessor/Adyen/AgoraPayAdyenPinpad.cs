@@ -91,6 +91,10 @@ public class AgoraPayAdyenPinpad : IPinpad
             {
                 HandleTransactionResponse<Messages.ReferencedRefundResponse>(request, responseContent, x => x.SaleToPOIResponse.ReversalResponse, response => CreateReferenceRefundTransactionData(response, relatedTransactionData));
             }
+            else
+            {
+                AbortTransaction(request, message.SaleToPOIRequest);
+            }
         }
         catch (Exception ex)
         {
