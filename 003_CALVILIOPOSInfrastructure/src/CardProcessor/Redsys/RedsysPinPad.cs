@@ -233,6 +233,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
 
             bool completed = false;
             int result = 0;
+            Exception thrownException = null;
 
             // A refund is referenced when the original payment's XML details are present; it then
             // reverses the amount, order and RtsId stored from that payment, and the negated
@@ -245,6 +246,8 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
             // read here only after completed becomes true.
             ThreadPool.QueueUserWorkItem((_) =>
             {
+                try
+                {
                 result = isReferencedRefund ?
                     redsysOperation.fnDllComContableTrj(
                         relatedTransactionData.Result.Amount.ToString("F2", CultureInfo.InvariantCulture),
@@ -259,6 +262,14 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
                         txId,
                         response,
                         response.Capacity);
+
+                }
+                catch (Exception e)
+                {
+                    // Exceptions cannot escape the pool thread safely, so they are stored here and
+                    // rethrown on the calling thread after the loop ends.
+                    thrownException = e;
+                }
 
                 completed = true;
             });
@@ -275,6 +286,9 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Redsys
                     request.Report(Localize.Text(Res.Msg.MSG_CARD_PROCESSOR_OPERATION_MUST_BE_CANCELLED_FROM_PINPAD));
                 }
             }
+
+            if (thrownException != null)
+                throw thrownException;
 
             log.InfoFormat("Completada devolución {0} con código de retorno {1} y respuesta: '{2}'", txId, result, response);
             CheckOperReturnCode(result);
