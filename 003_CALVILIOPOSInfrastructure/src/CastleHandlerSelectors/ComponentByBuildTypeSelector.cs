@@ -32,9 +32,9 @@ namespace CALVILIO.POS.Infrastructure.CastleHandlerSelectors {
 			// With no Mini variant, the container's default choice is kept.
 			if(miniHandler == null) return null;
 			if(BuildType.Current != BuildType.Mini) {
-				// Outside Mini builds, the first other handler is taken. A lone Mini handler makes
-				// First throw.
-				return handlers.First(x => x != miniHandler);
+				// Outside Mini builds, the first other handler is taken. A lone Mini handler yields
+				// null, keeping the container's default choice.
+				return handlers.FirstOrDefault(x => x != miniHandler);
 			}
 
 			return miniHandler;
