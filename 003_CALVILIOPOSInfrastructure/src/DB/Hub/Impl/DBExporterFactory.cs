@@ -334,7 +334,7 @@ where
 from
 	CategorySaleCenters cs 
 	inner join SaleCenterWorkplaces sw on cs.SaleCenterId = sw.SaleCenterId
-	inner join CategoryWorkplaces cw on cs.CategoryId = cw.CategoryId
+	inner join CategoryWorkplaces cw on cs.CategoryId = cw.CategoryId and cw.WorkplaceId = {0}
 where
 	sw.WorkplaceId = {0}".F(workplaceId);
 			}
