@@ -31,7 +31,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
                     var tableCompanions = row.GetNullableInt(nameof(Ticket.TableCompanions));
                     // Converts the table total into a per-companion amount, e.g. 10 over 3
                     // companions gives 3.333; without a companion count it becomes zero.
-                    row[nameof(Ticket.MinTableCompanionAmount)] = Math.Round(tableCompanions.HasValue == false ? decimal.Zero : row.GetDecimal(nameof(Ticket.MinTableCompanionAmount)) / tableCompanions.Value, 3);
+                    row[nameof(Ticket.MinTableCompanionAmount)] = Math.Round(tableCompanions.HasValue == false || tableCompanions.Value == 0 ? decimal.Zero : row.GetDecimal(nameof(Ticket.MinTableCompanionAmount)) / tableCompanions.Value, 3);
                 });
             }
         }
