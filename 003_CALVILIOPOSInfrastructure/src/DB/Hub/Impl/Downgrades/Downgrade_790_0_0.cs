@@ -191,7 +191,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
                 .Select(x => x.GetInt("Id"));
 
             // A sale center that is not valid for all groups and has no SaleCenterPosGroups rows
-            // makes the indexer throw KeyNotFoundException.
+            // gets an empty list of group ids.
             return data.Tables["SaleCenter"]
                 .GetRows()
                 .Where(x => !x.GetNullableDate("DeletionDate").HasValue)
@@ -200,7 +200,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Downgrades
                     Id = x.GetInt("Id"),
                     posGroupIds = x.GetBool("ValidForAllPosGroups")
                         ? allPosGroupIds
-                        : currentPosGroupsIdsBySaleCenter[x.GetInt("Id")]
+                        : (currentPosGroupsIdsBySaleCenter.ContainsKey(x.GetInt("Id"))
+                            ? currentPosGroupsIdsBySaleCenter[x.GetInt("Id")]
+                            : new int[0])
                 })
                 .ToDictionary(x => x.Id, y => y.posGroupIds.ToArray());
         }
