@@ -19,9 +19,11 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
             if (data.Tables.Contains("DeliveryNote"))
             {
                 data.AddNullColumn<int>("DeliveryNote", "DocumentExternalInfoId");
-                // Adding DocumentExternalInfo twice throws, so a set with delivery notes and sales
-                // orders together, or one already holding the table, fails here.
-                data.Tables.Add(Upgrade_730_0_0.CreateDocumentExternalInfoTable());
+                // Adding DocumentExternalInfo twice throws, so it is only added when not yet present.
+                if (!data.Tables.Contains("DocumentExternalInfo"))
+                {
+                    data.Tables.Add(Upgrade_730_0_0.CreateDocumentExternalInfoTable());
+                }
             }
         }
 
@@ -30,7 +32,10 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl.Upgrades
             if (data.Tables.Contains("SalesOrder"))
             {
                 data.AddNullColumn<int>("SalesOrder", "DocumentExternalInfoId");
-                data.Tables.Add(Upgrade_730_0_0.CreateDocumentExternalInfoTable());
+                if (!data.Tables.Contains("DocumentExternalInfo"))
+                {
+                    data.Tables.Add(Upgrade_730_0_0.CreateDocumentExternalInfoTable());
+                }
             }
         }
     }
