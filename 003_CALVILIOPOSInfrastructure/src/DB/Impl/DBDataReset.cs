@@ -230,9 +230,16 @@ public class DBDataReset : IDBDataReset
 	/// </summary>
 	private static void ResetGuid(string table, SqlTransaction tx, string connectionString)
 	{
-		// The ids are read on a separate connection, so rows changed only inside the reset
-		// transaction are not seen by this read.
-		var ids = IdsToReGuid(table, connectionString);
+		// The ids are read inside the reset transaction, so rows changed earlier in it are seen
+		// and their locks do not block this read.
+		var ids = new List<int>();
+		using (var readCmd = new SqlCommand($"select Id from {table}", tx.Connection, tx))
+		{
+			readCmd.CommandTimeout = COMMAND_TIMEOUT;
+			using var reader = readCmd.ExecuteReader();
+			while (reader.Read())
+				ids.Add(Convert.ToInt32(reader["Id"]));
+		}
 		
 		var sql = $"update {table} set GlobalId = @Guid where Id = @id";
 		
