@@ -766,7 +766,7 @@ select
 	CustomerStreet, CustomerCity, CustomerZipCode, CustomerRegion,
 	null, null, InvoiceDate, InvoiceUserId,
 	CancelDate, CancelReason, CancelUserId, 
-	Net, -Gross, -Tax, -Surcharge,
+	Net, Gross, Tax, Surcharge,
 	Tax1Net, Tax1Gross, Tax1Tax, Tax1Rate, Tax1Surcharge, Tax1SurchargeRate,
 	Tax2Net, Tax2Gross, Tax2Tax, Tax2Rate, Tax2Surcharge, Tax2SurchargeRate,
 	Tax3Net, Tax3Gross, Tax3Tax, Tax3Rate, Tax3Surcharge, Tax3SurchargeRate,
