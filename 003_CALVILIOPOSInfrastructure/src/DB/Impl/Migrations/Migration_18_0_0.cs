@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using CALVILIO.Common.Extensions;
 using CALVILIO.POS.Infrastructure.Extensions;
@@ -217,8 +218,8 @@ from
                 var ns = (XNamespace)"http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
 
                 // Bare ampersands are escaped so the stored text parses as XML; an already escaped
-                // "&amp;" becomes "&amp;amp;".
-                var document = XDocument.Parse(xml.Replace("&", "&amp;"));
+                // entity such as "&amp;" is kept as it is.
+                var document = XDocument.Parse(Regex.Replace(xml, "&(?!(?:amp|lt|gt|quot|apos|#[0-9]+|#x[0-9A-Fa-f]+);)", "&amp;"));
 
                 // For each text box, empty Style elements are dropped, then the one remaining
                 // Style is moved under the single TextRun.
