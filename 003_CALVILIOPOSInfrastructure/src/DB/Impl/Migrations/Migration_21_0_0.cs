@@ -95,8 +95,8 @@ from ProductPrice pp inner join Product p on pp.ProductId = p.Id
 
         private void UpdateCostPricesOfProductsWithRecipe(IDBContext db)
         {
-            //Establecemos a -1 el precio de coste de todos los escalados
-            db.ExecuteNonQuery("update Product set CostPrice = -1 where Origin = 2");
+            //Establecemos a -1 el precio de coste de los escalados con receta
+            db.ExecuteNonQuery("update Product set CostPrice = -1 where Origin = 2 and exists (select 1 from ProductRecipe r where r.ProductId = Product.Id)");
 
             //Recalculamos los precios de coste de productos escalados hasta que no se pueda actualizar ninguno.
             //Es lo más seguro para manejar cualquier jerarquía de escalados.
