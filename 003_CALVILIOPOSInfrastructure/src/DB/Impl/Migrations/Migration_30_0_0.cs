@@ -223,7 +223,7 @@ create table ProductBarcode(
         // inserts in CreatePreparationType.
         AddPrinter(db, 1, Text(Res.Const.ENUM_PREPARATION_TYPE_BAR), "BarPrinterName");
         AddPrinter(db, 2, Text(Res.Const.ENUM_PREPARATION_TYPE_KITCHEN), "KitchenPrinterName");
-        AddPrinter(db, 3, Text(Res.Const.ENUM_PREPARATION_TYPE_WARM_KITCHEN), "BarPrinterName");
+        AddPrinter(db, 3, Text(Res.Const.ENUM_PREPARATION_TYPE_WARM_KITCHEN), "WarmPrinterName");
         AddPrinter(db, 4, Text(Res.Const.ENUM_PREPARATION_TYPE_COLD_KITCHEN), "ColdPrinterName");
         AddPrinter(db, 5, Text(Res.Const.ENUM_PREPARATION_TYPE_DESSERT), "DessertPrinterName");
 
