@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using System.Xml.XPath;
 
@@ -203,9 +204,9 @@ create table DisplayPreparation (
                 // The namespace is swapped as text before parsing, so every element below is found
                 // under the 2008 namespace.
                 xml = xml.Replace("http://schemas.microsoft.com/sqlserver/reporting/2005/01/reportdefinition", "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition");
-                // Bare ampersands are escaped so the parse succeeds, but an already escaped entity
-                // gets escaped a second time. For example, &amp;amp; becomes &amp;amp;amp;.
-                var document = XDocument.Parse(xml.Replace("&", "&amp;"));
+                // Bare ampersands are escaped so the parse succeeds, while entities that are
+                // already escaped are left as they are.
+                var document = XDocument.Parse(Regex.Replace(xml, "&(?!(?:amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;"));
 
                 foreach (var textbox in document.Descendants(ns + "Textbox"))
                 {
@@ -227,10 +228,11 @@ create table DisplayPreparation (
                 foreach (var rectangle in document.Descendants(ns + "Rectangle"))
                 {
                     // Each Rectangle must hold exactly one BorderStyle, BorderColor and
-                    // BorderWidth, and exactly one Style descendant, otherwise Single throws.
-                    var style = rectangle.Descendants(ns + "BorderStyle").Single();
-                    var color = rectangle.Descendants(ns + "BorderColor").Single();
-                    var width = rectangle.Descendants(ns + "BorderWidth").Single();
+                    // BorderWidth, and exactly one Style child, otherwise Single throws.
+                    var rectangleStyle = rectangle.Elements(ns + "Style").Single();
+                    var style = rectangleStyle.Elements(ns + "BorderStyle").Single();
+                    var color = rectangleStyle.Elements(ns + "BorderColor").Single();
+                    var width = rectangleStyle.Elements(ns + "BorderWidth").Single();
 
                     var border = new XElement(ns + "Border",
                          new XElement(ns + "Color", color.GetValueOf(ns + "Default")),
@@ -238,7 +240,7 @@ create table DisplayPreparation (
                          new XElement(ns + "Width", width.GetValueOf(ns + "Default"))
                         );
 
-                    rectangle.Descendants(ns + "Style").Single().Add(border);
+                    rectangleStyle.Add(border);
 
                     // The old border elements are removed only after their Default values have
                     // been copied into the new Border element.
