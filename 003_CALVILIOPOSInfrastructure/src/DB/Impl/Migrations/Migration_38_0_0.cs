@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using CALVILIO.Common.Extensions;
@@ -23,8 +24,6 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         protected override void Up(IDBContext db)
         {
             AddShowInKitchenDisplaysInPreparationType(db);
-            // The template rewrite runs after the marker column is added. If the rewrite fails,
-            // the migration is still reported as applied.
             UpgradeRdlTemplatesTextBoxStyles(db);
         }
 
@@ -76,9 +75,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             {
                 XNamespace ns = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
 
-                // Same ampersand escaping as in Migration_35_0_0. It applies again to text that
-                // was already escaped there.
-                var document = XDocument.Parse(xml.Replace("&", "&amp;"));
+                // Same ampersand escaping as in Migration_35_0_0; entities already escaped there
+                // are left as they are.
+                var document = XDocument.Parse(Regex.Replace(xml, "&(?!(?:amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;"));
 
                 foreach (var textbox in document.Descendants(ns + "Textbox"))
                 {
