@@ -11,8 +11,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         protected override bool HasBeenApplied(IDBContext db) => db.ExistsColumn("HubComms", "LinkedMachineId");
 
         /// <summary>
-        /// Steps run in this order. HubComms.LinkedMachineId is added first and serves as the
-        /// applied marker, so a failure in a later step is not retried.
+        /// Steps run in this order, in one transaction. HubComms.LinkedMachineId is added first
+        /// and serves as the applied marker.
         /// </summary>
         protected override void Up(IDBContext db)
         {
@@ -54,9 +54,9 @@ PRIMARY KEY ([WorkplaceId], [SerieId]))
             db.AddNotNullColumn(nameof(Workplace), nameof(Workplace.CanCreateDocumentsInWebAdmin), "bit", false);
 
             // Every workplace copies the settings from the first WebAdmin row. If WebAdmin is
-            // empty, the subquery yields null and the update on the not-null column fails. The
+            // empty, CanCreateDocumentsInWebAdmin falls back to false. The
             // series ids are set to null in that case.
-            db.ExecuteNonQuery("update Workplace set CanCreateDocumentsInWebAdmin = (select top 1 CanCreateDocuments from WebAdmin)");
+            db.ExecuteNonQuery("update Workplace set CanCreateDocumentsInWebAdmin = isnull((select top 1 CanCreateDocuments from WebAdmin), 0)");
             db.ExecuteNonQuery("update Workplace set WebBasicInvoiceSerieId = (select top 1 BasicInvoiceSerieId from WebAdmin)");
             db.ExecuteNonQuery("update Workplace set WebStandardInvoiceSerieId = (select top 1 StandardInvoiceSerieId from WebAdmin)");
             db.ExecuteNonQuery("update Workplace set WebDeliveryNoteSerieId = (select top 1 DeliveryNoteSerieId from WebAdmin)");
