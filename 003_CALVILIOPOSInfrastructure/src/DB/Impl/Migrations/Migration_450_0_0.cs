@@ -71,9 +71,10 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             db.ExecuteNonQuery("update DisplayProfileOtherAction set Position = Position + 3 where Position > 7");
             db.ExecuteNonQuery("update DisplayProfileOtherAction set Position = Position + 3 where Position > 18");
             db.ExecuteNonQuery("update DisplayProfileOtherAction set Position = Position + 3 where Position > 29");
+            db.ExecuteNonQuery("update DisplayProfileOtherAction set Position = Position + 3 where Position > 40");
 
             // Each group fills the three slots just freed. The last group, 41 to 43, sits after
-            // old position 31 once all three shifts are added.
+            // old position 31 once the first three shifts are added.
             InsertNullButton(db, 8);
             InsertNullButton(db, 9);
             InsertNullButton(db, 10);
