@@ -2,6 +2,7 @@ using CALVILIO.Common.Extensions;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using CALVILIO.POS.Infrastructure.Extensions;
 
@@ -214,9 +215,9 @@ from
             private string Update(string xml)
             {
                 XNamespace ns = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
-                // Raw ampersands are escaped so the content parses as XML. An ampersand that was
-                // already escaped gets escaped twice.
-                var root = XDocument.Parse(xml.Replace("&", "&amp;"));
+                // Raw ampersands are escaped so the content parses as XML. An ampersand that
+                // already starts an XML entity reference is left as it is.
+                var root = XDocument.Parse(Regex.Replace(xml, "&(?!(?:amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;"));
                 foreach (var element in root.Descendants(ns + "Textbox"))
                 {
                     // Empty Style elements are dropped first, so that Single() finds exactly one.
