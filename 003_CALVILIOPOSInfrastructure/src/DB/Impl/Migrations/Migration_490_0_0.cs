@@ -105,8 +105,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             db.AddNotNullColumn("Workplace", "ServiceChargeApplyTo", "INT", TicketType.VatNotIncluded);
             db.AddNotNullColumn("Workplace", "ServiceChargeIgnoreTicketDiscounts", "BIT", false);
             // Takes any one enabled VAT as the default for existing workplaces; if none is enabled
-            // the scalar is null and the not-null column cannot be filled.
-            var vatId = db.ExecuteScalar("select top 1 Id from Vat where Enabled = 1");
+            // any existing VAT row is taken instead.
+            var vatId = db.ExecuteScalar("select top 1 Id from Vat order by Enabled desc");
             db.AddNotNullColumn("Workplace", "ServiceChargeVatId", "INT", vatId);
 
             // The key is added after the column is filled, so every existing row already points at
@@ -153,7 +153,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
             db.ExecuteReader(@"
 select Id 
 from CustomActionButton 
-where ActionType = 1 and convert(int, replace(Command, 'direct-payment:', '')) in (select Id from PaymentMethod where DeletionDate is not null)",
+where ActionType = 1 and (case when ActionType = 1 then convert(int, replace(Command, 'direct-payment:', '')) end) in (select Id from PaymentMethod where DeletionDate is not null)",
             x => actionButtonIds.Add(Convert.ToString(x[0])));
 
             // With no matching buttons the id list would be empty and the IN clauses below would
