@@ -19,12 +19,12 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
         private void AddUserPasswords(IDBContext db)
         {
             // The smartphone password holds at most 12 characters, so longer existing passwords
-            // may not fit in the copy.
+            // are cut to that length in the copy.
             db.AddNotNullColumn("User", "SmartphonePassword", "nvarchar(12)", string.Empty);
             db.AddNotNullColumn("User", "WebAdminPassword", "nvarchar(30)", string.Empty);
             // Both new passwords start as a copy of the current one, or empty where it is null, so
             // existing logins keep working.
-            db.ExecuteNonQuery("update [User] set SmartphonePassword = isnull([Password], ''), WebAdminPassword = isnull([Password], '')");
+            db.ExecuteNonQuery("update [User] set SmartphonePassword = left(isnull([Password], ''), 12), WebAdminPassword = isnull([Password], '')");
         }
 
         private void AddPosUseDeliveryNoteDataColumn(IDBContext db)
