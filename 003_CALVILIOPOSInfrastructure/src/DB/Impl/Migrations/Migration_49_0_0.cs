@@ -382,7 +382,7 @@ from SaleFormatPrice sp inner join SaleFormat s on sp.SaleFormatId = s.Id
 		private void UpdateCostPricesOfProductsWithRecipe(IDBContext db)
 		{
 			// -1 marks a recipe product (Origin 2) whose cost has not been calculated yet.
-			db.ExecuteNonQuery("update Product set CostPrice = -1 where Origin = 2");
+			db.ExecuteNonQuery("update Product set CostPrice = -1 where Origin = 2 and exists (select 1 from ProductRecipe r where r.ProductId = Product.Id)");
 
 			// Each pass prices only products whose ingredients are all known, so nested recipes
 			// resolve one level per pass. The loop stops when a pass updates nothing. Products in
