@@ -15,8 +15,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
     {
         protected override bool HasBeenApplied(IDBContext db)
         {
-            // The marker is the DeliverySettings table, which Up does not create itself.
-            return db.ExistsTable("DeliverySettings");
+            // The marker is the SmartMenuOrderSettings table, which Up creates first.
+            return db.ExistsTable("SmartMenuOrderSettings");
         }
 
         protected override void Up(IDBContext db)
@@ -165,7 +165,7 @@ PRIMARY KEY ([SmartMenuOrderSettingsId] ASC, [ServiceIndex] ASC)
 
         /// <summary>
         /// Only workplaces with SmartMenuPaymentEnabled = 1 are read. If the template id is null,
-        /// Convert.ToInt32 gives 0, and that 0 is inserted as the template id.
+        /// 0 is read instead, and that 0 is inserted as the template id.
         /// </summary>
         private IEnumerable<WorkplaceScanAndPaySettings> GetWorkplacesScanAndPaySettings(IDBContext db)
         {
@@ -180,7 +180,7 @@ reader => result.Add(new WorkplaceScanAndPaySettings
     MethodId = Convert.ToInt32(reader["SmartMenuPaymentMethodId"]),
     PosId = Convert.ToInt32(reader["SmartMenuPaymentPosId"]),
     UserId = Convert.ToInt32(reader["SmartMenuPaymentUserId"]),
-    TemplateId = Convert.ToInt32(reader["SmartMenuDownloadInvoiceTemplateId"]),
+    TemplateId = reader["SmartMenuDownloadInvoiceTemplateId"] == DBNull.Value ? 0 : Convert.ToInt32(reader["SmartMenuDownloadInvoiceTemplateId"]),
 }));
             return result;
         }
