@@ -7,8 +7,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
     {
         protected override bool HasBeenApplied(IDBContext db)
         {
-            // The marker column is SplitPayments, but Up adds AllowSplitPayments.
-            return db.ExistsColumn("SmartMenuOrderSettings", "SplitPayments");
+            // The marker column is AllowSplitPayments, which Up adds.
+            return db.ExistsColumn("SmartMenuOrderSettings", "AllowSplitPayments");
         }
 
         protected override void Up(IDBContext db)
