@@ -176,8 +176,8 @@ create table TrainingPayment (
             db.AddNullColumn("Cancellation", "ItemType", "nvarchar(255)");
             db.AddNullColumn("Cancellation", "ItemId", "int");
             // Existing cancellations all apply to tickets, so they are tagged 'T' and point at
-            // their own Id.
-            db.ExecuteNonQuery("update Cancellation set ItemType = 'T', ItemId = Id");
+            // their TicketId.
+            db.ExecuteNonQuery("update Cancellation set ItemType = 'T', ItemId = TicketId");
         }
 
         private void AddSalesOrderDraft(IDBContext db)
@@ -193,9 +193,8 @@ create table SalesOrderDraft (
        primary key (Id)
     )
 ");
-            // This key is declared on SalesOrder, not on SalesOrderDraft, and it reuses the
-            // SalesOrder ticket column.
-            db.AddForeignKey("FK_SalesOrderDraft_TicketId_Ticket", "SalesOrder", "TicketId", "Ticket");
+            // This key is declared on SalesOrderDraft and references the draft's ticket column.
+            db.AddForeignKey("FK_SalesOrderDraft_TicketId_Ticket", "SalesOrderDraft", "TicketId", "Ticket");
             db.ExecuteNonQuery("ALTER TABLE SalesOrderDraft ADD CONSTRAINT UQ_DRAFT_SERIAL_NUMBER UNIQUE (Serie, Number)");
         }
 
