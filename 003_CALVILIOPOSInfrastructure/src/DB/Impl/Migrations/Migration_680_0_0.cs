@@ -127,6 +127,7 @@ CREATE TABLE[dbo].[ContactPersonWarehouse]
                         db.AddParameterWithValue(cmd, "region", cp.region);
                         db.AddParameterWithValue(cmd, "zipCode", cp.zipcode);
                         db.AddParameterWithValue(cmd, "supplierId", cp.supplierId);
+                        cmd.ExecuteNonQuery();
                     });
             });
         }
