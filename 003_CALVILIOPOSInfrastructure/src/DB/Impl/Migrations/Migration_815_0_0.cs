@@ -37,12 +37,13 @@ public class Migration_815_0_0 : Migration
 				-- calcular el precio unitario, y otra por si la cantidad fabricada también tiene decimales.
 				l.TotalCostPrice = case when l.QuantityInStockUnit <> 0 then round(round(tc.Total / l.QuantityInStockUnit, 5) * l.QuantityInStockUnit, 5) else 0 end
 			from ProductionLine l inner join TotalCostBasedOnIngredients tc on l.Id = tc.OwnerId");
-        // This sums every line of a production, including ingredient lines, so ingredient costs
-        // are counted twice together with their owner's total.
+        // This sums only the owner lines of a production, whose totals already include the cost
+        // of their ingredients.
         db.ExecuteNonQuery(@"
 			with TotalCost as (
 				select ProductionId, sum(TotalCostPrice) Total
 				from ProductionLine 
+				where OwnerId is null
 				group by ProductionId
 			)
 			update p set p.TotalCostPrice = tc.Total
