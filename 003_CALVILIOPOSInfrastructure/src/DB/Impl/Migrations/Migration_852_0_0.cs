@@ -50,6 +50,10 @@ DECLARE @InvalidTips TABLE (
 -- en cuenta que es de la forma € X.XXX,XX (o al menos así suele ser en instalaciones en España). En el peor de los casos,
 -- si el formato es otro, se acabará usando el plan B (más inexacto) de redondear directamente el TipAmount
 INSERT INTO @InvalidTips (CardTransactionId, PaidAmount, OriginalTip, TextAmount, ParsedTextAmount)
+SELECT Id, PaidAmount, TipAmount, TextAmount, ParsedTextAmount
+FROM (
+SELECT *, ROW_NUMBER() OVER (PARTITION BY Id ORDER BY ParsedTextAmount DESC) AS Rn
+FROM (
 SELECT 
     ct.Id,
     dp.PaidAmount,
@@ -74,7 +78,10 @@ CROSS APPLY (SELECT CAST(ct.XmlDetails AS XML) AS Xml) x
 CROSS APPLY x.Xml.nodes('/AdyenTransactionData/ReceiptItems/PaymentReceiptItem') AS ri(Item)
 WHERE 
     dp.TipAmount <> ROUND(dp.TipAmount, 2)
-    AND ri.Item.value('(Text)[1]', 'nvarchar(200)') LIKE N'%€%';
+    AND ri.Item.value('(Text)[1]', 'nvarchar(200)') LIKE N'%€%'
+) c
+) r
+WHERE r.Rn = 1;
 
 
 -- Actualizamos el TipAmount de DocumentPayment
