@@ -39,8 +39,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
                 // migration.
                 db.ExecuteNonQuery($"INSERT INTO MyAgoraAccount (Email, Password) VALUES ('{EscapeSqlString(serverSettings.MyAgoraUser)}', '{EscapeSqlString(serverSettings.MyAgoraPassword)}')");
 
-                // This throws if AdditionalMyAgoraUsers is null.
-                serverSettings.AdditionalMyAgoraUsers.Each(myAgoraUser =>
+                // Nothing is added if AdditionalMyAgoraUsers is null.
+                (serverSettings.AdditionalMyAgoraUsers ?? new MyAgoraUser[0]).Each(myAgoraUser =>
                 {
                     db.ExecuteNonQuery($"INSERT INTO MyAgoraAccount (Email, Password) VALUES ('{EscapeSqlString(myAgoraUser.Email)}', '{EscapeSqlString(myAgoraUser.Password)}')");
                 });
