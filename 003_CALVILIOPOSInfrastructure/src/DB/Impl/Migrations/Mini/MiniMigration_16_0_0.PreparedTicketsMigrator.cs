@@ -295,7 +295,7 @@ from
 	left outer join AuditEvent e on 
 		t.Id = e.TicketId and e.Type = 20007
 where 
-	Status = 3
+	Status = 3 and InvoiceSerie is not null
 order by
 	BusinessDay, CreationDate");
 
@@ -305,7 +305,7 @@ insert into TicketLine (
 	Id,
 	OriginalLineId,
 	TotalAmount, UnitPrice, TotalCostPrice, UnitCostPrice,
-	Quantity, DiscountRate, CashDiscount, HasBeenPrinted,
+	OrderedQuantity, DiscountRate, CashDiscount, HasBeenPrinted,
 	ProductId, ProductName, ProductPrice,
 	VatId, VatRate, SurchargeRate,
 	SizeId, SizeName, ColorId, ColorName,
