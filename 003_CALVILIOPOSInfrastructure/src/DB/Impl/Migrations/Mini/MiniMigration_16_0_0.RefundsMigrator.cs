@@ -230,7 +230,7 @@ where DocumentType = 2");
        Tax3Net DECIMAL(12, 3) not null,
        Tax3Gross DECIMAL(12, 3) not null,
        Tax3Tax DECIMAL(12, 3) not null,
-       Tax3Rate DECIMAL(12, 3) not null,
+       Tax3Rate DECIMAL(12, 4) not null,
        Tax3Surcharge DECIMAL(12, 3) not null,
        Tax3SurchargeRate DECIMAL(12, 4) not null,
        Tax4Net DECIMAL(12, 3) not null,
