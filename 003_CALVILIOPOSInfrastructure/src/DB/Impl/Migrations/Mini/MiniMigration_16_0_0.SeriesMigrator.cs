@@ -60,22 +60,27 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations.Mini
 				db.AddForeignKey("FK_SystemSettings_StandardRefundSerieId_Serie".ToFirebirdForeignKey(), "Settings", "StandardRefundSerieId", "Serie");
 
 				// Marks the columns not null directly in the system table. Any of them left null
-				// above, because no serie matched, stays null in the existing row.
+				// above, because no serie matched, stays nullable so the existing row stays valid.
 				db.ExecuteNonQuery(@"
 UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1
-WHERE lower(RDB$FIELD_NAME) = lower('BasicInvoiceSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')");
+WHERE lower(RDB$FIELD_NAME) = lower('BasicInvoiceSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')
+AND NOT EXISTS (select 1 from Settings where BasicInvoiceSerieId is null)");
 				db.ExecuteNonQuery(@"
 UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1
-WHERE lower(RDB$FIELD_NAME) = lower('StandardInvoiceSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')");
+WHERE lower(RDB$FIELD_NAME) = lower('StandardInvoiceSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')
+AND NOT EXISTS (select 1 from Settings where StandardInvoiceSerieId is null)");
 				db.ExecuteNonQuery(@"
 UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1
-WHERE lower(RDB$FIELD_NAME) = lower('DeliveryNoteSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')");
+WHERE lower(RDB$FIELD_NAME) = lower('DeliveryNoteSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')
+AND NOT EXISTS (select 1 from Settings where DeliveryNoteSerieId is null)");
 				db.ExecuteNonQuery(@"
 UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1
-WHERE lower(RDB$FIELD_NAME) = lower('BasicRefundSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')");
+WHERE lower(RDB$FIELD_NAME) = lower('BasicRefundSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')
+AND NOT EXISTS (select 1 from Settings where BasicRefundSerieId is null)");
 				db.ExecuteNonQuery(@"
 UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1
-WHERE lower(RDB$FIELD_NAME) = lower('StandardRefundSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')");
+WHERE lower(RDB$FIELD_NAME) = lower('StandardRefundSerieId') AND lower(RDB$RELATION_NAME) = lower('Settings')
+AND NOT EXISTS (select 1 from Settings where StandardRefundSerieId is null)");
 			}
 
 			private bool ExistSystemSettings(IDBContext db)
