@@ -311,7 +311,7 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations.Mini
 			// For each barcode with a null value, the barcodes after it on the same product shift
 			// down one index so the indexes stay gapless once the nulls are deleted. Example:
 			// indexes 0,1,2 with 1 null become 0,1.
-			db.ExecuteReader("select ProductId, BarcodeIndex from ProductBarcode where \"Value\" is null",
+			db.ExecuteReader("select ProductId, BarcodeIndex from ProductBarcode where \"Value\" is null order by ProductId, BarcodeIndex desc",
 				reader => db.WithCommand(
 					"update ProductBarcode set BarcodeIndex = BarcodeIndex - 1 where ProductId = @productId and BarcodeIndex > @barcodeIndex",
 					cmd => {
