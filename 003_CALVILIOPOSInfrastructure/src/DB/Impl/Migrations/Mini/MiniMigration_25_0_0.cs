@@ -302,6 +302,15 @@ from StockRange sr
 where 
 	sr.MinStock <> 0 or sr.MaxStock <> 0 or (p.Location is not null and p.Location <> '')
 ");
+			// Products with a location but no StockRange row keep their location with zero limits.
+			db.ExecuteNonQuery(@"
+insert into StorageOptions (ProductId, SizeId, ColorId, MinStock, MaxStock, Location, WarehouseId)
+select p.Id, null, null, 0, 0, p.Location, 1
+from Product p
+where 
+	p.Location is not null and p.Location <> ''
+	and not exists (select 1 from StockRange sr where sr.ProductId = p.Id)
+");
 			db.DeleteTable("StockRange");
 			db.AddForeignKey("FK_StorageOptions_ProductId_Product".ToFirebirdForeignKey(), "StorageOptions", "ProductId", "Product");
 			db.AddForeignKey("FK_StorageOptions_WarehouseId_Warehouse".ToFirebirdForeignKey(), "StorageOptions", "WarehouseId", "Warehouse");
