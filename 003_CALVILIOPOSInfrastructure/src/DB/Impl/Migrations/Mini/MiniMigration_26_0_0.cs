@@ -190,7 +190,7 @@ create table SalesOrderDraft (
     )
 ");
 			db.ExecuteNonQuery(@"create generator sqSalesOrderDraft");
-			db.AddForeignKey(("FK_SalesOrderDraft_TicketId_Ticket").ToFirebirdForeignKey(), "SalesOrder", "TicketId", "Ticket");
+			db.AddForeignKey(("FK_SalesOrderDraft_TicketId_Ticket").ToFirebirdForeignKey(), "SalesOrderDraft", "TicketId", "Ticket");
 			// Two drafts cannot share a Serie and Number pair; inserting a duplicate fails.
 			db.ExecuteNonQuery("ALTER TABLE SalesOrderDraft ADD CONSTRAINT UQ_DRAFT_SERIAL_NUMBER UNIQUE (Serie, Number)");
 		}
