@@ -30,11 +30,12 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations.Mini
 
         private static void AddInitialSystemCloseOut(IDBContext db)
         {
-            // Copies the open business day from each Pos with one into close-out number 1; Number
-            // is the primary key, so two or more such Pos rows make the insert fail.
+            // Copies the latest open business day, and the earliest opening of it, from the Pos rows
+            // into close-out number 1; Number is the primary key, so only one row is copied.
             db.ExecuteNonQuery(@"
 				insert into SystemCloseOut(Number, BusinessDay, OpenDate, OpenerUserId)
-				select 1, BusinessDay, OpenDate, OpenerUserId from Pos where BusinessDay is not null
+				select first 1 1, BusinessDay, OpenDate, OpenerUserId from Pos where BusinessDay is not null
+				order by BusinessDay desc, OpenDate asc
 			");
         }
     }
