@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Infrastructure.Extensions
                 return SqlDbType.Int;
 
             if (type == typeof(short))
-                return SqlDbType.Bit;
+                return SqlDbType.SmallInt;
 
             if (type == typeof(long))
                 return SqlDbType.BigInt;
