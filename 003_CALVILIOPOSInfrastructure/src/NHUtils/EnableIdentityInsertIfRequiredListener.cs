@@ -17,6 +17,7 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
     /// </summary>
     public class EnableIdentityInsertIfRequiredListener : IPreInsertEventListener
     {
+        private static readonly object ListenersLock = new object();
         private bool? isSqlServer;
         private bool IsSqlServer(ISession session)
         {
@@ -47,13 +48,18 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
                 @event.Session.CreateSQLQuery(string.Format("SET IDENTITY_INSERT {0} ON", persister.TableName))
                     .SetFlushMode(FlushMode.Manual).ExecuteUpdate();
 
-                var postInsertListeners = new List<IPostInsertEventListener>(
-                    @event.Session.Listeners.PostInsertEventListeners);
+                lock (ListenersLock)
+                {
+                    var postInsertListeners = new List<IPostInsertEventListener>(
+                        @event.Session.Listeners.PostInsertEventListeners);
+                    // One-shot listeners of sessions closed before their insert ended are dropped.
+                    postInsertListeners.RemoveAll(x => x is DisableIdentityInsertListener listener && listener.OwnerSession.IsClosed);
 
-                // A one-shot listener is added to switch the setting off after this insert,
-                // because SQL Server allows only one table with it on per session.
-                postInsertListeners.Add(new DisableIdentityInsertListener(persister.TableName));
-                @event.Session.Listeners.PostInsertEventListeners = postInsertListeners.ToArray();
+                    // A one-shot listener is added to switch the setting off after this insert,
+                    // because SQL Server allows only one table with it on per session.
+                    postInsertListeners.Add(new DisableIdentityInsertListener(persister.TableName) { OwnerSession = @event.Session });
+                    @event.Session.Listeners.PostInsertEventListeners = postInsertListeners.ToArray();
+                }
             }
             // Returning false lets the insert proceed.
             return false;
@@ -62,6 +68,7 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
             : IPostInsertEventListener
         {
             private readonly string tableName;
+            internal IEventSource OwnerSession;
 
             public DisableIdentityInsertListener(string tableName)
             {
@@ -76,6 +83,8 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
 
             public void OnPostInsert(PostInsertEvent @event)
             {
+                if (!ReferenceEquals(@event.Session, OwnerSession))
+                    return;
                 // The listener removes itself even if turning the setting off fails, so it never
                 // runs for later inserts.
                 try
@@ -86,11 +95,14 @@ namespace CALVILIO.POS.Infrastructure.NHUtils
                 finally
                 {
                     // Now remove this listener.
-                    var currentPostInsertListeners = @event.Session.Listeners
-                        .PostInsertEventListeners
-                        .ToList();
-                    currentPostInsertListeners.Remove(this);
-                    @event.Session.Listeners.PostInsertEventListeners = currentPostInsertListeners.ToArray();
+                    lock (ListenersLock)
+                    {
+                        var currentPostInsertListeners = @event.Session.Listeners
+                            .PostInsertEventListeners
+                            .ToList();
+                        currentPostInsertListeners.Remove(this);
+                        @event.Session.Listeners.PostInsertEventListeners = currentPostInsertListeners.ToArray();
+                    }
                 }
             }
         }
