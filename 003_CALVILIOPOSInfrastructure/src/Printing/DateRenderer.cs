@@ -13,9 +13,9 @@ namespace CALVILIO.POS.Infrastructure.Printing
         public override string ToString(object o, string formatName, CultureInfo culture)
         {
             var date = (DateTime)o;
-            // The date is formatted with the current culture, not the given one; throws if o is
+            // The date is formatted with the given culture; throws if o is
             // not a DateTime.
-            return base.ToString(date.ToString(formatName), "", culture);
+            return base.ToString(date.ToString(formatName, culture), "", culture);
         }
 
         #endregion
