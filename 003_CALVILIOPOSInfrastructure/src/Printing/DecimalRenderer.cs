@@ -11,7 +11,7 @@ namespace CALVILIO.POS.Infrastructure.Printing
             // formatName holds '&'-separated options; a "precision=X" option is consumed here and
             // the rest are passed through to the base renderer.
             var formats = string.IsNullOrEmpty(formatName) ? Array.Empty<string>() : formatName.Split('&');
-            var str = Convert.ToDecimal(o).ToString();
+            var str = Convert.ToDecimal(o).ToString(culture);
             var aux = "";
             foreach (var format in formats)
             {
@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Infrastructure.Printing
                     var value = Convert.ToDecimal(o);
                     // "CNS" selects the currency format without symbol; any other value is used as
                     // a standard decimal format string, e.g. "N2" turns 3.456 into "3.46".
-                    str = precision.ToUpper() == "CNS" ? Currency.ToCurrencyNoSymbolString(value) : Convert.ToDecimal(o).ToString(precision);
+                    str = precision.ToUpper() == "CNS" ? Currency.ToCurrencyNoSymbolString(value) : Convert.ToDecimal(o).ToString(precision, culture);
                 }
                 else
                 {
