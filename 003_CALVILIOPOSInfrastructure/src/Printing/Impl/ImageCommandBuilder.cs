@@ -23,9 +23,9 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
 
         private static byte[] GetDownloadImageCommand(int width, int height)
         {
-            // Width is divided by 8 with truncation and height rounded up to whole bytes, e.g. a
-            // 100x50 image gives 12 and 7.
-            return new byte[] { GS, 0x2a, (byte)(width / 8), (byte)((height + 7) / 8) };
+            // Width and height are both rounded up to whole bytes, e.g. a
+            // 100x50 image gives 13 and 7.
+            return new byte[] { GS, 0x2a, (byte)((width + 7) / 8), (byte)((height + 7) / 8) };
         }
 
         private static byte[] GetPrintImageCommand(bool doubleSize)
@@ -70,13 +70,14 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
         {
             var result = new List<byte>();
 
-            // Data goes column by column, each column packed top to bottom into bytes.
-            for (int x = 0; x < image.Width; x++)
+            // Data goes column by column, each column packed top to bottom into bytes; blank
+            // columns pad the width to a multiple of 8.
+            for (int x = 0; x < (image.Width + 7) / 8 * 8; x++)
             {
                 var line = new List<byte>();
                 for (int y = 0; y < image.Height; y++)
                 {
-                    var bit = ToDot(image.GetPixel(x, y));
+                    var bit = x < image.Width ? ToDot(image.GetPixel(x, y)) : (byte)0;
                     line.Add(bit);
                 }
                 result.AddRange(PackInBytes(line));
