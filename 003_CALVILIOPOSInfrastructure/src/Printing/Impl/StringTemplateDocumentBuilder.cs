@@ -30,6 +30,7 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
         private static readonly Regex TEMPLATE_NAME_REGEX = new Regex(@"^\s*(?<name>\w+)\s*\(");
 
         private readonly TemplateGroup stringTemplateGroup;
+        private readonly TemplateGroup stringTemplateGroupWithoutRenderers;
         private readonly ILocalizerFactory localizerFactory;
         /// <summary>
         /// Keyed by template name; at most 25 compiled inline groups are kept, so repeated
@@ -43,6 +44,8 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
 
             this.stringTemplateGroup = new CustomTemplateGroupDirectory(templatesPath);
             this.RegisterRendersAndErrorListener(this.stringTemplateGroup);
+            this.stringTemplateGroupWithoutRenderers = new CustomTemplateGroupDirectory(templatesPath);
+            this.stringTemplateGroupWithoutRenderers.Listener = new ThrowingErrorListener();
             this.inlineCache = new FixedSizeCache<string, TemplateGroup>(25);
             this.localizerFactory = localizerFactory;
         }
@@ -133,7 +136,7 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
         {
             templateName = Path.GetFileNameWithoutExtension(templateName);
 
-            var template = this.stringTemplateGroup.GetInstanceOf(templateName);
+            var template = this.stringTemplateGroupWithoutRenderers.GetInstanceOf(templateName);
 
             return this.BuildFromTemplate(language, template, dataSources);
         }
