@@ -93,7 +93,7 @@ namespace CALVILIO.POS.Infrastructure.Printing
 
         private static void MergeReportItems(XElement target, XElement source)
         {
-            target.GetOrCreateChild(NS + "ReportItems").Add(source.Descendants(NS + "ReportItems").Elements());
+            target.GetOrCreateChild(NS + "ReportItems").Add(source.Elements(NS + "ReportItems").Elements());
         }
 
         private static void MergeImages(XDocument targetDocument, XContainer sourceDocument)
