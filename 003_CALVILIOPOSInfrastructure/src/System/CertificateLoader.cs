@@ -9,7 +9,7 @@ public static class CertificateLoader {
     static X509Certificate2 cachedCertificate;
 
     public static X509Certificate2 Load(byte[] certBytes, string certPassword) {
-        if (CachedCertificateIsValid(certBytes, certPassword)) {
+        if (cachedCertificate != null && CachedCertificateIsValid(certBytes, certPassword)) {
             return cachedCertificate;
         }
 
@@ -17,6 +17,7 @@ public static class CertificateLoader {
         // Disposing here invalidates any certificate returned by an earlier call, so callers must
         // not keep one after the bytes or password change.
         cachedCertificate?.Dispose();
+        cachedCertificate = null;
 
 
         // Mono reads the PKCS#12 only through the certificate's constructor.
