@@ -93,11 +93,11 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
             int indexOfDriveLetterSeparator = directoryName.IndexOf(":\\");
             if (indexOfDriveLetterSeparator > 0)
             {
-                directoryName = targetFolder + directoryName.Substring(indexOfDriveLetterSeparator + 2);
+                directoryName = targetFolder + Path.DirectorySeparatorChar + directoryName.Substring(indexOfDriveLetterSeparator + 2);
             }
             else
             {
-                directoryName = targetFolder + directoryName;
+                directoryName = directoryName.Length > 0 ? targetFolder + Path.DirectorySeparatorChar + directoryName : targetFolder;
             }
 
             var fullTargetFolder = Path.GetFullPath(targetFolder);
