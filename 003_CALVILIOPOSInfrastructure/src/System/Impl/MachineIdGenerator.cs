@@ -48,9 +48,21 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 				logger.Info("Iniciada generación de MachineID");
 				logBuilder = new StringBuilder();
 				logBuilder.AppendLine();
-				id = GenerateMachineId();
-				legacyIds = GenerateLegacyIds();
-				idGenerated.Set();
+				try
+				{
+					id = GenerateMachineId();
+					legacyIds = GenerateLegacyIds();
+				}
+				catch (Exception ex)
+				{
+					logger.Error("Error al generar MachineId.", ex);
+					if (legacyIds == null)
+						legacyIds = new string[0];
+				}
+				finally
+				{
+					idGenerated.Set();
+				}
 				logBuilder.AppendLine("\t********************");
 				logBuilder.Append("\tMachineID: ").AppendLine(id);
 				foreach(string lid in legacyIds)
