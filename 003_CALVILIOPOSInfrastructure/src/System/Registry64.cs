@@ -187,8 +187,15 @@ namespace CALVILIO.POS.Infrastructure.System
                 // For example, "abc" is 4 bytes.
                 var size = value.Length + 1;
                 var ptr = Marshal.StringToHGlobalAnsi(value);
-                var result = RegSetValueEx(hKey, name, 0, RegistryValueKind.String, ptr, size);
-                CheckResult(result, string.Format("No se ha podido establecer el valor {0}", name));
+                try
+                {
+                    var result = RegSetValueEx(hKey, name, 0, RegistryValueKind.String, ptr, size);
+                    CheckResult(result, string.Format("No se ha podido establecer el valor {0}", name));
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
             }
 
             public void SetValue(string name, int value)
@@ -196,14 +203,21 @@ namespace CALVILIO.POS.Infrastructure.System
                 // Pinned so the address handed to native code cannot move during the call. The
                 // size is 4 bytes, a DWORD.
                 var gch = GCHandle.Alloc(value, GCHandleType.Pinned);
-                var result = RegSetValueEx(
-                    hKey,
-                    name,
-                    0,
-                    RegistryValueKind.DWord,
-                    gch.AddrOfPinnedObject(),
-                    Marshal.SizeOf(typeof (int)));
-                CheckResult(result, string.Format("No se ha podido establecer el valor {0}", name));
+                try
+                {
+                    var result = RegSetValueEx(
+                        hKey,
+                        name,
+                        0,
+                        RegistryValueKind.DWord,
+                        gch.AddrOfPinnedObject(),
+                        Marshal.SizeOf(typeof (int)));
+                    CheckResult(result, string.Format("No se ha podido establecer el valor {0}", name));
+                }
+                finally
+                {
+                    gch.Free();
+                }
             }
         }
     }
