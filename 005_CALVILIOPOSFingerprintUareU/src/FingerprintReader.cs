@@ -69,6 +69,9 @@ namespace CALVILIO.POS.Fingerprint.UareU
                 if (captureResult != Constants.ResultCode.DP_SUCCESS)
                 {
                     log.Debug($"No se ha podido iniciar la captura de huellas. Código de Error:  {captureResult}");
+                    reader.On_Captured -= OnCaptured;
+                    reader.Dispose();
+                    this.reader = null;
                     this.UpdateStatus(this.status.ReportFailure(Localize.Text(Res.Msg.MSG_FINGERPRINT_CANNOT_BE_OPENED_OR_STARTED)));
                     return;
                 }
