@@ -70,7 +70,7 @@ namespace CALVILIO.Common.System.Impl
         public byte[] ReadAllBytes(string fileName)
         {
             // FileMode.Open throws if the file is missing.
-            using (FileStream fs = File.Open(fileName, FileMode.Open))
+            using (FileStream fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // Inicializa un buffer del tamaño del fichero
                 byte[] buffer = new byte[fs.Length];
