@@ -375,7 +375,7 @@ namespace CALVILIO.POS.Wizard.Services.Impl
                 var pType = new PreparationType(Localize.Text(Const.DEFAULT_DATA_LOADER_PREPARATION_TYPE_BAR));
                 types.Add(pType);
                 UnitOfWork.CurrentSession.Save(pType);
-                kitchenPrinters.Add(new KitchenPrinter(Localize.Text(Const.DEFAULT_DATA_LOADER_BAR_PRINTER), state.SelectedBarPrinter, types.First().AsArray()));
+                kitchenPrinters.Add(new KitchenPrinter(Localize.Text(Const.DEFAULT_DATA_LOADER_BAR_PRINTER), state.SelectedBarPrinter, pType.AsArray()));
             }
 
             if (state.UseKitchenPrinter)
