@@ -406,7 +406,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashGuard.API
 
     /// <summary>
     /// Busy code 1 is retried with no upper limit, with a pause of about 1000 ms between tries. Any
-    /// other non-Ok result re-issues the operation. Code 7 is then retried up to MAX_RETRIES times,
+    /// other code except 7 is returned as it is. Code 7 is retried up to MAX_RETRIES times,
     /// about 100 ms apart, and the last code is returned. Because each command may run more than
     /// once, commands passed here must tolerate being sent again.
     /// </summary>
@@ -419,9 +419,9 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashGuard.API
         Wait(MAX_RETRIES * MAX_RETRIES * MAX_RETRIES);
       }
       var cgRc = (CashGuardOperationResult)rc;
-      if (cgRc == CashGuardOperationResult.Ok)
+      if (rc != 7)
       {
-        return CashGuardOperationResult.Ok;
+        return cgRc;
       }
       var retryCount = 0;
       while ((rc = operation()) == 7 && retryCount < MAX_RETRIES)
