@@ -33,10 +33,20 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashGuard
                     throw new CashControlException("COMUNICATION", Localize.Text(Res.Msg.MSG_CASHGUARD_ALREADY_CONNECTED));
 
                 cg = new CashGuardIntegration(log);
-                cg.RegisterEventListenersCG();
-                cg.InitCG(settings["cashguard.com-port"]);
-                cg.LoginCG(settings["cashguard.cash-register-id"], settings["cashguard.cashier-id"]);
-                cg.DisablePayinCG();
+                try
+                {
+                    cg.RegisterEventListenersCG();
+                    cg.InitCG(settings["cashguard.com-port"]);
+                    cg.LoginCG(settings["cashguard.cash-register-id"], settings["cashguard.cashier-id"]);
+                    cg.DisablePayinCG();
+                }
+                catch
+                {
+                    var failed = cg;
+                    cg = null;
+                    failed.Dispose();
+                    throw;
+                }
 
                 log.Debug("Cashguard: Finalizado Connect");
             });
