@@ -32,8 +32,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 
         private BrueBoxSoapClient EnsureClient()
         {
-            // The new client is returned but never stored, so until client is assigned elsewhere
-            // every call builds a new one and Abort has nothing to abort.
+            // The new client is stored and reused by every call until Abort clears it.
             if (client != null) return client;
             if (string.IsNullOrWhiteSpace(Url)) throw new InvalidOperationException("Url no configurada.");
 
@@ -53,7 +52,8 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 
             var endpoint = new EndpointAddress(Url);
 
-            return new BrueBoxSoapClient(binding, endpoint);
+            client = new BrueBoxSoapClient(binding, endpoint);
+            return client;
         }
 
         // Mono's WCF client, called on a thread whose synchronization context is WinForms' (the UI
