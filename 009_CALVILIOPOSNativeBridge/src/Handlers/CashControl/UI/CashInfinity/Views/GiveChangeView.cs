@@ -202,7 +202,9 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.Views
 
         private void Rebind()
         {
+            this.updating = true;
             this.binder.ReBind();
+            this.updating = false;
         }
 
         /// <summary>
