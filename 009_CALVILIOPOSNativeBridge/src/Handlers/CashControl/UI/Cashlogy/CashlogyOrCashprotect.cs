@@ -172,6 +172,11 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.Cashlogy
                             MessageBoxIcon.Information);
                     }
 
+                    if (x.Values.Length < 4)
+                    {
+                        throw new CashControlException(x.StatusCode, x.StatusDescription, "");
+                    }
+
                     // Values[3] is registered as a cash movement when non-zero. Values[0] is cash
                     // taken in, Values[1] is change given and Values[2] is added to the taken-in
                     // amount.
@@ -223,6 +228,11 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.Cashlogy
                         messageBox.Show("Control de Efectivo: " + x.StatusDescription,
                             Localize.Text(CommonRes.WARNING),
                             MessageBoxIcon.Information);
+                    }
+
+                    if (x.Values.Length < 2)
+                    {
+                        throw new CashControlException(x.StatusCode, x.StatusDescription, "");
                     }
 
                     // Values[0] is the amount actually paid out, and Values[1] is registered as a
