@@ -59,6 +59,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.Fingerprint.Services.Impl
         public ReaderStatus GetStatus()
         {
             if (!Enable) { return ReaderStatus.EMPTY; }
+            if (!AreDriversInstalled()) { return status; }
             if (!FingerprintReader.IsStarted) { return ReaderStatus.EMPTY.ReportStatus(Localize.Text(Res.Msg.MSG_FINGERPRINT_CANNOT_BE_OPENED_OR_STARTED)); }
             return FingerprintReader.GetStatusAndClear();
         }
