@@ -23,8 +23,8 @@ namespace CALVILIO.POS.Common.Accounting
             Gross = amount.Gross;
             Net = amount.Net;
             Tax = amount.Tax;
-            // Total is taken from Net rather than from the source's Total.
-            Total = Net;
+            // Total is taken from the source's Total.
+            Total = amount.Total;
         }
 
         public override decimal Surcharge { get; set; }
