@@ -17,7 +17,7 @@ namespace CALVILIO.POS.Common.Extensions
                 range = BitConverter.ToUInt32(bytes, 0);
             }
 
-            return (int)(min + ((max - min) * (range / (double)uint.MaxValue)));
+            return (int)Math.Floor(min + ((max - min) * (range / (double)uint.MaxValue)));
         }
     }
 }
