@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Common;
 
@@ -31,7 +32,10 @@ namespace CALVILIO.POS.Bus.Common.DTOs
         /// because other is not checked here.
         /// </summary>
         protected bool Equals(StyleForEditionDTO other) {
-            return this.BackColor.Equals(other.BackColor) && Equals(this.ImageContent, other.ImageContent) && Equals(this.Text, other.Text);
+            return this.BackColor.Equals(other.BackColor)
+                && (ReferenceEquals(this.ImageContent, other.ImageContent)
+                    || (this.ImageContent != null && other.ImageContent != null && this.ImageContent.SequenceEqual(other.ImageContent)))
+                && Equals(this.Text, other.Text);
         }
 
         public override bool Equals(object obj) {
@@ -49,7 +53,7 @@ namespace CALVILIO.POS.Bus.Common.DTOs
         public override int GetHashCode() {
             unchecked
             {
-                return ((BackColor.GetHashCode() * 397) ^ (ImageContent != null ? ImageContent.GetHashCode() : 0)) * 397 ^ (Text != null ? Text.GetHashCode() : 0);
+                return ((BackColor.GetHashCode() * 397) ^ (ImageContent != null ? ImageContent.Length : 0)) * 397 ^ (Text != null ? Text.GetHashCode() : 0);
             }
         }
     }
