@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Bus.Sales.Tickets.DTOs
         [ProtoMember(7)]
         public bool PrintGiftTicket { get; set; }
 
-        [ProtoMember(8)]
+        [ProtoMember(8, IsRequired = true)]
         public bool OpenCashDrawer { get; set; }
 
         [ProtoMember(9)]
