@@ -1,5 +1,6 @@
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using System;
+using System.Linq;
 
 namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 {
@@ -36,7 +37,8 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             // The == operator on string compares values. Address goes through the static
             // object.Equals, which handles null on either side.
-            return Id == other.Id && Name == other.Name && Email == other.Email && Telephone == other.Telephone && Equals(Address, other.Address) && Equals(Warehouses, other.Warehouses);
+            return Id == other.Id && Name == other.Name && Email == other.Email && Telephone == other.Telephone && Equals(Address, other.Address)
+                && (ReferenceEquals(Warehouses, other.Warehouses) || (Warehouses != null && other.Warehouses != null && Warehouses.SequenceEqual(other.Warehouses)));
         }
 
         /// <summary>
@@ -79,8 +81,20 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
                 hashCode = (hashCode * 397) ^ (Email != null ? Email.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (Telephone != null ? Telephone.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (Address != null ? Address.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Warehouses != null ? Warehouses.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ WarehousesHash(Warehouses);
                 return hashCode;
+            }
+        }
+
+        private static int WarehousesHash(WarehouseInListDTO[] warehouses)
+        {
+            if (warehouses == null) return 0;
+            unchecked
+            {
+                int hash = 0;
+                foreach (var warehouse in warehouses)
+                    hash = (hash * 397) ^ (warehouse != null ? warehouse.GetHashCode() : 0);
+                return hash;
             }
         }
     }
