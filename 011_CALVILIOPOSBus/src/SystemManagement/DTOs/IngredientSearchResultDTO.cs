@@ -35,7 +35,7 @@ public class IngredientSearchResultDTO
         {
             barcodeSummary = value;
             // Split leaves any spaces around the commas inside the resulting codes.
-            Barcodes = barcodeSummary.Split(',');
+            Barcodes = barcodeSummary?.Split(',') ?? Array.Empty<string>();
         }
     }
     public string PLU { get; set; }
