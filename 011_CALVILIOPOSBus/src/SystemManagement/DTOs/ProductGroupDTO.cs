@@ -30,7 +30,8 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
             return Id == other.Id 
                    && Name == other.Name 
                    && Type == other.Type 
-                   && Equals(Tags, other.Tags);
+                   && (ReferenceEquals(Tags, other.Tags)
+                       || (Tags != null && other.Tags != null && System.Linq.Enumerable.SequenceEqual(Tags, other.Tags)));
         }
 
         public override bool Equals(object obj)
@@ -50,7 +51,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
                 int hashCode = Id;
                 hashCode = (hashCode*397) ^ (Name != null ? Name.GetHashCode() : 0);
                 hashCode = (hashCode*397) ^ (int) Type;
-                hashCode = (hashCode*397) ^ (Tags != null ? Tags.GetHashCode() : 0);
+                if (Tags != null)
+                    foreach (var tag in Tags)
+                        hashCode = (hashCode*397) ^ (tag != null ? tag.GetHashCode() : 0);
                 return hashCode;
             }
         }
