@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ProtoBuf;
 
 namespace CALVILIO.POS.Bus.SystemManagement
@@ -35,10 +36,9 @@ namespace CALVILIO.POS.Bus.SystemManagement
         {
             if (ReferenceEquals(null, other)) return false;
             if (ReferenceEquals(this, other)) return true;
-            // The arrays go through object.Equals, which compares them by reference, not by
-            // contents.
-            return Equals(other.ExistingPaymentMethods, this.ExistingPaymentMethods)
-                    && Equals(other.AllowedPaymentMethods, this.AllowedPaymentMethods)
+            // The arrays are compared by contents, element by element.
+            return ArraysEqual(other.ExistingPaymentMethods, this.ExistingPaymentMethods)
+                    && ArraysEqual(other.AllowedPaymentMethods, this.AllowedPaymentMethods)
                     && other.PrintVoucher.Equals(this.PrintVoucher)
                     && other.VoucherPaymentMethod.Equals(this.VoucherPaymentMethod);
         }
@@ -59,11 +59,30 @@ namespace CALVILIO.POS.Bus.SystemManagement
             // hash.
             unchecked
             {
-                var result = (ExistingPaymentMethods != null ? ExistingPaymentMethods.GetHashCode() : 0);
-                result = (result * 397) ^ (AllowedPaymentMethods != null ? AllowedPaymentMethods.GetHashCode() : 0);
+                var result = ArrayHash(ExistingPaymentMethods);
+                result = (result * 397) ^ ArrayHash(AllowedPaymentMethods);
                 result = (result * 397) ^ PrintVoucher.GetHashCode();
                 result = (result * 397) ^ VoucherPaymentMethod.GetHashCode();
                 return result;
+            }
+        }
+
+        private static bool ArraysEqual(Sales.Cashdrawer.DTOs.PaymentMethodDTO[] a, Sales.Cashdrawer.DTOs.PaymentMethodDTO[] b)
+        {
+            if (ReferenceEquals(a, b)) return true;
+            if (a == null || b == null) return false;
+            return a.SequenceEqual(b);
+        }
+
+        private static int ArrayHash(Sales.Cashdrawer.DTOs.PaymentMethodDTO[] a)
+        {
+            if (a == null) return 0;
+            unchecked
+            {
+                var h = 1;
+                foreach (var item in a)
+                    h = (h * 397) ^ (item != null ? item.GetHashCode() : 0);
+                return h;
             }
         }
     }
