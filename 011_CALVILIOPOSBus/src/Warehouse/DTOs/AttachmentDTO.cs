@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
         {
             unchecked
             {
-                return (FileName != null ? FileName.GetHashCode() : 0) * 397 ^ (BinaryData != null ? BinaryData.GetHashCode() : 0);
+                return (FileName != null ? FileName.GetHashCode() : 0) * 397 ^ (BinaryData != null ? BinaryData.Aggregate(17, (h, b) => unchecked(h * 31 + b)) : 0);
             }
         }
 
