@@ -157,17 +157,28 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
 				VatRate == other.VatRate && 
 				FamilyName == other.FamilyName && 
 				Equals(PurchaseUnit, other.PurchaseUnit) && 
-				Equals(Barcodes, other.Barcodes) && 
+				ArraysEqual(Barcodes, other.Barcodes) && 
 				SurchargeRate == other.SurchargeRate && 
-				Equals(RegularSupplierIds, other.RegularSupplierIds) && 
+				ArraysEqual(RegularSupplierIds, other.RegularSupplierIds) && 
 				RegularSupplierIdsSummary == other.RegularSupplierIdsSummary && 
 				BarcodeSummary == other.BarcodeSummary && 
 				PLU == other.PLU && 
 				HasLotControl == other.HasLotControl && 
 				ProviderReferenceSummary == other.ProviderReferenceSummary && 
 				CategoryIdsSummary == other.CategoryIdsSummary && 
-				Equals(CategoryIds, other.CategoryIds) && 
+				ArraysEqual(CategoryIds, other.CategoryIds) && 
 				CategorySummary == other.CategorySummary;
+		}
+		private static bool ArraysEqual<T>(T[] a, T[] b)
+		{
+			if (ReferenceEquals(a, b)) return true;
+			if (a == null || b == null) return false;
+			return a.SequenceEqual(b);
+		}
+		private static int ArrayHash<T>(T[] a)
+		{
+			if (a == null) return 0;
+			return a.Aggregate(0, (h, x) => unchecked((h * 397) ^ (x != null ? x.GetHashCode() : 0)));
 		}
 		public override bool Equals(object obj)
 		{
@@ -190,16 +201,16 @@ namespace CALVILIO.POS.Bus.Warehouse.DTOs
 				hashCode = (hashCode * 397) ^ VatRate.GetHashCode();
 				hashCode = (hashCode * 397) ^ (FamilyName != null ? FamilyName.GetHashCode() : 0);
 				hashCode = (hashCode * 397) ^ (PurchaseUnit != null ? PurchaseUnit.GetHashCode() : 0);
-				hashCode = (hashCode * 397) ^ (Barcodes != null ? Barcodes.GetHashCode() : 0);
+				hashCode = (hashCode * 397) ^ ArrayHash(Barcodes);
 				hashCode = (hashCode * 397) ^ SurchargeRate.GetHashCode();
-				hashCode = (hashCode * 397) ^ (RegularSupplierIds != null ? RegularSupplierIds.GetHashCode() : 0);
+				hashCode = (hashCode * 397) ^ ArrayHash(RegularSupplierIds);
 				hashCode = (hashCode * 397) ^ (RegularSupplierIdsSummary != null ? RegularSupplierIdsSummary.GetHashCode() : 0);
 				hashCode = (hashCode * 397) ^ (BarcodeSummary != null ? BarcodeSummary.GetHashCode() : 0);
 				hashCode = (hashCode * 397) ^ (PLU != null ? PLU.GetHashCode() : 0);
 				hashCode = (hashCode * 397) ^ HasLotControl.GetHashCode();
 				hashCode = (hashCode * 397) ^ (ProviderReferenceSummary != null ? ProviderReferenceSummary.GetHashCode() : 0);
 				hashCode = (hashCode * 397) ^ (CategoryIdsSummary != null ? CategoryIdsSummary.GetHashCode() : 0);
-				hashCode = (hashCode * 397) ^ (CategoryIds != null ? CategoryIds.GetHashCode() : 0);
+				hashCode = (hashCode * 397) ^ ArrayHash(CategoryIds);
 				hashCode = (hashCode * 397) ^ (CategorySummary != null ? CategorySummary.GetHashCode() : 0);
 				return hashCode;
 			}
