@@ -61,6 +61,8 @@ namespace AgFingerprint
                 view.ShowMessage($"No se ha podido abrir el lector de huellas. Código de Error: {captureResult}");
 
                 view.DialogResult = DialogResult.Cancel;
+
+                return;
             }
 
             reader.On_Captured += new Reader.CaptureCallback(OnCaptured!);
