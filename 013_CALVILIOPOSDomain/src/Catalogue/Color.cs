@@ -56,8 +56,8 @@ namespace CALVILIO.POS.Domain.Catalogue {
     public virtual String Name {
       get => name; 
       set {
-        // This check reads the current name, not the incoming value.
-        Check.Require(!string.IsNullOrEmpty(name), "El nombre no puede ser vacío");
+        // This check reads the incoming value.
+        Check.Require(!string.IsNullOrEmpty(value), "El nombre no puede ser vacío");
         name = value;
       } 
     }
