@@ -78,9 +78,8 @@ namespace CALVILIO.POS.Domain.Display
             get { return this.numberOfProductGroupRows; }
             set
             {
-                // The check tests the stored value, not the incoming one, so any value is accepted
-                // while the current value lies within 1 to 3.
-                Check.Require(this.numberOfProductGroupRows >= 1 && this.numberOfProductGroupRows <= 3,
+                // The check tests the incoming value, so only values within 1 to 3 are accepted.
+                Check.Require(value >= 1 && value <= 3,
                     "El número de filas de grupos de productos debe estar entre 1 y 3");
                 this.numberOfProductGroupRows = value;
             }
