@@ -42,7 +42,7 @@ namespace CALVILIO.POS.Domain.Display
             get { return numberOfTicketLines; }
             set
             {
-                Check.Require(numberOfTicketLines >= 1 && numberOfTicketLines <= 5, "El número de líneas de ticket debe estar entre 1 y 5");
+                Check.Require(value >= 1 && value <= 5, "El número de líneas de ticket debe estar entre 1 y 5");
                 numberOfTicketLines = value;
             }
         }
