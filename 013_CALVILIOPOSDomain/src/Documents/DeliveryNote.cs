@@ -132,8 +132,8 @@ namespace CALVILIO.POS.Domain.Documents
                 throw new InvalidPaymentException(Localize.Text(Res.Msg.MSG_CANNOT_CANCEL_A_DELIVERY_NOTES_WITH_TIPS));
             }
 
-            // A trainee may only cancel notes created on their own POS.
-            if (@params.User.IsTrainee && !Equals(noteToCancel.Pos, @params.OriginPos))
+            // A trainee may only cancel notes created under their own master POS.
+            if (@params.User.IsTrainee && !Equals(noteToCancel.Pos, @params.OriginPos.Master))
             {
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_CANCEL_A_DELIVERY_NOTE_FOR_TRAINING_FROM_OTHER_POS));
             }
