@@ -120,12 +120,14 @@ namespace CALVILIO.POS.Domain.Mailing {
 			message.From.Clear();
 			message.From.AddAddresses(Address);
 
-			var mailClient = new SmtpClient();
-			// With SSL on, MailKit chooses the TLS mode from the port; otherwise the connection is
-			// unencrypted.
-			mailClient.Connect(Smtp, Port, EnableSsl ? MailKit.Security.SecureSocketOptions.Auto : MailKit.Security.SecureSocketOptions.None);
-			mailClient.Authenticate(new NetworkCredential(User, Password));
-			mailClient.Send(message);
+			using (var mailClient = new SmtpClient()) {
+				// With SSL on, MailKit chooses the TLS mode from the port; otherwise the connection is
+				// unencrypted.
+				mailClient.Connect(Smtp, Port, EnableSsl ? MailKit.Security.SecureSocketOptions.Auto : MailKit.Security.SecureSocketOptions.None);
+				mailClient.Authenticate(new NetworkCredential(User, Password));
+				mailClient.Send(message);
+				mailClient.Disconnect(true);
+			}
 		}
 
 
