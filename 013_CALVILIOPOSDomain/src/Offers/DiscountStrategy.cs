@@ -184,13 +184,13 @@ namespace CALVILIO.POS.Domain.Offers
             {
                 var percentage = (DiscountMode == DiscountMode.Rate) ? discountRateOrCash : 0;
 
-                // Per-unit cash is capped at the line total, then multiplied by the quantity.
-                // Example: cash 2, quantity 3, total 9: min(2, 9) = 2, so 6 comes off.
+                // Per-unit cash is multiplied by the quantity, then capped at the line total.
+                // Example: cash 2, quantity 3, total 9: min(6, 9) = 6 comes off.
                 var cashToDrop = (DiscountMode == DiscountMode.Cash)
-                                     ? Math.Min(discountRateOrCash, line.TotalAmount)
+                                     ? Math.Min(line.Quantity * discountRateOrCash, line.TotalAmount)
                                      : 0;
 
-                offerApplication.AddAffectedLine(line, percentage, (line.Quantity * cashToDrop));
+                offerApplication.AddAffectedLine(line, percentage, cashToDrop);
             }
 
             ticket.ApplyOffer(offerApplication, applyOfferOnFrozenTickets);
