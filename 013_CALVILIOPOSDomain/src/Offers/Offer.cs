@@ -75,9 +75,8 @@ namespace CALVILIO.POS.Domain.Offers
             get { return maxApplicationsPerTicket; }
             set
             {
-                // This checks the current value, not the incoming one, so it does not stop a
-                // negative value from being set.
-                Check.Require(!maxApplicationsPerTicket.HasValue || maxApplicationsPerTicket >= 0, "No se puede tener un número máximo de aplicaciones por ticket negativo en una promoción");
+                // This checks the incoming value, so a negative value is not set.
+                Check.Require(!value.HasValue || value >= 0, "No se puede tener un número máximo de aplicaciones por ticket negativo en una promoción");
                 maxApplicationsPerTicket = value;
             }
         }
