@@ -155,8 +155,8 @@ namespace CALVILIO.POS.Domain.Ordering
 
         public CreateDeliveryNoteFromSalesOrderParams SaveCancelledPendingSalesOrderUsing(Action<Cancellation> saveCancelledPendingSalesOrder)
         {
-            // This checks savePendingSaleOrder, not the argument that is passed in.
-            Check.Require(savePendingSaleOrder != null, "El delegado para guardar el pedido pendiente cancelado no puede ser nulo");
+            // This checks the argument that is passed in.
+            Check.Require(saveCancelledPendingSalesOrder != null, "El delegado para guardar el pedido pendiente cancelado no puede ser nulo");
             this.saveCancelledPendingSalesOrder = saveCancelledPendingSalesOrder;
             return this;
         }
