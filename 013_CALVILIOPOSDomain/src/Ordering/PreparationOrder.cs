@@ -60,9 +60,9 @@ namespace CALVILIO.POS.Domain.Ordering {
         public virtual int Priority {
             get { return this.priority; }
             set {
-                // The check reads the current stored priority, not the incoming value, so a
-                // negative value is accepted when the stored one is non-negative.
-                DBC.Check.Require(this.priority >= 0, "La prioridad debe ser mayor o igual que 0");
+                // The check reads the incoming value, so a negative priority is rejected
+                // whatever the stored one is.
+                DBC.Check.Require(value >= 0, "La prioridad debe ser mayor o igual que 0");
                 this.priority = value;
             }
         }
