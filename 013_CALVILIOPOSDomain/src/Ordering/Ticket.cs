@@ -1850,7 +1850,7 @@ namespace CALVILIO.POS.Domain.Ordering
 
         public void AddTablePayment(PosBase originPos, DocumentPayment payment)
         {
-            AddPayments(originPos, payment.AsArray());
+            AddPayments(payment.AsArray());
             DomainEvents.Raise(new TicketPaymentAddedEvent(originPos, this, payment.AsArray(), true));
         }
 
