@@ -428,7 +428,7 @@ namespace CALVILIO.POS.Domain.Ordering
             Check.Require(Status == TicketLineStatus.New, "El estado de la línea debe ser Nuevo");
             Check.Require(!cancelStatus.IsCancelled, "El estado de cancelación no puede ser cancelado");
             
-            addins.Clear();
+            addins = new List<SoldProduct>();
             foreach (var soldProduct in newAddins) { addins.Add(soldProduct); }
 
             EnsurePreparationOptions();
