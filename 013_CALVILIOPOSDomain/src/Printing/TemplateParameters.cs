@@ -143,7 +143,9 @@ namespace CALVILIO.POS.Domain.Printing
         ShowRegisteredTip == other.ShowRegisteredTip &&
         ShowCreateStandardInvoiceQR == other.ShowCreateStandardInvoiceQR &&
         CreateStandardInvoiceDigitalMenuGlobaId == other.CreateStandardInvoiceDigitalMenuGlobaId &&
-        HidePrices == other.HidePrices;
+        HidePrices == other.HidePrices &&
+        ShowDocumentLocation == other.ShowDocumentLocation &&
+        ShowGlobalIdQR == other.ShowGlobalIdQR;
     }
 
     public override bool Equals(object obj)
@@ -206,6 +208,8 @@ namespace CALVILIO.POS.Domain.Printing
         hashCode = (hashCode * 397) ^ ShowCreateStandardInvoiceQR.GetHashCode();
         hashCode = (hashCode * 397) ^ (CreateStandardInvoiceDigitalMenuGlobaId != null ? CreateStandardInvoiceDigitalMenuGlobaId.GetHashCode() : 0);
         hashCode = (hashCode * 397) ^ HidePrices.GetHashCode();
+        hashCode = (hashCode * 397) ^ ShowDocumentLocation.GetHashCode();
+        hashCode = (hashCode * 397) ^ ShowGlobalIdQR.GetHashCode();
         return hashCode;
       }
     }
