@@ -174,9 +174,11 @@ namespace CALVILIO.POS.Domain.Restaurant
             // could hold the same Offer twice with different limits.
             Check.Require(newOffers.GroupBy(x => x.Offer).All(x => x.Count() == 1), "No se pueden poder ofertas duplicadas");
 
+            var newOffersList = newOffers.ToList();
+
             offers.Clear();
 
-            offers.AddAll(newOffers.ToList());
+            offers.AddAll(newOffersList);
         }
 
         public void RemoveOffer(Offer offer)
