@@ -66,8 +66,13 @@ namespace CALVILIO.POS.Domain.Restaurant
             return DisplayType == other.DisplayType 
                 && Equals(PortConfig, other.PortConfig) 
                 && ScreenImageId.Equals(other.ScreenImageId)
-                && ScreenShowLineNotes.Equals(other.ScreenShowLineNotes);
+                && ScreenShowLineNotes.Equals(other.ScreenShowLineNotes)
+                && Equals(ScreenSaverValues(ScreenSaverConfiguration), ScreenSaverValues(other.ScreenSaverConfiguration));
         }
+
+        // ScreenSaverConfiguration has no Equals of its own, so its values are compared.
+        private static object ScreenSaverValues(ScreenSaverConfiguration c) =>
+            c == null ? null : (object)(c.IsEnabled, c.Seconds, c.ScreenImageId, c.ScreenSaverType, c.ScreenSaverUrl);
 
         public override bool Equals(object obj)
         {
