@@ -10,7 +10,9 @@ namespace CALVILIO.POS.Domain.Restaurant;
 public class TimeFrameGroup : Entity<TimeFrameGroup> {
     private readonly IList<TimeFrame> timeFrames;
 
-    public TimeFrameGroup() { }
+    public TimeFrameGroup() {
+        timeFrames = new List<TimeFrame>();
+    }
 
     public TimeFrameGroup(string name) {
         Name = name;
