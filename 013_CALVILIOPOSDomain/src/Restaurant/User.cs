@@ -410,7 +410,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             // Same shape as CanEdit: the group check is short-circuited, and a group denial leaves
             // the reason empty.
             return CanManageProfile(
-                otherUser.profile,
+                otherUser.Profile,
                 Permission.DeleteAllUsers,
                 cp => cp.UserDeletionPermission,
                 out reason)
@@ -449,7 +449,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             reason = string.Empty;
             // A holder of the all-users permission passes before the admin check, so it may also
             // manage admin users.
-            if (profile.GetPermissions().Contains(allUserPermissions))
+            if (Profile.GetPermissions().Contains(allUserPermissions))
             {
                 return true;
             }
@@ -458,16 +458,15 @@ namespace CALVILIO.POS.Domain.Restaurant
                 reason = Localize.Text(Msg.MSG_PERMISSION_DENIED_FOR_MANAGE_ADMIN_USERS);
                 return false;
             }
-            // Any profile that is not admin must be a CustomProfile at this point, or the cast
-            // throws InvalidCastException.
-            var otherCustomUserProfile = (CustomProfile)otherUserProfile;
-            if (profile.GetCustomPermissions().Contains(thisProfilePermission(otherCustomUserProfile)))
+            // A user with no profile (UserProfile.Null) is not a CustomProfile, and is denied.
+            var otherCustomUserProfile = otherUserProfile as CustomProfile;
+            if (otherCustomUserProfile != null && Profile.GetCustomPermissions().Contains(thisProfilePermission(otherCustomUserProfile)))
             {
                 return true;
             }
             reason = Localize.Text(
                 Msg.MSG_PERMISSION_DENIED_FOR_MANAGE_USERS_WITH_PROFILE,
-                otherCustomUserProfile.Name);
+                otherUserProfile.Name);
             return false;
         }
 
