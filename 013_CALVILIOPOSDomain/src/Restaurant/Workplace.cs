@@ -137,8 +137,9 @@ namespace CALVILIO.POS.Domain.Restaurant
         {
             // Replaces the whole set. Passing an empty sequence leaves no specific groups, and
             // duplicates collapse because the target is a set.
+            var groups = posGroups.ToList();
             this.newPosCustomerValidPosGroups.Clear();
-            EnumerableExtensions.AddAll(this.newPosCustomerValidPosGroups, posGroups);
+            EnumerableExtensions.AddAll(this.newPosCustomerValidPosGroups, groups);
         }
 
         public bool NewPosCustomerValidForAllPosGroups { get; set; }
