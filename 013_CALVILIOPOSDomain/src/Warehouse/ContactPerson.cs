@@ -66,7 +66,7 @@ namespace CALVILIO.POS.Domain.Warehouse
       get { return name; }
       set 
       { 
-        Check.Require(name != null, "El nombre no puede ser nulo");
+        Check.Require(value != null, "El nombre no puede ser nulo");
         name = value; 
       }
     }
@@ -76,7 +76,7 @@ namespace CALVILIO.POS.Domain.Warehouse
       get { return telephone; }
       set 
       { 
-        Check.Require(telephone != null, "El teléfono no puede ser nulo");
+        Check.Require(value != null, "El teléfono no puede ser nulo");
         telephone = value; 
       }
     }
@@ -86,7 +86,7 @@ namespace CALVILIO.POS.Domain.Warehouse
       get { return email; }
       set 
       { 
-        Check.Require(email != null, "El email no puede ser nulo");
+        Check.Require(value != null, "El email no puede ser nulo");
         email = value; 
       }
     }
@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Domain.Warehouse
       get { return address; }
       set 
       { 
-        Check.Require(address != null, "La dicrección no puede ser nula");
+        Check.Require(value != null, "La dicrección no puede ser nula");
         address = value; 
       }
     }
@@ -107,7 +107,7 @@ namespace CALVILIO.POS.Domain.Warehouse
       get { return warehouseIds.ToArray(); }
       set 
       {
-        Check.Require(warehouseIds != null && warehouseIds.All(x => x > 0), "Los almacenes no pueden ser null");
+        Check.Require(value != null && value.All(x => x > 0), "Los almacenes no pueden ser null");
         // Assigning replaces the whole set of warehouses rather than adding to it.
         warehouseIds.Clear();
         
