@@ -86,7 +86,7 @@ public class StockedProduct
 
     public override int GetHashCode()
     {
-        return (((id*397) ^ (name != null ? name.GetHashCode() : 0))*397 ^
-                costPrice.GetHashCode())*397 ^ unit.GetHashCode();
+        return ((id*397) ^ (name != null ? name.GetHashCode() : 0))*397 ^
+                costPrice.GetHashCode();
     }
 }
