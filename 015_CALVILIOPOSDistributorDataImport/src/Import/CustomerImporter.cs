@@ -66,7 +66,10 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
 				});
 				// Cif is set before validation because ValidateSpanishDocumentId reads it from the
 				// customer.
-				customer.Cif = row.CIF;
+				SetIfNotEmpty(row.CIF, delegate(string x)
+				{
+					customer.Cif = x;
+				});
 				ValidateSpanishDocumentId(customer);
 				customer.FiscalName = row.FiscalName.Trim();
 				// Name rules apply only to domestic customers identified with a NIF.
