@@ -93,7 +93,10 @@ public class ImageImporter : IImageImporter
             response.EnsureSuccessStatusCode();
             using (Stream stream = response.Content.ReadAsStream())
             {
-                return Image.FromStream(stream);
+                var memory = new MemoryStream();
+                stream.CopyTo(memory);
+                memory.Position = 0;
+                return Image.FromStream(memory);
             }
         }
     }
