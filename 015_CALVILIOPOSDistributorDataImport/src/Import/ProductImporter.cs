@@ -303,10 +303,9 @@ namespace CALVILIO.POS.DistributorDataImporter.Import
             Size[] sizes,
             Color[] colors)
         {
-            // The existing format is found by format name alone, not by product. A row whose
-            // format name matches any live format updates that format, whatever product the row
-            // names.
-            SaleFormat saleFormat = UnitOfWork.CurrentSession.Query<SaleFormat>().FirstOrDefault(x => x.Name == item.FormatName && x.DeletionDate == null);
+            // The existing format is found by format name and product name. A row whose format
+            // name matches a live format of the product the row names updates that format.
+            SaleFormat saleFormat = UnitOfWork.CurrentSession.Query<SaleFormat>().FirstOrDefault(x => x.Name == item.FormatName && x.Product.Name == item.ProductName && x.DeletionDate == null);
 
             //SaleFormat existente
             if (saleFormat != null)
