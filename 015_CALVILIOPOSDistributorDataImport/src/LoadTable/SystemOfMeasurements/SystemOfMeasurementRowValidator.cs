@@ -30,9 +30,8 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.SystemOfMeasurements
             NonEmptyUnit(row, errors);
             UniqueUnit(row, unitNames, errors);
             ValidateUnitFactor(row, errors);
-            // Every row's name is added, including derived units, so a base unit placed after a
-            // derived unit of the same system is reported as repeated.
-            systemNames.Add(row.Name);
+            // Only base-unit names are added, so derived units never make a base unit look repeated.
+            if (row.IsBaseUnit) systemNames.Add(row.Name);
             unitNames.Add(row.Unit);            
             
             allErrors.AddRange(errors);
