@@ -159,12 +159,20 @@ namespace CALVILIO.POS.DistributorDataImporter.Model
                     new PriceItem
                     {
                         PriceListName = saleCenter,
-                        MainPrice = row.GetNullableDecimal("PP " + saleCenter, 2),
-                        AddinPrice = row.GetNullableDecimal("PA " + saleCenter, 2),
-                        MenuItemPrice = row.GetNullableDecimal("PM " + saleCenter, 2),
-                        IsMenuItemPriceDefined = row.HasColumn("PM " + saleCenter)
+                        MainPrice = row.GetNullableDecimal(FindPriceColumn("PP ", saleCenter), 2),
+                        AddinPrice = row.GetNullableDecimal(FindPriceColumn("PA ", saleCenter), 2),
+                        MenuItemPrice = row.GetNullableDecimal(FindPriceColumn("PM ", saleCenter), 2),
+                        IsMenuItemPriceDefined = row.HasColumn(FindPriceColumn("PM ", saleCenter))
                     })
                 .ToArray();
+
+        private string FindPriceColumn(string prefix, string saleCenter)
+        {
+            var column = ProductColumn.GetPriceColumns(row.Table)
+                .FirstOrDefault(c => c.ToString().StartsWith(prefix, StringComparison.Ordinal) &&
+                    ProductColumn.GetPriceListName(c) == saleCenter);
+            return column == null ? prefix + saleCenter : column.ToString();
+        }
         public Color Color => row.GetColor("Color");
         /// <summary>
         /// True when "Formato" is blank or equals the product name.
