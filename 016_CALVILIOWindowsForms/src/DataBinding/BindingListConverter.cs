@@ -63,9 +63,11 @@ namespace CALVILIO.Windows.Forms.DataBinding
 
         private static Type GetElementType(Type containerType)
         {
-            // For a generic list this takes the first generic argument, so a non-generic type that
-            // implements IList<> would not give its element type.
-            return containerType.IsArray ? containerType.GetElementType() : containerType.GetGenericArguments()[0];
+            // For a list this takes the generic argument of the IList<> it is or implements.
+            if (containerType.IsArray) return containerType.GetElementType();
+            Func<Type, bool> isIList = x => (x.IsGenericType && x.GetGenericTypeDefinition() == typeof (IList<>));
+            Type listType = isIList(containerType) ? containerType : containerType.GetInterfaces().First(isIList);
+            return listType.GetGenericArguments()[0];
         }
 
         public object FromBindingList(object list)
