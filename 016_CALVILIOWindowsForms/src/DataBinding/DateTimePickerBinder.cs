@@ -18,6 +18,7 @@ namespace CALVILIO.Windows.Forms.DataBinding
             }
 
             Control.Value = System.Convert.ToDateTime(value);
+            Control.Checked = true;
         }
 
         public override bool UpdateModel()
