@@ -160,12 +160,12 @@ namespace CALVILIO.Windows.Forms.DataBinding
 
         private Type GetGenericParameterOfIList(Type type)
         {
-            if(!type.IsGenericType)
+            if(!type.IsGenericType && type.GetInterfaces().Length == 0)
             {
                 throw new InvalidOperationException("Cannot get type of collection of pseudoproperty {0}".FormatWith(propertyExpression));
             }
 
-            if (type.GetGenericTypeDefinition() == typeof(IList<>))
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IList<>))
             {
                 return type.GetGenericArguments()[0];
             }
