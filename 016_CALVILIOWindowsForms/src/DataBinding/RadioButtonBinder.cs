@@ -25,8 +25,8 @@ namespace CALVILIO.Windows.Forms.DataBinding
         public override void OnBindTo()
         {
             var modelValue = PropertyNavigator.GetValue(Model);
-            // A null model value makes this throw.
-            Control.Checked = modelValue.Equals(boundValue);
+            // A null model value matches only a null BoundValue.
+            Control.Checked = object.Equals(modelValue, boundValue);
         }
 
         public override bool UpdateModel()
