@@ -115,9 +115,9 @@ namespace CALVILIO.Windows.Forms.DataGridViewFilter
 
 		private object[] GetEnumValues()
 		{
-			// Enum members are read from the declared value type, so a nullable enum column yields
-			// none of them.
-			var fields = column.ValueType.GetFields( BindingFlags.Public | BindingFlags.Static );
+			// Enum members are read from the underlying value type, so a nullable enum column yields
+			// the same members as its enum.
+			var fields = ( Nullable.GetUnderlyingType( column.ValueType ) ?? column.ValueType ).GetFields( BindingFlags.Public | BindingFlags.Static );
 			var result = new List<string>();
 			foreach ( var field in fields )
 			{
