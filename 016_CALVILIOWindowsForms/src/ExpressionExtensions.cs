@@ -77,6 +77,13 @@ namespace CALVILIO.Windows.Forms
 
         private static string OnMemberAccess(Expression expression)
         {
+            var member = ( MemberExpression ) expression;
+            if ( member.Expression != null &&
+                 ( member.Expression.NodeType == ExpressionType.Call || member.Expression.NodeType == ExpressionType.MemberAccess ) )
+            {
+                return ToPropertyPathFrom( member.Expression ) + "." + member.Member.Name;
+            }
+
             var result = expression.ToString();
 
             return result.Substring( result.IndexOf( "." ) + 1 );
