@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Common.Localization;
+using Res = CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Reports
 {
