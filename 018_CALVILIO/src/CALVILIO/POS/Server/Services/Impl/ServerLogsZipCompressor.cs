@@ -132,7 +132,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 
                     // Read may return fewer bytes than asked for, so the offset advances by the
                     // actual count until the length reached at open time.
-                    for (int readOffset = 0; readOffset < fileStream.Length; readOffset += fileStream.Read(content, readOffset, Math.Min(chunkSize, content.Length - readOffset)))
+                    for (int readOffset = 0; readOffset < content.Length; readOffset += fileStream.Read(content, readOffset, Math.Min(chunkSize, content.Length - readOffset)))
                     {
                         /*do nothing*/
                     }
