@@ -83,10 +83,10 @@ namespace CALVILIO.POS.Persistence.Repositories
 			}
 
 			// The left join to ValidPosGroups yields one row per group, so duplicates are
-			// collapsed here; the distinct step runs on the rows Take returned, so a page can hold
-			// fewer than maxResults customers.
+			// collapsed here; the limit is applied after the distinct step, so a page holds up to
+			// maxResults distinct customers.
 			return customers.TransformUsing(Transformers.DistinctRootEntity)
-			                 .OrderBy(x => x.Id).Asc.Take(maxResults.GetValueOrDefault(int.MaxValue)).List<Customer>().ToArray<Customer>();
+			                 .OrderBy(x => x.Id).Asc.List<Customer>().Take(maxResults.GetValueOrDefault(int.MaxValue)).ToArray<Customer>();
 		}
 
 		public Customer[] FindByIds(int[] ids)
