@@ -62,7 +62,7 @@ namespace CALVILIO.POS.Persistence.Repositories
 			// returned even when its group list is empty.
 			var q =
 				UnitOfWork.CurrentSession.CreateQuery(@"
-				select f 
+				select distinct f 
 				from 
 					Family as f
 					left join f.ValidPosGroups fg
