@@ -239,7 +239,7 @@ insert into @SaleFormatIds
                 sf.DeletionDate is null and p.DeletionDate is null
                 and pc.CategoryId in (select Id from @AllCategoryIds where Id is not null)
                 and p.IsSoldBySizeAndColor = 0
-                and p.Type = 'P' or (p.Type = 'M' and sf.SaleableAsMain = 1)
+                and (p.Type = 'P' or (p.Type = 'M' and sf.SaleableAsMain = 1))
 
 insert into @AddinsSaleFormatId
 	 select distinct a.AddinId
