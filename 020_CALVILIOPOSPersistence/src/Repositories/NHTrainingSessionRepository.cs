@@ -51,6 +51,9 @@ namespace CALVILIO.POS.Persistence.Repositories {
         /// These are raw SQL deletes: they skip the session cache and mapped cascades.
         /// </summary>
         public void DeleteAll(IEnumerable<int> ids) {
+            if(!ids.Any())
+                return;
+
             UnitOfWork.CurrentSession
                 .CreateSQLQuery("delete from TrainingDocument where TrainingSessionId in (:ids)")
                 .SetParameterList("ids", ids)
