@@ -138,20 +138,21 @@ namespace CALVILIO.POS.Persistence.Services.Impl
             var constructor = typeof(TipsByPaymentMethodEntry).GetConstructors().Single(x => x.GetParameters().Length == 6);
 
             // The first branch takes payments made directly on the invoice, and the second takes
-            // prepayments on the tickets the invoice groups. UNION ALL keeps duplicates, so a
-            // payment that matches both branches is counted twice.
+            // prepayments on the tickets the invoice groups. UNION drops duplicates, so a
+            // payment that matches both branches is counted once; it compares only the columns
+            // used, as a text column (ExtraInformation) cannot be compared on SQL Server.
             var result = UnitOfWork.CurrentSession.CreateSQLQuery(@"
 with DocumentPayments as (
 	-- Últimos pagos de la factura
-	select p.* 
+	select p.Id, p.MethodId, p.""Date"", p.PosId, p.PaidAmount, p.ChangeAmount, p.TipAmount
 	from 
 		DocumentPayment p inner join Invoice i on i.Id = p.InvoiceId
 	where
 		p.""Date"" between :from and :to and
 		p.PosId in (:posIds)
 	-- Los prepagos de la factura
-	union all
-	select dp.*
+	union
+	select dp.Id, dp.MethodId, dp.""Date"", dp.PosId, dp.PaidAmount, dp.ChangeAmount, dp.TipAmount
 	from 
 		Invoice i
 		inner join InvoiceItem ii on ii.InvoiceId = i.Id
