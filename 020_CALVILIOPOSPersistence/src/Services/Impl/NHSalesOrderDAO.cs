@@ -32,6 +32,11 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 
 		public IEnumerable<SalesOrderDTO> GetPendingSalesOrdersByText(string text, bool isForTraining, SalesOrderType[] types)
 		{
+			if (types.Length == 0)
+			{
+				return Enumerable.Empty<SalesOrderDTO>();
+			}
+
 			return queryProvider.GetNamedQuery("GetPendingSalesOrdersByText")
 				.SetParameter("searchText", text)
 				.SetParameter("isForTraining", isForTraining)
