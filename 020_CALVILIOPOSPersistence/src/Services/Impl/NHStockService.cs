@@ -193,9 +193,14 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 
         public IEnumerable<SaleFormatCostPriceDTO> GetSaleFormatCostPrices(int[] saleFormatIds)
         {
+            if (saleFormatIds.Length == 0)
+            {
+                return Enumerable.Empty<SaleFormatCostPriceDTO>();
+            }
+
             // Cost per sale format is the format ratio times the product's average cost price; for
-            // example, ratio 6 and average cost 1.50 gives 9.00. This method has no empty-array
-            // guard, unlike its siblings.
+            // example, ratio 6 and average cost 1.50 gives 9.00. Like its siblings, an empty array
+            // returns an empty result without reaching the database.
             return UnitOfWork.CurrentSession.CreateSQLQuery(@"select s.Id as ""SaleFormatId"", s.Ratio * p.AvgCostPrice as ""CostPrice""
 							from SaleFormat s inner join Product p on p.Id = s.ProductId
 							where s.Id in ({0})".F(string.Join(", ", saleFormatIds.Select(x => x.ToString()).ToArray())))
