@@ -148,7 +148,7 @@ namespace CALVILIO.POS.ApplicationCore.Backup
             DateTime now;
             // Invalid input such as "25:00" or a half-filled mask fails the parse and shows an
             // error next to the box; the list is left unchanged.
-            if (DateTime.TryParseExact(txtFixedHour.Text, "HH:mm", CultureInfo.CurrentUICulture, DateTimeStyles.None, out now))
+            if (DateTime.TryParseExact(txtFixedHour.Text, "HH:mm", CultureInfo.CurrentCulture, DateTimeStyles.None, out now))
             {
                 // Reformatting normalises the entry, so the duplicate check compares the same text
                 // that the list holds.
@@ -216,7 +216,7 @@ namespace CALVILIO.POS.ApplicationCore.Backup
             // TimeOfDay turns "15:00" into 15:00:00.
             settingsBinder.GetModel().BackupFixedHours = lstFixedHours.Items
                 .Cast<string>()
-                .Select(x => DateTime.ParseExact(x, "HH:mm", CultureInfo.CurrentUICulture).TimeOfDay).ToArray();
+                .Select(x => DateTime.ParseExact(x, "HH:mm", CultureInfo.CurrentCulture).TimeOfDay).ToArray();
         }
 
         private void CreateManualBackup()
