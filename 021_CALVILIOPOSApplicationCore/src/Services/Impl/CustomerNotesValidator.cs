@@ -15,8 +15,8 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
             var notification = new Notification();
 
             // Notes are required only when ShowNotes is set; whitespace-only notes count as empty,
-            // and a null Notes would throw here.
-            if (entity.ShowNotes && string.IsNullOrEmpty(entity.Notes.Trim()))
+            // and so do null Notes.
+            if (entity.ShowNotes && string.IsNullOrWhiteSpace(entity.Notes))
             {
                 notification.AddMessage("ShowNotes", Localize.Text(Res.Msg.MSG_NOTES_CANNOT_BE_EMPTY));
             }
