@@ -153,9 +153,9 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
             {
                 foreach (Type typeToResolve in GetTypesToCheckConfiguration())
                 {
-                    // Each resolution is queued with BeginInvoke, so true is returned before the
-                    // resolutions themselves run.
-                    UIThreadChecker.BeginInvoke(() => serviceLocator.Resolve(typeToResolve));
+                    // Each resolution runs on the UI thread and is waited for, so true is returned
+                    // only after every resolution has run.
+                    UIThreadChecker.Invoke(() => serviceLocator.Resolve(typeToResolve));
                 }
                 return true;
             }
