@@ -110,8 +110,8 @@ namespace CALVILIO.POS.ApplicationCore.Services.Impl
 
         private void ValidateIntegrationServices(ServerSettings entity, Notification notification)
         {
-            // Si está el modulo activado y el modo de exportación automático está activado...
-            if (entity.EnableIntegrationServicesModule && entity.EnableIntegrationServicesAutoExport)
+            // Si está el modulo activado...
+            if (entity.EnableIntegrationServicesModule)
             {
                 // Y la exportación automática está activado y la ruta de exportación no existe muestro un error
                 if (entity.EnableIntegrationServicesAutoExport)
