@@ -27,7 +27,7 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
         /// </summary>
         protected override void OnClickWhenMainViewModelIsNotNull()
         {
-            if (MainViewModel.Ticket.HasLoyaltyInfo) MainViewModel.RemoveLoyaltyInfo();
+            if (MainViewModel.Ticket != null && MainViewModel.Ticket.HasLoyaltyInfo) MainViewModel.RemoveLoyaltyInfo();
             else MainViewModel.AddLoyaltyInfo();
         }
 
