@@ -209,8 +209,15 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Centralization
             this.MessageBox.Show(Localize.Text(Res.Msg.MSG_GENERATE_DATA_ON_HUB),
                                  Localize.Text(Res.Common.WARNING),
                                  icon: MessageBoxIcon.Information);
-            var urlToHome = new Uri(new Uri(settings.HubBusUrl), "/#/comms/workplace/details/{0}".F(result.WorkplaceId)).ToString();
-            Process.Start(new ProcessStartInfo { FileName = urlToHome, UseShellExecute = true });
+            try
+            {
+                var urlToHome = new Uri(new Uri(settings.HubBusUrl), "/#/comms/workplace/details/{0}".F(result.WorkplaceId)).ToString();
+                Process.Start(new ProcessStartInfo { FileName = urlToHome, UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                log.Warn("No se ha podido abrir la página del workplace", ex);
+            }
         }
 
         private void StopService()
