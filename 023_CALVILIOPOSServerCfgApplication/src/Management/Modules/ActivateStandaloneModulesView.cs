@@ -431,10 +431,10 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // combo maps straight to a ScaleType value.
             var scaleTypes = ((ScaleType[])System.Enum.GetValues(typeof(ScaleType))).Cast<ScaleType>().ToArray();
 
-            // SelectedIndex is -1 when the combo has no selection, and indexing the array with it
-            // throws. The lookup relies on the combo items being filled in the same order as
+            // SelectedIndex is -1 when the combo has no selection, and then no scale type is
+            // taken. The lookup relies on the combo items being filled in the same order as
             // Enum.GetValues, which the binder's FillWith does with the same sequence.
-            var tyupe = scaleTypes[cmbScaleType.SelectedIndex];
+            ScaleType? tyupe = cmbScaleType.SelectedIndex >= 0 ? scaleTypes[cmbScaleType.SelectedIndex] : (ScaleType?)null;
             var isExporterTypeScale = tyupe == ScaleType.TableExported;
             // The exporter path label, text box and browse button only show for the Exporter scale
             // type. The working-folder controls show for every type.
