@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
@@ -15,16 +16,13 @@ namespace CALVILIO.POS.Server.Extensions
 
             do
             {
-                if (stream.DataAvailable)
+                var temp = new Byte[1024];
+                var lastRead = stream.Read(temp, 0, temp.Length);
+                if (lastRead == 0)
                 {
-                    var temp = new Byte[1024];
-                    var lastRead = stream.Read(temp, 0, temp.Length);
-                    buffer.AddRange(temp.Take(lastRead));
+                    throw new IOException("The connection was closed before the end of the response.");
                 }
-                else
-                {
-                    Thread.Sleep(10);
-                }
+                buffer.AddRange(temp.Take(lastRead));
             } while (buffer.All(x => x != Characters.ETX));
 
             var startIndex = buffer.IndexOf(Characters.STX);
@@ -36,7 +34,7 @@ namespace CALVILIO.POS.Server.Extensions
             var endIndex = buffer.IndexOf(Characters.ETX);
             if (endIndex != -1)
             {
-                buffer.RemoveRange(endIndex, buffer.Count - (endIndex + 1));
+                buffer.RemoveRange(endIndex + 1, buffer.Count - (endIndex + 1));
             }
 
             return buffer.ToArray();
