@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Server.Extensions
                     CardType = data.Params.CardType,
                     ExpirationDate = data.Params.ExpirationDate,
                     PaymentSecure = data.Params.PaymentSecure,
-                    PaymentSecureReason = data.Params.PaymentSecure,
+                    PaymentSecureReason = data.Params.PaymentSecureReason,
                     Recurrent = data.Params.Recurrent
                 }
             };
