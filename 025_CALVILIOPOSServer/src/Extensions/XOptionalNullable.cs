@@ -199,6 +199,9 @@ namespace CALVILIO.POS.Server.Extensions
             if (other.isPresent && other.hasValue)
                 v2 = other.value;
 
+            if (v1 == null || v2 == null)
+                return v1 == null ? (v2 == null ? 0 : -1) : 1;
+
             if (v1 is IComparable)
                 return ((IComparable)v1).CompareTo(v2);
 
