@@ -23,8 +23,8 @@ namespace CALVILIO.POS.Server.Handlers.Mailing
             List<NotificationMessageDTO> messages = new List<NotificationMessageDTO>();
 
             
-            // A subject made only of spaces counts as empty; a null Subject would throw on Trim.
-            if (string.IsNullOrEmpty(request.Data.Subject.Trim()))
+            // A subject made only of spaces counts as empty; a null Subject counts as empty too.
+            if (request.Data.Subject == null || string.IsNullOrEmpty(request.Data.Subject.Trim()))
             {
                 messages.Add(new NotificationMessageDTO
                         {
