@@ -23,13 +23,12 @@ public class GetTicketLinesWithUnnasignedLotsHandler(
     protected override AbstractMessage Process(GetTicketLinesWithUnnasignedLotsRequest request)
     {
         var ticket = ticketRepository.GetForReadOnly(request.TicketId);
-        // Each line's sold products are its main product followed by its add-ins. Single requires
-        // exactly one sold product per sale format on a line, so a line carrying the same format
-        // twice throws.
+        // Each line's sold products are its main product followed by its add-ins. A sale format
+        // counts as unassigned when any sold product on the line with that format has no lot.
         var soldProducts = ticket.Lines
             .Select(line => (line, soldProducts: line.Product.AsArray().Concat(line.Addins).ToArray()))
             .Select(a => (line: a, saleFormats: saleFormatRepository.FindByIds(a.soldProducts.Select(x => x.SaleFormatId).ToArray())))
-            .Select(a => (a.line, a.saleFormats, unassignedProductLots: a.saleFormats.Where(x => x.Product.Is<Domain.Catalogue.Product>() && x.Product.As<Domain.Catalogue.Product>().HasLotControlOnSale && a.line.soldProducts.Single(p => p.SaleFormatId == x.Id).Lot.Id == 0)))
+            .Select(a => (a.line, a.saleFormats, unassignedProductLots: a.saleFormats.Where(x => x.Product.Is<Domain.Catalogue.Product>() && x.Product.As<Domain.Catalogue.Product>().HasLotControlOnSale && a.line.soldProducts.Any(p => p.SaleFormatId == x.Id && p.Lot.Id == 0))))
             .Where(a => a.unassignedProductLots.Any())
             .Select(a => new TicketLinesWithUnassignedProductLotDTO
             {
