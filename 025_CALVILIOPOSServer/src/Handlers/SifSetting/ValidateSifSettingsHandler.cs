@@ -42,8 +42,10 @@ MessageText = Localize.Text(POS.Common.Localization.Res.Msg.MSG_VERIFACTU_INVALI
 });
 }
 
-if (this.sifSettingsRepository.GetAll().Any(x => (x.Cif.ToUpper().Equals(settings.Cif.ToUpper().Trim()) ||
-x.FiscalName.ToUpper().Equals(settings.FiscalName.ToUpper().Trim())) && x.Id != settings.Id))
+var cif = settings.Cif?.ToUpper().Trim();
+var fiscalName = settings.FiscalName?.ToUpper().Trim();
+if (this.sifSettingsRepository.GetAll().Any(x => (x.Cif.ToUpper().Equals(cif) ||
+x.FiscalName.ToUpper().Equals(fiscalName)) && x.Id != settings.Id))
 {
 messages.Add(new NotificationMessageDTO
 {
