@@ -78,6 +78,8 @@ public class SaveCategoryHandler : AutoCommitMessageHandler<SaveCategoryRequest>
         // which a new category only gets here.
         this.repository.Save(data);
 
+        this.styleService.Synchronize(DBTranslationKeys.CategoryStyleText(data.Id), request.Data.Style, data.Style);
+
         this.digitalMenuTextualInfoService.Synchronize(data, request.Data.ExtraInfo.Name, request.Data.ExtraInfo.Text);
 
         // The stored name is the trimmed translation value, set through the callback.
@@ -106,8 +108,6 @@ public class SaveCategoryHandler : AutoCommitMessageHandler<SaveCategoryRequest>
         category.ShowInPos = dto.ShowInPos;
         category.ShowInMenuConfiguration = dto.ShowInMenuConfiguration;
 
-        // For a new category the id is still 0 here, so the style text key is built from 0.
-        this.styleService.Synchronize(DBTranslationKeys.CategoryStyleText(category.Id), dto.Style, category.Style);
 
         // A parent id of 0 means no parent and stores Category.Null rather than null.
         category.ParentCategory = dto.ParentCategory.Id != 0 ? this.categoryRepository.FindById(dto.ParentCategory.Id) : Category.Null;
