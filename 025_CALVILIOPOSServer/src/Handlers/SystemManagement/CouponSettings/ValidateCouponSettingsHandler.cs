@@ -59,7 +59,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponSettings
       }
 
       // No name repeated
-      if (allCouponSettings.Any(c => c.Name.Trim().ToLower() == dto.Name.Trim().ToLower() && dto.Id != c.Id))
+      if (!string.IsNullOrEmpty(dto.Name) && allCouponSettings.Any(c => c.Name.Trim().ToLower() == dto.Name.Trim().ToLower() && dto.Id != c.Id))
       {
         notificationMessages.Add(new NotificationMessageDTO { PropertyName = "Name", MessageText = Localize.Text(Msg.MSG_COUPON_SETTINGS_NAME_MUST_NOT_BE_REPEATED) });
       }
@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.CouponSettings
       }
 
       // Created by and consumed by must be different
-      if (dto.CreatedBy.Id != 0 && dto.CreatedBy.Id == dto.ConsumedBy.Id)
+      if (dto.CreatedBy.Id != 0 && dto.ConsumedBy != null && dto.CreatedBy.Id == dto.ConsumedBy.Id)
       {
         notificationMessages.Add(new NotificationMessageDTO { PropertyName = "CreatedBy", MessageText = Localize.Text(Msg.MSG_COUPON_SETTINGS_GENERATED_BY_AND_CONSUMED_BY_MUST_NOT_BE_THE_SAME) });
       }
