@@ -42,10 +42,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
             var invoice = this.invoiceRepository.FindById(request.InvoiceId);
             if(invoice == null)
             {
-                // When nothing is found the reply is of the series-and-number response type, not
-                // GetInvoiceDetailsResponse. Callers expecting the latter type get a different
-                // message.
-                return new GetInvoiceDetailsBySerieAndNumberResponse();
+                // When nothing is found the reply is a GetInvoiceDetailsResponse without details.
+                return new GetInvoiceDetailsResponse();
             }
 
             // Previews are rendered per request and never stored.
