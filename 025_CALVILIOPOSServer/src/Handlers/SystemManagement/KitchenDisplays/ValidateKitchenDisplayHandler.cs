@@ -30,9 +30,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
             // case.
             var displays = repository.FindAll();
 
-            // A name of only spaces counts as empty. A null name throws here, because Trim is
-            // called before the emptiness check.
-            if (string.IsNullOrEmpty(kitchenDisplayDto.Name.Trim()))
+            // A name of only spaces counts as empty, and so does a null name.
+            if (string.IsNullOrWhiteSpace(kitchenDisplayDto.Name))
             {
                 validations.Add(new Bus.SystemManagement.DTOs.NotificationMessageDTO()
                 {
