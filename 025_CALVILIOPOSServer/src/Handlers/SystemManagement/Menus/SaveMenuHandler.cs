@@ -158,7 +158,7 @@ public class
         menu.SetStorageAndBarcodeSettings(
             storageAndBarcodeSettingsFactory.Create(menu, dto.Barcodes.Select(
                     x => new ProductBarcode(x.Trim())).ToArray()));
-        menu.PriceLookUpCode = dto.PriceLookUpCode.Trim();
+        menu.PriceLookUpCode = (dto.PriceLookUpCode ?? "").Trim();
         menu.UseAsDirectSale = dto.UseAsDirectSale;
         menu.Vat = vatRepository.FindById(dto.Vat.Id);
         // A null family clears it; Vat is looked up by id and is always expected to be present.
