@@ -52,6 +52,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             // Runs after the discount is saved because the translation key is built from the
             // discount Id.
             this.translatableStringDAO.Save(DBTranslationKeys.NamedDiscountName(discount.Id), request.Data.Name, x => discount.Name = x);
+            this.styleService.Synchronize(DBTranslationKeys.NamedDiscountStyleText(discount.Id), request.Data.Style, discount.Style);
 
             this.auditory.Register(
                 Audit.Event(CALVILIO.POS.Bus.Security.DTOs.AuditEventType.NamedDiscount_Save, request)
@@ -101,8 +102,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.NamedDiscounts
             // request are removed.
             discount.ClearPosGroups();
             discount.AddPosGroups(selectedPosGroups);
-
-            this.styleService.Synchronize(DBTranslationKeys.NamedDiscountStyleText(discount.Id), dto.Style, discount.Style);
 
             return discount;
         }
