@@ -60,6 +60,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
                 // lets the DAO set the entity name.
                 translatableStringDAO.Save(DBTranslationKeys.PaymentMethodName(method.Id), message.Data.Name, x => method.Name = x);
 
+                // The style text key is also built from the method Id, so it is computed after the save.
+                styleService.Synchronize(DBTranslationKeys.PaymentMethodStyleText(method.Id), message.Data.Style, method.Style);
+
                 auditory.Register(Services.Audit.Event(Bus.Security.DTOs.AuditEventType.PaymentMethod_Save, message)
                                 .Text(Msg.MSG_PAYMENT_METHOD_SAVED, Services.Audit.String(method))
                                 .Details(Services.Audit.Details(method)));
@@ -122,11 +125,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PaymentMethods
             {
                 allMethods.Where(x => x.Id != method.Id).Each(x => x.IsRefundVoucher = false);
             }
-
-            // The style text key is also built from the method Id, so for a new method it is
-            // computed while the Id is still 0.
-            styleService.Synchronize(DBTranslationKeys.PaymentMethodStyleText(method.Id), data.Style, method.Style);
-
 
             // Group ids that no longer resolve are dropped instead of failing the save.
             PosGroup[] posGroups = data.ValidPosGroups
