@@ -44,6 +44,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
                 // predefinedNote.Id, which a new note only has once saved.
                 repository.Save(predefinedNote);
 
+                // Uses predefinedNote.Id in the key, so it must run after the note has an Id.
+                styleService.Synchronize(DBTranslationKeys.PredefinedNoteStyleText(predefinedNote.Id), message.Data.Style, predefinedNote.Style);
+
                 translatableStringDAO.Save(DBTranslationKeys.PredefinedNoteText(predefinedNote.Id),
                                             message.Data.Text, x => predefinedNote.Text = x);
 
@@ -85,9 +88,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
 
             predefinedNote.ShowInPos = dto.ShowInPos;
             predefinedNote.ShowInDigitalMenu = dto.ShowInDigitalMenu;
-            
-            // Uses predefinedNote.Id in the key, so it must run after the note has an Id.
-            styleService.Synchronize(DBTranslationKeys.PredefinedNoteStyleText(predefinedNote.Id), dto.Style, predefinedNote.Style);
 
             return predefinedNote;
         }
