@@ -66,8 +66,7 @@ namespace CALVILIO.POS.Domain.Catalogue {
     public virtual Int32 Priority {
       get => priority; 
       set {
-        // This check reads the current priority, not the incoming value.
-        Check.Require(priority >= 0, "La prioridad no puede ser negativa");
+        Check.Require(value >= 0, "La prioridad no puede ser negativa");
         priority = value;
       }
     }
