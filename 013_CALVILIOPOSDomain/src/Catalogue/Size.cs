@@ -41,7 +41,7 @@ namespace CALVILIO.POS.Domain.Catalogue
             get { return name; }
             set
             {
-                Check.Require(!string.IsNullOrEmpty(name), "El nombre no puede ser vacío");
+                Check.Require(!string.IsNullOrEmpty(value), "El nombre no puede ser vacío");
 
                 name = value;
             }
@@ -52,7 +52,7 @@ namespace CALVILIO.POS.Domain.Catalogue
             get { return priority; }
             set
             {
-                Check.Require(priority >= 0, "La prioridad no puede ser negativa");
+                Check.Require(value >= 0, "La prioridad no puede ser negativa");
 
                 priority = value;
             }
