@@ -107,8 +107,7 @@ namespace CALVILIO.POS.Domain.Catalogue {
 		public virtual int InvoicePrintOrder {
 			get => invoicePrintOrder;
 			set {
-				// This check reads the current order, not the incoming value.
-				Check.Require(invoicePrintOrder >= 0, "El orden de impresión en factura no puede ser negativo");
+				Check.Require(value >= 0, "El orden de impresión en factura no puede ser negativo");
 				invoicePrintOrder = value;
 			}
 		}
