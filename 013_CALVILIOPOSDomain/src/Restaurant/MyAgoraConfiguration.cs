@@ -46,7 +46,7 @@ namespace CALVILIO.POS.Domain.Restaurant
             get { return myAgoraAccounts.ToArray(); }
             set
             {
-                Check.Require(myAgoraAccounts != null, "Las cuentas no pueden ser null");
+                Check.Require(value != null, "Las cuentas no pueden ser null");
 
                 // Clearing first makes the new array replace the old contents. Accounts that
                 // compare equal are kept once.
