@@ -122,7 +122,7 @@ public abstract class TakeOutSettings : SmartMenuOrderSettings {
     public TakeOutNotificationOptions NotificationOptions {
         get => notificationOptions;
         set {
-            Check.Require(notificationOptions is not null, "Las opciones de notificación no pueden ser nulas");
+            Check.Require(value is not null, "Las opciones de notificación no pueden ser nulas");
             
             notificationOptions = value;
         }
