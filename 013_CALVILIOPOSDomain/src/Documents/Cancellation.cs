@@ -67,9 +67,9 @@ namespace CALVILIO.POS.Domain.Documents
                 throw new InvalidPaymentException(Localize.Text(Res.Msg.MSG_CANNOT_CANCEL_A_SALES_ORDER_WITH_TIPS));
             if (order.IsFrozen)
                 throw new FrozenSalesOrderException(order.Id);
-            // Trainee users may only cancel orders that belong to their own POS. Other users may
+            // Trainee users may only cancel orders that belong to their own master POS. Other users may
             // cancel orders from any POS.
-            if (@params.User.IsTrainee && !object.Equals(order.Pos, @params.OriginPos))
+            if (@params.User.IsTrainee && !object.Equals(order.Pos, @params.OriginPos.Master))
                 throw new DomainException(Localize.Text(Res.Msg.MSG_CANNOT_CANCEL_A_SALES_ORDER_FOR_TRAINING_FROM_OTHER_POS));
 
             // As with tickets, construct before freezing. The scheduled preparation is removed
