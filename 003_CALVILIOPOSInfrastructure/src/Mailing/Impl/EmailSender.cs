@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Infrastructure.Mailing.Impl {
 			var settings = settingsStore.Load();
 			message.From = new MailAddress(settings.EmailAddress);
 
-			var client = new SmtpClient(settings.SmtpHost, settings.SmtpPort)
+			using var client = new SmtpClient(settings.SmtpHost, settings.SmtpPort)
             {
                 Credentials = new NetworkCredential(settings.SmtpUser, settings.SmtpPassword),
                 EnableSsl = settings.SmtpEnableSsl
