@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Documents;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Factories.Impl;
+using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
@@ -71,6 +74,36 @@ namespace CALVILIO.POS.Domain.Tests
                 Assert.Equal(5.04m, ticket.Amount.Tax);
                 Assert.Equal(29.04m, ticket.Amount.Net);
             }
+        }
+
+        [Fact]
+        public void APerUnitCashOfferTakesAtMostTheLineTotal()
+        {
+            using (DomainEvents.Mute())
+            {
+                var ticket = OpenTicket(TicketType.VatIncluded);
+                ticket.AddLine(1, 1, Product(1, 3.00m, 0.10m), 3);
+                new DiscountStrategy(new[] { 1 }, 1, 4.00m, DiscountMode.Cash, DiscountStrategyApplyBy.Units, OfferCandidates.MostExpensive)
+                    .Apply(Schedule.Always(), ticket, new AppliedOffer(1, "OFERTA"));
+
+                // 4.00 off each of three units at 3.00: the line's 9.00 comes off, no more.
+                Assert.Equal(0m, ticket.Amount.Net);
+            }
+        }
+
+        [Fact]
+        public void APaymentAtTheTableIsAnnouncedOnce()
+        {
+            var ticket = OpenTicket(TicketType.VatIncluded);
+            var pos = new Pos("TPV");
+            var announced = new List<bool>();
+            using (DomainEvents.Register<TicketPaymentAddedEvent>(e => announced.Add(e.IsTablePayment)))
+            {
+                ticket.AddLine(1, 1, Product(1, 10.00m, 0.10m), 1);
+                ticket.AddTablePayment(pos, new DocumentPayment(pos, DateTime.Today, new PaymentMethod("Tarjeta"), 10.00m, 0m, 0m));
+            }
+
+            Assert.Equal(new[] { true }, announced);
         }
     }
 }

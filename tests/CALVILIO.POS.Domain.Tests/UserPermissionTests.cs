@@ -21,5 +21,18 @@ namespace CALVILIO.POS.Domain.Tests
             Assert.NotEmpty(deleteReason);
             Assert.True(new User("jefe") { Profile = new AdminProfile() }.CanDelete(admin, out _));
         }
+
+        [Fact]
+        public void AUserWithoutAProfileCanBeNeitherEditedNorDeletedWithoutTheAllUsersRights()
+        {
+            var profile = new CustomProfile("Encargado");
+            profile.SetPermissions(new[] { Permission.User_CreateOrModify, Permission.User_Delete });
+            var manager = new User("encargado") { Profile = profile };
+            var newcomer = new User("nuevo");
+
+            Assert.False(manager.CanEdit(newcomer));
+            Assert.False(manager.CanDelete(newcomer));
+            Assert.False(newcomer.CanDelete(manager));
+        }
     }
 }
