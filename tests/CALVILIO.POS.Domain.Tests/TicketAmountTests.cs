@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CALVILIO.POS.Common;
 using CALVILIO.POS.Common.Offers;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
@@ -104,6 +105,21 @@ namespace CALVILIO.POS.Domain.Tests
             }
 
             Assert.Equal(new[] { true }, announced);
+        }
+
+        [Fact]
+        public void AddinsCanBeChangedAfterTheVatOfTheLineWasUpdated()
+        {
+            using (DomainEvents.Mute())
+            {
+                var ticket = OpenTicket(TicketType.VatIncluded);
+                var line = ticket.AddLine(1, 1, Product(1, 10.00m, 0.10m), Product(2, 1.00m, 0.10m), 1);
+                line.UpdateVat(_ => Maybe<Vat>.Empty);
+
+                ticket.ChangeAddins(line, new[] { Product(3, 2.00m, 0.10m) });
+
+                Assert.Equal(12.00m, ticket.Amount.Net);
+            }
         }
     }
 }
