@@ -183,12 +183,13 @@ namespace CALVILIO.POS.DistributorDataImporter.LoadTable.Products
 
             var priceListNames = priceListColumns.Select(ProductColumn.GetPriceListName).
                                                   ToArray();
+            var trimmedColumnNames = priceListColumns.Select(x => x.ColumnName.Substring(0, 3) + ProductColumn.GetPriceListName(x)).ToArray();
 
             // A list that appears under both prefixes yields one name per column, so a missing
             // pair can be reported more than once.
             var noMatchingPriceListsColumns = priceListNames.
-                Where(x => !table.Columns.Contains($"PP {x}") ||
-                           !table.Columns.Contains($"PA {x}"));
+                Where(x => !trimmedColumnNames.Contains($"PP {x}", StringComparer.OrdinalIgnoreCase) ||
+                           !trimmedColumnNames.Contains($"PA {x}", StringComparer.OrdinalIgnoreCase));
 
             columnErrors.AddRange(noMatchingPriceListsColumns.Select(x => $"La tarifa no tiene la columna 'PP {x}' o la columna 'PA {x}'"));
 
