@@ -23,12 +23,12 @@ namespace CALVILIO.POS.ApplicationCore.UI.Actions
         }
 
         /// <summary>
-        /// One button toggles: a ticket with a phone order ends it, otherwise starts one. Assumes
-        /// Ticket is set when clicked.
+        /// One button toggles: a ticket with a phone order ends it, otherwise (or with no ticket)
+        /// starts one.
         /// </summary>
         protected override void OnClickWhenMainViewModelIsNotNull()
         {
-            if (this.MainViewModel!.Ticket!.HasPhoneOrder)
+            if (this.MainViewModel!.Ticket?.HasPhoneOrder == true)
             {
                 this.MainViewModel!.EndTakeOutOrder();
             }
