@@ -91,4 +91,33 @@ public class ImportDataLoaderTests
         Assert.Empty(data.GetProducts());
         Assert.Equal(new[] { "El fichero no contiene la columna Color" }, data.GetAllErrors());
     }
+
+    [Fact]
+    public void A_price_column_whose_header_ends_in_a_space_gives_its_price()
+    {
+        var sheet = Products(new object[] { "Bebidas", "", "Cola", "", 2.5m, 1m });
+        sheet.Columns["PP Bar"].ColumnName = "PP Bar ";
+        sheet.Columns["PA Bar"].ColumnName = "PA Bar ";
+
+        var data = Load(sheet);
+
+        Assert.False(data.HasErrors, string.Join("\n", data.GetAllErrors()));
+        Assert.Equal(2.5m, data.GetProducts().Single().Prices.Single().MainPrice);
+    }
+
+    [Fact]
+    public void A_derived_unit_may_come_before_the_base_unit_of_its_system()
+    {
+        var sheet = new DataTable("Unidades de medida");
+        sheet.Columns.Add("Nombre");
+        sheet.Columns.Add("Unidad");
+        sheet.Columns.Add("Factor de Conversión", typeof(decimal));
+        sheet.Rows.Add("Peso", "g", 0.001m);
+        sheet.Rows.Add("Peso", "kg", null);
+
+        var data = Load(sheet);
+
+        Assert.False(data.HasErrors, string.Join("\n", data.GetAllErrors()));
+        Assert.Equal(new[] { "g", "kg" }, data.GetSystemsOfMeasurement().Select(x => x.Unit));
+    }
 }
