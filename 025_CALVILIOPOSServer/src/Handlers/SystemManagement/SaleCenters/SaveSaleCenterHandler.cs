@@ -64,6 +64,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
                 // Save runs before the audit so the audit text and details reflect the stored
                 // entity.
                 repository.Save(saleCenter);
+                styleService.Synchronize(DBTranslationKeys.SaleCenterStyleText(saleCenter.Id), message.Data.Style, saleCenter.Style);
 
                 auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.SaleCenter_Save, message)
                 .Text(Res.Msg.MSG_SALE_CENTER_SAVED, Audit.String(saleCenter))
@@ -86,10 +87,6 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
 
             // Locations are replaced wholesale: all are removed, then rebuilt from the DTO.
             saleCenter.RemoveAllLocations();
-
-            // The style translation key is derived from the sale center id, which is still zero
-            // for a new one at this point.
-            styleService.Synchronize(DBTranslationKeys.SaleCenterStyleText(saleCenter.Id), dto.Style, saleCenter.Style);
 
             foreach (var location in dto.Locations)
             {
