@@ -80,7 +80,7 @@ namespace CALVILIO.POS.Server.Extensions
                             CardType = dto.Params.CardType,
                             ExpirationDate = dto.Params.ExpirationDate,
                             PaymentSecure = dto.Params.PaymentSecure,
-                            PaymentSecureReason = dto.Params.PaymentSecure,
+                            PaymentSecureReason = dto.Params.PaymentSecureReason,
                             Recurrent = dto.Params.Recurrent
                         }
                 };
