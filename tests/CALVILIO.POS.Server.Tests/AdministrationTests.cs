@@ -154,6 +154,18 @@ namespace CALVILIO.POS.Server.Tests
             Assert.True(imported.Success, imported.ErrorMessage);
         }
 
+        [Fact]
+        public void A_new_payment_methods_style_text_translation_is_stored_under_its_own_id()
+        {
+            var method = Send<CreatePaymentMethodResponse>(new CreatePaymentMethodRequest()).Data;
+            method.Name.DefaultValue = "Bizum";
+            method.Style.Text = new TranslatableStringDTO { DefaultValue = "Bizum", Translations = new[] { new TranslationDTO { LanguageCode = "en", Translation = "Bizum pay" } } };
+            Send<SavePaymentMethodResponse>(new SavePaymentMethodRequest { Data = method });
+
+            var id = int.Parse(Query("select Id from PaymentMethod where Name = 'Bizum'").Single());
+            Assert.Equal(new[] { CALVILIO.POS.Common.Localization.DBTranslationKeys.PaymentMethodStyleText(id) }, Query("select [Key] from TranslatableString where Translation = 'Bizum pay'"));
+        }
+
         private string AdminUrl => "http://127.0.0.1:" + serverSettings.HttpAdminPort;
 
         private static SizeForEditionDTO SizeNamed(string name) => new SizeForEditionDTO { Name = { DefaultValue = name } };

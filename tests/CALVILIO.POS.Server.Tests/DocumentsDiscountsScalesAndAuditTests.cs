@@ -185,6 +185,13 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
+        [Fact]
+        public void The_details_of_an_invoice_that_does_not_exist_come_back_empty()
+        {
+            var details = Send<GetInvoiceDetailsResponse>(new GetInvoiceDetailsRequest { InvoiceId = 999 }).Details;
+            Assert.Empty(details.Previews);
+        }
+
         private BuyerCustomerDTO SaveCustomer()
         {
             var customer = Send<CreateCustomerResponse>(new CreateCustomerRequest()).Data;
