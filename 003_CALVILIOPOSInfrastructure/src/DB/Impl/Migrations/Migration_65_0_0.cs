@@ -263,7 +263,7 @@ create table SalesOrder (
        Tax3Net DECIMAL(12, 3) not null,
        Tax3Gross DECIMAL(12, 3) not null,
        Tax3Tax DECIMAL(12, 3) not null,
-       Tax3Rate DECIMAL(12, 3) not null,
+       Tax3Rate DECIMAL(12, 4) not null,
        Tax3Surcharge DECIMAL(12, 3) not null,
        Tax3SurchargeRate DECIMAL(12, 4) not null,
        Tax4Net DECIMAL(12, 3) not null,
