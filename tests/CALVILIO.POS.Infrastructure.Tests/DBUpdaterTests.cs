@@ -1,6 +1,8 @@
 using System.Data;
 using CALVILIO.POS.Infrastructure.DB;
+using CALVILIO.POS.Infrastructure.Configuration.Impl;
 using CALVILIO.POS.Infrastructure.DB.Impl;
+using CALVILIO.POS.Infrastructure.DB.Impl.Migrations;
 using Xunit;
 
 namespace CALVILIO.POS.Infrastructure.Tests
@@ -65,6 +67,40 @@ namespace CALVILIO.POS.Infrastructure.Tests
 
             Assert.Equal("0.0.0", db.StampedVersions.First());
             Assert.Equal("0.9.1", db.StampedVersions.Skip(1).First());
+        }
+
+        [Fact]
+        public void Migrations_whose_change_is_already_there_only_stamp_their_version()
+        {
+            var db = new FakeDBContext("530.0.0");
+            db.Tables.Add("SmartMenuOrderSettings");
+            db.Columns.Add("SmartMenuOrderSettings.AllowSplitPayments");
+
+            new Migration_540_0_0().Up(new FakeGateway(db));
+            new Migration_550_0_0().Up(new FakeGateway(db));
+
+            Assert.Equal(new[] { "540.0.0", "550.0.0" }, db.StampedVersions);
+            Assert.Empty(db.Operations);
+        }
+
+        [Fact]
+        public void A_server_with_the_online_account_and_no_additional_users_is_updated_to_870()
+        {
+            var db = new FakeDBContext("869.0.0");
+            File.WriteAllText(ServerSettingsStore.DefaultSettingsFile, "<ServerSettings><InstallationType>Server</InstallationType>" +
+                "<EnableMyAgoraModule>true</EnableMyAgoraModule><MyAgoraUser>ana@example.com</MyAgoraUser><MyAgoraPassword>secret</MyAgoraPassword></ServerSettings>");
+            try
+            {
+                new Migration_870_0_0().Up(new FakeGateway(db));
+            }
+            finally
+            {
+                File.Delete(ServerSettingsStore.DefaultSettingsFile);
+            }
+
+            Assert.Equal(new[] { "870.0.0" }, db.StampedVersions);
+            Assert.Single(db.Operations, x => x.StartsWith("INSERT INTO MyAgoraAccount"));
+            Assert.Contains(db.Operations, x => x.StartsWith("UPDATE WORKPLACE SET"));
         }
 
         private class FakeGateway : IDBGateway

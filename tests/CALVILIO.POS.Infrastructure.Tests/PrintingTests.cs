@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -92,6 +94,28 @@ namespace CALVILIO.POS.Infrastructure.Tests
             var bytes = printer.GetBytes("escpos-test-printer", "<b>Caña</b><cut/>");
 
             Assert.Equal(new byte[] { 0x1B, (byte)'@', 0x1B, (byte)'t', 19, 0x1B, (byte)'!', 8, (byte)'C', (byte)'a', 0xA4, (byte)'a', 0x1B, (byte)'!', 0, 0x1D, (byte)'V', 0 }, bytes);
+        }
+
+        [Fact]
+        public void A_logo_whose_width_is_not_a_multiple_of_eight_sends_the_dots_its_header_declares()
+        {
+            string logo;
+            using (var image = new Bitmap(10, 8))
+            using (var stream = new MemoryStream())
+            {
+                using (var graphics = Graphics.FromImage(image))
+                    graphics.Clear(Color.White);
+                image.SetPixel(9, 0, Color.Black);
+                image.Save(stream, ImageFormat.Png);
+                logo = Convert.ToBase64String(stream.ToArray());
+            }
+
+            var bytes = new ImageCommandBuilder().GetPrintCommand(logo, false);
+
+            // GS * x y: x bytes across and y down, then x * 8 columns of y bytes each; GS / 0 prints it.
+            Assert.Equal(new byte[] { 0x1D, 0x2A, 2, 1 }, bytes.Take(4));
+            Assert.Equal(new byte[] { 0x1D, 0x2F, 0x30 }, bytes.Skip(4 + 16));
+            Assert.Equal(0x80, bytes[4 + 9]);
         }
     }
 }
