@@ -136,7 +136,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                     content = new byte[fileStream.Length];
                     // Read may return fewer bytes than asked, so it loops in 256 KB chunks until
                     // the whole file is filled.
-                    for (var readIndex = 0; readIndex < fileStream.Length; )
+                    for (var readIndex = 0; readIndex < content.Length; )
                     {
                         readIndex += fileStream.Read(content, readIndex, Math.Min(256 * 1024, content.Length - readIndex));
                     }
