@@ -35,5 +35,35 @@ namespace GetLogs.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void Zips_a_log_that_is_still_being_written()
+        {
+            var product = "LogsTest" + Guid.NewGuid().ToString("N");
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                "CALVILIO Microelectronics", product);
+            Directory.CreateDirectory(folder);
+            var log = Path.Combine(folder, "server.log.txt");
+            File.WriteAllBytes(log, new byte[16 * 1024 * 1024]);
+            var writing = true;
+            var writer = Task.Run(() =>
+            {
+                using var stream = new FileStream(log, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                var line = new byte[4096];
+                while (Volatile.Read(ref writing)) { stream.Write(line, 0, line.Length); stream.Flush(); Thread.Sleep(1); }
+            });
+            try
+            {
+                var zipping = Task.Run(() => new ServerLogsZipCompressor().ZipLogsFor(product, _ => { }));
+
+                Assert.True(zipping.Wait(TimeSpan.FromSeconds(20)), "the zip never finished");
+            }
+            finally
+            {
+                Volatile.Write(ref writing, false);
+                writer.Wait();
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
