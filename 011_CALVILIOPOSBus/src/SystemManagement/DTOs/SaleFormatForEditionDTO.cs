@@ -50,10 +50,10 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         /// </summary>
         protected bool Equals(SaleFormatForEditionDTO other)
         {
-            // Prices, AddinRoles and SpecialPrices are compared as array references, not element
-            // by element, and their hash uses the array reference too.
-            return Id == other.Id && Equals(Name, other.Name) && Ratio == other.Ratio && SaleableAsMain == other.SaleableAsMain && SaleableAsAddin == other.SaleableAsAddin && Equals(Style, other.Style) && Equals(Prices, other.Prices) && Equals(AddinRoles, other.AddinRoles) && AskForAddins == other.AskForAddins &&
-                 Equals(DocumentText, other.DocumentText) && Equals(PreparationText, other.PreparationText) && Equals(SpecialPrices, other.SpecialPrices) &&
+            // Prices, AddinRoles and SpecialPrices are compared element by element; their hash uses
+            // the array lengths.
+            return Id == other.Id && Equals(Name, other.Name) && Ratio == other.Ratio && SaleableAsMain == other.SaleableAsMain && SaleableAsAddin == other.SaleableAsAddin && Equals(Style, other.Style) && (ReferenceEquals(Prices, other.Prices) || Prices != null && other.Prices != null && Prices.SequenceEqual(other.Prices)) && (ReferenceEquals(AddinRoles, other.AddinRoles) || AddinRoles != null && other.AddinRoles != null && AddinRoles.SequenceEqual(other.AddinRoles)) && AskForAddins == other.AskForAddins &&
+                 Equals(DocumentText, other.DocumentText) && Equals(PreparationText, other.PreparationText) && (ReferenceEquals(SpecialPrices, other.SpecialPrices) || SpecialPrices != null && other.SpecialPrices != null && SpecialPrices.SequenceEqual(other.SpecialPrices)) &&
                  PreparationTimeInMinutes == other.PreparationTimeInMinutes && PreparationTimeWarningMinutes == other.PreparationTimeWarningMinutes;
         }
 
@@ -81,12 +81,12 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
                 hashCode = (hashCode*397) ^ SaleableAsMain.GetHashCode();
                 hashCode = (hashCode*397) ^ SaleableAsAddin.GetHashCode();
                 hashCode = (hashCode*397) ^ (Style != null ? Style.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (Prices != null ? Prices.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (AddinRoles != null ? AddinRoles.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (Prices != null ? Prices.Length : 0);
+                hashCode = (hashCode*397) ^ (AddinRoles != null ? AddinRoles.Length : 0);
                 hashCode = (hashCode*397) ^ AskForAddins.GetHashCode();
                 hashCode = (hashCode*397) ^ (DocumentText != null ? DocumentText.GetHashCode() : 0);
                 hashCode = (hashCode*397) ^ (PreparationText != null ? PreparationText.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (SpecialPrices != null ? SpecialPrices.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (SpecialPrices != null ? SpecialPrices.Length : 0);
                 // A null int? hashes to 0, the same as a value of 0; the two still differ in
                 // Equals.
                 hashCode = (hashCode*397) ^ PreparationTimeInMinutes.GetHashCode();
