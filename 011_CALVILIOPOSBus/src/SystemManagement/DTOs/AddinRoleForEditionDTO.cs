@@ -38,7 +38,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
         {
             // Name and Style go through the static object.Equals, which returns true when both are
             // null and otherwise calls the instance Equals.
-            return Id == other.Id && Equals(Name, other.Name) && Min == other.Min && Equals(Style, other.Style) && Max == other.Max && UsePreparationType == other.UsePreparationType && AdditionMode == other.AdditionMode && Equals(Addins, other.Addins);
+            return Id == other.Id && Equals(Name, other.Name) && Min == other.Min && Equals(Style, other.Style) && Max == other.Max && UsePreparationType == other.UsePreparationType && AdditionMode == other.AdditionMode && (ReferenceEquals(Addins, other.Addins) || Addins != null && other.Addins != null && Addins.SequenceEqual(other.Addins));
         }
         public override bool Equals(object obj)
         {
@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
                 hashCode = (hashCode * 397) ^ Max;
                 hashCode = (hashCode * 397) ^ (int)UsePreparationType;
                 hashCode = (hashCode * 397) ^ (int)AdditionMode;
-                hashCode = (hashCode * 397) ^ (Addins != null ? Addins.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Addins != null ? Addins.Length : 0);
                 return hashCode;
             }
         }
