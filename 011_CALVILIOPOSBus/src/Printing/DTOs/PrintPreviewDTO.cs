@@ -41,12 +41,11 @@ namespace CALVILIO.POS.Bus.Printing.DTOs
                 return true;
             }
 
-            // The static Equals call tolerates null on either side for the string and array
-            // fields.
+            // The static Equals call tolerates null on either side for the string fields.
             return Equals(other.TemplateType, TemplateType) && 
                    Equals(other.EscPosPreview, EscPosPreview) && 
                    other.EscPosNumberOfColumns == EscPosNumberOfColumns && 
-                   Equals(other.RdlBase64Images, RdlBase64Images);
+                   (ReferenceEquals(RdlBase64Images, other.RdlBase64Images) || RdlBase64Images != null && other.RdlBase64Images != null && RdlBase64Images.SequenceEqual(other.RdlBase64Images));
         }
 
         public override bool Equals(object obj)
@@ -69,7 +68,7 @@ namespace CALVILIO.POS.Bus.Printing.DTOs
                 var result = TemplateType.GetHashCode();
                 result = (result * 397) ^ (EscPosPreview != null ? EscPosPreview.GetHashCode() : 0);
                 result = (result * 397) ^ EscPosNumberOfColumns;
-                result = (result * 397) ^ (RdlBase64Images != null ? RdlBase64Images.GetHashCode() : 0);
+                result = (result * 397) ^ (RdlBase64Images != null ? RdlBase64Images.Length : 0);
                 return result;
             }
         }
