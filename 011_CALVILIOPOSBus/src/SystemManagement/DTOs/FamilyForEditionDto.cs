@@ -109,9 +109,9 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
                 result = (result * 397) ^ (Style != null ? Style.GetHashCode() : 0);
                 result = (result * 397) ^ ShowInPos.GetHashCode();
                 result = (result * 397) ^ ShowInMenuConfiguration.GetHashCode();
-                result = (result * 397) ^ (FamilyProducts != null ? FamilyProducts.GetHashCode() : 0);
+                result = (result * 397) ^ (FamilyProducts != null ? FamilyProducts.Length : 0);
                 result = (result * 397) ^ (MajorGroup != null ? MajorGroup.GetHashCode() : 0);
-                result = (result * 397) ^ (ExistingMajorGroups != null ? ExistingMajorGroups.GetHashCode() : 0);
+                result = (result * 397) ^ (ExistingMajorGroups != null ? ExistingMajorGroups.Length : 0);
                 result = (result * 397) ^ InvoicePrintOrder.GetHashCode();
                 return result;
             }
