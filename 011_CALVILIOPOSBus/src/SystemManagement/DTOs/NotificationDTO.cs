@@ -33,7 +33,7 @@ namespace CALVILIO.POS.Bus.SystemManagement.DTOs
 
         public override int GetHashCode()
         {
-            return (Messages == null ? 0 : Messages.GetHashCode());
+            return (Messages == null ? 0 : Messages.Length);
         }
     }
 
