@@ -27,5 +27,22 @@ namespace CALVILIO.POS.Infrastructure.Tests
             var current = new UpgradeService().Upgrade("8.5.0", "UploadDocuments", DeliveryNotes());
             Assert.False(current.Tables["DeliveryNote"].Columns.Contains("CustomerDocumentNumber"));
         }
+
+        [Fact]
+        public void Data_with_invoices_sales_orders_and_delivery_notes_gets_one_external_info_table()
+        {
+            var data = new DataSet();
+            foreach (var name in new[] { "Invoice", "SalesOrder", "DeliveryNote" })
+            {
+                data.Tables.Add(name).Columns.Add("Id", typeof(int));
+                data.Tables[name].Rows.Add(1);
+            }
+
+            var upgraded = new UpgradeService().Upgrade("7.2.0", "UploadDocuments", data);
+
+            Assert.Equal(1, upgraded.Tables.Cast<DataTable>().Count(x => x.TableName == "DocumentExternalInfo"));
+            Assert.True(upgraded.Tables["SalesOrder"].Columns.Contains("DocumentExternalInfoId"));
+            Assert.True(upgraded.Tables["DeliveryNote"].Columns.Contains("DocumentExternalInfoId"));
+        }
     }
 }
