@@ -22,5 +22,21 @@ namespace CALVILIO.POS.Infrastructure.Tests
             Assert.False(table.Columns.Contains("PrintMode"));
             Assert.Equal(new[] { false, true, false }, table.Rows.Cast<DataRow>().Select(r => (bool)r["PrintOnComplete"]));
         }
+
+        [Fact]
+        public void Downgrading_tickets_splits_the_minimum_amount_among_companions_and_gives_zero_without_companions()
+        {
+            var data = new DataSet();
+            var table = data.Tables.Add("Ticket");
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("MinRequiredAmount", typeof(decimal));
+            table.Columns.Add("TableCompanions", typeof(int));
+            table.Rows.Add(1, 10m, 4);
+            table.Rows.Add(2, 10m, 0);
+
+            new Downgrade_700_0_0().ApplyTo(data);
+
+            Assert.Equal(new[] { 2.5m, 0m }, table.Rows.Cast<DataRow>().Select(r => (decimal)r["MinTableCompanionAmount"]));
+        }
     }
 }
