@@ -68,6 +68,28 @@ namespace CALVILIO.POS.PosConfiguration.Tests
         }
 
         [Fact]
+        public void Saving_with_no_pos_selected_reports_that_the_pos_cannot_be_assigned()
+        {
+            var store = new PosSettingsStore(Path.Combine(folder, "pos.settings.xml"));
+            store.Save(new PosSettings { PosId = 9 });
+            var view = new FakePosConfigurationView();
+            var messages = new RecordingMessageBox();
+            var presenter = new PosConfigurationPresenter(store,
+                new FakeFacade(new PosInListDTO { Id = 1, Name = "Barra" }),
+                view, messages, new SystemEnvironment(), new LanguageNameConverter(),
+                new DefaultApplicationLanguageStore(new FileSystem()), new LanguageProvider(new LocalizationParser()),
+                new ServerFunctionalityEnabler(new SystemEnvironment(), new FileSystem(), LogManager.GetLogger(GetType())),
+                null, null, null);
+            view.WhenShown = () => presenter.SaveConfiguration(view.Model);
+
+            var result = presenter.Run();
+
+            Assert.False(result.IsCompleted);
+            Assert.StartsWith("No se puede asignar el TPV", Assert.Single(messages.Texts));
+            Assert.Equal(9, store.Load().PosId);
+        }
+
+        [Fact]
         public void A_wrong_current_password_is_reported_and_the_exit_password_is_not_changed()
         {
             var view = new FakeExitPasswordView();
@@ -123,6 +145,16 @@ namespace CALVILIO.POS.PosConfiguration.Tests
             public string Error;
             public void AskForCurrentPassword(bool ask) { }
             public void ShowError(string error) => Error = error;
+        }
+
+        private class RecordingMessageBox : FakeMessageBox, IMessageBoxProvider
+        {
+            public readonly List<string> Texts = new List<string>();
+            DialogResult IMessageBoxProvider.Show(string text, string caption, MessageBoxIcon icon)
+            {
+                Texts.Add(text);
+                return DialogResult.OK;
+            }
         }
 
         private class FakeMessageBox : IMessageBoxProvider
