@@ -170,7 +170,9 @@ public partial class GiveChangeView : PopupForm, IValidator<ChangeModel> {
     }
 
     private void Rebind() {
+		this.updating = true;
         this.binder.ReBind();
+		this.updating = false;
     }
 
     private void BindTo(ChangeModel model) {
