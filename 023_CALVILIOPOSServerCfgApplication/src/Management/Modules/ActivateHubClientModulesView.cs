@@ -440,7 +440,7 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // only holds while the combo is filled from the same Enum.GetValues sequence, in the
             // same order, as in ConfigureView. Sorting or filtering the items would pick the wrong
             // scale type.
-            var scaleType = Enum.GetValues(typeof(ScaleType)).Cast<ScaleType>().ToArray()[cmbScaleType.SelectedIndex];
+            ScaleType? scaleType = cmbScaleType.SelectedIndex >= 0 ? Enum.GetValues(typeof(ScaleType)).Cast<ScaleType>().ToArray()[cmbScaleType.SelectedIndex] : (ScaleType?)null;
             // The exporter path row shows only for the Check type. The PC-scale option below shows
             // only for Dibal. Any other type hides both.
             lblScaleExporterPath.Visible = txtScaleSystemExporterPath.Visible = btnBrowseExe.Visible = scaleType == ScaleType.TableExported;
