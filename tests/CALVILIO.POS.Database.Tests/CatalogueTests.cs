@@ -3,8 +3,10 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Coupons;
+using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Persistence.Repositories;
 using CALVILIO.POS.Persistence.Services.Impl;
+using CALVILIO.Stack.Persistence;
 using Xunit;
 
 namespace CALVILIO.POS.Database.Tests
@@ -49,6 +51,33 @@ namespace CALVILIO.POS.Database.Tests
                 Assert.Equal(new DisplayOrderDTO("Product", ids[0], 1), displayOrder.GetFamilyItems(ids[2]).Single());
                 return 0;
             });
+        }
+
+        /// <summary>NHSaleFormatRepository.FindByDigitalMenu: a menu saleable as main in a category that the digital menu does not show.</summary>
+        [Fact]
+        public void A_digital_menu_leaves_out_the_menus_of_other_categories()
+        {
+            var ids = Persist.InUnitOfWork(() =>
+            {
+                var vat = new Vat(10, "IVA 5", 0.05m, 0m);
+                new NHVatRepository().SaveNew(vat);
+                var category = new Category("Menús");
+                new NHCategoryRepository().Save(category);
+                var menu = new Menu("Menú del día") { Vat = vat };
+                using (DomainEvents.Mute())
+                    menu.SetCategories(new[] { category });
+                new NHProductRepository(new QueryProvider()).Save(menu);
+                var format = SaleFormat.Base(menu);
+                new NHSaleFormatRepository().Save(format);
+                var digitalMenu = new DigitalMenu();
+                new NHPriceListRepository().Save(digitalMenu.PriceList);
+                UnitOfWork.CurrentSession.Save(digitalMenu);
+                return new[] { digitalMenu.Id, format.Id };
+            });
+
+            var formats = Persist.InUnitOfWork(() =>
+                new NHSaleFormatRepository().FindByDigitalMenu(UnitOfWork.CurrentSession.Get<DigitalMenu>(ids[0])).Select(x => x.Id).ToArray());
+            Assert.DoesNotContain(ids[1], formats);
         }
 
         /// <summary>The priced-product queries: a format that a live coupon setting consumes asks for a coupon code.</summary>
