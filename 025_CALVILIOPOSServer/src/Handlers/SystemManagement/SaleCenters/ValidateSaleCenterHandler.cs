@@ -258,7 +258,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SaleCenters
 
                 // Every price list with the same ticket type as the default one must price the
                 // guest fee's sale format. Only the first list lacking a price is named.
-                var notContainsPrice = priceListRepository.FindAll()
+                var notContainsPrice = data.DefaultPriceList == null ? null : priceListRepository.FindAll()
                     .Where(x => x.TicketType == data.DefaultPriceList.TicketType)
                     .FirstOrDefault(x => !x.HasPrice(tableServiceProduct.FormatId, SaleFormatRole.Main));
 
