@@ -73,7 +73,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
 
         private void ValidateCif(SupplierForEditionDTO data, ICollection<NotificationMessageDTO> messages)
         {
-            if (string.IsNullOrEmpty(data.Cif.Trim()))
+            if (string.IsNullOrEmpty((data.Cif ?? "").Trim()))
             {
                 messages.Add(new NotificationMessageDTO
                     { 
