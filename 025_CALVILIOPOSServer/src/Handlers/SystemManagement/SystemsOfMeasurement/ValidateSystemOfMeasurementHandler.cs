@@ -55,8 +55,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.SystemsOfMeasurement
 
             var allSystems = repository.FindAll();
 
-            // Trim throws if Name is null. A name of only spaces counts as empty.
-            if (string.IsNullOrEmpty(dto.Name.Trim()))
+            // A null name or a name of only spaces counts as empty.
+            if (string.IsNullOrWhiteSpace(dto.Name))
             {
                 messages.Add(new NotificationMessageDTO
                 {
