@@ -27,7 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.UserProfiles
         {
             var messages = new List<NotificationMessageDTO>();
             // A name made only of spaces counts as empty.
-            if ( string.IsNullOrEmpty ( request.Data.Name.Trim() ) )
+            if ( request.Data.Name == null || string.IsNullOrEmpty ( request.Data.Name.Trim() ) )
             {
                 messages.Add ( new NotificationMessageDTO { PropertyName = "Name", MessageText = Localize.Text ( Msg.MSG_USER_PROFILE_NANE_CANNOT_BE_EMPTY ) } );
             }
