@@ -263,7 +263,7 @@ public class ValidateUserHandler
             return;
         }
 
-        if (dto.Profile.IsAdmin)
+        if (dto.Profile != null && dto.Profile.IsAdmin)
         {
             return;
         }
