@@ -23,7 +23,9 @@ namespace CALVILIO.POS.Server.HttpServer.Impl
         {
             routes
                 .Add<ResellerPosScriptHttpHandler>("/reseller/")
+#if DEBUG
                 .Add<PrepareDatabaseForOrderingTestsHandler>("/prepare-ordering-test-db/")
+#endif
                 .Add<InstallationTypeHttpHandler>("/installation-type/")
                 .Add<LogHttpHandler>("/log/")
                 .Add<UploadFullLogHttpHandler>("/log/upload/");
