@@ -742,6 +742,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             var hasServed = UnitOfWork.CurrentSession
                 .CreateSQLQuery("select 1 from DeliveryNoteRelatedSalesOrders where SalesOrderId = :orderId")
                 .SetParameter("orderId", order.Id)
+                .SetMaxResults(1)
                 .UniqueResult<int?>()
                 .HasValue;
 
