@@ -75,11 +75,11 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         var result = func();
 
         // A query that returns a collection is tracked item by item so each entity can be evicted
-        // on its own; a single result, including a null one from SingleOrDefault, is added as one
-        // entry.
+        // on its own; a single non-null result is added as one entry, and a null one from
+        // SingleOrDefault is skipped.
         if (result is IEnumerable)
           loadedEntities.AddRange((result as IEnumerable).Cast<Object>());
-        else
+        else if (result != null)
           loadedEntities.Add(result);
 
         return result;
