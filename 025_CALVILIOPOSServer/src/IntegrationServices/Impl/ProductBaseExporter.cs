@@ -289,7 +289,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                             MenuItemPrice = GetPrice(pl, x, SaleFormatRole.MenuItem, "MenuItemPrice")
                         }).ToArray().AsFound("Prices"),
                         PreparationTimeInMinutes = x.PreparationTimeInMinutes.AsFound("PreparationTimeInMinutes"),
-                        PreparationTimeWarningMinutes = x.PreparationTimeInMinutes.AsFound("PreparationTimeWarningMinutes")
+                        PreparationTimeWarningMinutes = x.PreparationTimeWarningMinutes.AsFound("PreparationTimeWarningMinutes")
                     };
 
                     // campos condicionales por versión
