@@ -269,7 +269,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
         /// </summary>
         private void UpdatePreparationTime(SaleFormat format, XOptionalNullable<int> preparationTimeInMinutes, XOptionalNullable<int> preparationTimeWarningMinutes)
         {
-            if (preparationTimeInMinutes.IsPresent ^ preparationTimeInMinutes.IsPresent)
+            if (preparationTimeInMinutes.IsPresent ^ preparationTimeWarningMinutes.IsPresent)
             {
                 throw new ArgumentException(Localize.Text(Res.Msg.MSG_PRODUCT_MUST_HAVE_PREPARATION_TIME_AND_PREPARATION_WARINING_TIME, format.Name));
             }
