@@ -187,9 +187,9 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             if (notes.Any())
                 invoice.SetDeliveryNotes(notes);
 
-            // The surcharge setting is read from the first delivery note, so totals with no
-            // delivery notes make First throw.
-            item.Totals.IfPresent(totals => invoice.SetTaxAdjustment(GetDeltas(invoice.SerialNumber, invoice.Amount, totals, invoice.DeliveryNotes.First().ApplySurcharge, global)));
+            // The surcharge setting is read from the invoice's supplier, which is the null supplier
+            // (no surcharge) when there are no delivery notes.
+            item.Totals.IfPresent(totals => invoice.SetTaxAdjustment(GetDeltas(invoice.SerialNumber, invoice.Amount, totals, invoice.Supplier.ApplySurcharge, global)));
             
             if (payments.Any())
                 invoice.SetPayments(payments);
