@@ -95,7 +95,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                                  TicketId = source.Ticket.Id,
                                  Notes = source.Notes,
                                  DeliveryDate = source.DeliveryDate,
-                                 CompletionPosId = credit != null ? credit.Pos.Id : cancellation != null ? cancellation.Pos.Id : 0,
+                                 CompletionPosId = credit != null ? credit.Pos.Id : cancellation != null ? cancellation.Pos.Id : deliveryNote != null ? deliveryNote.Pos.Id : 0,
                                  CreationPosId = source.Pos.Id,
                                  PaidAmount = source.PrepaidAmount,
                                  SaleCenter = source.Location.SaleCenterName,
