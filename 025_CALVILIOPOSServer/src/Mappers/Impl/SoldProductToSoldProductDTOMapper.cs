@@ -21,6 +21,7 @@ public class SoldProductToSoldProductDTOMapper(
         {
             SaleFormatId = source.SaleFormatId,
             SaleFormatName = source.SaleFormatName,
+            SaleFormatRatio = source.SaleFormatRatio,
             ProductName = source.ProductName,
             Price = source.Price,
             VatId = source.VatId,
@@ -29,6 +30,7 @@ public class SoldProductToSoldProductDTOMapper(
             PreparationOrderId = source.PreparationOrder.Id,
             PriceListId = source.PriceListId,
             SurchargeRate = source.SurchargeRate,
+            PrintMode = source.PrintMode,
             GroupName = source.GroupName,
             Type = source.Type,
             Lot = new SoldLotDTO{Id = source.Lot.Id, Number = source.Lot.Number},
