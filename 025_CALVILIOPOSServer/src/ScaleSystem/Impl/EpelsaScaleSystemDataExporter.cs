@@ -139,7 +139,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl {
             // Label lines must have at least five entries or indexing throws.
             var labelLines = saleFormat.Product.As<Product>().LabelLines;
             return new EpelsaScaleSystemAdditionalDescriptionRecord {
-                ProductId = saleFormat.Product.Id,
+                ProductId = saleFormat.Id,
                 Text1 = labelLines[0],
                 Text2 = labelLines[1],
                 Text3 = labelLines[2],
