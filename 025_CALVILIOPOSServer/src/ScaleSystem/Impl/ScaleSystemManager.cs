@@ -143,6 +143,10 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
                     ParseFile(file.FullName);
                 }
             }
+            catch (Exception exception)
+            {
+                log.Error("No se han podido leer los tickets de balanza.", exception);
+            }
             finally
             {
                 log.Debug("Finalizada importación de tickets");
@@ -181,12 +185,19 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
 
         private void ExecuteMaintenance(object state)
 		{
-			using (UnitOfWork.Start())
-			using (var transaction = UnitOfWork.CurrentSession.BeginTransaction())
+			try
 			{
-				DeleteOldTickets(workingFolder);
-				ExportBarcodes();
-                transaction.Commit();
+				using (UnitOfWork.Start())
+				using (var transaction = UnitOfWork.CurrentSession.BeginTransaction())
+				{
+					DeleteOldTickets(workingFolder);
+					ExportBarcodes();
+					transaction.Commit();
+				}
+			}
+			catch (Exception exception)
+			{
+				log.Error("No se ha podido ejecutar el mantenimiento del sistema de balanzas.", exception);
 			}
 		}
 
