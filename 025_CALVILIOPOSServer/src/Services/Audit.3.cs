@@ -23,15 +23,13 @@ namespace CALVILIO.POS.Server.Services {
             // print template is set; with no template nothing about that document appears.
             if (pos.TicketOptions.PrintTemplate != null) {
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PRINT_OPTIONS));
-                // Unlike the other document blocks, the nested detail text is passed as a
-                // composite format string rather than appended literally, so braces in a template
-                // or printer name are treated as format items.
-                builder.AppendFormat(Details(pos.TicketOptions));
+                // Like the other document blocks, the nested detail text is appended literally.
+                builder.Append(Details(pos.TicketOptions));
             }
 
             if (pos.BasicInvoiceOptions.PrintTemplate != null) {
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PRINT_BASIC_INVOICE_OPTIONS));
-                builder.AppendFormat(Details(pos.BasicInvoiceOptions));
+                builder.Append(Details(pos.BasicInvoiceOptions));
                 builder.AppendLine(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_PRINT_MODE, String(pos.BasicInvoiceOptions.DefaultWhenPrint)));
             }
 
