@@ -47,7 +47,7 @@ namespace CALVILIO.POS.Server.Services
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_TICKET_NOT_PAID), String(parameters.ShowTicketNotPaid)).AppendLine()
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_TABLE_COMPANIONS), String(parameters.ShowTableCompanions)).AppendLine()
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_FREE_LINES), String(parameters.ShowFreeLines)).AppendLine()
-                .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_FREE_LINES_TEXT, parameters.ShowFreeLinesText)).AppendLine()
+                .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_FREE_LINES_TEXT), parameters.ShowFreeLinesText).AppendLine()
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_TICKET_LINE_NOTES), String(parameters.ShowTicketLineNotes)).AppendLine()
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SHOW_TIME), String(parameters.ShowTime)).AppendLine()
                 .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_HIDE_PRICES), String(parameters.HidePrices)).AppendLine()
