@@ -233,7 +233,7 @@ namespace CALVILIO.POS.Server.Services
 
             public TaxAmount TotalTax { get; private set; }
 
-            public decimal NetAmount => TaxesInInvoice.Sum(x => x.Net);
+            public decimal NetAmount => TaxesInInvoice.Where(x => x.Group.Length < 2).Sum(x => x.Net);
         }
 
         public class TaxAmount
