@@ -223,6 +223,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             this.tablePaymentManager.Stop();
             this.gstockUploadManager.Stop();
             this.ticketBAISystemManager.Stop();
+            this.verifactuSystemManager.Stop();
             this.salesOrderAutoPrepareManager.Stop();
             this.scaleSystemManager.Stop();
             this.acceptServedPreparationManager.Stop();
