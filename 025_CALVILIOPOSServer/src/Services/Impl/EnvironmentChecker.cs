@@ -288,9 +288,8 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 				var settingsStore = new ServerSettingsStore(args.SettingsFile);
 				var hibernateStore = new HibernateSettingsStore(args.HibernateFile);
-				// Uses a fixed file name instead of args.HibernateFile, unlike the settings store
-				// on the previous line.
-				var dataReset = new DBDataReset(new FileSystem(), "hibernate.cfg.xml");
+				// Uses args.HibernateFile, like the hibernate store on the previous line.
+				var dataReset = new DBDataReset(new FileSystem(), args.HibernateFile);
                 new PostBackupProcessor(settingsStore, hibernateStore, dataReset).ApplyChanges(report);
             }
             catch (Exception ex)
@@ -305,8 +304,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private void EnsureThreadPoolIsConfigured()
         {
-            // Uses the default settings store, not args.SettingsFile like the other checks.
-            var settings = new ServerSettingsStore().Load();
+            var settings = new ServerSettingsStore(args.SettingsFile).Load();
             int workerThreads, completionThreads;
             ThreadPool.GetMinThreads(out workerThreads, out completionThreads);
 
