@@ -30,6 +30,8 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private IDictionary<Guid, FingerprintResult> results;
 
+        private readonly object syncRoot = new object();
+
         #endregion
 
         #region Constructor
@@ -48,7 +50,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // Purging before adding lets the store briefly hold MAX_RESULTS plus one entry until
             // the next call.
             PurgeOldResults();
-            lock (results)
+            lock (syncRoot)
             {
                 // Storing the same id again replaces the earlier result and its date.
                 results[id] = new FingerprintResult(id, userId, SystemTime.Now());
@@ -59,29 +61,38 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             PurgeOldResults();
 
-            if (!results.ContainsKey(id))
+            lock (syncRoot)
             {
-                return Maybe<FingerprintResult>.Empty;
+                if (!results.ContainsKey(id))
+                {
+                    return Maybe<FingerprintResult>.Empty;
+                }
+                return results[id];
             }
-            return results[id];
         }
 
         public void Remove(Guid registrationId)
         {
-            if (results.ContainsKey(registrationId))
+            lock (syncRoot)
             {
-                results.Remove(registrationId);
+                if (results.ContainsKey(registrationId))
+                {
+                    results.Remove(registrationId);
+                }
             }
         }
 
         public void PurgeOldResults()
         {
-            // The purge replaces the dictionary with a new one, so the lock in Store is taken on
-            // whichever instance is current at that moment.
-            results =
-                results.OrderByDescending(r => r.Value.Date)
-                    .Take(MAX_RESULTS)
-                    .ToDictionary(p => p.Key, p => p.Value);
+            // The purge replaces the dictionary with a new one, so the lock is taken on a
+            // separate object that stays the same.
+            lock (syncRoot)
+            {
+                results =
+                    results.OrderByDescending(r => r.Value.Date)
+                        .Take(MAX_RESULTS)
+                        .ToDictionary(p => p.Key, p => p.Value);
+            }
                 
         }
 
