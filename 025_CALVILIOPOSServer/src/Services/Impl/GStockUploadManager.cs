@@ -131,6 +131,8 @@ namespace CALVILIO.POS.Server.Services.Impl
                         if (!workplace.EnableGStock)
                         {
                             log.WarnFormat("Descartando envío de mensaje a GStock porque el local {0} no tiene habilitada la conexión con GStock", workplace.Name);
+                            queue.Delete(msg);
+                            state.ContinueUploading = queue.Peek().HasValue;
                             return;
                         }
 
