@@ -87,11 +87,12 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private void Run()
         {
+            ServerSettings serverSettings = null;
             while (!exit)
             {
-                ServerSettings serverSettings = settingsStore.Load();
                 try
                 {
+                    serverSettings = settingsStore.Load();
                     UploadData(serverSettings.HubConnectionToken);
                 }
                 catch (Exception exception)
@@ -100,7 +101,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 }
                 finally
                 {
-                    if (!exit && waitEvent.WaitOne(TimeSpan.FromSeconds(serverSettings.HubConnectIntervalInSeconds), exitContext: true))
+                    if (!exit && waitEvent.WaitOne(serverSettings != null ? TimeSpan.FromSeconds(serverSettings.HubConnectIntervalInSeconds) : TimeSpan.FromSeconds(2.0), exitContext: true))
                     {
                         Thread.Sleep(TimeSpan.FromSeconds(2.0));
                     }
