@@ -147,37 +147,37 @@ namespace CALVILIO.POS.Server.Services.Impl
          if (!data.CanCreateDocumentsInWebAdmin)
             return;
 
-         if (data.SelectedBasicInvoiceSerie.Id == data.WebBasicInvoiceSerie.Id)
+         if (data.SelectedBasicInvoiceSerie != null && data.WebBasicInvoiceSerie != null && data.SelectedBasicInvoiceSerie.Id == data.WebBasicInvoiceSerie.Id)
          {
             notification.AddMessage("SelectedBasicInvoiceSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebBasicInvoiceSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
          }
 
-         if (data.SelectedBasicRefundSerie.Id == data.WebBasicRefundSerie.Id)
+         if (data.SelectedBasicRefundSerie != null && data.WebBasicRefundSerie != null && data.SelectedBasicRefundSerie.Id == data.WebBasicRefundSerie.Id)
          {
             notification.AddMessage("SelectedBasicRefundSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebBasicRefundSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
          }
 
-         if (data.SelectedDeliveryNoteSerie.Id == data.WebDeliveryNoteSerie.Id)
+         if (data.SelectedDeliveryNoteSerie != null && data.WebDeliveryNoteSerie != null && data.SelectedDeliveryNoteSerie.Id == data.WebDeliveryNoteSerie.Id)
          {
             notification.AddMessage("SelectedDeliveryNoteSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebDeliveryNoteSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
          }
 
-         if (data.SelectedStandardInvoiceSerie.Id == data.WebStandardInvoiceSerie.Id)
+         if (data.SelectedStandardInvoiceSerie != null && data.WebStandardInvoiceSerie != null && data.SelectedStandardInvoiceSerie.Id == data.WebStandardInvoiceSerie.Id)
          {
             notification.AddMessage("SelectedStandardInvoiceSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebStandardInvoiceSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
          }
 
-         if (data.SelectedStandardRefundSerie.Id == data.WebStandardRefundSerie.Id)
+         if (data.SelectedStandardRefundSerie != null && data.WebStandardRefundSerie != null && data.SelectedStandardRefundSerie.Id == data.WebStandardRefundSerie.Id)
          {
             notification.AddMessage("SelectedStandardRefundSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebStandardRefundSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
          }
 
-         if (data.SelectedSalesOrderSerie.Id == data.WebSalesOrderSerie.Id)
+         if (data.SelectedSalesOrderSerie != null && data.WebSalesOrderSerie != null && data.SelectedSalesOrderSerie.Id == data.WebSalesOrderSerie.Id)
          {
             notification.AddMessage("SelectedSalesOrderSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
             notification.AddMessage("WebSalesOrderSerie", Localize.Text(Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE));
