@@ -131,9 +131,9 @@ namespace CALVILIO.POS.Server.Services.Impl
         /// </summary>
         private SessionDTO CreateForPos(SenderDTO senderDetails, User user, PosBase pos, string defaultLanguageCode, bool restorePreviousSession, string notificationToken, out string errorMessage)
         {
-            // The terminal must be non-null here; a request without a terminal id reaches this
-            // point with a null terminal and fails on this dereference.
-            if (!user.IsValidForPosGroup(pos.Group.Id))
+            // A request without a terminal id reaches this point with a null terminal and is
+            // rejected like a terminal outside the user's groups.
+            if (pos == null || !user.IsValidForPosGroup(pos.Group.Id))
             {
                 errorMessage = Localize.Text(Res.Msg.MSG_LOGIN_ERROR_INVALID_POS_GROUP);
                 return null;
