@@ -50,9 +50,9 @@ public class MenuQuantityValidator : IMenuQuantityValidator
         // Only the change in quantity counts. For example, with a max of 2 per menu, a header
         // quantity of 3 gives 6; current 5, old 1, new 3 gives 5 + 2 = 7 > 6, which is rejected.
         var quantityToAdd = newQuantity - oldQuantity;
-        if (currentItemsForGroup + quantityToAdd > maxItemsForGroup)
+        if (Math.Abs(currentItemsForGroup + quantityToAdd) > Math.Abs(maxItemsForGroup))
         {
-            throw new DomainException(Localize.Text(Msg.MSG_MENU_ITEM_INVALID_QTY, groupName, maxItemsForGroup));
+            throw new DomainException(Localize.Text(Msg.MSG_MENU_ITEM_INVALID_QTY, groupName, Math.Abs(maxItemsForGroup)));
         }
     }
 
@@ -81,9 +81,9 @@ public class MenuQuantityValidator : IMenuQuantityValidator
             // This is the group capacity at the new header quantity; setting the header to 1 with
             // MaxItems 2 and 5 current items fails, and the message reports the 3 extra items.
             var minItemsForGroup = menu[group].MaxItems * newQuantity;
-            if (minItemsForGroup < currentItemsForGroup)
+            if (Math.Abs(minItemsForGroup) < Math.Abs(currentItemsForGroup))
             {
-                throw new DomainException(Localize.Text(Msg.MSG_MENU_HEADER_INVALID_QTY, currentItemsForGroup - minItemsForGroup, group));
+                throw new DomainException(Localize.Text(Msg.MSG_MENU_HEADER_INVALID_QTY, Math.Abs(currentItemsForGroup) - Math.Abs(minItemsForGroup), group));
             }
         }
     }
