@@ -67,7 +67,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	private void ValidateSaleFlowSettings(Notification notification, PosForEditionDTO dto)
 	{
 		// A SaleCenterId of 0 means no default location is chosen, so there is nothing to check.
-		if (dto.DefaultLocation.SaleCenterId == 0)
+		if (dto.DefaultLocation.SaleCenterId == 0 || dto.Group == null)
 		{
 			return;
 		}
@@ -118,7 +118,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 		}
 
 		// The master must belong to the same workplace as the group chosen for this terminal.
-		if (posBase2.Workplace.Id != dto.Group.WorkplaceId)
+		if (dto.Group != null && posBase2.Workplace.Id != dto.Group.WorkplaceId)
 		{
 			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_INVALID_MASTER_WORKPLACE, posBase2.Name));
 		}
