@@ -38,8 +38,8 @@ namespace CALVILIO.POS.Server.Services.Impl
             var lstPosGroup = posGroupRepository.FindAll();
 
             // Only the trimmed name is checked for emptiness, so a name of spaces is rejected; a
-            // null name throws here instead of adding a message.
-            if (string.IsNullOrEmpty(dto.Name.Trim()))
+            // null name is rejected the same way.
+            if (string.IsNullOrWhiteSpace(dto.Name))
             {
                 posGroupValidatorMessages.AddMessage("Name", Localize.Text(Res.Msg.MSG_NAME_CANNOT_BE_EMPTY));
             }
