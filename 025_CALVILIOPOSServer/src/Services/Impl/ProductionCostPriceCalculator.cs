@@ -74,9 +74,10 @@ namespace CALVILIO.POS.Server.Services.Impl
                 .GetProductCostPrices(production.Warehouse.Id, productIds)
                 .ToDictionary(x => x.ProductId, x => x.CostPrice);
 
-            // Stock is read for the given product ids, while GetStock may look up a stock product
-            // id outside this list; such a lookup sums to zero.
-            var stocks = stockService.GetCurrentStock(production.Warehouse.Id, productIds)
+            // Stock is read for the given product ids and for the stock product ids they map to,
+            // since GetStock may look up a stock product id outside the production lines.
+            var stocks = stockService.GetCurrentStock(production.Warehouse.Id,
+                    productIds.Union(stockProducts.Select(x => x.Id)).ToArray())
                 .ToArray();
 
             return GetProducedLinesToCalculateCostPrices(production)
