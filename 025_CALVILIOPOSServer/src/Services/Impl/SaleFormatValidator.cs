@@ -81,13 +81,14 @@ public class SaleFormatValidator(IProductLoader loader, IAddinRolesValidator rol
 
     private void ValidateRoles(SaleFormatForEditionDTO saleFormat, Notification notification)
     {
-        // Only role index 0 is validated, and its message paths are prefixed "AddinRoles[0]." so
+        // Every role index is validated, and its message paths are prefixed "AddinRoles[i]." so
         // they bind to that entry.
         if (saleFormat.AddinRoles.Length == 0) return;
         
-        foreach (var message in rolesValidator.Validate(saleFormat, 0).GetAllMessages())
+        for (var i = 0; i < saleFormat.AddinRoles.Length; i++)
+        foreach (var message in rolesValidator.Validate(saleFormat, i).GetAllMessages())
         {
-            notification.AddMessage("AddinRoles[0].{0}".F(message.PropertyName), message.MessageText);
+            notification.AddMessage("AddinRoles[{0}].{1}".F(i, message.PropertyName), message.MessageText);
         }
 
         // If any role has a minimum above zero, the format must ask for add-ins; otherwise the
@@ -151,9 +152,9 @@ public class SaleFormatValidator(IProductLoader loader, IAddinRolesValidator rol
         }
 
 
-        if (other.ProductId == product.Id && other.Id != saleFormat.Id)
+        if (other.ProductId == product.Id && other.Id != saleFormat.Id && product.SaleFormats.Any(x => x.Id == other.Id))
         {
-            // First throws when the conflicting saved format is no longer in the edited product's
+            // The conflict only counts while the saved format is still in the edited product's
             // list.
             var otherSaleFormatName = product.SaleFormats.First(x => x.Id == other.Id).Name;
             notification.AddMessage(nameof(saleFormat.Name),
