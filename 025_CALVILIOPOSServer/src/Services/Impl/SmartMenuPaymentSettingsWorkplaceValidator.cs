@@ -272,11 +272,10 @@ namespace CALVILIO.POS.Server.Services.Impl
                 s =>
                 {
                     var customer = getCustomer(s);
-                    // Unlike the other checks, the customer is not tested for null here, so a
-                    // lookup that returns null fails at the property access.
-                    if (!customer.ValidForAllPosGroups && !customer.ValidPosGroups.Select(x => x.Workplace.Id).Contains(data.Id))
+                    // A customer whose lookup returns null is reported as invalid for this workplace.
+                    if (customer == null || (!customer.ValidForAllPosGroups && !customer.ValidPosGroups.Select(x => x.Workplace.Id).Contains(data.Id)))
                     {
-                        notification.AddMessage(propertyName, Localize.Text(Res.Msg.MSG_CUSTOMER_FROM_SMARTMENU_SETTINGS_INVALID_FOR_THIS_WORKPLACE, customer.FiscalName, s.Name));
+                        notification.AddMessage(propertyName, Localize.Text(Res.Msg.MSG_CUSTOMER_FROM_SMARTMENU_SETTINGS_INVALID_FOR_THIS_WORKPLACE, customer != null ? customer.FiscalName : string.Empty, s.Name));
                     }
                 });
         }
