@@ -326,15 +326,16 @@ namespace CALVILIO.POS.Server.Services.Impl
 
 			decimal svcGross = serviceChargeTaxTable.GetGrossAmount(0, 0, 0, 0) + chargeGrossAmount;
 			decimal svcTax = serviceChargeTaxTable.GetTaxAmount(0);
+			decimal svcSurcharge = serviceChargeTaxTable.GetSurchargeAmount(0);
 
 			decimal grossAmount = ticketTaxTable.GetGrossAmount(0, 0, 0, 0) + svcGross;
-			// Net amount is gross plus ticket and service charge taxes plus the surcharge.
-			decimal netAmount = grossAmount + (ticketTaxTable.GetTaxAmount(0) + svcTax) + ticketTaxTable.GetSurchargeAmount(0);
+			// Net amount is gross plus ticket and service charge taxes plus ticket and service charge surcharges.
+			decimal netAmount = grossAmount + (ticketTaxTable.GetTaxAmount(0) + svcTax) + ticketTaxTable.GetSurchargeAmount(0) + svcSurcharge;
 
 			ticket.GrossAmount = grossAmount;
 			ticket.NetAmount = netAmount;
 			ticket.DiscountPercentageInCash = ticketTaxTable.GetDiscountRateInCash();
-			ticket.ServiceChargeAmount = svcGross + svcTax;
+			ticket.ServiceChargeAmount = svcGross + svcTax + svcSurcharge;
 		}
 
 		private TaxTable CreateTicketTaxTable(TicketDTO ticket)
