@@ -23,8 +23,8 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             // Purging happens before inserting, so right after a Store the dictionary can hold
             // MAX_DOCUMENTS + 1 entries.
-            PurgeOldResults();
-            lock (results) {
+            lock (resultsLock) {
+                PurgeOldResults();
                 results[id] = new StoredPrintResult(id, data, SystemTime.Now());
             }
         }
@@ -33,20 +33,26 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             PurgeOldResults();
             
-            return results.ContainsKey(id) ?
-                results[id] :
-                Maybe<StoredPrintResult>.Empty;
+            lock (resultsLock) {
+                return results.ContainsKey(id) ?
+                    results[id] :
+                    Maybe<StoredPrintResult>.Empty;
+            }
         }
 
         public void PurgeOldResults()
         {
             // Builds a new dictionary ordered by date and keeps the newest MAX_DOCUMENTS,
             // replacing the field reference.
-            results = results.OrderByDescending(r => r.Value.Date)
-                .Take(MAX_DOCUMENTS)
-                .ToDictionary(p => p.Key, p => p.Value);
+            lock (resultsLock) {
+                results = results.OrderByDescending(r => r.Value.Date)
+                    .Take(MAX_DOCUMENTS)
+                    .ToDictionary(p => p.Key, p => p.Value);
+            }
         }
 
         private IDictionary<Guid, StoredPrintResult> results;
+
+        private readonly object resultsLock = new object();
     }
 }
