@@ -28,7 +28,7 @@ public class WorkplaceValidator : IWorkplaceValidator
     {
         // Trim is applied before the empty test, so a reference made only of spaces counts as
         // missing when the stock link is enabled.
-        if (data.EnableGStock && string.IsNullOrEmpty(data.GStockReference.Trim()))
+        if (data.EnableGStock && string.IsNullOrEmpty(data.GStockReference?.Trim()))
         {
             notification.AddMessage("GStockReference", Msg.MSG_VALUE_REQUIRED.Text());
         }
@@ -316,37 +316,37 @@ public class WorkplaceValidator : IWorkplaceValidator
 
         // When neither series was selected, both Ids are the default, so they compare equal and
         // this adds a duplicate-series message next to the missing-series ones.
-        if (data.SelectedBasicInvoiceSerie.Id == data.WebBasicInvoiceSerie.Id)
+        if (data.SelectedBasicInvoiceSerie?.Id == data.WebBasicInvoiceSerie?.Id)
         {
             notification.AddMessage("SelectedBasicInvoiceSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebBasicInvoiceSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
         }
 
-        if (data.SelectedBasicRefundSerie.Id == data.WebBasicRefundSerie.Id)
+        if (data.SelectedBasicRefundSerie?.Id == data.WebBasicRefundSerie?.Id)
         {
             notification.AddMessage("SelectedBasicRefundSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebBasicRefundSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
         }
 
-        if (data.SelectedDeliveryNoteSerie.Id == data.WebDeliveryNoteSerie.Id)
+        if (data.SelectedDeliveryNoteSerie?.Id == data.WebDeliveryNoteSerie?.Id)
         {
             notification.AddMessage("SelectedDeliveryNoteSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebDeliveryNoteSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
         }
 
-        if (data.SelectedStandardInvoiceSerie.Id == data.WebStandardInvoiceSerie.Id)
+        if (data.SelectedStandardInvoiceSerie?.Id == data.WebStandardInvoiceSerie?.Id)
         {
             notification.AddMessage("SelectedStandardInvoiceSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebStandardInvoiceSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
         }
 
-        if (data.SelectedStandardRefundSerie.Id == data.WebStandardRefundSerie.Id)
+        if (data.SelectedStandardRefundSerie?.Id == data.WebStandardRefundSerie?.Id)
         {
             notification.AddMessage("SelectedStandardRefundSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebStandardRefundSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
         }
 
-        if (data.SelectedSalesOrderSerie.Id == data.WebSalesOrderSerie.Id)
+        if (data.SelectedSalesOrderSerie?.Id == data.WebSalesOrderSerie?.Id)
         {
             notification.AddMessage("SelectedSalesOrderSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
             notification.AddMessage("WebSalesOrderSerie", Msg.MSG_MUST_SELECT_DIFFERENT_POS_AND_WEB_SERIE.Text());
