@@ -54,8 +54,7 @@ namespace CALVILIO.POS.Server.Services
 		public InvoiceInInvoicesReportPrintData[] Invoices { get; private set; }
 
 		/// <summary>
-		/// TotalTaxAmount, TotalSurchargeAmount and the refund counts are not compared here, so two
-		/// reports that differ only there are equal.
+		/// All totals and counts are compared here, along with the filters and invoices.
 		/// </summary>
 		public bool Equals(InvoicesReportPrintData obj)
 		{
@@ -73,8 +72,12 @@ namespace CALVILIO.POS.Server.Services
 				obj.ToBusinessDay.Equals(ToBusinessDay) &&
 				obj.TotalGrossAmount == TotalGrossAmount &&
 				obj.TotalNetAmount == TotalNetAmount &&
+				obj.TotalTaxAmount == TotalTaxAmount &&
+				obj.TotalSurchargeAmount == TotalSurchargeAmount &&
 				obj.StandardInvoiceCount == StandardInvoiceCount &&
 				obj.BasicInvoiceCount == BasicInvoiceCount &&
+				obj.BasicRefundCount == BasicRefundCount &&
+				obj.StandardRefundCount == StandardRefundCount &&
 				obj.AppliedFilters.StrictEquals(AppliedFilters) &&
 				obj.Invoices.StrictEquals(Invoices);
 		}
@@ -101,8 +104,8 @@ namespace CALVILIO.POS.Server.Services
 		}
 
 		/// <summary>
-		/// Mixes in the refund counts that Equals skips, so two reports that Equals treats as equal
-		/// can still hash differently.
+		/// Mixes in the fields that Equals compares, so two reports that Equals treats as equal
+		/// hash the same.
 		/// </summary>
 		public override int GetHashCode()
 		{
@@ -117,10 +120,10 @@ namespace CALVILIO.POS.Server.Services
 				result = (result * 397) ^ BasicInvoiceCount;
 				result = (result * 397) ^ BasicRefundCount;
 				result = (result * 397) ^ StandardRefundCount;
-				// Array hash codes are by reference, so equal arrays with different instances hash
-				// differently.
-				result = (result * 397) ^ (AppliedFilters != null ? AppliedFilters.GetHashCode() : 0);
-				result = (result * 397) ^ (Invoices != null ? Invoices.GetHashCode() : 0);
+				// Arrays are hashed by their elements, so equal arrays with different instances hash
+				// the same.
+				result = (result * 397) ^ (AppliedFilters != null ? AppliedFilters.Aggregate(0, (h, s) => h + (s != null ? s.GetHashCode() : 0)) : 0);
+				result = (result * 397) ^ (Invoices != null ? Invoices.Aggregate(0, (h, i) => h + (i != null ? i.GetHashCode() : 0)) : 0);
 				return result;
 			}
 		}
