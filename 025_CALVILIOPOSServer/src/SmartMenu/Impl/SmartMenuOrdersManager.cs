@@ -245,7 +245,10 @@ namespace CALVILIO.POS.Server.SmartMenu.Impl
             // The reader must finish within 10 seconds, or the thread field stays set and the
             // exception reaches the caller.
             if (!thread.Join(TimeSpan.FromSeconds(10)))
+            {
+                StartKeepAliveChecker();
                 throw new TimeoutException("No ha sido posible detener la hebra de SmartMenuOrdersManager tras 10 segundos");
+            }
             
             thread = null;
             status.Disconnected();
