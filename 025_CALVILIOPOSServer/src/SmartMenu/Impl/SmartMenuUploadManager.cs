@@ -65,7 +65,7 @@ namespace CALVILIO.POS.Server.SmartMenu.Impl
 
         public void Stop()
         {
-            if (!settingsStore.Load().EnableSmartMenuModule)
+            if (!settingsStore.Load().EnableSmartMenuModule && thread == null)
             {
                 return;
             }
