@@ -102,12 +102,11 @@ namespace CALVILIO.POS.Server.Verifactu
                 // Convertir el array de bytes a una cadena usando la codificación adecuada
                 var bufferArray = buffer.Array.Skip(buffer.Offset).Take(buffer.Count).ToArray();
                 // The body is decoded with the charset from the Content-Type and then re-encoded
-                // with the same charset, so the inner UTF-8 text encoder reads the bytes as they
-                // arrived.
+                // as UTF-8, so the inner UTF-8 text encoder can read it.
                 var xmlString = encoding.GetString(bufferArray);
 
                 // Convertir la cadena a un MemoryStream con la codificación correcta
-                var memoryStream = new MemoryStream(encoding.GetBytes(xmlString));
+                var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xmlString));
 
                 // Llamar al encoder interno para procesar el mensaje
                 return _innerEncoder.ReadMessage(memoryStream, int.MaxValue);
@@ -117,7 +116,9 @@ namespace CALVILIO.POS.Server.Verifactu
 
             public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
             {
-                return _innerEncoder.ReadMessage(stream, maxSizeOfHeaders, contentType);
+                // As above: decoded with the charset from the Content-Type and handed on as UTF-8.
+                var xmlString = new StreamReader(stream, GetEncodingFromContentType(contentType)).ReadToEnd();
+                return _innerEncoder.ReadMessage(new MemoryStream(Encoding.UTF8.GetBytes(xmlString)), maxSizeOfHeaders, _innerEncoder.ContentType);
             }
 
             public override void WriteMessage(Message message, Stream stream)
