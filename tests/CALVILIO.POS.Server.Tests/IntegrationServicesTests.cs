@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Xml.Linq;
 using CALVILIO.POS.Bus.IntegrationServices.Messages;
 using CALVILIO.POS.Common.Licensing;
 using CALVILIO.POS.Licensing;
@@ -7,12 +9,12 @@ namespace CALVILIO.POS.Server.Tests
 {
     /// <summary>
     /// IntegrationServices' requests as the program sends them: to the administration host's bus,
-    /// without logging in, on a server with the integration services module on (and, added by the
-    /// test in memory, a licence for it: the licence check stays).
+    /// without logging in, on a server with the integration services, sale formats
+    /// modules on (and, added by the test in memory, a licence for it: the licence check stays).
     /// </summary>
     public class IntegrationServicesTests : ServerOverHttp
     {
-        public IntegrationServicesTests() : base(settings => settings.EnableIntegrationServicesModule = true) { }
+        public IntegrationServicesTests() : base(settings => { settings.EnableIntegrationServicesModule = true; settings.EnableSaleFormatsModule = true; }) { }
 
         [Fact]
         public void Validating_a_file_without_logging_in_reports_its_errors()
@@ -22,6 +24,25 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.False(response.Success);
             Assert.Contains("Families", response.ErrorMessage);
+        }
+
+        [Fact]
+        public void An_additional_sale_format_exports_its_own_warning_minutes()
+        {
+            IoC.Container.Resolve<LicenseContainer>().Add(License.Classic("TEST-IS", "MACHINE-1", new LicenseOwner(), "IntegrationServices", 1, LicensingMode.Perpetual, null));
+            var import = SendToAdmin<ImportDataResponse>(new ImportDataRequest
+            {
+                Data = @"<Export><Products><Product Id=""9011"" Name=""Zumo"" VatId=""1""><AdditionalSaleFormats>
+                           <SaleFormat Id=""9012"" Name=""Jarra"" Ratio=""2"" PreparationTimeInMinutes=""15"" PreparationTimeWarningMinutes=""10"" />
+                         </AdditionalSaleFormats></Product></Products></Export>"
+            });
+            Assert.True(import.Success, import.ErrorMessage);
+
+            var export = SendToAdmin<ExportMasterDataResponse>(new ExportMasterDataRequest { Params = { Types = new[] { "Products" } } });
+
+            var format = XDocument.Parse(export.Data).Descendants().Single(x => x.Name.LocalName == "SaleFormat" && (string)x.Attribute("Id") == "9012");
+            Assert.Equal("15", (string)format.Attribute("PreparationTimeInMinutes"));
+            Assert.Equal("10", (string)format.Attribute("PreparationTimeWarningMinutes"));
         }
     }
 }
