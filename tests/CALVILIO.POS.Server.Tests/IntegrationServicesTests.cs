@@ -9,12 +9,12 @@ namespace CALVILIO.POS.Server.Tests
 {
     /// <summary>
     /// IntegrationServices' requests as the program sends them: to the administration host's bus,
-    /// without logging in, on a server with the integration services, sale formats
+    /// without logging in, on a server with the integration services, sale formats and stock
     /// modules on (and, added by the test in memory, a licence for it: the licence check stays).
     /// </summary>
     public class IntegrationServicesTests : ServerOverHttp
     {
-        public IntegrationServicesTests() : base(settings => { settings.EnableIntegrationServicesModule = true; settings.EnableSaleFormatsModule = true; }) { }
+        public IntegrationServicesTests() : base(settings => { settings.EnableIntegrationServicesModule = true; settings.EnableSaleFormatsModule = true; settings.EnableStockModule = true; }) { }
 
         [Fact]
         public void Validating_a_file_without_logging_in_reports_its_errors()
@@ -43,6 +43,23 @@ namespace CALVILIO.POS.Server.Tests
             var format = XDocument.Parse(export.Data).Descendants().Single(x => x.Name.LocalName == "SaleFormat" && (string)x.Attribute("Id") == "9012");
             Assert.Equal("15", (string)format.Attribute("PreparationTimeInMinutes"));
             Assert.Equal("10", (string)format.Attribute("PreparationTimeWarningMinutes"));
+        }
+
+        [Fact]
+        public void A_purchase_invoice_with_totals_and_no_delivery_notes_imports()
+        {
+            IoC.Container.Resolve<LicenseContainer>().Add(License.Classic("TEST-IS", "MACHINE-1", new LicenseOwner(), "IntegrationServices", 1, LicensingMode.Perpetual, null));
+            var response = SendToAdmin<ImportDataResponse>(new ImportDataRequest
+            {
+                Data = @"<Export><PurchaseInvoices><PurchaseInvoice Serie=""FC"" Number=""1"" Date=""2026-01-15"" Accounted=""false"">
+                           <Supplier Id=""1"" FiscalName=""Frutas Peña SL"" Cif=""B12345678"" Street=""Calle Mayor 1"" City=""Teruel"" Region=""Teruel"" ZipCode=""44001"" ApplySurcharge=""false"" />
+                           <IncomingDeliveryNotes /><Payments />
+                           <Totals GrossAmount=""0"" NetAmount=""0"" SurchargeAmount=""0"" VatAmount=""0""><Taxes /></Totals>
+                         </PurchaseInvoice></PurchaseInvoices></Export>"
+            });
+
+            Assert.True(response.Success, response.ErrorMessage);
+            Assert.Equal(new[] { "FC|1" }, Query("select Serie, Number from PurchaseInvoice"));
         }
     }
 }
