@@ -38,6 +38,17 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
+        public void A_line_added_to_a_ticket_comes_back_to_the_till_with_its_sale_formats_ratio_and_print_mode()
+        {
+            var ticket = OpenDayAndTicket();
+            var product = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
+
+            var line = AddApples(ticket.Id, 2).Lines.Single().Product;
+
+            Assert.Equal((1m, product.PrintMode), (line.SaleFormatRatio, line.PrintMode));
+        }
+
+        [Fact]
         public void Closing_a_ticket_without_lines_is_refused_and_makes_no_invoice()
         {
             var ticket = OpenDayAndTicket();
