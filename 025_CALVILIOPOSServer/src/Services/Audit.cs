@@ -282,7 +282,7 @@ namespace CALVILIO.POS.Server.Services
                 var slaves = closeOut.Pos.Slaves.Select(x => x.Name).ToArray();
                 // Slave terminal names are joined with ", " and written after the master POS name.
                 // No line break is added after them.
-                details.AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_CLOSED_SLAVES, closeOut.Pos.Name, string.Join(", ", slaves)));
+                details.Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_CLOSED_SLAVES, closeOut.Pos.Name, string.Join(", ", slaves)));
             }
 
             return details.ToString();
