@@ -274,7 +274,7 @@ namespace CALVILIO.POS.Server.Services
 
                 // Each generated lot gets its own tab-indented line under its product line. A line
                 // without lots adds nothing here.
-                line.QuantityByLots.Each(q => sb.Append("\t").AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_GENERATED_LOT, q.Lot.LotNumber)).AppendLine());
+                line.QuantityByLots.Each(q => sb.Append("\t").Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_GENERATED_LOT, q.Lot.LotNumber)).AppendLine());
             }
 
             return sb.ToString();
