@@ -239,17 +239,16 @@ public static partial class Audit
     {
         var text = new StringBuilder();
 
-        // Each localized message already has its values filled in and is then used as a format
-        // string by AppendFormat, so braces left in the resulting text would be read as format
-        // items.
+        // Each localized message already has its values filled in, so text values are appended
+        // literally.
         text
-            .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_FISCAL_NAME, sifSettings.FiscalName)).AppendLine()
-            .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_CIF, sifSettings.Cif)).AppendLine()
+            .Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_FISCAL_NAME, sifSettings.FiscalName)).AppendLine()
+            .Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_CIF, sifSettings.Cif)).AppendLine()
             .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_ACTIVATION_DATE, sifSettings.VerifactuScheduleActivation)).AppendLine()
             .AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_CERTIFICATE)).AppendLine()
-                .Append($"\t - ").AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE,
+                .Append($"\t - ").Append(Localize.Text(DEFAULT_LANGUAGE_CODE,
                     Msg.MSG_SIF_SETTINGS_CERTIFICATE_ISSUER, sifSettings.CertInfo.Issuer)).AppendLine()
-                .Append($"\t - ").AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE,
+                .Append($"\t - ").Append(Localize.Text(DEFAULT_LANGUAGE_CODE,
                     Msg.MSG_SIF_SETTINGS_CERTIFICATE_SUBJECT, sifSettings.CertInfo.Subject)).AppendLine()
                 .Append($"\t - ").AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE,
                     Msg.MSG_SIF_SETTINGS_CERTIFICATE_VALID_FROM, sifSettings.CertInfo.NotBefore)).AppendLine()
