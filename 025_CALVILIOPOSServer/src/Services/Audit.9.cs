@@ -105,9 +105,9 @@ namespace CALVILIO.POS.Server.Services
 			[StringFormatMethod("format")]
 			public EventBuilder Details(string format, params object[] args)
 			{
-				// string.Format throws FormatException when a placeholder index has no matching
-				// argument.
-				this.details = string.Format(format, args);
+				// Without arguments the text is kept as it is, so braces in a ready-made text are
+				// not read as placeholders.
+				this.details = args.Length == 0 ? format : string.Format(format, args);
 				return this;
 			}
 
@@ -477,9 +477,9 @@ namespace CALVILIO.POS.Server.Services
 			if (sifSettings == null) return string.Empty;
 			
 			return new System.Text.StringBuilder()
-				.AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_FISCAL_NAME, sifSettings.FiscalName))
+				.Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_FISCAL_NAME, sifSettings.FiscalName))
 				.AppendLine()
-				.AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_CIF, sifSettings.Cif))
+				.Append(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_CIF, sifSettings.Cif))
 				.AppendLine()
 				.AppendFormat(Localize.Text(DEFAULT_LANGUAGE_CODE, Msg.MSG_SIF_SETTINGS_ACTIVATION_DATE, sifSettings.VerifactuScheduleActivation) )
 				.AppendLine()
