@@ -146,7 +146,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 builder.AppendFormat("<No hay detalles disponibles>");
             }, ex =>
             {
-                builder.AppendFormat(ex.ToString());
+                builder.Append(ex.ToString());
             });
             builder.AppendLine();
             return builder.ToString();
