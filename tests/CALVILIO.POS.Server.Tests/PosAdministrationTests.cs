@@ -27,5 +27,17 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Equal(till.TicketTemplate.Id, saved.TicketTemplate.Id);
             Assert.Equal("Caja", saved.Name);
         }
+
+        [Fact]
+        public void The_till_is_saved_with_a_ticket_printer_whose_name_has_braces()
+        {
+            var listed = Send<GetAllPosResponse>(new GetAllPosRequest()).All.Single(x => x.Name == "Caja");
+            var till = Send<EditPosResponse>(new EditPosRequest { Id = listed.Id }).Data;
+            till.TicketTemplate = till.ExistingPrintTemplates.First(x => x.Type == PrintTemplateType.EscPos);
+            till.TicketPrinterName = "Barra {1}";
+            Send<SavePosResponse>(new SavePosRequest { Data = till });
+
+            Assert.Equal("Barra {1}", Send<EditPosResponse>(new EditPosRequest { Id = listed.Id }).Data.TicketPrinterName);
+        }
     }
 }

@@ -29,5 +29,16 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Equal(template.Configuration.Id, saved.Configuration.Id);
             Assert.Equal(listed.BodyTemplate, Send<GetAllPrintTemplatesResponse>(new GetAllPrintTemplatesRequest()).All.Single(x => x.Id == listed.Id).BodyTemplate);
         }
+
+        [Fact]
+        public void The_receipt_template_is_saved_with_a_free_lines_text_that_has_braces()
+        {
+            var listed = Send<GetAllPrintTemplatesResponse>(new GetAllPrintTemplatesRequest()).All.Single(x => x.Type == PrintTemplateType.EscPos);
+            var template = Send<EditEscPosTemplateResponse>(new EditEscPosTemplateRequest { Id = listed.Id }).Data;
+            template.ShowFreeLinesText = "{Invitación}";
+            Send<SaveEscPosTemplateResponse>(new SaveEscPosTemplateRequest { Data = template });
+
+            Assert.Equal("{Invitación}", Send<EditEscPosTemplateResponse>(new EditEscPosTemplateRequest { Id = listed.Id }).Data.ShowFreeLinesText);
+        }
     }
 }
