@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using CALVILIO.POS.Bus.Common.Messages;
+using CALVILIO.POS.Bus.Printing.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
 using CALVILIO.POS.Bus.Sales.Catalogue.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
@@ -11,6 +14,7 @@ using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Restaurant;
+using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Printing.EscPos;
 using CALVILIO.POS.Domain.Restaurant;
@@ -47,6 +51,38 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.Equal(new[] { "FD|1|-3.000|F|1" }, Query(
                 "select r.Serie, r.Number, r.Net, o.Serie, o.Number from Invoice r join Invoice o on o.Id = r.RelatedInvoiceId where r.Type = 4"));
+        }
+
+        [Fact]
+        public void The_fiscal_summary_gives_a_series_with_surcharge_the_net_of_its_invoices_once()
+        {
+            // The apples at 10 % VAT, which carries a 1.4 % surcharge for customers who pay it.
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                UnitOfWork.CurrentSession.Get<SaleFormat>(saleFormatId).Product.Vat = UnitOfWork.CurrentSession.Get<Vat>(3);
+                tx.Commit();
+            }
+            var customer = SaveCustomer();
+            customer.ApplySurcharge = true;
+            Send<CloseTicketFromPosResponse>(new CloseTicketFromPosRequest
+            {
+                TicketId = TicketWithApples(2, customer).Id,
+                Params = { InvoiceType = DocumentType.StandardInvoice, BuyerCustomer = customer, Payments = Cash(4m) }
+            });
+
+            var print = Send<GetDailyFiscalSummaryReportWebPrintResultResponse>(new GetDailyFiscalSummaryReportWebPrintResultRequest
+            {
+                From = DateTime.Today, To = DateTime.Today, PosGroupsIds = Query("select Id from PosGroup").Select(int.Parse).ToArray()
+            }).Result;
+            string[] lines;
+            using (var client = new HttpClient())
+                lines = Encoding.ASCII.GetString(client.GetByteArrayAsync("http://127.0.0.1:" + serverSettings.HttpAdminPort + "/download/print-data?guid=" + print.Data).Result).Split('\n');
+
+            // The series line ends in the net of its one invoice, which is the day's total.
+            var serie = lines.Single(l => l.Contains("F 1-1 (1) "));
+            var total = lines.First(l => l.Contains("Total: "));
+            Assert.Equal(total.Substring(total.IndexOf("Total: ") + 7).Trim(), serie.Substring(serie.IndexOf("F 1-1 (1) ") + 10).Trim());
         }
 
         [Fact]
