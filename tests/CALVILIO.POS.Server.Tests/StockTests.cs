@@ -10,7 +10,9 @@ using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
 using CALVILIO.POS.Common.Restaurant;
+using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.Stack.Persistence;
 using Xunit;
 
@@ -102,6 +104,53 @@ namespace CALVILIO.POS.Server.Tests
             var saved = Send<EditProductResponse>(new EditProductRequest { Id = id }).Data;
             Assert.Equal(2.25m, ShopPrice(saved).MainPrice);
             Assert.Equal(StockControlMode.Yes, saved.StockControlMode);
+        }
+
+        [Fact]
+        public void A_production_at_weighted_average_cost_counts_the_stock_of_the_products_stock_product()
+        {
+            // The apple is kept in stock as apples in bulk, at a cost of 2.00.
+            int appleId, bulkId, warehouseId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                var session = UnitOfWork.CurrentSession;
+                var apple = (Product)session.Get<SaleFormat>(saleFormatId).Product;
+                var bulk = new Product("Manzana a granel") { Family = apple.Family, Vat = apple.Vat, StockUnit = apple.StockUnit, PurchaseUnit = apple.PurchaseUnit, StockControlMode = StockControlMode.Yes };
+                session.Save(bulk);
+                apple.StockProduct = bulk;
+                warehouseId = session.QueryOver<CALVILIO.POS.Domain.Warehouse.Warehouse>().List().Single().Id;
+                ((IWithCostPrices)apple).SetCostPrice(warehouseId, 2m);
+                appleId = apple.Id;
+                bulkId = bulk.Id;
+                tx.Commit();
+            }
+
+            // Ten apples in bulk counted in the warehouse.
+            var inventory = Send<CreateInventoryResponse>(new CreateInventoryRequest()).Data;
+            inventory.Date = DateTime.Today;
+            inventory.Reason = "Recuento";
+            inventory.Warehouse = inventory.ExistingWarehouses.Single();
+            var found = Send<FindProductsForInventoryCountByIdResponse>(new FindProductsForInventoryCountByIdRequest { ProductId = bulkId, WarehouseId = warehouseId }).Products.Single();
+            inventory.Counts = new[]
+            {
+                new InventoryCountDTO
+                {
+                    Name = "Estantería",
+                    Lines = new[] { new InventoryCountLineDTO { Quantity = 10, Product = new StockedProductDTO(found.Id, found.Name, found.CostPrice, found.HasLotControl, found.Unit, found.Size, found.Color) } }
+                }
+            };
+            inventory = Send<SaveInventoryResponse>(new SaveInventoryRequest { Data = inventory }).Data;
+            Send<ConfirmInventoryResponse>(new ConfirmInventoryRequest { Inventory = inventory });
+
+            // Ten apples produced at no cost join the ten in stock at 2.00: 20.00 / 20 = 1.00.
+            var production = new ProductionForEditionDTO
+            {
+                Warehouse = inventory.Warehouse,
+                Lines = new[] { new ProductionLineForEditionDTO { Product = new ProducedOrConsumedProductDTO { Id = appleId, Name = "Manzana" }, QuantityInProductionUnit = 10, QuantityInStockUnit = 10 } }
+            };
+            var price = Send<CalculateCostPricesFromProductionResponse>(new CalculateCostPricesFromProductionRequest { Production = production, Policy = ProductionCostPricePolicy.WeightedAvgCost }).CostPrices.Single();
+            Assert.Equal(1m, price.NewCostPrice);
         }
 
         private static ProductPriceDTO ShopPrice(ProductForEditionDTO product) => product.SaleFormats.Single().Prices.Single(x => x.PriceListName == "Tienda");
