@@ -118,12 +118,12 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private void Run()
         {
+            ServerSettings settings = null;
             while (!this.exit)
             {
-                var settings = this.settingsStore.Load();
-
                 try
                 {
+                    settings = this.settingsStore.Load();
                     this.DownloadData(settings.HubConnectionToken);
                 }
                 catch (SyncException exception) when (exception.ErrorCode == SyncErrorCode.InvalidConnectionToken)
@@ -143,7 +143,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 {
                     if (!this.exit)
                     {
-                        this.waitEvent.WaitOne(TimeSpan.FromSeconds(settings.HubConnectIntervalInSeconds), true);
+                        this.waitEvent.WaitOne(settings != null ? TimeSpan.FromSeconds(settings.HubConnectIntervalInSeconds) : TimeSpan.FromSeconds(2.0), true);
                     }
                 }
             }
