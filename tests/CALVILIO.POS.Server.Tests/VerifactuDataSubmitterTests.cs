@@ -76,6 +76,43 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
+        [Fact]
+        public void An_answer_in_ISO_8859_15_is_read_with_its_accents()
+        {
+            var certificateFile = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "verifactu-test.pfx"));
+            var certificate = new X509Certificate2(certificateFile, "clave");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var answer = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" +
+                         $"<r:RespuestaRegFactuSistemaFacturacion xmlns:r=\"{RESPONSE_NS}\" xmlns:i=\"{INFO_NS}\"><r:TiempoEsperaEnvio>60</r:TiempoEsperaEnvio><r:EstadoEnvio>Incorrecto</r:EstadoEnvio>" +
+                         "<r:RespuestaLinea><r:IDFactura><i:IDEmisorFactura>B00000000</i:IDEmisorFactura><i:NumSerieFactura>A-1</i:NumSerieFactura><i:FechaExpedicionFactura>01-12-2026</i:FechaExpedicionFactura></r:IDFactura><r:EstadoRegistro>Incorrecto</r:EstadoRegistro><r:CodigoErrorRegistro>1100</r:CodigoErrorRegistro><r:DescripcionErrorRegistro>Fecha de expedición errónea</r:DescripcionErrorRegistro></r:RespuestaLinea>" +
+                         "</r:RespuestaRegFactuSistemaFacturacion></s:Body></s:Envelope>";
+            var request = Task.Run(() => Serve(listener, certificate, answer, "ISO-8859-15"));
+            var previousValidation = ServicePointManager.ServerCertificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => true;
+            var settingsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            try
+            {
+                var store = new ServerSettingsStore(settingsFile);
+                var settings = store.Load();
+                settings.VerifactuServiceUrl = $"https://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/verifactu";
+                store.Save(settings);
+                var invoice = CreateInvoice(new SifSettings("B00000000", "Emisor", "cert.p12", certificateFile, "clave", DateTime.Today), "A-1");
+
+                var result = new VerifactuDataSubmitter(LogManager.GetLogger(typeof(VerifactuDataSubmitterTests)), store).Submit(new[] { invoice });
+
+                Assert.True(request.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal(VerifactuDataInvoiceStatus.Rejected, result.InvoiceSubmitStatuses[invoice].Status);
+                Assert.Equal("1100: Fecha de expedición errónea", result.InvoiceSubmitStatuses[invoice].Description);
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = previousValidation;
+                listener.Stop();
+                File.Delete(settingsFile);
+            }
+        }
+
         private static Invoice CreateInvoice(SifSettings sifSettings, string number)
         {
             var record = new RegistroFacturaType
@@ -89,9 +126,9 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         /// <summary>
-        /// Takes one HTTPS request, answers it with the given SOAP body and returns the request body.
+        /// Takes one HTTPS request, answers it with the given SOAP body in the given charset and returns the request body.
         /// </summary>
-        internal static string Serve(TcpListener listener, X509Certificate2 certificate, string answer)
+        internal static string Serve(TcpListener listener, X509Certificate2 certificate, string answer, string charset = "utf-8")
         {
             using (var client = listener.AcceptTcpClient())
             using (var ssl = new SslStream(client.GetStream(), false, (sender, cert, chain, errors) => true))
@@ -109,8 +146,8 @@ namespace CALVILIO.POS.Server.Tests
                     received.Write(buffer, 0, ssl.Read(buffer, 0, buffer.Length));
                 var body = Encoding.UTF8.GetString(received.ToArray(), headerEnd + 4, length);
 
-                var content = Encoding.UTF8.GetBytes(answer);
-                var head = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
+                var content = Encoding.GetEncoding(charset).GetBytes(answer);
+                var head = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset={charset}\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
                 ssl.Write(head, 0, head.Length);
                 ssl.Write(content, 0, content.Length);
                 ssl.Flush();
