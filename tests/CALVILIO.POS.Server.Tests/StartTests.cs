@@ -91,5 +91,32 @@ namespace CALVILIO.POS.Server.Tests
                 string.Join(Environment.NewLine, log.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject?.Message)));
             Assert.DoesNotContain(reported, m => m.StartsWith("Error en el servidor"));
         }
+
+        [Fact]
+        public void Start_after_a_restore_from_another_installation_resets_the_database_of_the_hibernate_file_given()
+        {
+            // As PostBackupProcessor.MarkAsRestored leaves a database restored from another installation.
+            Execute("create table Reset_Database(Flag int)");
+            // A sync pointer of the other installation, which the reset puts back to zero.
+            Execute("update LastDiscardTicketNotification set Id = 7");
+            var args = new CommandLineArgs(new[] { CommandLineArgs.HIBERNATE_FILE, hibernateFile, CommandLineArgs.DEBUG });
+
+            var controller = new ApplicationController(new EnvironmentChecker(args, new WindsorContainer()));
+            controller.Start();
+            controller.Stop("Servidor detenido");
+
+            Assert.True("0" == Execute("select Id from LastDiscardTicketNotification"),
+                string.Join(Environment.NewLine, log.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject?.Message)));
+        }
+
+        private string Execute(string sql)
+        {
+            using (var conn = new SqlConnection(settings.ConnectionString))
+            using (var cmd = new SqlCommand(sql, conn))
+            {
+                conn.Open();
+                return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
     }
 }
