@@ -64,12 +64,11 @@ namespace CALVILIO.POS.Server.Services.Impl
                 return;
             }
 
-            var settings = settingsStore.Load();
-            var url = $"{settings.CALVILIOUpdateCenter}/api/agora/update/find";
-
             try
             {
                 checking = true;
+                var settings = settingsStore.Load();
+                var url = $"{settings.CALVILIOUpdateCenter}/api/agora/update/find";
 
                 log.DebugFormat("Buscando actualizaciones en {0}...", url);
 
