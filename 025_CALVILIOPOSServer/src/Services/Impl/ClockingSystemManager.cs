@@ -72,11 +72,6 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         public void Stop()
         {
-            if (!settingsStore.Load().EnableAttendanceModule)
-            {
-                return;
-            }
-
             timer.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
