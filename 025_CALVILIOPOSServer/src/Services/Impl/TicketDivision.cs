@@ -234,7 +234,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 				{
 					decimal quantityAllowed = group.MaxItems * menu.Quantity;
 					decimal currentQuantity = ticket.Lines.Where(x => x.OwnerId == menu.Id && x.Product.GroupName == group.GroupName).Sum(x => x.Quantity);
-					if (currentQuantity > quantityAllowed)
+					if (Math.Abs(currentQuantity) > Math.Abs(quantityAllowed))
 						return Localize.Text(Res.Msg.MSG_INVALID_MENU_GROUP_QUANTITY, ticketName, currentQuantity.ToString().TrimDecimals(),
 							group.GroupName, menu.Product.SaleFormatName, quantityAllowed.ToString().TrimDecimals());
 				}
