@@ -12,6 +12,11 @@ using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.Security.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Documents;
+using CALVILIO.POS.Common.Ordering;
+using CALVILIO.POS.Domain.Accounting;
+using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.Stack.Persistence;
 using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using log4net.Appender;
@@ -94,6 +99,50 @@ namespace CALVILIO.POS.Server.Tests
                 LogManager.ResetConfiguration();
                 File.Delete(tillLog);
             }
+        }
+
+        [Fact]
+        public void A_returned_menu_takes_its_items_one_by_one_up_to_its_group_limit_and_no_more()
+        {
+            int menuFormatId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                var session = UnitOfWork.CurrentSession;
+                var desserts = new Category("Postres");
+                var second = new PreparationOrder("Segundos", 2);
+                var menu = new Menu("Menú del día") { Vat = session.Get<Vat>(1) };
+                menu.SetGroups(new[] { new MenuGroup("Postre", second, 2, desserts) });
+                var format = SaleFormat.Base(menu);
+                session.Save(desserts);
+                session.Save(second);
+                session.Save(menu);
+                session.Save(format);
+                tx.Commit();
+                menuFormatId = format.Id;
+            }
+            var ticket = OpenDayAndTicket();
+            var apple = Send<GetSaleableAsMainBySaleFormatIdResponse>(new GetSaleableAsMainBySaleFormatIdRequest { SaleFormatId = saleFormatId, TicketId = ticket.Id }).Product;
+            AddTicketLineRequest Line(SoldProductType type, int formatId, int? ownerId) => new AddTicketLineRequest
+            {
+                TicketId = ticket.Id, Quantity = -1, OwnerId = ownerId,
+                Product = new SoldProductDTO
+                {
+                    Type = type, ProductName = apple.Name, Price = apple.Price.Value, VatId = apple.VatId, VatRate = apple.VatRate,
+                    PriceListId = apple.PriceListId, PreparationTypeId = apple.PreparationTypeId, PreparationOrderId = apple.PreparationOrderId,
+                    SaleFormatId = formatId, SaleFormatName = apple.SaleFormatName, SaleFormatRatio = 1, GroupName = "Postre"
+                }
+            };
+
+            // A menu of two desserts returned at the till: the header and each dessert with quantity -1.
+            var header = Send<AddTicketLineResponse>(Line(SoldProductType.MenuHeader, menuFormatId, null)).Ticket.Lines.Single();
+            Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id));
+            var lines = Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id)).Ticket.Lines;
+
+            // The two desserts go on one line.
+            Assert.Equal(new[] { -1m, -2m }, lines.Select(x => x.Quantity));
+            var error = Assert.Throws<OperationException>(() => Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id)));
+            Assert.Equal("El grupo Postre del menú admite como máximo 2 elementos", error.Message);
         }
 
         [Fact]
