@@ -42,6 +42,25 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
+        public void A_sale_format_reports_the_faults_of_each_of_its_addin_roles()
+        {
+            var format = new SaleFormatForEditionDTO { Name = { DefaultValue = "Hamburguesa" } };
+            format.AddinRoles = new[]
+            {
+                new AddinRoleForEditionDTO { Name = { DefaultValue = "Salsas" }, Min = 0, Max = 1, AdditionMode = AddinRoleAdditionMode.ChooseDifferentAddinPerUnit },
+                new AddinRoleForEditionDTO { Name = { DefaultValue = "Bebidas" }, Min = 2, Max = 1, AdditionMode = AddinRoleAdditionMode.ChooseDifferentAddinPerUnit }
+            };
+            var product = new ProductForEditionDTO { SaleFormats = new[] { format } };
+
+            var messages = Send<ValidateSaleFormatResponse>(new ValidateSaleFormatRequest { Product = product, SaleFormatIndex = 0 }).Notification.Messages;
+
+            // Only the second role is wrong, and its message binds to that role.
+            var message = Assert.Single(messages, m => m.PropertyName.StartsWith("AddinRoles"));
+            Assert.Equal("AddinRoles[1].Max", message.PropertyName);
+            Assert.Equal("La configuración de roles de complementos no es válida", message.MessageText);
+        }
+
+        [Fact]
         public void A_closed_ticket_previews_as_its_simplified_invoice()
         {
             var preview = PreviewOfASaleWhoseInvoicesPrintWith<RdlTemplate>();
