@@ -104,6 +104,34 @@ namespace CALVILIO.POS.Server.Tests
         [Fact]
         public void A_returned_menu_takes_its_items_one_by_one_up_to_its_group_limit_and_no_more()
         {
+            var (_, dessert) = ReturnAMenuOfTwoDesserts();
+
+            Send<AddTicketLineResponse>(dessert());
+            var lines = Send<AddTicketLineResponse>(dessert()).Ticket.Lines;
+
+            // The two desserts go on one line.
+            Assert.Equal(new[] { -1m, -2m }, lines.Select(x => x.Quantity));
+            var error = Assert.Throws<OperationException>(() => Send<AddTicketLineResponse>(dessert()));
+            Assert.Equal("El grupo Postre del menú admite como máximo 2 elementos", error.Message);
+        }
+
+        [Fact]
+        public void A_ticket_with_a_returned_menu_short_of_its_items_can_be_divided()
+        {
+            var (ticket, dessert) = ReturnAMenuOfTwoDesserts();
+            Send<AddTicketLineResponse>(dessert());
+
+            var division = Send<CreateTicketDivisionResponse>(new CreateTicketDivisionRequest { TicketId = ticket.Id }).Division;
+
+            Assert.Equal("", division.Error);
+        }
+
+        /// <summary>
+        /// A menu of up to two desserts returned at the till: its header added with quantity -1 to a new
+        /// ticket; <c>dessert</c> is the request that adds one apple to it as a dessert, also with -1.
+        /// </summary>
+        private (TicketDTO ticket, Func<AddTicketLineRequest> dessert) ReturnAMenuOfTwoDesserts()
+        {
             int menuFormatId;
             using (UnitOfWork.Start())
             using (var tx = UnitOfWork.Current.BeginTransaction())
@@ -134,15 +162,8 @@ namespace CALVILIO.POS.Server.Tests
                 }
             };
 
-            // A menu of two desserts returned at the till: the header and each dessert with quantity -1.
             var header = Send<AddTicketLineResponse>(Line(SoldProductType.MenuHeader, menuFormatId, null)).Ticket.Lines.Single();
-            Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id));
-            var lines = Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id)).Ticket.Lines;
-
-            // The two desserts go on one line.
-            Assert.Equal(new[] { -1m, -2m }, lines.Select(x => x.Quantity));
-            var error = Assert.Throws<OperationException>(() => Send<AddTicketLineResponse>(Line(SoldProductType.MenuItem, saleFormatId, header.Id)));
-            Assert.Equal("El grupo Postre del menú admite como máximo 2 elementos", error.Message);
+            return (ticket, () => Line(SoldProductType.MenuItem, saleFormatId, header.Id));
         }
 
         [Fact]
