@@ -55,7 +55,7 @@ namespace CALVILIO.POS.Server.Tests
             var xml = Query("select PendingDataXmlContent from HubComms where WorkplaceId = 1").Single();
             var workplace = NewDatabase("p025c_", out var workplaceCfg);
             // A process takes at most 128 KB in one argument: the data set is given to ServerCfg in this process, as its centralization screen gives it.
-            var serverCfg = PartProgram("023_CALVILIOPOSServerCfgApplication", "ServerCfg.exe");
+            var serverCfg = PartProgram("CALVILIO.POS.ServerCfgApplication", "ServerCfg.exe");
             var domain = AppDomain.CreateDomain("ServerCfg", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(serverCfg), ConfigurationFile = serverCfg + ".config" });
             var folder = Environment.CurrentDirectory;
             try
@@ -85,7 +85,7 @@ namespace CALVILIO.POS.Server.Tests
             settings.HttpAdminPort += 10;
             var settingsFile = workplaceCfg.Replace(".cfg.xml", ".settings.xml");
             new ServerSettingsStore(settingsFile).Save(settings);
-            var server = PartProgram("025_CALVILIOPOSServer", "AgoraServer.exe");
+            var server = PartProgram("CALVILIO.POS.Server", "AgoraServer.exe");
             var output = new System.Collections.Concurrent.ConcurrentQueue<string>();
             var start = new ProcessStartInfo("mono", $"AgoraServer.exe --debug --hibernate-file \"{workplaceCfg}\" --server-settings-file \"{settingsFile}\"")
             {

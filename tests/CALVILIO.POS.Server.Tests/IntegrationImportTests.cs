@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Server.Tests
         /// <summary>IntegrationServices.exe as a user runs it (024's build); its exit code and what it printed.</summary>
         private static Tuple<int, string> RunIntegrationServices(params string[] args)
         {
-            var exe = PartProgram("024_IntegrationServices", "IntegrationServices.exe");
+            var exe = PartProgram("IntegrationServices", "IntegrationServices.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,

@@ -307,7 +307,7 @@ namespace CALVILIO.POS.Server.Tests
         /// </summary>
         private static void RunServerCfg(params string[] args)
         {
-            var exe = PartProgram("023_CALVILIOPOSServerCfgApplication", "ServerCfg.exe");
+            var exe = PartProgram("CALVILIO.POS.ServerCfgApplication", "ServerCfg.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
