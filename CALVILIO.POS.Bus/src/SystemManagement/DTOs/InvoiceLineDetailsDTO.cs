@@ -89,13 +89,11 @@ public class InvoiceLineDetailsDTO
         this.SaleCenter = string.Empty;
         this.SaleLocation = string.Empty;
         this.InvoiceCreationDate = DateTime.MinValue;
-        // A cast of 0 yields whatever member has value 0, or an unnamed value if none does.
-        // LineType below is set the same way.
-        this.InvoiceType = (DocumentType)0; // Default value
+        this.InvoiceType = DocumentType.BasicInvoice; // Default value
         this.CustomerFiscalName = string.Empty;
         this.CustomerCif = string.Empty;
         this.User = string.Empty;
-        this.LineType = (SoldProductType)0; // Default value
+        this.LineType = SoldProductType.Standard; // Default value
         // IsLine starts true while every numeric field starts at zero, so a default-built row has
         // IsLine set.
         this.IsLine = true; // Default value

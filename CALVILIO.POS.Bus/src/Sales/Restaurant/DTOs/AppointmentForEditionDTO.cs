@@ -18,7 +18,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             Customer = new CustomerDetailsDTO();
             Notes = String.Empty;
             // The enum member with value 0 acts as the starting status.
-            Status = (AppointmentStatus)0;
+            Status = AppointmentStatus.Pending;
             // Statuses offered for selection; the starting value is empty.
             ExistingStatuses = new AppointmentStatus[0];
             // Null means the guest count is unknown, which is distinct from zero guests.

@@ -16,7 +16,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             Id = 0;
             Customer = string.Empty;
             Notes = string.Empty;
-            Status = (AppointmentStatus)0;
+            Status = AppointmentStatus.Pending;
             // Null means no guest count was given, which is different from zero guests.
             Guests = null;
             SaleLocation = string.Empty;

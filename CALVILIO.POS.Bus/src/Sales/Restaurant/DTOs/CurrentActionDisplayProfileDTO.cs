@@ -18,16 +18,16 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             CommonActions = Array.Empty<Guid>();
             OtherActions = Array.Empty<Guid>();
             // The button size defaults to the enum member with value 1, not 0.
-            ButtonSize = (ValueButtonSize)1;
+            ButtonSize = ValueButtonSize.Medium;
             // Three product-group rows are shown when nothing else is configured.
             NumberOfProductGroupRows = 3;
-            PagerMode = (PagerMode)0;
+            PagerMode = PagerMode.ExternalBar;
             // The four grid dimensions start at 0; what 0 means is left to the consumer.
             MainViewActionButtonColumns = 0;
             MainViewActionButtonRows = 0;
             SelectSaleLocationViewActionButtonColumns = 0;
             SelectSaleLocationViewActionButtonRows = 0;
-            Type = (PosType)0;
+            Type = PosType.POS;
             // Initialized to 0, not null; null is still allowed and means no line count is set.
             NumberOfTicketLines = 0;
         }

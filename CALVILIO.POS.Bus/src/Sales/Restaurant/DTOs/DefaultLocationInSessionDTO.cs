@@ -13,7 +13,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
         {
             GoToDefaultLocation = false;
             Location = new TicketLocationDTO();
-            OnSelectLocationAction = (OnSelectLocationAction)0;
+            OnSelectLocationAction = OnSelectLocationAction.LoadOpenedOrCreateNewTicket;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace CALVILIO.POS.Bus.Sales.Restaurant.DTOs
             IsAllowed = false;
             Style = new StyleDTO();
             // The enum member with value 0 is the default discount mode.
-            Mode = (DiscountMode)0;
+            Mode = DiscountMode.Rate;
             // Both authorization flags default to false, so a new discount needs no approval.
             RequiresAuthorization = false;
             RequiresAuthorizerAuthentication = false;
