@@ -629,7 +629,7 @@ namespace CALVILIO.POS.Domain.Ordering
             var applyDefaultDiscount = IsDefaultDiscountApplied;
             var oldCustomer = this.customer;
 
-            this.customer = customer.GetValueOr((BuyerCustomer)null);
+            this.customer = customer.GetValueOr(null);
 
             if (this.customer != null)
                 SetCreationDateIfNeeded(this);

@@ -1024,7 +1024,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                     this.workplace.TrainingSalesOrderSerie,
                     this.workplace.TrainingStandardInvoiceSerie,
                     this.workplace.TrainingStandardRefundSerie
-                }.Where(x => (object)x != null);
+                }.Where(x => x != null);
             }
         }
 
@@ -1085,7 +1085,7 @@ namespace CALVILIO.POS.Domain.Restaurant
                     this.workplace.WebStandardRefundSerie,
                     this.workplace.WebDeliveryNoteSerie,
                     this.workplace.WebSalesOrderSerie,
-                }.Where(x => (object)x != null);
+                }.Where(x => x != null);
             }
 
             public virtual Serie GetDeliveryNoteSerie(bool isTrainingMode)

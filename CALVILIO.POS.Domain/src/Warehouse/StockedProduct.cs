@@ -20,7 +20,7 @@ public class StockedProduct
     {
         // Size and colour must be set together: either both are real values or both are their Null
         // sentinel. A product with only one of them is rejected.
-        CALVILIO.Common.DBC.Check.Require(object.Equals((object)color, (object)Color.Null) == object.Equals((object)size, (object)Size.Null), "Talla y color deben tener valores o ser ambos null");
+        CALVILIO.Common.DBC.Check.Require(object.Equals(color, Color.Null) == object.Equals(size, Size.Null), "Talla y color deben tener valores o ser ambos null");
         this.id = id;
         this.name = name;
         this.costPrice = costPrice;
@@ -28,8 +28,8 @@ public class StockedProduct
         this.unit = unit;
         // The Null sentinels are stored as null, and the Size and Color getters turn null back
         // into the sentinel.
-        this.size = object.Equals((object)size, (object)Size.Null) ? null : size;
-        this.color = object.Equals((object)color, (object)Color.Null) ? null : color;
+        this.size = object.Equals(size, Size.Null) ? null : size;
+        this.color = object.Equals(color, Color.Null) ? null : color;
     }
 
     public int Id
