@@ -215,7 +215,7 @@ namespace CALVILIO.POS.Bus.Reporting.DTOs
                 // SupplierIds unchanged. For example, "3,,7," gives {3, 7}.
                 SupplierIds = value.Split(',')
                       .Where(x => !string.IsNullOrEmpty(x))
-                      .Select((Func<string, int>)int.Parse)
+                      .Select(int.Parse)
                       .ToArray();
             }
         }
