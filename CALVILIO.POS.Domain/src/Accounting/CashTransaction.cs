@@ -73,8 +73,7 @@ namespace CALVILIO.POS.Domain.Accounting
 
         public override string ToString()
         {
-            String s = String.Format("Movimiento de Caja/{0}: {1}", this.Id, this.Description);
-            return s;
+            return String.Format("Movimiento de Caja/{0}: {1}", this.Id, this.Description);
         }
     }
 }

@@ -726,8 +726,7 @@ namespace CALVILIO.POS.Domain.Documents
                 }
 
                 // los albaranes los ordenamos por serie y número de serie
-                var res = unsortedItems.Cast<DeliveryNote>().OrderBy(x => x.SerialNumber.SerieName).ThenBy(x => x.SerialNumber.Number).ToArray();
-                return res;
+                return unsortedItems.Cast<DeliveryNote>().OrderBy(x => x.SerialNumber.SerieName).ThenBy(x => x.SerialNumber.Number).ToArray();
             }
         }
 
@@ -1053,8 +1052,7 @@ namespace CALVILIO.POS.Domain.Documents
         {
             Check.Require(ticket.Amount.Net <= 0, "El importe neto del ticket debe ser menor o igual que 0");
 
-            var invoice = Create(@params.BuildCreateInvoiceParams(), ticket);
-            return invoice;
+            return Create(@params.BuildCreateInvoiceParams(), ticket);
         }
 
         public static Invoice Refund(CreateRefundParams @params, Ticket ticket)
@@ -1114,8 +1112,7 @@ namespace CALVILIO.POS.Domain.Documents
                     }
 
                     var deliveryNoteParams = @params.BuildCreateDeliveryNoteParams(x.DeliveryAddress).RelatesTo(x);
-                    var deliveryNote = DeliveryNote.Create(deliveryNoteParams, clonedTicket);
-                    return deliveryNote;
+                    return DeliveryNote.Create(deliveryNoteParams, clonedTicket);
                 }).ToArray();
 
             return Create(@params.BuildCreateInvoiceParams(), refundedDeliveryNotes);

@@ -37,8 +37,7 @@ namespace CALVILIO.POS.Domain.Mailing {
 			builder.LinkedResources.Add("header.jpg", header).ContentId = "header";
 			builder.LinkedResources.Add("footer.jpg", footer).ContentId = "footer";
 
-			var result = new MimeMessage { Subject = subject, Body = builder.ToMessageBody() };
-			return result;
+			return new MimeMessage { Subject = subject, Body = builder.ToMessageBody() };
 		}
 
 		private string BuildAlternateHtmlContent() {

@@ -75,8 +75,7 @@ namespace CALVILIO.POS.Domain.Factories.Impl
         {
             if (!string.IsNullOrEmpty(line.ConsumedCouponCode))
             {
-                var consumedCoupons = this.couponRepository.FindByCode(line.ConsumedCouponCode).AsList();
-                return consumedCoupons;
+                return this.couponRepository.FindByCode(line.ConsumedCouponCode).AsList();
             }
 
             return this.couponRepository.GetAllCreatedByLineId(line.GlobalId);
