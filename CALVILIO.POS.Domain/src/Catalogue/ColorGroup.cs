@@ -89,9 +89,8 @@ namespace CALVILIO.POS.Domain.Catalogue
             values.Clear();
             foreach (var value in newValues)
             {
-                var value1 = value;
                 // A colour whose Id is not already in the group is added as the object passed in.
-                Color color = colors.FirstOrDefault(v => v.Id == value1.Id) ?? value;
+                Color color = colors.FirstOrDefault(v => v.Id == value.Id) ?? value;
                 color.Name = value.Name;
                 color.Value = value.Value;
                 values.Add(color);

@@ -88,8 +88,7 @@ namespace CALVILIO.POS.Domain.Catalogue
             values.Clear();
             foreach (var value in newValues)
             {
-                var value1 = value;
-                Size size = sizes.FirstOrDefault(v => v.Id == value1.Id) ?? value;
+                Size size = sizes.FirstOrDefault(v => v.Id == value.Id) ?? value;
                 size.Name = value.Name;
                 values.Add(size);
             }
