@@ -67,8 +67,8 @@ namespace CALVILIO.POS.Domain.Restaurant
       dateKind = PriceListScheduleDateKind.Always;
       // Any date is stored as 1 January to 31 December of 2000. That year is a leap year, so the
       // range also covers 29 February.
-      schedule.FromDate = new DateTime(2000, 1, 1);
-      schedule.ToDate = new DateTime(2000, 12, 31);
+      schedule.FromDate = new DateTime(Schedule.VALID_ALWAYS_YEAR_MARKER, 1, 1);
+      schedule.ToDate = new DateTime(Schedule.VALID_ALWAYS_YEAR_MARKER, 12, 31);
       return this;
     }
 
