@@ -70,7 +70,7 @@ namespace CALVILIO.POS.Domain.Restaurant
         /// <summary>
         /// Si el método de pago es efectivo.
         /// </summary>
-        public bool IsCash { get { return Id == 1; } }
+        public bool IsCash { get { return Id == (int)Ordering.CashMethod.Cash; } }
 
         /// <summary>
         ///     Permite información extra en el momento de pago
