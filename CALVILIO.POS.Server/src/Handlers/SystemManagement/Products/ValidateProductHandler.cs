@@ -122,8 +122,8 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			// The stored entity is compared with the incoming data so that only a transition (from
 			// origin None, or into AlternativeProduct) is blocked when other products already
 			// depend on this one. A new product that is not found skips both checks.
-			var eneitty = repository.FindById(product.Id);
-			if (eneitty != null && eneitty.Origin == ProductOrigin.Inventory && product.Origin != ProductOrigin.Inventory &&
+			var entity = repository.FindById(product.Id);
+			if (entity != null && entity.Origin == ProductOrigin.Inventory && product.Origin != ProductOrigin.Inventory &&
 			    loader.FindParentFromStockProduct(product.Id,false).Any())
 			{
 				messages.Add(new NotificationMessageDTO
@@ -135,7 +135,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 
 			// Switching to AlternativeProduct is rejected while the product is an ingredient of
 			// another product's recipe.
-			if (eneitty != null && eneitty.StockControlMode != StockControlMode.Alternative
+			if (entity != null && entity.StockControlMode != StockControlMode.Alternative
 			                    && product.StockControlMode == StockControlMode.Alternative 
 			                    && loader.FindParentsByIngredient(product.Id).Any())
 			{
