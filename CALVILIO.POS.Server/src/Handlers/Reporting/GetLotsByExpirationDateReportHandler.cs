@@ -11,8 +11,8 @@ public class GetLotsByExpirationDateReportHandler(IReportService service) : Auto
 {
     protected override AbstractMessage Process(GetLotsByExpirationDateReportRequest request)
     {
-        var request1 = service.GetLotsByExpirationDateReport(request.From, request.To);
-        var report = ApplyFilter(request1, request);
+        var unfilteredReport = service.GetLotsByExpirationDateReport(request.From, request.To);
+        var report = ApplyFilter(unfilteredReport, request);
 
         return new GetLotsByExpirationDateReportResponse()
         {
