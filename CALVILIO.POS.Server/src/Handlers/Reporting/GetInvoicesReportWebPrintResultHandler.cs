@@ -20,12 +20,12 @@ public class GetInvoicesReportWebPrintResultHandler(IEscPosReportPrintingService
         var preview = service.GetTicketLogBookPreview(data);
         // The first argument to GetBytes is passed as a fixed placeholder; the printable content
         // comes from the preview.
-        var data2 = printer.GetBytes("ignored", preview);
+        var bytes = printer.GetBytes("ignored", preview);
         // The rendered ESC/POS bytes are kept in the store under a fresh id, and the response
         // carries only that id as Data.
         var id = Guid.NewGuid();
 
-        store.Store(id, data2);
+        store.Store(id, bytes);
 
         return new GetInvoicesReportWebPrintResultResponse()
         {
