@@ -23,8 +23,8 @@ this.mapper = mapper;
 
 protected override AbstractMessage Process(DuplicateSifSettingsRequest request)
 {
-var tpv = this.repository.FindById(request.Id);
-var dto = this.mapper.Map(tpv);
+var sifSettings = this.repository.FindById(request.Id);
+var dto = this.mapper.Map(sifSettings);
 dto.Id = 0;
 dto.Cif = dto.Cif.GetCopyOfText();
 dto.FiscalName = dto.FiscalName.GetCopyOfText();
