@@ -26,9 +26,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.ProductTags
 
         protected override AbstractMessage Process(DuplicateProductTagRequest request)
         {
-            var PredefinedNoteToDuplicate = repository.FindById(request.Id);
+            var productTagToDuplicate = repository.FindById(request.Id);
 
-            var duplicated = mapper.Map(PredefinedNoteToDuplicate);
+            var duplicated = mapper.Map(productTagToDuplicate);
             // An id of 0 makes the save handler create a new tag instead of overwriting the source
             // tag.
             duplicated.Id = 0;
