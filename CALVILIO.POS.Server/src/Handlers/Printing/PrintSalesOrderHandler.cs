@@ -34,7 +34,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
         {
             // Value throws if the sender has no POS id. This handler needs the request to come
             // from a till.
-            var pos = (PosBase)posRepository.FindById(request.Sender.PosId.Value);
+            var pos = posRepository.FindById(request.Sender.PosId.Value);
             var salesOrder = salesOrderRepository.GetById(request.OrderId);
 
             batchFactory.Create(pos, salesOrder, null).Print();

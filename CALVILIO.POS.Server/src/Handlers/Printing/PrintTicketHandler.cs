@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
         /// </summary>
         protected override AbstractMessage Process(PrintTicketRequest message)
         {
-            var pos = (PosBase)posRepository.FindById(message.Sender.PosId.Value);
+            var pos = posRepository.FindById(message.Sender.PosId.Value);
 
             message.TicketIds.Each(id =>
             {
