@@ -48,7 +48,7 @@ public class CreatePaymentOperationHandler : AutoCommitMessageHandler<CreatePaym
             .Where(x => pos is null || x.IsValidForPosGroup(pos.Group.Id))
             .Where(x => !request.IsForRefund || x.IsValidForRefund)
             .OrderBy(x => x.Priority)
-            .ThenBy(x => (int)x.Id)
+            .ThenBy(x => x.Id)
             .Select(x => mapper.Map(x))
             .ToArray();
 
