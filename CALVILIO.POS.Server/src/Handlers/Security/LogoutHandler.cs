@@ -8,7 +8,7 @@ using CALVILIO.POS.Server.Handlers.Common;
 using CALVILIO.POS.Server.Services;
 
 using static CALVILIO.POS.Server.Services.Audit;
-using I = CALVILIO.POS.Bus.Security.DTOs.AuditEventType;
+using AuditEventType = CALVILIO.POS.Bus.Security.DTOs.AuditEventType;
 using Res = CALVILIO.POS.Common.Localization.Res;
 
 namespace CALVILIO.POS.Server.Handlers.Security
@@ -35,7 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Security
         {
             var user = repository.FindById(request.Sender.UserId.Value);
 
-            audit.Register(Event(I.Logout, request).Text(Res.Msg.MSG_USER_LOGGED_OUT, String(user)));
+            audit.Register(Event(AuditEventType.Logout, request).Text(Res.Msg.MSG_USER_LOGGED_OUT, String(user)));
 
             if (!string.IsNullOrEmpty(request.NotificationToken))
             {
