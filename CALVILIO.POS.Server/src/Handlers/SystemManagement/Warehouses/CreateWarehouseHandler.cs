@@ -2,7 +2,7 @@ using CALVILIO.Stack.Persistence;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Server.Mappers;
-using M = CALVILIO.POS.Domain.Warehouse;
+using DomainWarehouse = CALVILIO.POS.Domain.Warehouse;
  
 namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
 {
@@ -12,9 +12,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
     /// </summary>
     public class CreateWarehouseHandler : Handlers.Common.AbstractMessageHandler<CreateWarehouseRequest>
     {
-        private readonly IMapper<M.Warehouse, WarehouseForEditionDTO> mapper;
+        private readonly IMapper<DomainWarehouse.Warehouse, WarehouseForEditionDTO> mapper;
 
-        public CreateWarehouseHandler(IMapper<M.Warehouse, WarehouseForEditionDTO> mapper)
+        public CreateWarehouseHandler(IMapper<DomainWarehouse.Warehouse, WarehouseForEditionDTO> mapper)
         {
             this.mapper = mapper;
         }
@@ -23,7 +23,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
         {
             using (var tx = UnitOfWork.Current.BeginTransaction())
             {
-                var data = mapper.Map(new M.Warehouse());
+                var data = mapper.Map(new DomainWarehouse.Warehouse());
  
                 // The commit only closes the transaction the mapper ran in; nothing has been added
                 // to the session.
