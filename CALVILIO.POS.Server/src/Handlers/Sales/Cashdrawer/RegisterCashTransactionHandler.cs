@@ -14,7 +14,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
     using CALVILIO.POS.Domain.Services;
     using CALVILIO.POS.Server.Handlers.Common;
     using CALVILIO.POS.Server.Services;
-    using util = CALVILIO.Common.System.SystemTime;
+    using SystemTime = CALVILIO.Common.System.SystemTime;
 
     /// <summary>
     /// Records a cash in or out movement on the master terminal, then audits it, prints a receipt
@@ -140,7 +140,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
         private void AuditCashTransactionPrinted(RegisterCashTransactionRequest message, CashTransaction transaction)
         {
             auditory.Register(Audit.Event(AuditEventType.POS_PrintCashTransaction, message)
-                                .On(message.Date ?? util.Now())
+                                .On(message.Date ?? SystemTime.Now())
                                 .Text(Res.Msg.MSG_CASH_TRANSACTION_PRINTED, Audit.String(transaction))
                                 .Details(printingService.GetCashTransactionPrintPreview(transaction)));
         }
@@ -151,13 +151,13 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
             if (transaction.Amount < 0)
             {
                 auditory.Register(Audit.Event(AuditEventType.POS_RegisterOutputCashTransaction, message)
-                                      .On(message.Date ?? util.Now())
+                                      .On(message.Date ?? SystemTime.Now())
                                       .Text(Res.Msg.MSG_OUTPUT_TRANSACTION_REGISTERED, Audit.String(pos), Audit.String(transaction)));
                 return;
             }
 
             auditory.Register(Audit.Event(AuditEventType.POS_RegisterInputCashTransaction, message)
-                                .On(message.Date ?? util.Now())
+                                .On(message.Date ?? SystemTime.Now())
                                 .Text(Res.Msg.MSG_INPUT_TRANSACTION_REGISTERED, Audit.String(pos), Audit.String(transaction)));
         }
        
@@ -189,7 +189,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
 
             return new CashTransaction(
                     master.GetBusinessDay(),
-                    message.Date ?? util.Now(),
+                    message.Date ?? SystemTime.Now(),
                     message.Provider,
                     message.Description,
                     message.Amount,
