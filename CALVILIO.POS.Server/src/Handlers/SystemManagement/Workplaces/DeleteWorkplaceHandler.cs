@@ -14,15 +14,15 @@ public class DeleteWorkplaceHandler(IWorkplaceRepository workplaceRepository, IA
 {
     protected override AbstractMessage Process(DeleteWorkplaceRequest request)
     {
-        var e = workplaceRepository.FindById(request.Id);
+        var workplace = workplaceRepository.FindById(request.Id);
         // SifSettings is cleared before the delete so the removal is not blocked by or cascaded
         // into that association; keep this order.
-        e.SifSettings = null;
-        workplaceRepository.Delete(e);
+        workplace.SifSettings = null;
+        workplaceRepository.Delete(workplace);
 
         // The name is read from the entity already deleted in this session, so the audit text
         // still shows it; FindById must have returned a row or this throws.
-        audit.Register(Services.Audit.Event(AuditEventType.Workplace_Delete, request).Text(Res.Msg.MSG_WORKPLACE_DELETED, $"{e.Name}"));
+        audit.Register(Services.Audit.Event(AuditEventType.Workplace_Delete, request).Text(Res.Msg.MSG_WORKPLACE_DELETED, $"{workplace.Name}"));
         return new DeleteWorkplaceResponse();
     }
 }
