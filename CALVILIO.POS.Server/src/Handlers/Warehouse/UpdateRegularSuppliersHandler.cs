@@ -51,7 +51,7 @@ public class UpdateRegularSuppliersHandler : AutoCommitMessageHandler<UpdateRegu
                 // Only creates a link when it is missing, so sending the same request again adds
                 // no duplicates.
                 if (!regularSupplierRepository.FindByProductId(product.Id).Select(x => x.Supplier.Id).Contains(request.Supplier.Id))
-                    regularSupplierRepository.Save(new RegularSupplier(product, supplier, 500));
+                    regularSupplierRepository.Save(new RegularSupplier(product, supplier, RegularSupplier.DEFAULT_PRIORITY));
             }
         );
 
