@@ -31,12 +31,10 @@ public class CreateCouponSettingsHandler : AbstractMessageHandler<CreateCouponSe
 
             transaction.Commit();
 
-            var response = new CreateCouponSettingsResponse
+            return new CreateCouponSettingsResponse
             {
                 Data = dto
             };
-
-            return response;
         }
     }
 }

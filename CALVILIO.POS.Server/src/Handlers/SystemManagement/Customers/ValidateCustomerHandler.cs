@@ -173,15 +173,13 @@ public class ValidateCustomerHandler : AutoCommitMessageHandler<ValidateCustomer
 
         ValidateSpanishDocumentId(messages, request.Data);
 
-        var response = new ValidateCustomerResponse
+        return new ValidateCustomerResponse
         {
             Notification = new NotificationDTO
             {
                 Messages = messages.ToArray()
             }
         };
-
-        return response;
     }
 
     /// <summary>

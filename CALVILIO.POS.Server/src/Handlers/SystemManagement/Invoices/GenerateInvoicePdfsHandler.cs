@@ -40,14 +40,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
 
                        // Files are named by serial number, so two invoices sharing one would give
                        // duplicate names.
-                       var file = new FileContentDTO
+                       return new FileContentDTO
                        {
                            FileName = $"{invoice.SerialNumber}.pdf",
                            Data = preview.Content
 
                        };
-
-                       return file;
 
                    }).ToArray();            
 

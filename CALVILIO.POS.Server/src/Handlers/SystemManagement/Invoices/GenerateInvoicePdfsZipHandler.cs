@@ -42,14 +42,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Invoices
                            printJob.PrintPreviewType = RdlPrintPreviewType.Pdf;
                            var preview = (Domain.Printing.Rdl.PdfPrintPreview)printJob.GetPrintPreview()[0];
 
-                           var file = new FileContentDTO
+                           return new FileContentDTO
                            {
                                FileName = $"{invoice.SerialNumber}.pdf",
                                Data = preview.Content
 
                            };
-
-                           return file;
 
                        }).ToArray();
 

@@ -36,12 +36,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
                 var kitchenDisplay = mapper.Map(new KitchenDisplay());
                 tx.Commit();
 
-                var response = new CreateKitchenDisplayResponse
+                return new CreateKitchenDisplayResponse
                 {
                     Data = kitchenDisplay
                 };
-
-                return response;
             }
         }
 

@@ -48,12 +48,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
                 // database.
                 tx.Rollback();
 
-                var response = new DuplicateKitchenDisplayResponse
+                return new DuplicateKitchenDisplayResponse
                 {
                     Data = dto
                 };
-
-                return response;
             }
         }
 

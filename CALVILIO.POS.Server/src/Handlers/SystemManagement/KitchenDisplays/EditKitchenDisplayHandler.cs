@@ -32,12 +32,10 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
         {
             var kitchenDisplay = repository.FindById(message.Id);
 
-            var response = new EditKitchenDisplayResponse
+            return new EditKitchenDisplayResponse
             {
                 Data = mapper.Map(kitchenDisplay)
             };
-
-            return response;
         }
 
         #endregion

@@ -37,14 +37,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 
         protected override AbstractMessage Process(GetAllKitchenDisplaysRequest request)
         {
-            var response = new GetAllKitchenDisplaysResponse
+            return new GetAllKitchenDisplaysResponse
             {
                 All = repository.FindAll()
                                 .Select(x => mapper.Map(x))
                                 .ToArray(),
             };
-
-            return response;
         }
 
         #endregion

@@ -108,15 +108,13 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 
             // An empty message array means the display is valid. Nothing is written, since this
             // handler only checks.
-            var response = new ValidateKitchenDisplayResponse()
+            return new ValidateKitchenDisplayResponse()
             {
                 Notification = new Bus.SystemManagement.DTOs.NotificationDTO()
                 {
                     Messages = validations.ToArray()
                 }
             };
-
-            return response;
         }
     }
 }

@@ -42,14 +42,12 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenPrintTemplates
         /// </summary>
         protected override AbstractMessage Process(GetAllKitchenPrintTemplateRequest request)
         {
-            var response = new GetAllKitchenPrintTemplateResponse
+            return new GetAllKitchenPrintTemplateResponse
             {
                 All = repository.FindAll()
                                 .Select(x => mapper.Map(x))
                                 .ToArray(),
             };
-
-            return response;
         }
 
         #endregion

@@ -148,14 +148,12 @@ public class SaveOfferHandler : AutoCommitMessageHandler<SaveOfferRequest>
                            ? data.DiscountPercentageOrCash / 100
                            : data.DiscountPercentageOrCash;
 
-        var packStrategy = new PackStrategy(data.SourceSaleFormats.Select(x =>
+        return new PackStrategy(data.SourceSaleFormats.Select(x =>
                                                                               x.Id).ToArray(), data.RequiredSourceQuantity, data.TargetSaleFormats.Select(x =>
                                                                                                                                                               x.Id).ToArray(), data.MaxTargetQuantity, discount, data.DiscountMode, data.TargetSelection)
         {
             Type = data.Type
         };
-
-        return packStrategy;
     }
 
     /// <summary>

@@ -32,8 +32,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PredefinedNotes
 
             // The collection expression evaluates the lazy Select here, while the handler's
             // transaction is still open.
-            var response = new GetAllPredefinedNotesResponse { All = [.. predefinedNoteDtos] };
-            return response;
+            return new GetAllPredefinedNotesResponse { All = [.. predefinedNoteDtos] };
         }
     }
 }

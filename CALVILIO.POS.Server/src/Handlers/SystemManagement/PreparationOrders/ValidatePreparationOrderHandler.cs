@@ -25,8 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.PreparationOrders
             ValidatePriority(request.Data, messages);
 
             // An empty message list means the data is valid.
-            var response = new ValidatePreparationOrderResponse { Notification = new NotificationDTO { Messages = [.. messages] } };
-            return response;
+            return new ValidatePreparationOrderResponse { Notification = new NotificationDTO { Messages = [.. messages] } };
         }
 
         private void ValidateName(PreparationOrderForEditionDTO data, ICollection<NotificationMessageDTO> messages)

@@ -57,7 +57,7 @@ public class GetSalesOrderDetailsBySerieAndNumberHandler : AutoCommitMessageHand
 		// Audit events are looked up by the global id of the order's ticket, so the order must
 		// have a ticket.
 		var auditEvents = this.eventsDAO.FindForTickets(so.Ticket.GlobalId.AsArray()).ToArray();
-		var details = new GetSalesOrderDetailsBySerieAndNumberResponse
+		return new GetSalesOrderDetailsBySerieAndNumberResponse
 		{
 			Details = new SalesOrderDetailsDTO
 			{
@@ -66,6 +66,5 @@ public class GetSalesOrderDetailsBySerieAndNumberHandler : AutoCommitMessageHand
 				AuditEvents = auditEvents
 			}
 		};
-		return details;
 	}
 }

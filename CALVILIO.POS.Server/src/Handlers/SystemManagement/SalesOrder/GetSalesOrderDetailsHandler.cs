@@ -55,7 +55,7 @@ public class GetSalesOrderDetailsHandler : AutoCommitMessageHandler<GetSalesOrde
 		// Audit events are looked up by the global id of the order's ticket, so the order must
 		// have a ticket.
 		var auditEvents = this.eventsDAO.FindForTickets(so.Ticket.GlobalId.AsArray()).ToArray();
-		var details = new GetSalesOrderDetailsResponse
+		return new GetSalesOrderDetailsResponse
 		{
 			Details = new SalesOrderDetailsDTO
 			{
@@ -64,6 +64,5 @@ public class GetSalesOrderDetailsHandler : AutoCommitMessageHandler<GetSalesOrde
 				AuditEvents = auditEvents
 			}
 		};
-		return details;
 	}
 }

@@ -25,8 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
         protected override AbstractMessage Process(EditSupplierRequest request)
         {
             Supplier supplier = repository.FindById(request.Id);
-            var response = new EditSupplierResponse {Data = mapper.Map(supplier)};
-            return response;
+            return new EditSupplierResponse {Data = mapper.Map(supplier)};
         }
     }
 }

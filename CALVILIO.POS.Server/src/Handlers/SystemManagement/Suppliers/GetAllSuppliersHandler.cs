@@ -27,8 +27,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
         {
             var supplierDTOs = repository.FindAll().Select(supplier => mapper.Map(supplier));
             // ToArray runs the mapping while the auto-commit transaction is still open.
-            var response = new GetAllSuppliersResponse {All = supplierDTOs.ToArray()};
-            return response;
+            return new GetAllSuppliersResponse {All = supplierDTOs.ToArray()};
         }
     }
 }

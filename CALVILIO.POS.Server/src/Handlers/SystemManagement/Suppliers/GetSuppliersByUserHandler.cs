@@ -30,8 +30,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Suppliers
             var suppliers = dataService.GetSuppliersBy(request.Sender.UserId.Value);
             var suppliesDTOs = suppliers.Select(mapper.Map);
 
-            var response = new GetSuppliersByUserResponse { All = suppliesDTOs.ToArray() };
-            return response;
+            return new GetSuppliersByUserResponse { All = suppliesDTOs.ToArray() };
         }
     }
 }

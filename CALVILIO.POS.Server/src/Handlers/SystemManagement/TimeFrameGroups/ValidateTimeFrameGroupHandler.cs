@@ -28,14 +28,13 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.TimeFrameGroups
         {
             var errors = new List<NotificationMessageDTO>();
             errors.AddRange(ValidateName(request.Data));
-            var response = new ValidateTimeFrameGroupResponse
+            return new ValidateTimeFrameGroupResponse
             {
                 Notification = new NotificationDTO
                 {
                     Messages = errors.ToArray()
                 }
             };
-            return response;
         }
 
         private IEnumerable<NotificationMessageDTO> ValidateName(TimeFrameGroupForEditionDTO data)

@@ -57,8 +57,7 @@ public class DeleteUserProfileHandler
             .Event(AuditEventType.UserProfile_Delete, request)
             .Text(Res.Msg.MSG_USER_PROFILE_DELETED, Audit.String(profile)));
 
-        var response = new DeleteUserProfileResponse();
-        return response;
+        return new DeleteUserProfileResponse();
     }
 
     private void RemovePermissionFromExistingCustomProfiles(params CustomPermission[] permissions)
