@@ -37,11 +37,9 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue {
       // repository.
       var orderedSaleFormats = displayService.SortCategorySaleFormats(category.Id, baseSaleFormatsFromCategory);
 
-      var response = new GetProductsForMenuConfigurationByCategoryResponse {
+      return new GetProductsForMenuConfigurationByCategoryResponse {
         Products = orderedSaleFormats.Select(mapper.Map).ToArray()
       };
-
-      return response;
     }
   }
 }

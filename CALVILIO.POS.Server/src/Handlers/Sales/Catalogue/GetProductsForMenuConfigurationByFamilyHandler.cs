@@ -34,11 +34,9 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue {
       // The order follows the display settings of this family.
       var orderedSaleFormats = displayService.SortFamilySaleFormats(family.Id, baseSaleFormatsFromCategory);
 
-      var response = new GetProductsForMenuConfigurationByFamilyResponse {
+      return new GetProductsForMenuConfigurationByFamilyResponse {
         Products = orderedSaleFormats.Select(mapper.Map).ToArray()
       };
-
-      return response;
     }
   }
 }

@@ -38,8 +38,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Catalogue
 			var products = catalogue.GetSaleableAsMainByText(request.Text, request.TicketId, request.OnlyInPosId).Select(x => mapper.MapAsMain(x)).ToArray();
 			// MaxResults is sent with the results so the client can tell when the list may have
 			// been cut at the limit.
-			var response = new GetSaleableAsMainByTextResponse(){Products = products, MaxResults = catalogue.GetMaxTextSearchResults()};
-			return response;
+			return new GetSaleableAsMainByTextResponse(){Products = products, MaxResults = catalogue.GetMaxTextSearchResults()};
 		}
 	}
 }

@@ -45,12 +45,10 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
 			// as held by this user.
 			ticket.ClaimedBy(user);
 
-			var response = new CreateNewOrGetUnusedTicketInLocationResponse
+			return new CreateNewOrGetUnusedTicketInLocationResponse
 			{
 				Ticket = mapper.Map(ticket)
 			};
-
-			return response;
 		}
 
 		private Ticket CreateNewTicket(CreateNewOrGetUnusedTicketInLocationRequest request, User user)

@@ -48,12 +48,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
         {
             var emptyDocument = new Document();
 
-            var emptyResponse = new GetDocumentByGlobalIdResponse
+            return new GetDocumentByGlobalIdResponse
             {
                 Data = this.Serialize(request.Format, emptyDocument)
             };
-
-            return emptyResponse;
         }
 
         // A cancelled ticket also yields an empty document, and this check comes first so no
@@ -62,12 +60,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
         {
             var cancellationDocument = new Document();
 
-            var cancellationResponse = new GetDocumentByGlobalIdResponse
+            return new GetDocumentByGlobalIdResponse
             {
                 Data = this.Serialize(request.Format, cancellationDocument)
             };
-
-            return cancellationResponse;
         }
 
         // The checks run in fixed order: invoice, then delivery note, then sales order, then the
@@ -81,12 +77,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
                 Invoice = invoice.ToModel()
             };
 
-            var invoiceResponse = new GetDocumentByGlobalIdResponse
+            return new GetDocumentByGlobalIdResponse
             {
                 Data = this.Serialize(request.Format, invoiceDocument)
             };
-
-            return invoiceResponse;
         }
 
         DeliveryNote deliveryNote = deliveryNoteRepository.FindByTicketId(ticket.Id);
@@ -97,12 +91,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
                 DeliveryNote = deliveryNote.ToModel()
             };
 
-            var deliveryNoteResponse = new GetDocumentByGlobalIdResponse
+            return new GetDocumentByGlobalIdResponse
             {
                 Data = this.Serialize(request.Format, deliveryNoteDocument)
             };
-
-            return deliveryNoteResponse;
         }
 
         SalesOrder salesOrder = salesOrderRepository.GetByTicketId(ticket.Id);
@@ -113,12 +105,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
                 SalesOrder = salesOrder.ToModel()
             };
 
-            var salesOrderResponse = new GetDocumentByGlobalIdResponse
+            return new GetDocumentByGlobalIdResponse
             {
                 Data = this.Serialize(request.Format, salesOrderDocument)
             };
-
-            return salesOrderResponse;
         }
 
         // Only a ticket with no later document is returned as a ticket, with its opener and
@@ -128,12 +118,10 @@ public class GetDocumentByGlobalIdHandler : AutoCommitMessageHandler<GetDocument
             Ticket = ticket.ToModel(ticket.OpenerUser, ticket.OpenerPos, false)
         };
 
-        var ticketResponse = new GetDocumentByGlobalIdResponse
+        return new GetDocumentByGlobalIdResponse
         {
             Data = this.Serialize(request.Format, ticketDocument)
         };
-
-        return ticketResponse;
     }
 
     /// <summary>
