@@ -41,9 +41,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                 .Select(mapper.Map)
                 .ToArray();
 
-            var documentPreviewResponse = new GetDocumentPreviewResponse { Previews = previews };
-
-            return documentPreviewResponse;
+            return new GetDocumentPreviewResponse { Previews = previews };
         }
 
     }

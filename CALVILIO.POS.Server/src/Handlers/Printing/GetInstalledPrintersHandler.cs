@@ -23,12 +23,10 @@ namespace CALVILIO.POS.Server.Handlers.Printing
         {
             // The list is passed to the client exactly as the printer manager returns it.
             var installedPrinters = printerManager.GetInstalledPrinters();
-            var response = new GetInstalledPrintersResponse
+            return new GetInstalledPrintersResponse
             {
                 Printers = installedPrinters
             };
-
-            return response;
         }
     }
 }

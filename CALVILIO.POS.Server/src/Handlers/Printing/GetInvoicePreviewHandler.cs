@@ -45,12 +45,10 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // can preview differently on different tills.
             var previews = batchFactory.Create(pos, invoice, false, null).GetPrintPreview();
 
-            var response = new GetInvoicePreviewResponse
+            return new GetInvoicePreviewResponse
             {
                 Previews = previews.Select(mapper.Map).ToArray()
             };
-
-            return response;
         }
     }
 }

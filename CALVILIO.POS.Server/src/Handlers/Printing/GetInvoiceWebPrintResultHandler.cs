@@ -35,8 +35,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
             // The client's filename is passed as given to name the result.
             var result = webPrintFactory.Create(printTasks, request.Filename);
 
-            var response = new GetInvoiceWebPrintResultResponse { Result = result };
-            return response;
+            return new GetInvoiceWebPrintResultResponse { Result = result };
         }
     }
 }

@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                 .Select(mapper.Map)
                 .ToArray();
             var options = GetPrintTemplateFromDocumentType(pos, request.DocumentType);
-            var response = new GetPrintInvoiceOptionsResponse
+            return new GetPrintInvoiceOptionsResponse
             {
                 Options = new PrintDocumentOptionsDTO
                 {
@@ -54,8 +54,6 @@ namespace CALVILIO.POS.Server.Handlers.Printing
                     Template = templates.SingleOrDefault(x => x.Id == options.PrintTemplate.Id)
                 },
             };
-
-            return response;
         }
 
         /// <summary>
