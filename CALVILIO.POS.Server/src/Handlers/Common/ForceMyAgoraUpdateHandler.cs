@@ -21,8 +21,6 @@ public class ForceMyAgoraUpdateHandler : AbstractMessageHandler<ForceMyAgoraUpda
 	{
 		manager.Awake();
 
-		var response = new ForceMyAgoraUpdateResponse();
-
-		return response;
+		return new ForceMyAgoraUpdateResponse();
 	}
 }

@@ -68,7 +68,7 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
 
         var settings = settingsStore.Load();
         var wrkPlace = pos.Workplace;
-        var result = new GetDeviceConfigurationResponse
+        return new GetDeviceConfigurationResponse
             {
                 CustomerDisplayConfiguration =
                     displayConfigurationMapper.Map(pos.CustomerDisplay),
@@ -92,8 +92,6 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
                 AdminHttpUseSsl = settings.EnableHttpAdminSSL,
                 HubUrl = settings.InstallationType == InstallationType.HubClient ? settings.HubUrl : string.Empty
             };
-
-        return result;
     }
 
     /// <summary>
@@ -159,7 +157,7 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
         var factory = ActionButtonFactory.CreateFactory(settings.GetEnabledModules().ToArray(),
             customButtonsConfig);
 
-        var result = new CurrentActionDisplayProfileDTO
+        return new CurrentActionDisplayProfileDTO
         {
             SelectSaleLocationActions = GetButtons(displayProfile.SelectLocationActions, ActionButtonVisibility.SelectLocationView),
             QuickActions = GetButtons(displayProfile.QuickActions, ActionButtonVisibility.MainView),
@@ -175,8 +173,6 @@ public class GetDeviceConfigurationHandler(IPosRepository posRepository, IMapper
             NumberOfTicketLines = displayProfile.Type != PosType.SMARTPHONE ? null : displayProfile.As<Domain.Display.SmartphoneActionDisplayProfile>().NumberOfTicketLines,
             Type = displayProfile.Type
         };
-
-        return result;
 
         // Keeps each list's length and order: a button the factory rejects for this terminal type
         // and view is replaced by a fixed id rather than dropped, so grid positions stay put.

@@ -20,7 +20,7 @@ public class GetTelemetrySettingsHandler : AbstractMessageHandler<Bus.Common.Mes
 	{
 		// Key/value tuples are flattened into DTO arrays so they can be sent to the client as
 		// plain data.
-		var response = new Bus.Common.Messages.GetTelemetrySettingsResponse
+		return new Bus.Common.Messages.GetTelemetrySettingsResponse
 		{
 			ConnectionString = telemetry.GetConnectionString(),
 			DefaultProperties = telemetry.GetDefaultProperties()
@@ -30,7 +30,5 @@ public class GetTelemetrySettingsHandler : AbstractMessageHandler<Bus.Common.Mes
 				.Select(x => new Bus.Common.DTOs.TelemetrySamplingRateDTO() { Key = x.Item1, Value = x.Item2 })
 				.ToArray()
 		};
-
-		return response;
 	}
 }

@@ -37,7 +37,7 @@ namespace CALVILIO.POS.Server.Handlers.Common
                 string errorMessage;
                 var certFileVerification = TryVerify(request.CertFile.FileName, cert, out errorMessage);
 
-                var response = new VerifyCertificateResponse  
+                return new VerifyCertificateResponse  
                     {
                         CanBeLoaded = true,
                         VerificationPassed = certFileVerification,
@@ -55,7 +55,6 @@ namespace CALVILIO.POS.Server.Handlers.Common
                             Version = cert.Version.ToString()
                         }
                     };
-                return response;
             }
             catch (System.Exception ex)
 
