@@ -23,12 +23,10 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
         protected override AbstractMessage Process(GetClockingUserByCardNumberRequest request)
         {
             var userEntity = this.userRepository.FindByCardNumber(request.CardNumber);
-            var response = new GetClockingUserByCardNumberResponse()
+            return new GetClockingUserByCardNumberResponse()
             {
                 User = this.mapper.Map(userEntity ?? new User())
             };
-
-            return response;
         }
     }
 }

@@ -26,12 +26,10 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
             var users = this.userRepository.FindAll()
                 .Where(x => x.ShowInClockings).OrderBy(x => x.Priority).ThenBy(x => x.Id).ToArray();
 
-            var response = new GetClockingUsersResponse()
+            return new GetClockingUsersResponse()
             {
                 Users = users.Select(u => this.mapper.Map(u)).ToArray()
             };
-
-            return response;
         }
     }
 }

@@ -49,7 +49,7 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
                 .Convert(wp => this.mapper.Map(wp));
 
             // Si no existe un fichaje anterior para el usuario se devuelve tiene aniadir uno que le debe fichar Entrada siempre
-            var response = new GetWorkingPeriodStatusResponse()
+            return new GetWorkingPeriodStatusResponse()
             {
                 WorkingPeriodStatus = currentWorkingPeriodStatus.GetValueOr(new WorkingPeriodStatusDTO()
                 {
@@ -59,8 +59,6 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
                     IsClockIn = true
                 })
             };
-
-            return response;
         }
     }
 }

@@ -21,12 +21,10 @@ namespace CALVILIO.POS.Server.Handlers.Attendance
             var user = this.userRepository.FindById(request.UserId);
             var passwordOfMachineType = user?.GetPasswordFor(request.Sender.MachineType.ToCommon());
 
-            var response = new ValidatePasswordResponse
+            return new ValidatePasswordResponse
             {
                 Valid = user != null && passwordOfMachineType == request.Password
             };            
-
-            return response;
         }
     }
 }
