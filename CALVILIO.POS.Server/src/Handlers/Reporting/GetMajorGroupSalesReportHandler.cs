@@ -13,11 +13,9 @@ public class GetMajorGroupSalesReportHandler(IReportService service) : AutoCommi
 {
     protected override AbstractMessage Process(GetMajorGroupSalesReportRequest request)
     {
-        var response = new GetMajorGroupSalesReportResponse()
+        return new GetMajorGroupSalesReportResponse()
         {
             Report = service.GetMajorGroupSalesReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes)
         };
-
-        return response;
     }
 }

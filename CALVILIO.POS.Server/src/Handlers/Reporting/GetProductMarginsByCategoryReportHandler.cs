@@ -24,12 +24,10 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             var reportDto = this.service.GetProductSalesByCategoryReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
             
-            var report = new GetProductMarginsByCategoryReportResponse()
+            return new GetProductMarginsByCategoryReportResponse()
             {
                 Report = this.ApplyReportOptions(request, reportDto)
             };
-
-            return report;
         }
 
         private ProductSalesByCategoryReportDTO ApplyReportOptions(GetProductMarginsByCategoryReportRequest request, ProductSalesByCategoryReportDTO report)
