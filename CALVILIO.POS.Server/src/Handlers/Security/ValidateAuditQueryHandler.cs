@@ -28,15 +28,13 @@ namespace CALVILIO.POS.Server.Handlers.Security
 
         protected override AbstractMessage Process(ValidateAuditQueryRequest request)
         {
-            var response = new ValidateAuditQueryResponse
+            return new ValidateAuditQueryResponse
             {
                 Notification = new NotificationDTO
                 {
                     Messages = GetValidationMessages(request.Data)
                 }
             };
-
-            return response;
         }
 
         /// <summary>
