@@ -57,7 +57,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
         /// </summary>
         private SaleFormatPriceDTO[] GetPrices(Domain.Catalogue.SaleFormat saleFormat)
         {
-            var prices = priceListRepository.FindAll().Select(pl => new SaleFormatPriceDTO()
+            return priceListRepository.FindAll().Select(pl => new SaleFormatPriceDTO()
             {
                 PriceListId = pl.Id,
                 PriceListName = pl.Name,
@@ -75,8 +75,6 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse
                 SaleFormatName = saleFormat.Name
             })
                 .ToArray();
-
-            return prices;
         }
 
         protected override AbstractMessage Process(GetProductDetailsInPosRequest request)
