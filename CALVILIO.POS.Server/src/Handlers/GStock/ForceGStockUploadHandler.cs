@@ -22,8 +22,6 @@ public class ForceGStockUploadHandler : AutoCommitMessageHandler<ForceGStockUplo
 	{
 		manager.Awake();
 
-		var response = new ForceGStockUploadResponse();
-
-		return response;
+		return new ForceGStockUploadResponse();
 	}
 }
