@@ -111,8 +111,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Warehouses
             // An id with no matching account stores EmailAccount.Null instead of null.
             warehouse.EmailAccount = accountRepository.FindById(dto.EmailAccount.Id) ?? EmailAccount.Null;
             warehouse.Notes = dto.Notes;
-            var tmp = GetSupplierNotes(dto);
-            warehouse.SetSupplierNotes(tmp);
+            warehouse.SetSupplierNotes(GetSupplierNotes(dto));
             return warehouse;
         }
 
