@@ -520,11 +520,11 @@ public class SaveProductHandler : AutoCommitMessageHandler<SaveProductRequest>
 
 		// Regular barcodes carry only a value, so their size and color resolve to Size.Null and
 		// Color.Null below.
-		IEnumerable<ProductBarcodeDTO> rB = data.RegularBarcodes.Select(barcode => new ProductBarcodeDTO { Value = barcode });
-		ProductBarcodeDTO[] sCB = data.IsSoldBySizeAndColor ?
+		IEnumerable<ProductBarcodeDTO> regularBarcodes = data.RegularBarcodes.Select(barcode => new ProductBarcodeDTO { Value = barcode });
+		ProductBarcodeDTO[] sizeAndColorBarcodes = data.IsSoldBySizeAndColor ?
 			data.SizingAndColorBarcodes.Where(x => x.Color.Id.IsIn(existingColorIds) && x.Size.Id.IsIn(existingSizeIds)).ToArray() :
 			Array.Empty<ProductBarcodeDTO>();
-		var barcodes = rB.Concat(sCB).Select(x =>
+		var barcodes = regularBarcodes.Concat(sizeAndColorBarcodes).Select(x =>
 		{
 			var size = sizes.SingleOrDefault(s => s.Id == x.Size.Id) ?? Size.Null;
 			var color = colors.SingleOrDefault(c => c.Id == x.Color.Id) ?? Color.Null;
