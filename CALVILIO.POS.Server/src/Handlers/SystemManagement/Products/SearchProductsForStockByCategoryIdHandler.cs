@@ -21,11 +21,9 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products {
             // is decided by the loader.
             var products   =  loader.SearchForStockControlByCategoryId( request.CategoryId, request.ExcludeRecipeAuto);
 
-            SearchProductsForStockByCategoryIdResponse response = new() {
+            return new SearchProductsForStockByCategoryIdResponse {
                 Products = products
             };
-
-            return response;
         }
     }
 }

@@ -21,13 +21,11 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products {
 
             CALVILIO.Common.Validation.Notification notification = validator. Validate(request.SaleFormat, request.AddinRoleIndex);
             
-            ValidateAddinRoleResponse response = new() {
+            return new ValidateAddinRoleResponse {
                 Notification = new NotificationDTO { 
                     Messages = [.. notification.GetAllMessages().Select(x => new NotificationMessageDTO() { PropertyName = x.PropertyName, MessageText = x.MessageText })]
                 }
             };
-
-            return response;
         }
     }
 }
