@@ -25,7 +25,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.KitchenDisplays
 
         public DeleteKitchenDisplayHandler(
             IKitchenDisplayRepository kitchenDisplayRepository,
-            IAuditEventDAO auditory, IProductRepository posRepository)
+            IAuditEventDAO auditory, IProductRepository productRepository)
         {
             this.kitchenDisplayRepository = kitchenDisplayRepository;
             this.auditory = auditory;
