@@ -11,15 +11,15 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
     public class DeletePurchaseInvoiceAttachmentHandler : AutoCommitMessageHandler<DeletePurchaseInvoiceAttachmentRequest>
     {
         private readonly IAttachmentService service;
-        private readonly IPurchaseInvoiceRepository noteRepository;
+        private readonly IPurchaseInvoiceRepository invoiceRepository;
         private readonly IAuditEventDAO auditory;
         private readonly IWarehouseDocumentService documentService;
 
-        public DeletePurchaseInvoiceAttachmentHandler(IAttachmentService service, IPurchaseInvoiceRepository noteRepository
+        public DeletePurchaseInvoiceAttachmentHandler(IAttachmentService service, IPurchaseInvoiceRepository invoiceRepository
                                                     , IAuditEventDAO auditory, IWarehouseDocumentService documentService)
         {
             this.service = service;
-            this.noteRepository = noteRepository;
+            this.invoiceRepository = invoiceRepository;
             this.auditory = auditory;
             this.documentService = documentService;
         }
@@ -28,11 +28,11 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
         {
             documentService.AssertUserCanHandlePurchaseInvoice(request.Sender.UserId.Value, request.PurchaseInvoiceId);
 
-            var note = noteRepository.FindById(request.PurchaseInvoiceId);
+            var invoice = invoiceRepository.FindById(request.PurchaseInvoiceId);
 
-            service.Remove(note, request.Attachment);
+            service.Remove(invoice, request.Attachment);
             auditory.Register(Audit.Event(Bus.Security.DTOs.AuditEventType.PurchaseInvoice_DeleteAttachedDocument, request)
-                    .Text(Msg.MSG_PURCHASE_INVOICE_DELETE_ATTACHED_DOCUMENT, Audit.String(note)));
+                    .Text(Msg.MSG_PURCHASE_INVOICE_DELETE_ATTACHED_DOCUMENT, Audit.String(invoice)));
 
             return new DeletePurchaseInvoiceAttachmentResponse();
         }

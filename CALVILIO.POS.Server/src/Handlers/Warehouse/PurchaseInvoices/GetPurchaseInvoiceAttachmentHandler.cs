@@ -14,12 +14,12 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
     public class GetPurchaseInvoiceAttachmentHandler : AutoCommitMessageHandler<GetPurchaseInvoiceAttachmentRequest>
     {
         private readonly IAttachmentService attachmentService;
-        private readonly IPurchaseInvoiceRepository noteRepository;
+        private readonly IPurchaseInvoiceRepository invoiceRepository;
 
-        public GetPurchaseInvoiceAttachmentHandler(IAttachmentService attachmentService, IPurchaseInvoiceRepository noteRepository) 
+        public GetPurchaseInvoiceAttachmentHandler(IAttachmentService attachmentService, IPurchaseInvoiceRepository invoiceRepository) 
         {
             this.attachmentService = attachmentService;
-            this.noteRepository = noteRepository;
+            this.invoiceRepository = invoiceRepository;
         }
 
         /// <summary>
@@ -28,10 +28,10 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.PurchaseInvoices
         /// </summary>
         protected override AbstractMessage Process(GetPurchaseInvoiceAttachmentRequest request)
         {
-            PurchaseInvoice note = noteRepository.FindById(request.PurchaseInvoiceId);
+            PurchaseInvoice invoice = invoiceRepository.FindById(request.PurchaseInvoiceId);
             return new GetPurchaseInvoiceAttachmentResponse()
             {
-                Attachments = attachmentService.Get<PurchaseInvoice>(note)
+                Attachments = attachmentService.Get<PurchaseInvoice>(invoice)
             };
         }
     }
