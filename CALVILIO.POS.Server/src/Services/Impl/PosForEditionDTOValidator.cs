@@ -75,11 +75,11 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 		// The location is rejected when a sale center with that name holds a location with that
 		// name, is limited to certain groups, and none of those groups is this terminal's group.
 		// Centers and locations are matched by name, not by id.
-		bool flag = saleCenterRepository.FindAll().Where((SaleCenter x) =>
+		bool isLocationOfOtherGroup = saleCenterRepository.FindAll().Where((SaleCenter x) =>
 			x.Name.Equals(dto.DefaultLocation.SaleCenterName) &&
 			x.Locations.Any((SaleLocation l) => l.Name.Equals(dto.DefaultLocation.SaleLocationName))).Any((SaleCenter x) =>
 			!x.ValidForAllPosGroups && x.ValidPosGroups.All((PosGroup g) => g.Id != dto.Group.Id));
-		if (flag)
+		if (isLocationOfOtherGroup)
 		{
 			notification.AddMessage("DefaultLocation", Localize.Text(Res.Msg.MSG_CANNOT_SET_A_LOCATION_OF_OTHER_WORKPLACE));
 		}
@@ -88,12 +88,12 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	private void ValidateMaster(Notification notification, PosForEditionDTO dto)
 	{
 		PosBase posBase = posRepository.FindById(dto.Id);
-		bool flag = posBase != null && posBase.IsDayOpened;
+		bool isDayOpened = posBase != null && posBase.IsDayOpened;
 		// This is the id of the terminal's current master, or 0 when it is new or not a slave.
 		// While its day is open, the terminal may keep that master (or stay without one) but not
 		// switch to another.
-		int num = ((posBase != null && posBase.IsSlave) ? posBase.Master.Id : 0);
-		if (flag && num != dto.Master.Id)
+		int currentMasterId = ((posBase != null && posBase.IsSlave) ? posBase.Master.Id : 0);
+		if (isDayOpened && currentMasterId != dto.Master.Id)
 		{
 			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_CANNOT_CHANGE_MASTER_FOR_OPENED_POS, dto.Name));
 		}
@@ -103,24 +103,24 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 			return;
 		}
 
-		PosBase posBase2 = posRepository.FindById(dto.Master.Id);
+		PosBase master = posRepository.FindById(dto.Master.Id);
 		// An opened master only blocks the save when it is a new master. Keeping the master it
 		// already has passes even if that master's day is open.
-		if (posBase2.IsDayOpened && posBase2.Id != num)
+		if (master.IsDayOpened && master.Id != currentMasterId)
 		{
-			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_CANNOT_CHANGE_MASTER_WITH_OPENED_MASTER_POS, posBase2.Name));
+			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_CANNOT_CHANGE_MASTER_WITH_OPENED_MASTER_POS, master.Name));
 		}
 
 		// A master must not itself be a slave, so masters are never chained.
-		if (posBase2.IsSlave)
+		if (master.IsSlave)
 		{
-			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_INVALID_MASTER, posBase2.Name, posBase2.Master.Name));
+			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_INVALID_MASTER, master.Name, master.Master.Name));
 		}
 
 		// The master must belong to the same workplace as the group chosen for this terminal.
-		if (dto.Group != null && posBase2.Workplace.Id != dto.Group.WorkplaceId)
+		if (dto.Group != null && master.Workplace.Id != dto.Group.WorkplaceId)
 		{
-			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_INVALID_MASTER_WORKPLACE, posBase2.Name));
+			notification.AddMessage("Master", Localize.Text(Res.Msg.MSG_INVALID_MASTER_WORKPLACE, master.Name));
 		}
 
 		if (dto.UseCashControl)
@@ -179,8 +179,8 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 			// An existing terminal may change group only within the same workplace. object.Equals
 			// also treats two null workplaces as equal.
 			Workplace workplace = posRepository.FindById(dto.Id).Group.Workplace;
-			Workplace workplace2 = posGroupRepository.FindById(dto.Group.Id).Workplace;
-			if (!object.Equals(workplace, workplace2))
+			Workplace newGroupWorkplace = posGroupRepository.FindById(dto.Group.Id).Workplace;
+			if (!object.Equals(workplace, newGroupWorkplace))
 			{
 				notification.AddMessage("Group", Localize.Text(Res.Msg.MSG_POS_CANNOT_CHANGE_WORKPLACE));
 			}
@@ -255,7 +255,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 	{
 		// This is the largest nine-digit amount. For example, 999999999 passes and 1000000000 is
 		// rejected.
-		int num = 999999999;
+		int maxDefaultInitialAmount = 999999999;
 		IList<PosBase> source = posRepository.FindAll();
 		// At least one terminal must keep cash enabled. This terminal is left out of the count by
 		// id, so turning cash off here only passes if some other terminal still allows it. For a
@@ -295,7 +295,7 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 		}
 
 		decimal? defaultInitialAmount = dto.DefaultInitialAmount;
-		decimal num2 = num;
+		decimal num2 = maxDefaultInitialAmount;
 		// A null amount means no default is set and is never reported.
 		if (defaultInitialAmount.GetValueOrDefault() > num2 && defaultInitialAmount.HasValue)
 		{
