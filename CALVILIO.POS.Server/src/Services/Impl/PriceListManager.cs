@@ -92,8 +92,8 @@ namespace CALVILIO.POS.Server.Services.Impl
                     // price list actually changed are logged.
                     var oldStates = saleCenters.Select(x => new { SaleCenter = x.Name, PriceList = x.PriceList.Name }).ToArray();
                     scheduler.Apply(saleCenters);
-                    var newStudies = saleCenters.Select(x => new { SaleCenter = x.Name, PriceList = x.PriceList.Name }).ToArray();
-                    foreach (var newState in newStudies)
+                    var newStates = saleCenters.Select(x => new { SaleCenter = x.Name, PriceList = x.PriceList.Name }).ToArray();
+                    foreach (var newState in newStates)
                     {
                         // Matching is by sale centre name, so two centres with the same name would
                         // be compared against the first one's old state.
