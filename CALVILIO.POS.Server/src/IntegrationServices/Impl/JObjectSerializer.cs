@@ -98,8 +98,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
                 genericMethodName = "OptionalNullable";
                 realType = property.PropertyType.GetUnderlyingType();
             }
-            var gymExtensionsMethod = typeof(XDocumentExtensions).GetMethod(genericMethodName, new[] { typeof(JObject), typeof(string) });
-            var closeMethod = gymExtensionsMethod.MakeGenericMethod(realType);
+            var extensionMethod = typeof(XDocumentExtensions).GetMethod(genericMethodName, new[] { typeof(JObject), typeof(string) });
+            var closeMethod = extensionMethod.MakeGenericMethod(realType);
             return closeMethod.Invoke(null, new object[] { token, property.Name });
         }
 
