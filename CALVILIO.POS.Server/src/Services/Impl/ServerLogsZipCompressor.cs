@@ -78,10 +78,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 
         private static IEnumerable<string> GetInstallLogFiles(string product)
         {
-            const string fileNamePattern = "{0}.Msi.Update.log";
-            const string fileNamePattern2 = "{0}.Msi.Install.log";
-            const string fileNamePattern3 = "{0} - Actualizador.log";
-            const string fileNamePattern4 = "{0} - Instalador.log";
+            const string msiUpdateLogPattern = "{0}.Msi.Update.log";
+            const string msiInstallLogPattern = "{0}.Msi.Install.log";
+            const string updaterLogPattern = "{0} - Actualizador.log";
+            const string installerLogPattern = "{0} - Instalador.log";
 
             const string accentProductPrefix = "Á";
             // Also looks for the product name with its first letter replaced by "Á", since
@@ -90,10 +90,10 @@ namespace CALVILIO.POS.Server.Services.Impl
 
             var fileNames = new[]
             {
-                fileNamePattern3,
-                fileNamePattern4,
-                fileNamePattern,
-                fileNamePattern2
+                updaterLogPattern,
+                installerLogPattern,
+                msiUpdateLogPattern,
+                msiInstallLogPattern
             }
             .SelectMany(pattern => products.Select(p => string.Format(pattern, p)))
             .Select(file => Path.Combine(Path.GetTempPath(), file));
