@@ -67,7 +67,7 @@ public class AuthHttpHandler : HttpHandler
     private AbstractMessage HandleLogin(LoginRequest request)
     {
         var loginResult = GetActualLoginRequest(request);
-        var response = loginResult.Convert(x => (AbstractMessage)bus.Process(x)).GetValueOr((AbstractMessage)LoginFailed());
+        var response = loginResult.Convert(x => bus.Process(x)).GetValueOr((AbstractMessage)LoginFailed());
 
         if (!(response is ErrorMessage))
         {

@@ -32,7 +32,7 @@ public class CustomQueryHttpHandler : ApiHttpHandler
             var request = new ExecuteCustomQueryRequest
             {
                 Sender = GetSender(),
-                Params = (IDictionary<string, object>)query.Params,
+                Params = query.Params,
                 QueryGuid = query.QueryGuid
             };
             var response = this.GetBusResponse<ExecuteCustomQueryResponse>(request);

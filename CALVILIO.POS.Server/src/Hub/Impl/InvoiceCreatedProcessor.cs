@@ -120,7 +120,7 @@ public class InvoiceCreatedProcessor : UploadMessageProcessor
     var invoice = invoiceRepository.FindById(invoiceId);
     if (invoice.ContentType == InvoiceContentType.SingleTicket)
     {
-      ((Ticket)invoice.Items.Cast<Ticket>().Single()).CalculateCostPrices(costPriceProvider, forceUpdate: true);
+      invoice.Items.Cast<Ticket>().Single().CalculateCostPrices(costPriceProvider, forceUpdate: true);
     }
 
     return invoice;
