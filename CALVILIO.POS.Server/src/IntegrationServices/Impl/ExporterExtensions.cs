@@ -638,8 +638,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
         private static Maybe<Customer> GetCustomer(BuyerCustomer customer)
         {
-            var customerMaybe = UnitOfWork.CurrentSession.Get<Customer>(customer.Id).ToMaybe();
-            return customerMaybe;
+            return UnitOfWork.CurrentSession.Get<Customer>(customer.Id).ToMaybe();
         }
 
         /// <summary>

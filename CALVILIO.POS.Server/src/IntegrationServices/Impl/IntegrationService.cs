@@ -88,9 +88,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
             IExporter<TDocument>[] exporters = factory.CreateExporters<TDocument>();
 
             // Array covariance lets the exporters be checked through their ICanExportType view.
-            ICanExportType[] cicles = exporters;
             // An unknown type name rejects the whole request before anything is exported.
-            AssertAllTypesAreExportable(cicles, @params.Types);
+            AssertAllTypesAreExportable(exporters, @params.Types);
 
             // When Types is null every exporter runs. An empty array selects none, so the document
             // stays empty.
@@ -132,8 +131,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 
             IMasterDataExporter<TDocument>[] exporters = factory.CreateMasterExporters<TDocument>();
 
-            ICanExportType[] cicles = exporters;
-            AssertAllTypesAreExportable(cicles, @params.Types);
+            AssertAllTypesAreExportable(exporters, @params.Types);
 
             IMasterDataExporter<TDocument>[] exportersToUse = exporters.Where(exporter => @params.Types == null || @params.Types.Any(exporter.CanExport)).ToArray();
             TDocument document = this.CreateDocumentToExport();

@@ -50,8 +50,7 @@ public class TicketToTicketDTOMapper : IMapper<Domain.Ordering.Ticket, TicketDTO
     /// </summary>
     public TicketDTO Map(Domain.Ordering.Ticket source) {
         var ticketLines = source.Lines.Select(l => {
-            var ticketLineDto = lineMapper.Map(l);
-            return ticketLineDto;
+            return lineMapper.Map(l);
         });
         // A missing service charge VAT falls back to Vat.Null, so the VAT mapper always receives a
         // value and ChargeTax is never null.

@@ -47,8 +47,7 @@ namespace CALVILIO.POS.Server.ScaleSystem.Impl
             // any files are written.
             if (!Directory.Exists(workingFolder)) throw new ApplicationException(Localize.Text(Res.Msg.MSG_INVALID_SCALE_SYSTEM_EXPORTER_PATH));
 	        LaunchExportProcess();
-            var summary = exporter.CreateAllDataFiles(scaleCounters, workingFolder);
-            return summary;
+            return exporter.CreateAllDataFiles(scaleCounters, workingFolder);
         }
 
 	    private string GetScaleSystemWorkingFolder()

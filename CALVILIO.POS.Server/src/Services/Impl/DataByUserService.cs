@@ -100,8 +100,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             {
                 return user.ValidPosGroups;
             }
-            var allPosGroups = posGroupRepository.FindAll();
-            return allPosGroups;
+            return posGroupRepository.FindAll();
         }
 
         public IEnumerable<PriceList> GetPriceListBy(int userId)
@@ -119,8 +118,7 @@ namespace CALVILIO.POS.Server.Services.Impl
                 // workplace only once; ToArray fixes the result at call time.
                 return user.ValidPosGroups.Select(x => x.Workplace).Distinct().ToArray();
             }
-            var allWorkPlaces = workplaceRepository.FindAll().ToArray();
-            return allWorkPlaces;
+            return workplaceRepository.FindAll().ToArray();
         }
 
         public IEnumerable<NamedDiscount> GetNamedDiscountsBy(int userId)

@@ -36,8 +36,7 @@ namespace CALVILIO.POS.Server.Services.Impl
 			// 2) generar tabla
 			DataTable table = assembler.CreatePriceTable(prices, saleFormatsModuleIsEnabled);
 			// 3) generar Excel
-			var bytes = gateway.SaveToBytes(table);
-			return bytes;
+			return gateway.SaveToBytes(table);
 		}
 
 		/// <summary>

@@ -295,9 +295,8 @@ public class PosForEditionDTOValidator : IPosForEditionDTOValidator
 		}
 
 		decimal? defaultInitialAmount = dto.DefaultInitialAmount;
-		decimal num2 = maxDefaultInitialAmount;
 		// A null amount means no default is set and is never reported.
-		if (defaultInitialAmount.GetValueOrDefault() > num2 && defaultInitialAmount.HasValue)
+		if (defaultInitialAmount.GetValueOrDefault() > maxDefaultInitialAmount && defaultInitialAmount.HasValue)
 		{
 			notification.AddMessage("DefaultInitialAmount", Localize.Text(Res.Msg.MSG_DEFAULT_INITIAL_AMOUNT_MUST_HAVE_AT_MOST_9_DIGITS));
 		}

@@ -122,8 +122,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         public static bool IsInactive(SaleCenter saleCenter, IAuditEventDAO auditEventDAO, Guid globalId)
         {
             var lastAuditDate = auditEventDAO.FindLastForTicket(globalId)?.Time ?? DateTime.MaxValue;
-            var inactive = SystemTime.Now().Subtract(lastAuditDate).TotalMinutes > saleCenter.InactivityConfiguration.Minutes;
-            return inactive;
+            return SystemTime.Now().Subtract(lastAuditDate).TotalMinutes > saleCenter.InactivityConfiguration.Minutes;
         }
 
         /// <summary>

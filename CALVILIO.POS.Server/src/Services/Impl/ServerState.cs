@@ -43,9 +43,7 @@ namespace CALVILIO.POS.Server.Services.Impl
         {
             var assemblyPath =
                 Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            var stateFilePath = Path.Combine(assemblyPath, fileNameWithoutPath);
-
-            return stateFilePath;
+            return Path.Combine(assemblyPath, fileNameWithoutPath);
         }
 
         /// <summary>

@@ -376,8 +376,7 @@ namespace CALVILIO.POS.Server.SmartMenu.Impl
 
         private OperationResponse ExecuteRequest(OperationRequest request)
         {
-            OperationResponse execute = executor.Execute(request);
-            return execute;
+            return executor.Execute(request);
         }
 
         private void WriteResponse(SslStream stream, String messageType, OperationResponse message)
