@@ -132,7 +132,7 @@ namespace CALVILIO.POS.Server.Mappers.Impl
                                                                             .Select((x)=>{return preparationOrderInListMapper.Map(x);})
                                                                             .ToArray(), 
                 JsonStyleRules                        =  source.JsonStyleRules,
-                ExistingLineStatuses                  = ((TicketLineStatus[])Enum.GetValues(typeof(TicketLineStatus))).Where(x=> (int)x != 0).ToArray(),
+                ExistingLineStatuses                  = ((TicketLineStatus[])Enum.GetValues(typeof(TicketLineStatus))).Where(x=> x != TicketLineStatus.New).ToArray(),
                 MainLineStatuses                      = source.MainLineStatuses.ToArray(),
                 SecondaryLineStatuses                 = source.SecondaryLineStatuses.ToArray(),
                 CounterFilterStatuses                 = source.CounterFilterStatuses.ToArray(),
