@@ -93,7 +93,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             // The copied purchase prices are used as they are. The customer's price list is
             // therefore required to have TicketType 0, and any other value is rejected with the
             // VAT-included message.
-            if (ic.Customer.PriceList.TicketType != 0)
+            if (ic.Customer.PriceList.TicketType != TicketType.VatNotIncluded)
             {
                 throw new DomainException(Localize.Text(Msg.MSG_INTERNAL_CUSTOMER_PRICE_LIST_VAT_INCLUDED, ic.Customer.PriceList.Name));
             }
@@ -114,7 +114,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             }
 
             var saleLocation = new TicketLocation(internalSupplier.Location.SaleCenterId, internalSupplier.Location.SaleCenterName,
-                                                internalSupplier.Location.SaleLocationName, (WhenAskForTableCompanions)0, (WhenAskForFriendlyName)0, false);
+                                                internalSupplier.Location.SaleLocationName, WhenAskForTableCompanions.Never, WhenAskForFriendlyName.Never, false);
 
             var buyerCustomer = new BuyerCustomer(ic.Customer.Id, ic.Customer.Cif, ic.Customer.FiscalName, ic.Customer.BusinessName,
                                                 ic.Customer.DiscountRate, ic.Customer.ApplySurcharge, ic.Customer.CountryCode, ic.Customer.Address);
