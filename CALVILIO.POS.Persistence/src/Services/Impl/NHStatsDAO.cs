@@ -343,7 +343,7 @@ group by
         {
             // Only purchase orders due for delivery today are listed, comparing against the date
             // with its time part removed.
-            var getto = SystemTime.Now().Date;
+            var today = SystemTime.Now().Date;
 
             var results = UnitOfWork.CurrentSession.CreateSQLQuery(@"
 select 
@@ -369,7 +369,7 @@ group by
 	w.Name,
 	p.Gross,
 	p.Id")
-                .SetParameter("date", getto)
+                .SetParameter("date", today)
                 .SetResultTransformer(NHibernate.Transform.Transformers.AliasToBean(typeof(PurchaseOrderStats)))
                 .List<PurchaseOrderStats>();
 
@@ -380,7 +380,7 @@ group by
         {
             // Only delivery notes dated today are listed; the inner join on lines drops notes that
             // have no lines.
-            var getto = SystemTime.Now().Date;
+            var today = SystemTime.Now().Date;
 
             var results = UnitOfWork.CurrentSession.CreateSQLQuery(@"
 select 
@@ -402,7 +402,7 @@ group by
 	w.Name,
 	i.Gross,
 	i.Id")
-                .SetParameter("date", getto)
+                .SetParameter("date", today)
                 .SetResultTransformer(NHibernate.Transform.Transformers.AliasToBean(typeof(IncomingDeliveryNoteStats)))
                 .List<IncomingDeliveryNoteStats>();
 
@@ -540,9 +540,9 @@ group by
 
         public virtual LowStocksStats[] GetTop20LowStocks()
         {
-            var getto = SystemTime.Now().Date;
+            var today = SystemTime.Now().Date;
             var results = queryProvider.GetNamedQuery("StatsTop20LowStocks")
-                .SetParameter("date", getto)
+                .SetParameter("date", today)
                 .SetResultTransformer(NHibernate.Transform.Transformers.AliasToBean<LowStocksStats>())
                 .List<LowStocksStats>();
             return results.ToArray();
