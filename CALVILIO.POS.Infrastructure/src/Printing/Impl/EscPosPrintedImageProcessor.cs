@@ -44,7 +44,7 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
 		static extern IntPtr CreateDIBSection(
 			[In] IntPtr hdc,
 			[In] ref BITMAPINFO pbmi,
-			uint pila,
+			uint usage,
 			out IntPtr ppvBits,
 			[In] IntPtr hSection,
 			uint dwOffset);
