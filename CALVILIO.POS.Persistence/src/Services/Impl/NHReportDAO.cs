@@ -634,7 +634,7 @@ where
             // Each user name becomes a quoted SQL identifier, so any closing bracket is doubled. A
             // name such as a]b becomes [a]]b] and cannot end the identifier early. The coalesce
             // turns days with no hours for that user into 0 instead of NULL.
-            var handlerowNames = string.Join(",", names.Select(x => "coalesce([{0}], 0) as [{0}]".F(x.Replace("]", "]]"))).ToArray());
+            var coalescedRowsNames = string.Join(",", names.Select(x => "coalesce([{0}], 0) as [{0}]".F(x.Replace("]", "]]"))).ToArray());
             var pivotRowsNames = string.Join(",", names.Select(x => "[{0}]".F(x.Replace("]", "]]"))).ToArray());
 
             // {0} and {1} are filled by F with the select list and the pivot list built above. Any
@@ -712,7 +712,7 @@ order by BusinessDay
 
             // The query text and the parameters are passed to the executor separately. Only the
             // names and the pivot lists are placed into the text.
-            var data = customQueryExecutor.Execute(queryString.F(handlerowNames, pivotRowsNames), sqlParams);
+            var data = customQueryExecutor.Execute(queryString.F(coalescedRowsNames, pivotRowsNames), sqlParams);
 
             // BusinessDay is fixed as the first column and matches the first item of the pivot
             // SELECT.
