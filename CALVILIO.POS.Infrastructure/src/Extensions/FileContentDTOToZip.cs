@@ -17,10 +17,10 @@ public static class FileContentDTOToZip
     // A medium compression level, trading size for speed.
     s.SetLevel(4);
 
-    byte[] bufferByteble = new byte[4096];
+    byte[] buffer = new byte[4096];
     foreach (var file in files)
     {
-      PutPreviewZip(file, s, bufferByteble);
+      PutPreviewZip(file, s, buffer);
     }
 
     // Stops Close from disposing the MemoryStream so it can still be read afterwards.
