@@ -798,8 +798,8 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
         {
             // The incoming pairs may repeat a key, and the dictionary cannot. Values for the same
             // key are joined, so [("Disk","C"),("Disk","D")] becomes Disk = "C, D".
-            var stats2 = stats.GroupBy(x => x.Key).ToDictionary(x => x.Key, x => string.Join(", ", x.Select(kv => kv.Value).ToArray()));
-            TrackEvent("Server:SystemStats", stats2);
+            var statsByKey = stats.GroupBy(x => x.Key).ToDictionary(x => x.Key, x => string.Join(", ", x.Select(kv => kv.Value).ToArray()));
+            TrackEvent("Server:SystemStats", statsByKey);
         }
 
         private void TrackMetric(string metricName, double value)
