@@ -502,8 +502,8 @@ where pa.ProductId = {0}".F(productId);
 				// A null Discriminator is passed as DBNull, so "@type is null" holds and products
 				// of every type are returned.
 				cmd.Parameters.AddWithValue("@type", @params.Discriminator ?? (object)DBNull.Value);
-				cmd.Parameters.AddWithValue("@productIds", (object)ids);
-				cmd.Parameters.AddWithValue("@origins", (object)origins);
+				cmd.Parameters.AddWithValue("@productIds", ids);
+				cmd.Parameters.AddWithValue("@origins", origins);
 
 				if (!string.IsNullOrEmpty(@params.TextFilter))
 				{
