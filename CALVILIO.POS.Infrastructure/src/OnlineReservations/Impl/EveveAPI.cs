@@ -77,7 +77,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
 
             return (from x in array.Where(delegate (EveveAPI.EveveApiReservation x)
             {
-                return ((IEnumerable<int>)statuses.Select((Func<EveveAPI.EveveApiStatus, int>)((EveveAPI.EveveApiStatus s) => s.Uid))).Contains(x.Status);
+                return statuses.Select((EveveAPI.EveveApiStatus s) => s.Uid).Contains(x.Status);
             }).Select(new Func<EveveAPI.EveveApiReservation, OnlineReservationInListDTO>(ToAvailableReservationDTO))
                     orderby x.StartTime
                     select x).ToArray();
@@ -185,7 +185,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
                 {
                     reservation.Ticket.OpenerPos.Id,
                     l.Quantity,
-                    l.Addins.Select((Func<Domain.Ordering.SoldProduct, string>)((Domain.Ordering.SoldProduct a) => a.SaleFormatName))
+                    l.Addins.Select((Domain.Ordering.SoldProduct a) => a.SaleFormatName)
                         .Aggregate((l.Product.Size.Id > 0) ? $"{l.Product.SaleFormatName} {l.Product.Size.Name}/{l.Product.Color.Name}" : l.Product.SaleFormatName,
                             (string acc, string val) => acc + " " + val)
                 };
