@@ -107,9 +107,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 		{
 			// Only products of origin Recipe or Combo, with type "P".
 			var @params = new FindAllParams { Discriminator = "P", Origins = new[] { ProductOrigin.RecipeAuto, ProductOrigin.RecipeManual }, IncludePrices = includePrices };
-			var products = FindAll(@params);
-
-			return products;
+			return FindAll(@params);
 		}
 
 		/// <summary>
