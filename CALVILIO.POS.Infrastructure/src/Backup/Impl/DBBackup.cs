@@ -188,8 +188,7 @@ REPLACE");
             ctx.ExecuteReader(query, reader => files.Add(new File { Name = Convert.ToString(reader["physical_name"]), Type = Convert.ToString(reader["type"]) }));
             // In sys.master_files type 0 is data and 1 is log. Single throws on none or several of
             // either.
-            var dbFile = new DBFile { Data = files.Single(x => x.Type == "0").Name, Log = files.Single(x => x.Type == "1").Name };
-            return dbFile;
+            return new DBFile { Data = files.Single(x => x.Type == "0").Name, Log = files.Single(x => x.Type == "1").Name };
         }
         private DBFile GetLogicalFileNamesInBackup(IDBContext ctx, string backupFile)
         {
@@ -198,8 +197,7 @@ REPLACE");
             ctx.ExecuteReader(query, reader => files.Add(new File { Name = Convert.ToString(reader["LogicalName"]), Type = Convert.ToString(reader["Type"]) }));
             // FILELISTONLY reports D for data and L for log. Other types are ignored, but more
             // than one D or L throws.
-            var dbFile = new DBFile { Data = files.Single(x => x.Type == "D").Name, Log = files.Single(x => x.Type == "L").Name };
-            return dbFile;
+            return new DBFile { Data = files.Single(x => x.Type == "D").Name, Log = files.Single(x => x.Type == "L").Name };
         }
 
 		public Version GetSQLServerProductVersion(string connectionString)
