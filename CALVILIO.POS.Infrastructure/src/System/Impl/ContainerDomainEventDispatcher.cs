@@ -64,8 +64,7 @@ namespace CALVILIO.POS.Infrastructure.System.Impl
 			actions.Add(action);
 			// The list is looked up again at dispose time, so disposing on another thread removes
 			// nothing from the registering thread's list.
-			var disposable = new DisposableAction(() => actions.Remove(action));
-			return disposable;
+			return new DisposableAction(() => actions.Remove(action));
 		}
 
 		public void ClearAll()
