@@ -74,9 +74,7 @@ namespace CALVILIO.POS.Persistence.Repositories
 				")
 				.SetParameter("posId", posId);
 
-			var result = q.List<Family>();
-
-			return result;
+			return q.List<Family>();
 		}
 
 		public void Delete(Family entity)
