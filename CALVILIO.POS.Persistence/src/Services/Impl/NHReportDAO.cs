@@ -724,9 +724,7 @@ order by BusinessDay
 
             // Data and Columns must describe the same columns in the same order: BusinessDay
             // first, then the users as sorted above.
-            var result = new CustomQueryResultDTO { Data = data, Columns = concatColumns };
-
-            return result;
+            return new CustomQueryResultDTO { Data = data, Columns = concatColumns };
         }
 
         public IEnumerable<ProductPreparationTimeDTO> GetProductPreparationTimeBetween(DateTime from, DateTime to, int[] posGroupsIds)
