@@ -179,7 +179,7 @@ public class NHMapDAO : IMapDAO
                                     .Distinct()
                                     .ToArray();
 
-        var date = AddMasterData(new MapForEditionDTO
+        return AddMasterData(new MapForEditionDTO
         {
             Id = map.Id,
             Name = map.Name,
@@ -195,7 +195,5 @@ public class NHMapDAO : IMapDAO
             ResizeMode = map.ResizeMode,
             Priority = map.Priority
         });
-
-        return date;
     }
 }
