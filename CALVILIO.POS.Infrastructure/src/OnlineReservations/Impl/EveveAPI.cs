@@ -66,16 +66,16 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
             HttpRequestMessage request = this.CreateHttpRequest(url, HttpMethod.Get);
             // The response is a map keyed by booking id, so only its values are kept and the ids
             // are read from each booking's own Uid.
-            EveveAPI.EveveApiReservation[] array = this.SendRequest<Dictionary<int, EveveAPI.EveveApiReservation>>(request).Values.ToArray();
+            EveveAPI.EveveApiReservation[] reservations = this.SendRequest<Dictionary<int, EveveAPI.EveveApiReservation>>(request).Values.ToArray();
             // Makes a second authenticated call, so each listing fetches a token twice and hits
             // the provider three times.
             EveveAPI.EveveApiStatus[] statuses = this.GetStatusesToShow();
             if (!string.IsNullOrEmpty(saleLocationName))
             {
-                array = array.Where((EveveAPI.EveveApiReservation reservation) => IsForTable(saleLocationName, reservation) && IsCurrent(reservation)).ToArray();
+                reservations = reservations.Where((EveveAPI.EveveApiReservation reservation) => IsForTable(saleLocationName, reservation) && IsCurrent(reservation)).ToArray();
             }
 
-            return (from x in array.Where(delegate (EveveAPI.EveveApiReservation x)
+            return (from x in reservations.Where(delegate (EveveAPI.EveveApiReservation x)
             {
                 return statuses.Select((EveveAPI.EveveApiStatus s) => s.Uid).Contains(x.Status);
             }).Select(new Func<EveveAPI.EveveApiReservation, OnlineReservationInListDTO>(ToAvailableReservationDTO))
