@@ -96,7 +96,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
                 }
                 catch (Exception e)
                 {
-                    this.log.Warn("No ha sido posible notificar al sistema de reservas externo del WALK IN: Mesa: {0}, Fecha: {1}, Comensales: {2}".F(locationName, creationTime, (object)companions), e);
+                    this.log.Warn("No ha sido posible notificar al sistema de reservas externo del WALK IN: Mesa: {0}, Fecha: {1}, Comensales: {2}".F(locationName, creationTime, companions), e);
                 }
             });
         }
