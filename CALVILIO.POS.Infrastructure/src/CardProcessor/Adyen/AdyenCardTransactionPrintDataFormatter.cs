@@ -163,7 +163,7 @@ namespace CALVILIO.POS.Infrastructure.CardProcessor.Adyen
             var actualStroke = new List<Drawing.Point>();
             while (index < points.Length)
             {
-                if (points[index].X > 60_000 || points[index].Y > 60_000)
+                if (points[index].X > Signature.MAX_POINT_COORDINATE || points[index].Y > Signature.MAX_POINT_COORDINATE)
                 {
                     // Back-to-back markers would otherwise add empty strokes.
                     if (actualStroke.Any())
