@@ -327,7 +327,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 			{
 				Execute(this.api.UnlockBillsDevice);
 				if (this.api.IsBusy())
-					DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_BILL_DEVICE), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+					DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_BILL_DEVICE), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 			}
 		}
 
@@ -340,7 +340,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 			{
 				Execute(this.api.UnlockCoinsDevice);
 				if (this.api.IsBusy())
-					DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_COIN_DEVICE), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+					DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_COIN_DEVICE), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 			}
 		}
 
@@ -372,23 +372,23 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity
 					view.OnOpenCoinsDevice += () =>
 					{
 						Execute(this.api.UnlockCoinsDevice);
-						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_COIN_DEVICE), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_COIN_DEVICE), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 					};
 					view.OnOpenBillsDevice += () =>
 					{
 						Execute(this.api.UnlockBillsDevice);
 						if (this.api.IsBusy())
-							DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_BILL_DEVICE), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+							DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLOSE_BILL_DEVICE), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 					};
 					view.OnCollectAll += () =>
 					{
 						Execute(api.CollectAll);
-						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_COLLECT_ALL), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_COLLECT_ALL), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 					};
 					view.OnClearCoinsDevice += () =>
 					{
 						Execute(this.api.ClearCoinsDevice);
-						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLEAR_COIN_DEVICE), () => this.api.WaitIdle(msTimeout: (int)TimeSpan.FromHours(1).TotalSeconds));
+						DoInProgressView(Localize.Text(Res.Msg.MSG_CASHINFINITY_WAIT_CLEAR_COIN_DEVICE), () => this.api.WaitIdle(timeoutSeconds: (int)TimeSpan.FromHours(1).TotalSeconds));
 					};
 					view.OnOpenConfiguration += () =>
 					{

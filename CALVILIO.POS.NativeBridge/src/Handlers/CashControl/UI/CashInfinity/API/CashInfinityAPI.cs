@@ -193,8 +193,8 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                     // "10".
                     if (response.Status.Code != "1" && response.Status.Code != "19")
                         throw new CashControlException(string.Format("Status: {0}", (object) response.Status.Code), DeviceStatus.GetStatusDescription(response.Status.Code), Localize.Text(Msg.MSG_CASHINFINITY_DEVICES_INVALID_STATE, (object) DeviceStatus.GetStatusDescription(response.Status.Code)), (Exception) null);
-                    bool flag = operationType == "2";
-                    onOperationCompleted(new CashControlResult(flag ? -totalValue : totalValue));
+                    bool isNegativeAmount = operationType == "2";
+                    onOperationCompleted(new CashControlResult(isNegativeAmount ? -totalValue : totalValue));
                 }
             }
         }
@@ -323,11 +323,11 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             {
                 decimal denominationValue = Currency.ToEuros(int.Parse(d.fv));
                 DenominationType denominationType = ((IEnumerable<DenominationType>) dispensableDenominations).SingleOrDefault<DenominationType>((Func<DenominationType, bool>) (x => x.fv == d.fv));
-                int num = denominationType != null ? int.Parse(denominationType.Piece) : 0;
+                int dispensablePieces = denominationType != null ? int.Parse(denominationType.Piece) : 0;
                 // The second count is the non-dispensable remainder. For example, 40 pieces in
                 // total with 25 dispensable gives (value, 25, 15).
-                int piecesCount = int.Parse(d.Piece) - num;
-                return new DenominationStatus(denominationValue, num, piecesCount);
+                int piecesCount = int.Parse(d.Piece) - dispensablePieces;
+                return new DenominationStatus(denominationValue, dispensablePieces, piecesCount);
             })).OrderBy<DenominationStatus, decimal>((Func<DenominationStatus, decimal>) (x => x.Value))).ToArray<DenominationStatus>();
         }
 
@@ -336,24 +336,24 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         /// s allows about 61 polls. The status is read again before the timeout test, so the last
         /// poll happens at the limit, and the method throws if the device is still not idle.
         /// </summary>
-        public void WaitIdle(int msTimeout = 30)
+        public void WaitIdle(int timeoutSeconds = 30)
         {
             this.log.Debug((object) "Esperando mientras la máquina esta ocupada...");
-            int num1 = msTimeout * 1000;
-            int num2 = 0;
-            string str;
+            int timeoutMs = timeoutSeconds * 1000;
+            int waitedMs = 0;
+            string statusCode;
             while (true)
             {
-                str = this.GetStatusCode();
-                if (str == "1" || num2 >= num1)
+                statusCode = this.GetStatusCode();
+                if (statusCode == "1" || waitedMs >= timeoutMs)
                     break;
-                num2 += 500;
+                waitedMs += 500;
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
-            this.log.DebugFormat("Terminada espera después de {0} ms. Status Code: {1}", (object) num2, (object) str);
-            if (!(str != "1"))
+            this.log.DebugFormat("Terminada espera después de {0} ms. Status Code: {1}", (object) waitedMs, (object) statusCode);
+            if (!(statusCode != "1"))
                 return;
-            throw new CashControlException(string.Format("Status: {0}", (object) str), DeviceStatus.GetStatusDescription(str), Localize.Text(Msg.MSG_CASHINFINITY_NOT_IDLE_STATUS, (object) DeviceStatus.GetStatusDescription(str)), (Exception) null);
+            throw new CashControlException(string.Format("Status: {0}", (object) statusCode), DeviceStatus.GetStatusDescription(statusCode), Localize.Text(Msg.MSG_CASHINFINITY_NOT_IDLE_STATUS, (object) DeviceStatus.GetStatusDescription(statusCode)), (Exception) null);
         }
 
         public bool IsBusy()
@@ -432,7 +432,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             DenominationType[] denominationsToKeep = this.GetDenominationsToKeep(currentDenominations, amountToKeep);
             // Partial "1" keeps the denominations listed in Cash. "2" is used when no amount is to
             // be kept and the list is empty.
-            string str = amountToKeep.HasValue ? "1" : "2";
+            string partialType = amountToKeep.HasValue ? "1" : "2";
             CollectRequestType request = new CollectRequestType();
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
@@ -442,7 +442,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Option = new CollectOptionType() {type = this.Type == MachineType.CI5 ? "0" : "1"};
             request.RequireVerification = new RequireVerificationType() {type = "0"};
             request.Mix = new CollectOptionType() {type = "0"};
-            request.Partial = new CollectPartialType() {type = str};
+            request.Partial = new CollectPartialType() {type = partialType};
             request.IFCassette = new CollectOptionType() {type = "0"};
             request.Cash = new CashType() {Denomination = denominationsToKeep, type = "5"};
             CollectRequestType arg = request;
@@ -470,16 +470,16 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             }
             // This greedily picks which change pieces to send to the vaults. The request itself
             // lists what stays, not what leaves.
-            Tuple<decimal, int>[] denominationsToCollect1 = CashInfinityAPI.GetDenominationsToCollect(((IEnumerable<DenominationStatus>) currentDenominations).Select<DenominationStatus, Tuple<decimal, int>>((Func<DenominationStatus, Tuple<decimal, int>>) (x => Tuple.Create<decimal, int>(x.Value, x.ChangePieces))).ToArray<Tuple<decimal, int>>(), amountToCollect);
-            decimal num = ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect1).Sum<Tuple<decimal, int>>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1 * (decimal) x.Item2));
+            Tuple<decimal, int>[] denominationsToCollect = CashInfinityAPI.GetDenominationsToCollect(((IEnumerable<DenominationStatus>) currentDenominations).Select<DenominationStatus, Tuple<decimal, int>>((Func<DenominationStatus, Tuple<decimal, int>>) (x => Tuple.Create<decimal, int>(x.Value, x.ChangePieces))).ToArray<Tuple<decimal, int>>(), amountToCollect);
+            decimal collectedAmount = ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect).Sum<Tuple<decimal, int>>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1 * (decimal) x.Item2));
             // The greedy pick can fall short when the remainder is smaller than the smallest coin
             // left. The shortfall is only logged and stays in the change units.
-            if (num != amountToCollect)
-                this.log.WarnFormat("No se ha recolectado toda la cantidad que era necesaria enviar a los cajones de recaudación. Cant. requerida: {0:c}, Cant. recolectada: {1:c}", (object) amountToCollect, (object) num);
+            if (collectedAmount != amountToCollect)
+                this.log.WarnFormat("No se ha recolectado toda la cantidad que era necesaria enviar a los cajones de recaudación. Cant. requerida: {0:c}, Cant. recolectada: {1:c}", (object) amountToCollect, (object) collectedAmount);
             // Piece is the number kept, which is ChangePieces minus the collected count. Values
             // below 5 are sent with devid "2" and the rest with devid "1". Single requires each
             // value to appear exactly once in currentDenominations.
-            return ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect1).Select<Tuple<decimal, int>, DenominationType>((Func<Tuple<decimal, int>, DenominationType>) (x => new DenominationType()
+            return ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect).Select<Tuple<decimal, int>, DenominationType>((Func<Tuple<decimal, int>, DenominationType>) (x => new DenominationType()
             {
                 devid = x.Item1 < 5M ? "2" : "1",
                 fv = Currency.ToCents(x.Item1).ToString(),
@@ -501,14 +501,14 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         {
             // Fails if the amount asked for exceeds the total value available.
             Check.Require(amountToCollect <= ((IEnumerable<Tuple<decimal, int>>) availableCoins).Sum<Tuple<decimal, int>>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1 * (decimal) x.Item2)), "La cantidad a recolectar no puede ser mayor que el dinero disponible");
-            Tuple<decimal, int>[] denominationsToCollect1 = ((IEnumerable<Tuple<decimal, int>>) ((IEnumerable<Tuple<decimal, int>>) availableCoins.OrderBy<Tuple<decimal, int>, decimal>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1))).Reverse<Tuple<decimal, int>>()).ToArray<Tuple<decimal, int>>();
+            Tuple<decimal, int>[] coinsByValueDescending = ((IEnumerable<Tuple<decimal, int>>) ((IEnumerable<Tuple<decimal, int>>) availableCoins.OrderBy<Tuple<decimal, int>, decimal>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1))).Reverse<Tuple<decimal, int>>()).ToArray<Tuple<decimal, int>>();
             List<Tuple<decimal, int>> denominationsToCollect = new List<Tuple<decimal, int>>();
-            foreach (Tuple<decimal, int> coin in denominationsToCollect1)
+            foreach (Tuple<decimal, int> coin in coinsByValueDescending)
             {
                 // Truncation keeps the count whole, and the Min caps it at the pieces held.
-                int num = Math.Min((int) Math.Truncate(amountToCollect / coin.Item1), coin.Item2);
-                denominationsToCollect.Add(Tuple.Create<decimal, int>(coin.Item1, num));
-                amountToCollect -= (decimal) num * coin.Item1;
+                int pieces = Math.Min((int) Math.Truncate(amountToCollect / coin.Item1), coin.Item2);
+                denominationsToCollect.Add(Tuple.Create<decimal, int>(coin.Item1, pieces));
+                amountToCollect -= (decimal) pieces * coin.Item1;
             }
             return denominationsToCollect.ToArray();
         }
