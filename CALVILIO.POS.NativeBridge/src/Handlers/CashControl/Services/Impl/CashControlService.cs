@@ -35,26 +35,26 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.Services.Impl
 		/// </summary>
 		public System.ValueTuple<bool, decimal> TryGetCurrentAmount()
 		{
-			bool value;
-			decimal value2;
+			bool succeeded;
+			decimal currentAmount;
 			try
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-				value = true;
-				value2 = this.cashControl.GetTotalAmount();
+				succeeded = true;
+				currentAmount = this.cashControl.GetTotalAmount();
 			}
 			catch (CashControlException ex)
 			{
 				this.logger.Error("Error al obtener el total", ex);
 				this.messageBox.Show(ex.ToErrorMessage(), Localize.Text(CALVILIO.POS.Common.Localization.Res.Common.ERROR), System.Windows.Forms.MessageBoxIcon.Hand);
-				value = false;
-				value2 = decimal.Zero;
+				succeeded = false;
+				currentAmount = decimal.Zero;
 			}
 			finally
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 			}
-			return new System.ValueTuple<bool, decimal>(value, value2);
+			return new System.ValueTuple<bool, decimal>(succeeded, currentAmount);
 		}
 
 		public void ApplyTransaction(decimal amount, Action<CashControlResult> onSuccess)
