@@ -7,17 +7,17 @@ namespace AgFingerprint
     {
         public static void RegisterProtocolHandler(string protocol, string exeFilePath)
         {
-            using RegistryKey sw = Registry.CurrentUser.OpenSubKey(@"Software\Classes", RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.CreateSubKey)!;
+            using RegistryKey classesKey = Registry.CurrentUser.OpenSubKey(@"Software\Classes", RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.CreateSubKey)!;
 
-            using RegistryKey sw2 = sw.CreateSubKey(protocol);
+            using RegistryKey protocolKey = classesKey.CreateSubKey(protocol);
 
-            sw2.SetValue(string.Empty, string.Format("URL:{0} Protocol", protocol));
+            protocolKey.SetValue(string.Empty, string.Format("URL:{0} Protocol", protocol));
 
-            sw2.SetValue("URL Protocol", string.Empty);
+            protocolKey.SetValue("URL Protocol", string.Empty);
 
-            using RegistryKey sw3 = sw2.CreateSubKey(@"shell\open\command");
+            using RegistryKey commandKey = protocolKey.CreateSubKey(@"shell\open\command");
 
-            sw3.SetValue(string.Empty, exeFilePath + " %1");
+            commandKey.SetValue(string.Empty, exeFilePath + " %1");
         }
     }
 }
