@@ -25,13 +25,13 @@ namespace CALVILIO.POS.ApplicationCore.CastleInstallers
 			var smartMenuOpType = server.GetType("CALVILIO.POS.Server.SmartMenu.SmartMenuOperation`2");
 
 			// Get smart menu sync status
-			var smari = server.GetType ("CALVILIO.POS.Server.SmartMenu.SmartMenuOrdersManagerStatus");
+			var statusType = server.GetType ("CALVILIO.POS.Server.SmartMenu.SmartMenuOrdersManagerStatus");
 			// One instance created here is shared by every consumer, so its state lasts for the
 			// whole application.
-			var smart_instance = Activator.CreateInstance (smari);
+			var smart_instance = Activator.CreateInstance (statusType);
 
 			// Register status as singleton
-			container.Register( Component.For(smari).Instance(smart_instance));
+			container.Register( Component.For(statusType).Instance(smart_instance));
 
 			// install smart menu services 
 			container
