@@ -434,14 +434,14 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
             // SelectedIndex is -1 when the combo has no selection, and then no scale type is
             // taken. The lookup relies on the combo items being filled in the same order as
             // Enum.GetValues, which the binder's FillWith does with the same sequence.
-            ScaleType? tyupe = cmbScaleType.SelectedIndex >= 0 ? scaleTypes[cmbScaleType.SelectedIndex] : (ScaleType?)null;
-            var isExporterTypeScale = tyupe == ScaleType.TableExported;
+            ScaleType? scaleType = cmbScaleType.SelectedIndex >= 0 ? scaleTypes[cmbScaleType.SelectedIndex] : (ScaleType?)null;
+            var isExporterTypeScale = scaleType == ScaleType.TableExported;
             // The exporter path label, text box and browse button only show for the Exporter scale
             // type. The working-folder controls show for every type.
             lblScaleExporterPath.Visible = txtScaleSystemExporterPath.Visible = btnBrowseExe.Visible = isExporterTypeScale;
             // The PC-scale option only shows for Dibal scales. Hiding it leaves its checked value
             // bound, so it is still saved.
-            chkScaleSystemDibalUsePCScale.Visible = tyupe == ScaleType.Dibal;
+            chkScaleSystemDibalUsePCScale.Visible = scaleType == ScaleType.Dibal;
         }
 
         /// <summary>
