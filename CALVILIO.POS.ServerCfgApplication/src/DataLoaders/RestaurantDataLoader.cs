@@ -124,7 +124,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             // First() only needs one profile of this type, whereas LoadTablet and LoadSmartphone
             // use Single(). LoadDisplayProfiles must run before this method so the profiles
             // already exist in the session.
-            var sal = Session
+            var actionDisplayProfile = Session
                       .List<ActionDisplayProfile>()
                       .First(x => x.Type == PosType.POS);
 
@@ -134,7 +134,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             var pos = new Pos(Localize.Text(Res.Const.DEFAULT_DATA_LOADER_POS_NAME))
                       {
                           Group = grupo,
-                          ActionDisplayProfile = sal,
+                          ActionDisplayProfile = actionDisplayProfile,
                           TicketOptions =
                           {
                               PrinterName = "PR80",
@@ -197,7 +197,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
             var centroVenta = Session.Get<SaleCenter>(1);
             // Only the time of day matters in StartTime and EndTime, so the date part is a fixed
             // placeholder day. Take-away runs from 16:00 to 22:30 every day within the date range.
-            var servicio1 = new TakeOutService
+            var takeAwayService = new TakeOutService
             {
                 Name = Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_TAKE_AWAY_SERVICE),
                 Schedule =
@@ -217,7 +217,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                 MaxOrdersPerInterval = 9999
             };
             // Delivery runs from 12:30 to 22:00 every day.
-            var servicio2 = new TakeOutService
+            var deliveryService = new TakeOutService
             {
                 Name = Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_DELIVERY_SERVICE),
                 Schedule =
@@ -260,17 +260,17 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                                    };
             // Take-away gets only the take-away service. Delivery gets the delivery service and
             // the area, set further down.
-            settingsTakeAway.SetServices(servicio1.AsArray());
+            settingsTakeAway.SetServices(takeAwayService.AsArray());
 
             //HOME DELIVERY
-            var area1 = new DeliveryArea(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_DELIVERY_SETTINGS_AREA))
+            var deliveryArea = new DeliveryArea(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_DELIVERY_SETTINGS_AREA))
                         {
                             DeliveryTime = new TimeSpan(1, 0, 0),
                             MinOrderAmount = 8
                         };
             // The polygon vertices are given in order as latitude then longitude, and the ring is
             // left open. The last point is not a repeat of the first.
-            area1.SetCoordinates(new[] {
+            deliveryArea.SetCoordinates(new[] {
                                            new Coordinate(43.56404439451219m, -9.739179374900006m),
                                            new Coordinate(44.16602176404612m, -7.849530937400006m),
                                            new Coordinate(43.69128161369615m, -1.8729684374000066m),
@@ -308,8 +308,8 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                                        UserId = 2
                                    };
 
-            settingsDelivery.SetServices(servicio2.AsArray());
-            settingsDelivery.SetAreas(area1.AsArray());
+            settingsDelivery.SetServices(deliveryService.AsArray());
+            settingsDelivery.SetAreas(deliveryArea.AsArray());
             Session.SaveAll(settingsTakeAway, settingsDelivery);
         }
 
@@ -343,25 +343,25 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         {
             // Single() assumes LoadPos created the only PosGroup so far. The smartphone group is
             // added afterwards, inside LoadSmartphone.
-            var tpvsType1 = Session.List<PosGroup>().Single();
+            var posGroup = Session.List<PosGroup>().Single();
             var pos = Session.Get<PosBase>(1);
             // Smartphone runs before Tablet. Once LoadSmartphone saves its own group, a later
             // Single() on PosGroup would throw, so the group is fetched once here and passed to
             // both methods.
-            LoadSmartphone(tpvsType1, pos);
-            LoadTablet(tpvsType1, pos);
+            LoadSmartphone(posGroup, pos);
+            LoadTablet(posGroup, pos);
         }
 
         private void LoadTablet(PosGroup tpvs, PosBase pos)
         {
-            var sal = Session
+            var actionDisplayProfile = Session
                       .List<ActionDisplayProfile>()
                       .Single(x => x.Type == PosType.TABLET);
             var tablet = new Tablet(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_TABLET))
                          {
                              AllowCashTransactions = true,
                              Group = tpvs,
-                             ActionDisplayProfile = sal,
+                             ActionDisplayProfile = actionDisplayProfile,
                              TicketOptions = pos.TicketOptions,
                              StandardInvoiceOptions = pos.StandardInvoiceOptions,
                              BasicInvoiceOptions = pos.BasicInvoiceOptions,
@@ -376,18 +376,18 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
         {
             // Smartphones get a separate group on the same workplace, while the tablet shares the
             // first POS's group.
-            var grouptsmart = new PosGroup(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMARTPHONES_GROUP),
+            var smartphoneGroup = new PosGroup(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMARTPHONES_GROUP),
                                            tpvs.Workplace);
 
-            var sal2 = Session
+            var actionDisplayProfile = Session
                        .List<ActionDisplayProfile>()
                        .Single(x => x.Type == PosType.SMARTPHONE);
 
-            var tsmart = new Smartphone(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMARTPHONE))
+            var smartphone = new Smartphone(Localize.Text(Res.Const.RESTAURANT_DATA_LOADER_SMARTPHONE))
                          {
                              AllowCashTransactions = true,
-                             Group = grouptsmart,
-                             ActionDisplayProfile = sal2,
+                             Group = smartphoneGroup,
+                             ActionDisplayProfile = actionDisplayProfile,
                              TicketOptions = pos.TicketOptions,
                              StandardInvoiceOptions = pos.StandardInvoiceOptions,
                              BasicInvoiceOptions = pos.BasicInvoiceOptions,
@@ -395,7 +395,7 @@ namespace CALVILIO.POS.ServerCfgApplication.DataLoaders
                              CashdrawerPrinter = pos.CashdrawerPrinter,
                              CouponPrinter = pos.CouponPrinter
                          };
-            Session.SaveAll(grouptsmart, tsmart);
+            Session.SaveAll(smartphoneGroup, smartphone);
         }
     }
 }
