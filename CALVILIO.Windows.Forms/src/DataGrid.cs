@@ -268,8 +268,7 @@ namespace CALVILIO.Windows.Forms
         {
             get 
             {
-                var selectedValue = new List<T>(dataGrid.DataSource as IList<T>)[row];
-                return selectedValue;
+                return new List<T>(dataGrid.DataSource as IList<T>)[row];
             }
         }
     }

@@ -130,15 +130,13 @@ order by T.name, I.name";
         private static string BuildReorganizeIndexesCommand(Dictionary<string, List<string>> tablesWithIndexes)
         {
             var pattern = "ALTER INDEX [{0}] ON [{1}] REORGANIZE WITH ( LOB_COMPACTION = ON )";
-            var command = BuildCommandWithIndexes(pattern, tablesWithIndexes);
-            return command;
+            return BuildCommandWithIndexes(pattern, tablesWithIndexes);
         }
 
         private static string BuildRebuildIndexesCommand(Dictionary<string, List<string>> tableWithIndexes)
         {
             var pattern = "ALTER INDEX [{0}] ON [{1}] REBUILD WITH ( PAD_INDEX  = OFF, STATISTICS_NORECOMPUTE  = OFF, ALLOW_ROW_LOCKS  = ON, ALLOW_PAGE_LOCKS  = ON, SORT_IN_TEMPDB = OFF, ONLINE = OFF )"; ;
-            var command = BuildCommandWithIndexes(pattern, tableWithIndexes);
-            return command;
+            return BuildCommandWithIndexes(pattern, tableWithIndexes);
         }
 
         private static string BuildUpdateStatisticsCommand(Dictionary<string, List<string>> tablesWithIndexes)
