@@ -42,7 +42,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         /// or "ci5" are accepted, in any case. Any other value throws each time the property is
         /// read, not only at construction.
         /// </summary>
-        public MachineType Type => (MachineType) (settings.ContainsKey("cashinfinity.model") ? (new Func<string, MachineType>((string model) =>
+        public MachineType Type => settings.ContainsKey("cashinfinity.model") ? (new Func<string, MachineType>((string model) =>
         {
             if (!model.ToLower().IsIn(new[]
             {
@@ -51,7 +51,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             }))
                 throw new ArgumentException(Localize.Text(Msg.MSG_CASHINFINITY_INVALID_MODEL_TYPE));
             return model.ToLower() == "ci10" ? MachineType.CI10 : MachineType.CI5;
-        }))(settings["cashinfinity.model"]) : MachineType.CI10);
+        }))(settings["cashinfinity.model"]) : MachineType.CI10;
 
         public event Action<decimal> OnAmountDeposited
         {
@@ -90,7 +90,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         private void SyncTime()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando AdjustTimeRequest...");
+            this.log.Debug("CashInfinity: Ejecutando AdjustTimeRequest...");
             DateTime now = DateTime.Now;
             AdjustTimeRequestType request = new AdjustTimeRequestType();
             request.Id = string.Empty;
@@ -100,11 +100,11 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Time = new AdjustTimeTimeType() {hour = now.Hour.ToString(), minute = now.Minute.ToString(), second = now.Second.ToString()};
             AdjustTimeRequestType arg = request;
             AdjustTimeResponseType timeResponseType = this.proxy.AdjustTimeOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de AdjustTimeRequest: {0}", (object) timeResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de AdjustTimeRequest: {0}", timeResponseType.ToXml());
             // Result "0" means success. Any other result throws.
             if (!(timeResponseType.result != "0"))
                 return;
-            throw new CashControlException(timeResponseType.result, DeviceStatus.GetErrorDescription(timeResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_REGISTER_EVENTS_NOT_COMPLETED, (object) DeviceStatus.GetErrorDescription(timeResponseType.result)), (Exception) null);
+            throw new CashControlException(timeResponseType.result, DeviceStatus.GetErrorDescription(timeResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_REGISTER_EVENTS_NOT_COMPLETED, DeviceStatus.GetErrorDescription(timeResponseType.result)), null);
         }
 
         public void Disconnect()
@@ -117,16 +117,16 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         public void Change(decimal quantity, Action<CashControlResult> onOperationCompleted, Action<CashControlResult> onOperationCancelled, Func<bool> forceAbort)
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando ChangeRequest...");
+            this.log.Debug("CashInfinity: Ejecutando ChangeRequest...");
             // The device is checked for idle once on the caller's thread and again on the worker
             // thread just before sending. If it is not idle, the first check throws synchronously
             // and the second one surfaces as communicationError.
             this.WaitIdle();
-            ChangeResponseType response = (ChangeResponseType) null;
-            Exception communicationError = (Exception) null;
+            ChangeResponseType response = null;
+            Exception communicationError = null;
             // The request runs on a pool thread so the proxy call, which has no timeout, cannot
             // freeze the message loop.
-            ThreadPool.QueueUserWorkItem((WaitCallback) (_ =>
+            ThreadPool.QueueUserWorkItem(_ =>
             {
                 try
                 {
@@ -136,8 +136,8 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                     ChangeRequestType request = new ChangeRequestType();
                     request.Id = string.Empty;
                     request.Amount = Currency.ToCents(quantity).ToString();
-                    request.Cash = (CashType) null;
-                    request.ForeignCurrency = (CashType) null;
+                    request.Cash = null;
+                    request.ForeignCurrency = null;
                     request.SessionID = string.Empty;
                     request.SeqNo = string.Empty;
                     request.Option = new CashinOptionType() {type = "0"};
@@ -147,7 +147,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 {
                     communicationError = ex;
                 }
-            }));
+            });
             // This blocks the calling thread until the worker sets a response or an error, or
             // until forceAbort returns true. Application.DoEvents keeps the form pumping messages,
             // so the UI stays responsive and the abort button can be pressed during this wait.
@@ -163,17 +163,17 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             {
                 if (communicationError != null)
                     throw new CashControlException("Communication", Localize.Text(Msg.MSG_CASHINFINITY_TRANSACTION_NOT_COMPLETED), communicationError.Message, communicationError);
-                this.log.DebugFormat("CashInfinity: Resultado de ChangeRequest: {0}", (object) response.ToXml());
+                this.log.DebugFormat("CashInfinity: Resultado de ChangeRequest: {0}", response.ToXml());
                 string operationType = quantity < 0M ? "2" : "1";
                 // The change response carries one Cash entry per operation type: "1" is read for a
                 // positive amount and "2" for a negative one. Single throws if that entry is
                 // absent or repeated. A missing Denomination list counts as zero. Each
                 // denomination adds Piece times fv in cents, so 3 pieces of fv 200 give 600, which
                 // ToEuros turns into 6.00.
-                decimal cash = Currency.ToEuros(((IEnumerable<DenominationType>) ((IEnumerable<CashType>) response.Cash).Single<CashType>((Func<CashType, bool>) (x => x.type == operationType)).Denomination ?? new DenominationType[0]).Sum<DenominationType>((Func<DenominationType, int>) (x => int.Parse(x.Piece) * int.Parse(x.fv))));
+                decimal cash = Currency.ToEuros(((IEnumerable<DenominationType>) response.Cash.Single<CashType>(x => x.type == operationType).Denomination ?? new DenominationType[0]).Sum<DenominationType>(x => int.Parse(x.Piece) * int.Parse(x.fv)));
                 // ManualDeposit is in cents and is added to the counted cash. "250" adds 2.50, and
                 // an empty or null value adds nothing.
-                decimal totalValue = (string.IsNullOrEmpty(response.ManualDeposit) ? 0M : (decimal) int.Parse(response.ManualDeposit) / 100M) + cash;
+                decimal totalValue = (string.IsNullOrEmpty(response.ManualDeposit) ? 0M : int.Parse(response.ManualDeposit) / 100M) + cash;
                 if (response.result == "1")
                     onOperationCancelled(new CashControlResult(totalValue));
                 else if (response.result == "10")
@@ -183,8 +183,8 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                     // callbacks and never aborts. Because its amount is negative it reads type "2"
                     // and cannot recurse again. The exception is thrown afterwards either way.
                     if (operationType == "1")
-                        this.Change(-totalValue, (Action<CashControlResult>) (x => { }), (Action<CashControlResult>) (x => { }), (Func<bool>) (() => false));
-                    throw new CashControlException(response.result, DeviceStatus.GetErrorDescription(response.result), Localize.Text(Msg.MSG_CASHINFINITY_TRANSACTION_NOT_COMPLETED), (Exception) null);
+                        this.Change(-totalValue, x => { }, x => { }, () => false);
+                    throw new CashControlException(response.result, DeviceStatus.GetErrorDescription(response.result), Localize.Text(Msg.MSG_CASHINFINITY_TRANSACTION_NOT_COMPLETED), null);
                 }
                 else
                 {
@@ -192,7 +192,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                     // here. Any other code raises an error even when result is neither "1" nor
                     // "10".
                     if (response.Status.Code != "1" && response.Status.Code != "19")
-                        throw new CashControlException(string.Format("Status: {0}", (object) response.Status.Code), DeviceStatus.GetStatusDescription(response.Status.Code), Localize.Text(Msg.MSG_CASHINFINITY_DEVICES_INVALID_STATE, (object) DeviceStatus.GetStatusDescription(response.Status.Code)), (Exception) null);
+                        throw new CashControlException(string.Format("Status: {0}", response.Status.Code), DeviceStatus.GetStatusDescription(response.Status.Code), Localize.Text(Msg.MSG_CASHINFINITY_DEVICES_INVALID_STATE, DeviceStatus.GetStatusDescription(response.Status.Code)), null);
                     bool isNegativeAmount = operationType == "2";
                     onOperationCompleted(new CashControlResult(isNegativeAmount ? -totalValue : totalValue));
                 }
@@ -201,16 +201,16 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         public void Reset()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando ResetRequest...");
+            this.log.Debug("CashInfinity: Ejecutando ResetRequest...");
             ResetRequestType request = new ResetRequestType();
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
             ResetRequestType arg = request;
             ResetResponseType resetResponseType = this.proxy.ResetOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de ResetRequest: {0}", (object) resetResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de ResetRequest: {0}", resetResponseType.ToXml());
             if (resetResponseType.result != "0")
-                throw new CashControlException(resetResponseType.result, DeviceStatus.GetErrorDescription(resetResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_RESET_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(resetResponseType.result, DeviceStatus.GetErrorDescription(resetResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_RESET_NOT_COMPLETED), null);
             // After a successful reset, the method waits for idle, so it throws if the device does
             // not settle within 30 seconds.
             this.WaitIdle();
@@ -218,14 +218,14 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         public void CancelChange()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando ChangeCancelRequest...");
+            this.log.Debug("CashInfinity: Ejecutando ChangeCancelRequest...");
             ChangeCancelRequestType request = new ChangeCancelRequestType();
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
             ChangeCancelRequestType arg = request;
             ChangeCancelResponseType changeCancelResponseType = this.proxy.ChangeCancelOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de ChangeCancelRequest: {0}", (object) changeCancelResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de ChangeCancelRequest: {0}", changeCancelResponseType.ToXml());
             // Result "11" means the device was not ready, and the cancel is resent every 500 ms
             // with no upper limit. This loop blocks until a different result arrives.
             while (changeCancelResponseType.result == "11")
@@ -240,12 +240,12 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
             if (changeCancelResponseType.result != "0")
-                throw new CashControlException(changeCancelResponseType.result, DeviceStatus.GetErrorDescription(changeCancelResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_TRANSACTION_CANCELLATION_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(changeCancelResponseType.result, DeviceStatus.GetErrorDescription(changeCancelResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_TRANSACTION_CANCELLATION_NOT_COMPLETED), null);
         }
 
         public void AddCashin()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando StartCashInRequest...");
+            this.log.Debug("CashInfinity: Ejecutando StartCashInRequest...");
             this.WaitIdle();
             StartCashinRequestType request = new StartCashinRequestType();
             request.Id = string.Empty;
@@ -254,35 +254,35 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SeqNo = string.Empty;
             StartCashinRequestType arg = request;
             StartCashinResponseType startCashinResponseType = this.proxy.StartCashinOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de StartCashInRequest: {0}", (object) startCashinResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de StartCashInRequest: {0}", startCashinResponseType.ToXml());
             if (startCashinResponseType.result != "0")
-                throw new CashControlException(startCashinResponseType.result, DeviceStatus.GetErrorDescription(startCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_START_ADD_CHANGE_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(startCashinResponseType.result, DeviceStatus.GetErrorDescription(startCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_START_ADD_CHANGE_NOT_COMPLETED), null);
         }
 
         public void EndCashin()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando EndCashinRequest...");
+            this.log.Debug("CashInfinity: Ejecutando EndCashinRequest...");
             EndCashinRequestType request = new EndCashinRequestType();
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
             EndCashinRequestType arg = request;
             EndCashinResponseType endCashinResponseType = this.proxy.EndCashinOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de EndCashinRequest: {0}", (object) endCashinResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de EndCashinRequest: {0}", endCashinResponseType.ToXml());
             if (endCashinResponseType.result != "0")
-                throw new CashControlException(endCashinResponseType.result, DeviceStatus.GetErrorDescription(endCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_END_ADD_CHANGE_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(endCashinResponseType.result, DeviceStatus.GetErrorDescription(endCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_END_ADD_CHANGE_NOT_COMPLETED), null);
         }
 
         public void CancelCashin()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando CancelCashinRequest...");
+            this.log.Debug("CashInfinity: Ejecutando CancelCashinRequest...");
             CashinCancelRequestType request = new CashinCancelRequestType();
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
             CashinCancelRequestType arg = request;
             CashinCancelResponseType cashinCancelResponseType = this.proxy.CashinCancelOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CancelCashinRequest: {0}", (object) cashinCancelResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CancelCashinRequest: {0}", cashinCancelResponseType.ToXml());
             // This follows the same unbounded retry-on-"11" rule as CancelChange.
             while (cashinCancelResponseType.result == "11")
             {
@@ -296,12 +296,12 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
             if (cashinCancelResponseType.result != "0")
-                throw new CashControlException(cashinCancelResponseType.result, DeviceStatus.GetErrorDescription(cashinCancelResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CANCEL_ADD_CHANGE_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(cashinCancelResponseType.result, DeviceStatus.GetErrorDescription(cashinCancelResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CANCEL_ADD_CHANGE_NOT_COMPLETED), null);
         }
 
         public DenominationStatus[] GetDenominationStatus()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando CreateInventoryRequest...");
+            this.log.Debug("CashInfinity: Ejecutando CreateInventoryRequest...");
             this.WaitIdle();
             InventoryRequestType request = new InventoryRequestType();
             request.Id = string.Empty;
@@ -310,25 +310,25 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SessionID = string.Empty;
             InventoryRequestType arg = request;
             InventoryResponseType inventoryResponseType = this.proxy.InventoryOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CreateInventoryRequest: {0}", (object) inventoryResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CreateInventoryRequest: {0}", inventoryResponseType.ToXml());
             if (inventoryResponseType.result != "0")
-                throw new CashControlException(inventoryResponseType.result, DeviceStatus.GetErrorDescription(inventoryResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_INVENTORY_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(inventoryResponseType.result, DeviceStatus.GetErrorDescription(inventoryResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_INVENTORY_NOT_COMPLETED), null);
             // Cash type "3" holds the total pieces per denomination and type "4" the dispensable
             // ones. Either may be missing and then counts as empty. A duplicated type makes
             // SingleOrDefault throw.
-            DenominationType[] denominations = ((IEnumerable<CashType>) inventoryResponseType.Cash).SingleOrDefault<CashType>((Func<CashType, bool>) (x => x.type == "3"))?.Denomination ?? new DenominationType[0];
-            DenominationType[] dispensableDenominations = ((IEnumerable<CashType>) inventoryResponseType.Cash).SingleOrDefault<CashType>((Func<CashType, bool>) (x => x.type == "4"))?.Denomination ?? new DenominationType[0];
+            DenominationType[] denominations = inventoryResponseType.Cash.SingleOrDefault<CashType>(x => x.type == "3")?.Denomination ?? new DenominationType[0];
+            DenominationType[] dispensableDenominations = inventoryResponseType.Cash.SingleOrDefault<CashType>(x => x.type == "4")?.Denomination ?? new DenominationType[0];
             // Entries with face value "0" are skipped. The result is sorted by value, ascending.
-            return ((IEnumerable<DenominationStatus>) ((IEnumerable<DenominationType>) ((IEnumerable<DenominationType>) denominations)).Where<DenominationType>((Func<DenominationType, bool>) (d => d.fv != "0")).Select<DenominationType, DenominationStatus>((Func<DenominationType, DenominationStatus>) (d =>
+            return ((IEnumerable<DenominationType>) denominations).Where<DenominationType>(d => d.fv != "0").Select<DenominationType, DenominationStatus>(d =>
             {
                 decimal denominationValue = Currency.ToEuros(int.Parse(d.fv));
-                DenominationType denominationType = ((IEnumerable<DenominationType>) dispensableDenominations).SingleOrDefault<DenominationType>((Func<DenominationType, bool>) (x => x.fv == d.fv));
+                DenominationType denominationType = dispensableDenominations.SingleOrDefault<DenominationType>(x => x.fv == d.fv);
                 int dispensablePieces = denominationType != null ? int.Parse(denominationType.Piece) : 0;
                 // The second count is the non-dispensable remainder. For example, 40 pieces in
                 // total with 25 dispensable gives (value, 25, 15).
                 int piecesCount = int.Parse(d.Piece) - dispensablePieces;
                 return new DenominationStatus(denominationValue, dispensablePieces, piecesCount);
-            })).OrderBy<DenominationStatus, decimal>((Func<DenominationStatus, decimal>) (x => x.Value))).ToArray<DenominationStatus>();
+            }).OrderBy<DenominationStatus, decimal>(x => x.Value).ToArray<DenominationStatus>();
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         /// </summary>
         public void WaitIdle(int timeoutSeconds = 30)
         {
-            this.log.Debug((object) "Esperando mientras la máquina esta ocupada...");
+            this.log.Debug("Esperando mientras la máquina esta ocupada...");
             int timeoutMs = timeoutSeconds * 1000;
             int waitedMs = 0;
             string statusCode;
@@ -350,10 +350,10 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 waitedMs += 500;
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
-            this.log.DebugFormat("Terminada espera después de {0} ms. Status Code: {1}", (object) waitedMs, (object) statusCode);
+            this.log.DebugFormat("Terminada espera después de {0} ms. Status Code: {1}", waitedMs, statusCode);
             if (!(statusCode != "1"))
                 return;
-            throw new CashControlException(string.Format("Status: {0}", (object) statusCode), DeviceStatus.GetStatusDescription(statusCode), Localize.Text(Msg.MSG_CASHINFINITY_NOT_IDLE_STATUS, (object) DeviceStatus.GetStatusDescription(statusCode)), (Exception) null);
+            throw new CashControlException(string.Format("Status: {0}", statusCode), DeviceStatus.GetStatusDescription(statusCode), Localize.Text(Msg.MSG_CASHINFINITY_NOT_IDLE_STATUS, DeviceStatus.GetStatusDescription(statusCode)), null);
         }
 
         public bool IsBusy()
@@ -377,7 +377,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         public void Cashout(IEnumerable<Denomination> denominations)
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando CashoutRequest...");
+            this.log.Debug("CashInfinity: Ejecutando CashoutRequest...");
             this.WaitIdle();
             CashoutRequestType request = new CashoutRequestType();
             request.Id = string.Empty;
@@ -385,19 +385,19 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SeqNo = string.Empty;
             request.Cash = new CashType()
             {
-                Denomination = denominations.Select<Denomination, DenominationType>((Func<Denomination, DenominationType>) (x => x.ToDenominationType())).ToArray<DenominationType>(),
+                Denomination = denominations.Select<Denomination, DenominationType>(x => x.ToDenominationType()).ToArray<DenominationType>(),
                 type = "2"
             };
             CashoutRequestType arg = request;
             CashoutResponseType cashoutResponseType = this.proxy.CashoutOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CashoutRequest: {0}", (object) cashoutResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CashoutRequest: {0}", cashoutResponseType.ToXml());
             if (cashoutResponseType.result != "0")
-                throw new CashControlException(cashoutResponseType.result, DeviceStatus.GetErrorDescription(cashoutResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CASHOUT_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(cashoutResponseType.result, DeviceStatus.GetErrorDescription(cashoutResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CASHOUT_NOT_COMPLETED), null);
         }
 
         private void RegisterEvents()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando RegisterEventRequest...");
+            this.log.Debug("CashInfinity: Ejecutando RegisterEventRequest...");
             RegisterEventRequestType request = new RegisterEventRequestType();
             request.Id = string.Empty;
             request.Url = settings["cashinfinity.pos-ip"];
@@ -405,14 +405,14 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SeqNo = string.Empty;
             RegisterEventRequestType arg = request;
             RegisterEventResponseType registerEventResponseType = this.proxy.RegisterEventOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de RegisterEventRequest: {0}", (object) registerEventResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de RegisterEventRequest: {0}", registerEventResponseType.ToXml());
             if (registerEventResponseType.result != "0")
-                throw new CashControlException(registerEventResponseType.result, DeviceStatus.GetErrorDescription(registerEventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_REGISTER_EVENTS_NOT_COMPLETED, (object) DeviceStatus.GetErrorDescription(registerEventResponseType.result)), (Exception) null);
+                throw new CashControlException(registerEventResponseType.result, DeviceStatus.GetErrorDescription(registerEventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_REGISTER_EVENTS_NOT_COMPLETED, DeviceStatus.GetErrorDescription(registerEventResponseType.result)), null);
         }
 
         private void UnregisterEvents()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando UnRegisterEventRequest...");
+            this.log.Debug("CashInfinity: Ejecutando UnRegisterEventRequest...");
             UnRegisterEventRequestType request = new UnRegisterEventRequestType();
             request.Id = string.Empty;
             request.Url = settings["cashinfinity.pos-ip"];
@@ -420,14 +420,14 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SeqNo = string.Empty;
             UnRegisterEventRequestType arg = request;
             UnRegisterEventResponseType eventResponseType = this.proxy.UnRegisterEventOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de UnRegisterEventRequest: {0}", (object) eventResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de UnRegisterEventRequest: {0}", eventResponseType.ToXml());
             if (eventResponseType.result != "0")
-                throw new CashControlException(eventResponseType.result, DeviceStatus.GetErrorDescription(eventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_UNREGISTER_EVENTS_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(eventResponseType.result, DeviceStatus.GetErrorDescription(eventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_UNREGISTER_EVENTS_NOT_COMPLETED), null);
         }
 
         public void Collect(DenominationStatus[] currentDenominations, decimal? amountToKeep)
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando CollectRequest...");
+            this.log.Debug("CashInfinity: Ejecutando CollectRequest...");
             this.WaitIdle();
             DenominationType[] denominationsToKeep = this.GetDenominationsToKeep(currentDenominations, amountToKeep);
             // Partial "1" keeps the denominations listed in Cash. "2" is used when no amount is to
@@ -447,9 +447,9 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Cash = new CashType() {Denomination = denominationsToKeep, type = "5"};
             CollectRequestType arg = request;
             CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", (object) collectResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
-                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), null);
         }
 
         private DenominationType[] GetDenominationsToKeep(
@@ -459,34 +459,34 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             // A null amountToKeep means nothing is kept.
             if (!amountToKeep.HasValue)
                 return new DenominationType[0];
-            decimal currentChangeCashAmount = ((IEnumerable<DenominationStatus>) currentDenominations).Sum<DenominationStatus>((Func<DenominationStatus, decimal>) (x => x.TotalChangeAmount));
+            decimal currentChangeCashAmount = currentDenominations.Sum<DenominationStatus>(x => x.TotalChangeAmount);
             decimal amountToCollect = currentChangeCashAmount - amountToKeep.Value;
             // If the change units already hold no more than the amount to keep, nothing is listed
             // to keep. The caller then sends Partial "1" with an empty list.
             if (amountToCollect <= 0M)
             {
-                this.log.WarnFormat("No se puede enviar nada a los cajones de recaudación. En los cajones de cambio hay {0:c} y se quiere mantener {1:c}", (object) currentChangeCashAmount, (object) amountToKeep.Value);
+                this.log.WarnFormat("No se puede enviar nada a los cajones de recaudación. En los cajones de cambio hay {0:c} y se quiere mantener {1:c}", currentChangeCashAmount, amountToKeep.Value);
                 return new DenominationType[0];
             }
             // This greedily picks which change pieces to send to the vaults. The request itself
             // lists what stays, not what leaves.
-            Tuple<decimal, int>[] denominationsToCollect = CashInfinityAPI.GetDenominationsToCollect(((IEnumerable<DenominationStatus>) currentDenominations).Select<DenominationStatus, Tuple<decimal, int>>((Func<DenominationStatus, Tuple<decimal, int>>) (x => Tuple.Create<decimal, int>(x.Value, x.ChangePieces))).ToArray<Tuple<decimal, int>>(), amountToCollect);
-            decimal collectedAmount = ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect).Sum<Tuple<decimal, int>>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1 * (decimal) x.Item2));
+            Tuple<decimal, int>[] denominationsToCollect = CashInfinityAPI.GetDenominationsToCollect(currentDenominations.Select<DenominationStatus, Tuple<decimal, int>>(x => Tuple.Create<decimal, int>(x.Value, x.ChangePieces)).ToArray<Tuple<decimal, int>>(), amountToCollect);
+            decimal collectedAmount = denominationsToCollect.Sum<Tuple<decimal, int>>(x => x.Item1 * x.Item2);
             // The greedy pick can fall short when the remainder is smaller than the smallest coin
             // left. The shortfall is only logged and stays in the change units.
             if (collectedAmount != amountToCollect)
-                this.log.WarnFormat("No se ha recolectado toda la cantidad que era necesaria enviar a los cajones de recaudación. Cant. requerida: {0:c}, Cant. recolectada: {1:c}", (object) amountToCollect, (object) collectedAmount);
+                this.log.WarnFormat("No se ha recolectado toda la cantidad que era necesaria enviar a los cajones de recaudación. Cant. requerida: {0:c}, Cant. recolectada: {1:c}", amountToCollect, collectedAmount);
             // Piece is the number kept, which is ChangePieces minus the collected count. Values
             // below 5 are sent with devid "2" and the rest with devid "1". Single requires each
             // value to appear exactly once in currentDenominations.
-            return ((IEnumerable<Tuple<decimal, int>>) denominationsToCollect).Select<Tuple<decimal, int>, DenominationType>((Func<Tuple<decimal, int>, DenominationType>) (x => new DenominationType()
+            return denominationsToCollect.Select<Tuple<decimal, int>, DenominationType>(x => new DenominationType()
             {
                 devid = x.Item1 < 5M ? "2" : "1",
                 fv = Currency.ToCents(x.Item1).ToString(),
-                Piece = (((IEnumerable<DenominationStatus>) currentDenominations).Single<DenominationStatus>((Func<DenominationStatus, bool>) (d => d.Value == x.Item1)).ChangePieces - x.Item2).ToString(),
+                Piece = (currentDenominations.Single<DenominationStatus>(d => d.Value == x.Item1).ChangePieces - x.Item2).ToString(),
                 Status = "0",
                 cc = "EUR"
-            })).ToArray<DenominationType>();
+            }).ToArray<DenominationType>();
         }
 
         /// <summary>
@@ -500,15 +500,15 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             decimal amountToCollect)
         {
             // Fails if the amount asked for exceeds the total value available.
-            Check.Require(amountToCollect <= ((IEnumerable<Tuple<decimal, int>>) availableCoins).Sum<Tuple<decimal, int>>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1 * (decimal) x.Item2)), "La cantidad a recolectar no puede ser mayor que el dinero disponible");
-            Tuple<decimal, int>[] coinsByValueDescending = ((IEnumerable<Tuple<decimal, int>>) ((IEnumerable<Tuple<decimal, int>>) availableCoins.OrderBy<Tuple<decimal, int>, decimal>((Func<Tuple<decimal, int>, decimal>) (x => x.Item1))).Reverse<Tuple<decimal, int>>()).ToArray<Tuple<decimal, int>>();
+            Check.Require(amountToCollect <= availableCoins.Sum<Tuple<decimal, int>>(x => x.Item1 * x.Item2), "La cantidad a recolectar no puede ser mayor que el dinero disponible");
+            Tuple<decimal, int>[] coinsByValueDescending = availableCoins.OrderBy<Tuple<decimal, int>, decimal>(x => x.Item1).Reverse<Tuple<decimal, int>>().ToArray<Tuple<decimal, int>>();
             List<Tuple<decimal, int>> denominationsToCollect = new List<Tuple<decimal, int>>();
             foreach (Tuple<decimal, int> coin in coinsByValueDescending)
             {
                 // Truncation keeps the count whole, and the Min caps it at the pieces held.
                 int pieces = Math.Min((int) Math.Truncate(amountToCollect / coin.Item1), coin.Item2);
                 denominationsToCollect.Add(Tuple.Create<decimal, int>(coin.Item1, pieces));
-                amountToCollect -= (decimal) pieces * coin.Item1;
+                amountToCollect -= pieces * coin.Item1;
             }
             return denominationsToCollect.ToArray();
         }
@@ -520,7 +520,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
         public void CollectAll()
         {
             DenominationStatus[] denominationStatuses = this.GetDenominationStatus();
-            this.log.Debug((object) "CashInfinity: Ejecutando CollectRequest with denominations...");
+            this.log.Debug("CashInfinity: Ejecutando CollectRequest with denominations...");
             this.WaitIdle();
             CollectRequestType request = new CollectRequestType();
             request.Id = string.Empty;
@@ -532,26 +532,26 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.IFCassette = new CollectOptionType() {type = "0"};
             request.Cash = new CashType()
             {
-                Denomination = ((IEnumerable<DenominationStatus>) denominationStatuses).Select<DenominationStatus, DenominationType>((Func<DenominationStatus, DenominationType>) (x => new DenominationType()
+                Denomination = denominationStatuses.Select<DenominationStatus, DenominationType>(x => new DenominationType()
                 {
                     devid = x.Value < 5M ? "2" : "1",
                     fv = Currency.ToCents(x.Value).ToString(),
                     Piece = x.ChangePieces.ToString(),
                     Status = "0",
                     cc = "EUR"
-                })).ToArray<DenominationType>(),
+                }).ToArray<DenominationType>(),
                 type = "5"
             };
             CollectRequestType arg = request;
             CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", (object) collectResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
-                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), null);
         }
 
         public void ClearCoinsDevice()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando CollectRequest...");
+            this.log.Debug("CashInfinity: Ejecutando CollectRequest...");
             this.WaitIdle();
             CollectRequestType request = new CollectRequestType();
             request.Id = string.Empty;
@@ -567,14 +567,14 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Cash = new CashType() {Denomination = new DenominationType[0], type = "9"};
             CollectRequestType arg = request;
             CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", (object) collectResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
-                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CLEAR_COINS_DEVICE_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CLEAR_COINS_DEVICE_NOT_COMPLETED), null);
         }
 
         public void UnlockCoinsDevice()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando UnlockRequest type=1...");
+            this.log.Debug("CashInfinity: Ejecutando UnlockRequest type=1...");
             this.WaitIdle();
             // CI5 has a direct unlock command: "2" for coins and "1" for notes. CI10 uses other
             // paths.
@@ -586,7 +586,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
 
         public void UnlockBillsDevice()
         {
-            this.log.Debug((object) "CashInfinity: Ejecutando UnlockRequest type=2...");
+            this.log.Debug("CashInfinity: Ejecutando UnlockRequest type=2...");
             this.WaitIdle();
             if (this.Type == MachineType.CI5)
             {
@@ -620,9 +620,9 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Option = new UnLockUnitOptionType() {type = type};
             UnLockUnitRequestType arg = request;
             UnLockUnitResponseType unLockUnitResponseType = this.proxy.UnLockUnitOperation(arg);
-            this.log.DebugFormat("CashInfinity: Resultado de UnlockRequest: {0}", (object) unLockUnitResponseType.ToXml());
+            this.log.DebugFormat("CashInfinity: Resultado de UnlockRequest: {0}", unLockUnitResponseType.ToXml());
             if (unLockUnitResponseType.result != "0")
-                throw new CashControlException(unLockUnitResponseType.result, DeviceStatus.GetErrorDescription(unLockUnitResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_OPEN_DEVICE_NOT_COMPLETED), (Exception) null);
+                throw new CashControlException(unLockUnitResponseType.result, DeviceStatus.GetErrorDescription(unLockUnitResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_OPEN_DEVICE_NOT_COMPLETED), null);
         }
 
         public void EnsureDeviceIsConnected()
@@ -631,7 +631,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             // re-registered, and the method waits up to 30 s for a heartbeat newer than 30 s.
             if (this.server.SecondsSinceLastHeartBeat < 40)
                 return;
-            this.log.Warn((object) "No se ha recibido el latido desde CashInfinity, se intentará reconectar el socket.");
+            this.log.Warn("No se ha recibido el latido desde CashInfinity, se intentará reconectar el socket.");
             this.UnregisterEvents();
             this.RegisterEvents();
             DateTime now = SystemTime.Now();
@@ -640,12 +640,12 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             {
                 if (this.server.SecondsSinceLastHeartBeat < 30)
                 {
-                    this.log.Debug((object) "HearBeat detectado nuevamente");
+                    this.log.Debug("HearBeat detectado nuevamente");
                     return;
                 }
             }
             // Reached only when no heartbeat arrived within the wait window.
-            throw new CashControlException("DISCONNECTED", Localize.Text(Msg.MSG_CASHINFINITY_SOCKET_DISCONNECTED), "", (Exception) null);
+            throw new CashControlException("DISCONNECTED", Localize.Text(Msg.MSG_CASHINFINITY_SOCKET_DISCONNECTED), "", null);
         }
     }
 }
