@@ -98,8 +98,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SessionID = string.Empty;
             request.Date = new AdjustTimeDateType() {day = now.Day.ToString(), month = now.Month.ToString(), year = now.Year.ToString()};
             request.Time = new AdjustTimeTimeType() {hour = now.Hour.ToString(), minute = now.Minute.ToString(), second = now.Second.ToString()};
-            AdjustTimeRequestType arg = request;
-            AdjustTimeResponseType timeResponseType = this.proxy.AdjustTimeOperation(arg);
+            AdjustTimeResponseType timeResponseType = this.proxy.AdjustTimeOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de AdjustTimeRequest: {0}", timeResponseType.ToXml());
             // Result "0" means success. Any other result throws.
             if (!(timeResponseType.result != "0"))
@@ -206,8 +205,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
-            ResetRequestType arg = request;
-            ResetResponseType resetResponseType = this.proxy.ResetOperation(arg);
+            ResetResponseType resetResponseType = this.proxy.ResetOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de ResetRequest: {0}", resetResponseType.ToXml());
             if (resetResponseType.result != "0")
                 throw new CashControlException(resetResponseType.result, DeviceStatus.GetErrorDescription(resetResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_RESET_NOT_COMPLETED), null);
@@ -223,8 +221,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
-            ChangeCancelRequestType arg = request;
-            ChangeCancelResponseType changeCancelResponseType = this.proxy.ChangeCancelOperation(arg);
+            ChangeCancelResponseType changeCancelResponseType = this.proxy.ChangeCancelOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de ChangeCancelRequest: {0}", changeCancelResponseType.ToXml());
             // Result "11" means the device was not ready, and the cancel is resent every 500 ms
             // with no upper limit. This loop blocks until a different result arrives.
@@ -235,8 +232,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 request.Id = string.Empty;
                 request.SeqNo = string.Empty;
                 request.SessionID = string.Empty;
-                arg = request;
-                changeCancelResponseType = this.proxy.ChangeCancelOperation(arg);
+                changeCancelResponseType = this.proxy.ChangeCancelOperation(request);
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
             if (changeCancelResponseType.result != "0")
@@ -252,8 +248,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Option = new CashinOptionType() {type = "0"};
             request.SessionID = string.Empty;
             request.SeqNo = string.Empty;
-            StartCashinRequestType arg = request;
-            StartCashinResponseType startCashinResponseType = this.proxy.StartCashinOperation(arg);
+            StartCashinResponseType startCashinResponseType = this.proxy.StartCashinOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de StartCashInRequest: {0}", startCashinResponseType.ToXml());
             if (startCashinResponseType.result != "0")
                 throw new CashControlException(startCashinResponseType.result, DeviceStatus.GetErrorDescription(startCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_START_ADD_CHANGE_NOT_COMPLETED), null);
@@ -266,8 +261,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
-            EndCashinRequestType arg = request;
-            EndCashinResponseType endCashinResponseType = this.proxy.EndCashinOperation(arg);
+            EndCashinResponseType endCashinResponseType = this.proxy.EndCashinOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de EndCashinRequest: {0}", endCashinResponseType.ToXml());
             if (endCashinResponseType.result != "0")
                 throw new CashControlException(endCashinResponseType.result, DeviceStatus.GetErrorDescription(endCashinResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_END_ADD_CHANGE_NOT_COMPLETED), null);
@@ -280,8 +274,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Id = string.Empty;
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
-            CashinCancelRequestType arg = request;
-            CashinCancelResponseType cashinCancelResponseType = this.proxy.CashinCancelOperation(arg);
+            CashinCancelResponseType cashinCancelResponseType = this.proxy.CashinCancelOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CancelCashinRequest: {0}", cashinCancelResponseType.ToXml());
             // This follows the same unbounded retry-on-"11" rule as CancelChange.
             while (cashinCancelResponseType.result == "11")
@@ -291,8 +284,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 request.Id = string.Empty;
                 request.SeqNo = string.Empty;
                 request.SessionID = string.Empty;
-                arg = request;
-                cashinCancelResponseType = this.proxy.CashinCancelOperation(arg);
+                cashinCancelResponseType = this.proxy.CashinCancelOperation(request);
                 Thread.Sleep(TimeSpan.FromMilliseconds(500.0));
             }
             if (cashinCancelResponseType.result != "0")
@@ -308,8 +300,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Option = new InventoryOptionType() {type = "0"};
             request.SeqNo = string.Empty;
             request.SessionID = string.Empty;
-            InventoryRequestType arg = request;
-            InventoryResponseType inventoryResponseType = this.proxy.InventoryOperation(arg);
+            InventoryResponseType inventoryResponseType = this.proxy.InventoryOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CreateInventoryRequest: {0}", inventoryResponseType.ToXml());
             if (inventoryResponseType.result != "0")
                 throw new CashControlException(inventoryResponseType.result, DeviceStatus.GetErrorDescription(inventoryResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_INVENTORY_NOT_COMPLETED), null);
@@ -388,8 +379,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 Denomination = denominations.Select<Denomination, DenominationType>(x => x.ToDenominationType()).ToArray<DenominationType>(),
                 type = "2"
             };
-            CashoutRequestType arg = request;
-            CashoutResponseType cashoutResponseType = this.proxy.CashoutOperation(arg);
+            CashoutResponseType cashoutResponseType = this.proxy.CashoutOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CashoutRequest: {0}", cashoutResponseType.ToXml());
             if (cashoutResponseType.result != "0")
                 throw new CashControlException(cashoutResponseType.result, DeviceStatus.GetErrorDescription(cashoutResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CASHOUT_NOT_COMPLETED), null);
@@ -403,8 +393,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Url = settings["cashinfinity.pos-ip"];
             request.Port = settings["cashinfinity.pos-port"];
             request.SeqNo = string.Empty;
-            RegisterEventRequestType arg = request;
-            RegisterEventResponseType registerEventResponseType = this.proxy.RegisterEventOperation(arg);
+            RegisterEventResponseType registerEventResponseType = this.proxy.RegisterEventOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de RegisterEventRequest: {0}", registerEventResponseType.ToXml());
             if (registerEventResponseType.result != "0")
                 throw new CashControlException(registerEventResponseType.result, DeviceStatus.GetErrorDescription(registerEventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_REGISTER_EVENTS_NOT_COMPLETED, DeviceStatus.GetErrorDescription(registerEventResponseType.result)), null);
@@ -418,8 +407,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Url = settings["cashinfinity.pos-ip"];
             request.Port = settings["cashinfinity.pos-port"];
             request.SeqNo = string.Empty;
-            UnRegisterEventRequestType arg = request;
-            UnRegisterEventResponseType eventResponseType = this.proxy.UnRegisterEventOperation(arg);
+            UnRegisterEventResponseType eventResponseType = this.proxy.UnRegisterEventOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de UnRegisterEventRequest: {0}", eventResponseType.ToXml());
             if (eventResponseType.result != "0")
                 throw new CashControlException(eventResponseType.result, DeviceStatus.GetErrorDescription(eventResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_UNREGISTER_EVENTS_NOT_COMPLETED), null);
@@ -445,8 +433,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.Partial = new CollectPartialType() {type = partialType};
             request.IFCassette = new CollectOptionType() {type = "0"};
             request.Cash = new CashType() {Denomination = denominationsToKeep, type = "5"};
-            CollectRequestType arg = request;
-            CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
+            CollectResponseType collectResponseType = this.proxy.CollectOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
                 throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), null);
@@ -542,8 +529,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 }).ToArray<DenominationType>(),
                 type = "5"
             };
-            CollectRequestType arg = request;
-            CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
+            CollectResponseType collectResponseType = this.proxy.CollectOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
                 throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_COLLECT_NOT_COMPLETED), null);
@@ -565,8 +551,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             // "9" with no denominations. On CI10 it is the path used to unlock coins.
             request.COFBClearOption = new CollectOptionType() {type = "1"};
             request.Cash = new CashType() {Denomination = new DenominationType[0], type = "9"};
-            CollectRequestType arg = request;
-            CollectResponseType collectResponseType = this.proxy.CollectOperation(arg);
+            CollectResponseType collectResponseType = this.proxy.CollectOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de CollectRequest: {0}", collectResponseType.ToXml());
             if (collectResponseType.result != "0")
                 throw new CashControlException(collectResponseType.result, DeviceStatus.GetErrorDescription(collectResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_CLEAR_COINS_DEVICE_NOT_COMPLETED), null);
@@ -618,8 +603,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
             request.SessionID = string.Empty;
             request.SeqNo = string.Empty;
             request.Option = new UnLockUnitOptionType() {type = type};
-            UnLockUnitRequestType arg = request;
-            UnLockUnitResponseType unLockUnitResponseType = this.proxy.UnLockUnitOperation(arg);
+            UnLockUnitResponseType unLockUnitResponseType = this.proxy.UnLockUnitOperation(request);
             this.log.DebugFormat("CashInfinity: Resultado de UnlockRequest: {0}", unLockUnitResponseType.ToXml());
             if (unLockUnitResponseType.result != "0")
                 throw new CashControlException(unLockUnitResponseType.result, DeviceStatus.GetErrorDescription(unLockUnitResponseType.result), Localize.Text(Msg.MSG_CASHINFINITY_OPEN_DEVICE_NOT_COMPLETED), null);
