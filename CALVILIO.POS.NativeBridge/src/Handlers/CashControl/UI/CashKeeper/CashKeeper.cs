@@ -165,7 +165,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashKeeper
             {
                 // Any false return throws with the component's own error code and description. The
                 // message argument gives context.
-                throw new CashControlException((int)ck.ErrorCode, ck.ErrorDescription, message);
+                throw new CashControlException(ck.ErrorCode, ck.ErrorDescription, message);
             }
         }
 
