@@ -6,19 +6,17 @@ namespace CALVILIO.Windows.Forms
     {
         public DialogResult Show(IView owner, string text, string caption, MessageBoxIcon icon)
         {
-			// The owner is cast to IWin32Window, so every IView passed here must also be a window
-			// handle holder such as a Form, or the cast throws.
-			return MessageBox.Show((IWin32Window) owner, text, caption, MessageBoxButtons.OK, icon);
+			return MessageBox.Show(owner, text, caption, MessageBoxButtons.OK, icon);
         }
 
         public DialogResult ShowYesNo(IView owner, string text, string caption, MessageBoxIcon icon)
         {
-			return MessageBox.Show( (IWin32Window) owner, text, caption, MessageBoxButtons.YesNo, icon);
+			return MessageBox.Show( owner, text, caption, MessageBoxButtons.YesNo, icon);
         }
 
         public DialogResult ShowOKCancel(IView owner, string text, string caption, MessageBoxIcon icon)
         {
-			return MessageBox.Show( (IWin32Window) owner, text, caption, MessageBoxButtons.OKCancel, icon);
+			return MessageBox.Show( owner, text, caption, MessageBoxButtons.OKCancel, icon);
         }
 
         /// <summary>
