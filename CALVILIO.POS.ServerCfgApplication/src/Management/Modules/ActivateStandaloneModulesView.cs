@@ -380,17 +380,17 @@ namespace CALVILIO.POS.ServerCfgApplication.Management.Modules
         /// </summary>
         private void UpdateOnlineReservationControls()
         {
-            ((Control)pnlCoverManagerConfiguration)
+            pnlCoverManagerConfiguration
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.CoverManager.GetDescription();
-            ((Control)pnlSpotlinker)
+            pnlSpotlinker
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Spotlinker.GetDescription();
-            ((Control)pnlEveve)
+            pnlEveve
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Eveve.GetDescription();
-            ((Control)pnlRestoo)
+            pnlRestoo
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Restoo.GetDescription();
-            ((Control)pnlCustom)
+            pnlCustom
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.Custom.GetDescription();
-            ((Control)pnlSevenRooms)
+            pnlSevenRooms
                 .Visible = cmbOnlineReservationsType.Text == OnlineReservationType.SevenRooms.GetDescription();
         }
 
