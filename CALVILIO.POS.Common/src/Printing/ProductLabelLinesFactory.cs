@@ -25,8 +25,7 @@ namespace CALVILIO.POS.Common.Printing
                 newLabelLines[i] = trimLabelLines[i];
             }
 
-            // The literal 5 here must be kept in step with MAX_LABEL_LINES.
-            Check.Assert(newLabelLines.Length == 5, "Como mucho sólo pueden existir 5 líneas de texto para las etiquetas");
+            Check.Assert(newLabelLines.Length == MAX_LABEL_LINES, "Como mucho sólo pueden existir 5 líneas de texto para las etiquetas");
             return newLabelLines;
         }
     }
