@@ -212,10 +212,10 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.Cashlogy
 
             // Low-level warnings show unless "warn-on-low-levels" exists and parses as false.
             // Every other code with a description always shows.
-            bool flag = !HasSettingValue("warn-on-low-levels") ||
+            bool warnOnLowLevels = !HasSettingValue("warn-on-low-levels") ||
                         Convert.ToBoolean(GetSettingsValue("warn-on-low-levels"));
 
-            return result.StatusCode != "LEVEL" || flag;
+            return result.StatusCode != "LEVEL" || warnOnLowLevels;
         }
 
         public void Refund(decimal quantity, Action<CashControlResult> onSuccess)
