@@ -103,16 +103,14 @@ public class PurchaseConditionImporter(
 
     private Product GetProduct(string name)
     {
-        var product = UnitOfWork.CurrentSession.Query<Product>().FirstOrDefault(x => x.Name == name && x.DeletionDate == null)
+        return UnitOfWork.CurrentSession.Query<Product>().FirstOrDefault(x => x.Name == name && x.DeletionDate == null)
             ?? throw new ArgumentException("El producto '" + name + "' indicado en Condiciones Comerciales no existe");
-        return product;
     }
 
     private Domain.Warehouse.Warehouse GetWarehouse(string name)
     {
-        var warehouse = UnitOfWork.CurrentSession.Query<Domain.Warehouse.Warehouse>().FirstOrDefault(x => x.Name == name && x.DeletionDate == null)
+        return UnitOfWork.CurrentSession.Query<Domain.Warehouse.Warehouse>().FirstOrDefault(x => x.Name == name && x.DeletionDate == null)
             ?? throw new ArgumentException("El almacén '" + name + "' indicado en Condiciones Comerciales no existe");
-        return warehouse;
     }
 
     private UnitOfMeasurement GetUnit(Product product, string? unitName)
