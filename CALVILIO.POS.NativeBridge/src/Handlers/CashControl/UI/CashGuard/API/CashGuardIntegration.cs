@@ -413,18 +413,18 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashGuard.API
     private CashGuardOperationResult Retry(CashGuardOperation operation)
     {
       short rc;
-      while ((rc = operation()) == 1)
+      while ((rc = operation()) == (short)CashGuardOperationResult.Busy)
       {
         Application.DoEvents();
         Wait(MAX_RETRIES * MAX_RETRIES * MAX_RETRIES);
       }
       var cgRc = (CashGuardOperationResult)rc;
-      if (rc != 7)
+      if (cgRc != CashGuardOperationResult.SendFailed)
       {
         return cgRc;
       }
       var retryCount = 0;
-      while ((rc = operation()) == 7 && retryCount < MAX_RETRIES)
+      while ((rc = operation()) == (short)CashGuardOperationResult.SendFailed && retryCount < MAX_RETRIES)
       {
         Wait(MAX_RETRIES * MAX_RETRIES);
         Application.DoEvents();
