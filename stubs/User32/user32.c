@@ -1,6 +1,6 @@
 /* Stands in for the four calls of Windows' user32.dll with which a program raises a window that
  * another of its instances left open: FindWindow, ShowWindow, SetWindowPos and
- * SetForegroundWindow (003 Win32Window: the server monitor and the point-of-sale configuration).
+ * SetForegroundWindow (CALVILIO.POS.Infrastructure's Win32Window: the server monitor and the point-of-sale configuration).
  * Linux has no user32; there the windows of Mono's WinForms are X windows, and a window handle
  * here is the X window's id. The calls do the same work on the X server the programs show their
  * windows on ($DISPLAY): FindWindow finds a top-level window by its title (and WM_CLASS when a

@@ -12,7 +12,7 @@ using Xunit;
 namespace CALVILIO.POS.Database.Tests
 {
     /// <summary>
-    /// Saves a family, a product and its sale format through 020's repositories (NHVatRepository,
+    /// Saves a family, a product and its sale format through CALVILIO.POS.Persistence's repositories (NHVatRepository,
     /// NHFamilyRepository, NHProductRepository, NHSaleFormatRepository) and the family's display order
     /// (NHDisplayOrderDAO), and reads them back there.
     /// </summary>

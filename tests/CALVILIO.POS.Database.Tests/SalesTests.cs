@@ -18,7 +18,7 @@ using Xunit;
 namespace CALVILIO.POS.Database.Tests
 {
     /// <summary>
-    /// Opens a ticket with its lines on a saved POS and invoices it, saving through 020's
+    /// Opens a ticket with its lines on a saved POS and invoices it, saving through CALVILIO.POS.Persistence's
     /// repositories (NHTicketRepository built with the TicketFactory the container gives it,
     /// NHInvoiceRepository, ...), then reads both back through them.
     /// </summary>

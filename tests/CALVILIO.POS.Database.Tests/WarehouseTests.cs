@@ -15,9 +15,9 @@ namespace CALVILIO.POS.Database.Tests
 {
     /// <summary>
     /// Saves a warehouse, a supplier, a system of measurement and a stock change with its line
-    /// through 020's repositories (NHWarehouseRepository built with its POS and sale center
+    /// through CALVILIO.POS.Persistence's repositories (NHWarehouseRepository built with its POS and sale center
     /// repositories, NHSupplierRepository, NHSystemOfMeasurementRepository, NHStockChangeRepository) and a purchase order with an
-    /// attachment (NHPurchaseOrderRepository, NHAttachmentService), reads them back there, and runs a raw query of 020 as written.
+    /// attachment (NHPurchaseOrderRepository, NHAttachmentService), reads them back there, and runs a raw query of CALVILIO.POS.Persistence as written.
     /// </summary>
     [Collection(DatabaseCollection.Name)]
     public class WarehouseTests

@@ -93,7 +93,7 @@ namespace CALVILIO.POS.Server.Tests
             return path;
         }
 
-        /// <summary>IntegrationServices.exe as a user runs it (024's build); its exit code and what it printed.</summary>
+        /// <summary>IntegrationServices.exe as a user runs it (its own build); its exit code and what it printed.</summary>
         private static Tuple<int, string> RunIntegrationServices(params string[] args)
         {
             var exe = PartProgram("IntegrationServices", "IntegrationServices.exe");

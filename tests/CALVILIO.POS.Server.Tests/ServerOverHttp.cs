@@ -303,7 +303,7 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         /// <summary>
-        /// ServerCfg as a user runs it (023's build, beside the repository's parts).
+        /// ServerCfg as a user runs it (its own build, beside the repository's parts).
         /// </summary>
         private static void RunServerCfg(params string[] args)
         {
