@@ -119,7 +119,7 @@ public class LoyaltyAPI : ILoyaltyAPI
             using (var request = new HttpRequestMessage(HttpMethod.Post, url))
             {
                 // The invoice model goes out as indented UTF-8 JSON.
-                request.Content = new StringContent(((JToken)JObjectSerializer.Serialize(invoice.ToModel())).ToString(Newtonsoft.Json.Formatting.Indented), System.Text.Encoding.UTF8, "application/json");
+                request.Content = new StringContent(JObjectSerializer.Serialize(invoice.ToModel()).ToString(Newtonsoft.Json.Formatting.Indented), System.Text.Encoding.UTF8, "application/json");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 request.Headers.TryAddWithoutValidation("Agora-Version", environment.ApplicationVersion);
                 using (var response = httpClient.Send(request))

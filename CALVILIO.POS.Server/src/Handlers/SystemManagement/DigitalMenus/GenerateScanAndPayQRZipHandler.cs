@@ -108,7 +108,7 @@ public class GenerateScanAndPayQRZipHandler : AutoCommitMessageHandler<GenerateS
                     )
                 ).ToPngByteArray()
             })
-            .ToList() as List<FileContentDTO>;
+            .ToList();
 
         return new GenerateScanAndPayQRZipResponse
         {

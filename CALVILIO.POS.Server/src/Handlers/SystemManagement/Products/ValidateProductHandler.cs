@@ -48,7 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 				// Barcodes and the PLU are trimmed in place on the request before any check runs,
 				// so the checks compare against trimmed values. A null PLU becomes an empty
 				// string, which ValidatePLU then skips.
-				request.Data.RegularBarcodes = request.Data.RegularBarcodes.Select((Func<string, string>)(x => x.Trim())).ToArray();
+				request.Data.RegularBarcodes = request.Data.RegularBarcodes.Select(x => x.Trim()).ToArray();
 				request.Data.PriceLookUpCode = (request.Data.PriceLookUpCode ?? "").Trim();
 
 				if(request.Data.SystemOfMeasurement.Id == 0)
@@ -262,7 +262,7 @@ namespace CALVILIO.POS.Server.Handlers.SystemManagement.Products
 			{
 				// Matching against existing products ignores case, so "abc1" clashes with "ABC1".
 				// The duplicate count below is case-sensitive.
-				var existingProduct = existingProducts.FirstOrDefault((Func<ProductWithBarcodeDTO, bool>)(x => x.Barcode.ToLower() == barcode.ToLower()));
+				var existingProduct = existingProducts.FirstOrDefault(x => x.Barcode.ToLower() == barcode.ToLower());
 				// A match on this product's own Id is not a conflict, so re-saving an existing
 				// product keeps its barcodes valid.
 				if(existingProduct != null && existingProduct.Id != message.Data.Id)
