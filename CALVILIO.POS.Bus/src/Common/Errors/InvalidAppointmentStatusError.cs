@@ -1,7 +1,5 @@
 using CALVILIO.POS.Bus.Common.Messages;
 
-// A bus error type that 011 does not hold; it belongs beside the other errors in
-// CALVILIO.POS.Bus/src/Common/Errors and stands here until it moves there.
 namespace CALVILIO.POS.Bus.Common.Errors
 {
     /// <summary>
