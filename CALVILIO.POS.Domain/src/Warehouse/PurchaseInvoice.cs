@@ -221,10 +221,10 @@ namespace CALVILIO.POS.Domain.Warehouse
 
             noLongerUsed.ForEach(x => x.RemoveInvoice());
 
-            var newVictims = notes.ToList();
+            var newNotes = notes.ToList();
 
-            deliveryNotes.AddAll(newVictims);
-            newVictims.ForEach(x => x.InvoicedIn(this));
+            deliveryNotes.AddAll(newNotes);
+            newNotes.ForEach(x => x.InvoicedIn(this));
         }
         
         public void SetPayments(params PurchaseInvoicePayment[] payments)

@@ -20,20 +20,20 @@ public class FixedTipPrintData
 
     public static FixedTipPrintData Suggested(Ticket ticket, FixedTipSettings settings)
     {
-        var sut = new FixedTipPrintData { TipPercentage = settings.TipRate * 100, HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
+        var printData = new FixedTipPrintData { TipPercentage = settings.TipRate * 100, HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
 
         var baseToCalculateSuggestedTip = GetBaseAmountToCalculateSuggestedTip(ticket, settings);
 
         // Rounded to 2 decimals. Example: base 40.00 at rate 0.10 gives 4.00, and tax at 0.21
         // gives 0.84, so the net tip is 4.84.
-        sut.TipGrossAmount = Math.Mult(new[] { baseToCalculateSuggestedTip, settings.TipRate }, 2);
-        sut.TipTaxAmount = Math.Mult(new[] { sut.TipGrossAmount, settings.TipVat.VatRate }, 2);
-        sut.TipNetAmount = sut.TipGrossAmount + sut.TipTaxAmount;
+        printData.TipGrossAmount = Math.Mult(new[] { baseToCalculateSuggestedTip, settings.TipRate }, 2);
+        printData.TipTaxAmount = Math.Mult(new[] { printData.TipGrossAmount, settings.TipVat.VatRate }, 2);
+        printData.TipNetAmount = printData.TipGrossAmount + printData.TipTaxAmount;
         // Adds the tip to what is still owed, not to the ticket total, so earlier payments are
         // left out.
-        sut.TotalWithTipIncluded = ticket.PendingAmount + sut.TipNetAmount;
+        printData.TotalWithTipIncluded = ticket.PendingAmount + printData.TipNetAmount;
 
-        return sut;
+        return printData;
     }
 
     /// <summary>
@@ -55,25 +55,25 @@ public class FixedTipPrintData
     /// </summary>
     public static FixedTipPrintData Registered(Documents.Invoice invoice, FixedTipSettings settings)
     {
-        var sut = new FixedTipPrintData { HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
+        var printData = new FixedTipPrintData { HasTax = !Equals(settings.TipVat, Vat.Null), TaxPercentage = settings.TipVat.VatPercentage, };
 
-        sut.TipNetAmount = invoice.Payments.Sum(x => x.TipAmount);
+        printData.TipNetAmount = invoice.Payments.Sum(x => x.TipAmount);
         // Removes the tip tax from the stored amount. Example: 4.84 at 0.21 gives 4.84 / 1.21 =
         // 4.00.
-        sut.TipGrossAmount = Math.Div(sut.TipNetAmount, decimal.One + settings.TipVat.VatRate, 2);
+        printData.TipGrossAmount = Math.Div(printData.TipNetAmount, decimal.One + settings.TipVat.VatRate, 2);
         // Taken as the remainder so that the net tip equals the stored sum exactly, whatever the
         // rounding.
-        sut.TipTaxAmount = sut.TipNetAmount - sut.TipGrossAmount;
-        sut.TotalWithTipIncluded = invoice.Amount.Net + sut.TipNetAmount;
+        printData.TipTaxAmount = printData.TipNetAmount - printData.TipGrossAmount;
+        printData.TotalWithTipIncluded = invoice.Amount.Net + printData.TipNetAmount;
 
         var totalToCalculateTip = GetTotalAmountToCalculateRegisteredTip(invoice, settings);
 
         // Guards against dividing by zero. When the base is 0, the configured rate is shown
         // instead.
-        if (totalToCalculateTip != decimal.Zero) sut.TipPercentage = 100 * sut.TipGrossAmount / totalToCalculateTip;
-        else sut.TipPercentage = settings.TipRate * 100;
+        if (totalToCalculateTip != decimal.Zero) printData.TipPercentage = 100 * printData.TipGrossAmount / totalToCalculateTip;
+        else printData.TipPercentage = settings.TipRate * 100;
 
-        return sut;
+        return printData;
     }
 
     /// <summary>
