@@ -186,7 +186,7 @@ namespace CALVILIO.POS.Common.Tests
             {
                 dir = dir.Parent ?? throw new DirectoryNotFoundException("no CALVILIO.POS.slnx above the test");
             }
-            foreach (var project in Directory.GetDirectories(dir.FullName, "0*").SelectMany(d => Directory.GetFiles(d, "*.csproj")))
+            foreach (var project in Directory.GetDirectories(dir.FullName).Where(d => Directory.Exists(Path.Combine(d, "src"))).SelectMany(d => Directory.GetFiles(d, "*.csproj")))
             {
                 var partDir = Path.GetDirectoryName(project);
                 var removed = XDocument.Load(project).Descendants("Compile").Select(c => (string)c.Attribute("Remove")).Where(r => r != null)
