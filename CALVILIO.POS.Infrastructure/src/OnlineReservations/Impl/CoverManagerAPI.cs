@@ -392,7 +392,7 @@ namespace CALVILIO.POS.Infrastructure.OnlineReservations.Impl
             catch (HttpRequestException ex)
             {
                 log.Warn($"Imposible acceder a CoverManager. Error HTTP {ex.Message}: {content}", ex);
-                throw new InvalidOperationException("No ha sido posible procesar la petición a CoverManager: {0}".F(content));
+                throw new DomainException("No ha sido posible procesar la petición a CoverManager: {0}".F(content));
             }
             catch (Exception ex)
             {
