@@ -103,19 +103,25 @@ namespace CALVILIO.POS.Infrastructure.Scale.Impl
                     return;
                 }
 
-                decimal kgs;
-                if (scale.TryReadWeight(port, out kgs))
+                try
                 {
-                    weight.Update(kgs);
+                    decimal kgs;
+                    if (scale.TryReadWeight(port, out kgs))
+                    {
+                        weight.Update(kgs);
+                    }
+                    else
+                    {
+                        // A failed read resets the weight to zero and unstable.
+                        weight.Clear();
+                    }
                 }
-                else
+                finally
                 {
-                    // A failed read resets the weight to zero and unstable.
-                    weight.Clear();
+                    // Restarts polling only if Stop has not been called during the read, also
+                    // when the read threw.
+                    readTimer.Enabled = isReading;
                 }
-
-                // Restarts polling only if Stop has not been called during the read.
-                readTimer.Enabled = isReading;
             }
         }
 
