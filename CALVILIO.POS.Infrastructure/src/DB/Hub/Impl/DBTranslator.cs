@@ -124,10 +124,8 @@ namespace CALVILIO.POS.Infrastructure.DB.Hub.Impl
 			ToLang("PreparationOrder")
 				.Column("Name", row => DBTranslationKeys.PreparationOrderName(row.GetInt("Id")));
 
-			// The SaleCenter key is built with SaleFormatStyleText from the SaleCenter Id, so it
-			// reads the sale-format key space for that Id.
 			ToLang("SaleCenter")
-				.Column("StyleText", row => DBTranslationKeys.SaleFormatStyleText(row.GetInt("Id")));
+				.Column("StyleText", row => DBTranslationKeys.SaleCenterStyleText(row.GetInt("Id")));
 
 			ToLang("User")
 				.Column("StyleText", row => DBTranslationKeys.UserStyleText(row.GetInt("Id")));
