@@ -10,8 +10,9 @@ namespace CALVILIO.POS.Infrastructure.DB.Impl.Migrations
 
         protected override void Up(IDBContext db)
         {
-            // This overwrites every ItemId with TicketId.
-            db.ExecuteNonQuery("update Cancellation set ItemId = TicketId");
+            // Only ticket cancellations take TicketId as ItemId; a sales order keeps its own id, so
+            // a rerun changes nothing.
+            db.ExecuteNonQuery("update Cancellation set ItemId = TicketId where ItemType = 'T'");
         }
     }
 }
