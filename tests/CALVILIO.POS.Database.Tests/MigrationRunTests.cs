@@ -42,6 +42,19 @@ namespace CALVILIO.POS.Database.Tests
             Assert.Equal(70, Convert.ToInt32(Execute("select ItemId from Cancellation where TicketId = @ticketId", ("@ticketId", 71))));
         }
 
+        [Fact]
+        public void Migration_640_fills_the_card_processor_flag_and_keeps_the_blind_opening_of_the_cash_control()
+        {
+            var ids = Persist.InUnitOfWork(() => UserAndPos());
+            Execute("update Pos set [Type] = @type, UseCardProcessor = null, UseCashControl = @on, UseCashControlBlindOpening = @on where Id = @posId",
+                ("@type", "2"), ("@on", true), ("@posId", ids[1]));
+
+            Run(new Migration_640_0_0());
+
+            Assert.False(Convert.ToBoolean(Execute("select UseCardProcessor from Pos where Id = @posId", ("@posId", ids[1]))));
+            Assert.True(Convert.ToBoolean(Execute("select UseCashControlBlindOpening from Pos where Id = @posId", ("@posId", ids[1]))));
+        }
+
         /// <summary>A user and a POS of a new workplace, whose service charge takes a VAT.</summary>
         private static int[] UserAndPos()
         {

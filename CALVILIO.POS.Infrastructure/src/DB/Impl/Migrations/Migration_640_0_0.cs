@@ -43,8 +43,7 @@ where [Type] = '3' and UseCashControl is null");
         private void AddDefaultCardProcessorConfiguration(IDBContext db)
         {
             db.ExecuteNonQuery(@"
-update Pos set UseCardProcessor = 0, 
-		UseCashControlBlindOpening = 0
+update Pos set UseCardProcessor = 0
 where [Type] <> '0' and UseCardProcessor is null");
         }
 
