@@ -55,6 +55,7 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI
 				{
 					this.cashControl.CloseDay(result =>
 					{
+						this.SetCompleted();
 						// The audit entry is written before the result dialog opens, so it is
 						// recorded even if the user closes without printing.
 						this.actionRegistry.RegisterAuditEvent(
