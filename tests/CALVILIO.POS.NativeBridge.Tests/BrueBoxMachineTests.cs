@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
 using BrueBoxService;
 using CALVILIO.POS.Infrastructure.Configuration;
 using CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API;
@@ -52,6 +56,39 @@ namespace CALVILIO.POS.NativeBridge.Tests
                 api.Disconnect();
             }
             Assert.Equal(new[] { "AdjustTime", "RegisterEvent", "Status", "Inventory", "Status", "Cashout", "UnRegisterEvent" }, machine.Received);
+        }
+
+        [Fact]
+        public void Only_the_machine_set_in_the_settings_reports_deposits()
+        {
+            var posPort = FreePort();
+            var server = new CashInfinityServer(new CashControlSettings(new Dictionary<string, string>
+            {
+                ["type"] = "cashinfinity",
+                ["cashinfinity.ip"] = "127.0.0.2:" + FreePort(),
+                ["cashinfinity.pos-port"] = posPort.ToString(),
+            }));
+            var deposits = new BlockingCollection<decimal>();
+            server.OnAmountDeposited += deposits.Add;
+            server.Start();
+            try
+            {
+                foreach (var (host, cents) in new[] { ("127.0.0.1", 500), ("127.0.0.2", 1000) })
+                {
+                    using var client = new TcpClient(new IPEndPoint(IPAddress.Parse(host), 0));
+                    client.Connect(IPAddress.Loopback, posPort);
+                    var status = Encoding.ASCII.GetBytes(new XElement("StatusChangeEvent", new XElement("Status", "3"), new XElement("Amount", cents)) + "\0");
+                    client.GetStream().Write(status, 0, status.Length);
+                }
+
+                Assert.True(deposits.TryTake(out var deposit, TimeSpan.FromSeconds(10)));
+                Assert.Equal(10.00m, deposit);
+                Assert.False(deposits.TryTake(out _, TimeSpan.FromSeconds(1)));
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }

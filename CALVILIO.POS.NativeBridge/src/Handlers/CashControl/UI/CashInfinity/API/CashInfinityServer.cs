@@ -138,6 +138,12 @@ namespace CALVILIO.POS.NativeBridge.Handlers.CashControl.UI.CashInfinity.API
                 try
                 {
                     var tcpClient = tcpListener.EndAcceptTcpClient(contextResult);
+                    // Only the machine set in cashinfinity.ip may send events
+                    if (!Dns.GetHostAddresses(new Uri("http://" + settings["cashinfinity.ip"]).Host).Contains(((IPEndPoint)tcpClient.Client.RemoteEndPoint).Address))
+                    {
+                        tcpClient.Close();
+                        return;
+                    }
                     using (var stream = tcpClient.GetStream())
                     {
                         var byteMessage = new List<byte>();
