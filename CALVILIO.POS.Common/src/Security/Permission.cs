@@ -645,9 +645,9 @@ namespace CALVILIO.POS.Common.Security
         Menu_CreateOrModify = 10151,
         [LocalizableDescription("ENUM_PERMISSION_MENU_DELETE")]
         Menu_Delete = 10152,
-        [LocalizableDescription("ENUM_PERMISSION_MENU_TAG_CREATE_OR_MODIFY_MULTIPLE")]
-        Menu_MultipleDelete = 16703,
         [LocalizableDescription("ENUM_PERMISSION_MENU_DELETE_MULTIPLE")]
+        Menu_MultipleDelete = 16703,
+        [LocalizableDescription("ENUM_PERMISSION_MENU_TAG_CREATE_OR_MODIFY_MULTIPLE")]
         Menu_CreateOrModifyMultiple = 16704,
 
         /// <summary>
