@@ -7,12 +7,16 @@ using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Documents;
+using CALVILIO.POS.Domain.EventListeners.Impl;
 using CALVILIO.POS.Domain.Events;
 using CALVILIO.POS.Domain.Factories.Impl;
 using CALVILIO.POS.Domain.Offers;
 using CALVILIO.POS.Domain.Ordering;
 using CALVILIO.POS.Domain.Repositories;
 using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.Stack.Persistence;
+using Castle.DynamicProxy;
+using NHibernate;
 using Xunit;
 
 namespace CALVILIO.POS.Domain.Tests
@@ -89,6 +93,48 @@ namespace CALVILIO.POS.Domain.Tests
 
                 // 4.00 off each of three units at 3.00: the line's 9.00 comes off, no more.
                 Assert.Equal(0m, ticket.Amount.Net);
+            }
+        }
+
+        [Fact]
+        public void OffersOnAJoinedTicketAreWorkedOutOnTheCustomersSpecialPrices()
+        {
+            using (DomainEvents.Mute())
+            {
+                var ticket = OpenTicket(TicketType.VatIncluded);
+                ticket.AddLine(1, 1, Product(1, 10.00m, 0.10m), 1);
+                ticket.SetBuyerCustomer(new BuyerCustomer(7, "B1", "Cliente", "Cliente", 0m, false, "ES", new CALVILIO.POS.Common.Restaurant.Address()), Maybe<PriceList>.Empty, ticket.PriceList, reapplyOffers: false);
+                // The line at 10.00 is sold for 5.00 by the offer; the customer pays 8.00 for it.
+                var offer = new Offer(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), "Oferta", "OF",
+                    new FixedPriceStrategy(new[] { 1 }, 1, new Dictionary<int, decimal> { { ticket.PriceList.Id, 5.00m } }));
+                typeof(Offer).GetProperty("Id").SetValue(offer, 1);
+                var listener = new OfferListener(
+                    Fake<IOfferRepository>(call => call.Method.Name == "FindApplicableBetween" ? new[] { offer } : null),
+                    Fake<ICustomerRepository>(call => null),
+                    Fake<ICustomerSpecialPriceRepository>(call => new[] { new CustomerSpecialPrice(1, 7, 8.00m, null, null) }),
+                    Fake<IPriceListRepository>(call => null));
+                UnitOfWork.Initialize(Fake<ISessionFactory>(call => Fake<ISession>(_ => null)));
+                using (UnitOfWork.Start())
+                {
+                    listener.Notify(new TicketsJointEvent(OpenTicket(TicketType.VatIncluded), ticket, null, null));
+                }
+
+                Assert.Equal(5.00m, ticket.Amount.Net);
+            }
+        }
+
+        /// <summary>An implementation of T whose calls give what answer gives, or the default of value types.</summary>
+        private static T Fake<T>(Func<IInvocation, object> answer) where T : class =>
+            new ProxyGenerator().CreateInterfaceProxyWithoutTarget<T>(new Answering(answer));
+
+        private class Answering : Castle.DynamicProxy.IInterceptor
+        {
+            private readonly Func<IInvocation, object> answer;
+            public Answering(Func<IInvocation, object> answer) { this.answer = answer; }
+            public void Intercept(IInvocation invocation)
+            {
+                var type = invocation.Method.ReturnType;
+                invocation.ReturnValue = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : answer(invocation);
             }
         }
 

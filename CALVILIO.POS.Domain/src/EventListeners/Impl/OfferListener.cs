@@ -92,10 +92,9 @@ namespace CALVILIO.POS.Domain.EventListeners.Impl
 
 		public void Notify(TicketsJointEvent args)
 		{
-			ApplyOffers(args.Profile, args.TargetTicket, Maybe<TicketLine>.Empty);
-			// Special prices are applied after offers in this handler, so this offer pass runs on
-			// the prices the joined lines already had.
+			// Special prices go on first, so the offers are computed on the final prices.
 			ApplyCurrentCustomerSpecialPrices(args.TargetTicket);
+			ApplyOffers(args.Profile, args.TargetTicket, Maybe<TicketLine>.Empty);
 		}
 
 		public void Notify(TicketLinesCancelledEvent args)
