@@ -73,9 +73,9 @@ namespace CALVILIO.POS.PosConfiguration.PosConfiguration
                 settings = settingsStore.Load();
 
                 this.view.AttachPresenter(this);
-                // Only mobile POS entries are offered. A stored PosId belonging to another type
-                // matches none, leaving no POS selected. A duplicate Id makes SingleOrDefault
-                // throw, which the catch reports.
+                // Only entries of the POS type, the one type the model accepts, are offered. A stored
+                // PosId belonging to another type matches none, leaving no POS selected. A duplicate Id
+                // makes SingleOrDefault throw, which the catch reports.
                 var localPosInMobileMode = facade.GetAllPos(settings.PosBusUrl).Where(p => p.Type == CALVILIO.POS.Common.Restaurant.PosType.POS).ToArray();
                 var skins = SkinManager.GetAllSkins();
 
