@@ -9,9 +9,11 @@ using CALVILIO.POS.Bus.SystemManagement.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Bus.Warehouse.Messages;
+using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Restaurant;
 using CALVILIO.POS.Common.Warehouse;
 using CALVILIO.POS.Domain.Catalogue;
+using CALVILIO.POS.Domain.Restaurant;
 using CALVILIO.POS.Domain.Warehouse;
 using CALVILIO.Stack.Persistence;
 using Xunit;
@@ -151,6 +153,42 @@ namespace CALVILIO.POS.Server.Tests
             };
             var price = Send<CalculateCostPricesFromProductionResponse>(new CalculateCostPricesFromProductionRequest { Production = production, Policy = ProductionCostPricePolicy.WeightedAvgCost }).CostPrices.Single();
             Assert.Equal(1m, price.NewCostPrice);
+        }
+
+        [Fact]
+        public void An_inventory_of_a_warehouse_the_user_cannot_handle_is_not_confirmed()
+        {
+            var inventory = Send<CreateInventoryResponse>(new CreateInventoryRequest()).Data;
+            inventory.Date = DateTime.Today;
+            inventory.Reason = "Recuento";
+            inventory.Warehouse = inventory.ExistingWarehouses.Single();
+            inventory = Send<SaveInventoryResponse>(new SaveInventoryRequest { Data = inventory }).Data;
+
+            GiveTheWarehouseToAnotherPosGroup();
+
+            Assert.Throws<ServerException>(() => Send<ConfirmInventoryResponse>(new ConfirmInventoryRequest { Inventory = inventory }));
+        }
+
+        /// <summary>
+        /// The warehouse kept for a POS group of its own and the till's user for the till's group, so
+        /// the user shares no group with the warehouse.
+        /// </summary>
+        private static void GiveTheWarehouseToAnotherPosGroup()
+        {
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                var session = UnitOfWork.CurrentSession;
+                var other = new PosGroup("Almacén", session.Get<Workplace>(1));
+                session.Save(other);
+                var warehouse = session.QueryOver<CALVILIO.POS.Domain.Warehouse.Warehouse>().List().Single();
+                warehouse.ValidForAllPosGroups = false;
+                warehouse.AddPosGroups(new[] { other });
+                var user = session.Get<User>(1);
+                user.ValidForAllPosGroups = false;
+                user.AddPosGroups(session.QueryOver<PosGroup>().Where(x => x.Name == "Tpvs").List());
+                tx.Commit();
+            }
         }
 
         private static ProductPriceDTO ShopPrice(ProductForEditionDTO product) => product.SaleFormats.Single().Prices.Single(x => x.PriceListName == "Tienda");

@@ -29,6 +29,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 		private readonly IMapper<Bus.Warehouse.DTOs.InventoryCountDTO, InventoryCount> countMapper;
 		private readonly IWarehouseRepository warehouseRepository;
 		private readonly ICostPriceProvider costPriceProvider;
+		private readonly IWarehouseDocumentService service;
 
 		public ConfirmInventoryHandler(
 			IInventoryRepository repository,
@@ -38,7 +39,8 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 			ISystemOfMeasurementRepository somRepository,
 			IMapper<Bus.Warehouse.DTOs.InventoryCountDTO, InventoryCount> countMapper,
 			IWarehouseRepository warehouseRepository,
-			ICostPriceProvider costPriceProvider)
+			ICostPriceProvider costPriceProvider,
+			IWarehouseDocumentService service)
 		{
 			this.repository = repository;
 			this.auditory = auditory;
@@ -48,10 +50,12 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
 			this.countMapper = countMapper;
 			this.warehouseRepository = warehouseRepository;
 			this.costPriceProvider = costPriceProvider;
+			this.service = service;
 		}
 
 		protected override AbstractMessage Process(ConfirmInventoryRequest request)
 		{
+			service.AssertUserCanHandleInventory(request.Sender.UserId.Value, request.Inventory.Id);
 			var inventory = GetInventory(request.Inventory);
 
 			// Confirmation receives a flush callback so it can push pending changes to the session
