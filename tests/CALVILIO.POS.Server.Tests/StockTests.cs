@@ -169,6 +169,32 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Throws<ServerException>(() => Send<ConfirmInventoryResponse>(new ConfirmInventoryRequest { Inventory = inventory }));
         }
 
+        [Fact]
+        public void An_attachment_of_a_delivery_note_of_a_warehouse_the_user_cannot_handle_is_not_deleted()
+        {
+            int noteId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                var session = UnitOfWork.CurrentSession;
+                var supplier = new Supplier("B00000000", "Frutas SL", "Frutas", "", "", "", false, new Address());
+                session.Save(supplier);
+                var warehouse = session.QueryOver<CALVILIO.POS.Domain.Warehouse.Warehouse>().List().Single();
+                var note = new IncomingDeliveryNote(warehouse.IncomingDeliveryNoteSerie.GenerateSerialNumber(), DateTime.Today,
+                    new SupplierDetails(supplier.Id, supplier.FiscalName, supplier.Cif, supplier.Address, false, false), warehouse, "A-1");
+                session.Save(note);
+                tx.Commit();
+                noteId = note.Id;
+            }
+            var attachment = new AttachmentDTO { FileName = "albaran.pdf", BinaryData = new byte[] { 1, 2, 3 } };
+            Send<SaveIncomingDeliveryNoteAttachmentResponse>(new SaveIncomingDeliveryNoteAttachmentRequest { IncomingDeliveryNoteId = noteId, Attachment = attachment });
+
+            GiveTheWarehouseToAnotherPosGroup();
+
+            Assert.Throws<ServerException>(() => Send<DeleteIncomingDeliveryNoteAttachmentResponse>(new DeleteIncomingDeliveryNoteAttachmentRequest { IncomingDeliveryNoteId = noteId, Attachment = attachment }));
+            Assert.Single(Send<GetIncomingDeliveryNoteAttachmentResponse>(new GetIncomingDeliveryNoteAttachmentRequest { IncomingDeliveryNoteId = noteId }).Attachments);
+        }
+
         /// <summary>
         /// The warehouse kept for a POS group of its own and the till's user for the till's group, so
         /// the user shares no group with the warehouse.

@@ -16,12 +16,14 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
         private readonly IAttachmentService attachmentRepository;
         private readonly IIncomingDeliveryNoteRepository noteRepository;
         private readonly IAuditEventDAO auditory;
+        private readonly IWarehouseDocumentService documentService;
 
-        public DeleteIncomingDeliveryNoteAttachmentHandler(IAttachmentService attachmentRepository, IIncomingDeliveryNoteRepository noteRepository, IAuditEventDAO auditory)
+        public DeleteIncomingDeliveryNoteAttachmentHandler(IAttachmentService attachmentRepository, IIncomingDeliveryNoteRepository noteRepository, IAuditEventDAO auditory, IWarehouseDocumentService documentService)
         {
             this.attachmentRepository = attachmentRepository;
             this.noteRepository = noteRepository;
             this.auditory = auditory;
+            this.documentService = documentService;
         }
 
         protected override AbstractMessage Process(DeleteIncomingDeliveryNoteAttachmentRequest request)
@@ -29,6 +31,7 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.IncomingDeliveryNotes
             // Loading for modification fails for an unknown note id before any attachment is
             // removed.
             var note = noteRepository.GetForModification(request.IncomingDeliveryNoteId);
+            documentService.AssertUserCanHandleIncomingDeliveryNote(request.Sender.UserId.Value, request.IncomingDeliveryNoteId);
             attachmentRepository.Remove(note, request.Attachment);
 
             // The audit entry names the note but not the removed attachment.
