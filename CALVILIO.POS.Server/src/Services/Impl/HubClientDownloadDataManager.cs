@@ -324,10 +324,10 @@ namespace CALVILIO.POS.Server.Services.Impl
         private static string DownLoadFile(HttpResponseMessage response)
         {
             var tempPath = Path.GetTempPath();
-            var tempUpdaterPath = Path.Combine(tempPath, "updater.exe");
+            var tempUpdaterPath = Path.Combine(tempPath, "updater-" + Guid.NewGuid().ToString("N") + ".exe");
 
             using var stream = response.Content.ReadAsStream();
-            using var fileStream = new FileStream(tempUpdaterPath, FileMode.Create, FileAccess.Write, FileShare.None);
+            using var fileStream = new FileStream(tempUpdaterPath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
 
             stream.CopyTo(fileStream, 1024 * 1024);
 
