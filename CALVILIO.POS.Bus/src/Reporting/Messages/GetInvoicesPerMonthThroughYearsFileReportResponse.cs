@@ -8,15 +8,15 @@ namespace CALVILIO.POS.Bus.Reporting.Messages
     /// Get response for invoices per month between years report
     /// </summary>
     [TypeScriptMessage]
-    public class GetInvoicesPerMonthThroughYearsFileReportResponse : AbstractMessage
+    public class GetInvoicesPerMonthThroughYearsReportResponse : AbstractMessage
     {
         /// <summary>
         /// Constructor
         /// </summary>
-        public GetInvoicesPerMonthThroughYearsFileReportResponse()
+        public GetInvoicesPerMonthThroughYearsReportResponse()
         {
-            // The class name includes "File" and does not match this file's name. Look up the
-            // response by its class name, not by the file name.
+            // This file is named after the file response below; look this response up by its
+            // class name.
             Report = new InvoicesPerMonthThroughYearsReportDTO();
         }
 
@@ -27,10 +27,10 @@ namespace CALVILIO.POS.Bus.Reporting.Messages
     }
 
     /// <summary>
-    /// The invoices per month report rendered as a file (the name above holds the data).
+    /// The invoices per month report rendered as a file.
     /// </summary>
     [TypeScriptMessage]
-    public class GetInvoicesPerMonthThroughYearsReportFileResponse : AbstractMessage
+    public class GetInvoicesPerMonthThroughYearsFileReportResponse : AbstractMessage
     {
         public byte[] Report { get; set; } = new byte[] { };
     }

@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             var report = service.GetInvoicesPerMonthThroughYearsReport(request.From, request.To, request.PosGroupsIds);
 
-            return new GetInvoicesPerMonthThroughYearsReportFileResponse { Report = new InvoicesPerMonthThroughYearsReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
+            return new GetInvoicesPerMonthThroughYearsFileReportResponse { Report = new InvoicesPerMonthThroughYearsReportBuilder(localizer.Localize).ExportTo(request.FileType, report) };
         }
     }
 }

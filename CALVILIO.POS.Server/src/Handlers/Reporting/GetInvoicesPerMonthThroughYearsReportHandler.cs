@@ -13,7 +13,7 @@ public class GetInvoicesPerMonthThroughYearsReportHandler(IReportService service
 {
     protected override AbstractMessage Process(GetInvoicesPerMonthThroughYearsReportRequest request)
     {
-        return new GetInvoicesPerMonthThroughYearsFileReportResponse()
+        return new GetInvoicesPerMonthThroughYearsReportResponse()
         {
             Report = service.GetInvoicesPerMonthThroughYearsReport(request.From, request.To, request.PosGroupsIds),
         };

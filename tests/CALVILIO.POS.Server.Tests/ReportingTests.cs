@@ -1,0 +1,31 @@
+using System;
+using System.Linq;
+using System.Text;
+using CALVILIO.POS.Bus.Reporting.DTOs;
+using CALVILIO.POS.Bus.Reporting.Messages;
+using Xunit;
+
+namespace CALVILIO.POS.Server.Tests
+{
+    /// <summary>
+    /// Reports over HTTP as the administration asks for them: the data of a report, and the same
+    /// report as a file.
+    /// </summary>
+    public class ReportingTests : ServerOverHttp
+    {
+        [Fact]
+        public void The_invoices_per_month_file_report_comes_back_as_a_pdf()
+        {
+            SellTwoApplesAndClose();
+
+            var pdf = Send<GetInvoicesPerMonthThroughYearsFileReportResponse>(new GetInvoicesPerMonthThroughYearsFileReportRequest
+            {
+                From = DateTime.Today, To = DateTime.Today, FileType = ReportFileType.PDF, PosGroupsIds = PosGroupsIds()
+            }).Report;
+
+            Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(pdf, 0, 5));
+        }
+
+        private int[] PosGroupsIds() => Query("select Id from PosGroup").Select(int.Parse).ToArray();
+    }
+}
