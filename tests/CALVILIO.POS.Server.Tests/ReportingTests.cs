@@ -26,6 +26,26 @@ namespace CALVILIO.POS.Server.Tests
             Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(pdf, 0, 5));
         }
 
+        [Fact]
+        public void The_product_sales_by_sale_center_report_has_the_apples_sold_and_its_file_is_a_pdf()
+        {
+            SellTwoApplesAndClose();
+
+            var report = Send<GetProductSalesBySaleCenterReportResponse>(new GetProductSalesBySaleCenterReportRequest
+            {
+                From = DateTime.Today, To = DateTime.Today, PosGroupsIds = PosGroupsIds(), SaleCenterId = saleCenterId
+            }).Report;
+            var pdf = Send<GetProductSalesBySaleCenterFileReportResponse>(new GetProductSalesBySaleCenterFileReportRequest
+            {
+                From = DateTime.Today, To = DateTime.Today, FileType = ReportFileType.PDF, PosGroupsIds = PosGroupsIds(), SaleCenterName = "Tienda"
+            }).Report;
+
+            var apples = Assert.Single(report.Sales);
+            Assert.Equal("Manzana", apples.ProductName);
+            Assert.Equal(2m, apples.TotalQuantity);
+            Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(pdf, 0, 5));
+        }
+
         private int[] PosGroupsIds() => Query("select Id from PosGroup").Select(int.Parse).ToArray();
     }
 }

@@ -37,9 +37,9 @@ public class GetProductSalesBySaleCenterReportRequest : AbstractMessage
 }
 
 [TypeScriptMessage]
-public class GetProductSalesBySaleCenterFileReportResponse : AbstractMessage
+public class GetProductSalesBySaleCenterReportResponse : AbstractMessage
 {
-    public GetProductSalesBySaleCenterFileReportResponse()
+    public GetProductSalesBySaleCenterReportResponse()
     {
         Report = new ProductSalesBySaleCenterReportDTO();
     }
@@ -48,10 +48,10 @@ public class GetProductSalesBySaleCenterFileReportResponse : AbstractMessage
 }
 
 /// <summary>
-/// The product sales by sale center report rendered as a file (the name above holds the data).
+/// The product sales by sale center report rendered as a file.
 /// </summary>
 [TypeScriptMessage]
-public class GetProductSalesBySaleCenterReportFileResponse : AbstractMessage
+public class GetProductSalesBySaleCenterFileReportResponse : AbstractMessage
 {
     public byte[] Report { get; set; } = new byte[] { };
 }

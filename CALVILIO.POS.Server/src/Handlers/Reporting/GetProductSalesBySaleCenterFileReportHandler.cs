@@ -28,7 +28,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
         {
             var report = service.GetProductSalesBySaleCenterReport(request.From, request.To, request.PosGroupsIds, request.IncludeDeliveryNotes);
 
-            return new GetProductSalesBySaleCenterReportFileResponse { Report = new ProductSalesBySaleCenterReportBuilder(localizer.Localize, request.SaleCenterName).ExportTo(request.FileType, report) };
+            return new GetProductSalesBySaleCenterFileReportResponse { Report = new ProductSalesBySaleCenterReportBuilder(localizer.Localize, request.SaleCenterName).ExportTo(request.FileType, report) };
         }
     }
 }

@@ -26,8 +26,7 @@ namespace CALVILIO.POS.Server.Handlers.Reporting
                                                                    request.PosGroupsIds,
                                                                    request.IncludeDeliveryNotes);
 
-            // The response type is the file report response, not one named after this request.
-            return new GetProductSalesBySaleCenterFileReportResponse
+            return new GetProductSalesBySaleCenterReportResponse
             {
                 Report = ApplySortToReport(report, request.SaleCenterId)
             };
