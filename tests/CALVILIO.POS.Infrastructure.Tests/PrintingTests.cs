@@ -117,5 +117,26 @@ namespace CALVILIO.POS.Infrastructure.Tests
             Assert.Equal(new byte[] { 0x1D, 0x2F, 0x30 }, bytes.Skip(4 + 16));
             Assert.Equal(0x80, bytes[4 + 9]);
         }
+
+        [Fact]
+        public void A_dark_grey_logo_pixel_prints_a_dot_and_a_light_grey_one_does_not()
+        {
+            string logo;
+            using (var image = new Bitmap(8, 8))
+            using (var stream = new MemoryStream())
+            {
+                using (var graphics = Graphics.FromImage(image))
+                    graphics.Clear(Color.White);
+                image.SetPixel(0, 0, Color.FromArgb(64, 64, 64));
+                image.SetPixel(1, 0, Color.FromArgb(200, 200, 200));
+                image.Save(stream, ImageFormat.Png);
+                logo = Convert.ToBase64String(stream.ToArray());
+            }
+
+            var bytes = new ImageCommandBuilder().GetPrintCommand(logo, false);
+
+            Assert.Equal(0x80, bytes[4]);
+            Assert.Equal(0x00, bytes[4 + 1]);
+        }
     }
 }

@@ -104,11 +104,11 @@ namespace CALVILIO.POS.Infrastructure.Printing.Impl
 
         private static byte ToDot(Color color)
         {
-            // Channels run 0 to 255, so any luminance above 0.5 counts as white; only pure black
-            // prints a dot.
+            // Channels run 0 to 255, so any luminance above half of 255 counts as white; darker
+            // pixels print a dot.
             var lum = color.R * 0.299 + color.G * 0.587 + color.B * 0.114;
 
-            return (byte)((lum > 0.5) ? 0 : 1);
+            return (byte)((lum > 127.5) ? 0 : 1);
         }
     }
 }
