@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using CALVILIO.Windows.Forms.DataBinding;
@@ -46,6 +47,17 @@ namespace CALVILIO.Windows.Forms.Tests
             Expression<Func<Booking, object>> expression = x => x.Lines[0].Zone;
 
             Assert.Equal("Lines[0].Zone", expression.ToPropertyPath());
+        }
+
+        [Fact]
+        public void A_binding_list_converts_back_to_the_collection_type_it_came_from()
+        {
+            var converter = new BindingListConverter(typeof(ObservableCollection<string>));
+
+            var bindingList = converter.ToBindingList(new ObservableCollection<string> { "Terraza", "Barra" });
+            var container = Assert.IsType<ObservableCollection<string>>(converter.FromBindingList(bindingList));
+
+            Assert.Equal(new[] { "Terraza", "Barra" }, container);
         }
     }
 }

@@ -79,7 +79,15 @@ namespace CALVILIO.Windows.Forms.DataBinding
             }
 
             // Returns a new array or List of the element type, matching the kind of container this
-            // converter was built for.
+            // converter was built for; a container type that a List cannot be assigned to, such as
+            // a Collection<> subclass, is created as that type and filled item by item.
+            if (!containerType.IsArray && !containerType.IsAssignableFrom(typeof(List<>).MakeGenericType(elementType)))
+            {
+                object container = Activator.CreateInstance(containerType);
+                MethodInfo addMethod = typeof(ICollection<>).MakeGenericType(elementType).GetMethod("Add");
+                foreach (object item in (IList) list) addMethod.Invoke(container, new[] {item});
+                return container;
+            }
             MethodInfo method = (containerType.IsArray ? typeof(Enumerable).GetMethod("ToArray") : typeof(Enumerable).GetMethod("ToList"));
             return method.MakeGenericMethod(elementType).Invoke(null, new object[]{list});
         }
