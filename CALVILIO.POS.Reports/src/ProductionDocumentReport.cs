@@ -58,12 +58,12 @@ namespace CALVILIO.POS.Reports
 
         private static ProductionDocumentLineReport ToReportLine(ProductionLineForEditionDTO line)
         {
-            // The quantity shown under production units is taken from the quantity in stock units.
+            // Ingredients have no production-unit quantity, so theirs is shown in stock units.
             return new ProductionDocumentLineReport
                        {
                            Product = line.Product.Name,
                            ProductionUnit = line.ProductionUnit.Name,
-                           QuantityInProductionUnits = line.QuantityInStockUnit,
+                           QuantityInProductionUnits = line.QuantityInProductionUnit ?? line.QuantityInStockUnit,
                            CostPrice = line.Product.CostPrice,
                            TotalCostPrice = line.TotalCostPrice,
                            IsRecipeItem = line.ParentIndex.HasValue,

@@ -4,6 +4,7 @@ using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.SystemManagement.DTOs;
+using CALVILIO.POS.Bus.Warehouse.DTOs;
 using CALVILIO.POS.Common.Localization;
 using CALVILIO.POS.Common.Localization.Impl;
 using CALVILIO.POS.Infrastructure.Localization.Impl;
@@ -93,6 +94,32 @@ namespace CALVILIO.POS.Reports.Tests
                 Assert.Equal("Central", totals["Warehouse"]);
                 Assert.Equal(110m, Convert.ToDecimal(totals["Tax1Gross"]));
                 Assert.Equal(100m, Convert.ToDecimal(totals["Tax1Net"]));
+            }
+        }
+
+        [Fact]
+        public void Production_document_prints_a_produced_line_in_its_production_unit_and_an_ingredient_in_its_stock_unit()
+        {
+            var production = new ProductionForEditionDTO
+            {
+                Warehouse = new WarehouseInListDTO { Id = 1, Name = "Obrador" },
+                Lines = new[]
+                {
+                    new ProductionLineForEditionDTO { Product = new ProducedOrConsumedProductDTO { Name = "Magdalenas" },
+                        ProductionUnit = new UnitOfMeasurementDTO { Name = "Docena", UnitToBaseFactor = 12m }, QuantityInProductionUnit = 2m, QuantityInStockUnit = 24m },
+                    new ProductionLineForEditionDTO { Product = new ProducedOrConsumedProductDTO { Name = "Harina" },
+                        QuantityInProductionUnit = null, QuantityInStockUnit = -3m, ParentIndex = 0 }
+                }
+            };
+
+            var xlsx = new ProductionDocumentReportBuilder(LocalizeReport, false).ExportTo(ReportFileType.Excel, ProductionDocumentReport.FromProduction(production));
+
+            using(var package = new ExcelPackage(new MemoryStream(xlsx)))
+            {
+                var lines = Table(package.Workbook.Worksheets.Single(), "ProductionDocumentLineReport");
+                Assert.Equal("Docena", lines[0]["ProductionUnit"]);
+                Assert.Equal(2m, Convert.ToDecimal(lines[0]["QuantityInProductionUnits"]));
+                Assert.Equal(-3m, Convert.ToDecimal(lines[1]["QuantityInProductionUnits"]));
             }
         }
 
