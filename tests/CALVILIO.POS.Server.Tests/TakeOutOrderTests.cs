@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
+using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Common.Restaurant;
 using Xunit;
@@ -20,6 +23,16 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.Equal(new[] { (int)SalesOrderType.TakeAway + "|" + (int)DeliveryStatus.Delivered + "|" + customerId },
                 Query("select Type, DeliveryStatus, CustomerId from SalesOrder"));
+        }
+
+        [Fact]
+        public void Take_out_orders_by_delivery_date_without_types_or_statuses_list_the_orders_of_every_type_and_status()
+        {
+            var (orderId, _) = EndTakeAwayOrderOfThreeApples(25);
+
+            var orders = Send<GetTakeOutOrdersByDeliveryDateResponse>(new GetTakeOutOrdersByDeliveryDateRequest { DeliveryDate = DateTime.Today, Types = null, Statuses = null }).SalesOrders;
+
+            Assert.Equal(new[] { orderId }, orders.Select(x => x.Id).ToArray());
         }
     }
 }

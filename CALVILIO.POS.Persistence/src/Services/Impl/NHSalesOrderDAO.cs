@@ -92,7 +92,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 
 		public IEnumerable<SalesOrderDTO> GetSalesOrdersByDeliveryDate(DateTime from, DateTime to, SalesOrderType[] types, DeliveryStatus[] statuses = null, bool includeFrozen = false, bool isForTraining = false)
 		{
-			// Null types are passed on unchanged; only an empty array short-circuits.
+			// Null types mean every SalesOrderType value; only an empty array short-circuits.
 			if (types != null && types.Length == 0)
 			{
 				return Enumerable.Empty<SalesOrderDTO>();
@@ -109,7 +109,7 @@ namespace CALVILIO.POS.Persistence.Services.Impl
 				.SetParameter("from", from)
 				.SetParameter("to", to)
 				.SetParameter("includeFrozen", includeFrozen)
-				.SetParameterList("types", types)
+				.SetParameterList("types", types ?? Enum.GetValues(typeof(SalesOrderType)).Cast<SalesOrderType>().ToArray())
 				.SetParameterList("statuses", statuses ?? Enum.GetValues(typeof(DeliveryStatus)).Cast<DeliveryStatus>().ToArray())
 				.SetParameter("isForTraining", isForTraining)
 				.SetResultTransformer(new SalesOrderTransformer())
