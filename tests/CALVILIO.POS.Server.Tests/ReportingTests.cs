@@ -3,6 +3,8 @@ using System.Linq;
 using System.Text;
 using CALVILIO.POS.Bus.Reporting.DTOs;
 using CALVILIO.POS.Bus.Reporting.Messages;
+using CALVILIO.POS.Domain.Restaurant;
+using CALVILIO.Stack.Persistence;
 using Xunit;
 
 namespace CALVILIO.POS.Server.Tests
@@ -44,6 +46,21 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Equal("Manzana", apples.ProductName);
             Assert.Equal(2m, apples.TotalQuantity);
             Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(pdf, 0, 5));
+        }
+
+        [Fact]
+        public void The_training_session_report_printed_at_the_till_is_answered_with_its_own_response()
+        {
+            SellTwoApplesAndClose();
+            // A till whose invoices have no printer set prints the report nowhere.
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                UnitOfWork.CurrentSession.QueryOver<Pos>().Where(x => x.Name == "Caja").List().Single().BasicInvoiceOptions.PrinterName = "";
+                tx.Commit();
+            }
+
+            Assert.NotNull(Send<PrintTrainingSessionReportResponse>(new PrintTrainingSessionReportRequest()));
         }
 
         private int[] PosGroupsIds() => Query("select Id from PosGroup").Select(int.Parse).ToArray();

@@ -42,7 +42,6 @@ public class PrintTrainingSessionReportHandler : AutoCommitMessageHandler<PrintT
             .Text(Res.Msg.MSG_TRAINING_SESSION_PRINTED, Audit.String(pos))
             .Details(printingService.GetTrainingSessionPreview(report)));
 
-        // Replies with the partial balance response type rather than a training session response.
-        return new PrintPartialBalanceReportResponse();
+        return new PrintTrainingSessionReportResponse();
     }
 }
