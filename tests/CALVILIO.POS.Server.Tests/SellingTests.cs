@@ -10,6 +10,7 @@ using CALVILIO.POS.Bus.Sales.Restaurant.Messages;
 using CALVILIO.POS.Bus.Sales.Tickets.DTOs;
 using CALVILIO.POS.Bus.Sales.Tickets.Messages;
 using CALVILIO.POS.Bus.Security.Messages;
+using CALVILIO.POS.Bus.SystemManagement.Messages;
 using CALVILIO.POS.Common.Exceptions;
 using CALVILIO.POS.Common.Documents;
 using CALVILIO.POS.Common.Ordering;
@@ -75,6 +76,23 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.Equal(0, customer.Id);
             Assert.Contains("ES", customer.ExistingCountryCodes);
+        }
+
+        [Fact]
+        public void A_customers_delivery_address_is_removed()
+        {
+            var customer = Send<CreateCustomerResponse>(new CreateCustomerRequest()).Data;
+            customer.FiscalName = "Ana Pérez";
+            customer.CountryCode = "ES";
+            customer.ValidForAllPosGroups = true;
+            Send<SaveCustomerResponse>(new SaveCustomerRequest { Data = customer });
+            var customerId = int.Parse(Query("select Id from Customer where FiscalName = 'Ana Pérez'").Single());
+            var address = new AddressDTO { Street = "Calle Mayor 1", City = "Teruel", Region = "Teruel", ZipCode = "44001" };
+            Send<AddDeliveryAddressResponse>(new AddDeliveryAddressRequest { CustomerId = customerId, Address = address });
+
+            Send<RemoveDeliveryAddressResponse>(new RemoveDeliveryAddressRequest { CustomerId = customerId, Address = address });
+
+            Assert.Empty(Send<GetCustomerAddressesResponse>(new GetCustomerAddressesRequest { CustomerId = customerId }).Addresses.DeliveryAddresses);
         }
 
         [Fact]

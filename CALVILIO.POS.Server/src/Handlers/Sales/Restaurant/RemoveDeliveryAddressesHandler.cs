@@ -48,8 +48,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Restaurant
                     .Text(Res.Msg.MSG_DELIVERY_ADDRESS_REMOVED,  Audit.String(address)).Details(Audit.Details(customer)));
 
 
-            // The reply is a new instance of the request message type.
-            return new RemoveDeliveryAddressRequest();
+            return new RemoveDeliveryAddressResponse();
         }
     }
 }
