@@ -130,6 +130,32 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
+        public void A_delivery_note_invoiced_from_the_administration_is_answered_with_the_admin_invoice_response()
+        {
+            var customer = SaveCustomer();
+            var note = Send<CreateDeliveryNoteFromPosResponse>(new CreateDeliveryNoteFromPosRequest { TicketId = TicketWithApples(1, customer).Id }).Sale.DocumentId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                // The administration's invoices take the workplace's web series.
+                var serie = new Serie(DocumentType.StandardInvoice, "FW");
+                UnitOfWork.CurrentSession.Save(serie);
+                var workplace = UnitOfWork.CurrentSession.Get<Workplace>(1);
+                workplace.WebStandardInvoiceSerie = serie;
+                workplace.CanCreateDocumentsInWebAdmin = true;
+                tx.Commit();
+            }
+
+            Send<CreateDeliveryNotesInvoiceFromAdminRespone>(new CreateDeliveryNotesInvoiceFromAdminRequest
+            {
+                DeliveryNoteIds = new[] { note },
+                Params = { InvoiceType = DocumentType.StandardInvoice, BuyerCustomer = customer, Payments = Cash(1.5m), PosId = int.Parse(Query("select Id from Pos where Name = 'Caja'").Single()), BusinessDay = DateTime.Today }
+            });
+
+            Assert.Equal(new[] { "FW|1.500|D" }, Query("select i.Serie, i.Net, ii.ItemType from Invoice i join InvoiceItem ii on ii.InvoiceId = i.Id"));
+        }
+
+        [Fact]
         public void A_named_discount_of_ten_percent_takes_ten_percent_off_a_ticket()
         {
             var discount = Send<CreateNamedDiscountResponse>(new CreateNamedDiscountRequest()).Data;

@@ -34,6 +34,6 @@ public class CreateDeliveryNotesInvoiceFromAdminHandler : AutoCommitMessageHandl
 
         _ = invoiceService.CreateFromNotes(request.Sender, request.DeliveryNoteIds, receiveParams);
 
-        return new CreateDeliveryNotesInvoiceFromAdminRequest();
+        return new CreateDeliveryNotesInvoiceFromAdminRespone();
     }
 }
