@@ -195,6 +195,30 @@ namespace CALVILIO.POS.Server.Tests
             Assert.Single(Send<GetIncomingDeliveryNoteAttachmentResponse>(new GetIncomingDeliveryNoteAttachmentRequest { IncomingDeliveryNoteId = noteId }).Attachments);
         }
 
+        [Fact]
+        public void A_supplier_made_a_regular_supplier_of_the_apple_is_saved_as_its_regular_supplier()
+        {
+            int appleId, supplierId;
+            using (UnitOfWork.Start())
+            using (var tx = UnitOfWork.Current.BeginTransaction())
+            {
+                var session = UnitOfWork.CurrentSession;
+                var supplier = new Supplier("B00000000", "Frutas SL", "Frutas", "", "", "", false, new Address());
+                session.Save(supplier);
+                appleId = session.Get<SaleFormat>(saleFormatId).Product.Id;
+                tx.Commit();
+                supplierId = supplier.Id;
+            }
+
+            Send<UpdateRegularSuppliersResponse>(new UpdateRegularSuppliersRequest
+            {
+                Supplier = new SupplierDetailsDTO { Id = supplierId, FiscalName = "Frutas SL" },
+                Products = new[] { new PurchasedProductDTO { Id = appleId, Name = "Manzana" } }
+            });
+
+            Assert.Equal(new[] { supplierId.ToString() }, Query("select SupplierId from RegularSupplier where ProductId = " + appleId));
+        }
+
         /// <summary>
         /// The warehouse kept for a POS group of its own and the till's user for the till's group, so
         /// the user shares no group with the warehouse.

@@ -62,6 +62,6 @@ public class UpdateRegularSuppliersHandler : AutoCommitMessageHandler<UpdateRegu
                 .Details(Services.Audit.Details(request))
         );
 
-        return new UpdateCostPricesResponse();
+        return new UpdateRegularSuppliersResponse();
     }
 }
