@@ -110,7 +110,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Cashdrawer
                 // control is enabled.
                 if (transaction != null && ShouldOpenCashdrawer(hasBeenRegistered, pos))
                 {
-                    cashdrawer.Open(pos.BasicInvoiceOptions.PrinterName);
+                    cashdrawer.Open(pos.CashdrawerPrinter);
                 }
                 
                 return true;
