@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using CALVILIO.POS.Bus.Common.DTOs;
 using CALVILIO.POS.Bus.Common.Messages;
 using CALVILIO.POS.Bus.Sales.BusinessDay.Messages;
 using CALVILIO.POS.Bus.Sales.Catalogue.DTOs;
@@ -17,6 +18,8 @@ using CALVILIO.POS.Common.Ordering;
 using CALVILIO.POS.Domain.Accounting;
 using CALVILIO.POS.Domain.Catalogue;
 using CALVILIO.POS.Domain.Ordering;
+using CALVILIO.POS.Infrastructure.Extensions;
+using CALVILIO.POS.Infrastructure.Http;
 using CALVILIO.Stack.Persistence;
 using ICSharpCode.SharpZipLib.Zip;
 using log4net;
@@ -67,6 +70,17 @@ namespace CALVILIO.POS.Server.Tests
 
             Assert.Equal(ticket.Id, error.TicketId);
             Assert.Empty(Query("select Id from Invoice"));
+        }
+
+        [Fact]
+        public void Diners_sent_without_a_till_are_set_on_the_ticket_through_the_till_that_opened_it()
+        {
+            var ticket = OpenDayAndTicket();
+            var request = new SetTableCompanionsRequest { TicketId = ticket.Id, TableCompanions = 4, Sender = new SenderDTO { MachineType = MachineType.WebAdmin, UserId = 1, LanguageCode = "es", ApplicationVersion = till.ApplicationVersion } };
+
+            using (var client = HttpClientFactory.Create())
+                Assert.IsType<SetTableCompanionsResponse>(request.Post(client, busUrl));
+            Assert.Equal(new[] { "4" }, Query("select TableCompanions from Ticket where Id = " + ticket.Id));
         }
 
         [Fact]

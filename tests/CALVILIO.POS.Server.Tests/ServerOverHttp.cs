@@ -54,7 +54,7 @@ namespace CALVILIO.POS.Server.Tests
         private readonly HttpClient client = HttpClientFactory.Create();
         /// <summary>Where <see cref="Send{T}"/> posts: this server's bus, unless a test points it at another server's.</summary>
         protected string busUrl;
-        private readonly SenderDTO till;
+        protected readonly SenderDTO till;
         protected int saleCenterId, saleFormatId;
         protected readonly ServerSettings serverSettings = new ServerSettingsStore().Load();
 

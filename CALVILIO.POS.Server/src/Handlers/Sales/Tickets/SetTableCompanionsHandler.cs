@@ -43,7 +43,7 @@ namespace CALVILIO.POS.Server.Handlers.Sales.Tickets
             // below reflects the ticket's state before this request.
             var onlineReservation = onlineReservationRepository.FindByTicketId(ticket.Id);
 
-            tableCompanionsService.SetTableCompanions(message.TicketId, command, message.Sender.PosId.Value, message.Sender.UserId.Value);
+            tableCompanionsService.SetTableCompanions(message.TicketId, command, message.Sender.PosId ?? ticket.OpenerPos.Id, message.Sender.UserId.Value);
 
             //Online Reservation
             if (command.HasValue && command.Value != 0 && !onlineReservation.HasValue)
