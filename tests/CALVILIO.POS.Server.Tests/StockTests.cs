@@ -170,6 +170,21 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
+        public void A_confirmed_inventory_of_a_day_the_warehouse_has_closed_out_is_not_unconfirmed()
+        {
+            var inventory = Send<CreateInventoryResponse>(new CreateInventoryRequest()).Data;
+            inventory.Date = DateTime.Today;
+            inventory.Reason = "Recuento";
+            inventory.Warehouse = inventory.ExistingWarehouses.Single();
+            inventory = Send<SaveInventoryResponse>(new SaveInventoryRequest { Data = inventory }).Data;
+            Send<ConfirmInventoryResponse>(new ConfirmInventoryRequest { Inventory = inventory });
+            Send<SaveWarehouseCloseOutResponse>(new SaveWarehouseCloseOutRequest { Data = new WarehouseCloseOutForEditionDTO { Date = DateTime.Today, Warehouse = inventory.Warehouse } });
+
+            Assert.Throws<OperationException>(() => Send<UnConfirmInventoryResponse>(new UnConfirmInventoryRequest { Inventory = inventory }));
+            Assert.Equal(InventoryState.Confirmed, Send<EditInventoryResponse>(new EditInventoryRequest { Id = inventory.Id }).Data.State);
+        }
+
+        [Fact]
         public void An_attachment_of_a_delivery_note_of_a_warehouse_the_user_cannot_handle_is_not_deleted()
         {
             int noteId;

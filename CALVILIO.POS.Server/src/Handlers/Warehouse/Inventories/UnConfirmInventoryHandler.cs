@@ -17,19 +17,22 @@ namespace CALVILIO.POS.Server.Handlers.Warehouse.Inventories
         private readonly IInventoryRepository repository;
         private readonly IAuditEventDAO auditory;
         private readonly IInventoryForEditionMapper mapper;
+        private readonly IWarehouseCloseOutRepository warehouseCloseOutRepository;
 
-        public UnConfirmInventoryHandler(IInventoryRepository repository, IAuditEventDAO auditory, IInventoryForEditionMapper mapper)
+        public UnConfirmInventoryHandler(IInventoryRepository repository, IAuditEventDAO auditory, IInventoryForEditionMapper mapper, IWarehouseCloseOutRepository warehouseCloseOutRepository)
         {
             this.repository = repository;
             this.auditory = auditory;
             this.mapper = mapper;
+            this.warehouseCloseOutRepository = warehouseCloseOutRepository;
         }
 
         protected override AbstractMessage Process(UnConfirmInventoryRequest request)
         {
-            // Unlike the other inventory handlers, no warehouse close-out check is made before
-            // unconfirming.
+            // As in the other inventory handlers, a closed warehouse leaves the inventory confirmed
+            // and the request fails.
             var inventory = repository.GetForModification(request.Inventory.Id);
+            warehouseCloseOutRepository.AssertWarehouseIsNotClosed(inventory);
             inventory.UnConfirm();
             // The audit entry is built after UnConfirm so its text and details reflect the
             // unconfirmed state.
