@@ -61,5 +61,32 @@ namespace CALVILIO.POS.Server.Tests
             Assert.True(response.Success, response.ErrorMessage);
             Assert.Equal(new[] { "FC|1" }, Query("select Serie, Number from PurchaseInvoice"));
         }
+
+        [Fact]
+        public void Importing_an_order_numbered_below_its_series_last_number_keeps_that_last_number()
+        {
+            IoC.Container.Resolve<LicenseContainer>().Add(License.Classic("TEST-IS", "MACHINE-1", new LicenseOwner(), "IntegrationServices", 1, LicensingMode.Perpetual, null));
+            // PI is left at 10 and P made the workplace's order series again, so PI takes pending orders.
+            var master = SendToAdmin<ImportDataResponse>(new ImportDataRequest
+            {
+                Data = @"<Export><Customers><Customer Id=""9101"" FiscalName=""Ana López"" /></Customers>
+                         <Series><SalesOrder Name=""PI"" LastNumber=""10"" DocumentType=""SalesOrder"" /><SalesOrder Name=""P"" DocumentType=""SalesOrder"" /></Series></Export>"
+            });
+            Assert.True(master.Success, master.ErrorMessage);
+
+            var import = SendToAdmin<ImportDataResponse>(new ImportDataRequest
+            {
+                Data = $@"<Export><SalesOrders><SalesOrder Serie=""PI"" Number=""3"" Status=""Pending"" DeliveryDate=""2026-01-15T13:00:00"" BusinessDay=""2026-01-15"" Date=""2026-01-15T12:00:00"" VatIncluded=""true"">
+                           <Customer Id=""9101"" FiscalName=""Ana López"" Cif="""" Street="""" City="""" Region="""" ZipCode="""" ApplySurcharge=""false"" CountryCode=""ES"" />
+                           <Pos Id=""{Query("select Id from Pos").Single()}"" Name=""Caja"" /><User Id=""1"" Name=""Admin"" /><SaleCenter Id=""{saleCenterId}"" Name=""Tienda"" Location=""Mostrador"" />
+                           <Lines><Line Index=""0"" Type=""Standard"" ProductId=""{Query("select Id from Product where Name = 'Manzana'").Single()}"" ProductName=""Manzana"" SaleFormatId=""{saleFormatId}"" SaleFormatName=""Manzana"" SaleFormatRatio=""1""
+                             MainBarcode="""" ProductPrice=""1.5"" VatId=""1"" VatRate=""0.21"" SurchargeRate=""0"" Quantity=""2"" UserId=""1"" UnitPrice=""1.5"" DiscountRate=""0"" CashDiscount=""0"" OfferCode="""" OfferId="""" ParentIndex="""" PreparationOrderId="""" PreparationTypeId="""" ProductCostPrice="""" /></Lines>
+                           <Discounts DiscountRate=""0"" CashDiscount=""0"" /><Payments />
+                         </SalesOrder></SalesOrders></Export>"
+            });
+
+            Assert.True(import.Success, import.ErrorMessage);
+            Assert.Equal(new[] { "10" }, Query("select LastNumber from Serie where Name = 'PI'"));
+        }
     }
 }

@@ -88,8 +88,8 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 		
 		protected override ImportResult AfterSaveItems(IEnumerable<SalesOrderModel> items, GlobalData global)
 		{
-			// Sets each series' LastNumber to the highest imported number in that series; e.g.
-			// orders numbered 7, 12 and 9 in one series leave LastNumber at 12.
+			// Raises each series' LastNumber to the highest imported number in that series, never
+			// lowers it; e.g. orders numbered 7, 12 and 9 in one series at 10 leave LastNumber at 12.
 			items
 				.GroupBy(x => x.Serie)
 				.Each(group =>
@@ -97,7 +97,7 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 						// Single throws if no series, or more than one, in the global data has the
 						// order's series name.
 						var s = global.Series.Single(x => x.Name == group.Key);
-						s.LastNumber = group.Max(i => i.Number);
+						s.LastNumber = Math.Max(s.LastNumber, group.Max(i => i.Number));
 						UnitOfWork.CurrentSession.SaveOrUpdate(s);
 						// Flushes after every series so each update is written before the next
 						// group is processed.
