@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -24,7 +23,7 @@ namespace CALVILIO.POS.Server.Tests
         public CashdrawerTests()
         {
             device.Start();
-            Lpadmin($"-p {queue} -E -v socket://127.0.0.1:{((IPEndPoint)device.LocalEndpoint).Port}");
+            KitchenPrintingTests.Lpadmin($"-p {queue} -E -v socket://127.0.0.1:{((IPEndPoint)device.LocalEndpoint).Port}");
             using (UnitOfWork.Start())
             using (var tx = UnitOfWork.Current.BeginTransaction())
             {
@@ -35,7 +34,7 @@ namespace CALVILIO.POS.Server.Tests
 
         public override void Dispose()
         {
-            Lpadmin("-x " + queue);
+            KitchenPrintingTests.Lpadmin("-x " + queue);
             device.Stop();
             base.Dispose();
         }
@@ -54,15 +53,6 @@ namespace CALVILIO.POS.Server.Tests
             {
                 stream.CopyTo(received);
                 Assert.Equal(new byte[] { 0x1B, 0x70, 0x00, 0x19, 0xFA }, received.ToArray());
-            }
-        }
-
-        private static void Lpadmin(string arguments)
-        {
-            using (var process = Process.Start(new ProcessStartInfo("lpadmin", arguments) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-                Assert.Equal(0, process.ExitCode);
             }
         }
     }

@@ -112,7 +112,7 @@ namespace CALVILIO.POS.Server.Tests
             }
         }
 
-        private static void Lpadmin(string arguments)
+        internal static void Lpadmin(string arguments)
         {
             using (var process = Process.Start(new ProcessStartInfo("lpadmin", arguments) { UseShellExecute = false }))
             {
