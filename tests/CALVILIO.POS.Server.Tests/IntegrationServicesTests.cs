@@ -88,5 +88,29 @@ namespace CALVILIO.POS.Server.Tests
             Assert.True(import.Success, import.ErrorMessage);
             Assert.Equal(new[] { "10" }, Query("select LastNumber from Serie where Name = 'PI'"));
         }
+
+        [Fact]
+        public void An_order_that_fails_to_import_with_a_card_payment_made_elsewhere_reports_its_own_error()
+        {
+            IoC.Container.Resolve<LicenseContainer>().Add(License.Classic("TEST-IS", "MACHINE-1", new LicenseOwner(), "IntegrationServices", 1, LicensingMode.Perpetual, null));
+            Assert.True(SendToAdmin<ImportDataResponse>(new ImportDataRequest { Data = @"<Export><Customers><Customer Id=""9101"" FiscalName=""Ana López"" /></Customers></Export>" }).Success);
+            var posId = Query("select Id from Pos").Single();
+            // A pending order in P, the workplace's own order series, is refused when it is saved.
+            var import = SendToAdmin<ImportDataResponse>(new ImportDataRequest
+            {
+                Data = $@"<Export><SalesOrders><SalesOrder Serie=""P"" Number=""1"" Status=""Pending"" DeliveryDate=""2026-01-15T13:00:00"" BusinessDay=""2026-01-15"" Date=""2026-01-15T12:00:00"" VatIncluded=""true"">
+                           <Customer Id=""9101"" FiscalName=""Ana López"" Cif="""" Street="""" City="""" Region="""" ZipCode="""" ApplySurcharge=""false"" CountryCode=""ES"" />
+                           <Pos Id=""{posId}"" Name=""Caja"" /><User Id=""1"" Name=""Admin"" /><SaleCenter Id=""{saleCenterId}"" Name=""Tienda"" Location=""Mostrador"" />
+                           <Lines><Line Index=""0"" Type=""Standard"" ProductId=""{Query("select Id from Product where Name = 'Manzana'").Single()}"" ProductName=""Manzana"" SaleFormatId=""{saleFormatId}"" SaleFormatName=""Manzana"" SaleFormatRatio=""1""
+                             MainBarcode="""" ProductPrice=""1.5"" VatId=""1"" VatRate=""0.21"" SurchargeRate=""0"" Quantity=""2"" UserId=""1"" UnitPrice=""1.5"" DiscountRate=""0"" CashDiscount=""0"" OfferCode="""" OfferId="""" ParentIndex="""" PreparationOrderId="""" PreparationTypeId="""" ProductCostPrice="""" /></Lines>
+                           <Discounts DiscountRate=""0"" CashDiscount=""0"" />
+                           <Payments><Payment MethodId=""1"" MethodName=""Tarjeta"" Amount=""3"" PaidAmount=""3"" ChangeAmount=""0"" TipAmount=""0"" Date=""2026-01-15T12:00:00"" PosId=""{posId}"" IsPrepayment=""false"">
+                             <CardTransaction TransactionId=""T-1"" XmlDetails="""" TransactionType=""Redsys"" /></Payment></Payments>
+                         </SalesOrder></SalesOrders></Export>"
+            });
+
+            Assert.False(import.Success);
+            Assert.Contains("ya está activo", import.ErrorMessage);
+        }
     }
 }

@@ -119,9 +119,10 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 		{
 			// The card is charged before the order is saved; if saving fails, the catch refunds
 			// the charge so no card payment is left without an order.
+			PaymentProcessingResult processingPaymentsResult = null;
 			try
 			{
-				var processingPaymentsResult = this.ProcessPayments(global, model);
+				processingPaymentsResult = this.ProcessPayments(global, model);
 				if(!processingPaymentsResult.OK)
 				{
 					throw new InvalidOperationException($"No se ha podido completar el proceso de los pagos del pedido '{model.Serie}-{model.Number}': {processingPaymentsResult.ErrorMessage}");
@@ -132,9 +133,9 @@ namespace CALVILIO.POS.Server.IntegrationServices.Impl
 			}
 			catch (Exception ex)
 			{
-				// Runs on any failure, including a failed charge; CancelPayments only refunds a
-				// payment that already carries a CardTransaction.
-				var cancelPaymentsResult = this.CancelPayments(global, model);
+				// Refunds only a charge that this import made: not after a failed or unrequested
+				// charge, even when the order came with a card transaction made elsewhere.
+				var cancelPaymentsResult = processingPaymentsResult?.Transaction != null ? this.CancelPayments(global, model) : PaymentProcessingResult.Success();
 				if(!cancelPaymentsResult.OK)
 				{
 					// A failed refund is reported with the original exception attached as the
