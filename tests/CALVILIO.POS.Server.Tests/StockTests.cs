@@ -156,6 +156,19 @@ namespace CALVILIO.POS.Server.Tests
         }
 
         [Fact]
+        public void A_produced_line_still_without_a_quantity_is_left_out_of_the_production_cost_prices()
+        {
+            var warehouse = Send<CreateInventoryResponse>(new CreateInventoryRequest()).Data.ExistingWarehouses.Single();
+            var production = new ProductionForEditionDTO
+            {
+                Warehouse = warehouse,
+                Lines = new[] { new ProductionLineForEditionDTO { Product = new ProducedOrConsumedProductDTO { Id = Query("select Id from Product where Name = 'Manzana'").Select(int.Parse).Single(), Name = "Manzana" } } }
+            };
+
+            Assert.Empty(Send<CalculateCostPricesFromProductionResponse>(new CalculateCostPricesFromProductionRequest { Production = production, Policy = ProductionCostPricePolicy.ProductionCost }).CostPrices);
+        }
+
+        [Fact]
         public void An_inventory_of_a_warehouse_the_user_cannot_handle_is_not_confirmed()
         {
             var inventory = Send<CreateInventoryResponse>(new CreateInventoryRequest()).Data;

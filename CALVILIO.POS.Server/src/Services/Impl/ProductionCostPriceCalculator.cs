@@ -120,7 +120,7 @@ namespace CALVILIO.POS.Server.Services.Impl
             ProductionForEditionDTO production)
         {
             return production.Lines
-                .Where(x => (!x.ParentIndex.HasValue && (x.QuantityInProductionUnit >= 0)))
+                .Where(x => (!x.ParentIndex.HasValue && (x.QuantityInProductionUnit > 0)))
                 .GroupBy(x => x.Product.Id)
                 .Select(x => x.ToArray())
                 .ToArray();
