@@ -66,8 +66,8 @@ from
 						ProductId = id.GetInt32(1), 
 						ProductName = id.GetString(2), 
 						QuantityInProductionUnit = id.GetDecimal(3),
-						ProductionId = id.GetInt32(4),
-						ProductionLineIndexId = id.GetInt32(5),
+						ProductionId = id.IsDBNull(4) ? null : id.GetInt32(4),
+						ProductionLineIndexId = id.IsDBNull(5) ? 0 : id.GetInt32(5),
 						OwnerId = null,
 						ShrinkRate = 0,
 						ProductionUnitId = id.GetInt32(6),
@@ -151,7 +151,7 @@ from
 						// This is null when the ingredient has no purchase unit, or when no base
 						// unit exists in that unit's system (both joins are outer).
 						db.AddParameterWithValue(cmd, "@unitId", (object)child.ProductionUnitId ?? DBNull.Value);
-						db.AddParameterWithValue(cmd, "@productionId", child.ProductionId);
+						db.AddParameterWithValue(cmd, "@productionId", (object)child.ProductionId ?? DBNull.Value);
 						db.AddParameterWithValue(cmd, "@shrinkPercentage", child.ShrinkRate);
 						db.AddParameterWithValue(cmd, "@index", child.ProductionLineIndexId);
 						db.AddParameterWithValue(cmd, "@ownerId", child.OwnerId);
@@ -179,7 +179,7 @@ from
 
 			public decimal QuantityInProductionUnit { get; set; }
 
-			public int ProductionId { get; set; }
+			public int? ProductionId { get; set; }
 
 			public decimal UnitToBaseFactor { get; set; }
 
