@@ -29,6 +29,19 @@ namespace CALVILIO.POS.Domain.Tests
         }
 
         [Fact]
+        public void AColourEditedInItsGroupKeepsItsNewPriority()
+        {
+            var red = new Color("Rojo", 0, System.Drawing.Color.Red);
+            var group = new ColorGroup("Básicos");
+            group.SetValues(new[] { red });
+
+            group.SetValues(new[] { new Color("Rojo", 2, System.Drawing.Color.DarkRed) });
+
+            Assert.Same(red, Assert.Single(group.GetValues()));
+            Assert.Equal(2, red.Priority);
+        }
+
+        [Fact]
         public void ADeletedSaleFormatCanNoLongerBeOfferedAsAnAddin()
         {
             var cheese = SaleFormat.Base(new Product("Queso"), "Queso", false, true, null, new AddinRole[0]);

@@ -93,6 +93,7 @@ namespace CALVILIO.POS.Domain.Catalogue
                 Color color = colors.FirstOrDefault(v => v.Id == value.Id) ?? value;
                 color.Name = value.Name;
                 color.Value = value.Value;
+                color.Priority = value.Priority;
                 values.Add(color);
             }
 
