@@ -9,7 +9,7 @@ namespace CALVILIO.POS.Infrastructure.Update.Impl
 	public class ClientUpgradeAvailableNotifier : UpgradeAvailableNotifier
 	{
 		private readonly IObjectPersister<PosSettings> settingsStore;
-		public ClientUpgradeAvailableNotifier(IFileSystem fileSystem, IObjectPersister<PosSettings> settingsStore) : base(fileSystem)
+		public ClientUpgradeAvailableNotifier(IFileSystem fileSystem, IObjectPersister<PosSettings> settingsStore) : base(fileSystem, null)
 		{
 			this.settingsStore = settingsStore;
 		}
@@ -24,7 +24,7 @@ namespace CALVILIO.POS.Infrastructure.Update.Impl
 	{
 		private readonly ISystemEnvironment environment;
 
-		public MiniUpgradeAvailableNotifier(IFileSystem fileSystem, ISystemEnvironment environment) : base(fileSystem)
+		public MiniUpgradeAvailableNotifier(IFileSystem fileSystem, ISystemEnvironment environment) : base(fileSystem, environment)
 		{
 			this.environment = environment;
 		}
@@ -39,7 +39,7 @@ namespace CALVILIO.POS.Infrastructure.Update.Impl
 	{
 		private readonly ISystemEnvironment systemEnvironment;
 
-		public ServerUpgradeAvailableNotifier(IFileSystem fileSystem, ISystemEnvironment systemEnvironment) : base(fileSystem)
+		public ServerUpgradeAvailableNotifier(IFileSystem fileSystem, ISystemEnvironment systemEnvironment) : base(fileSystem, systemEnvironment)
 		{
 			this.systemEnvironment = systemEnvironment;
 		}
